@@ -1,0 +1,18 @@
+using GalaSoft.MvvmLight.Command;
+using System.Windows;
+using System.Windows.Controls;
+using Beldevo.Year_2018_Rep.DataAccess;
+
+namespace Beldevo.Year_2018_Rep.Module.dmdr
+{
+    /// <summary>
+    /// Has no state or behaviour.
+    /// </summary>
+    public class CodeChangedDialogViewModel
+    {
+        public CodeChangedDialogViewModel()
+        {
+        }
+    }
+
+}

@@ -1,0 +1,7 @@
+namespace Beldevo.Year_2017_Rep.DataAccess.JTable
+{
+    public class SqlServerDalJTableData : MysqlDalJTableData
+    {
+        
+    }
+}

@@ -1,0 +1,8 @@
+using Beldevo.Year_2017_Rep.Model;
+
+namespace Beldevo.Year_2017_Rep.DataAccess
+{
+    public class SqlLiteDALjblrdbvalidtip : MySqlDALjblrdbvalidtip
+    {
+    }
+}

@@ -1,0 +1,182 @@
+using System;
+using System.Data.Common;
+
+
+namespace Beldevo.DataAccess
+{
+
+    public class ConnectionBase : DbConnection, IDisposable
+    {
+        public event Action<ConnectionBase> OnConnectionBaseCloseHandler;
+        public event Action<ConnectionBase> OnDBConnectionCloseHandler;
+
+        public int _ConnectionTimeout;
+
+        private DbConnection _InnerConnection;
+
+        /// <summary>
+        /// 连接池唯一值
+        /// </summary>
+        public string GUID { get; private set; }
+
+        /// <summary>
+        /// 内部连接
+        /// </summary>
+        public DbConnection InnerConnection
+        {
+            get { return _InnerConnection; }
+            private set { _InnerConnection = value; }
+        }
+
+        private ConnectionBase()
+        {
+            this.GUID = Guid.NewGuid().ToString();
+        }
+        #region 连接池构造函数扩展专区
+        public Model.Enums.DataBaseOptions DataBaseOption
+        {
+            get;
+            private set;
+        }
+        public ConnectionBase(Model.Enums.DataBaseOptions option)
+            : this()
+        {
+            this.DataBaseOption = option;
+            switch (DataBaseOption)
+            {
+                case Model.Enums.DataBaseOptions.MySql:
+                    InnerConnection = new MySql.Data.MySqlClient.MySqlConnection();
+                    break;
+                case Model.Enums.DataBaseOptions.SqlServer:
+                    InnerConnection = new System.Data.SqlClient.SqlConnection();
+                    break;
+                case Model.Enums.DataBaseOptions.SQLite:
+                    InnerConnection = new System.Data.SQLite.SQLiteConnection();
+                    break;
+                default:
+                    break;
+            }
+            InnerConnection.StateChange += new System.Data.StateChangeEventHandler(InnerConnection_StateChange);
+        }
+
+        public void Release()
+        {
+            InnerConnection.StateChange -= new System.Data.StateChangeEventHandler(InnerConnection_StateChange);
+
+            InnerConnection.Close();
+            InnerConnection.Dispose();
+            InnerConnection = null;
+        }
+
+        /// <summary>
+        /// 状态改变事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void InnerConnection_StateChange(object sender, System.Data.StateChangeEventArgs e)
+        {
+            if (e.CurrentState == System.Data.ConnectionState.Closed)
+            {
+                OnDBConnectionCloseHandler.Invoke(this);
+            }
+        }
+
+        #endregion
+
+        public override int ConnectionTimeout
+        {
+            get { return _InnerConnection.ConnectionTimeout; }
+        }
+
+        public new DbTransaction BeginTransaction()
+        {
+            return InnerConnection.BeginTransaction();
+        }
+        public new DbTransaction BeginTransaction(System.Data.IsolationLevel isolationLevel)
+        {
+            return InnerConnection.BeginTransaction(isolationLevel);
+        }
+
+        protected override DbTransaction BeginDbTransaction(System.Data.IsolationLevel isolationLevel)
+        {
+            return InnerConnection.BeginTransaction(isolationLevel);
+        }
+
+
+        public override void ChangeDatabase(string databaseName)
+        {
+            InnerConnection.ChangeDatabase(databaseName);
+        }
+
+
+        public override void Close()
+        {
+            OnConnectionBaseCloseHandler.Invoke(this);
+        }
+
+        public override string ConnectionString
+        {
+            get
+            {
+                return InnerConnection.ConnectionString;
+            }
+            set
+            {
+                InnerConnection.ConnectionString = value;
+            }
+        }
+
+        protected override DbCommand CreateDbCommand()
+        {
+            return InnerConnection.CreateCommand();
+        }
+
+        public override string DataSource
+        {
+            get { return InnerConnection.DataSource; }
+        }
+
+        public override string Database
+        {
+            get { return InnerConnection.Database; }
+        }
+
+
+
+        public override void Open()
+        {
+            InnerConnection.Open();
+        }
+
+        public override string ServerVersion
+        {
+            get { return InnerConnection.ServerVersion; }
+        }
+
+        public override System.Data.ConnectionState State
+        {
+            get { return InnerConnection.State; }
+        }
+
+        protected override void OnStateChange(System.Data.StateChangeEventArgs stateChange)
+        {
+            base.OnStateChange(stateChange);
+        }
+
+
+
+        #region IDisposable 成员
+
+        public new void Dispose()
+        {
+            this.Close();
+        }
+
+        #endregion
+    }
+
+
+
+
+
+}

@@ -1,0 +1,6 @@
+namespace Beldevo.DataAccess.ValidTip
+{
+   public class SqlServerDALValidTip: MySqlDALValidTip
+    {
+    }
+}

@@ -1,0 +1,58 @@
+using System.Text;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using SqlHelper;
+using Beldevo.Common;
+using System.Data.Common;
+
+namespace Beldevo.DataAccess.sjcs
+{
+    public class SqliteDALsjcs : MySqlDALsjcs
+    {
+        /// <summary>
+        /// 创建临时数据库或者清除临时库表数据
+        /// </summary>
+        public override void CreateTempDatabaseOrClearData(int userType)
+        {
+            // The table list depends on userType; every table in it is emptied, but none is
+            // created here.
+            List<string> talbeNames = MySqlDALsjcs.GetCreateTableNames(userType);
+
+            StringBuilder sbSql = new StringBuilder();
+
+            string delSql = null;
+            foreach (var item in talbeNames)
+            {
+                // Table names go into the statement unquoted, so they must be valid bare
+                // identifiers.
+                delSql = string.Format(@"DELETE FROM  {0};", item);
+                sbSql.Append(delSql);
+            }
+
+            delSql = sbSql.ToString();
+
+            // All DELETEs run as one batch with no transaction passed in.
+            SqlHelper.SqlHelper.DataBaseHelper.ExecuteNonQuery(delSql);
+        }
+
+        #region 将临时数据库中的表数据 和 对应审计数据库的审计数据
+
+        /// <summary>
+        /// 将临时数据库中的表数据 和 对应审计数据库的审计数据
+        /// </summary>
+        /// <param name="clearData">执行前是否清除数据</param>
+        public override void InsertDbFromTempDb(bool clearData, int userType)
+        {
+        }
+        #endregion
+        /// <summary>
+        /// 返回临时数据库名称
+        /// </summary>
+        /// <returns></returns>
+        protected override string RunSqlDbName()
+        {
+            // Only the temporary database file name is returned; it is resolved by the base class.
+            return "RunSql_sjcsTemp.db3";
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Beldevo.DataTransService
+{
+    public class EncryptModel
+    {
+        public const string key = "<encryption-key>";
+    }
+}

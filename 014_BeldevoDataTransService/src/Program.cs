@@ -1,0 +1,9 @@
+namespace Beldevo.DataTransService
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+        }
+    }
+}

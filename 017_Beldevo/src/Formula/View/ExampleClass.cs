@@ -1,0 +1,9 @@
+namespace Beldevo.Formula.View
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    class ExampleClass
+    {
+    }
+}

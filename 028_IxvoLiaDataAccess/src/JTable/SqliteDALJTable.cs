@@ -1,0 +1,182 @@
+using System.Collections.Generic;
+using System.Data;
+using IxvoLia.JTableLibUnity.Model;
+using System.Data.Common;
+using System.Text;
+using IxvoLia.Model;
+using log4net;
+
+namespace IxvoLia.DataAccess.JTable
+{
+    /// <summary>
+    /// 基础数据数据访问类
+    /// </summary>
+    public partial class SqliteDALJTable : IDALJTable
+    {
+        /// <summary>
+        /// 负责日志的变量
+        /// </summary>
+        private static ILog log = LogManager.GetLogger(typeof(SqliteDALJTable));
+
+        private static string EscapeSqlValue(string value)
+        {
+            return value == null ? value : value.Replace("'", "''");
+        }
+
+        private static string EscapeSqlIdentifier(string name)
+        {
+            return name == null ? name : name.Replace("`", "``");
+        }
+
+        /// <summary>
+        /// 获取基础表
+        /// </summary>
+        /// <param name="dataTableNames"></param>
+        /// <returns></returns>
+        public DataSet Select(string[] dataTableNames, string dwdm)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (string tableName in dataTableNames)
+            {
+                sb.AppendFormat("SELECT * FROM `{0}` where `DWDM`='{1}' ;", EscapeSqlIdentifier(tableName), EscapeSqlValue(dwdm));
+            }
+            DataSet ds = SqlHelper.DataBaseHelper.GetDataSet(sb.ToString());
+            if (ds != null && ds.Tables.Count > 0)
+            {
+                for (int i = 0; i < dataTableNames.Length; i++)
+                {
+                    ds.Tables[i].TableName = dataTableNames[i];
+                }
+            }
+            return ds;
+        }
+
+        /// <summary>
+        /// 删除基础表数据
+        /// </summary>
+        /// <param name="trans">事物处理</param>
+        /// <param name="dataTableNames">表名称</param>
+        /// <param name="dwdm">单位代码</param>
+        /// <returns>是否成功</returns>
+        public bool Delete(DbTransaction trans, string[] dataTableNames, string dwdm)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (string tableName in dataTableNames)
+            {
+                sb.AppendFormat("delete FROM `{0}` where `DWDM`='{1}' ;", EscapeSqlIdentifier(tableName), EscapeSqlValue(dwdm));
+            }
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sb.ToString()) > 0;
+        }
+
+        public bool Add(DbTransaction trans, DataSet ds)
+        {
+            List<bool> results = new List<bool>();
+            if (ds.Tables.Count == 0)
+            {
+                return false;
+            }
+            for (int i = 0; i < ds.Tables.Count; i++)
+            {
+                //列名RecordID添加
+                if (!ds.Tables[i].Columns.Contains("RecordID"))
+                {
+                    ds.Tables[i].Columns.Add(new DataColumn("RecordID", typeof(int)));
+                }
+                for (int rowIndex = 0; rowIndex < ds.Tables[i].Rows.Count; rowIndex++)
+                {
+                    ds.Tables[i].Rows[rowIndex]["RecordID"] = System.Guid.NewGuid().GetHashCode();
+                    string strSql = SqlHelper.DataRowToInsertSql(ds.Tables[i].Rows[rowIndex], ds.Tables[i].TableName, null);
+                    results.Add(SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, strSql, (DbParameter[])null) > 0);
+                }
+            }
+            return !results.Exists(itor => !itor);
+        }
+
+        public int GetValidTotalCount(string dqdm, string jtableType, string codeDBName = "", string dataDBName = "")
+        {
+            string sql = string.Empty;
+            dqdm = EscapeSqlValue(dqdm);
+            switch (jtableType)
+            {
+                case "all":
+                    sql = string.Format("SELECT COUNT(*) FROM {1}`jtable_data_state` WHERE `State`!=3 AND  `DQDM` LIKE '{0}%' ", dqdm, dataDBName);
+                    break;
+                case "j1":
+                    sql = string.Format(@"SELECT COUNT(*) FROM {1}`jtable_data_state` ds JOIN {2}`schoolinfo` s  ON ds.`DWDM`=s.`XXDM`  WHERE  ds.`DWOption`=0 AND ds.`State`<>3 AND s.`DQDM` LIKE '{0}%' AND s.`XXLBDM` LIKE '1%'", dqdm, dataDBName, codeDBName);
+                    break;
+                case "j2":
+                    sql = string.Format(@"SELECT COUNT(*) FROM {1}`jtable_data_state` ds JOIN {2}`schoolinfo` s  ON ds.`DWDM`=s.`XXDM`  WHERE  ds.`DWOption`=0 AND ds.`State`<>3 AND s.`DQDM` LIKE '{0}%' AND s.`XXLBDM` NOT LIKE '1%'", dqdm, dataDBName, codeDBName);
+                    break;
+                case "j3":
+                    sql = string.Format(@"SELECT count(*) FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE  ds.`DWOption`=1 AND ds.`State`<>3 AND r.`DQDM` LIKE '{0}%' AND r.`levelNum`=2 AND LENGTH(r.`DQDM`)<=6", dqdm, dataDBName, codeDBName);
+                    break;
+                case "j4":
+                    sql = string.Format(@"SELECT count(*) FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3  AND r.`DQDM` LIKE '{0}%' AND r.`levelNum`=1 AND LENGTH(r.`DQDM`)<=6", dqdm, dataDBName, codeDBName);
+                    break;
+                case "j5":
+                    sql = string.Format(@"SELECT count(*) FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  r.`DQDM` LIKE '{0}%' AND r.`levelNum`=0 AND LENGTH(r.`DQDM`)<=6", dqdm, dataDBName, codeDBName);
+                    break;
+                case "jb":
+                    sql = string.Format(@"SELECT count(*) FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3  AND r.`DQDM` LIKE '{0}%' AND ((r.`levelNum`=2 AND LENGTH(r.`DQDM`)>6) OR r.`levelNum`=-1)", dqdm, dataDBName, codeDBName);
+                    break;
+                default:
+                    break;
+            }
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
+        }
+
+        public DataTable GetValidDW(string dqdm, string jtableType, int index, int pagePize, string codeDBName = "", string dataDBName = "")
+        {
+            string sql = string.Empty;
+            dqdm = EscapeSqlValue(dqdm);
+            switch (jtableType)
+            {
+                case "all":
+                    sql = string.Format(@" SELECT * FROM (
+SELECT ds.`DWDM`,s.`XXMC` AS `DWMC`,s.`DQDM`,'' AS `DQMC`,s.`LSGXDM`,s.`XXLBDM`,s.`CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`schoolinfo` s  ON ds.`DWDM`=s.`XXDM`  WHERE ds.`DWOption`=0 AND ds.`State`<>3 AND s.`DQDM` LIKE '{0}%'
+UNION ALL
+SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM` ,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND r.`DQDM` LIKE '{0}%'
+) AS TEMP
+", dqdm, dataDBName, codeDBName);
+                    break;
+                case "j1":
+                    sql = string.Format(@"SELECT ds.`DWDM`,s.`XXMC` AS `DWMC`,s.`DQDM`,'' AS `DQMC`,s.`LSGXDM`,s.`XXLBDM`,s.`CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`schoolinfo` s  ON ds.`DWDM`=s.`XXDM`  WHERE ds.`DWOption`=0 AND ds.`State`<>3 AND s.`DQDM` LIKE '{0}%' AND s.`XXLBDM` LIKE '1%'", dqdm, dataDBName, codeDBName);
+                    break;
+                case "j2":
+                    sql = string.Format(@"SELECT ds.`DWDM`,s.`XXMC` AS `DWMC`,s.`DQDM`,'' AS `DQMC`,s.`LSGXDM`,s.`XXLBDM`,s.`CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`schoolinfo` s  ON ds.`DWDM`=s.`XXDM`  WHERE ds.`DWOption`=0 AND ds.`State`<>3 AND s.`DQDM` LIKE '{0}%' AND s.`XXLBDM` NOT LIKE '1%'", dqdm, dataDBName, codeDBName);
+                    break;
+                case "j3":
+                    sql = string.Format(@"SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  r.`DQDM` LIKE '{0}%' AND r.`levelNum`=2 AND LENGTH(r.`DQDM`)<=6", dqdm, dataDBName, codeDBName);
+                    break;
+                case "j4":
+                    sql = string.Format(@"SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  r.`DQDM` LIKE '{0}%' AND r.`levelNum`=1 AND LENGTH(r.`DQDM`)<=6", dqdm, dataDBName, codeDBName);
+                    break;
+                case "j5":
+                    sql = string.Format(@"SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  r.`DQDM` LIKE '{0}%' AND r.`levelNum`=0 AND LENGTH(r.`DQDM`)<=6", dqdm, dataDBName, codeDBName);
+                    break;
+                case "jb":
+                    sql = string.Format(@"SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  r.`DQDM` LIKE '{0}%' AND ((r.`levelNum`=2 AND LENGTH(r.`DQDM`)>6) OR r.`levelNum`=-1)", dqdm, dataDBName, codeDBName);
+                    break;
+                default:
+                    break;
+            }
+            sql += string.Format(@" LIMIT {0},{1}", index, pagePize);
+            return SqlHelper.DataBaseHelper.GetDataTable(sql);
+        }
+
+        public DataTable GetValidDW(string dwdm, string codeDBName = "", string dataDBName = "")
+        {
+            StringBuilder sql = new StringBuilder();
+            dwdm = EscapeSqlValue(dwdm);
+            sql.AppendFormat(@"SELECT ds.`DWDM`,s.`XXMC` AS `DWMC`,s.`DQDM`,'' AS `DQMC`,s.`LSGXDM`,s.`XXLBDM`,s.`CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`schoolinfo` s  ON ds.`DWDM`=s.`XXDM`  WHERE ds.`DWOption`=0 AND ds.`State`<>3 AND ds.`DWDM`= '{0}' ", dwdm, "", "");
+            sql.Append(" UNION ALL ");
+            sql.AppendFormat(@"SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  ds.`DWDM` = '{0}' AND r.`levelNum`<=2 AND LENGTH(r.`DQDM`)<=6 ", dwdm, "", "");
+            return SqlHelper.DataBaseHelper.GetDataTable(sql.ToString());
+        }
+
+        public DataTable SelectTableInfo(string strSql)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Xml.Serialization;
+using IxvoLia.Model;
+using IxvoLia.JTableLibUnity.Model;
+
+namespace IxvoLia.JTableLibUnity
+{
+	/// <summary>
+	/// school loads school data, region loads data of the reporting unit.
+	/// </summary>
+	public enum ReadDataType{
+	//负载学校数据
+	school=0,
+		//负载填报单位数据
+	region=1,
+	}
+	/// <summary>
+	/// 报表类型
+	/// </summary>
+	public enum Reporters
+	{
+		/// <summary>
+		/// None is written as "error"; each other member's XML name differs from its C# name, so
+		/// config files must use the lowercase XmlEnum text.
+		/// </summary>
+		[XmlEnum("error")]
+		None = -1,
+		/// <summary>
+		/// 教育部
+		/// </summary>
+		[XmlEnum("jiaoyubu")]
+		JiaoYuBu = 0,
+		/// <summary>
+		/// 省教育厅
+		/// </summary>
+		[XmlEnum("sheng")]
+		Sheng = 1,
+		/// <summary>
+		/// 市教育局
+		/// </summary>
+		[XmlEnum("shi")]
+		Shi = 2,
+		/// <summary>
+		/// 县教育局
+		/// </summary>
+		[XmlEnum("xian")]
+		Xian = 3,
+		/// <summary>
+		/// Values 11 and 21 pair with Sheng (1) and Shi (2); numbering is not sequential, so casts
+		/// must use the listed values.
+		/// </summary>
+		[XmlEnum("shengbenji")]
+		ShengBenJi = 11,
+		[XmlEnum("shibenji")]
+		ShiBenJi = 21,
+		[XmlEnum("gaoxiao")]
+		Gaoxiao = 7,//高校
+		[XmlEnum("feigaoxiao")]
+		FeiGaoxiao = 8,//非高校
+		[XmlEnum("xuexiao")]
+		XueXiao = 9,
+	}
+
+	/// <summary>
+	/// 高层次选项
+	/// </summary>
+	public enum GJCFOptions : int
+	{
+		/// <summary>
+		/// Whether a report is a parent, a child or neither in the GJCF relation.
+		/// </summary>
+		None = 0,//无
+		Parent = 1,//父
+		Child = 2,//子
+	}
+
+	/// <summary>
+	/// Loads and saves report tables by unit code dwdm.
+	/// </summary>
+	public interface IDataAchieve
+	{
+		ModelJTableDataState AchieveDataState(string dwdm);
+		DataSet Achieve(string[] dataTableNames, string dwdm);
+		bool Save(ModelJTableDataState DataState, string[] dataTableNames, DataSet dataset);
+		string GJCFDQMC(string dqdm);
+		string GJCFLSGX(short lsgxdm);
+		/// <summary>
+		/// 删除错误标志提示
+		/// </summary>
+		/// <returns></returns>
+		bool DeleteValidtip(string dwdm);
+		bool DeleteDataStateVaildTipWithJTable(string[] dataTableNames, string dwdm);
+		bool DeleteDatatables(string[] dataTableNames, string dwdm);
+	}
+
+    public interface IJTableCollection
+    {
+        Reporters CheckReporter(JTableSetting setting);
+        System.Collections.ObjectModel.ObservableCollection<JTableSettingItem> Get(ModelReporter modelReporter, JTableSetting setting, ModelJTableDataState dataState);
+        /// <summary>
+        /// Splits the given data tables among the mappings for one reporter and setting.
+        /// </summary>
+        bool Spliter(ModelReporter modelReporter, JTableSetting setting, ModelJTableDataState dataState, List<ModelJTableMapping> mappings, DataTable[] datas);
+    }
+
+
+
+    /// <summary>
+    /// Loads comparison data and compares single cells; the token lets concurrent comparisons be
+    /// matched to their caller.
+    /// </summary>
+    public interface IJTableDataComparable
+    {
+        event Action<object, JTableSetting, string> OnLoadProgressChangedHandler;
+        void Load(JTableSetting setting, string[] tableNames);
+        /// <summary>
+        /// 比较
+        /// </summary>
+        /// <param name="settingItem">JtableSettingItem</param>
+        /// <param name="item">ModelJtableMappingItem</param>
+        /// <param name="value">当前值</param>
+        /// <param name="token">用户标识便于标识并发比较之间的匹配</param>
+        /// <returns></returns>
+        ModelJTableCompareData CompareCell(JTableSettingItem settingItem, ModelJTableMappingItem item, object value, object token = null);
+    }
+}
+
+namespace IxvoLia.JTableLibUnity.Model
+{
+    /// <summary>
+    /// 数据读取选项
+    /// </summary>
+    public enum ReadWriteOptions
+    {
+        /// <summary>
+        /// UI只读
+        /// </summary>
+        [XmlEnum("uireadonly")]
+        UIReadOnly = 0,
+        /// <summary>
+        /// 只读
+        /// </summary>
+        [XmlEnum("readonly")]
+        ReadOnly = 1,
+        /// <summary>
+        /// 隐藏
+        /// </summary>
+        [XmlEnum("unvisiavle")]
+        UNVisiable = 2,
+        /// <summary>
+        /// 可修改
+        /// </summary>
+        [XmlEnum("readwrite")]
+        ReadWrite = 3,
+        /// <summary>
+        /// 禁用
+        /// </summary>
+        [XmlEnum("disable")]
+        Disable = 4,
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxvoLia.JTableLibUnity.Model
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class ModelJTableMappingItemExten
+    {
+    }
+}

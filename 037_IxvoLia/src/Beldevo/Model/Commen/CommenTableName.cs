@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Beldevo.Model.Commen
+{
+    /// <summary>
+    /// 类名：CommenTableName
+    /// 类名描述：定义各张表的表名
+    /// </summary>
+    public class CommenTableName
+    {
+        /// <summary>
+        /// 表示临时数据库名字
+        /// </summary>
+        public static string TempDb = "importdatatemp";
+        /// <summary>
+        /// TempDb with a trailing dot, ready to put in front of a table name.
+        /// </summary>
+        public static string TempDbWithPoint = "importdatatemp.";
+
+        #region
+        /// <summary>
+        /// 表示是否包含去年相应数据的字段
+        /// </summary>
+        public static bool HasfxbLastyear { get; set; }
+
+        /// <summary>
+        /// 表示J1表名称 
+        /// </summary>
+        public static string[] J1 = {"j1_1","j1_2","j1_2f1", "j1_2f2" ,"j1_3","j1_3f1", "j1_3f2" ,"j1_4" };
+
+        /// <summary>
+        /// 表示J2表名称 
+        /// </summary>
+        public static string[] J2 = {"j2_1","j2_2","j2_2f", "j2_3","j2_3f","j2_4" };
+       
+        /// <summary>
+        /// 表示j3,j4,j5表名称 
+        /// </summary>
+        public static string[] j3j4j5 = { "j3", "j4", "j5" };
+
+        /// <summary>
+        /// 表示jb表名 
+        /// </summary>
+        public static string[] jb = { "jb" };
+
+        /// <summary>
+        /// 表示其他表名称 
+        /// </summary>
+        public static string[] otherTable = { "jtable_data_state", "validtip" };
+
+        /// <summary>
+        /// 包含历史数据的字段
+        /// </summary>
+        public static List<string> fxbLastyear;
+
+        /// <summary>
+        /// Runs once, on first use of the class. Settings changed later are not picked up.
+        /// </summary>
+        static CommenTableName()
+        {
+            HasfxbLastyear = true;
+            if (!string.IsNullOrEmpty(CommentConfig.FxbLastyear))
+            {
+                // Splits on commas with no trimming, so "a, b" yields "a" and " b".
+                fxbLastyear = CommentConfig.FxbLastyear.Split(',').ToList();
+            }
+            else 
+            {
+                fxbLastyear = new List<string>();
+            }
+
+            // Order: J1, J2, j3j4j5, jb, then otherTable. Arrays changed after this point are not
+            // reflected in allTable.
+            List<string> allTableList = new List<string>();
+            allTableList.AddRange(J1);
+            allTableList.AddRange(J2);
+            allTableList.AddRange(j3j4j5);
+            allTableList.AddRange(jb);
+            allTableList.AddRange(otherTable);
+            allTable = allTableList.ToArray();
+        }
+
+        //字符串数组无法动态获得扩展
+        public static string[] allTable;
+        
+        #endregion
+    }
+}

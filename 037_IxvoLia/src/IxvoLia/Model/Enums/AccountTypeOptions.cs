@@ -1,0 +1,122 @@
+using System;
+
+namespace IxvoLia.Model.Enums
+{
+    public enum AccountTypeOptions
+    {
+        School = 0,
+        Administration = 1
+    }
+    /// <summary>
+    /// Members are declared out of numeric order. The numbers are the stored meaning, so keep each
+    /// value when reordering.
+    /// </summary>
+    public enum DataBaseOptions
+    {
+        MySql = 1,
+        Sqlite = 3,
+        SqlServer = 2,
+    }
+    /// <summary>
+    /// 复杂区位类型
+    /// </summary>
+    public enum GuoLuJiBie
+    {
+        /// <summary>
+        /// None = -1 sits outside the 0..4 range of the real levels, so a range check excludes it.
+        /// </summary>
+        Sheng = 0, Shi = 1, Xian = 2, Xiang = 3, Xiao = 4, None = -1
+    }
+    /// <summary>
+    /// 计算单位
+    /// </summary>
+    [Flags]
+    public enum JiSuanUnit
+    {
+        Yuan = 0,
+        QianYuan = 1,
+        WanYuan = 2,
+        YiYuan = 3,
+        None = 4
+    }
+    public enum PasswordTypeOptions
+    {
+        SetPassword = 0,
+        InputPassword = 1
+    }
+    /// <summary>
+    /// 取数类型
+    /// </summary>
+    public enum QuShuLeiXing : short
+    {
+        /// <summary>
+        /// Backed by short, so a cast from a 32-bit column needs an explicit conversion.
+        /// </summary>
+        HeJi = 0, ZhongYang = 1, DiFang = 2, None = 3
+    }
+    /// <summary>
+    /// 管辖级别
+    /// </summary>
+    public enum RegionAdministrationOptions : int
+    {
+        /// <summary>
+        /// Each BenJi member is its level times ten plus one. For example, Shi = 2 gives ShiBenJi =
+        /// 21.
+        /// </summary>
+        Xian = 3, XianBenJi = 31,
+        Shi = 2,ShiBenJi=21,
+        Sheng = 1, ShengBenJi = 11,  
+        JiaoYuBu = 0, None = -1,
+        /// <summary>
+        /// Xiang = 4 is declared last but continues the level numbering after Xian = 3.
+        /// </summary>
+        Xiang = 4
+    }
+    public enum SchoolTypeOptions
+    {
+        GaoXiao = 7, FeiGaoXiao = 8, None = -1
+    }
+    public enum TransferMethodEnum
+    {
+        /// <summary>
+        /// The member names are used as they stand. Renaming one changes its ToString() text.
+        /// </summary>
+        合并 = 0,
+        覆盖 = 1
+    }
+    public enum TransferRangeEnum
+    {
+        全部代码信息及数据 = 0,
+        仅基3基4基5 = 1
+    }
+    public enum TransferRegionEnum
+    {
+        分省 = 0,
+        分市 = 1
+    }
+    public enum TransferTypeEnum
+    {
+        逐级接收 = 0,
+        指定地区 = 1,
+        指定学校 = 2
+    }
+    /// <summary>
+    /// 高校，非高校，乡级，县级，市级，市本级，省本级，省级，教育部，其它
+    /// </summary>
+    public enum UserTypeDetailEnum
+    {
+        /// <summary>
+        /// Members follow the order listed in the summary, numbered 0 to 9.
+        /// </summary>
+        高校 = 0,
+        非高校 = 1,
+        乡级 = 2,
+        县级 = 3,
+        市级 = 4,
+        市本级 = 5,
+        省本级 = 6,
+        省级 = 7,
+        教育部 = 8,
+        其它 = 9,
+    }
+}

@@ -1,0 +1,16 @@
+using Beldevo.Year_2017_Rep.Configuration;
+using Beldevo.Year_2017_Rep.Formula.FormulaView;
+using System.Windows;
+
+namespace Beldevo.Year_2017_Rep.Formula
+{
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            // Sets the shared JTableContext year to 2015 before any control is created.
+            Beldevo.Year_2017_Rep.JTableLib.Common.JTableContext.Instance.Year = 2015;
+            InitializeComponent();
+        }
+    }
+}
