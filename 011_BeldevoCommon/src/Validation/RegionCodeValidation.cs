@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using IxvoLia.Common.Validation;
 
 namespace Beldevo.Common.Validation
 {

@@ -1,4 +1,6 @@
 using System;
+using Beldevo.Year_2017_Rep.Common;
+using IxvoLia.Common.Validation;
 
 namespace Beldevo.Common.Validation
 {

@@ -1,4 +1,5 @@
 using System;
+using Beldevo.Year_2017_Rep.Common;
 
 namespace IxvoLia.Common.Validation
 {
