@@ -291,8 +291,9 @@ namespace RulesEngine
                                 }
                                 inner3Exits = true;
                                 // An operand entry that comes before a Begin entry hits a null
-                                // list and throws.
-                                bt.TreeExpress = new List<SingleExpress>();
+                                // list and throws. A node of several statements has one Begin each;
+                                // the first creates the list.
+                                if (bt.TreeExpress == null) bt.TreeExpress = new List<SingleExpress>();
                                 bt.TreeExpress.Add(new SingleExpress("begin", sign));
                             }
                             else if (sign == ExpressSign.Func || sign == ExpressSign.Variable)

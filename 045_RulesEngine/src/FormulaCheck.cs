@@ -409,7 +409,7 @@ namespace RulesEngine
                                     return false;
                                 }
                                 // A node's operand list must open with a Begin entry and close
-                                // with an End entry, and Begin creates the list. A Func, Variable
+                                // with an End entry, and the first Begin creates the list. A Func, Variable
                                 // or Symbols entry that arrives before any Begin hits a null list
                                 // and ends in the catch block.
                                 if (sign == ExpressSign.Begin)
@@ -420,7 +420,7 @@ namespace RulesEngine
                                         return false;
                                     }
                                     inner3 = true;
-                                    bt.TreeExpress = new List<SingleExpress>();
+                                    if (bt.TreeExpress == null) bt.TreeExpress = new List<SingleExpress>();
                                     bt.TreeExpress.Add(new SingleExpress("begin", sign));
                                 }
                                 else if (sign == ExpressSign.Func || sign == ExpressSign.Variable)
