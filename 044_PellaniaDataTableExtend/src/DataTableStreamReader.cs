@@ -97,9 +97,9 @@ namespace Pellania.DataTableExtend
                     itemVal = item.Groups[1].Value;
                     if (itemVal.StartsWith("\"") && itemVal.EndsWith("\""))
                     {
-                        // Only the outer quotes are removed; doubled quotes and escaped line
-                        // breaks stay as written.
-                        itemVal = itemVal.Substring(1, itemVal.Length - 2);
+                        // The outer quotes are removed and the quotes the writer doubled are
+                        // undone; escaped line breaks stay as written.
+                        itemVal = itemVal.Substring(1, itemVal.Length - 2).Replace("\"\"", "\"");
                     }
                     rowDatas.Add(itemVal);
                 }
