@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Common.Validation;
 using System.Text.RegularExpressions;
 
 namespace Beldevo.Year_2017_Rep.Common.Validation

@@ -1,6 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Common.Validation;
 
 namespace Beldevo.Year_2017_Rep.Common.Validation
 {
@@ -66,7 +66,7 @@ namespace Beldevo.Year_2017_Rep.Common.Validation
             return true;
         }
 
-        public override bool ValidateContains99A(string value)
+        public bool ValidateContains99A(string value)
         {
             if (!string.IsNullOrEmpty(value))
             {

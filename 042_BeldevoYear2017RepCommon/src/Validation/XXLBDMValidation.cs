@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Common.Validation;
 
 namespace Beldevo.Year_2017_Rep.Common.Validation
 {
