@@ -1,7 +1,7 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using log4net;
 using MySql.Data.MySqlClient;
 using System;

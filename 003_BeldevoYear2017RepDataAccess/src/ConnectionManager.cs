@@ -1,10 +1,10 @@
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Common;
 using System.Data.SqlClient;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using System.Data.OleDb;
 using System.Data.SQLite;
 using Beldevo.Year_2017_Rep.Common;

@@ -23,7 +23,7 @@ using Beldevo.Year_2017_Rep.DataAccess.sjdb;
 using Beldevo.Year_2017_Rep.DataAccess.Jbyytj;
 using Beldevo.Year_2017_Rep.DataAccess.changedqdm;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbg;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.IDAL;
 namespace Beldevo.Year_2017_Rep.DataAccess
 {

@@ -5,8 +5,8 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.Model;
+using IxvoLia.JTableLibUnity;
 using Beldevo.Year_2017_Rep.Common;
 using Ninject;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Text;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Data.Common;
 
 namespace Beldevo.Year_2017_Rep.DataAccess

@@ -4,15 +4,14 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using log4net;
 using MySql.Data.MySqlClient;
-using Beldevo.Year_2017_Rep.Model.Account;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model.Account;
+using IxvoLia.Unity;
 using System.Security;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
-using Beldevo.Year_2017_Rep.Unity.Helper;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Account
 {

@@ -1,5 +1,5 @@
 #region using
-using Beldevo.Year_2017_Rep.Model.Account;
+using IxvoLia.Model.Account;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;

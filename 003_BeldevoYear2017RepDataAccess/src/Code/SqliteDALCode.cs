@@ -1,14 +1,10 @@
 using System.Data;
 using System.Data.Common;
 using System.Text;
-using Beldevo.Year_2017_Rep.IDataAccess;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Account;
-using Beldevo.Year_2017_Rep.Model.Code;
-using Beldevo.Year_2017_Rep.Unity;
-using SqlHelper;
-using Beldevo.Year_2017_Rep.Model.School;
+using IxvoLia.Model;
+using IxvoLia.Model.Account;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Code
 {

@@ -4,7 +4,7 @@ using System.Data;
 
 using System.Data.Common;
 
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Cxfldm
 {

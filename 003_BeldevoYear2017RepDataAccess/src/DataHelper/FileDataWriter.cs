@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
 {

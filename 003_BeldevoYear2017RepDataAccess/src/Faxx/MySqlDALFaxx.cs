@@ -1,5 +1,5 @@
 #region using
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.ObjectModel;

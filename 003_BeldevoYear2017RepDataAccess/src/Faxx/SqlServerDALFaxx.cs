@@ -3,7 +3,7 @@ using System.Data;
 using System.Collections.ObjectModel;
 using System.Data.Common;
 using System.Data.SqlClient;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Faxx
 {

@@ -5,10 +5,8 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using MySql.Data.MySqlClient;
-using Beldevo.Year_2017_Rep.Model._2015;
+using Beldevo.Model._2015;
 using System.Data.SqlClient;
-using Beldevo.SqlHelper;
-using Beldevo.Year_2017_Rep.Interface;
 namespace Beldevo.Year_2017_Rep.DataAccess.Fxbg
 {
     /// <summary>

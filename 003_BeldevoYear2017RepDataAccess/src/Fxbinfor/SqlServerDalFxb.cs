@@ -9,9 +9,9 @@ using System.Text;
 using log4net;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
 {

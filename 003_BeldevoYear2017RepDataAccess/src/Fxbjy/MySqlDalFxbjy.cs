@@ -3,7 +3,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
     using Beldevo.Year_2017_Rep.Common;
     using Beldevo.Year_2017_Rep.DataAccess;
     using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
-    using Beldevo.Year_2017_Rep.Model;
+    using IxvoLia.Model;
     using MySql.Data.MySqlClient;
     using System;
     using System.Collections.Generic;

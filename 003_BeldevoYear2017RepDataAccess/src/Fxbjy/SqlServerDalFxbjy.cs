@@ -9,7 +9,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
 {

@@ -2,7 +2,7 @@ using System;
 using System.Data.Common;
 using System.Data;
 using System.Linq;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo

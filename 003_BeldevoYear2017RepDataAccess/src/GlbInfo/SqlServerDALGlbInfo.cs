@@ -1,9 +1,8 @@
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2017_Rep.JTableLibUnity.SqlHelper;
 using System.Linq;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo

@@ -1,6 +1,6 @@
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.Model.Commen;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using Beldevo.Model.Commen;
 using log4net;
 using MySql.Data.MySqlClient;
 using System;

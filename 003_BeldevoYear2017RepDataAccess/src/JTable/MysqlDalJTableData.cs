@@ -1,7 +1,6 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.DataHelper;
-using Beldevo.Year_2017_Rep.DataAccess.DbAccess;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System.Linq;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.JTable

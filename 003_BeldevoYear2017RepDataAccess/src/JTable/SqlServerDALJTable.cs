@@ -1,9 +1,9 @@
 namespace Beldevo.Year_2017_Rep.DataAccess.JTable
 {
     using Beldevo.Year_2017_Rep.Common;
-    using Beldevo.Year_2017_Rep.JTableLibUnity;
-    using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-    using Beldevo.Year_2017_Rep.Model.Commen;
+    using IxvoLia.JTableLibUnity;
+    using IxvoLia.JTableLibUnity.Model;
+    using Beldevo.Model.Commen;
     using log4net;
     using System;
     using System.Collections.Generic;

@@ -1,5 +1,5 @@
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using log4net;
 using MySql.Data.MySqlClient;
 using System;
@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2017_Rep.Model.Commen;
+using Beldevo.Model.Commen;
 using Beldevo.Year_2017_Rep.Common;
 using System.Text;
 using System.Data.SQLite;

@@ -1,6 +1,5 @@
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using MySql.Data.MySqlClient;
-using SqlHelper;
 using System;
 using System.Linq;
 using System.Data;

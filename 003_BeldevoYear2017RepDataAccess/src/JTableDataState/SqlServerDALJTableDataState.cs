@@ -1,7 +1,7 @@
 using System.Data.Common;
 using System.Data.SqlClient;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Common;
 using System.Collections.ObjectModel;
 using System;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Common;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Data;
 using System.Data.SQLite;
 using System.Collections.ObjectModel;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data.Common;
 using System.Text;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using log4net;
 using Beldevo.Year_2017_Rep.DataAccess.Helper;
 using System.Data;

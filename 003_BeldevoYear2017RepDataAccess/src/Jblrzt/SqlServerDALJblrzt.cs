@@ -1,6 +1,6 @@
 using System;
 using System.Data.Odbc;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Data.SqlClient;
 using System.Text;
 using System.Text.RegularExpressions;

@@ -4,8 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data.Common;
 using System.Data;
-using Beldevo.Year_2017_Rep.Model;
-using SqlHelper;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Jbyytj
 {

@@ -2,9 +2,8 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using Beldevo.Year_2017_Rep.DataAccess.Jtable;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 
 using System.Linq;

@@ -5,7 +5,6 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Ksxx
     using System.Data;
     using System.Data.Common;
 
-    using Beldevo.SqlHelper;
 
     /// <summary>
     /// Builds SQL Server queries as literal text. Every string value goes through EscapeSql before

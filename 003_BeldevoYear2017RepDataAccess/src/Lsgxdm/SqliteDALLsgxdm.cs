@@ -1,6 +1,6 @@
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Lsgxdm

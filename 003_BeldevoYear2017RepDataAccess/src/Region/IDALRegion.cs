@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using System.Data.Common;
 using System.Data.OleDb;
 using System.Xml.Linq;

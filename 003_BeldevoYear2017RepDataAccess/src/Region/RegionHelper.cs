@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 using System.Xml.Linq;
 using System.Data.Common;
 using System.Data;

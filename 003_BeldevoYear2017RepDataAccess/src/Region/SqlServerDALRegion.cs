@@ -9,8 +9,8 @@ using System.Data.SqlClient;
 using System.Globalization;
 using System.Xml.Linq;
 
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Region
 {

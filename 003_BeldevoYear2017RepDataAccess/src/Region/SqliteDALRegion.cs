@@ -11,8 +11,8 @@ using System.Data.SQLite;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2017_Rep.Common;
 
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Region
 {

@@ -1,8 +1,8 @@
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using System.Xml.Linq;
 using System.Data.Common;
 

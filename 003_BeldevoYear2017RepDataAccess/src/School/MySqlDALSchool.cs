@@ -8,8 +8,8 @@ using System.Data.Common;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using MySql.Data.MySqlClient;
 
 #endregion

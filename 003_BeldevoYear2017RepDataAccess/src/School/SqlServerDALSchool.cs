@@ -7,10 +7,8 @@ using System.Linq;
 using System.Text;
 using System.Collections.ObjectModel;
 using System.Xml.Linq;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Utility;
-using Beldevo.Year_2017_Rep.Model.Param;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.School
 {

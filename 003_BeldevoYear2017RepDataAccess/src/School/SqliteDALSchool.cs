@@ -9,8 +9,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
     using System.Collections.ObjectModel;
     using System.Xml.Linq;
     using System.Data.SQLite;
-    using Beldevo.Year_2017_Rep.Model;
-    using Beldevo.Year_2017_Rep.Model.Enums;
+    using IxvoLia.Model;
+    using IxvoLia.Model.Enums;
 
     public class SqliteDALSchool : IDALSchool
     {

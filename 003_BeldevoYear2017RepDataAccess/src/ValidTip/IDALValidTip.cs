@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Data.Common;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip

@@ -1,7 +1,6 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Paging;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

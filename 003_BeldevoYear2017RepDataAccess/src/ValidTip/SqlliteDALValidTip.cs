@@ -1,7 +1,6 @@
 using Beldevo.Year_2017_Rep.Common;
 
 using System.Data.OleDb;
-using ExtendToLin;
 using System.Data.SQLite;
 
 

@@ -4,8 +4,7 @@ using System.Data;
 using System.Data.Common;
 using System.Text;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Database;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor

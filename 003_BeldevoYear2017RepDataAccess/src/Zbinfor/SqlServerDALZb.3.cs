@@ -4,7 +4,7 @@ using System.Data.Common;
 using System.Linq;
 using System.Xml.Linq;
 
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Common;
 
 

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 using log4net;
 

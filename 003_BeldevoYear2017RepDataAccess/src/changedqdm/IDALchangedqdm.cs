@@ -1,5 +1,5 @@
 using System.Data;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 namespace Beldevo.Year_2017_Rep.DataAccess.changedqdm
 {
     /// <summary>

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using Beldevo.Year_2017_Rep.IDataAccess;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 namespace Beldevo.Year_2017_Rep.DataAccess.changedqdm
 {
     public partial class SqlServerDALchangedqdm : IDALchangedqdm

@@ -1,6 +1,6 @@
 using System.Collections.Generic; 
 using System.Data;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
 {

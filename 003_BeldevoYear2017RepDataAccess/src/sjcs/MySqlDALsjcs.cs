@@ -7,9 +7,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Commen;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using Beldevo.Model.Commen;
+using IxvoLia.Model.Enums;
 using log4net;
 
 

@@ -1,4 +1,3 @@
-using Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;

@@ -1,9 +1,9 @@
 namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
 {
     using Beldevo.Year_2017_Rep.Common;
-    using Beldevo.Year_2017_Rep.Model;
-    using Beldevo.Year_2017_Rep.Model.Commen;
-    using Beldevo.Year_2017_Rep.Unity;
+    using IxvoLia.Model;
+    using Beldevo.Model.Commen;
+    using IxvoLia.Unity;
     using System;
     using System.Collections.Generic;
     using System.Data;

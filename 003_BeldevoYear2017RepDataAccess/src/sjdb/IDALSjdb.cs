@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.sjdb
 {

@@ -1,8 +1,7 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using Beldevo.Year_2017_Rep.Model._2015;
-using SqlHelper;
+using Beldevo.Model._2015;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.sjdb
 {
