@@ -1,0 +1,23 @@
+using System.IO;
+using System.Xml.Serialization;
+
+namespace IxvoLia.Unity
+{
+    /// <summary>
+    /// Reads the program's XML settings files (reporter configs, table mappings) into their model classes.
+    /// </summary>
+    public static class XmlSerializerHelper
+    {
+        /// <summary>
+        /// Deserializes the XML text into a T through XmlSerializer.
+        /// </summary>
+        public static T XmlToObject<T>(string xml)
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
+            using (StringReader reader = new StringReader(xml))
+            {
+                return (T)serializer.Deserialize(reader);
+            }
+        }
+    }
+}
