@@ -73,10 +73,10 @@ namespace IxvoLia.DataAccess
                 case DataBaseOptions.MySql:
                     InnerConnection = new MySqlConnection();
                     break;
-                case DataBaseOptions.SQLServer:
+                case DataBaseOptions.SqlServer:
                     InnerConnection = new SqlConnection();
                     break;
-                case DataBaseOptions.SQLite:
+                case DataBaseOptions.Sqlite:
                     InnerConnection = new SQLiteConnection();
                     break;
                 default:
@@ -99,10 +99,10 @@ namespace IxvoLia.DataAccess
                 case DataBaseOptions.MySql:
                     conn = new MySqlConnection();
                     break;
-                case DataBaseOptions.SQLServer:
+                case DataBaseOptions.SqlServer:
                     conn = new SqlConnection();
                     break;
-                case DataBaseOptions.SQLite:
+                case DataBaseOptions.Sqlite:
                     conn = new SQLiteConnection();
                     break;
                 default:

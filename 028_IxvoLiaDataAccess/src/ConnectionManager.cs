@@ -130,7 +130,7 @@ namespace IxvoLia.DataAccess
             {
                 connString = databaseRegex.Replace(connString, String.Format("Database='{0}';", databaseName));
             }
-            else if (this.DataBaseOption == DataBaseOptions.SQLServer)
+            else if (this.DataBaseOption == DataBaseOptions.SqlServer)
             {
                 connString = sqlServerdatabaseRegex.Replace(connString, String.Format("Initial Catalog='{0}';", databaseName));
             }

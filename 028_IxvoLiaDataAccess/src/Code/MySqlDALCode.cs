@@ -8,6 +8,7 @@ using System.Text;
 using Beldevo.Model;
 using IxvoLia.Model;
 using IxvoLia.Model.Account;
+using IxvoLia.Unity.DMClass;
 
 namespace IxvoLia.DataAccess.Code
 {

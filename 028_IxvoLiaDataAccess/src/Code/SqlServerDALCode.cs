@@ -1,4 +1,3 @@
-using Beldevo.Module.Unity;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Model.Account;
 using IxvoLia.Unity.DMClass;

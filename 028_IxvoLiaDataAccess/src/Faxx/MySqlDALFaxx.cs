@@ -1,6 +1,5 @@
 using IxvoLia.Model;
 using MySql.Data.MySqlClient;
-using SqlHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;

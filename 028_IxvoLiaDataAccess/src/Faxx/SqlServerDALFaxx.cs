@@ -1,5 +1,4 @@
 using IxvoLia.Model;
-using SqlHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;

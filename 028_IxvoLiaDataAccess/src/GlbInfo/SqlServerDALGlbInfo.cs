@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using SqlHelper;
 using IxvoLia.Model;
 using System.Collections.ObjectModel;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using SqlHelper;
 using IxvoLia.JTableLibUnity;
 using log4net;
 using IxvoLia.JTableLibUnity.Model;

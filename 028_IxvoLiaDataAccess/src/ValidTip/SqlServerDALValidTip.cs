@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Text;
 using System.Text.RegularExpressions;
 using IxvoLia.Model;
-using SqlHelper;
 namespace IxvoLia.DataAccess.ValidTip
 {
     public class SqlServerDALValidTip : MySqlDALValidTip

@@ -1,4 +1,5 @@
 using IxvoLia.Model;
+using Beldevo.Model._2015;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;

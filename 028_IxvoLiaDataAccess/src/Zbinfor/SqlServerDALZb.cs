@@ -11,6 +11,7 @@ namespace IxvoLia.DataAccess.Zbinfor
     using System.Text;
     using System.Threading;
     using IxvoLia.Model;
+    using Beldevo.Model._2015;
 
     public class SqlServerDALZb : IDALZb
     {

@@ -8,7 +8,6 @@ using System.Text;
 using Beldevo.Model.Commen;
 using IxvoLia.Model.Enums;
 using log4net;
-using SqlHelper;
 
 namespace IxvoLia.DataAccess.sjcs
 {

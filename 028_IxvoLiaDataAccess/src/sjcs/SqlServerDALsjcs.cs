@@ -7,7 +7,6 @@ using Beldevo.Model;
 using Beldevo.Model.Commen;
 using System.IO;
 using Ninject;
-using SqlHelper;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 

@@ -16,6 +16,7 @@ namespace IxvoLia.Model.Enums
         MySql = 1,
         Sqlite = 3,
         SqlServer = 2,
+        MsExcel = 4,
     }
     /// <summary>
     /// 复杂区位类型

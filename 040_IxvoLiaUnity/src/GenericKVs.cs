@@ -3,6 +3,19 @@ using System.Xml.Serialization;
 namespace IxvoLia.Unity
 {
     /// <summary>
+    /// A plain holder of two typed values, written as XML attributes like the nine-value GenericKV.
+    /// </summary>
+    [XmlRoot("item")]
+    [System.Serializable]
+    public class GenericKV<TP1, TP2>
+    {
+        [XmlAttribute("key1")]
+        public TP1 Key1 { get; set; }
+        [XmlAttribute("key2")]
+        public TP2 Key2 { get; set; }
+    }
+
+    /// <summary>
     /// A plain holder of three typed values, written as XML attributes like the nine-value GenericKV.
     /// </summary>
     [XmlRoot("item")]
