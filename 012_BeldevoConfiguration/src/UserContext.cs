@@ -1,7 +1,6 @@
 using Beldevo.Model._2015;
-using Beldevo.Model.Account;
-using Beldevo.Model.Enums;
-using Beldevo.Model.Parameter;
+using IxvoLia.Model.Account;
+using IxvoLia.Model.Enums;
 using Beldevo.Unity;
 using System;
 using System.ComponentModel;

@@ -1,0 +1,28 @@
+using System;
+
+namespace Beldevo.Unity
+{
+    /// <summary>
+    /// Converts a value read from the database to the type the caller asks for.
+    /// </summary>
+    public static class SystemTypeConverter
+    {
+        /// <summary>
+        /// Null and DBNull give default(T); other values are changed to T (or to the type under a
+        /// Nullable T).
+        /// </summary>
+        public static T ConvertTypeDefault<T>(this object value)
+        {
+            if (value == null || value == DBNull.Value)
+            {
+                return default(T);
+            }
+            if (value is T)
+            {
+                return (T)value;
+            }
+            Type type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            return (T)Convert.ChangeType(value, type);
+        }
+    }
+}
