@@ -33,24 +33,24 @@ namespace Beldevo.DataAccess
             this.GUID = Guid.NewGuid().ToString();
         }
         #region 连接池构造函数扩展专区
-        public Model.Enums.DataBaseOptions DataBaseOption
+        public IxvoLia.Model.Enums.DataBaseOptions DataBaseOption
         {
             get;
             private set;
         }
-        public ConnectionBase(Model.Enums.DataBaseOptions option)
+        public ConnectionBase(IxvoLia.Model.Enums.DataBaseOptions option)
             : this()
         {
             this.DataBaseOption = option;
             switch (DataBaseOption)
             {
-                case Model.Enums.DataBaseOptions.MySql:
+                case IxvoLia.Model.Enums.DataBaseOptions.MySql:
                     InnerConnection = new MySql.Data.MySqlClient.MySqlConnection();
                     break;
-                case Model.Enums.DataBaseOptions.SqlServer:
+                case IxvoLia.Model.Enums.DataBaseOptions.SqlServer:
                     InnerConnection = new System.Data.SqlClient.SqlConnection();
                     break;
-                case Model.Enums.DataBaseOptions.SQLite:
+                case IxvoLia.Model.Enums.DataBaseOptions.Sqlite:
                     InnerConnection = new System.Data.SQLite.SQLiteConnection();
                     break;
                 default:

@@ -3,7 +3,7 @@ using log4net;
 using System;
 using System.Data;
 using System.Text.RegularExpressions;
-using Beldevo.Model.Enums;
+using IxvoLia.Model.Enums;
 
 
 namespace Beldevo.DataAccess

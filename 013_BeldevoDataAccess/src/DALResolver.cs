@@ -1,5 +1,5 @@
 using Ninject;
-using Beldevo.Model.Enums;
+using IxvoLia.Model.Enums;
 using Beldevo.DataAccess.School;
 using Beldevo.DataAccess.Account;
 using Beldevo.DataAccess.Region;
@@ -83,7 +83,7 @@ namespace Beldevo.DataAccess
             // Each database gets its own named binding of the same interface. Get with a name
             // picks exactly one of them, so no two bindings for one interface may share a name.
             ninjectKernel.Bind<IDataBaseHelper>().To<SQLServerHepler>()
-              .Named(DataBaseOptions.SQLServer.ToString());
+              .Named(DataBaseOptions.SqlServer.ToString());
             ninjectKernel.Bind<IDataBaseHelper>().To<SqliteHelper>()
               .Named(DataBaseOptions.Sqlite.ToString());
 
@@ -99,14 +99,14 @@ namespace Beldevo.DataAccess
             // Accounts have no Sqlite binding.
             ninjectKernel.Bind<IAccountDAL>()
              .To<SqlServerDALAccount>()
-             .Named(DataBaseOptions.SQLServer.ToString());
+             .Named(DataBaseOptions.SqlServer.ToString());
             //账户地市
             ninjectKernel.Bind<IAccountdbsDAL>()
                .To<MySqlDALAccountdbs>()
                .Named(DataBaseOptions.MySql.ToString());
             ninjectKernel.Bind<IAccountdbsDAL>()
                .To<SqlServerDALAccountdbs>()
-               .Named(DataBaseOptions.SQLServer.ToString());
+               .Named(DataBaseOptions.SqlServer.ToString());
             //行政区域
             ninjectKernel.Bind<IDALRegion>()
                 .To<MySqlDALRegion>()
@@ -117,7 +117,7 @@ namespace Beldevo.DataAccess
                 .Named(DataBaseOptions.Sqlite.ToString());
             ninjectKernel.Bind<IDALRegion>()
                 .To<SqlServerDALRegion>()
-                .Named(DataBaseOptions.SQLServer.ToString());
+                .Named(DataBaseOptions.SqlServer.ToString());
             //考场
             ninjectKernel.Bind<IDALSchool>()
                 .To<MySqlDALSchool>()
@@ -127,7 +127,7 @@ namespace Beldevo.DataAccess
                 .Named(DataBaseOptions.Sqlite.ToString());
             ninjectKernel.Bind<IDALSchool>()
                 .To<SqlServerDALSchool>()
-                .Named(DataBaseOptions.SQLServer.ToString());
+                .Named(DataBaseOptions.SqlServer.ToString());
             //组别代码
             ninjectKernel.Bind<IDALZb>()
                 .To<MySqlDALZb>()
@@ -139,7 +139,7 @@ namespace Beldevo.DataAccess
             // Fxb has no Sqlite binding.
             ninjectKernel.Bind<IDALFxb>()
                 .To<SqlServerDalFxb>()
-                .Named(DataBaseOptions.SQLServer.ToString());
+                .Named(DataBaseOptions.SqlServer.ToString());
             //项目编码
             ninjectKernel.Bind<IDALLsgxdm>()
                 .To<MySqlDALLsgxdm>()
@@ -149,7 +149,7 @@ namespace Beldevo.DataAccess
                 .Named(DataBaseOptions.Sqlite.ToString());
             ninjectKernel.Bind<IDALLsgxdm>()
                 .To<SqlServerDALLsgxdm>()
-                .Named(DataBaseOptions.SQLServer.ToString());
+                .Named(DataBaseOptions.SqlServer.ToString());
             //系列编码
             ninjectKernel.Bind<IDALXxlbdm>()
                 .To<MySqlDALXxlbdm>()
@@ -159,7 +159,7 @@ namespace Beldevo.DataAccess
                 .Named(DataBaseOptions.Sqlite.ToString());
             ninjectKernel.Bind<IDALXxlbdm>()
                 .To<SqlServerDALXxlbdm>()
-                .Named(DataBaseOptions.SQLServer.ToString());
+                .Named(DataBaseOptions.SqlServer.ToString());
             //GLB_INFO
             ninjectKernel.Bind<IDALGlbInfo>()
                  .To<MySqlDALGlbInfo>()
@@ -167,7 +167,7 @@ namespace Beldevo.DataAccess
             // GlbInfo has no Sqlite binding.
             ninjectKernel.Bind<IDALGlbInfo>()
                  .To<SqlServerDALGlbInfo>()
-                 .Named(DataBaseOptions.SQLServer.ToString());
+                 .Named(DataBaseOptions.SqlServer.ToString());
             //fax文件
             ninjectKernel.Bind<IDALFaxx>()
                 .To<MySqlDALFaxx>()
@@ -175,7 +175,7 @@ namespace Beldevo.DataAccess
             // Faxx has no Sqlite binding.
             ninjectKernel.Bind<IDALFaxx>()
                .To<SqlServerDALFaxx>()
-               .Named(DataBaseOptions.SQLServer.ToString());
+               .Named(DataBaseOptions.SqlServer.ToString());
             //上级传送文件
             ninjectKernel.Bind<IDALsjcs>()
                .To<MySqlDALsjcs>()
@@ -185,7 +185,7 @@ namespace Beldevo.DataAccess
                .Named(DataBaseOptions.Sqlite.ToString());
             ninjectKernel.Bind<IDALsjcs>()
                .To<SqlServerDALsjcs>()
-               .Named(DataBaseOptions.SQLServer.ToString());
+               .Named(DataBaseOptions.SqlServer.ToString());
             //考生
             ninjectKernel.Bind<IDALKsxx>()
                 .To<MySqlDALKsxx>()
@@ -193,14 +193,14 @@ namespace Beldevo.DataAccess
             // Ksxx has no Sqlite binding.
             ninjectKernel.Bind<IDALKsxx>()
                .To<SqlServerDALKsxx>()
-               .Named(DataBaseOptions.SQLServer.ToString());
+               .Named(DataBaseOptions.SqlServer.ToString());
             //联动提醒
             ninjectKernel.Bind<IDALValidTip>()
                 .To<MySqlDALValidTip>()
                 .Named(DataBaseOptions.MySql.ToString());
             ninjectKernel.Bind<IDALValidTip>()
                 .To<SqlServerDALValidTip>()
-                .Named(DataBaseOptions.SQLServer.ToString());
+                .Named(DataBaseOptions.SqlServer.ToString());
             // ValidTip is bound for all three databases.
             ninjectKernel.Bind<IDALValidTip>()
               .To<SqlliteDALValidTip>()
@@ -219,7 +219,7 @@ namespace Beldevo.DataAccess
                 .Named(DataBaseOptions.Sqlite.ToString());
             ninjectKernel.Bind<IDALJTableDataState>()
                 .To<SqlServerDALJTableDataState>()
-                .Named(DataBaseOptions.SQLServer.ToString());
+                .Named(DataBaseOptions.SqlServer.ToString());
             //json文件状态
             ninjectKernel.Bind<IDALJTable>()
                 .To<MySqlDALJTable>()
@@ -229,7 +229,7 @@ namespace Beldevo.DataAccess
                 .Named(DataBaseOptions.Sqlite.ToString());
             ninjectKernel.Bind<IDALJTable>()
                 .To<SqlServerDALJTable>()
-                .Named(DataBaseOptions.SQLServer.ToString());
+                .Named(DataBaseOptions.SqlServer.ToString());
             //接收考务包实时状态
             ninjectKernel.Bind<IDALJblrzt>()
                 .To<MySqlDALJbluzt>()
@@ -240,7 +240,7 @@ namespace Beldevo.DataAccess
                 .Named(DataBaseOptions.Sqlite.ToString());
             ninjectKernel.Bind<IDALJblrzt>()
                  .To<SqlServerDALJblrzt>()
-                 .Named(DataBaseOptions.SQLServer.ToString());
+                 .Named(DataBaseOptions.SqlServer.ToString());
 
             //GK部队编码
             ninjectKernel.Bind<IDALCode>()
@@ -249,7 +249,7 @@ namespace Beldevo.DataAccess
             // Code has no Sqlite binding.
             ninjectKernel.Bind<IDALCode>()
                 .To<SqlServerDALCode>()
-                .Named(DataBaseOptions.SQLServer.ToString());
+                .Named(DataBaseOptions.SqlServer.ToString());
 
             //GK 考区全部控制参数配置信息
             ninjectKernel.Bind<IDALController>()
@@ -258,7 +258,7 @@ namespace Beldevo.DataAccess
             // Controller has no Sqlite binding.
             ninjectKernel.Bind<IDALController>()
                .To<SqlServerDALController>()
-               .Named(DataBaseOptions.SQLServer.ToString());
+               .Named(DataBaseOptions.SqlServer.ToString());
             #endregion
 
             #endregion

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using System.Data;
 using System.Data.Common;
 using Beldevo.Unity;
@@ -121,15 +121,15 @@ namespace Beldevo.DataAccess.Account
         /// 帐户信息服务
         /// </summary>
         /// <returns>帐户信息</returns>
-        public System.Collections.ObjectModel.ObservableCollection<Beldevo.Model.Account.ModelAccountInfo> Select()
+        public System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.Account.ModelAccountInfo> Select()
         {
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Model.Account.ModelAccountInfo> modelList = new System.Collections.ObjectModel.ObservableCollection<ModelAccountInfo>();
+            System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.Account.ModelAccountInfo> modelList = new System.Collections.ObjectModel.ObservableCollection<ModelAccountInfo>();
             string sqlSelect = string.Format(@"select * from {0}.accountinfo",SqlHelper.DBAccountName);
             using (System.Data.Common.DbDataReader dr = SqlHelper.DataBaseHelper.ExecuteReader(sqlSelect))
             {
                 while (dr.Read())
                 {
-                    modelList.Add(new Beldevo.Model.Account.ModelAccountInfo(dr));
+                    modelList.Add(new IxvoLia.Model.Account.ModelAccountInfo(dr));
                 }
             }
 

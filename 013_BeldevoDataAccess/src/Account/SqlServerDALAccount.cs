@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using Beldevo.Unity;
 
 namespace Beldevo.DataAccess.Account

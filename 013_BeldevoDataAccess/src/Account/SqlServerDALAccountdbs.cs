@@ -1,5 +1,5 @@
 using System.Linq;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using System.Data.Common;
 using System.Data;
 
@@ -16,15 +16,15 @@ namespace Beldevo.DataAccess.Account
         /// </summary>
         /// <param name="AccountID">帐套ID</param>
         /// <returns>数据库与帐套单位的关系的集合</returns>
-        public System.Collections.ObjectModel.ObservableCollection<Beldevo.Model.Account.ModelAccountInfodbs> Select(int AccountID)
+        public System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.Account.ModelAccountInfodbs> Select(int AccountID)
         {
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Model.Account.ModelAccountInfodbs> modelList = new System.Collections.ObjectModel.ObservableCollection<ModelAccountInfodbs>();
+            System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.Account.ModelAccountInfodbs> modelList = new System.Collections.ObjectModel.ObservableCollection<ModelAccountInfodbs>();
             string sqlSelect = string.Format("select * from "+SqlHelper.DBAccountName+".dbo.accountinfodbs where AccountID={0}", AccountID);
             using (DbDataReader dr = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, sqlSelect))
             {
                 while (dr.Read())
                 {
-                    modelList.Add(new Beldevo.Model.Account.ModelAccountInfodbs(dr));
+                    modelList.Add(new IxvoLia.Model.Account.ModelAccountInfodbs(dr));
                 }
             }
 
@@ -59,7 +59,7 @@ namespace Beldevo.DataAccess.Account
         /// </summary>
         /// <param name="item">帐套和数据库实体的关系</param>
         /// <returns>成功与否</returns>
-        public bool Delete(Beldevo.Model.Account.ModelAccountInfodbs item)
+        public bool Delete(IxvoLia.Model.Account.ModelAccountInfodbs item)
         {
             string sqlDelete = string.Format("delete from {2}.dbo.accountinfodbs where AccountID={0} and Year={1}", item.AccountID, item.Year,SqlHelper.DBAccountName);
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sqlDelete) > 0;

@@ -1,6 +1,6 @@
 namespace Beldevo.DataAccess.Code{
     using Beldevo.Model;
-    using Beldevo.Model.Account;
+    using IxvoLia.Model.Account;
     using MySql.Data.MySqlClient;
     using System;
     using System.Collections.Generic;

@@ -5,7 +5,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using Beldevo.Model;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using Beldevo.Common;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.School;

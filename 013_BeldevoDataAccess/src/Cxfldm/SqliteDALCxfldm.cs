@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using System.Data.SqlClient;
 using System.Data.SQLite;
 using System.Data.Common;

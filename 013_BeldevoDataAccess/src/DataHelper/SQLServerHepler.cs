@@ -16,7 +16,7 @@ namespace Beldevo.DataAccess.DataHelper
         /// <summary>
         /// P_Manager
         /// </summary>
-        public Unity.ConnectionManager Manager { get; set; }
+        public ConnectionManager Manager { get; set; }
 
 
 

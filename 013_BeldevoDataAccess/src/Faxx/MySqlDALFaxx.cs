@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.DataAccess.Helper;
 using Beldevo.Model.Enums;
 using System.Data;

@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.Linq;
 using Beldevo.Common;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Ninject;
 
 namespace Beldevo.DataAccess.Faxx

@@ -3,6 +3,7 @@ namespace Beldevo.DataAccess.Fxbinfor
     using Beldevo.Common;
     using Beldevo.Model;
     using Beldevo.Model._2015;
+    using IxvoLia.Model;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -3,9 +3,9 @@ using System.Data;
 using System.Data.Common;
 using Beldevo.Model;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using log4net;
-using Beldevo.DataModel;
 
 namespace Beldevo.DataAccess.Fxbinfor
 {

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 
 namespace Beldevo.DataAccess.GlbInfo
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.Common;
 using System.Text;
 using System.Collections.Generic;
-using SqlHelper;
 
 namespace Beldevo.DataAccess.JTable
 {
@@ -31,7 +30,7 @@ namespace Beldevo.DataAccess.JTable
                 sb.Append(@"SELECT * FROM `" + item + "` where `DWDM`='" + EscapeSqlValue(dwdm) + "' ;");
             }
 
-            DataSet ds = SqlHelper.SqlHelper.DataBaseHelper.GetDataSet(sb.ToString());
+            DataSet ds = SqlHelper.DataBaseHelper.GetDataSet(sb.ToString());
 
             if (ds != null && ds.Tables.Count > 0)
             {
@@ -55,7 +54,7 @@ namespace Beldevo.DataAccess.JTable
 
             // Returns true when any row was deleted across all tables; a unit with no rows yields
             // false even though nothing failed.
-            return SqlHelper.SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sb.ToString()) > 0;
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sb.ToString()) > 0;
 
         }
         public bool Add(DbTransaction trans, DataSet ds)
@@ -76,10 +75,10 @@ namespace Beldevo.DataAccess.JTable
                     // negative, not a sequence.
                     ds.Tables[i].Rows[j]["RecordID"] = Guid.NewGuid().GetHashCode();
                     
-                    string insertSql = SqlHelper.SqlHelper.DataRowToInsertSql(ds.Tables[i].Rows[j], ds.Tables[i].TableName);
+                    string insertSql = SqlHelper.DataRowToInsertSql(ds.Tables[i].Rows[j], ds.Tables[i].TableName);
                     // Each row becomes its own INSERT inside the caller's transaction; a row
                     // reporting zero affected rows is recorded as false.
-                    result_list.Add((SqlHelper.SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, insertSql, null) > 0));
+                    result_list.Add((SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, insertSql, null) > 0));
                 }
             }
             // True only when every insert affected a row; an empty DataSet gives true.
@@ -146,7 +145,7 @@ namespace Beldevo.DataAccess.JTable
                     break;
             }
 
-            return SqlHelper.SqlHelper.DataBaseHelper.ExecuteScalar<int>(sqlText);
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(sqlText);
         }
 
         /// <summary>
@@ -203,7 +202,7 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
             // Index 20 with size 10 returns rows 21 to 30. No ORDER BY is given, so the order
             // between pages is not fixed.
             sqlText += string.Format(" LIMIT {0},{1}", index, pagePize);
-            return SqlHelper.SqlHelper.DataBaseHelper.GetDataTable(sqlText);
+            return SqlHelper.DataBaseHelper.GetDataTable(sqlText);
         }
 
         /// <summary>
@@ -226,7 +225,7 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
             sb.AppendFormat(@"SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  ds.`DWDM` = '{0}' AND r.`levelNum`<=2 AND LENGTH(r.`DQDM`)<=6 ",
                         EscapeSqlValue(dwdm), "", "");
 
-            return SqlHelper.SqlHelper.DataBaseHelper.GetDataTable(sb.ToString());
+            return SqlHelper.DataBaseHelper.GetDataTable(sb.ToString());
         }
 
         #endregion

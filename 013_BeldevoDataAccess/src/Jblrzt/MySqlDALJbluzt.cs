@@ -7,6 +7,7 @@ using System.Data.Common;
 using System.Data;
 using log4net;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.DataAccess.Helper;
 using MySql.Data.MySqlClient;
 using Beldevo.Model.Enums;

@@ -2,6 +2,7 @@ using System.Data.Common;
 using System.Data;
 using Beldevo.Unity;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Model;
 
 namespace Beldevo.DataAccess.Lsgxdm
@@ -17,7 +18,7 @@ namespace Beldevo.DataAccess.Lsgxdm
         /// 检索隶属关系服务
         /// </summary>
         /// <returns>隶属关系集合</returns>
-        public System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelLsgxdmInfo> Select()
+        public System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelLsgxdmInfo> Select()
         {
             System.Collections.ObjectModel.ObservableCollection<ModelLsgxdmInfo> modelList = new System.Collections.ObjectModel.ObservableCollection<ModelLsgxdmInfo>();
             string sqlSelect = string.Format(@"SELECT * FROM `lsgxdminfo`");

@@ -647,5 +647,38 @@ namespace Beldevo.DataAccess.Region
             regions = ModelRegionInfo.DataTableToList(table);
             return regions;
         }
+
+        /// <summary>
+        /// Copies the region rows into the same table of another attached database, as the MySql
+        /// class does: a code that is empty or starts with "00" copies all rows, any other its
+        /// province (first two characters) and the rows coded '999999999'.
+        /// </summary>
+        public void CopyInto(string TargetDBName, string dqdm, string regionTableName = "regioninfo")
+        {
+            string quotedTable = QuoteIdentifier(regionTableName);
+            string sql = String.Format("insert into {0}.{1} select * from {2}.{1}", QuoteIdentifier(TargetDBName), quotedTable, QuoteIdentifier(SqlHelper.DBCodeName));
+            var parameters = new List<DbParameter>();
+            if (!String.IsNullOrEmpty(dqdm) && !dqdm.StartsWith("00"))
+            {
+                sql += " where dqdm like @dqdm || '%' or dqdm='999999999'";
+                parameters.Add(new SQLiteParameter("@dqdm", dqdm.Length > 2 ? dqdm.Substring(0, 2) : dqdm));
+            }
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql, parameters.ToArray());
+        }
+
+        /// <summary>
+        /// The regions under a code at exactly the given level, in code order.
+        /// </summary>
+        public ObservableCollection<ModelRegionInfo> SelectEqual(string dqdm, int levelnum)
+        {
+            ObservableCollection<ModelRegionInfo> list = new ObservableCollection<ModelRegionInfo>();
+            const string sql = "SELECT * FROM RegionInfo WHERE DQDM LIKE @dqdm || '%' and levelNum=@levelnum order by dqdm";
+            using (DbDataReader rdr = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, sql, new SQLiteParameter("@dqdm", dqdm), new SQLiteParameter("@levelnum", levelnum)))
+            {
+                while (rdr.Read())
+                    list.Add(new ModelRegionInfo(rdr));
+            }
+            return list;
+        }
     }
 }

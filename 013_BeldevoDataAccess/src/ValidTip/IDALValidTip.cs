@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using Beldevo.Model.Enums;
 using System.Data;

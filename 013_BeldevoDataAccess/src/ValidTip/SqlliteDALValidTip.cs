@@ -1,5 +1,4 @@
 using System;
-using Beldevo.DataAccess.SQLite;
 namespace Beldevo.DataAccess.ValidTip
 {
     public class SqlliteDALValidTip : MySqlDALValidTip

@@ -17,7 +17,7 @@ namespace Beldevo.DataAccess.Xxlbdm
         /// 查询学校类别
         /// </summary>
         /// <returns>学校类别集合</returns>
-        public System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelXxlbdmInfo> SelectSpecil()
+        public System.Collections.ObjectModel.ObservableCollection<ModelXxlbdmInfo> SelectSpecil()
         {
             ObservableCollection<ModelXxlbdmInfo> modelList = new ObservableCollection<ModelXxlbdmInfo>();
             string sqlSelectSpecil = string.Format(@"SELECT * FROM xxlbdminfo where xxlbdm!='935' and xxlbdm!='936' and xxlbdm!='9371' and xxlbdm!='9372' and xxlbdm!='412' and xxlbdm!='414' and xxlbdm!='415'");

@@ -12,7 +12,7 @@ namespace Beldevo.DataAccess.Xxlbdm
     /// </summary>
     public class SqliteDALXxlbdm:IDALXxlbdm
     {
-        public System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelXxlbdmInfo> SelectSpecil()
+        public System.Collections.ObjectModel.ObservableCollection<ModelXxlbdmInfo> SelectSpecil()
         {
             ObservableCollection<ModelXxlbdmInfo> list = new ObservableCollection<ModelXxlbdmInfo>();
             // Double quotes are used because SQLite treats an unmatched double-quoted token as a
@@ -29,7 +29,7 @@ namespace Beldevo.DataAccess.Xxlbdm
             return list;
         }
 
-        public System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelXxlbdmInfo> Select()
+        public System.Collections.ObjectModel.ObservableCollection<ModelXxlbdmInfo> Select()
         {
             ObservableCollection<ModelXxlbdmInfo> list = new ObservableCollection<ModelXxlbdmInfo>();
             string sql = "SELECT * FROM  `xxlbdminfo`";

@@ -7,7 +7,6 @@ using System.Text;
 using log4net;
 using Beldevo.Model;
 using Beldevo.Model._2015;
-using Beldevo.DataModel;
 using MySql.Data.MySqlClient;
 
 namespace Beldevo.DataAccess.Zbinfor

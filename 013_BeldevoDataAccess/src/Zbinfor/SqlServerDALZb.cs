@@ -6,6 +6,7 @@ using System.Text;
 using Beldevo.Model._2015;
 using System.Data.Common;
 using System.Data;
+using System.Data.SqlClient;
 using Microsoft.Win32;
 using Beldevo.Common;
 using log4net;
@@ -680,6 +681,59 @@ namespace Beldevo.DataAccess.Zbinfor
                 return null;
             }
             return dt;
+        }
+
+        /// <summary>
+        /// 获取数据表 (as MySqlDALZb.LoadDataTable, in SQL Server syntax)
+        /// </summary>
+        public DataTable LoadDataTable(string tableDBName, string dqdm, string lsjbdm)
+        {
+            StringBuilder safeSql = new StringBuilder();
+            string tablename = tableDBName.ToLower();
+            bool hasLsjbdm = lsjbdm != null && lsjbdm.Trim().Length > 0;
+            if (tablename.StartsWith("z7") || tablename.StartsWith("z14") || tablename.StartsWith("z8") || tablename.StartsWith("z9") || tablename.StartsWith("z10"))
+            {
+                bool school = tablename.StartsWith("z7") || tablename.StartsWith("z14");
+                safeSql.AppendFormat(school ? "select j.*,s.xxmc from [{0}] j join schoolinfo s on j.xxdm=s.xxdm " : "select j.*,r.dqmc as xxmc from [{0}] j join regioninfo r on j.xxdm=r.dqdm ", tableDBName);
+                safeSql.Append(dqdm == "00" ? " where 1=1 " : " WHERE j.dqdm like @dqdm + '%' ");
+                if (hasLsjbdm)
+                {
+                    safeSql.Append(" and j.lsjbdm=@lsjbdm ");
+                }
+                safeSql.Append(school ? " order by j.xxdm " : " order by j.dqdm ");
+            }
+            else
+            {
+                safeSql.AppendFormat("select * from [{0}] WHERE dqdm=@dqdm", tableDBName);
+                if (hasLsjbdm)
+                {
+                    safeSql.Append(" and lsjbdm=@lsjbdm");
+                }
+            }
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, safeSql.ToString(), new DbParameter[] { new SqlParameter("@dqdm", (object)dqdm ?? DBNull.Value), new SqlParameter("@lsjbdm", (object)lsjbdm ?? DBNull.Value) });
+        }
+
+        /// <summary>
+        /// 保存教育部录入的第33个录入数据 (appvar key 'z00')
+        /// </summary>
+        public void SaveJiaoYuBuLuRuShuJu(double value)
+        {
+            int res = Convert.ToInt32(SqlHelper.DataBaseHelper.ExecuteScalar(CommandType.Text, "select count(*) from appvar where KeyName='z00'", null));
+            string safeSql = res == 0 ? "insert into appvar(KeyName,Value) VALUES('z00', @value)" : "update appvar set Value=@value where KeyName='z00'";
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, safeSql, new SqlParameter("@value", value.ToString()));
+        }
+
+        /// <summary>
+        /// 读取已保存的第33个数字
+        /// </summary>
+        public double GetZ1JiaoYuBuLuRuShuJu()
+        {
+            object value = SqlHelper.DataBaseHelper.ExecuteScalar(CommandType.Text, "select value from appvar where keyname='z00'", null);
+            if (value != null && (value != DBNull.Value))
+            {
+                return Convert.ToDouble(value);
+            }
+            return 0;
         }
     }
 }

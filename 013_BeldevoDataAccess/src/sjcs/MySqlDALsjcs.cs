@@ -1,7 +1,7 @@
 using Beldevo.Model.Commen;
 using Beldevo.Model.Enums;
 using log4net;
-using SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,7 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Beldevo.Common;
-using Beldevo.DataAccess.jbxx;
 using MySql.Data.MySqlClient;
 namespace Beldevo.DataAccess.sjcs
 {

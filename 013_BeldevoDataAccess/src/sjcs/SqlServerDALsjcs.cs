@@ -1,5 +1,5 @@
 using Beldevo.Model.Commen;
-using SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System.Text;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using SqlHelper;
 using Beldevo.Common;
 using System.Data.Common;
 
@@ -32,7 +31,7 @@ namespace Beldevo.DataAccess.sjcs
             delSql = sbSql.ToString();
 
             // All DELETEs run as one batch with no transaction passed in.
-            SqlHelper.SqlHelper.DataBaseHelper.ExecuteNonQuery(delSql);
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(delSql);
         }
 
         #region 将临时数据库中的表数据 和 对应审计数据库的审计数据
