@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Xml.Linq;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.Configuration
 {

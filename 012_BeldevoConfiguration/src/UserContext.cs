@@ -1,7 +1,7 @@
 using Beldevo.Model._2015;
 using IxvoLia.Model.Account;
 using IxvoLia.Model.Enums;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.ComponentModel;
 using System.IO;

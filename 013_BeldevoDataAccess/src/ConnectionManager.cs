@@ -1,4 +1,4 @@
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using log4net;
 using System;
 using System.Data;

@@ -9,6 +9,15 @@ namespace IxvoLia.Unity
     [System.Serializable]
     public class GenericKV<TP1, TP2>
     {
+        public GenericKV()
+        { }
+
+        public GenericKV(TP1 t1, TP2 t2)
+        {
+            Key1 = t1;
+            Key2 = t2;
+        }
+
         [XmlAttribute("key1")]
         public TP1 Key1 { get; set; }
         [XmlAttribute("key2")]

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Beldevo.Configuration;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using IxvoLia.Model.Account;
 using IxvoLia.Model.Enums;
 using Xunit;

@@ -5,7 +5,7 @@ using System.Linq;
 using IxvoLia.Model.Account;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using MySql.Data.MySqlClient;
 
 namespace Beldevo.DataAccess.Account

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Data;
 using System.Data.Common;
 using IxvoLia.Model.Account;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.Account
 {

@@ -4,7 +4,7 @@ using System.Data.Common;
 using MySql.Data.MySqlClient;
 using System.Collections.Generic;
 using log4net;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.DataHelper
 {

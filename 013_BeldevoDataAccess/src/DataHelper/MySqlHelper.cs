@@ -5,7 +5,7 @@ using MySql.Data.MySqlClient;
 using System.Collections.Generic;
 using log4net;
 
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.DataHelper
 {

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 

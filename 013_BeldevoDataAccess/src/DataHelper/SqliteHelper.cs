@@ -4,7 +4,7 @@ using System.Linq;
 using System.Data.SQLite;
 using System.Data.Common;
 using System.Data;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.DataHelper
 {

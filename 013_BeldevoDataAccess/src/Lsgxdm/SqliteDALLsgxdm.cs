@@ -1,6 +1,6 @@
 using System.Data.Common;
 using System.Data;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Model._2015;
 using IxvoLia.Model;
 using Beldevo.Model;

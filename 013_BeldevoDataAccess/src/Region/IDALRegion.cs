@@ -81,7 +81,7 @@ namespace Beldevo.DataAccess.Region
         /// <param name="dqdmPex">地区代码前缀</param>
         /// <param name="global">1.21调查显示统计学校所在地数据</param>
         /// <returns></returns>
-        List<Unity.GenericKV<string, string>> SelectRegionNamesStartWith(string dqdmPex, bool global = false);
+        List<IxvoLia.Unity.GenericKV<string, string>> SelectRegionNamesStartWith(string dqdmPex, bool global = false);
         /// <summary>
         /// 查询地区信息
         /// </summary>

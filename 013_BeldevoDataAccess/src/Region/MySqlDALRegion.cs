@@ -10,7 +10,7 @@ using MySql.Data.MySqlClient;
 
 using Beldevo.Model;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.Region
 {

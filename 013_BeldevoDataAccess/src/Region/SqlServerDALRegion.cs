@@ -294,11 +294,11 @@ namespace Beldevo.DataAccess.Region
         /// </summary>
         /// <param name="dqdmPex">地区代码</param>
         /// <returns></returns>
-        public List<Unity.GenericKV<string, string>> SelectRegionNamesStartWith(string dqdmPex, bool global = false)
+        public List<IxvoLia.Unity.GenericKV<string, string>> SelectRegionNamesStartWith(string dqdmPex, bool global = false)
         {
             if (string.IsNullOrEmpty(dqdmPex)) return null;
 
-            List<Unity.GenericKV<string, string>> regionDic = new List<Unity.GenericKV<string, string>>();
+            List<IxvoLia.Unity.GenericKV<string, string>> regionDic = new List<IxvoLia.Unity.GenericKV<string, string>>();
 
             dqdmPex = dqdmPex.Trim();
             int[] subCityLength = Array.FindAll(RegionNamesLength, i => i <= dqdmPex.Length);
@@ -326,7 +326,7 @@ namespace Beldevo.DataAccess.Region
             {
                 while (reader.Read())
                 {
-                    regionDic.Add(new Unity.GenericKV<string, string>(reader.GetString(0), reader.GetString(1)));
+                    regionDic.Add(new IxvoLia.Unity.GenericKV<string, string>(reader.GetString(0), reader.GetString(1)));
                 }
             }
             finally

@@ -6,7 +6,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.Text;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.Region
 {

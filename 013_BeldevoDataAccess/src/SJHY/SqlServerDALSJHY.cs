@@ -1,6 +1,6 @@
 using System.Data;
 using System.Data.Common;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.SJHY
 {

@@ -10,7 +10,7 @@ using IxvoLia.Model;
 using System.Data.SQLite;
 using Beldevo.DataAccess.Helper;
 using log4net;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.ValidTip
 {

@@ -3,7 +3,7 @@ using Beldevo.Model;
 using Beldevo.Model._2015;
 using System.Data.Common;
 using System.Data;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.Xxlbdm
 {

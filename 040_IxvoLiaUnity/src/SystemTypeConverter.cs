@@ -1,6 +1,6 @@
 using System;
 
-namespace Beldevo.Unity
+namespace IxvoLia.Unity
 {
     /// <summary>
     /// Converts a value read from the database to the type the caller asks for.
