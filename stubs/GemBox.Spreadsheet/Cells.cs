@@ -188,6 +188,12 @@ namespace GemBox.Spreadsheet
             }
         }
 
+        /// <summary>Runs an action on each allocated column.</summary>
+        public void ForEach(Action<ExcelColumn> action)
+        {
+            foreach (var column in columns.ToArray()) action(column);
+        }
+
         public IEnumerator<ExcelColumn> GetEnumerator() { return columns.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return columns.GetEnumerator(); }
     }

@@ -15,9 +15,9 @@ namespace GemBox.Spreadsheet
         }
     }
 
-    public enum LoadFormat { Xls, Xlsx }
+    internal enum LoadFormat { Xls, Xlsx }
 
-    public enum SaveFormat { Xls, Xlsx, Xps }
+    internal enum SaveFormat { Xls, Xlsx, Xps }
 
     public class LoadOptions
     {
@@ -54,6 +54,9 @@ namespace GemBox.Spreadsheet
         }
 
         public ExcelWorksheetCollection Worksheets { get { return worksheets; } }
+
+        /// <summary>Whether the workbook's structure is protected (kept in .xlsx files).</summary>
+        public bool Protected { get; set; }
 
         /// <summary>Reads an .xls or .xlsx file; the format is told from the file's content.</summary>
         public static ExcelFile Load(string path)
@@ -102,7 +105,13 @@ namespace GemBox.Spreadsheet
             NpoiBridge.Save(this, stream, options.Format == SaveFormat.Xls);
         }
 
-        /// <summary>Prints every worksheet on the named printer (empty: the default printer).</summary>
+        /// <summary>Prints every worksheet on the default printer.</summary>
+        public void Print()
+        {
+            Print(null);
+        }
+
+        /// <summary>Prints every worksheet on the named printer (null or empty: the default printer).</summary>
         public void Print(string printerName)
         {
             XpsWriter.Print(this, printerName);

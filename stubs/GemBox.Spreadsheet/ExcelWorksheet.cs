@@ -61,6 +61,9 @@ namespace GemBox.Spreadsheet
         public ExcelViewOptions ViewOptions { get; private set; }
         public SheetHeaderFooter HeadersFooters { get; private set; }
 
+        /// <summary>Whether any header or footer section of the sheet holds text.</summary>
+        public bool HasHeadersFooters { get { return HeadersFooters.HasContent; } }
+
         /// <summary>
         /// The smallest range holding every allocated cell (with ignoreCellsWithoutValue, every cell
         /// holding a value); null on a sheet with none.

@@ -25,9 +25,15 @@ namespace GemBox.Spreadsheet
 
         public static ExcelFile Load(Stream stream)
         {
-            // WorkbookFactory tells .xls from .xlsx by the file's content.
-            IWorkbook workbook = WorkbookFactory.Create(stream);
+            // WorkbookFactory tells .xls from .xlsx by the file's content. It closes the stream it reads,
+            // so it reads a copy: the caller's stream stays open (callers save back into it).
+            var copy = new MemoryStream();
+            stream.CopyTo(copy);
+            copy.Position = 0;
+            IWorkbook workbook = WorkbookFactory.Create(copy);
             var file = new ExcelFile();
+            var xssf = workbook as XSSFWorkbook;
+            file.Protected = xssf != null && xssf.IsStructureLocked();
             for (int s = 0; s < workbook.NumberOfSheets; s++)
             {
                 ISheet source = workbook.GetSheetAt(s);
@@ -273,6 +279,7 @@ namespace GemBox.Spreadsheet
                 SaveSheet(workbook, workbook.CreateSheet(sheet.Name), sheet, styleCache);
                 index++;
             }
+            if (file.Protected && workbook is XSSFWorkbook) ((XSSFWorkbook)workbook).LockStructure();
             if (index > 0)
             {
                 workbook.SetActiveSheet(activeIndex);

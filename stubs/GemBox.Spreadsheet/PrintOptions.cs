@@ -1,6 +1,7 @@
 // Stand-in for GemBox.Spreadsheet's print, view and header/footer settings of a worksheet (stubs/, see README):
 // held per sheet and written to the file's page setup by NpoiBridge.
-using System.Text;
+using System;
+using System.Globalization;
 
 namespace GemBox.Spreadsheet
 {
@@ -56,6 +57,19 @@ namespace GemBox.Spreadsheet
         }
     }
 
+    /// <summary>Settings of one print job (copies and page span).</summary>
+    public class PrintOptions
+    {
+        public PrintOptions()
+        {
+            CopyCount = 1;
+        }
+
+        public int CopyCount { get; set; }
+        public int FromPage { get; set; }
+        public int ToPage { get; set; }
+    }
+
     public class ExcelViewOptions
     {
         public ExcelViewOptions()
@@ -87,6 +101,11 @@ namespace GemBox.Spreadsheet
         public HeaderFooterPage DefaultPage { get; private set; }
         /// <summary>Header and footer of the first page; the file keeps them only where they differ from DefaultPage (xlsx).</summary>
         public HeaderFooterPage FirstPage { get; private set; }
+
+        internal bool HasContent
+        {
+            get { return DefaultPage.Header.HasContent || DefaultPage.Footer.HasContent || FirstPage.Header.HasContent || FirstPage.Footer.HasContent; }
+        }
 
         internal void CopyFrom(SheetHeaderFooter o)
         {
@@ -128,6 +147,11 @@ namespace GemBox.Spreadsheet
         public HeaderFooterSection CenterSection { get; private set; }
         public HeaderFooterSection RightSection { get; private set; }
 
+        internal bool HasContent
+        {
+            get { return LeftSection.Content.Length > 0 || CenterSection.Content.Length > 0 || RightSection.Content.Length > 0; }
+        }
+
         internal HeaderFooterPageContent Clone()
         {
             var copy = new HeaderFooterPageContent();
@@ -154,6 +178,15 @@ namespace GemBox.Spreadsheet
         {
             content += (text ?? string.Empty).Replace("&", "&&");
             return this;
+        }
+
+        /// <summary>Adds text in a font: the font's name, boldness and size (whole points, at least 1) go before it as codes.</summary>
+        public HeaderFooterSection Append(string text, ExcelFont font)
+        {
+            int points = Math.Max(1, (int)Math.Round(font.Size / 20.0));
+            content += string.Format(CultureInfo.InvariantCulture, "&\"{0},{1}\"&{2}", font.Name,
+                font.Weight >= ExcelFont.BoldWeight ? (font.Italic ? "Bold Italic" : "Bold") : (font.Italic ? "Italic" : "Regular"), points);
+            return Append(text);
         }
     }
 }
