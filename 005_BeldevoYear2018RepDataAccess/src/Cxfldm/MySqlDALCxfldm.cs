@@ -1,6 +1,8 @@
 using System.Collections.ObjectModel;
 using System.Data;
-using Beldevo.Year_2018_Rep.Model;
+using IxvoLia.Model;
+using IxvoLia.DataAccess;
+using IxvoLia.DataAccess.Cxfldm;
 
 
 namespace Beldevo.Year_2018_Rep.DataAccess.Cxfldm

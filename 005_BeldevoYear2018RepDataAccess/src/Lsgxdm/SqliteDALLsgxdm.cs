@@ -1,5 +1,6 @@
-using Beldevo.Year_2018_Rep.Model;
-using SqlHelper;
+using IxvoLia.Model;
+using IxvoLia.DataAccess.Lsgxdm;
+using static IxvoLia.DataAccess.SqlHelper;
 using System;
 using System.Collections.ObjectModel;
 using System.Data;
@@ -33,7 +34,7 @@ namespace Beldevo.Year_2018_Rep.DataAccess.Lsgxdm
             ModelLsgxdmInfo Lsgxdm = null;
             // The Int16 code is bound as a string parameter, so the comparison relies on the
             // database matching a textual value against the LSGXDM column.
-            DbParameter[] parameter = { DataBaseHelper.CreateDbInParameter("@LSGXDM", DbType.String, LSGXDM.ToString()) };
+            DbParameter[] parameter = { new System.Data.SQLite.SQLiteParameter("@LSGXDM", DbType.String) { Value = LSGXDM.ToString() } };
             string sqlQuery = "SELECT * FROM `lsgxdminfo` where LSGXDM=@LSGXDM";
             using (DbDataReader reader = DataBaseHelper.ExecuteReader(CommandType.Text, sqlQuery, parameter))
             {

@@ -1,7 +1,8 @@
 using System.Collections.ObjectModel;
 using System.Data.Common;
-using Beldevo.Year_2019_Rep.Model;
-using SqlHelper;
+using IxvoLia.Model;
+using IxvoLia.DataAccess.Cxfldm;
+using static IxvoLia.DataAccess.SqlHelper;
 using System.Data.SqlClient;
 using DataRow = System.Data.DataRow;
 using DataTable = System.Data.DataTable;

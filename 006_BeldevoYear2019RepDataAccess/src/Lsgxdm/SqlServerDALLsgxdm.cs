@@ -1,8 +1,8 @@
 using System.Data;
 using System.Data.SqlClient;
-using Beldevo.Year_2019_Rep.Model;
-using Beldevo.Year_2019_Rep.Configuration;
-using Beldevo.Year_2019_Rep.DataAccess;
+using IxvoLia.Model;
+using IxvoLia.DataAccess;
+using IxvoLia.DataAccess.Lsgxdm;
 using System.Data.Common;
 using System.Collections.ObjectModel;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2019_Rep.Common;
-using Beldevo.Year_2019_Rep.Model;
-using Beldevo.Year_2019_Rep.DataAccess.SqlHelper;
-using Beldevo.Year_2019_Rep.DataAccess.CommonAccess;
+using IxvoLia.DataAccess;
 using log4net;
 using MySql.Data.MySqlClient;
 

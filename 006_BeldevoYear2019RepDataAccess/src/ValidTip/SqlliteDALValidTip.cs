@@ -1,7 +1,6 @@
-using Beldevo.Year_2019_Rep.DataAccess.CommonAccess;
+using IxvoLia.DataAccess.ValidTip;
 using System.Data.Common;
 using System.Data.SQLite;
-using Beldevo.Year_2019_Rep.Common;
 namespace Beldevo.Year_2019_Rep.DataAccess.ValidTip
 {
     /// <summary>
