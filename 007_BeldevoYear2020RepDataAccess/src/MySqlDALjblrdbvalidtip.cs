@@ -4,11 +4,11 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
 using System.Text;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2020_Rep.IDAL;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using MySql.Data.MySqlClient;
-using SqlHelper;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess
 {

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Beldevo.Year_2020_Rep.IDAL;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2020_Rep.DataAccess
 {

@@ -7,11 +7,11 @@ using System.Data.SqlClient;
 using System.Linq;
 using log4net;
 using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.JTableLibUnity;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Model.Account;
-using Beldevo.Year_2020_Rep.Unity;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
+using IxvoLia.Model.Account;
+using IxvoLia.Unity;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Account
 {

@@ -1,8 +1,8 @@
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Model;
-using SqlHelper;
+using IxvoLia.Model;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Cxfldm
 {

@@ -1,11 +1,11 @@
 using System;
 using System.Text;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Model._2015;
+using IxvoLia.Model;
+using Beldevo.Model._2015;
 using System.Data;
 using System.Data.Common;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.Configuration;
 using MySql.Data.MySqlClient;
 
 

@@ -1,11 +1,11 @@
 using System;
-using Beldevo.Year_2020_Rep.JTableLibUnity;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2020_Rep.Common;
+using IxvoLia.DataAccess.Fxbinfor;
 using System.Collections.Generic;
 using System.Text;
 using log4net;

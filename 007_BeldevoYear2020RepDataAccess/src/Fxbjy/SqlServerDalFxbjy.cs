@@ -1,8 +1,7 @@
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2020_Rep.DataAccess.Fxbinfor;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,9 +5,9 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using MySql.Data.MySqlClient;
-using SqlHelper = Beldevo.Year_2020_Rep.DataAccess.MySqlDbAssistant;
+using SqlHelper = IxvoLia.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
 {

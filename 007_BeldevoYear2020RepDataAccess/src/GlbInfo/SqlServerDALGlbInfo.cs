@@ -1,5 +1,5 @@
-using Beldevo.Year_2020_Rep.Model;
-using SqlHelper;
+using IxvoLia.Model;
+using IxvoLia.DataAccess;
 using System;
 using System.Collections.ObjectModel;
 using System.Data;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using Beldevo.Year_2020_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2020_Rep.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Helper

@@ -1,7 +1,7 @@
-using Beldevo.Year_2020_Rep.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTable
 {

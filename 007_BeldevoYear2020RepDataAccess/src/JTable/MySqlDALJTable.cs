@@ -5,11 +5,9 @@ using System.Text;
 using Beldevo.Year_2020_Rep.DataAccess.JTableDataState;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Utility;
-using Beldevo.Year_2020_Rep.Model.Commen;
-using Beldevo.Year_2020_Rep.DataAccess.Unity;
+using Beldevo.Model.Commen;
 using System.Data.OleDb;
-using Beldevo.Year_2020_Rep.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTable
 {

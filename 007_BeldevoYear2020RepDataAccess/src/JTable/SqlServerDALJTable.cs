@@ -4,10 +4,10 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Text;
-using Beldevo.Year_2020_Rep.JTableLibUnity;
-using Beldevo.Year_2020_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2020_Rep.Model.Commen;
-using SqlHelper;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using Beldevo.Model.Commen;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTable
 {

@@ -5,8 +5,8 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Text;
-using Beldevo.Year_2020_Rep.Model.Commen;
-using Beldevo.Year_2020_Rep.JTableLibUnity.Model;
+using Beldevo.Model.Commen;
+using IxvoLia.JTableLibUnity.Model;
 namespace Beldevo.Year_2020_Rep.DataAccess.JTable
 {
     public class SqliteDALJTable:IDALJTable

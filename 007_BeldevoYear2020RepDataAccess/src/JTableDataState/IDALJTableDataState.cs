@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Data.Common;
 using Beldevo.Year_2020_Rep.DataAccess;
 using System.Data;

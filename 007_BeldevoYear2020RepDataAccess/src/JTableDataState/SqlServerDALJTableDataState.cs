@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
-using Beldevo.Year_2020_Rep.Model;
-using SqlHelper;
-using Beldevo.Year_2020_Rep.Common;
+using IxvoLia.Model;
+using IxvoLia.DataAccess;
 using System;
 using System.Data.Common;
 using System.Data;

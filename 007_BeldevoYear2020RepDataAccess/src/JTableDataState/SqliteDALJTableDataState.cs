@@ -6,10 +6,9 @@ using System.Data.OleDb;
 using System.Data.SQLite;
 using System.Linq;
 
-using Beldevo.Year_2020_Rep.DataAccess.SqlHelper;
-using Beldevo.Year_2020_Rep.Model.Enums;
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.DataAccess;
+using IxvoLia.Model.Enums;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
 {

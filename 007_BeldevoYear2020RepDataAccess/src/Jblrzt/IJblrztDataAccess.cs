@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Jblrzt
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using Beldevo.Year_2020_Rep.Common.DataModel;
-using Beldevo.Year_2020_Rep.Model.Jblrzt;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Jblrzt
 {

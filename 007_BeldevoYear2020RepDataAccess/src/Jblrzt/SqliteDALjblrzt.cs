@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Beldevo.Year_2020_Rep.DataAccess;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System.Data.SQLite;
 namespace Beldevo.Year_2020_Rep.DataAccess.Jblrzt

@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Lsgxdm
 {

@@ -1,11 +1,10 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 using System.Collections.ObjectModel;
-using SqlHelper = Beldevo.Year_2020_Rep.DataAccess.SqlHelper;
+using SqlHelper = IxvoLia.DataAccess.SqlHelper;
 
 namespace LsgxdmDataAccess
 {

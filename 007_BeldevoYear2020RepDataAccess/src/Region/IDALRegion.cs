@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Xml.Linq;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using System.Data.Common;
 namespace Beldevo.Year_2020_Rep.DataAccess.Region
 {

@@ -1,7 +1,7 @@
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2020_Rep.DataAccess;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;

@@ -7,10 +7,9 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Text;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using System.Xml.Linq;
-using Beldevo.Year_2020_Rep.Common;
 
 #endregion
 

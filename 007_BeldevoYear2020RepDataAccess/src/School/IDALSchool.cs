@@ -3,8 +3,8 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
 using System.Xml.Linq;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 namespace Beldevo.Year_2020_Rep.DataAccess.School
 {
     /// <summary>

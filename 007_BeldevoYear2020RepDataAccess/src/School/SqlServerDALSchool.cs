@@ -7,8 +7,8 @@ using System.Text;
 using System.Collections.ObjectModel;
 using System.Data.SqlTypes;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using System.Xml.Linq;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.School

@@ -1,8 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.School2
 {

@@ -1,7 +1,7 @@
 using System.Data;
 
-using Beldevo.Year_2020_Rep.DataAccess.SqlHelper;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.DataAccess;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.SjhyDataAccess
 {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
 {

@@ -5,12 +5,11 @@ using System.Data;
 using System.Data.Common;
 using log4net;
 using System.Text;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Unity;
-using Beldevo.Year_2020_Rep.Model.Enums;
-using Beldevo.Year_2020_Rep.Configuration;
-using CommonUtility;
-using Beldevo.Year_2020_Rep.JTableLibUnity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
+using IxvoLia.Model.Enums;
+using IxvoLia.Configuration;
+using IxvoLia.JTableLibUnity;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
 {

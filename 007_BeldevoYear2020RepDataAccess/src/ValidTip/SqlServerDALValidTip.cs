@@ -5,12 +5,10 @@ using System.Text;
 using System.Data;
 using System.Collections.ObjectModel;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Model.Enums;
-using Beldevo.Year_2020_Rep.DataAccess.SqlHelper;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.DataAccess.common;
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.Model.Enums;
+using IxvoLia.DataAccess;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System.Data;
 using MySql.Data.MySqlClient;

@@ -3,11 +3,10 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Configuration;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Configuration;
+using IxvoLia.Model;
 using Beldevo.Year_2020_Rep.DataAccess;
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using System.Linq;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2

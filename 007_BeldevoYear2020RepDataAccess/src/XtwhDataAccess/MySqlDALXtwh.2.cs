@@ -9,7 +9,7 @@ using System.Text;
 using MySql.Data.MySqlClient;
 
 using Beldevo.Year_2020_Rep.DataAccess;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 
 namespace XtwhDataAccess
 {

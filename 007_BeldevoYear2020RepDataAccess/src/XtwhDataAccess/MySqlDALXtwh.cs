@@ -1,8 +1,7 @@
 using System.Linq;
 using System.Text;
-using Beldevo.Year_2020_Rep.DBUtility;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 
 namespace XtwhDataAccess
 {

@@ -6,7 +6,7 @@ using System.Data.Common;
 using System.Linq;
 using System.Text;
 
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 
 namespace XtwhDataAccess
 {

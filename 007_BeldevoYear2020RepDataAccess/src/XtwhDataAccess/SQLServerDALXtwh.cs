@@ -1,6 +1,5 @@
 using System.Text;
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Data.SqlClient;
 
 namespace XtwhDataAccess

@@ -1,10 +1,10 @@
 using System.Data;
 using System.Data.Common;
-using ft=Beldevo.Year_2020_Rep.Model;
+using ft=IxvoLia.Model;
 
 
-using Beldevo.Year_2020_Rep.DataAccess.SqlHelper;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.DataAccess;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.XxlbdmDataAccess

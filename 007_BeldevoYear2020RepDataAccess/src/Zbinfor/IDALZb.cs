@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor

@@ -7,7 +7,7 @@ using System.Data.SQLite;
 using System.Linq;
 using System.Text;
 
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using log4net;
 using MySql.Data.MySqlClient;
 

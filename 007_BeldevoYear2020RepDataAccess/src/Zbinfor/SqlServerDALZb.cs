@@ -1,6 +1,5 @@
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Model;
-using SqlHelper;
+using IxvoLia.Model;
+using IxvoLia.DataAccess;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

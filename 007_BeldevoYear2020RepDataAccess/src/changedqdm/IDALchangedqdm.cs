@@ -1,6 +1,6 @@
 // 创建时间：2017/1/20 星期五
 using System.Data;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
 {
 	/// <summary>
@@ -13,16 +13,16 @@ namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
         /// key.
         /// </summary>
         bool Exists(string dqdmcurrentyear); 
-        bool Add(Beldevo.Year_2020_Rep.Model.Modelchangedqdm model); 
-	    bool Update(Beldevo.Year_2020_Rep.Model.Modelchangedqdm model); 
+        bool Add(Modelchangedqdm model); 
+	    bool Update(Modelchangedqdm model); 
         bool Delete(string dqdmcurrentyear); 
         bool DeleteAll(); 
         /// <summary>
         /// Takes the keys as one string rather than a list.
         /// </summary>
         bool DeleteList(string dqdmcurrentyearlist);
-        Beldevo.Year_2020_Rep.Model.Modelchangedqdm GetModel(string dqdmcurrentyear);
-        Beldevo.Year_2020_Rep.Model.Modelchangedqdm DataRowToModel(DataRow row);
+        Modelchangedqdm GetModel(string dqdmcurrentyear);
+        Modelchangedqdm DataRowToModel(DataRow row);
         DataSet GetList(string strWhere);
         /// <summary>
         /// Bulk insert from a DataTable, separate from single-record Add.
@@ -44,13 +44,13 @@ namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
         /// </summary>
         bool ExistsIntransregionalschool(string xxdm);
         bool Exists(string dqdmcurrentyear);
-        bool Add(Beldevo.Year_2020_Rep.Model.Modelchangedqdm model);
-        bool Update(Beldevo.Year_2020_Rep.Model.Modelchangedqdm model);
+        bool Add(Modelchangedqdm model);
+        bool Update(Modelchangedqdm model);
         bool Delete(string dqdmcurrentyear);
         bool DeleteAll();
         bool DeleteList(string dqdmcurrentyearlist);
-        Beldevo.Year_2020_Rep.Model.Modelchangedqdm GetModel(string dqdmcurrentyear);
-        Beldevo.Year_2020_Rep.Model.Modelchangedqdm DataRowToModel(DataRow row);
+        Modelchangedqdm GetModel(string dqdmcurrentyear);
+        Modelchangedqdm DataRowToModel(DataRow row);
         DataSet GetList(string strWhere);
         void Insert(DataTable changedDqdmDataTable);
         DataTable Select();

@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Text;
 using MySql.Data.MySqlClient;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
 {
     /// <summary>

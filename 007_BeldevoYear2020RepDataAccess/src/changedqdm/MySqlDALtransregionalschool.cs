@@ -1,6 +1,6 @@
 using System.Data;
 using System.Text;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using MySql.Data.MySqlClient;

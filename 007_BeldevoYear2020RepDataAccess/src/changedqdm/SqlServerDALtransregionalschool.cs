@@ -4,13 +4,9 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using Beldevo.Year_2020_Rep.DataAccess.Common.OldIntegratedSquery;
 using Beldevo.Year_2020_Rep.DataAccess;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Common;
+using IxvoLia.Model;
 using Ninject;
-using Beldevo.Year_2020_Rep.Model.BanJi;
-using Beldevo.Year_2020_Rep.DataAccess.NodeData;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
 {

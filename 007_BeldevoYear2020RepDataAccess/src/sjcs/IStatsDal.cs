@@ -2,7 +2,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
 {
 	/// <summary>

@@ -1,21 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2020_Rep.Model;
-using Beldevo.Year_2020_Rep.Model.Commen;
+using IxvoLia.Model;
+using Beldevo.Model.Commen;
 using System.Text;
 using System.IO;
 using System.Threading.Tasks;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Unity;
+using IxvoLia.Unity;
 using log4net;
-using Beldevo.Year_2020_Rep.Configuration;
-using Beldevo.Year_2020_Rep.Model.Enums;
-using Beldevo.Year_2020_Rep.Common;
+using IxvoLia.Configuration;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2020_Rep.DataAccess.Region;
 using MySql.Data.MySqlClient;
-using DataBaseHelper = SqlHelper.DataBaseHelper;
+using static IxvoLia.DataAccess.SqlHelper;
 
 
 namespace Beldevo.Year_2020_Rep.DataAccess.sjcs

@@ -1,6 +1,5 @@
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Model.Commen;
-using SqlHelper;
+using Beldevo.Model.Commen;
+using IxvoLia.DataAccess;
 using System;
 using System.Collections.Generic;
 using System.Data;

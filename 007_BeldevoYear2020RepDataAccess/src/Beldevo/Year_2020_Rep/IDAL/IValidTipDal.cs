@@ -1,7 +1,7 @@
 using System.Data;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2020_Rep.IDAL
 {
