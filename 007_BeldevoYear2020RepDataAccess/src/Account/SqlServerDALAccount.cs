@@ -12,6 +12,7 @@ using IxvoLia.Model;
 using IxvoLia.Model.Account;
 using IxvoLia.Unity;
 using IxvoLia.Configuration;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Account
 {

@@ -7,6 +7,7 @@ using System.Data.Common;
 using System.Collections.ObjectModel;
 using IxvoLia.Configuration;
 using MySql.Data.MySqlClient;
+using IxvoLia.DataAccess;
 
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Fxbg

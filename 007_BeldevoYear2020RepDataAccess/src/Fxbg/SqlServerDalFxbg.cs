@@ -6,6 +6,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using IxvoLia.Configuration;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Fxbg
 {

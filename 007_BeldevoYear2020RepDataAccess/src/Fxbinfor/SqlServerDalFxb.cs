@@ -9,6 +9,7 @@ using IxvoLia.DataAccess.Fxbinfor;
 using System.Collections.Generic;
 using System.Text;
 using log4net;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
 {

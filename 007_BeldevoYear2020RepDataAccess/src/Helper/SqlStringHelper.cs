@@ -4,6 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2020_Rep.DataAccess;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Helper
 {

@@ -1,4 +1,5 @@
 using System.Linq;
+using IxvoLia.DataAccess;
 
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTable

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using Beldevo.Model.Commen;
 using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.DataAccess;
 namespace Beldevo.Year_2020_Rep.DataAccess.JTable
 {
     public class SqliteDALJTable:IDALJTable

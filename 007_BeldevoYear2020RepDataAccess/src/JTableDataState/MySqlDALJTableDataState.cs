@@ -7,6 +7,7 @@ using Beldevo.Year_2020_Rep.DataAccess;
 using System.Data;
 using System.Collections.ObjectModel;
 using MySql.Data.MySqlClient;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
 {

@@ -5,6 +5,7 @@ using IxvoLia.Model;
 using IxvoLia.Configuration;
 using System.Collections.ObjectModel;
 using SqlHelper = IxvoLia.DataAccess.SqlHelper;
+using Beldevo.Year_2020_Rep.DataAccess.Lsgxdm;
 
 namespace LsgxdmDataAccess
 {

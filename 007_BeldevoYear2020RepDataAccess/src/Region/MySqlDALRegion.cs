@@ -11,6 +11,7 @@ using System.Data.Common;
 using System.Globalization;
 using System.Text;
 using System.Xml.Linq;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Region
 {

@@ -10,6 +10,7 @@ using System.Text;
 using IxvoLia.Model;
 using IxvoLia.Unity;
 using System.Xml.Linq;
+using IxvoLia.DataAccess;
 
 #endregion
 

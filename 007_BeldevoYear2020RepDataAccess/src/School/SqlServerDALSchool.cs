@@ -10,6 +10,7 @@ using System.Data.Common;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
 using System.Xml.Linq;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.School
 {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using IxvoLia.Model;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.School2
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.School2
 {

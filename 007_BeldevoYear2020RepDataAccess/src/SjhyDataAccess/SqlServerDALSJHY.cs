@@ -2,6 +2,7 @@ using System.Data;
 
 using IxvoLia.DataAccess;
 using IxvoLia.Configuration;
+using Beldevo.Year_2020_Rep.DataAccess.SJHY;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.SjhyDataAccess
 {

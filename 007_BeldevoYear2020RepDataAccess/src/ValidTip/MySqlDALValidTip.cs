@@ -10,6 +10,7 @@ using IxvoLia.Unity;
 using IxvoLia.Model.Enums;
 using IxvoLia.Configuration;
 using IxvoLia.JTableLibUnity;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
 {

@@ -5,6 +5,7 @@ using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System.Data;
 using MySql.Data.MySqlClient;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
     /// <summary>

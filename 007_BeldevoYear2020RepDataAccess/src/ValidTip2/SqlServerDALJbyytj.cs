@@ -8,6 +8,7 @@ using IxvoLia.Model;
 using Beldevo.Year_2020_Rep.DataAccess;
 using IxvoLia.JTableLibUnity;
 using System.Linq;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2
 {

@@ -10,6 +10,8 @@ using MySql.Data.MySqlClient;
 
 using Beldevo.Year_2020_Rep.DataAccess;
 using IxvoLia.Model;
+using IxvoLia.DataAccess;
+using Beldevo.Year_2020_Rep.DataAccess.Xtwh;
 
 namespace XtwhDataAccess
 {

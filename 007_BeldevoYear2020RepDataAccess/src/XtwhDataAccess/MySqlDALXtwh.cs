@@ -2,6 +2,8 @@ using System.Linq;
 using System.Text;
 using IxvoLia.Model;
 using IxvoLia.Configuration;
+using IxvoLia.DataAccess;
+using Beldevo.Year_2020_Rep.DataAccess.Xtwh;
 
 namespace XtwhDataAccess
 {

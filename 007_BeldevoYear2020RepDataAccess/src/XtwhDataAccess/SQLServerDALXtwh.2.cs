@@ -7,6 +7,8 @@ using System.Linq;
 using System.Text;
 
 using IxvoLia.Model;
+using IxvoLia.DataAccess;
+using Beldevo.Year_2020_Rep.DataAccess.Xtwh;
 
 namespace XtwhDataAccess
 {

@@ -1,6 +1,8 @@
 using System.Text;
 using IxvoLia.Model;
 using System.Data.SqlClient;
+using IxvoLia.DataAccess;
+using Beldevo.Year_2020_Rep.DataAccess.Xtwh;
 
 namespace XtwhDataAccess
 {

@@ -6,6 +6,7 @@ using ft=IxvoLia.Model;
 using IxvoLia.DataAccess;
 using IxvoLia.Model;
 using System.Collections.ObjectModel;
+using Beldevo.Year_2020_Rep.DataAccess.Xxlbdm;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.XxlbdmDataAccess
 {

@@ -3,6 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 using IxvoLia.Model;
 using System.Collections.ObjectModel;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
 {

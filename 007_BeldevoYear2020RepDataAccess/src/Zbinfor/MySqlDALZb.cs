@@ -10,6 +10,7 @@ using System.Text;
 using IxvoLia.Model;
 using log4net;
 using MySql.Data.MySqlClient;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
 {

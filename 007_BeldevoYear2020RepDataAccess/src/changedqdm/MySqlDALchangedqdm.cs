@@ -4,6 +4,7 @@ using System.Text;
 using MySql.Data.MySqlClient;
 using IxvoLia.Model;
 using IxvoLia.Configuration;
+using IxvoLia.DataAccess;
 namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
 {
     /// <summary>

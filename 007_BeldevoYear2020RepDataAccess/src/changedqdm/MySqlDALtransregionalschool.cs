@@ -5,6 +5,7 @@ using System.Data.SQLite;
 using System.Collections.Generic;
 using MySql.Data.MySqlClient;
 using System;
+using IxvoLia.DataAccess;
 namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
 {
     public class MySqlDALtransregionalschool : IDALtransregionalschool

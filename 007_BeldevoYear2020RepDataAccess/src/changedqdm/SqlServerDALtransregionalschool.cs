@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 using Beldevo.Year_2020_Rep.DataAccess;
 using IxvoLia.Model;
 using Ninject;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
 {
