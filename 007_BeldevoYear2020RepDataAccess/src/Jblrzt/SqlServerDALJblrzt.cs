@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using IxvoLia.DataAccess.Jblrzt;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Jblrzt
 {
