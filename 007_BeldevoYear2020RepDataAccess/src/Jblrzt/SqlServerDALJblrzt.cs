@@ -1,7 +1,6 @@
 using System;
 using System.Text;
-using Beldevo.Year_2020_Rep.Common.DataModel;
-using Beldevo.Year_2020_Rep.Model.Jblrzt;
+using IxvoLia.DataAccess.Jblrzt;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Jblrzt
 {
