@@ -5,7 +5,7 @@ using System.Windows.Controls;
 
 using IxvoLia.Unity ;
 using IxvoLia.Model;
-using IxvoLia.DataAccess.SqlHelper;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.DataAccess;
 
 namespace IxvoLia.BusinessRelatedControl
@@ -85,7 +85,7 @@ namespace IxvoLia.BusinessRelatedControl
                 return;
             }
             //离线版无需加载
-            if (DataBaseHelper.Manager.DataBaseOption == Model.Enums.DataBaseOptions.OfflineMode)
+            if (DataBaseHelper.Manager.DataBaseOption == Model.Enums.DataBaseOptions.Sqlite)
             {
                 return;
             }

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using IxvoLia.Common.Validation;
+using Beldevo.Year_2017_Rep.Common.Validation;
 using IxvoLia.DataAccess.Region;
 using IxvoLia.Model;
 using IxvoLia.DataAccess;

@@ -1,4 +1,5 @@
 using IxvoLia.Common.Validation;
+using Beldevo.Year_2017_Rep.Common.Validation;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Region;
 using IxvoLia.Model;

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Controls;
 using IxvoLia.Model;
+using Beldevo.Model._2015;
 using System.Windows;
 using IxvoLia.Common.Validation;
 using IxvoLia.DataAccess;
