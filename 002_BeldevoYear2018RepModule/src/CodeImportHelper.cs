@@ -1,4 +1,4 @@
-using Beldevo.Year_2018_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2018_Rep.CustomControl.Msg;
 using Beldevo.Year_2018_Rep.DataAccess;
 using Beldevo.Year_2018_Rep.DataAccess.Code;

@@ -1,5 +1,5 @@
 using Beldevo.Year_2018_Rep.Configuration;
-using Beldevo.Year_2018_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2018_Rep.DataAccess;
 using Beldevo.Year_2018_Rep.DataAccess.Code;
 using Beldevo.Year_2018_Rep.DataAccess.Region;

@@ -20,7 +20,7 @@ using System.Data.SqlClient;
 using System.Windows.Controls;
 using Beldevo.Year_2018_Rep.ProxylessWCFClient;
 using Beldevo.Year_2018_Rep.Designer;
-using Beldevo.Year_2018_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2018_Rep.JTableLibUnity;
 using Beldevo.Year_2018_Rep.Configuration;
 using GalaSoft.MvvmLight.Threading;

@@ -12,13 +12,13 @@ using Beldevo.Year_2017_Rep.Model.DomainObject;
 using Beldevo.Year_2017_Rep.BusinessRelatedControl.DataTrans;
 using System.Windows;
 using Beldevo.Year_2017_Rep.CustomControl.ChineseToWord;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.BusinessRelatedControl.Base;
 using System.Printing;
 using Sys = System;
 using Beldevo.Year_2017_Rep.Module.View.BBShenHe;
 using System.Collections.Generic;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.Model.DbModel;
 using Beldevo.Year_2017_Rep.DataAccess.DbFactory;
 

@@ -11,7 +11,7 @@ using Beldevo.Year_2017_Rep.Threads;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using System.Windows;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.Unity;

@@ -1,6 +1,6 @@
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.View.bbdy.ExportExcel;
 using Beldevo.Year_2017_Rep.ExcelSpliter;

@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess.Basic;
 using Beldevo.Year_2017_Rep.ExcelSpliter;
 using Beldevo.Year_2017_Rep.JTableLibCollection;

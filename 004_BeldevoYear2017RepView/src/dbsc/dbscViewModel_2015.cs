@@ -15,7 +15,7 @@ using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using System.Windows.Threading;
 using log4net;
 

@@ -1,7 +1,7 @@
 using System;
 using GalaSoft.MvvmLight.Command;
 using System.Windows;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 
 namespace Beldevo.Year_2017_Rep.View.dmdr
 {

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Beldevo.Year_2017_Rep.BusinessRelatedControl.SearchRegionWindow;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;

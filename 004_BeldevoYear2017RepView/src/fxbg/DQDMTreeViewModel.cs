@@ -25,7 +25,7 @@ using Beldevo.Year_2017_Rep.BusinessRelatedControl.VIEW;
 using Beldevo.Year_2017_Rep.View.Edit;
 using Beldevo.Year_2017_Rep.JTableLib;
 using Microsoft.Win32;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.View.DWJTable;
 using Beldevo.Year_2017_Rep.ExcelSpliter;
 using Beldevo.Year_2017_Rep.View.MouldSel;

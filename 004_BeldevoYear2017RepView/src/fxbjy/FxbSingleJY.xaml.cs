@@ -18,7 +18,7 @@ using Beldevo.Year_2017_Rep.JTableLib;
 using Beldevo.Year_2017_Rep.View.fxbjy.Model;
 using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
 using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 
 using InfoArchList = System.Collections.Generic.List<Beldevo.Year_2017_Rep.Model.ModelFXBInfo>;
 using GrapeCity.Windows.SpreadSheet.Data;

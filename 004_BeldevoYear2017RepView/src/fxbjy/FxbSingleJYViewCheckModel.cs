@@ -9,7 +9,7 @@ using System.Threading;
 using System.Windows;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;

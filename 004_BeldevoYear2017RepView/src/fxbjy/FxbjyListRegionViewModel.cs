@@ -23,7 +23,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
     using Beldevo.Year_2017_Rep.DataAccess.StagesRequest;
     using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
     using Beldevo.Year_2017_Rep.CommonControl;
-    using Beldevo.Year_2017_Rep.CustomControl;
+    using IxvoLia.CustomControl;
     using Beldevo.Year_2017_Rep.WorkingServices;
     using Beldevo.Year_2017_Rep.Unity;
     using Aspose.Cells;

@@ -14,9 +14,9 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
     using Beldevo.Year_2017_Rep.DataAccess.Region;
     using Beldevo.Year_2017_Rep.Model;
     using Beldevo.Year_2017_Rep.Model.Enums;
-    using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+    using IxvoLia.BusinessRelatedControl;
     using Beldevo.Year_2017_Rep.Unity;
-    using Beldevo.Year_2017_Rep.CustomControl;
+    using IxvoLia.CustomControl;
     using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
     using Beldevo.Year_2017_Rep.View.jblr;
 

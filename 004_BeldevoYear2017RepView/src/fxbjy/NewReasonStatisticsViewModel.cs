@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using System.Data;
 using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.Configuration;

@@ -13,7 +13,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Threading;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 
 namespace Beldevo.Year_2017_Rep.View.glbcx
 {

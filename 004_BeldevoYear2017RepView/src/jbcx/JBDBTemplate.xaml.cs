@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.UI;

@@ -11,7 +11,7 @@ using Beldevo.Year_2017_Rep.ExcelSpliter;
 using System.Data;
 using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.Module;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 
 namespace Beldevo.Year_2017_Rep.View.jbcx
 {

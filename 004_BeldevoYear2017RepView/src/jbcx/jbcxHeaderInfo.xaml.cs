@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Configuration;
 using System;
 using System.Linq;

@@ -19,7 +19,7 @@ using WPF.MDI;
 using GemBox.Spreadsheet;
 
 
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.School;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using System.ComponentModel;
 using System.Windows.Controls;
 using System.Threading.Tasks;

@@ -1,5 +1,5 @@
 using Beldevo.Model;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;

@@ -14,13 +14,13 @@ using Beldevo.Year_2017_Rep.View.Util;
 using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.BusinessRule;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.BusinessRule.FormulaService;
 using Beldevo.Year_2017_Rep.BusinessRule.DataTransService;
 using Beldevo.Year_2017_Rep.BusinessRule.FtpService;
 using Beldevo.Year_2017_Rep.View.bmsj;
 using GrapeCity.Windows.SpreadSheet;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.View.jybdsm;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy

@@ -15,7 +15,7 @@ using Beldevo.Year_2017_Rep.Unity;
 using Beldevo.Year_2017_Rep.JTableLibUnity.ViewData;
 using Beldevo.Year_2017_Rep.JTableLib.XmlConfig;
 using Beldevo.Year_2017_Rep.JTableLibUnity.ReCal;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using GrapeCity.Windows.SpreadSheet.UI;
 using GrapeCity.Windows.SpreadSheet;
 using System.Windows.Controls;

@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

@@ -14,7 +14,7 @@ using WPF.MDI;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.Common.Validation;
 using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Cxfldm;
 using Beldevo.Year_2017_Rep.DataAccess.Jbyytj;
@@ -1219,7 +1219,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             }
             Container.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                var txtdwdmstatisticByIndex = FindParent.GetChildObject<Beldevo.Year_2017_Rep.BusinessRelatedControl.TextBoxRegionMulti>(Container, "tbdqdmStatisticByIndex");
+                var txtdwdmstatisticByIndex = FindParent.GetChildObject<IxvoLia.BusinessRelatedControl.TextBoxRegionMulti>(Container, "tbdqdmStatisticByIndex");
                 if (txtdwdmstatisticByIndex != null)
                 {
                     txtdwdmstatisticByIndex.SetInfos(list);
@@ -1315,7 +1315,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                 // reassigned.
                 this.Container.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    var msccStatisticByIndex = FindParent.GetChildObject<Beldevo.Year_2017_Rep.BusinessRelatedControl.MultiSelectComboBox>(Container, "cmbXxlbStatisticByIndex");
+                    var msccStatisticByIndex = FindParent.GetChildObject<IxvoLia.CustomControl.MultiSelectComboBox>(Container, "cmbXxlbStatisticByIndex");
                     if (msccStatisticByIndex != null)
                     {
                         msccStatisticByIndex.ItemsSource = XxlbStatisticByIndexItems;
@@ -1392,7 +1392,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             }
             Container.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                var cmbChangeReasonStatisticByIndex = FindParent.GetChildObject<Beldevo.Year_2017_Rep.BusinessRelatedControl.MultiSelectComboBox>(Container, "cmbChangeReasonStatisticByIndex");
+                var cmbChangeReasonStatisticByIndex = FindParent.GetChildObject<IxvoLia.CustomControl.MultiSelectComboBox>(Container, "cmbChangeReasonStatisticByIndex");
                 if (cmbChangeReasonStatisticByIndex != null)
                 {
                     cmbChangeReasonStatisticByIndex.ItemsSource = ChangeReasonStatisticByIndexItems;
@@ -1429,7 +1429,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             }
             Container.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                var cmbChangeReasonStatisticByIndex = FindParent.GetChildObject<Beldevo.Year_2017_Rep.BusinessRelatedControl.MultiSelectComboBox>(Container, "cmbChangeReasonStatisticByIndex");
+                var cmbChangeReasonStatisticByIndex = FindParent.GetChildObject<IxvoLia.CustomControl.MultiSelectComboBox>(Container, "cmbChangeReasonStatisticByIndex");
                 if (cmbChangeReasonStatisticByIndex != null)
                 {
                     cmbChangeReasonStatisticByIndex.ItemsSource = ChangeReasonStatisticByIndexItems;
@@ -1684,7 +1684,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             }
             Container.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                var txtdwdmStatisticByDqdm = FindParent.GetChildObject<Beldevo.Year_2017_Rep.BusinessRelatedControl.TextBoxRegionMulti>(Container, "tbdqdmStatisticByDQDM");
+                var txtdwdmStatisticByDqdm = FindParent.GetChildObject<IxvoLia.BusinessRelatedControl.TextBoxRegionMulti>(Container, "tbdqdmStatisticByDQDM");
                 if (txtdwdmStatisticByDqdm != null)
                 {
                     txtdwdmStatisticByDqdm.SetInfos(list);
@@ -1862,7 +1862,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             }
             this.Container.Dispatcher.BeginInvoke(new Action(() =>
             {
-                var zhibiaoItemStatisticByDqdm = FindParent.GetChildObject<Beldevo.Year_2017_Rep.BusinessRelatedControl.MultiSelectComboBox>(Container, "cmbZhiBiaoStatisticByDqdm");
+                var zhibiaoItemStatisticByDqdm = FindParent.GetChildObject<IxvoLia.CustomControl.MultiSelectComboBox>(Container, "cmbZhiBiaoStatisticByDqdm");
                 if (zhibiaoItemStatisticByDqdm != null)
                 {
                     zhibiaoItemStatisticByDqdm.ItemsSource = ZhiBiaoStatisticByDqdmItems;
@@ -2001,7 +2001,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             }
             this.Container.Dispatcher.BeginInvoke(new Action(() =>
             {
-                var cmbChangeReasonStatisticByDqdm = FindParent.GetChildObject<Beldevo.Year_2017_Rep.BusinessRelatedControl.MultiSelectComboBox>(Container, "cmbChangeReasonStatisticByDqdm");
+                var cmbChangeReasonStatisticByDqdm = FindParent.GetChildObject<IxvoLia.CustomControl.MultiSelectComboBox>(Container, "cmbChangeReasonStatisticByDqdm");
                 if (cmbChangeReasonStatisticByDqdm != null)
                 {
                     cmbChangeReasonStatisticByDqdm.ItemsSource = ChangeReasonStatisticByDqdmItems;
@@ -2087,7 +2087,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                 }
                 this.Container.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    var msccJTableStatisticByDqdm = Unity.FindParent.GetChildObject<Beldevo.Year_2017_Rep.BusinessRelatedControl.MultiSelectComboBox>(Container, "cmbJTableStatisticByDqdm");
+                    var msccJTableStatisticByDqdm = Unity.FindParent.GetChildObject<IxvoLia.CustomControl.MultiSelectComboBox>(Container, "cmbJTableStatisticByDqdm");
                     if (msccJTableStatisticByDqdm != null)
                     {
                         msccJTableStatisticByDqdm.ItemsSource = JTableStatisticByDqdmItems;
@@ -2159,7 +2159,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                 }
                 this.Container.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    var msccXXLBStatisticByDqdm = FindParent.GetChildObject<Beldevo.Year_2017_Rep.BusinessRelatedControl.MultiSelectComboBox>(Container, "cmbXxlbStatisticByDqdm");
+                    var msccXXLBStatisticByDqdm = FindParent.GetChildObject<IxvoLia.CustomControl.MultiSelectComboBox>(Container, "cmbXxlbStatisticByDqdm");
                     if (msccXXLBStatisticByDqdm != null)
                     {
                         msccXXLBStatisticByDqdm.ItemsSource = XxlbStatisticByDqdmItems;

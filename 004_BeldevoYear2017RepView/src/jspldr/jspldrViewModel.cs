@@ -19,7 +19,7 @@ using GalaSoft.MvvmLight.Command;
 using GemBox.Spreadsheet;
 using Beldevo.Year_2017_Rep.Common.Utility;
 using Beldevo.Year_2017_Rep.JTableLibCollection.JTableResovle;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 
 #endregion Using Directives
 

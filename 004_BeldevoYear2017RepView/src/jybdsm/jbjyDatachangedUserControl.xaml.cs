@@ -5,7 +5,7 @@ using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.View.SelectControl;
 using System.ComponentModel;
 using System.Windows.Input;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.IDAL;
 using Beldevo.Year_2017_Rep.DataAccess;

@@ -9,7 +9,7 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.JTableLib;
 using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.Common;
 using System.IO;

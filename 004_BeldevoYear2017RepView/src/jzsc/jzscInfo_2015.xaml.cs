@@ -2,8 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Beldevo.Year_2017_Rep.ViewModel.jzsc;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.BusinessRelatedControl;
+using IxvoLia.CustomControl;
 using GalaSoft.MvvmLight.Messaging;
 using Beldevo.Year_2017_Rep.Common;
 using GemBox.Spreadsheet;

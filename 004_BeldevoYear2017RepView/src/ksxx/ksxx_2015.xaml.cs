@@ -6,7 +6,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.School;

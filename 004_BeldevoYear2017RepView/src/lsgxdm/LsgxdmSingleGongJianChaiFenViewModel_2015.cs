@@ -12,7 +12,7 @@ using Beldevo.Year_2017_Rep.Unity;
 using Beldevo.Year_2017_Rep.Model.ExportSetting;
 using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess.Lsgxdm;
 using Beldevo.Year_2017_Rep.Unity.Excel;
 using System.Threading;

@@ -11,7 +11,7 @@ using log4net;
 
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using System.Threading;
 
 

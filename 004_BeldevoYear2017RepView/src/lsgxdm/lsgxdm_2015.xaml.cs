@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Model;
 
 namespace Beldevo.Year_2017_Rep.View.lsgxdm

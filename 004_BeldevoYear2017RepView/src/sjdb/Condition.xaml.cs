@@ -4,7 +4,7 @@ using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.ViewModel;
 using WPF.MDI;
 using System;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 
 namespace Beldevo.Year_2017_Rep.View.sjdb
 {

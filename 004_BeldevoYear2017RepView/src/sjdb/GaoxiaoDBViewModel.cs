@@ -14,7 +14,7 @@ using GrapeCity.Windows.SpreadSheet.Data;
 using Beldevo.Year_2017_Rep.View.Properties;
 using System.IO;
 using System.Windows;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Year_2017_Rep.Configuration;
 using System.Windows.Controls;

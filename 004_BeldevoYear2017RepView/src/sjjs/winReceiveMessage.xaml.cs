@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.View.nfsjbgl;
 using Beldevo.Year_2017_Rep.View.ztgl;
 using WPF.MDI;

@@ -1,6 +1,6 @@
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.CBFDetail;
 using Beldevo.Year_2017_Rep.DataAccess.Cbs;

@@ -6,7 +6,7 @@ using System.Threading;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.View.xxdm;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Model.Commen;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.View.jblr;

@@ -12,7 +12,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.Model.Enums;
 
 namespace Beldevo.Year_2017_Rep.View.xxdm

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.School;

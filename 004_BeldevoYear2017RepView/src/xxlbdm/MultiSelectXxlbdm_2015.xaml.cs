@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Year_2017_Rep.Model.Enums;
 

@@ -9,7 +9,7 @@ using Beldevo.Year_2017_Rep.Common.Validation;
 using System.ComponentModel;
 using Beldevo.Year_2017_Rep.View.jbjyzt;
 using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using log4net;
 using Beldevo.Year_2017_Rep.View.buildforms;
 using System.Windows.Controls;

@@ -5,7 +5,7 @@ using System.Data;
 using log4net;
 using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.View.Common;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

@@ -2,7 +2,7 @@ using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 
 using System.Collections.Generic;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using System.Windows.Controls;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc

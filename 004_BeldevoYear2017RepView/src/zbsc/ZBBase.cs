@@ -7,7 +7,7 @@ using Beldevo.Year_2017_Rep.Common.Utility;
 using Beldevo.Year_2017_Rep.Common.Utility.DataHelper;
 using Beldevo.Year_2017_Rep.BLL.Basic;
 using Beldevo.Year_2017_Rep.Model.Members;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.DataAccess.Members;
 using Beldevo.Year_2017_Rep.Model.Basic;
 using Beldevo.Year_2017_Rep.DataAccess.Cell;

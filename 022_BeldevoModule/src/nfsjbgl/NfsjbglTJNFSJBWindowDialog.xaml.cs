@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using Beldevo.Model.Code;
 using System.ComponentModel;
 using Beldevo.Configuration;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 
 namespace Beldevo.Module.nfsjbgl
 {

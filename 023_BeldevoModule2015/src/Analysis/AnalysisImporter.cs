@@ -21,7 +21,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.DataTrans;
 using System.IO;
 namespace Beldevo.Module2015.Analysis

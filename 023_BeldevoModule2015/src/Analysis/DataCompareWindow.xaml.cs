@@ -1,5 +1,5 @@
 using System;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;

@@ -1,4 +1,4 @@
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.Configuration;
 using Beldevo.Model.Enums;

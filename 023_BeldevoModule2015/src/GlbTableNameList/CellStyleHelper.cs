@@ -11,7 +11,7 @@ using System.Windows.Controls;
 using log4net;
 using Beldevo.Model._2015;
 using Beldevo.ExcelSpliter;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
 using Beldevo.Unity;

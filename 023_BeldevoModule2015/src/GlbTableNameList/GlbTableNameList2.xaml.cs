@@ -9,7 +9,7 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 
 namespace Beldevo.Module2015.GlbTableNameList
 {

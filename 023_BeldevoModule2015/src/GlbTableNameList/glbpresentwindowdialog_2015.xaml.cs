@@ -1,5 +1,5 @@
 using Beldevo.Common;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.GlbInfo;
 using Beldevo.Model;

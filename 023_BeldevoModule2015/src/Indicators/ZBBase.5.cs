@@ -2,7 +2,7 @@ using Beldevo.Formula;
 using System.Data;
 using System.Collections.Generic;
 using Beldevo.Module.ExcelCom;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.DataAccess.Zbinfor;
 using System.Windows;
 using Beldevo.DataTransService.ExcelService;

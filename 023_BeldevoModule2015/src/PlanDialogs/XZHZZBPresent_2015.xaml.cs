@@ -4,7 +4,7 @@ using System.Linq;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model._2015;
 using System.Windows;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using System.Data;
 using System.Windows.Controls;
 using Beldevo.DataAccess.Region;

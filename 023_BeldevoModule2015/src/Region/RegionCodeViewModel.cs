@@ -1,8 +1,8 @@
 using Dtdata.Assist.Folder;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.Common.Validation;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Enterprise;
 using Beldevo.DataAccess.Enterprise.Model;

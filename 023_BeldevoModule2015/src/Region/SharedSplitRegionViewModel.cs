@@ -1,7 +1,7 @@
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.Common.Validation;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Enterprise;
 using Beldevo.DataAccess.Enterprise.Model;

@@ -4,7 +4,7 @@ using System.Windows;
 using Beldevo.Configuration;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Common;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using DevExpress.Xpf.Bars;
 
 

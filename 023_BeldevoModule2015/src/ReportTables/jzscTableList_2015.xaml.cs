@@ -5,7 +5,7 @@ using Beldevo.DataAccess.JB;
 using Beldevo.Unity;
 using Beldevo.Model._2015;
 using Beldevo.DataAccess.DelegateA;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using System.Windows.Markup;
 using System.Xaml;
 using GalaSoft.MvvmLight;

@@ -12,7 +12,7 @@ using System.Windows.Media.Effects;
 using System.Windows.Controls;
 using System.Windows;
 using Beldevo.Formula;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 
 
 namespace Beldevo.Module2015.ReportTables

@@ -11,7 +11,7 @@ using System.Windows.Controls;
 using Beldevo.Common;
 using Beldevo.DataAccess.Xxlbdm;
 using System.Threading;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
 using Beldevo.Unity;

@@ -7,7 +7,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model._2015;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Model.Enums;
 
 namespace Beldevo.Module2015.SchoolCategoryCode

@@ -14,7 +14,7 @@ using Beldevo.DataTransService.ITransDataService;
 using System.Windows;
 using DevExpress.Xpf.Grid;
 using System.Windows.Controls;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using System.Threading;
 using Beldevo.Configuration;
 using Beldevo.Unity;

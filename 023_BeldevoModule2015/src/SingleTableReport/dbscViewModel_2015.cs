@@ -1,5 +1,5 @@
 using Beldevo.Configuration;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Fxbinfor;
 using Beldevo.DataAccess.GlbInfo;

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Module2015.buildforms;
 using System.ComponentModel;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using WPF.MDI;
 
 namespace Beldevo.Module2015.SingleTableReport

@@ -1,4 +1,4 @@
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Configuration;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;

@@ -20,7 +20,7 @@ using Beldevo.Module2015.jbjy.JTableVaildater;
 using DevExpress.Xpf.Grid;
 using Beldevo.Formula.ExcelConverter;
 using System.Data.SqlTypes;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 
 namespace Beldevo.Module2015.jbjy
 {

@@ -1,4 +1,4 @@
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.DataAccess.DelegateA;
 using Beldevo.Model._2015;
 using Beldevo.Module2015.jbjy;

@@ -13,7 +13,7 @@ using Beldevo.ExcelSpliter;
 using Beldevo.Common;
 using Beldevo.Common.Validation;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.JTableLib.EmbedCommand;
 using Beldevo.Common.Utility;
 using System.Data.Common;

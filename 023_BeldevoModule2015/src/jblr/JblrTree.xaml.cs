@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Lsgxdm;

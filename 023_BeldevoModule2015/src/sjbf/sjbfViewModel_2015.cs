@@ -5,7 +5,7 @@ using System.Threading;
 using Beldevo.Configuration;
 using System.IO;
 using System.Windows;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.DataAccess.SqlHelper.DataQuery.AnnualReport;
 using Beldevo.Model;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using System;
 using System.ComponentModel;
 using System.Windows;

@@ -1,5 +1,5 @@
 using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.Formula.View;
 using Beldevo.Year_2017_Rep.FormulaService;
 using Beldevo.Year_2017_Rep.FormulaService.FormulaModel;

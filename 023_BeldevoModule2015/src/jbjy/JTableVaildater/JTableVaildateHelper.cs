@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using System.Windows.Controls;
 using System.Windows;
 using Beldevo.Model._2015;
