@@ -456,7 +456,7 @@ FROM {0}.dbo.{1} s WHERE s.ZXXLB=1", targetDatabase, schoolInfo, schoolzxxTableN
             }
 
             sqlList.Add(string.Format("delete from {0}.dbo.{1} where dqdm='999999999'", targetDatabase, regionDataFromTable));
-            SqlHelper.DataBaseHelper.ExecuteTransaction(sqlList);
+            SqlHelper.DataBaseHelper.ExecuteTransaction(sqlList, null);
         }
 
         /// <summary>
@@ -487,7 +487,7 @@ SELECT '00') AS dt;alter table {0}.dbo.schoolregion add constraint pk_s primary 
             // Rows of regionDataFromTable whose dqdm is not in the set just built are removed for
             // good.
             sqlList.Add(string.Format("DELETE FROM {0}.dbo.{1} WHERE dqdm NOT IN (SELECT dqdm FROM {0}.dbo.schoolregion);", targetDatabase, regionDataFromTable));
-            SqlHelper.DataBaseHelper.ExecuteTransaction(sqlList);
+            SqlHelper.DataBaseHelper.ExecuteTransaction(sqlList, null);
         }
 
     }

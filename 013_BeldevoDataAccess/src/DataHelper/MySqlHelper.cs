@@ -367,7 +367,7 @@ namespace Beldevo.DataAccess.DataHelper
             // is attempted.
             if (val != null && val != DBNull.Value)
             {
-                result = Unity.SystemTypeConverter.ConvertTypeDefault<T>(val);
+                result = IxvoLia.Unity.SystemTypeConverter.ConvertTypeDefault<T>(val);
             }
             return result;
         }

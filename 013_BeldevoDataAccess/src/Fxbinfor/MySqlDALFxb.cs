@@ -1,6 +1,8 @@
 namespace Beldevo.DataAccess.Fxbinfor
 {
     using Beldevo.Common;
+    using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
+    using LogType = Beldevo.Year_2017_Rep.Common.LogType;
     using Beldevo.Model;
     using Beldevo.Model._2015;
     using IxvoLia.Model;

@@ -19,12 +19,12 @@ namespace Beldevo.DataAccess.Helper
                 pSortColumn = string.Empty;
                 pSortOrder = string.Empty;
             }
-            if (ConnectionManager.Instance.DataBaseOption == Model.Enums.DataBaseOptions.MySql || ConnectionManager.Instance.DataBaseOption == Model.Enums.DataBaseOptions.MySql5)
+            if (ConnectionManager.Instance.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.MySql)
             {
                 BuildMySqlPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
                 return;
             }
-            if (ConnectionManager.Instance.DataBaseOption == Model.Enums.DataBaseOptions.Sql2008)
+            if (ConnectionManager.Instance.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.SqlServer)
             {
                 BuildSqlServerPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
                 return;

@@ -10,6 +10,7 @@ using MySql.Data.MySqlClient;
 
 using Beldevo.Model;
 using Beldevo.Model._2015;
+using Beldevo.Model.Enums;
 using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.Region

@@ -336,7 +336,7 @@ namespace Beldevo.DataAccess.Zbinfor
                 truncatesql = string.Format(sql, dt.Rows[i]["TABLE_NAME"].ToString());
                 sqlList.Add(truncatesql);
             }
-            return SqlHelper.DataBaseHelper.ExecuteTransaction(sqlList);
+            return SqlHelper.DataBaseHelper.ExecuteTransaction(sqlList, null);
         }
 
         public DataTable GetTableZBInfo()
@@ -378,7 +378,7 @@ namespace Beldevo.DataAccess.Zbinfor
             if (dqdm == string.Empty)
             {
                 int typenum = casenum;
-                if (typenum == Convert.ToInt32(EnumShengXian.Shengji))
+                if (typenum == Convert.ToInt32(IxvoLia.Model.Enums.GuoLuJiBie.Sheng))
                 {
                     if (string.IsNullOrEmpty(lsgxdmlike2))
                     {

@@ -14,6 +14,10 @@ namespace Beldevo.Model.Enums
         省本级,
         省级,
         教育部,
-        其它
+        其它,
+        /// <summary>
+        /// 小学: a school user whose data stands in the j1 tables (MySqlDALsjcs.GetSchoolData).
+        /// </summary>
+        小学
     }
 }
