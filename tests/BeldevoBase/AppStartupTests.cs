@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using Beldevo.Configuration;
+using Beldevo.DataAccess;
+using Beldevo.DataAccess.DataHelper;
+using Beldevo.DataAccess.Region;
+using Beldevo.DataAccess.School;
 using Beldevo.Model._2015;
 using IxvoLia.Unity;
 using IxvoLia.Model.Account;
@@ -11,10 +15,34 @@ namespace AnnualReport.Tests.BeldevoBase
 {
     /// <summary>
     /// What Beldevo.JYJF.Simplified.App.OnStartup does before its first window: the setting.ini read
-    /// through ConfigReader (and written back as PackageHelper does), and the UserContext ready.
+    /// through ConfigReader (and written back as PackageHelper does), the data layer set to Sqlite on
+    /// data.db3, and the UserContext ready.
     /// </summary>
+    [Collection(BeldevoDataLayerCollection.Name)]
     public class AppStartupTests
     {
+        [Fact]
+        public void StartUpSetsTheSqliteDataLayerOnDataDb3BesideTheProgram()
+        {
+            using (var app = new SimplifiedAppStart("[setting]", "packagepath=C:\\a\\3201000001_x_2015_7.zip"))
+            {
+                Assert.Equal("C:\\a\\3201000001_x_2015_7.zip", app.Config["packagepath"]);
+                Assert.Equal(DataBaseOptions.Sqlite, ConnectionManager.Instance.DataBaseOption);
+                Assert.Equal(DataBaseOptions.Sqlite, DALResolver.Instance.DataBaseOption);
+                Assert.IsType<SqliteHelper>(SqlHelper.DataBaseHelper);
+                Assert.Same(ConnectionManager.Instance, SqlHelper.DataBaseHelper.Manager);
+
+                app.CreateDataDb3();
+                Assert.True(File.Exists(Path.Combine(app.Folder, "data.db3")));
+
+                // MainWindow's first look-ups, for the unit of the account: none loaded yet.
+                IDALSchool schoolDAL = DALResolver.Instance.Resolve<IDALSchool>();
+                Assert.IsType<SqliteDALSchool>(schoolDAL);
+                Assert.Null(schoolDAL.Select("3201000001", false, "", "schoolinfo"));
+                Assert.Null(DALResolver.Instance.Resolve<IDALRegion>().Select("320100", false, "regioninfo", ""));
+            }
+        }
+
         [Fact]
         public void SettingIniIsReadAndThePackagePathSavedBackToIt()
         {

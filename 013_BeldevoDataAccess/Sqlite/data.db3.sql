@@ -1,0 +1,116 @@
+-- Tables of data.db3, the SQLite file the simplified entry client (Beldevo.JYJF.Simplified) opens
+-- at start-up and copies for each unit (PackageHelper). Columns are those the Sqlite* classes of
+-- Beldevo.DataAccess and the models they fill read and write. The report tables (j1_1 ...) take
+-- their columns from the report configuration and are not listed here.
+
+CREATE TABLE IF NOT EXISTS regioninfo (
+  DQDM varchar(9) NOT NULL PRIMARY KEY,
+  DQMC varchar(100),
+  DQMCSZM varchar(50),
+  XZQH varchar(20),
+  JJSX varchar(20),
+  GMLQ varchar(20),
+  BJSX varchar(20),
+  SXMZ varchar(20),
+  LPTK varchar(20),
+  ZYSQ varchar(20),
+  SFZDY varchar(1),
+  levelNum smallint,
+  Ver bigint,
+  Updater varchar(20),
+  UpdateTime datetime,
+  Tel varchar(13)
+);
+
+-- The regions outside the statistics (level 2 and the 999999999 entry), same columns.
+CREATE TABLE IF NOT EXISTS regionfeitongji (
+  DQDM varchar(9) NOT NULL PRIMARY KEY,
+  DQMC varchar(100),
+  DQMCSZM varchar(50),
+  XZQH varchar(20),
+  JJSX varchar(20),
+  GMLQ varchar(20),
+  BJSX varchar(20),
+  SXMZ varchar(20),
+  LPTK varchar(20),
+  ZYSQ varchar(20),
+  SFZDY varchar(1),
+  levelNum smallint,
+  Ver bigint,
+  Updater varchar(20),
+  UpdateTime datetime,
+  Tel varchar(13)
+);
+
+CREATE TABLE IF NOT EXISTS schoolinfo (
+  SchoolID INTEGER PRIMARY KEY,
+  XXDM varchar(11) NOT NULL,
+  XXMC varchar(150),
+  XXMCSZM varchar(150),
+  DQDM varchar(9),
+  DQDMAll varchar(9),
+  LSGXDM smallint,
+  XXLBDM smallint,
+  CXFLDM smallint,
+  JGS smallint,
+  JGSSYTJ smallint,
+  SFZDY tinyint,
+  XXLBDMSFKXG tinyint,
+  GXSXDM tinyint,
+  SYQK tinyint,
+  ZXXXXDM varchar(11),
+  ZXXLB smallint,
+  Ver bigint,
+  Updater varchar(20),
+  UpdateTime datetime,
+  Tel varchar(13)
+);
+
+CREATE TABLE IF NOT EXISTS lsgxdminfo (
+  LSGXDM smallint NOT NULL PRIMARY KEY,
+  LSGXMC varchar(100)
+);
+
+CREATE TABLE IF NOT EXISTS xxlbdminfo (
+  XXLBDM smallint NOT NULL PRIMARY KEY,
+  XXLBMC varchar(100)
+);
+
+CREATE TABLE IF NOT EXISTS cxfldminfo (
+  CXFLDM smallint NOT NULL PRIMARY KEY,
+  CXFLMC varchar(100)
+);
+
+-- One state row per unit (school or region): REPLACE INTO keys on DWDM.
+CREATE TABLE IF NOT EXISTS jtable_data_state (
+  DWDM varchar(11) NOT NULL PRIMARY KEY,
+  DWOption smallint,
+  DQDM varchar(9),
+  State smallint,
+  DataValid smallint,
+  NullDescription varchar(500),
+  ZXXCFMode smallint,
+  ZXXCFExtend varchar(500),
+  TBR varchar(50),
+  FZR varchar(50),
+  TEL varchar(50),
+  UpdateTime datetime
+);
+
+CREATE TABLE IF NOT EXISTS validtip (
+  DWDM varchar(11) NOT NULL,
+  ZXXCFXXLB smallint,
+  GJCF smallint,
+  Reserved int,
+  FormulaID varchar(50),
+  DWOption smallint,
+  DQDM varchar(9),
+  Formula text,
+  FType int,
+  JBDM varchar(50),
+  TipContent text,
+  Fresult text,
+  DYOption int,
+  ERRORINFO text,
+  CELLField text
+);

@@ -1,0 +1,162 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using Beldevo.DataAccess;
+using Beldevo.DataAccess.Cxfldm;
+using Beldevo.DataAccess.JTable;
+using Beldevo.DataAccess.JTableDataState;
+using Beldevo.DataAccess.Lsgxdm;
+using Beldevo.DataAccess.Region;
+using Beldevo.DataAccess.School;
+using Beldevo.DataAccess.ValidTip;
+using Beldevo.DataAccess.Xxlbdm;
+using Beldevo.Model._2015;
+using ModelJTableDataState = IxvoLia.Model.ModelJTableDataState;
+using Xunit;
+
+namespace AnnualReport.Tests.BeldevoBase
+{
+    /// <summary>
+    /// The SQLite data layer of the 2015 edition as the simplified client and the 2015 views reach
+    /// it: DALResolver on data.db3, after the App's start-up.
+    /// </summary>
+    [Collection(BeldevoDataLayerCollection.Name)]
+    public class SqliteDataLayerTests
+    {
+        /// <summary>
+        /// The code tables ship filled in data.db3: one row each.
+        /// </summary>
+        private static void AddCodes()
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into lsgxdminfo values (50, '县级教育部门'); insert into xxlbdminfo values (211, '小学'); insert into cxfldminfo values (121, '镇中心区');");
+        }
+
+        private static ModelRegionInfo Region(string dqdm, string dqmc, short levelNum)
+        {
+            return new ModelRegionInfo { DQDM = dqdm, DQMC = dqmc, DQMCSZM = "X", levelNum = levelNum, Ver = 1, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) };
+        }
+
+        [Fact]
+        public void UnitCodesLoadedAsPackageHelperDoesAreReadBackWithTheirNames()
+        {
+            using (var app = new SimplifiedAppStart())
+            {
+                app.CreateDataDb3();
+                AddCodes();
+
+                IDALRegion regionDAL = DALResolver.Instance.Resolve<IDALRegion>();
+                IDALSchool schoolDAL = DALResolver.Instance.Resolve<IDALSchool>();
+                Assert.True(regionDAL.Insert(null, Region("320100", "南京市", 1), "regioninfo", ""));
+                var school = new ModelSchoolInfo { XXDM = "3201000001", XXMC = "南京市第一小学", XXMCSZM = "NJSDYXX", DQDM = "320100", LSGXDM = 50, XXLBDM = 211, CXFLDM = 121, JGS = 1, ZXXXXDM = "3201000001", Ver = 7, Updater = "t", UpdateTime = new DateTime(2015, 9, 1, 8, 30, 0) };
+                Assert.True(schoolDAL.Insert(null, school, "schoolinfo", ""));
+
+                // The package's version is compared with the stored one.
+                ModelSchoolInfo stored = schoolDAL.Select("3201000001", false, "", "schoolinfo");
+                Assert.Equal(7, stored.Ver);
+                Assert.Equal("南京市第一小学", stored.XXMC);
+                Assert.Equal(new DateTime(2015, 9, 1, 8, 30, 0), stored.UpdateTime);
+
+                var schools = schoolDAL.SelectSchool(null, string.Empty, string.Empty, null, null, null, 0, int.MaxValue, string.Empty, string.Empty, false, string.Empty);
+                ModelSchoolInfo listed = Assert.Single(schools);
+                Assert.Equal(new[] { "南京市", "县级教育部门", "小学", "镇中心区" }, new[] { listed.DQMC, listed.LSGXMC, listed.XXLBMC, listed.CXFLMC });
+                Assert.Equal(listed.XXDM, listed.ZXXXXDM);
+
+                // The region, keyword and code filters of the school lists.
+                Assert.Equal(1, schoolDAL.Count(new[] { "3201" }, "第一", null, new short[] { 50 }, new short[] { 211, 311 }, null, false));
+                Assert.Equal(0, schoolDAL.Count(new[] { "3202" }, null, null, null, null, null, false));
+                Assert.Equal(0, schoolDAL.Count(null, "o'clock", null, null, null, null, false));
+
+                Assert.Equal("南京市", regionDAL.Select("320100", false, "regioninfo", "").DQMC);
+                Assert.Equal(1, regionDAL.GetLevelNum("320100"));
+                Assert.Equal("县级教育部门", DALResolver.Instance.Resolve<IDALLsgxdm>().Select(50).LSGXMC);
+                Assert.Equal("小学", DALResolver.Instance.Resolve<IDALXxlbdm>().Select(211).XXLBMC);
+                Assert.Equal("镇中心区", DALResolver.Instance.Resolve<IDALCxfldm>().Select(121).CXFLMC);
+
+                // A code that is not there: null, as SqliteDataAchieve and PackageHelper expect.
+                Assert.Null(schoolDAL.Select("3201000002", false, "", "schoolinfo"));
+                Assert.Null(regionDAL.Select("320200", false, "regioninfo", ""));
+                Assert.Equal(-2, regionDAL.GetLevelNum("320200"));
+                Assert.Null(DALResolver.Instance.Resolve<IDALLsgxdm>().Select(99));
+            }
+        }
+
+        /// <summary>
+        /// SqliteDataAchieve.Save: the unit's state upserted, its old rows deleted and the new ones
+        /// inserted, on one pooled connection in one transaction; read back as AchieveDataState and
+        /// Achieve read them. DeleteDataStateVaildTipWithJTable clears all of it.
+        /// </summary>
+        [Fact]
+        public void AUnitsStateAndTableDataAreSavedInOneTransactionAndReadBack()
+        {
+            using (var app = new SimplifiedAppStart())
+            {
+                app.CreateDataDb3();
+                // A report table as the report configuration lays it out.
+                SqlHelper.DataBaseHelper.ExecuteNonQuery("create table j1_1 (RecordID int, DWDM varchar(11), DQDM varchar(9), j_sl_jgs bigint);");
+                IDALJTableDataState stateDAL = DALResolver.Instance.Resolve<IDALJTableDataState>();
+                IDALJTable tableDAL = DALResolver.Instance.Resolve<IDALJTable>();
+                string[] tables = { "j1_1" };
+
+                Assert.Empty(stateDAL.Select("3201000001"));
+                Assert.Equal(1, Save(stateDAL, tableDAL, tables, 0, 12));
+                Assert.Equal(1, Save(stateDAL, tableDAL, tables, 1, 15));
+
+                // One state row per unit: the second save replaced the first.
+                ModelJTableDataState state = Assert.Single(stateDAL.Select("3201000001"));
+                Assert.Equal(1, state.State);
+                Assert.Equal("张三", state.TBR);
+                DataSet data = tableDAL.Select(tables, "3201000001");
+                DataRow row = Assert.Single(data.Tables["j1_1"].Rows.Cast<DataRow>());
+                Assert.Equal(15L, row["j_sl_jgs"]);
+
+                Assert.True(stateDAL.UpdateVaildInfo("3201000001", 2, 1));
+                Assert.Equal(2, stateDAL.Select("3201000001")[0].State);
+                Assert.False(stateDAL.UpdateVaildInfo("3201000002", 2, 1));
+
+                using (ConnectionBase conn = ConnectionManager.Instance.Pop())
+                {
+                    if (conn.State != ConnectionState.Open)
+                    {
+                        conn.Open();
+                    }
+                    using (DbTransaction trans = conn.BeginTransaction())
+                    {
+                        stateDAL.Delete(trans, "3201000001", "");
+                        tableDAL.Delete(trans, tables, "3201000001");
+                        DALResolver.Instance.Resolve<IDALValidTip>().Delete(trans, "3201000001", "");
+                        trans.Commit();
+                    }
+                }
+                Assert.Empty(stateDAL.Select("3201000001"));
+                Assert.Equal(0, tableDAL.Select(tables, "3201000001").Tables[0].Rows.Count);
+            }
+        }
+
+        private static int Save(IDALJTableDataState stateDAL, IDALJTable tableDAL, string[] tables, sbyte state, long jgs)
+        {
+            var dataState = new ModelJTableDataState { DWDM = "3201000001", DQDM = "320100", DWOption = 0, State = state, DataValid = 1, TBR = "张三", UpdateTime = DateTime.Now };
+            var data = new DataSet();
+            DataTable table = data.Tables.Add("j1_1");
+            table.Columns.Add("DWDM", typeof(string));
+            table.Columns.Add("DQDM", typeof(string));
+            table.Columns.Add("j_sl_jgs", typeof(long));
+            table.Rows.Add("3201000001", "320100", jgs);
+            using (ConnectionBase conn = ConnectionManager.Instance.Pop())
+            {
+                if (conn.State != ConnectionState.Open)
+                {
+                    conn.Open();
+                }
+                using (DbTransaction trans = conn.BeginTransaction())
+                {
+                    bool saved = stateDAL.AddOrUpdate(trans, dataState);
+                    tableDAL.Delete(trans, tables, dataState.DWDM);
+                    saved &= tableDAL.Add(trans, data);
+                    trans.Commit();
+                    return saved ? 1 : 0;
+                }
+            }
+        }
+    }
+}
