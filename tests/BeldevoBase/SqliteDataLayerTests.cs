@@ -99,8 +99,8 @@ namespace AnnualReport.Tests.BeldevoBase
                 string[] tables = { "j1_1" };
 
                 Assert.Empty(stateDAL.Select("3201000001"));
-                Assert.Equal(1, Save(stateDAL, tableDAL, tables, 0, 12));
-                Assert.Equal(1, Save(stateDAL, tableDAL, tables, 1, 15));
+                Assert.True(UnitData.Save(UnitData.State("3201000001", 0), tables, UnitData.J1_1("3201000001", 12)));
+                Assert.True(UnitData.Save(UnitData.State("3201000001", 1), tables, UnitData.J1_1("3201000001", 15)));
 
                 // One state row per unit: the second save replaced the first.
                 ModelJTableDataState state = Assert.Single(stateDAL.Select("3201000001"));
@@ -114,48 +114,9 @@ namespace AnnualReport.Tests.BeldevoBase
                 Assert.Equal(2, stateDAL.Select("3201000001")[0].State);
                 Assert.False(stateDAL.UpdateVaildInfo("3201000002", 2, 1));
 
-                using (ConnectionBase conn = ConnectionManager.Instance.Pop())
-                {
-                    if (conn.State != ConnectionState.Open)
-                    {
-                        conn.Open();
-                    }
-                    using (DbTransaction trans = conn.BeginTransaction())
-                    {
-                        stateDAL.Delete(trans, "3201000001", "");
-                        tableDAL.Delete(trans, tables, "3201000001");
-                        DALResolver.Instance.Resolve<IDALValidTip>().Delete(trans, "3201000001", "");
-                        trans.Commit();
-                    }
-                }
+                Assert.True(UnitData.DeleteDataStateVaildTipWithJTable(tables, "3201000001"));
                 Assert.Empty(stateDAL.Select("3201000001"));
                 Assert.Equal(0, tableDAL.Select(tables, "3201000001").Tables[0].Rows.Count);
-            }
-        }
-
-        private static int Save(IDALJTableDataState stateDAL, IDALJTable tableDAL, string[] tables, sbyte state, long jgs)
-        {
-            var dataState = new ModelJTableDataState { DWDM = "3201000001", DQDM = "320100", DWOption = 0, State = state, DataValid = 1, TBR = "张三", UpdateTime = DateTime.Now };
-            var data = new DataSet();
-            DataTable table = data.Tables.Add("j1_1");
-            table.Columns.Add("DWDM", typeof(string));
-            table.Columns.Add("DQDM", typeof(string));
-            table.Columns.Add("j_sl_jgs", typeof(long));
-            table.Rows.Add("3201000001", "320100", jgs);
-            using (ConnectionBase conn = ConnectionManager.Instance.Pop())
-            {
-                if (conn.State != ConnectionState.Open)
-                {
-                    conn.Open();
-                }
-                using (DbTransaction trans = conn.BeginTransaction())
-                {
-                    bool saved = stateDAL.AddOrUpdate(trans, dataState);
-                    tableDAL.Delete(trans, tables, dataState.DWDM);
-                    saved &= tableDAL.Add(trans, data);
-                    trans.Commit();
-                    return saved ? 1 : 0;
-                }
             }
         }
     }
