@@ -6,7 +6,9 @@ using System.Data.Common;
 using System.Linq;
 using System.Text;
 
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
+using IxvoLia.DataAccess;
+using Beldevo.Year_2020_Rep.DataAccess.Xtwh;
 
 namespace XtwhDataAccess
 {
