@@ -112,6 +112,10 @@ CREATE TABLE j1_1 (RecordID int, DWDM varchar(11), DQDM varchar(9), j_sl_jgs big
             Assert.Equal(1, Assert.Single(DALResolver.Instance.Resolve<IDALJTableDataState>().Select("3201000001")).State);
             DataRow row = Assert.Single(tableDAL.Select(tables, "3201000001").Tables["j1_1"].Rows.Cast<DataRow>());
             Assert.Equal(15L, row["j_sl_jgs"]);
+            DataSet wrong = UnitData.J1_1("3201000001", 20);
+            wrong.Tables[0].Columns.Add("j_unknown", typeof(long));
+            Assert.ThrowsAny<Exception>(() => UnitData.Save(UnitData.State("3201000001", 0), tables, wrong));
+            Assert.Equal(15L, tableDAL.Select(tables, "3201000001").Tables[0].Rows[0]["j_sl_jgs"]);
 
             Assert.Equal(1, tableDAL.GetValidTotalCount("32", "j1"));
             Assert.Equal(0, tableDAL.GetValidTotalCount("32", "j2"));

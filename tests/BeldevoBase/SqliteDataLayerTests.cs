@@ -110,6 +110,13 @@ namespace AnnualReport.Tests.BeldevoBase
                 DataRow row = Assert.Single(data.Tables["j1_1"].Rows.Cast<DataRow>());
                 Assert.Equal(15L, row["j_sl_jgs"]);
 
+                // A save that fails half-way leaves the unit as it was: state and rows roll back.
+                DataSet wrong = UnitData.J1_1("3201000001", 20);
+                wrong.Tables[0].Columns.Add("j_unknown", typeof(long));
+                Assert.ThrowsAny<Exception>(() => UnitData.Save(UnitData.State("3201000001", 0), tables, wrong));
+                Assert.Equal(1, stateDAL.Select("3201000001")[0].State);
+                Assert.Equal(15L, tableDAL.Select(tables, "3201000001").Tables[0].Rows[0]["j_sl_jgs"]);
+
                 Assert.True(stateDAL.UpdateVaildInfo("3201000001", 2, 1));
                 Assert.Equal(2, stateDAL.Select("3201000001")[0].State);
                 Assert.False(stateDAL.UpdateVaildInfo("3201000002", 2, 1));
