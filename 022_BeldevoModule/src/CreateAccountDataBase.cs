@@ -2,7 +2,8 @@ using Beldevo.DataAccess;
 using Beldevo.DataAccess.Controller;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
-using Beldevo.Unity;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Collections.Generic;
@@ -15,7 +16,7 @@ using Beldevo.DataAccess.Code;
 using System.IO;
 using System.Threading.Tasks;
 using System.Threading;
-using Beldevo.DataAccess.SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.School;
 
@@ -30,7 +31,7 @@ namespace Beldevo.Module
         private string dqdm;
         private string dwdm;
         private int year;
-        private DataBaseOptions option = DataBaseOptions.mds;
+        private DataBaseOptions option = DataBaseOptions.MySql;
         private bool copyFromCode = true;
 
         private int _TotalStep;

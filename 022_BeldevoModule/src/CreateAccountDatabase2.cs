@@ -1,8 +1,10 @@
 using Beldevo.DataAccess;
+using Beldevo.DataAccess.Account;
 using Beldevo.JTableLibUnity;
 using Beldevo.Model;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using Beldevo.Model.Enums;
+using IxvoLia.Model.Enums;
 using System;
 using System.ComponentModel;
 using System.Threading;
@@ -23,13 +25,13 @@ namespace Beldevo.Module
             this.WorkerReportsProgress = true;
             this.DoWork += CreateAccountDatabase_DoWork;
         }
-        Beldevo.Model.Account.ModelAccountInfo account;
+        IxvoLia.Model.Account.ModelAccountInfo account;
         string codePackagePath;
         int year;
-        private Beldevo.Model.Enums.DataBaseOptions option = Beldevo.Model.Enums.DataBaseOptions.帐套备份恢复;
+        private IxvoLia.Model.Enums.DataBaseOptions option = IxvoLia.Model.Enums.DataBaseOptions.SqlServer;
 
         long packageVersion;
-        public void Begin(Beldevo.Model.Account.ModelAccountInfo account,int year, Beldevo.Model.Enums.DataBaseOptions option, string codePackagePath,long packageVersion)
+        public void Begin(IxvoLia.Model.Account.ModelAccountInfo account,int year, IxvoLia.Model.Enums.DataBaseOptions option, string codePackagePath,long packageVersion)
         {
             // Step counts from 1 and goes up by one after each finished stage, so reported
             // progress is the stage number rather than a percentage.

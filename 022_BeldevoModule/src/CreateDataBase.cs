@@ -2,7 +2,8 @@ using Beldevo.DataAccess;
 using Beldevo.DataAccess.Controller;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
-using Beldevo.Unity;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Linq;
@@ -13,7 +14,7 @@ using Beldevo.DataAccess.Code;
 using System.IO;
 using System.Threading.Tasks;
 using System.Threading;
-using Beldevo.DataAccess.SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 
 namespace Beldevo.Module
 {
@@ -26,7 +27,7 @@ namespace Beldevo.Module
         private string databaseName;
         private string packageName;
         private int? year;
-        private DataBaseOptions option = DataBaseOptions.mds;
+        private DataBaseOptions option = DataBaseOptions.MySql;
 
         private int _TotalStep;
 
@@ -130,7 +131,7 @@ namespace Beldevo.Module
                                 // mds packages are read as UTF-8; the other option is read as
                                 // UTF-16 with GO separators and BOM characters removed, since the
                                 // script runs as one batch.
-                                if (option == DataBaseOptions.mds)
+                                if (option == DataBaseOptions.MySql)
                                 {
                                     // GetBuffer can be longer than the data written, so only
                                     // Length bytes are decoded.

@@ -30,5 +30,17 @@ namespace IxvoLia.Unity
                 return mObjects.Count > 0 ? mObjects.Pop() : null;
             }
         }
+
+        /// <summary>
+        /// How many objects the pool holds now (the account database creators count the table
+        /// scripts they pushed with it).
+        /// </summary>
+        public int Count()
+        {
+            lock (mObjects)
+            {
+                return mObjects.Count;
+            }
+        }
     }
 }

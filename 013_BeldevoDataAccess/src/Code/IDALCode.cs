@@ -20,6 +20,7 @@ namespace Beldevo.DataAccess.Code
         ModelAPPVar GetAppVar(string codeName, string databaseName = "");
         bool AppVarAddOrUpdate(ModelAPPVar item, DbTransaction trans = null, string databaseName = "");
         List<string> DeleteSchoolData_DataState_VaildTip(string dwdm,string schoolDataDatabaseName);
+        List<string> UpdateSchoolData_DataState_VaildTip(string dwdm, string dqdm, short lsgxdm, short xxlbdm, short cxfldm, string schoolDataDatabaseName);
         bool DeleteSchoolData_DataState_VaildTip(string dqdm, string schoolDataDatabaseName, string schoolOriginDatabaseName, string schoolOriginDatatableName);
         bool DeleteRegionData_DataState_VaildTip(string dqdm, string regionDataDatabaseName, string regionOriginDatabaseName, string regionOriginDatatableName);
         bool DeleteSchoolData_DataState_VaildTip_Ksxx(string dwdm, string schoolDataDatabaseName);

@@ -1,7 +1,7 @@
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Code;
 using Beldevo.DataAccess.Controller;
-using Beldevo.DataAccess.SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using log4net;
@@ -20,10 +20,7 @@ using SYCG = System.Collections.Generic;
 using SYTH = System.Threading;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.School;
-using Beldevo.Unity;
-using Beldevo.DataAccess.RoleMenuPower;
-using Beldevo.DataAccess.AccountSystem;
-using Beldevo.Model._2015.User;
+using IxvoLia.Unity;
 using SYIS = System.IO;
 using Beldevo.JTableLibUnity;
 using Beldevo.Configuration;
@@ -488,7 +485,7 @@ namespace Beldevo.Module.dmdr
                                 // school can add several statements, so a batch can go past 500.
                                 if (sqlCollection.Count >= 500 || i == compareTable.Rows.Count - 1)
                                 {
-                                    if (DataBaseHelper.ExecuteTransaction(sqlCollection) == false)
+                                    if (DataBaseHelper.ExecuteTransaction(sqlCollection, null) == false)
                                     {
                                         // This MessageBox runs on the worker thread, unlike the
                                         // boxes above that go through the dispatcher.

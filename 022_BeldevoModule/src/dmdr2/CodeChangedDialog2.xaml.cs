@@ -1,10 +1,9 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Model.Code;
 using System.ComponentModel;
 using Beldevo.Configuration;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 
 namespace Beldevo.Module.dmdr2
 {

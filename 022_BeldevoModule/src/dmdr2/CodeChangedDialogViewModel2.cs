@@ -1,9 +1,9 @@
 using System.ComponentModel;
 using System.Collections.ObjectModel;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using Beldevo.DataAccess.Account;
 using Beldevo.DataAccess;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.Module.dmdr2
 {

@@ -1,9 +1,10 @@
 using Beldevo.DataAccess;
+using Beldevo.DataAccess.Account;
 using Beldevo.DataAccess.Controller;
 using Beldevo.JTableLibUnity;
 using Beldevo.Model;
 using Beldevo.Model._2015;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Collections.Generic;

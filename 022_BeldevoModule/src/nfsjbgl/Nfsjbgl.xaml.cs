@@ -1,9 +1,10 @@
+using System.Linq;
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.DTO;
-using Beldevo.Model.Account;
+using Beldevo.DataAccess.Account;
+using IxvoLia.Model.Account;
 using System;
 using System.Windows.Controls;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Configuration;
 using System.Data;
 using System.Collections.Generic;
@@ -66,7 +67,7 @@ namespace Beldevo.Module.nfsjbgl
             }
             _viewModel.AccountDBS = result;
         }
-        void _viewModel_OnNFChangedHandler(Model.Account.ModelAccountInfodbs obj)
+        void _viewModel_OnNFChangedHandler(IxvoLia.Model.Account.ModelAccountInfodbs obj)
         {
             // The change from the view model is passed on with this control as the sender.
             if (_nfChanged != null)
@@ -132,7 +133,7 @@ namespace Beldevo.Module.nfsjbgl
         {
             // Only one database per year is allowed; a duplicate year is reported and nothing is
             // created.
-            if (_viewModel.AccountDBS.Exists(itor => { return itor.Year == year; }))
+            if (_viewModel.AccountDBS.Any(itor => { return itor.Year == year; }))
             {
                 System.Windows.MessageBox.Show(String.Format("已经存在[{0}]年的年份数据库", year));
                 return;

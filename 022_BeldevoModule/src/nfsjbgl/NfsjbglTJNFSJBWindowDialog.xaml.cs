@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Model.Code;
 using System.ComponentModel;
 using Beldevo.Configuration;
 using IxvoLia.CustomControl;

@@ -1,10 +1,12 @@
-using Beldevo.Model.Account;
+using System.Linq;
+using IxvoLia.Model.Account;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Beldevo.DataAccess;
-using Beldevo.Unity;
+using Beldevo.DataAccess.Account;
+using IxvoLia.Unity;
 
 namespace Beldevo.Module.nfsjbgl
 {
@@ -63,7 +65,7 @@ namespace Beldevo.Module.nfsjbgl
             {
                 // Finds the currently active dataset before the toggle; when none has Selected ==
                 // 1, the result is null and the clear below fails.
-                ModelAccountInfodbs selectedAccount = AccountDBS.Find(itor => itor.Selected == 1);
+                ModelAccountInfodbs selectedAccount = AccountDBS.FirstOrDefault(itor => itor.Selected == 1);
                 IAccountdbsDAL accountDbDal = DALResolver.Instance.Resolve<IAccountdbsDAL>();
                 // Activating one dataset clears the previously active one, keeping a single
                 // Selected == 1.
