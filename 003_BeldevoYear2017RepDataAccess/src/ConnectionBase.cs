@@ -47,13 +47,13 @@ namespace Beldevo.Year_2017_Rep.DataAccess
         /// <summary>
         /// 数据库连接类型
         /// </summary>
-        public Model.Enums.DataBaseOptions DataBaseOption { get; private set; }
+        public IxvoLia.Model.Enums.DataBaseOptions DataBaseOption { get; private set; }
 
         /// <summary>
         /// 初始化链接
         /// </summary>
         /// <param name="option">数据库连接类型</param>
-        public ConnectionBase(Model.Enums.DataBaseOptions option) : this()
+        public ConnectionBase(IxvoLia.Model.Enums.DataBaseOptions option) : this()
         {
             DataBaseOption = option;
             switch (DataBaseOption)
@@ -64,7 +64,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
                 case DataBaseOptions.SqlServer:
                     InnerConnection = new SqlConnection();
                     break;
-                case DataBaseOptions.SQLite:
+                case DataBaseOptions.Sqlite:
                     InnerConnection = new SQLiteConnection();
                     break;
                 default:
@@ -78,7 +78,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
         /// </summary>
         /// <param name="option"></param>
         /// <returns></returns>
-        public static DbConnection CreateConnection(Model.Enums.DataBaseOptions option)
+        public static DbConnection CreateConnection(IxvoLia.Model.Enums.DataBaseOptions option)
         {
             DbConnection _connection = null;
             switch (option)
@@ -89,7 +89,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
                 case DataBaseOptions.SqlServer:
                     _connection = new SqlConnection();
                     break;
-                case DataBaseOptions.SQLite:
+                case DataBaseOptions.Sqlite:
                     _connection = new SQLiteConnection();
                     break;
                 default:

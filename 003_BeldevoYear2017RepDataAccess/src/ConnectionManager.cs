@@ -142,7 +142,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
             {
                 connString = databaseRegex.Replace(connString, string.Format("Database='{0}';", databaseName));
             }
-            else if (DataBaseOption == DataBaseOptions.SQLServer)
+            else if (DataBaseOption == DataBaseOptions.SqlServer)
             {
                 connString = sqlServerdatabaseRegex.Replace(connString, string.Format("Initial Catalog='{0}';", databaseName));
             }

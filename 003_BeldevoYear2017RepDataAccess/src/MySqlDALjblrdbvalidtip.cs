@@ -6,6 +6,7 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.JTableLibUnity;
 using Beldevo.Year_2017_Rep.Common;
 using Ninject;

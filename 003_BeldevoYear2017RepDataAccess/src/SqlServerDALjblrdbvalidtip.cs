@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Text;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using System.Data.Common;
 
 namespace Beldevo.Year_2017_Rep.DataAccess

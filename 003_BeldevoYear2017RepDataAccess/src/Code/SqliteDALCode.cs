@@ -5,6 +5,7 @@ using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Model;
 using IxvoLia.Model.Account;
 using IxvoLia.Unity;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Code
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Model._2015;
+using Beldevo.Year_2017_Rep.Model._2015;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Fxbg
 {

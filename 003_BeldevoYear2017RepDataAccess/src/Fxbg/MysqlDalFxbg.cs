@@ -5,8 +5,9 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using MySql.Data.MySqlClient;
-using Beldevo.Model._2015;
+using Beldevo.Year_2017_Rep.Model._2015;
 using System.Data.SqlClient;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 namespace Beldevo.Year_2017_Rep.DataAccess.Fxbg
 {
     /// <summary>

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Text;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
 {

@@ -4,6 +4,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
     using Beldevo.Year_2017_Rep.DataAccess;
     using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
     using IxvoLia.Model;
+    using Beldevo.Year_2017_Rep.Model;
     using MySql.Data.MySqlClient;
     using System;
     using System.Collections.Generic;

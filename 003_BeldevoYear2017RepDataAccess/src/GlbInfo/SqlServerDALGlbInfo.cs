@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
 {

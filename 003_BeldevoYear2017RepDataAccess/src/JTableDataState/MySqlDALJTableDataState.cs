@@ -5,6 +5,7 @@ using System.Linq;
 using System.Data;
 using System.Data.Common;
 using System.Collections.ObjectModel;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.JTableDataState
 {

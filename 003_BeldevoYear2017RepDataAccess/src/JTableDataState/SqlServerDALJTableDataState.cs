@@ -12,9 +12,9 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTableDataState
     /// </summary>
     public class SqlServerDALJTableDataState : IDALJTableDataState
     {
-        public ObservableCollection<Model.ModelJTableDataState> Select(string dwdm)
+        public ObservableCollection<IxvoLia.Model.ModelJTableDataState> Select(string dwdm)
         {
-            ObservableCollection<Model.ModelJTableDataState> collection = new ObservableCollection<ModelJTableDataState>();
+            ObservableCollection<IxvoLia.Model.ModelJTableDataState> collection = new ObservableCollection<ModelJTableDataState>();
 
             var strSql = "SELECT * FROM jtable_data_state where DWDM=@DWDM";
             DbParameter[] parameters = { CreateParameter("@DWDM", dwdm) };
@@ -31,7 +31,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTableDataState
         }
 
 
-        public bool AddOrUpdate(System.Data.Common.DbTransaction trans, Model.ModelJTableDataState item)
+        public bool AddOrUpdate(System.Data.Common.DbTransaction trans, IxvoLia.Model.ModelJTableDataState item)
         {
             string strsql="";
             // One batch decides between update and insert by DWDM, so callers need not know

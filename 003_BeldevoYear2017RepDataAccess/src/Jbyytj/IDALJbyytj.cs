@@ -5,6 +5,7 @@ using System.Text;
 using System.Data.Common;
 using System.Data;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Jbyytj
 {

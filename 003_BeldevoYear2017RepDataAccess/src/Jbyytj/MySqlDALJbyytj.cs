@@ -5,6 +5,8 @@ using System.Text;
 using System.Data.Common;
 using System.Data;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Jbyytj
 {

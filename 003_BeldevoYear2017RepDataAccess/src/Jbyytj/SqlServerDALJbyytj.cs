@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using System.Collections.ObjectModel;
 
 using System.Linq;

@@ -4,6 +4,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Ksxx
 {
     using System.Data;
     using System.Data.Common;
+    using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
 
     /// <summary>

@@ -22,7 +22,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Lsgxdm
             return modelLsgxdmInfo;
         }
 
-        public Model.ModelLsgxdmInfo Select(short LSGXDM)
+        public IxvoLia.Model.ModelLsgxdmInfo Select(short LSGXDM)
         {
             ModelLsgxdmInfo modelLsgxdmInfo = null;
             string commandText = string.Format("SELECT * FROM `lsgxdminfo` where LSGXDM='{0}'", LSGXDM);

@@ -647,7 +647,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             return result;
         }
 
-        public ObservableCollection<Model.ModelRegionInfo> SelectEqual(string dqdm, int levelnum)
+        public ObservableCollection<IxvoLia.Model.ModelRegionInfo> SelectEqual(string dqdm, int levelnum)
         {
             throw new NotSupportedException();
         }

@@ -10,6 +10,7 @@ using System.Text;
 using System.Xml.Linq;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
+using SchoolTypeOptions = Beldevo.Year_2017_Rep.Model.Enums.SchoolTypeOptions;
 using MySql.Data.MySqlClient;
 
 #endregion

@@ -9,6 +9,7 @@ using System.Collections.ObjectModel;
 using System.Xml.Linq;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
+using SchoolTypeOptions = Beldevo.Year_2017_Rep.Model.Enums.SchoolTypeOptions;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.School
 {

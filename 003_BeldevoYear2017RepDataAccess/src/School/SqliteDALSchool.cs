@@ -11,6 +11,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
     using System.Data.SQLite;
     using IxvoLia.Model;
     using IxvoLia.Model.Enums;
+    using SchoolTypeOptions = Beldevo.Year_2017_Rep.Model.Enums.SchoolTypeOptions;
 
     public class SqliteDALSchool : IDALSchool
     {
@@ -169,15 +170,15 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
             return list;
         }
 
-        public Beldevo.Year_2017_Rep.Model.ModelSchoolInfo Select(string xxdm, bool global = false, string databaseName = "", string datatableName = "schoolinfo")
+        public IxvoLia.Model.ModelSchoolInfo Select(string xxdm, bool global = false, string databaseName = "", string datatableName = "schoolinfo")
         {
-            Beldevo.Year_2017_Rep.Model.ModelSchoolInfo model = null;
+            IxvoLia.Model.ModelSchoolInfo model = null;
             string sqlCmd = string.Format("SELECT * FROM `schoolinfo` WHERE `XXDM`='{0}'", EscapeSql(xxdm));
             using (DbDataReader reader = SqlHelper.DataBaseHelper.ExecuteReader(System.Data.CommandType.Text, sqlCmd))
             {
                 if (reader.Read())
                 {
-                    model = new Beldevo.Year_2017_Rep.Model.ModelSchoolInfo(reader);
+                    model = new IxvoLia.Model.ModelSchoolInfo(reader);
                 }
             }
             return model;
@@ -194,15 +195,15 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
             return dt;
         }
 
-        public Beldevo.Year_2017_Rep.Model.ModelSchoolInfo SelectDetail(string xxdm, bool global = false)
+        public IxvoLia.Model.ModelSchoolInfo SelectDetail(string xxdm, bool global = false)
         {
-            Beldevo.Year_2017_Rep.Model.ModelSchoolInfo model = null;
+            IxvoLia.Model.ModelSchoolInfo model = null;
             string sqlCmd = string.Format("SELECT s.*,r.`DQMC`,ls.`LSGXMC`,lb.`XXLBMC`,cx.`CXFLMC` FROM `schoolinfo` s JOIN `regioninfo` r ON s.`DQDM`=r.`DQDM` JOIN `lsgxdminfo` ls ON s.`LSGXDM`=ls.`LSGXDM` JOIN `xxlbdminfo` lb ON s.`XXLBDM`=lb.`XXLBDM` JOIN `cxfldminfo` cx ON s.`CXFLDM`=cx.`CXFLDM` WHERE s.`XXDM`='{0}'", EscapeSql(xxdm));
             using (DbDataReader reader = SqlHelper.DataBaseHelper.ExecuteReader(System.Data.CommandType.Text, sqlCmd))
             {
                 if (reader.Read())
                 {
-                    model = new Beldevo.Year_2017_Rep.Model.ModelSchoolInfo(reader);
+                    model = new IxvoLia.Model.ModelSchoolInfo(reader);
                 }
             }
             return model;
@@ -249,9 +250,9 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
             SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlcmd);
         }
 
-        public List<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo> SelectAllDetailByDQDM(string dqdm)
+        public List<IxvoLia.Model.ModelSchoolInfo> SelectAllDetailByDQDM(string dqdm)
         {
-            List<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo> list = new List<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo>();
+            List<IxvoLia.Model.ModelSchoolInfo> list = new List<IxvoLia.Model.ModelSchoolInfo>();
             string sqlCmd = "select * from schoolinfo ";
             if (dqdm != "00" && dqdm.Length > 1)
             {
@@ -262,20 +263,20 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
             {
                 return list;
             }
-            list = Beldevo.Year_2017_Rep.Model.ModelSchoolInfo.DataTableToList(dt);
+            list = IxvoLia.Model.ModelSchoolInfo.DataTableToList(dt);
             return list;
         }
 
         public List<ModelSchoolInfo> SelectAllMergedSchoolDetailByXXDM(string xxdm)
         {
-            List<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo> list = new List<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo>();
+            List<IxvoLia.Model.ModelSchoolInfo> list = new List<IxvoLia.Model.ModelSchoolInfo>();
             string sqlCmd = string.Format("SELECT * FROM schoolinfo WHERE ZXXXXDM='{0}' AND  XXDM<>'{0}'", EscapeSql(xxdm));
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text, sqlCmd);
             if (dt == null || dt.Rows.Count == 0)
             {
                 return list;
             }
-            list = Beldevo.Year_2017_Rep.Model.ModelSchoolInfo.DataTableToList(dt);
+            list = IxvoLia.Model.ModelSchoolInfo.DataTableToList(dt);
             return list;
         }
 
@@ -316,9 +317,9 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
             return null;
         }
 
-        public List<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo> SelectAllDetailSchools(string[] dqdms, short[] lsgxdms, short[] xxlbdms)
+        public List<IxvoLia.Model.ModelSchoolInfo> SelectAllDetailSchools(string[] dqdms, short[] lsgxdms, short[] xxlbdms)
         {
-            List<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo> list = new List<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo>();
+            List<IxvoLia.Model.ModelSchoolInfo> list = new List<IxvoLia.Model.ModelSchoolInfo>();
             StringBuilder sqlCmd = new StringBuilder();
             string selectSQLStr = @"SELECT s.*,r.DQMC,ls.LSGXMC,lb.XXLBMC,cx.CXFLMC FROM schoolinfo s JOIN regioninfo r ON s.DQDM=r.DQDM JOIN lsgxdminfo ls ON s.LSGXDM=ls.LSGXDM JOIN xxlbdminfo lb ON s.XXLBDM=lb.XXLBDM JOIN cxfldminfo cx ON s.CXFLDM=cx.CXFLDM";
             sqlCmd.Append(selectSQLStr);
@@ -345,7 +346,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
             {
                 return list;
             }
-            list = Beldevo.Year_2017_Rep.Model.ModelSchoolInfo.DataTableToList(dt);
+            list = IxvoLia.Model.ModelSchoolInfo.DataTableToList(dt);
             return list;
         }
 
@@ -414,7 +415,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
             }
         }
 
-        public List<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo> SelectAllDetailSchools(string[] dqdms, string[] lsgxmcs, string[] xxlbmcs, string[] cxflmcs, string xxmcKey, string lastYearDataBase)
+        public List<IxvoLia.Model.ModelSchoolInfo> SelectAllDetailSchools(string[] dqdms, string[] lsgxmcs, string[] xxlbmcs, string[] cxflmcs, string xxmcKey, string lastYearDataBase)
         {
             return null;
         }
@@ -431,6 +432,74 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
                 return false;
             }
             return true;
+        }
+        /// <summary>
+        /// 查询该地区代码下的学校（与MySql实现相同：DQDM相等，按XXDM,ZXXXXDM,ZXXLB排序）
+        /// </summary>
+        public ObservableCollection<ModelSchoolInfo> SelectEqual(string dqdm)
+        {
+            ObservableCollection<ModelSchoolInfo> list = new ObservableCollection<ModelSchoolInfo>();
+            string sqlCmd = "SELECT * FROM schoolinfo WHERE DQDM=@dqdm ORDER BY XXDM,ZXXXXDM,ZXXLB";
+            using (DbDataReader reader = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, sqlCmd, new SQLiteParameter("@dqdm", dqdm)))
+            {
+                while (reader.Read())
+                {
+                    list.Add(new ModelSchoolInfo(reader));
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// 学校列表（中文列名），条件同SelectSchool；SQLite只有一个库，global不改变所查的表
+        /// </summary>
+        public DataTable SelectSchoolDataTable(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms,
+            short[] xxlbdms, short[] cxfldms, int index, int length, string sortColumn, string order, bool global)
+        {
+            List<SQLiteParameter> parameters = new List<SQLiteParameter>();
+            StringBuilder sql = new StringBuilder();
+            sql.Append("SELECT a.xxdm as 学校代码,a.xxmc as 学校名称, a.jgs as 机构数, a.sfzdy as 是否自定义, a.dqdm as 地区代码,b.dqmc as 地区名称,a.lsgxdm as 隶属关系代码,c.lsgxmc as 隶属关系名称,a.xxlbdm as 学校类别代码,d.xxlbmc as 学校类别名称,a.cxfldm as 城乡分类代码,e.cxflmc as 城乡分类名称, syqk as 在用情况 FROM schoolinfo a,regioninfo b, lsgxdminfo c,xxlbdminfo d,cxfldminfo e WHERE a.DQDM=b.DQDM AND a.LSGXDM=c.LSGXDM AND a.XXLBDM=d.xxlbdm AND a.CXFLDM=e.cxfldm");
+            if (dqdms != null && dqdms.Length > 0 && !dqdms.Contains("00"))
+            {
+                List<string> dqterms = new List<string>();
+                for (int i = 0; i < dqdms.Length; i++)
+                {
+                    dqterms.Add(string.Format(" (a.dqdm like @dq{0}) ", i));
+                    parameters.Add(new SQLiteParameter("@dq" + i, dqdms[i] + "%"));
+                }
+                sql.AppendFormat(" and ({0}) ", string.Join(" or ", dqterms));
+            }
+            if (!string.IsNullOrWhiteSpace(searchxxdmorxxmc))
+            {
+                sql.Append(" and ( a.xxdm like @search or a.xxmc like @search ) ");
+                parameters.Add(new SQLiteParameter("@search", "%" + searchxxdmorxxmc + "%"));
+            }
+            if (!string.IsNullOrWhiteSpace(searchxxdmfirstchar))
+            {
+                sql.Append(" and a.xxmcszm like @firstchar");
+                parameters.Add(new SQLiteParameter("@firstchar", searchxxdmfirstchar + "%"));
+            }
+            if (lsgxdms != null && lsgxdms.Length > 0)
+            {
+                sql.AppendFormat(" and a.lsgxdm in ({0})", string.Join(",", lsgxdms));
+            }
+            if (xxlbdms != null && xxlbdms.Length > 0)
+            {
+                sql.AppendFormat(" and a.xxlbdm in ({0})", string.Join(",", xxlbdms));
+            }
+            if (cxfldms != null && cxfldms.Length > 0)
+            {
+                sql.AppendFormat(" and a.cxfldm in ({0})", string.Join(",", cxfldms));
+            }
+            if (!string.IsNullOrEmpty(sortColumn) && !string.IsNullOrEmpty(order))
+            {
+                sql.AppendFormat(" ORDER BY a.{0} {1}", QuoteColumn(sortColumn), SortDirection(order));
+            }
+            if (length > 0)
+            {
+                sql.AppendFormat(" limit {0},{1}", index, length);
+            }
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql.ToString(), parameters.ToArray());
         }
     }
 }

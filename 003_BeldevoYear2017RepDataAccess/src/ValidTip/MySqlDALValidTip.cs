@@ -12,6 +12,7 @@ using IxvoLia.Unity;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2017_Rep.DataAccess.Helper;
 using log4net;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
 {

@@ -1,6 +1,7 @@
 using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System.Data;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Xxlbdm
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System.Data;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
 {

@@ -7,6 +7,7 @@ using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
 {
     /// <summary>

@@ -11,6 +11,7 @@ using System.Threading;
 using IxvoLia.Model;
 
 using log4net;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
 {

@@ -1,5 +1,6 @@
 using System.Data;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 namespace Beldevo.Year_2017_Rep.DataAccess.changedqdm
 {
     /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.Unity;
 namespace Beldevo.Year_2017_Rep.DataAccess.changedqdm
 {

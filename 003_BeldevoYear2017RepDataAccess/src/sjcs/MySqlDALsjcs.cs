@@ -241,7 +241,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
         public List<DataTable> GetSchoolData(UserTypeDetailEnum xxtype, string dwdm)
         {
             string[] j1j2 = null;
-            if (xxtype == UserTypeDetailEnum.School1)
+            if (xxtype == UserTypeDetailEnum.高校)
             {
                 j1j2 = CommenTableName.J1;
             }
@@ -293,7 +293,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
         protected List<string> GetCreateTableNames(int userType)
         {
             List<string> list = new List<string>();
-            if (userType == (int)UserTypeEnum.Region)//地区库（汇总）
+            if (userType == (int)AccountTypeOptions.Administration)//地区库（汇总）
             {
                 list.AddRange(CommenTableName.allTable);
                 list.AddRange(TablesFxbLastyear);
@@ -476,7 +476,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
             string DQDM)
         {
             List<string> tables = new List<string>();
-            if (userType == (int)UserTypeEnum.Region)//地区库
+            if (userType == (int)AccountTypeOptions.Administration)//地区库
             {
                 tables.AddRange(CommenTableName.J1);//表1
                 tables.AddRange(CommenTableName.J2);//表2

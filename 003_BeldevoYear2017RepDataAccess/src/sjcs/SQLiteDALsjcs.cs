@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using System.Text;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
 {
     /// <summary>

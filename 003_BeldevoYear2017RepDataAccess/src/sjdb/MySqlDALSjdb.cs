@@ -1,7 +1,8 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using Beldevo.Model._2015;
+using Beldevo.Year_2017_Rep.Model._2015;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.sjdb
 {

@@ -1,6 +1,6 @@
 namespace Beldevo.Year_2017_Rep.DataAccess.sjdb
 {
-    using Beldevo.Model._2015;
+    using Beldevo.Year_2017_Rep.Model._2015;
     using System;
     using System.Data;
     using System.Collections.Generic;

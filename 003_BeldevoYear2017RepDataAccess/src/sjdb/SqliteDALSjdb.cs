@@ -1,4 +1,4 @@
-using Beldevo.Model._2015;
+using Beldevo.Year_2017_Rep.Model._2015;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.sjdb
 {

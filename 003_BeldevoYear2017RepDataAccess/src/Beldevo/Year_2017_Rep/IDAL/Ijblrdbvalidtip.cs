@@ -1,6 +1,7 @@
 using System.Data;
 using System.Collections.ObjectModel;
 using IxvoLia.Model; 
+using Beldevo.Year_2017_Rep.Model;
 namespace Beldevo.Year_2017_Rep.IDAL
 {
     /// <summary>

@@ -1,0 +1,8 @@
+using System;
+
+namespace Beldevo.Year_2017_Rep.Model
+{
+    public class ModelFXBCheck
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Beldevo.Year_2017_Rep.Model._2015
+{
+    public class ModelDBInfo
+    {
+    }
+}
