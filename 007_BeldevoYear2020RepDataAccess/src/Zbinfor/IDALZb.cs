@@ -1,8 +1,9 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
 {
