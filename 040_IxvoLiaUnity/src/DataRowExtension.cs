@@ -25,5 +25,21 @@ namespace IxvoLia.Unity
             Type type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
             return (T)Convert.ChangeType(value, type);
         }
+
+        /// <summary>
+        /// The cell of row rowIndex, column columnName, read as Get reads it.
+        /// </summary>
+        public static T Achieve<T>(this DataTable table, int rowIndex, string columnName)
+        {
+            return table.Rows[rowIndex].Get<T>(columnName);
+        }
+
+        /// <summary>
+        /// The cell of row rowIndex, column columnIndex, read as Get reads it.
+        /// </summary>
+        public static T Achieve<T>(this DataTable table, int rowIndex, int columnIndex)
+        {
+            return table.Rows[rowIndex].Get<T>(table.Columns[columnIndex].ColumnName);
+        }
     }
 }

@@ -24,5 +24,13 @@ namespace IxvoLia.Unity
             Type type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
             return (T)Convert.ChangeType(value, type);
         }
+
+        /// <summary>
+        /// The date and time as the databases take it in SQL text, e.g. 2015-09-01 08:30:00.
+        /// </summary>
+        public static string ToFormat(this DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd HH:mm:ss");
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Account
                 }
             }
 
-            string pass = SecureStringHelper.SecureStringToString(accountInfo.Password);
+            string pass = new string(accountInfo.Password.ToCharArray()); // the model holds plain text: a copy that ResetStringMemory may clear
             string cmdText = string.Format(@"INSERT INTO {8}.accountinfo ( Name,  Password,  Type,  DQDM,  DQMC,  DWDM,  DWMC,  UpdateTime ,AccountID) VALUES ( '{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}' , {9});select @@identity"
                 , EscapeSql(accountInfo.Name), EscapeSql(pass), accountInfo.Type, EscapeSql(accountInfo.DQDM.ToUpper()), EscapeSql(accountInfo.DQMC), EscapeSql(accountInfo.DWDM.ToUpper()), EscapeSql(accountInfo.DWMC), accountInfo.UpdateTime.ToFormat(),
                 SqlHelper.DBAccountName, maxId);

@@ -188,7 +188,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbg
             strSql.Append(" where DQDM='" + EscapeSql(DQDM) + "' ");
             // The count is read as int. A row count above zero means at least one report exists
             // for the region.
-            return Beldevo.SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql.ToString()) > 0;
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql.ToString()) > 0;
         }
 
         public bool Add(ModelfxbgInfo model)

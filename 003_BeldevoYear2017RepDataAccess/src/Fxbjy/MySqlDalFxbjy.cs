@@ -5,6 +5,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
     using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
     using IxvoLia.Model;
     using Beldevo.Year_2017_Rep.Model;
+    using CommentConfig = Beldevo.Model.CommentConfig;
     using MySql.Data.MySqlClient;
     using System;
     using System.Collections.Generic;

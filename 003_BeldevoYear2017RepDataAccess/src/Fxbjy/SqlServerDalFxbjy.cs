@@ -11,6 +11,7 @@ using System.Text;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Model;
+using CommentConfig = Beldevo.Model.CommentConfig;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
 {

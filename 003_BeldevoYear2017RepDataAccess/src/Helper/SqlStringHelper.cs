@@ -16,8 +16,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Helper
         /// </summary>
         public static void BuildPageSql(Int32 pStartIndex, Int32 pCount, string pSortColumn, string pSortOrder, StringBuilder queryString)
         {
-            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySql ||
-                ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySqlProvider)
+            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySql)
             {
                 BuildMySqlPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
             }

@@ -424,7 +424,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                     }
                     else
                     {
-                        if (mappingItem.DataOption != ReadWriteOptions.只读 && mappingItem.DataOption != ReadWriteOptions.填报单位代码)
+                        if (mappingItem.DataOption != ReadWriteOptions.Disable && mappingItem.DataOption != ReadWriteOptions.UIReadOnly)
                         {
                             columns.AppendFormat("max({1}{0}) as {0},", mappingItem.DataColumnName, tbPrefix);
                         }
@@ -524,9 +524,9 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                 ModelJTableMappingItem item = items[i];
                 switch (item.DataOption)
                 {
-                    case ReadWriteOptions.必填:
-                    case ReadWriteOptions.非必填:
-                    case ReadWriteOptions.计算值:
+                    case ReadWriteOptions.ReadWrite:
+                    case ReadWriteOptions.UNVisiable:
+                    case ReadWriteOptions.ReadOnly:
                         if (FenColumnConfigHelper.IsFenColumn(item.DataColumnName, mapping.DataTableName))
                         {
                             columns.Add(string.Format(" {2}.{0}/100.0 as {1} ", item.DataColumnName, item.DBFColumn, dbfTableName));
@@ -536,7 +536,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                             columns.Add(string.Format(" {2}.{0} as {1} ", item.DataColumnName, item.DBFColumn, dbfTableName));
                         }
                         break;
-                    case ReadWriteOptions.只读:
+                    case ReadWriteOptions.Disable:
                         columns.Add(string.Format(" 0 as {1} ", item.DataColumnName, item.DBFColumn));
                         break;
 
@@ -589,9 +589,9 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                 ModelJTableMappingItem item = items[i];
                 switch (item.DataOption)
                 {
-                    case ReadWriteOptions.必填:
-                    case ReadWriteOptions.非必填:
-                    case ReadWriteOptions.计算值:
+                    case ReadWriteOptions.ReadWrite:
+                    case ReadWriteOptions.UNVisiable:
+                    case ReadWriteOptions.ReadOnly:
                         if (FenColumnConfigHelper.IsFenColumn(item.DataColumnName, mapping.DataTableName))
                         {
                             columns.Add(string.Format(" {2}.{0}/100.0 as {1} ", item.DataColumnName, item.DBFColumn, dbfTableName));
@@ -601,7 +601,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                             columns.Add(string.Format(" {2}.{0} as {1} ", item.DataColumnName, item.DBFColumn, dbfTableName));
                         }
                         break;
-                    case ReadWriteOptions.只读:
+                    case ReadWriteOptions.Disable:
                         columns.Add(string.Format(" 0 as {1} ", item.DataColumnName, item.DBFColumn));
                         break;
 
@@ -689,7 +689,7 @@ WHERE a.`dwdm`=b.`dwdm` AND b.`dwdm`=c.`DWDM` AND a.`zxxcfxxlb`=b.`zxxcfxxlb` AN
                 {
                     list.Add(string.Format(" {0} ", mappingItem.DataColumnName));
                 }
-                else if (IsContainsReadOnly && (mappingItem.DataOption == ReadWriteOptions.必填 || mappingItem.DataOption == ReadWriteOptions.计算值 || mappingItem.DataOption == ReadWriteOptions.非必填))
+                else if (IsContainsReadOnly && (mappingItem.DataOption == ReadWriteOptions.ReadWrite || mappingItem.DataOption == ReadWriteOptions.ReadOnly || mappingItem.DataOption == ReadWriteOptions.UNVisiable))
                 {
                     list.Add(string.Format(" {0} ", mappingItem.DataColumnName));
                 }
@@ -1312,7 +1312,7 @@ AND d.`zxxcfxxlb` = '61'
                     }
                     else
                     {
-                        if (mappingItem.DataOption != ReadWriteOptions.只读 && mappingItem.DataOption != ReadWriteOptions.填报单位代码)
+                        if (mappingItem.DataOption != ReadWriteOptions.Disable && mappingItem.DataOption != ReadWriteOptions.UIReadOnly)
                         {
                             columns.AppendFormat("{1}{0} as {0},", mappingItem.DataColumnName, tbPrefix);
                         }

@@ -447,8 +447,8 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                         }
                         else
                         {
-                            if (item.DataOption != ReadWriteOptions.ReadOnly
-                                && item.DataOption != ReadWriteOptions.None)
+                            if (item.DataOption != ReadWriteOptions.Disable
+                                && item.DataOption != ReadWriteOptions.UIReadOnly)
                             {
                                 selectColumns.AppendFormat("max({1}{0}) as {0},", item.DataColumnName, prefix);
                             }
@@ -564,9 +564,9 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                 ModelJTableMappingItem item = items[i];
                 switch (item.DataOption)
                 {
-                    case ReadWriteOptions.UserInputed:
-                    case ReadWriteOptions.Write:
-                    case ReadWriteOptions.Caculate:
+                    case ReadWriteOptions.ReadWrite:
+                    case ReadWriteOptions.UNVisiable:
+                    case ReadWriteOptions.ReadOnly:
                         if (FenColumnConfigHelper.IsFenColumn(item.DataColumnName, mapping.DataTableName))
                         {
                             // Fen columns are stored in hundredths and shown in whole units, e.g.
@@ -581,7 +581,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                                 dbfTableName));
                         }
                         continue;
-                    case ReadWriteOptions.ReadOnly:
+                    case ReadWriteOptions.Disable:
                         break;
                     default:
                         continue;
@@ -637,9 +637,9 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                 ModelJTableMappingItem item = items[i];
                 switch (item.DataOption)
                 {
-                    case ReadWriteOptions.UserInputed:
-                    case ReadWriteOptions.Write:
-                    case ReadWriteOptions.Caculate:
+                    case ReadWriteOptions.ReadWrite:
+                    case ReadWriteOptions.UNVisiable:
+                    case ReadWriteOptions.ReadOnly:
                         if (FenColumnConfigHelper.IsFenColumn(item.DataColumnName, mapping.DataTableName))
                         {
                             selectColumns.Add(string.Format(" {2}.{0}/100.0 as {1} ", item.DataColumnName,
@@ -652,7 +652,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                                 dbfTableName));
                         }
                         continue;
-                    case ReadWriteOptions.ReadOnly:
+                    case ReadWriteOptions.Disable:
                         break;
                     default:
                         continue;
@@ -800,9 +800,9 @@ AND a.zxxcfxxlb=b.zxxcfxxlb AND c.ZXXCFMode='1' ORDER BY a.dwdm", database);
                 }
                 else
                 {
-                    if (item.DataOption == ReadWriteOptions.UserInputed
-                        || item.DataOption == ReadWriteOptions.Write
-                        || item.DataOption == ReadWriteOptions.Caculate)
+                    if (item.DataOption == ReadWriteOptions.ReadWrite
+                        || item.DataOption == ReadWriteOptions.UNVisiable
+                        || item.DataOption == ReadWriteOptions.ReadOnly)
                     {
                         list.Add(string.Format(" {0} ", item.DataColumnName));
                     }
@@ -1405,8 +1405,8 @@ AND d.zxxcfxxlb = '61'
                         }
                         else
                         {
-                            if (item.DataOption != ReadWriteOptions.ReadOnly
-                                && item.DataOption != ReadWriteOptions.None)
+                            if (item.DataOption != ReadWriteOptions.Disable
+                                && item.DataOption != ReadWriteOptions.UIReadOnly)
                             {
                                 selectColumns.AppendFormat("{1}{0} as {0},", item.DataColumnName, prefix);
                             }

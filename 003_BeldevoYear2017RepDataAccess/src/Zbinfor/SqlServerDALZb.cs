@@ -406,7 +406,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 lst00.Add(NewSql);
             }
 
-            return SqlHelper.DataBaseHelper.ExecuteTransaction(lst00);
+            return SqlHelper.DataBaseHelper.ExecuteTransaction(lst00, null);
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace IxvoLia.Model
 		/// <summary>
 		/// Column list; XuHao is not in it because it is not a column.
 		/// </summary>
-		private static string[] _Properties = new string[] {"ID", "FAMC", "DQDM", "XXDM", "XXLBDM", "LSGXDM", "XZQH", "SXMZ", "GMLQ", "BJSX", "JJSX", "LPTK", "UpdateTime", "DQBS", "XXBS", "JSZ", "PHX", "MZXX"};
+		private static string[] _Properties = new string[] {"ID", "FAMC", "DQDM", "XXDM", "XXLBDM", "LSGXDM", "XZQH", "SXMZ", "GMLQ", "BJSX", "JJSX", "LPTK", "UpdateTime", "DQBS", "XXBS", "JSZ", "PHX", "MZXX", "ZHLG", "CXFLDM"};
 
         private short _ID;
         private string _FAMC = string.Empty;
@@ -54,6 +54,8 @@ namespace IxvoLia.Model
         private string _JSZ = string.Empty;
         private string _PHX = string.Empty;
         private string _MZXX = string.Empty;
+        private string _ZHLG = string.Empty;
+        private string _CXFLDM = string.Empty;
 
         #endregion
 
@@ -383,6 +385,34 @@ namespace IxvoLia.Model
         }
 
         /// <summary>
+        /// 综合类（方案的筛选条件，Year_2017_Rep 的 faxxinfo 列）
+        /// </summary>
+        public string ZHLG
+        {
+            get { return _ZHLG; }
+            set
+            {
+                if (this.Validate("ZHLG", _ZHLG, value))
+                    _ZHLG = value;
+                Notify("ZHLG");
+            }
+        }
+
+        /// <summary>
+        /// 城乡分类代码（方案的筛选条件，Year_2017_Rep 的 faxxinfo 列）
+        /// </summary>
+        public string CXFLDM
+        {
+            get { return _CXFLDM; }
+            set
+            {
+                if (this.Validate("CXFLDM", _CXFLDM, value))
+                    _CXFLDM = value;
+                Notify("CXFLDM");
+            }
+        }
+
+        /// <summary>
         /// Held only in memory: not loaded from a reader or row, not read by the indexer, and not
         /// copied by DeepClone, so a clone starts at 0.
         /// </summary>
@@ -460,6 +490,12 @@ namespace IxvoLia.Model
                     case "mzxx":
                         pvalue = _MZXX;
                         break;
+                    case "zhlg":
+                        pvalue = _ZHLG;
+                        break;
+                    case "cxfldm":
+                        pvalue = _CXFLDM;
+                        break;
 
                 }
                 return pvalue;
@@ -530,6 +566,12 @@ namespace IxvoLia.Model
                     case "mzxx":
                         this.MZXX = Convert.ToString( value);
                         break;
+                    case "zhlg":
+                        this.ZHLG = Convert.ToString( value);
+                        break;
+                    case "cxfldm":
+                        this.CXFLDM = Convert.ToString( value);
+                        break;
 
                 }
             }
@@ -567,6 +609,8 @@ namespace IxvoLia.Model
 				 ,JSZ = this._JSZ
 				 ,PHX = this._PHX
 				 ,MZXX = this._MZXX
+				 ,ZHLG = this._ZHLG
+				 ,CXFLDM = this._CXFLDM
 
 			};
         }
@@ -644,6 +688,12 @@ namespace IxvoLia.Model
 					case "mzxx" :
 					    this.MZXX = reader.GetString(i);
 					    break;
+					case "zhlg" :
+					    this.ZHLG = reader.GetString(i);
+					    break;
+					case "cxfldm" :
+					    this.CXFLDM = Convert.ToString(reader.GetValue(i));
+					    break;
 
                 }
             }
@@ -698,6 +748,9 @@ namespace IxvoLia.Model
             this["JSZ"] = row["JSZ"];
             this["PHX"] = row["PHX"];
             this["MZXX"] = row["MZXX"];
+            // The Year_2017_Rep faxxinfo table adds these two columns.
+            if (row.Table.Columns.Contains("ZHLG")) this["ZHLG"] = row["ZHLG"];
+            if (row.Table.Columns.Contains("CXFLDM")) this["CXFLDM"] = row["CXFLDM"];
         }
         #endregion
 

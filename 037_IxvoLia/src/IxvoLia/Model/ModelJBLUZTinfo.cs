@@ -157,6 +157,8 @@ namespace IxvoLia.Model
         //办学形式
         public string LSGXDM { get; set; }
         public string LSGXMC { get; set; }
+        //数据版本（Year_2017_Rep 的 jtable_data_state 列）
+        public string Version { get; set; }
         //办学状态取值
         public string UsingStatus
         {

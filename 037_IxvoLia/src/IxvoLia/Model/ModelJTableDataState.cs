@@ -149,6 +149,17 @@ namespace IxvoLia.Model
 				Notify("UpdateTime");}
 		}
 		
+		private string _Version= string.Empty;
+		/// <summary>
+		/// 数据版本（Year_2017_Rep 的 jtable_data_state 列）
+		/// </summary>
+		public string Version
+		{
+			get{return _Version;}
+			set{if( Validate("Version",_Version, value)){_Version = value;}
+				Notify("Version");}
+		}
+		
 		public object this[string PropertyName]
 		{
 			get
@@ -169,6 +180,7 @@ namespace IxvoLia.Model
 					case "fzr": value = _FZR; break;
 					case "tel": value = _TEL; break;
 					case "updatetime": value = _UpdateTime; break;
+					case "version": value = _Version; break;
 
 				}
 				return value;
@@ -194,6 +206,7 @@ namespace IxvoLia.Model
 					case "fzr": FZR = Convert.ToString(value);  break;
 					case "tel": TEL = Convert.ToString(value);  break;
 					case "updatetime": UpdateTime = Convert.ToDateTime(value);  break;
+					case "version": Version = Convert.ToString(value);  break;
 				}
 			}
 		}
@@ -223,6 +236,7 @@ namespace IxvoLia.Model
 				FZR = _FZR,
 				TEL = _TEL,
 				UpdateTime = _UpdateTime,
+				Version = _Version,
 			};
 		}
 		
@@ -338,6 +352,9 @@ namespace IxvoLia.Model
 							this.UpdateTime = reader.GetDateTime(i);
 						}
 						break;
+					case "version":
+						this.Version = Convert.ToString(reader.GetValue(i));
+						break;
 					default:
 						break;
 					}
@@ -385,6 +402,7 @@ namespace IxvoLia.Model
 				this["FZR"] = row["FZR"];
 				this["TEL"] = row["TEL"];
 				this["UpdateTime"] = row["UpdateTime"];
+				if(row.Table.Columns.Contains("Version")) this["Version"] = row["Version"];
 			}
 		}		
 		

@@ -551,6 +551,42 @@ namespace IxvoLia.Model
             get { return _MZXX; }
         }
 
+        private string _XXJGXZLBM;
+        /// <summary>
+        /// 学校（机构）性质类别码（Year_2017_Rep 的 schoolinfo 列；不在 Properties/FiledsToInsert 中）
+        /// </summary>
+        [XmlElement("XXJGXZLBM")]
+        public string XXJGXZLBM
+        {
+            set
+            {
+                if (Validate("XXJGXZLBM", _XXJGXZLBM, value))
+                {
+                    _XXJGXZLBM = value;
+                    Notify("XXJGXZLBM");
+                }
+            }
+            get { return _XXJGXZLBM; }
+        }
+
+        private string _XXJGXZLBMMC;
+        /// <summary>
+        /// 学校（机构）性质类别名称（Year_2017_Rep 的 schoolinfo 列）
+        /// </summary>
+        [XmlElement("XXJGXZLBMMC")]
+        public string XXJGXZLBMMC
+        {
+            set
+            {
+                if (Validate("XXJGXZLBMMC", _XXJGXZLBMMC, value))
+                {
+                    _XXJGXZLBMMC = value;
+                    Notify("XXJGXZLBMMC");
+                }
+            }
+            get { return _XXJGXZLBMMC; }
+        }
+
         [XmlElement("EDUC")]
         public string EDUC
         {
@@ -670,6 +706,8 @@ namespace IxvoLia.Model
                     case "jsz": value = this._JSZ; break;
                     case "phx": value = this._PHX; break;
                     case "mzxx": value = this._MZXX; break;
+                    case "xxjgxzlbm": value = this._XXJGXZLBM; break;
+                    case "xxjgxzlbmmc": value = this._XXJGXZLBMMC; break;
                     case "educ": value = this._EDUC; break;
                     case "prov": value = this._PROV; break;
                     case "city": value = this._CITY; break;
@@ -719,6 +757,8 @@ namespace IxvoLia.Model
                     case "jsz": JSZ = Convert.ToString(value); break;
                     case "phx": PHX = Convert.ToString(value); break;
                     case "mzxx": MZXX = Convert.ToString(value); break;
+                    case "xxjgxzlbm": XXJGXZLBM = Convert.ToString(value); break;
+                    case "xxjgxzlbmmc": XXJGXZLBMMC = Convert.ToString(value); break;
                     case "educ": EDUC = Convert.ToString(value); break;
                     case "prov": PROV = Convert.ToString(value); break;
                     case "city": CITY = Convert.ToString(value); break;
@@ -841,6 +881,8 @@ namespace IxvoLia.Model
                         case "jsz": JSZ = reader.GetString(i);break;
                         case "phx": PHX = reader.GetString(i);break;
                         case "mzxx": MZXX = reader.GetString(i);break;
+                        case "xxjgxzlbm": XXJGXZLBM = Convert.ToString(reader.GetValue(i));break;
+                        case "xxjgxzlbmmc": XXJGXZLBMMC = reader.GetString(i);break;
                         case "educ": EDUC = reader.GetString(i);break;
                         case "prov": PROV = reader.GetString(i);break;
                         case "city": CITY = reader.GetString(i);break;

@@ -84,6 +84,21 @@ namespace Beldevo.Model.Commen
 
         //字符串数组无法动态获得扩展
         public static string[] allTable;
+
+        /// <summary>
+        /// 地区代码变更表（年度间地区代码对照，Year_2017_Rep）
+        /// </summary>
+        public static string changedqdm = "changedqdm";
+
+        /// <summary>
+        /// 分析表校验结果表（Year_2017_Rep）
+        /// </summary>
+        public static string[] fxbjy = { "fxbvalidtip" };
+
+        /// <summary>
+        /// 基表校验按单位取数的表（基1、基2），每表一个空行列表（Year_2017_Rep）
+        /// </summary>
+        public static Dictionary<string, List<System.Data.DataRow>> ValidateJTablDataRows = J1.Concat(J2).ToDictionary(t => t, t => new List<System.Data.DataRow>());
         
         #endregion
     }
