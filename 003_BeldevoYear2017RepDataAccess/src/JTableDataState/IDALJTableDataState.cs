@@ -13,6 +13,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTableDataState
     public interface IDALJTableDataState
     {
         ObservableCollection<ModelJTableDataState> Select(string dwdm);
+        bool AddOrUpdate(DbTransaction trans, ModelJTableDataState item);
         bool Delete(DbTransaction trans, string dwdm, string dataDBName = "");
     }
 }
