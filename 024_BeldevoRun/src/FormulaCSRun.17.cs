@@ -2,7 +2,7 @@ using System;
 
 namespace Beldevo.Run
 {
-	public class FormulaCSRun : MarshalByRefObject
+	public partial class FormulaCSRun : MarshalByRefObject
 	{
 		/// <param name="j2_1_01_01">J2-1-01-01</param>
 		/// <param name="j2_1_24_01">J2-1-24-01</param>

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.Remoting;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Lifetime;
 namespace Beldevo.Run
 {
 	public partial class FormulaCSRun : MarshalByRefObject

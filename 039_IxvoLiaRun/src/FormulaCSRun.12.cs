@@ -1,5 +1,4 @@
 using System;
-using IxvoLia.Common;
 
 namespace IxvoLia.Run
 {

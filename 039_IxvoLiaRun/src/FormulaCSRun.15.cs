@@ -1,5 +1,4 @@
 using System;
-using Beldevo.SmartForm.Utility.FormulaEngine; 
 
 namespace IxvoLia.Run
 {

@@ -1,14 +1,8 @@
-using Beldevo.Forms.CellTemplate;
-using Beldevo.NetCell2010.Func;
 using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Beldevo.NetCell2010.Universal;
-using Beldevo.Framework;
 using System.Security;
 using System.Data.OleDb;
-using Beldevo.NetCell2010;
-using Beldevo.WorkShops.Runtime;
  
 namespace IxvoLia.Run
 {

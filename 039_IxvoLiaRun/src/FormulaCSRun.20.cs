@@ -1,6 +1,4 @@
 using System;
-using Excel;
-using IxvoLia.DataAccess;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 

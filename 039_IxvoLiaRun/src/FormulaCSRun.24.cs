@@ -6,7 +6,7 @@ namespace IxvoLia.Run
 	/// Each public method is one report formula; MarshalByRefObject lets the caller in another
 	/// application domain invoke it through a proxy, and every result comes back as a string.
 	/// </summary>
-	public class FormulaCSRun:MarshalByRefObject
+	public partial class FormulaCSRun:MarshalByRefObject
 	{
 					public string Formula8bbd259d3eec43ddabe8cb55a75fce4ea43dc30b3cc244f08e6859aeb37db7fd(double j2_3_87_03)
 				{

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.Remoting.Lifetime;
 namespace IxvoLia.Run
 {
     public partial class FormulaCSRun : System.MarshalByRefObject
