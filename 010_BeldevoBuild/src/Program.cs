@@ -24,7 +24,7 @@ namespace Beldevo.Build
             ShowMsg(projPath);
 
             // The formula file is always under the 2015 folder, matching the year set below.
-            var formulaPath = Path.Combine(projPath,  @"Beldevo.FormulaService\Data\Formula\2015\Formula.xml");
+            var formulaPath = Path.Combine(projPath, "Beldevo.FormulaService", "Data", "Formula", "2015", "Formula.xml");
             ShowMsg(formulaPath);
 
             Beldevo.JTableLib.Common.JTableContext.Instance.Year = 2015;
@@ -41,9 +41,9 @@ namespace Beldevo.Build
             {
                 editViewModel.JTableFormulaManager.ClearDate();
                 editViewModel.JTableFormulaManager.Import(formulaPath);
-                // On failure msg keeps whatever text the compile wrote through ref, and that text
+                // On failure msg keeps whatever text the compile wrote through out, and that text
                 // is printed below. Only a true result replaces it with the success text.
-                if (editViewModel.CompileAllFormulaToDll(ref msg))
+                if (editViewModel.CompileAllFormulaToDll(out msg))
                 {
                     msg = "公式生成成功！";
                 }

@@ -305,7 +305,7 @@ namespace Beldevo.Formula.View
            
             msg = "";
             DateTime dtNow = DateTime.Now;
-            bool retVsule = JTableFormulaManager.CompileAllFormulaToDll(ref msg,ParDic);
+            bool retVsule = JTableFormulaManager.CompileAllFormulaToDll(out msg,ParDic);
             TimeSpan ts = DateTime.Now - dtNow;   
            
            
@@ -400,7 +400,7 @@ namespace Beldevo.Formula.View
                     {
                         // A variable with the All form expands to one column per mapping item,
                         // named by that item's position at index.
-                        ModelJTableMapping jtableMapping = Beldevo.Formula.Service.MappingCellHelper.CellNameToMapping(Mappings, tempDisplayName, ref msg, ref index);
+                        ModelJTableMapping jtableMapping = Beldevo.Formula.Service.MappingCellHelper.CellNameToMapping(Mappings, tempDisplayName, out msg, out index);
                         if (jtableMapping == null)
                         {
                             return false;
@@ -428,7 +428,7 @@ namespace Beldevo.Formula.View
                     {
                         if (tempDisplayName.StartsWith(FormulaCommentString.J))
                         {
-                            ModelJTableMapping jtableMapping = Beldevo.Formula.Service.MappingCellHelper.CellNameToMapping(Mappings, tempDisplayName, ref msg, ref index);
+                            ModelJTableMapping jtableMapping = Beldevo.Formula.Service.MappingCellHelper.CellNameToMapping(Mappings, tempDisplayName, out msg, out index);
                             if (jtableMapping == null)
                             {
                                 return false;

@@ -5,10 +5,9 @@ using System.Data;
 using System.Data.Common;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
-using System.Web.Script.Serialization;
 using System.Collections.ObjectModel;
 using Beldevo.Model._2015;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Formula.Service;
 
 namespace  Beldevo.Model

@@ -2,7 +2,7 @@ using System;
 using Beldevo.Model;
 using System.Collections.ObjectModel;
 using System.IO;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.Formula.FormulaDal
 {

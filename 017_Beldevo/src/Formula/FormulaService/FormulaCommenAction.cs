@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Beldevo.Model;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Formula.Service;
 
 namespace Beldevo.Formula.FormulaService

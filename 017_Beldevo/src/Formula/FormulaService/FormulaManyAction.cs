@@ -3,21 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Beldevo.Model;
-using Beldevo.Formula.Model;
 using Beldevo.Formula.Service;
-using Beldevo.JTableLibUnity.Service;
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
 using Beldevo.Model._2015;
-using Beldevo.Model._2015.Service;
-using Beldevo.Extend.Region;
-using Beldevo.Extend.Region.Model;
-using Beldevo.Core.Data.CrossDb.Oracle;
-using Beldevo.Core.Data.CrossDb.Core.Model;
-using Beldevo.Core.Data.CrossDb.Core;
-using Beldevo.Core.Data.CrossDb;
-using Beldevo.Core.Data.CrossDb.SignJTable.Service;
-using Beldevo.Formula.FormulaService.Log;
 
 namespace Beldevo.Formula.FormulaService
 {

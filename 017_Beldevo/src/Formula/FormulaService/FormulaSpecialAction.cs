@@ -1,5 +1,5 @@
 using Beldevo.Model;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Formula.Service;
 using System;
 using System.Text;

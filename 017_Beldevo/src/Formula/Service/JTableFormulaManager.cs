@@ -167,7 +167,7 @@ namespace Beldevo.Formula.Service
 
             cp.GenerateInMemory = true;
 
-            CompilerResults cr = p.CompileAssemblyFromSource(cp, cs);
+            CompilerResults cr = RoslynCompiler.CompileAssemblyFromSource(cp, cs);
 
             if (cr.Errors.HasErrors)
             {
@@ -245,7 +245,7 @@ namespace Beldevo.Formula.Service
                     TreatWarningsAsErrors = false
                 };
 
-                CompilerResults cr = p.CompileAssemblyFromFile(
+                CompilerResults cr = RoslynCompiler.CompileAssemblyFromFile(
                     cp, new[] { filenameSrc });
 
                 if (cr.Errors.HasErrors)

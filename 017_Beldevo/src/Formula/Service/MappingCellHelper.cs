@@ -1,10 +1,8 @@
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Formula.Model;
 using Beldevo.Model;
-using Beldevo.Core.Data.CrossDb.SignJTable.Service;
 
 namespace Beldevo.Formula.Service
 {

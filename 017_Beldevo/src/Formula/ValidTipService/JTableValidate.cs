@@ -1,20 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System.Data;
 using Beldevo.Model;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.ValidTip;
 using Beldevo.Formula.Service;
 using Beldevo.Model._2015;
-using Beldevo.JTableLibUnity;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Unity;
 using Beldevo.Formula.FormulaService;
-using Beldevo.Model._2015V;
 using System.Transactions;
-using Beldevo.DataAccess.FormulaItem;
-using Beldevo.DataAccess._2015;
 
 namespace Beldevo.Formula.ValidTipService
 {
