@@ -1,6 +1,7 @@
 using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ using Beldevo.Formula.Service;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Unity;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 
 namespace Beldevo.Formula.FormulaService
 {

@@ -8,6 +8,7 @@ using Beldevo.DataAccess;
 using Beldevo.DataAccess.ValidTip;
 using Beldevo.Formula.Service;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Unity;
 using Beldevo.Formula.FormulaService;
