@@ -1,8 +1,7 @@
 using Beldevo.Model._2015;
-using Beldevo.Model.Account;
-using Beldevo.Model.Enums;
-using Beldevo.Model.Parameter;
-using Beldevo.Unity;
+using IxvoLia.Model.Account;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using System;
 using System.ComponentModel;
 using System.IO;

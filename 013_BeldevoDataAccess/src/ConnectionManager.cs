@@ -1,9 +1,9 @@
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using log4net;
 using System;
 using System.Data;
 using System.Text.RegularExpressions;
-using Beldevo.Model.Enums;
+using IxvoLia.Model.Enums;
 
 
 namespace Beldevo.DataAccess

@@ -4,8 +4,8 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Model.Account;
-using Beldevo.Unity;
+using IxvoLia.Model.Account;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.Account
 {

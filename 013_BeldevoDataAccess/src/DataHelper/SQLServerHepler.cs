@@ -1,7 +1,7 @@
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 
@@ -16,7 +16,7 @@ namespace Beldevo.DataAccess.DataHelper
         /// <summary>
         /// P_Manager
         /// </summary>
-        public Unity.ConnectionManager Manager { get; set; }
+        public ConnectionManager Manager { get; set; }
 
 
 

@@ -6,11 +6,11 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using System.Data.SQLite;
-using Beldevo.DataAccess.SQLite;
 using Beldevo.DataAccess.Helper;
 using log4net;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.DataAccess.ValidTip
 {
