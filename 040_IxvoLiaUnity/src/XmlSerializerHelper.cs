@@ -19,5 +19,18 @@ namespace IxvoLia.Unity
                 return (T)serializer.Deserialize(reader);
             }
         }
+
+        /// <summary>
+        /// Serializes the object (its own type) into XML text through XmlSerializer; XmlToObject reads it back.
+        /// </summary>
+        public static string ObjectToXml(object obj)
+        {
+            XmlSerializer serializer = new XmlSerializer(obj.GetType());
+            using (StringWriter writer = new StringWriter())
+            {
+                serializer.Serialize(writer, obj);
+                return writer.ToString();
+            }
+        }
     }
 }

@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using GalaSoft.MvvmLight.Messaging;
 using Beldevo.Model;
 using Beldevo.Configuration;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 namespace Beldevo.Formula.View
 {
     /// <summary>

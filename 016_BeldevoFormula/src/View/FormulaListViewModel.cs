@@ -2,7 +2,7 @@ using Beldevo.Configuration;
 using Beldevo.Formula.Service;
 using Beldevo.Formula.View.ViewModel;
 using Beldevo.Model;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 using Beldevo.Formula.View.ViewModel;
 using Beldevo.JTableLib.Common;
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
@@ -13,7 +13,7 @@ namespace Beldevo.Formula.View
     /// <summary>
     /// 选中的单元格 ViewModel
     /// </summary>
-    public class SelectCellViewModel : ModelBase
+    public class SelectCellViewModel : Beldevo.Formula.View.ViewModel.ModelBase
     {
         /// <summary>
         /// Reads the context year and mapping folder on construction, so JTableContext.Instance

@@ -1,6 +1,6 @@
 using Beldevo.Formula.View;
 using Beldevo.Model;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Windows;
