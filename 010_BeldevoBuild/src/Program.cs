@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Beldevo.Formula.View;
 using Beldevo.JTableLib.Common;
-using Beldevo.JTableLibUnity.Model;
 
 namespace Beldevo.Build
 {
