@@ -1,8 +1,9 @@
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
-using Beldevo.Year_2020_Rep.Model;
-using SqlHelper;
+using IxvoLia.Model;
+using IxvoLia.DataAccess;
+using IxvoLia.DataAccess.Cxfldm;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Cxfldm
 {

@@ -1,7 +1,8 @@
 using System.Data;
 
-using Beldevo.Year_2020_Rep.DataAccess.SqlHelper;
-using Beldevo.Year_2020_Rep.Configuration;
+using IxvoLia.DataAccess;
+using IxvoLia.Configuration;
+using Beldevo.Year_2020_Rep.DataAccess.SJHY;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.SjhyDataAccess
 {

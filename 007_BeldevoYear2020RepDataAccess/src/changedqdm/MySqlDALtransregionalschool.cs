@@ -1,10 +1,11 @@
 using System.Data;
 using System.Text;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using MySql.Data.MySqlClient;
 using System;
+using IxvoLia.DataAccess;
 namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
 {
     public class MySqlDALtransregionalschool : IDALtransregionalschool
