@@ -1,7 +1,8 @@
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;
