@@ -97,12 +97,12 @@ namespace Beldevo.Module
             {
                 //通过年份获取到所在的目录
 
-                packageList.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}\t0.zip", option.ToString(), year)));
+                packageList.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("DB", option.ToString(), year.ToString(), "t0.zip")));
             }
             else
             {
-                packageList.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}\t0.zip", option.ToString(), year)));
-                packageList.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}\t1.zip", option.ToString(), year)));
+                packageList.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("DB", option.ToString(), year.ToString(), "t0.zip")));
+                packageList.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("DB", option.ToString(), year.ToString(), "t1.zip")));
             }
             ObjectSyncPool<string[]> pools = new ObjectSyncPool<string[]>();
             foreach (var packagePath in packageList)

@@ -83,13 +83,13 @@ namespace Beldevo.Module
             if (!year.HasValue)
             {
                 //当为单机请求的时候
-                packagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}", option.ToString(), packageName));
+                packagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("DB", option.ToString(), packageName));
             }
             else
             {
                 //当为WEB请求的时候，需要通过year来获取对应的数据
 
-                packagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}\{2}", option.ToString(), year, packageName));
+                packagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("DB", option.ToString(), year.ToString(), packageName));
             }
 
             // All scripts are read into the pool first, so TotalStep is known before any progress
