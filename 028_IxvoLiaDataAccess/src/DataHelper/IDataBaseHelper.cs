@@ -27,7 +27,7 @@ namespace IxvoLia.DataAccess.DataHelper
         DataSet GetDataSet(CommandType cmdType, string cmdText, params DbParameter[] commandParameters);
         object ExecuteScalar(CommandType cmdType, string cmdText, params DbParameter[] commandParameters);
         object ExecuteScalar(DbConnection connection, CommandType cmdType, string cmdText, params DbParameter[] commandParameters);
-        bool ExecuteTransaction(List<string> cmdTextes, List<DbParameter[]> commandParameterses);
+        bool ExecuteTransaction(List<string> cmdTextes, List<DbParameter[]> commandParameterses = null);
         bool ExecuteTransactionEachSuccess(List<string> cmdTextes, List<DbParameter[]> commandParameterses);
         ConnectionManager Manager { get; set; }
         object ExecuteScalar(string cmdText);
@@ -39,5 +39,6 @@ namespace IxvoLia.DataAccess.DataHelper
         System.Data.DataSet GetDataSet(string cmdText);
         void WriteDataBySqlBulkCopy(DataTable dt, string tableName, DbConnection dbCon = null, bool closedbCon = true, string fieldTerminator = ",");
         bool WriteDataBySqlBulkCopy(string filePath, string fieldTerminator = ",");
+        DbParameter CreateParameter(string name, object value);
     }
 }

@@ -514,6 +514,11 @@ namespace IxvoLia.DataAccess.DataHelper
         /// </summary>
         /// <param name="filePath"></param>
         /// <param name="fieldTerminator"></param>
+        public DbParameter CreateParameter(string name, object value)
+        {
+            return new MySqlParameter(name, value);
+        }
+
         public bool WriteDataBySqlBulkCopy(string filePath, string fieldTerminator = ",")
         {
             using (FileDataReader fr = new FileDataReader(filePath, fieldTerminator))

@@ -417,6 +417,11 @@ namespace IxvoLia.DataAccess.DataHelper
             }
         }
 
+        public DbParameter CreateParameter(string name, object value)
+        {
+            return new SqlParameter(name, value);
+        }
+
         public bool WriteDataBySqlBulkCopy(string filePath, string fieldTerminator = ",")
         {
             using (SqlServerFileDataReader fr = new SqlServerFileDataReader(filePath, fieldTerminator))

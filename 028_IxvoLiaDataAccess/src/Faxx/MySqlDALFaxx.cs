@@ -1,5 +1,6 @@
 using IxvoLia.Model;
 using MySql.Data.MySqlClient;
+using static IxvoLia.DataAccess.SqlHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;

@@ -1,4 +1,5 @@
 using IxvoLia.Model;
+using static IxvoLia.DataAccess.SqlHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;

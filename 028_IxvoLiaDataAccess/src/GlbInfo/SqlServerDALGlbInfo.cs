@@ -4,6 +4,7 @@ using System.Linq;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.Model;
 using System.Collections.ObjectModel;
 

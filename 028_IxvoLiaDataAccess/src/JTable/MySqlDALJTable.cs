@@ -338,7 +338,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS XXLBDM,0 AS
                     }
                     else
                     {
-                        if (item.DataOption != ReadWriteOptions.BiaoShi && item.DataOption != ReadWriteOptions.NoUse)
+                        if (item.DataOption != ReadWriteOptions.UIReadOnly && item.DataOption != ReadWriteOptions.Disable)
                         {
                             sbColumns.AppendFormat("max({1}{0}) as {0},", item.DataColumnName, tableAlis);
                         }
@@ -430,7 +430,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS XXLBDM,0 AS
                 var node = nodes[i];
                 switch (node.DataOption)
                 {
-                    case ReadWriteOptions.ForceRead:
+                    case ReadWriteOptions.UNVisiable:
                     case ReadWriteOptions.ReadOnly:
                     case ReadWriteOptions.ReadWrite:
                         if (FenColumnConfigHelper.IsFenColumn(node.DataColumnName, mapping.DataTableName))
@@ -443,7 +443,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS XXLBDM,0 AS
                             columnsText.Add(string.Format(" {2}.{0} as {1} ", node.DataColumnName, node.DBFColumn, dbfTableName));
                         }
                         break;
-                    case ReadWriteOptions.NoUse:
+                    case ReadWriteOptions.Disable:
                         columnsText.Add(string.Format(" 0 as {1} ", node.DataColumnName, node.DBFColumn));
                         break;
                 }

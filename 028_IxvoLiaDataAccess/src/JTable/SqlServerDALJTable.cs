@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.JTableLibUnity;
 using log4net;
 using IxvoLia.JTableLibUnity.Model;
@@ -408,7 +409,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS XXLBDM,0 AS
                     {
                         selectSB.AppendFormat("{1}({2}{0}) as {0},", item.DataColumnName, agg, exp);
                     }
-                    else if (item.DataOption != ReadWriteOptions.默认值 && item.DataOption != ReadWriteOptions.档案号)//非数据列，按照max取值
+                    else if (item.DataOption != ReadWriteOptions.Disable && item.DataOption != ReadWriteOptions.UIReadOnly)//非数据列，按照max取值
                     {
                         selectSB.AppendFormat("max({1}{0}) as {0},", item.DataColumnName, exp);
                     }
@@ -525,9 +526,9 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS XXLBDM,0 AS
                 switch (item.DataOption)
                 {
                     //读、写、读写
-                    case ReadWriteOptions.只读:
-                    case ReadWriteOptions.只写:
-                    case ReadWriteOptions.读写:
+                    case ReadWriteOptions.ReadOnly:
+                    case ReadWriteOptions.UNVisiable:
+                    case ReadWriteOptions.ReadWrite:
                         if(FenColumnConfigHelper.IsFenColumn(item.DataColumnName,mapping.DataTableName)){
                             // Columns stored in hundredths are divided by 100.0, which forces a
                             // decimal result instead of integer division.
@@ -537,7 +538,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS XXLBDM,0 AS
                             coulmnList.Add(string.Format(" {2}.{0} as {1} ", item.DataColumnName, item.DBFColumn,dbfTableName));
                         }
                         break;
-                    case ReadWriteOptions.默认值:
+                    case ReadWriteOptions.Disable:
                         // Default-value columns export a constant 0 under the DBF column name,
                         // without reading the data column.
                         coulmnList.Add(string.Format(" 0 as {1} ", item.DataColumnName, item.DBFColumn));

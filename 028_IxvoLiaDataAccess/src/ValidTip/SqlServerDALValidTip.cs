@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.Text;
 using System.Text.RegularExpressions;
 using IxvoLia.Model;
+using static IxvoLia.DataAccess.SqlHelper;
 namespace IxvoLia.DataAccess.ValidTip
 {
     public class SqlServerDALValidTip : MySqlDALValidTip

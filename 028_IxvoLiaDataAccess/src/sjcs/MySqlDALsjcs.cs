@@ -8,6 +8,7 @@ using System.Text;
 using Beldevo.Model.Commen;
 using IxvoLia.Model.Enums;
 using log4net;
+using static IxvoLia.DataAccess.SqlHelper;
 
 namespace IxvoLia.DataAccess.sjcs
 {

@@ -7,6 +7,7 @@ using Beldevo.Model;
 using Beldevo.Model.Commen;
 using System.IO;
 using Ninject;
+using static IxvoLia.DataAccess.SqlHelper;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 

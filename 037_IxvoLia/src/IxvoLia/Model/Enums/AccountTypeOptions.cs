@@ -119,5 +119,9 @@ namespace IxvoLia.Model.Enums
         省级 = 7,
         教育部 = 8,
         其它 = 9,
+        /// <summary>
+        /// 初中: a junior middle school user, whose school data MySqlDALsjcs.GetSchoolData reads.
+        /// </summary>
+        初中 = 10,
     }
 }
