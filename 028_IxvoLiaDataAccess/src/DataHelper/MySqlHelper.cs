@@ -509,16 +509,16 @@ namespace IxvoLia.DataAccess.DataHelper
             }
         }
 
-        /// <summary>
-        /// 使用MySqlBulkCopy写入数据
-        /// </summary>
-        /// <param name="filePath"></param>
-        /// <param name="fieldTerminator"></param>
         public DbParameter CreateParameter(string name, object value)
         {
             return new MySqlParameter(name, value);
         }
 
+        /// <summary>
+        /// 使用MySqlBulkCopy写入数据
+        /// </summary>
+        /// <param name="filePath"></param>
+        /// <param name="fieldTerminator"></param>
         public bool WriteDataBySqlBulkCopy(string filePath, string fieldTerminator = ",")
         {
             using (FileDataReader fr = new FileDataReader(filePath, fieldTerminator))

@@ -186,14 +186,14 @@ namespace IxvoLia.DataAccess.DataHelper
             }
         }
 
-        /// <summary>
-        /// The file form hands a CSV file to MySQL's bulk loader; SQLite has none.
-        /// </summary>
         public DbParameter CreateParameter(string name, object value)
         {
             return new SQLiteParameter(name, value);
         }
 
+        /// <summary>
+        /// The file form hands a CSV file to MySQL's bulk loader; SQLite has none.
+        /// </summary>
         public bool WriteDataBySqlBulkCopy(string filePath, string fieldTerminator = ",")
         {
             throw new NotSupportedException("SQLite has no bulk loader for " + filePath);
