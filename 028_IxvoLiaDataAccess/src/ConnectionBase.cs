@@ -128,7 +128,9 @@ namespace IxvoLia.DataAccess
 
         private void InnerConnection_StateChange(object sender, StateChangeEventArgs e)
         {
-            if (e.CurrentState == ConnectionState.Closed)
+            // Only an open connection that closes (a reader with CloseConnection) hands the wrapper
+            // back: an Open that fails also ends Closed, and its caller's Dispose hands it back already.
+            if (e.CurrentState == ConnectionState.Closed && e.OriginalState == ConnectionState.Open)
             {
                 if (OnDBConnectionCloseHandler != null)
                 {
