@@ -11,6 +11,7 @@ using IxvoLia.DataAccess.JTableDataState;
 using IxvoLia.DataAccess.Lsgxdm;
 using IxvoLia.DataAccess.Region;
 using IxvoLia.DataAccess.School;
+using IxvoLia.DataAccess.Xxlbdm;
 using IxvoLia.Model;
 using IxvoLia.Model.Account;
 using IxvoLia.Model.Enums;
@@ -75,6 +76,8 @@ namespace AnnualReport.Tests.IxvoLiaDataAccess
 
             Assert.Equal("省级教育部门", DALResolver.Instance.Resolve<IDALLsgxdm>().Select(10).LSGXMC);
             Assert.Equal(121, DALResolver.Instance.Resolve<IDALCxfldm>().Select().Single().CXFLDM);
+            Assert.Equal("小学", DALResolver.Instance.Resolve<IDALXxlbdm>().Select(211).XXLBMC);
+            Assert.Null(DALResolver.Instance.Resolve<IDALXxlbdm>().Select(311));
         }
 
         [Fact]

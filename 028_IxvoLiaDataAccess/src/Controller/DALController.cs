@@ -7,6 +7,8 @@ namespace IxvoLia.DataAccess.Controller
     {
         void CreateDatabase(string databaseName);
         void TruncateDatatable(string databaseName, string datatableName);
+        void DropDatatable(string databaseName, string datatableName);
+        void RenameDatatable(string targetDatabase, string oldName, string newName);
     }
 
     /// <summary>
@@ -23,6 +25,16 @@ namespace IxvoLia.DataAccess.Controller
         {
             SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("TRUNCATE {0}.{1};", databaseName, datatableName));
         }
+
+        public void DropDatatable(string databaseName, string datatableName)
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("DROP TABLE IF EXISTS {0}.{1}", databaseName, datatableName));
+        }
+
+        public void RenameDatatable(string targetDatabase, string oldName, string newName)
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("RENAME TABLE {0}.`{1}` TO {0}.`{2}`", targetDatabase, oldName, newName));
+        }
     }
 
     /// <summary>
@@ -38,6 +50,17 @@ namespace IxvoLia.DataAccess.Controller
         public void TruncateDatatable(string databaseName, string datatableName)
         {
             SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("TRUNCATE TABLE {0}.dbo.{1};", databaseName, datatableName));
+        }
+
+        public void DropDatatable(string databaseName, string datatableName)
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("IF OBJECT_ID('{0}.dbo.{1}', 'U') IS NOT NULL DROP TABLE {0}.dbo.{1};", databaseName, datatableName));
+        }
+
+        public void RenameDatatable(string targetDatabase, string oldName, string newName)
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(System.Data.CommandType.Text, string.Format("EXEC {0}.dbo.sp_rename @old, @new", targetDatabase),
+                SqlHelper.DataBaseHelper.CreateParameter("@old", oldName), SqlHelper.DataBaseHelper.CreateParameter("@new", newName));
         }
     }
 }

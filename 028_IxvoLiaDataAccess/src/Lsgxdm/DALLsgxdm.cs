@@ -41,7 +41,8 @@ namespace IxvoLia.DataAccess.Lsgxdm
         public ModelLsgxdmInfo Select(short LSGXDM)
         {
             ModelLsgxdmInfo model = null;
-            using (DbDataReader dr = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, string.Format("SELECT * FROM {0} where LSGXDM='{1}'", TableName, LSGXDM)))
+            using (DbDataReader dr = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, "SELECT * FROM " + TableName + " where LSGXDM=@LSGXDM",
+                SqlHelper.DataBaseHelper.CreateParameter("@LSGXDM", LSGXDM)))
             {
                 if (dr.Read())
                 {

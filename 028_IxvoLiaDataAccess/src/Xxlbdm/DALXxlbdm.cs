@@ -1,13 +1,17 @@
+using System.Collections.ObjectModel;
 using System.Data;
+using System.Data.Common;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.DataAccess.Xxlbdm
 {
     /// <summary>
-    /// School category codes (xxlbdminfo). Only SelectAll is here: the category model that the
-    /// other lookups return (ModelXxlbdmInfo) stands in no part of this edition.
+    /// School category codes (xxlbdminfo), as the 2015 edition reads them (its ModelXxlbdmInfo, 021).
     /// </summary>
     public interface IDALXxlbdm
     {
+        ObservableCollection<ModelXxlbdmInfo> Select();
+        ModelXxlbdmInfo Select(short XXLBDM);
         DataTable SelectAll();
     }
 
@@ -16,6 +20,33 @@ namespace IxvoLia.DataAccess.Xxlbdm
         protected virtual string TableName
         {
             get { return string.IsNullOrEmpty(SqlHelper.DBMainName) ? "xxlbdminfo" : SqlHelper.DBMainName + ".xxlbdminfo"; }
+        }
+
+        public ObservableCollection<ModelXxlbdmInfo> Select()
+        {
+            ObservableCollection<ModelXxlbdmInfo> list = new ObservableCollection<ModelXxlbdmInfo>();
+            using (DbDataReader dr = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, "SELECT * FROM " + TableName + " order by xxlbdm"))
+            {
+                while (dr.Read())
+                {
+                    list.Add(new ModelXxlbdmInfo(dr));
+                }
+            }
+            return list;
+        }
+
+        public ModelXxlbdmInfo Select(short XXLBDM)
+        {
+            ModelXxlbdmInfo model = null;
+            using (DbDataReader dr = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, "SELECT * FROM " + TableName + " where XXLBDM=@XXLBDM",
+                SqlHelper.DataBaseHelper.CreateParameter("@XXLBDM", XXLBDM)))
+            {
+                if (dr.Read())
+                {
+                    model = new ModelXxlbdmInfo(dr);
+                }
+            }
+            return model;
         }
 
         public DataTable SelectAll()
