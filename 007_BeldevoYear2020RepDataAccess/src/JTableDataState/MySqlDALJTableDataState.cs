@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Data.Common;
 using Beldevo.Year_2020_Rep.DataAccess;
 using System.Data;
 using System.Collections.ObjectModel;
 using MySql.Data.MySqlClient;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
 {

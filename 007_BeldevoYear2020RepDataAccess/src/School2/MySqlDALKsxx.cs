@@ -1,8 +1,8 @@
 using System;
 using System.Data;
 using System.Linq;
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.School2
 {

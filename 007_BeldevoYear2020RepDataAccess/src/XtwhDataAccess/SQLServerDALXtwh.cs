@@ -1,7 +1,8 @@
 using System.Text;
-using Beldevo.Year_2020_Rep.Common;
-using Beldevo.Year_2020_Rep.Model;
+using IxvoLia.Model;
 using System.Data.SqlClient;
+using IxvoLia.DataAccess;
+using Beldevo.Year_2020_Rep.DataAccess.Xtwh;
 
 namespace XtwhDataAccess
 {
