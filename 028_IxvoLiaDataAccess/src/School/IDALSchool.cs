@@ -22,6 +22,7 @@ namespace IxvoLia.DataAccess.School
         ObservableCollection<ModelSchoolInfo> SelectSchool(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, int index, int length, string sortColumn, string order, bool global, string searchdqdmordqmc);
         ModelSchoolInfo Select(string xxdm, bool global = false, string datasetName = "", string datatableName = "schoolinfo");
         DataTable SelectSchool(string dqdm);
+        ObservableCollection<ModelSchoolInfo> SelectEqual(string dqdm);
         DataTable SelectSchoolByWhere(string filer);
         ModelSchoolInfo SelectDetail(string xxdm, bool global = false);
         List<ModelSchoolInfo> SelectAllDetailByDQDM(string dqdm);

@@ -170,6 +170,20 @@ namespace IxvoLia.DataAccess.School
             }
             return schoolInfo;
         }
+        public ObservableCollection<ModelSchoolInfo> SelectEqual(string dqdm)
+        {
+            ObservableCollection<ModelSchoolInfo> lists = new ObservableCollection<ModelSchoolInfo>();
+            string strSql = "SELECT * FROM schoolinfo WHERE DQDM=@dqdm ORDER BY XXDM";
+            DbParameter[] parameters = { new SQLiteParameter("@dqdm", dqdm) };
+            using (DbDataReader reader = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, strSql, parameters))
+            {
+                while (reader.Read())
+                {
+                    lists.Add(new ModelSchoolInfo(reader));
+                }
+            }
+            return lists;
+        }
         public DataTable SelectSchool(string dqdm)
         {
             string strSql = "select * from schoolinfo where dqdm like @dqdm";
