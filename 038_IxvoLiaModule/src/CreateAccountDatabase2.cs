@@ -1,18 +1,15 @@
 using System.ComponentModel;
 using IxvoLia.DataAccess;
-using IxvoLia.DataAccess.Sqls;
 using IxvoLia.Model;
 using IxvoLia.Model.Account;
 using IxvoLia.Model.Enums;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess.Controller;
 using IxvoLia.DataAccess.Code;
-using Beldevo.Controller.Common;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
 using Beldevo.Model;
 using ICSharpCode.SharpZipLib.Zip;
-using IxvoLia.Module.fzjzgl;
 using IxvoLia.Module.dmdr;
 
 namespace IxvoLia.Module

@@ -14,7 +14,7 @@ using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Code;
 using IxvoLia.DataAccess.JTable;
 using IxvoLia.DataAccess.Region;
-using IxvoLia.DataAccess.SqlHelper;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.Model;
 using IxvoLia.DataAccess.School;
 using IxvoLia.DataAccess.Controller;
@@ -1142,7 +1142,7 @@ namespace IxvoLia.Module.dmdr
                                             }
                                             else if (ze.Name.IndexOf("regionclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)
                                             {
-                                                var temp = CodeXMLReader.ReadClassInfo(tempStream, ReadDataType.Region);
+                                                var temp = CodeXMLReader.ReadClassInfo(tempStream, ReadDataType.region);
                                                 foreach (ClassificationInfo tempRegionClassInfo in temp)
                                                 {
                                                     // Region classifications are de-duplicated by DQDM
@@ -1163,7 +1163,7 @@ namespace IxvoLia.Module.dmdr
                                             }
                                             else if (ze.Name.IndexOf("schoolclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)
                                             {
-                                                var temp = CodeXMLReader.ReadClassInfo(tempStream, ReadDataType.School);
+                                                var temp = CodeXMLReader.ReadClassInfo(tempStream, ReadDataType.school);
                                                 foreach (ClassificationInfo tempSchoolClassInfo in temp)
                                                 {
                                                     if (!this.SchoolClassDQDMCache.Contains(tempSchoolClassInfo.DQDM))

@@ -18,6 +18,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.ObjectModel;
 using System.Windows.Markup;
 using IxvoLia.Model;
+using Beldevo.Model;
 using IxvoLia.DataAccess.Region;
 using IxvoLia.DataAccess.School;
 

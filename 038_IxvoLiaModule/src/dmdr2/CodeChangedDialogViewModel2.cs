@@ -1,5 +1,4 @@
 using IxvoLia.Model.Account;
-using IxvoLia.Model.Customer;
 using System.Collections.ObjectModel;
 
 namespace IxvoLia.Module.dmdr2

@@ -2,7 +2,6 @@ using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Account;
 using IxvoLia.DataAccess.Code;
 using IxvoLia.DataAccess.Controller;
-using IxvoLia.DataAccess.ReportComponent;
 using Beldevo.Model;
 using IxvoLia.Model;
 using IxvoLia.Model.Account;
@@ -147,7 +146,7 @@ namespace IxvoLia.Module.dmdr2
                     daCode.DeleteRegionHasAny(targetDatabase, schoolInfo, regionInfo);
                     // rootdqdm is written last, so its presence marks that a full import
                     // completed.
-                    daCode.AppVarAddOrUpdate(modelRoot, targetDatabase: targetDatabase);//更新rootdqdm的值
+                    daCode.AppVarAddOrUpdate(modelRoot, databaseName: targetDatabase);//更新rootdqdm的值
                     e.Result = 1;
                 }
                 else                            //发现有现存的代码包，导入到专门的临时表
@@ -281,7 +280,7 @@ namespace IxvoLia.Module.dmdr2
 
                     //更新rootdqdm的值
                     modelRoot.Value = dqdm;
-                    daCode.AppVarAddOrUpdate(modelRoot, targetDatabase: targetDatabase);
+                    daCode.AppVarAddOrUpdate(modelRoot, databaseName: targetDatabase);
 
                     e.Result = 1;
                     ShowProcessMsg("代码导入完毕");
@@ -724,7 +723,7 @@ namespace IxvoLia.Module.dmdr2
                                             }
                                             else if (ent.Name.IndexOf("regionclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)//地区分类信息
                                             {
-                                                foreach (var v in CodeXMLReader.ReadClassInfo(ms, ReadDataType.RegionClass))
+                                                foreach (var v in CodeXMLReader.ReadClassInfo(ms, ReadDataType.region))
                                                 {
                                                     // Classification rows are deduplicated by DQDM
                                                     // within one run, case-insensitively, in the same
@@ -745,7 +744,7 @@ namespace IxvoLia.Module.dmdr2
                                             }
                                             else if (ent.Name.IndexOf("schoolclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)//学校分类信息
                                             {
-                                                foreach (var v in CodeXMLReader.ReadClassInfo(ms, ReadDataType.SchoolClass))
+                                                foreach (var v in CodeXMLReader.ReadClassInfo(ms, ReadDataType.school))
                                                 {
                                                     if (!SchoolClassDQDMCache.Contains(v.DQDM))
                                                     {

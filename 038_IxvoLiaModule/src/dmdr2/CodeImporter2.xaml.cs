@@ -14,9 +14,6 @@ using IxvoLia.Model.Account;
 using System.Linq.Expressions;
 using Beldevo.Model;
 using IxvoLia.Configuration;
-using IxvoLia.DataAccess.Customer;
-using IxvoLia.Converters;
-using IxvoLia.Model.Customer;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Code;
 using IxvoLia.Model;
@@ -28,7 +25,6 @@ using System.IO.Compression;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Core;
 using IxvoLia.Unity;
-using IxvoLia.Status;
 
 namespace IxvoLia.Module.dmdr2
 {

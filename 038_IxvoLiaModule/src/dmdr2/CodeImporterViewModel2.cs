@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Windows.Threading;
 using IxvoLia.Model;
-using IxvoLia.Model.Region;
 
 namespace IxvoLia.Module.dmdr2
 {

@@ -1,3 +1,4 @@
+using System.Linq;
 using IxvoLia.DataAccess;
 using IxvoLia.Model.Account;
 using IxvoLia.Unity;
@@ -93,7 +94,7 @@ namespace IxvoLia.Module.nfsjbgl
         {
             // Only one database per year is allowed; a year that already exists is refused before
             // anything is created.
-            if (_viewModel.AccountDBS.Exists((itor) => { return itor.Year == year; })) {
+            if (_viewModel.AccountDBS.Any((itor) => { return itor.Year == year; })) {
                 MessageBox.Show(string.Format("已经存在[{0}]年的年份数据库", year));
                 return;
             }

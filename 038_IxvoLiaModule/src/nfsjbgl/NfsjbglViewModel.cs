@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -60,7 +61,7 @@ namespace IxvoLia.Module.nfsjbgl
                 // Find is called on the collection as a list. It is assumed to return the row
                 // currently marked in use; if nothing is marked, selected is null and the code
                 // further down throws.
-                var selected = AccountDBS.Find(itor => itor.Selected == 1);
+                var selected = AccountDBS.FirstOrDefault(itor => itor.Selected == 1);
          
                 var da = DALResolver.Instance.Resolve<IAccountdbsDAL>();
 
