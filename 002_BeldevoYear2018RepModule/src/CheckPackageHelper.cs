@@ -1,6 +1,6 @@
-using Beldevo.Year_2018_Rep.Configuration.Settings;
-using Beldevo.Year_2018_Rep.DataAccess.Region;
-using Beldevo.Year_2018_Rep.Unity;
+using IxvoLia.Configuration.Settings;
+using IxvoLia.DataAccess.Region;
+using IxvoLia.Unity;
 using System;
 using System.IO;
 using System.Windows;

@@ -1,9 +1,8 @@
 using IxvoLia.CustomControl;
-using Beldevo.Year_2018_Rep.CustomControl.Msg;
-using Beldevo.Year_2018_Rep.DataAccess;
-using Beldevo.Year_2018_Rep.DataAccess.Code;
-using Beldevo.Year_2018_Rep.Model;
-using Beldevo.Year_2018_Rep.Unity;
+using IxvoLia.DataAccess;
+using IxvoLia.DataAccess.Code;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;

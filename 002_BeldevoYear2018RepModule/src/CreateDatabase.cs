@@ -12,16 +12,16 @@ using ICSharpCode.SharpZipLib.Checksums;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Tar;
 
-using Beldevo.Year_2018_Rep.Model;
-using Beldevo.Year_2018_Rep.Model.Account;
-using Beldevo.Year_2018_Rep.Model.Enums;
-using Beldevo.Year_2018_Rep.Unity;
-using Beldevo.Year_2018_Rep.Configuration;
-using Beldevo.Year_2018_Rep.DataAccess;
-using Beldevo.Year_2018_Rep.DataAccess.SqlHelper;
-using Beldevo.Year_2018_Rep.DataAccess.SqlCreator;
+using IxvoLia.Model;
+using IxvoLia.Model.Account;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
+using IxvoLia.Configuration;
+using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
+using IxvoLia.DataAccess.SqlCreator;
 using Beldevo.Year_2018_Rep.Module.dmdr;
-using Beldevo.Year_2018_Rep.DataAccess.Controller;
+using IxvoLia.DataAccess.Controller;
 using System.Threading.Tasks;
 
 namespace Beldevo.Year_2018_Rep.Module

@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight.Command;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2018_Rep.DataAccess;
+using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2018_Rep.Module.dmdr
 {

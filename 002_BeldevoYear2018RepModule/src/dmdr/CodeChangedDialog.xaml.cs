@@ -1,10 +1,10 @@
-using Beldevo.Year_2018_Rep.Configuration;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
-using Beldevo.Year_2018_Rep.DataAccess;
-using Beldevo.Year_2018_Rep.DataAccess.Code;
-using Beldevo.Year_2018_Rep.DataAccess.Region;
-using Beldevo.Year_2018_Rep.Model;
-using Beldevo.Year_2018_Rep.Unity;
+using IxvoLia.DataAccess;
+using IxvoLia.DataAccess.Code;
+using IxvoLia.DataAccess.Region;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using log4net;
 using Microsoft.Win32;
 using System;

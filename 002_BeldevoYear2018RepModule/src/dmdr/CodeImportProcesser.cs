@@ -1,27 +1,27 @@
 using System;
 using System.Windows;
 using System.ComponentModel;
-using Beldevo.Year_2018_Rep.Configuration;
+using IxvoLia.Configuration;
 using System.IO;
 using System.Collections.Generic;
-using Beldevo.Year_2018_Rep.Model;
-using Beldevo.Year_2018_Rep.JTableLibUnity;
+using IxvoLia.Model;
+using IxvoLia.JTableLibUnity;
 using Beldevo.Year_2018_Rep.DataTransService;
-using Beldevo.Year_2018_Rep.Unity;
+using IxvoLia.Unity;
 using Beldevo.Year_2018_Rep.Module.dmdr;
 using ICSharpCode.SharpZipLib.Zip;
-using Beldevo.Year_2018_Rep.DataAccess;
-using Beldevo.Year_2018_Rep.DataAccess.Code;
+using IxvoLia.DataAccess;
+using IxvoLia.DataAccess.Code;
 using log4net;
 using System.Diagnostics;
 using System.Linq;
-using Beldevo.Year_2018_Rep.DataAccess.Controller;
-using Beldevo.Year_2018_Rep.DataAccess.Region;
-using Beldevo.Year_2018_Rep.DataAccess.School;
+using IxvoLia.DataAccess.Controller;
+using IxvoLia.DataAccess.Region;
+using IxvoLia.DataAccess.School;
 using System.Data;
-using Beldevo.Year_2018_Rep.DataAccess.SqlHelper;
+using static IxvoLia.DataAccess.SqlHelper;
 using System.Data.Common;
-using Beldevo.Year_2018_Rep.DataAccess.JTable;
+using IxvoLia.DataAccess.JTable;
 
 
 namespace Beldevo.Year_2018_Rep.Module.dmdr

@@ -1,10 +1,10 @@
 using Beldevo.Model;
-using Beldevo.Year_2018_Rep.Configuration;
-using Beldevo.Year_2018_Rep.DataAccess;
-using Beldevo.Year_2018_Rep.DataAccess.Code;
-using Beldevo.Year_2018_Rep.DataAccess.Region;
-using Beldevo.Year_2018_Rep.DataAccess.School;
-using Beldevo.Year_2018_Rep.Model;
+using IxvoLia.Configuration;
+using IxvoLia.DataAccess;
+using IxvoLia.DataAccess.Code;
+using IxvoLia.DataAccess.Region;
+using IxvoLia.DataAccess.School;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Win32;
 using System;

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using GalaSoft.MvvmLight.Command;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2018_Rep.Model.Region;
+using IxvoLia.Model.Region;
 
 namespace Beldevo.Year_2018_Rep.Module.dmdr
 {

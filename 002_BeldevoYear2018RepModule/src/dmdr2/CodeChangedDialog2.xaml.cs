@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Media;
-using Beldevo.Year_2018_Rep.Model.Account;
+using IxvoLia.Model.Account;
 
 namespace Beldevo.Year_2018_Rep.Module.dmdr2
 {

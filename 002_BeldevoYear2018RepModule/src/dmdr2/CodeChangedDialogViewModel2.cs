@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using Beldevo.Year_2018_Rep.Model.Account;
+using IxvoLia.Model.Account;
 using System.Collections.ObjectModel;
 
 namespace Beldevo.Year_2018_Rep.Module.dmdr2

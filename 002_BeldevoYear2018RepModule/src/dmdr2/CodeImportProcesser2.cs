@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Beldevo.Year_2018_Rep.DataTransService;
-using Beldevo.Year_2018_Rep.DataAccess.Code;
-using Beldevo.Year_2018_Rep.DataAccess;
+using IxvoLia.DataAccess.Code;
+using IxvoLia.DataAccess;
 using Beldevo.Model;
-using Beldevo.Year_2018_Rep.Model.Account;
+using IxvoLia.Model.Account;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using Beldevo.Year_2018_Rep.Model;
-using Beldevo.Year_2018_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using System.Windows;
 
 
@@ -21,11 +21,11 @@ using System.Windows.Controls;
 using Beldevo.Year_2018_Rep.ProxylessWCFClient;
 using Beldevo.Year_2018_Rep.Designer;
 using IxvoLia.CustomControl;
-using Beldevo.Year_2018_Rep.JTableLibUnity;
-using Beldevo.Year_2018_Rep.Configuration;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Configuration;
 using GalaSoft.MvvmLight.Threading;
 using Beldevo.Year_2018_Rep.ServiceProxy.DataTransportService;
-using Beldevo.Year_2018_Rep.DataAccess.Controller;
+using IxvoLia.DataAccess.Controller;
 
 namespace Beldevo.Year_2018_Rep.Module.dmdr2
 {

@@ -1,6 +1,5 @@
-using Beldevo.Year_2018_Rep.Configuration;
-using Beldevo.Year_2018_Rep.CustomControl.Msg;
-using Beldevo.Year_2018_Rep.DataAccess.Code;
+using IxvoLia.Configuration;
+using IxvoLia.DataAccess.Code;
 using log4net;
 using System;
 using System.ComponentModel;

@@ -1,8 +1,7 @@
-using Beldevo.Year_2018_Rep.Configuration;
-using Beldevo.Year_2018_Rep.CustomControl.Windows;
-using Beldevo.Year_2018_Rep.DataAccess;
-using Beldevo.Year_2018_Rep.Model.Account;
-using Beldevo.Year_2018_Rep.Unity;
+using IxvoLia.Configuration;
+using IxvoLia.DataAccess;
+using IxvoLia.Model.Account;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -2,10 +2,10 @@ using GalaSoft.MvvmLight.Command;
 using System;
 using System.ComponentModel;
 using System.Windows;
-using Beldevo.Year_2018_Rep.DataAccess;
+using IxvoLia.DataAccess;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2018_Rep.Model.Account;
-using Beldevo.Year_2018_Rep.Unity;
+using IxvoLia.Model.Account;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
 {

@@ -1,4 +1,4 @@
-using Beldevo.Year_2018_Rep.Model.Account;
+using IxvoLia.Model.Account;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Globalization;

@@ -1,4 +1,4 @@
-using Beldevo.Year_2018_Rep.Configuration.Settings;
+using IxvoLia.Configuration.Settings;
 using log4net;
 using Microsoft.Win32;
 using System;
