@@ -1,7 +1,7 @@
 using System ;
 using System . Collections . Generic ;
 using System . Data ;
-using Beldevo . Year_2017_Rep . Configuration ;
+using IxvoLia.Configuration;
 using Beldevo . Year_2017_Rep . DataAccess ;
 using Beldevo . Year_2017_Rep . DataAccess . Fxbinfor ;
 using Beldevo . Year_2017_Rep . View . fxbsc;

@@ -1,16 +1,15 @@
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System.Windows;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
+using IxvoLia.JTableLib.Common;
 using GalaSoft.MvvmLight;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
+using IxvoLia.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System.Data;
-using Beldevo.Year_2017_Rep.JTableLib.Helpers;
 
 namespace Beldevo.Year_2017_Rep.View
 {

@@ -7,7 +7,7 @@ using GrapeCity.Windows.SpreadSheet.Data;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
-using Beldevo.Year_2017_Rep.Formula.Service;
+using IxvoLia.Formula.Service;
 
 namespace Beldevo.Year_2017_Rep.View
 {

@@ -1,22 +1,15 @@
 using System.Data;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
-using Beldevo.Year_2017_Rep.DataAccess.SpreadControlxml;
-using Beldevo.Year_2017_Rep.DataAccess.Types;
-using Beldevo.Year_2017_Rep.DataAccess.Unit;
-using Beldevo.Year_2017_Rep.DataTransService.ExportWordPDFExcelService;
-using Beldevo.Year_2017_Rep.DataTransService.LocalDataService;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.JTableLib.Common;
+using IxvoLia.Model;
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;
 using System.Windows;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess.School;
-using Beldevo.Year_2017_Rep.DataTransService.FtpService;
-using Beldevo.Year_2017_Rep.Model.FxbModel;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Year_2017_Rep.View
 {

@@ -1,5 +1,5 @@
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Configuration;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -2,7 +2,7 @@ using System . Collections . Generic ;
 using System . Linq ;
 using System . Windows ;
 using System . Windows . Controls ;
-using Beldevo . Year_2017_Rep . Configuration ;
+using IxvoLia.Configuration;
 using Beldevo . Year_2017_Rep . View . csjl . Model ;
 using WPF . MDI ;
 namespace Beldevo . Year_2017_Rep . View . csjl

@@ -1,6 +1,5 @@
 using System.Windows;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.View.SelectControl;
 
 namespace Beldevo.Year_2017_Rep.View.UnverifiedData
 {

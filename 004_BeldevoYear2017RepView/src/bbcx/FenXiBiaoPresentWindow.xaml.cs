@@ -4,10 +4,10 @@ using System.Windows.Controls;
 using GrapeCity.Windows.SpreadSheet.UI;
 using GrapeCity.Windows.SpreadSheet.Data;
 using System.Windows.Input;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Microsoft.Win32;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.Unity;
 
 
 

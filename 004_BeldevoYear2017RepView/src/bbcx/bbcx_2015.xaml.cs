@@ -1,6 +1,6 @@
 using DevExpress.Xpf.Grid;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.glbcx;
 using GalaSoft.MvvmLight.Command;
 using System;
@@ -10,7 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {

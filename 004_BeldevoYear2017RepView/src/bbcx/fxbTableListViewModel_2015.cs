@@ -3,16 +3,16 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using System.Windows.Forms;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Windows;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Year_2017_Rep.View.bbdy;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.ExcelSpliter.Model;
+using IxvoLia.Configuration;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.UI;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using GrapeCity.Windows.SpreadSheet.Data;
 
 namespace Beldevo.Year_2017_Rep.View.bbcx

@@ -5,8 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Windows.Controls.Primitives;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 
 namespace Beldevo.Year_2017_Rep.View.bbcx

@@ -2,13 +2,12 @@ using System;
 using System.Windows;
 using System.Windows.Markup;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataAccess.BBCX;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Module;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Module;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using System.Text.RegularExpressions;
 namespace Beldevo.Year_2017_Rep.View.bbcx

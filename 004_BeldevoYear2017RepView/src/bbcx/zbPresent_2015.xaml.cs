@@ -7,7 +7,7 @@ using GalaSoft.MvvmLight.Messaging;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using GrapeCity.Windows.SpreadSheet.UI;
 using Beldevo.Year_2017_Rep.View.Properties;
 

@@ -2,7 +2,7 @@ using System;
 using GalaSoft.MvvmLight.Command;
 using System.Collections.ObjectModel;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {

@@ -6,8 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 
 using log4net;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Windows.Controls.Primitives;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;

@@ -2,25 +2,14 @@ using System;
 using GalaSoft.MvvmLight.Command;
 using System.Windows.Controls;
 using log4net;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.CustomControl.Help;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.Tool;
-using Beldevo.Year_2017_Rep.Model.DataTransferObject;
-using Beldevo.Year_2017_Rep.Model.BusinessObject;
-using Beldevo.Year_2017_Rep.Model.DomainObject;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.DataTrans;
 using System.Windows;
-using Beldevo.Year_2017_Rep.CustomControl.ChineseToWord;
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.Base;
 using System.Printing;
 using Sys = System;
-using Beldevo.Year_2017_Rep.Module.View.BBShenHe;
 using System.Collections.Generic;
 using IxvoLia.CustomControl;
-using Beldevo.Year_2017_Rep.Model.DbModel;
-using Beldevo.Year_2017_Rep.DataAccess.DbFactory;
 
 
 

@@ -1,9 +1,9 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {

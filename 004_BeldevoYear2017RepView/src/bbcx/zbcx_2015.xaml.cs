@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using WPF.MDI;
 using System.Windows;
 

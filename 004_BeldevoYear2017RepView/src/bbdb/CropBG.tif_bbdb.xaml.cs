@@ -1,5 +1,5 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -5,11 +5,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Beldevo.Year_2017_Rep.View.glbcx;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.View.dqdm;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 
 namespace Beldevo.Year_2017_Rep.View.bbdb

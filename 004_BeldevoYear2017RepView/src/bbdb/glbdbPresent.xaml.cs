@@ -8,9 +8,9 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Unity;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
 using Beldevo.Year_2017_Rep.View.glbcx;

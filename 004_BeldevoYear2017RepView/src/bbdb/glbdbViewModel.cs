@@ -2,20 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.Common.Validation;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Threads;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using IxvoLia.CustomControl;
 using System.Windows;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Unity;
+using IxvoLia.Configuration;
 using System.Collections.ObjectModel;
 
 namespace Beldevo.Year_2017_Rep.View.bbdb

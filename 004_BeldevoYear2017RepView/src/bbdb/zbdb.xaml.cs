@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.bbcx;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using System;

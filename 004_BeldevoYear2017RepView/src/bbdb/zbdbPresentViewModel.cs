@@ -2,22 +2,21 @@ using System;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Module;
+using IxvoLia.Module;
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using GrapeCity.Windows.SpreadSheet;
 using GrapeCity.Windows.SpreadSheet.UI;
 using System.Windows.Threading;
 using System.IO;
 using Microsoft.Win32;
 using Beldevo.Year_2017_Rep.View.bbdy;
-using Beldevo.Year_2017_Rep.DataTransService;
-using Beldevo.Year_2017_Rep.View.bbdb.Utilities;
+using IxvoLia.DataTransService;
 using IxvoLia.CustomControl;
 using GrapeCity.Windows.SpreadSheet.Data;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.bbdb
 {

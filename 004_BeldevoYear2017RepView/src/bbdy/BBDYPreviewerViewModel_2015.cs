@@ -1,10 +1,10 @@
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.ExcelSpliter;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Xps;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy
 {

@@ -1,9 +1,9 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.FtpService;
-using Beldevo.Year_2017_Rep.Module;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Configuration;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.FtpService;
+using IxvoLia.Module;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.bbdy.ExportExcel;
 using GemBox.Spreadsheet;
 using System;

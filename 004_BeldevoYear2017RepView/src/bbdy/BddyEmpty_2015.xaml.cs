@@ -5,10 +5,10 @@ using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
 using Microsoft.Win32;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.Model;
+using IxvoLia.ExcelSpliter;
 using Beldevo.Year_2017_Rep.View.bbdy.ExportExcel;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using log4net;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy

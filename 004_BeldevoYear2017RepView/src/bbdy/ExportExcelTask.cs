@@ -1,21 +1,19 @@
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.bbdy.ExportExcel;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.Common.Resources;
+using IxvoLia.ExcelSpliter;
 using Beldevo.Year_2017_Rep.Common;
 using System;
 using System.Collections.Generic;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using System.Collections;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.View.Module;
 using System.Threading;
 using System.Windows;
 using System.Windows.Resources;
-using Beldevo.Year_2017_Rep.DataTransService;
+using IxvoLia.DataTransService;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy
 {

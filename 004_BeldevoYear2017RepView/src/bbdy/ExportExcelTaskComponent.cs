@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Beldevo.Year_2017_Rep.View.bbdy.ExportExcel;
-using PrintToPDF.BLL;
-using Beldevo.Year_2017_Rep.View.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using System.Collections;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy
 {

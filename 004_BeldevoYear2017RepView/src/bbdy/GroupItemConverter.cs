@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Data;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Globalization;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy

@@ -1,13 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Configuration.Utility;
-using Beldevo.Year_2017_Rep.DataAccess.Dmwh;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Model.DBModel.Dmwh;
 using Beldevo.Year_2017_Rep.View.dbsc;
-using Beldevo.Year_2017_Rep.shbzhq;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Configuration;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.dqdm;
 namespace Beldevo.Year_2017_Rep.View.bbsc
 {

@@ -1,7 +1,7 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.DataHelper;
-using Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
+using IxvoLia.Model.Enums;
 using log4net;
 using System;
 using System.Collections.Generic;

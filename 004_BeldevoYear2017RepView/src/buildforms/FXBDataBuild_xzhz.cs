@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
-using Beldevo.Year_2017_Rep.View.Module;
 using Beldevo.Year_2017_Rep.View.fxbsc;
 
 

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using log4net;
 using Beldevo.Year_2017_Rep.DataAccess.Controller;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.View;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.Controller.JTable;
+using IxvoLia.Model.Enums;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
 
 namespace Beldevo.Year_2017_Rep.View.buildforms
 {

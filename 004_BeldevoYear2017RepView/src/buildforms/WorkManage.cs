@@ -1,5 +1,4 @@
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Unity.WMI;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -1,7 +1,5 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.DataAccess.Zbinfor.MySql;
-using Beldevo.Year_2017_Rep.DataAccess.Zbinfor.Sql;
 using Beldevo.Year_2017_Rep.View.zbsc;
 using System;
 using System.Collections.Generic;

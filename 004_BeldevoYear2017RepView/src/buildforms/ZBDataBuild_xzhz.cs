@@ -3,24 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using log4net;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLib;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Model.Entities;
-using Beldevo.Year_2017_Rep.View.FunctionForm;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
-using Beldevo.Year_2017_Rep.JTableLib.Model;
 using Beldevo.Year_2017_Rep.DataAccess.Controller;
-using Beldevo.Year_2017_Rep.DataAccess.SchoolJTable;
-using Beldevo.Year_2017_Rep.View.Views;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View;
 using Beldevo.Year_2017_Rep.View.buildforms;
 using Beldevo.Year_2017_Rep.View.zbsc;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.DataAccess.JTable.XZHZ;
-using Beldevo.Year_2017_Rep.View.buildforms.ZBWork;
 
 namespace Beldevo.Year_2017_Rep.View.buildforms
 {

@@ -1,7 +1,6 @@
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Linq;
+using IxvoLia.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,5 +1,5 @@
 using IxvoLia.CustomControl;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Collections.Generic;

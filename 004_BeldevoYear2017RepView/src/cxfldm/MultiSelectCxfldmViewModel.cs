@@ -1,6 +1,6 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Cxfldm;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -10,7 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using log4net;
 using System.Threading;
 

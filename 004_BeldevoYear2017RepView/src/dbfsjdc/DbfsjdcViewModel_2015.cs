@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System;
 
 namespace Beldevo.Year_2017_Rep.View.dbfsjdc

@@ -1,15 +1,15 @@
 using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using log4net;
 using System;
@@ -31,7 +31,6 @@ using DialogResult = System.Windows.Forms.DialogResult;
 using Beldevo.Year_2017_Rep.View.dbsc;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.DataAccess.Dmbinfor;
 using System.Text;
 namespace Beldevo.Year_2017_Rep.View.dbfsjdc
 {

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2017_Rep.DataAccess.Log;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Windows;
 using Beldevo.Year_2017_Rep.View.bbcx;
 using GrapeCity.Windows.SpreadSheet.UI;
@@ -11,7 +10,7 @@ using GrapeCity.Windows.SpreadSheet.Data;
 using Beldevo.Year_2017_Rep.View.Properties;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using log4net;
 using System.Data;
 using System.Text.RegularExpressions;

@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,6 @@
 using System.Windows;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Module.dmdr;
+using IxvoLia.Configuration;
+using IxvoLia.Module.dmdr;
 using WPF.MDI;
 using Beldevo.Year_2017_Rep.DataAccess;
 

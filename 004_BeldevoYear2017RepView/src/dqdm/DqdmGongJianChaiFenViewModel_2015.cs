@@ -1,6 +1,6 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

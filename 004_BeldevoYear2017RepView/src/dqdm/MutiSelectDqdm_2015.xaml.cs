@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 
 namespace Beldevo.Year_2017_Rep.View.dqdm {

@@ -7,8 +7,6 @@ using System.Text;
 using System.Windows;
 namespace Beldevo.Year_2017_Rep.View.dqdm
 {
-    using DataAccess;
-    using DataAccess.JTable;
 
     public class WriteDBFfile
     {

@@ -4,12 +4,11 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.SearchRegionWindow;
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Configuration.Interface;
+using IxvoLia.Configuration.Interface;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Year_2017_Rep.Common;
 

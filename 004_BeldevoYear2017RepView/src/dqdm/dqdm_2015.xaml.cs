@@ -3,12 +3,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2017_Rep.Model;             
-using Beldevo.Year_2017_Rep.Configuration.Utility;
-using Beldevo.Year_2017_Rep.Configuration.Interface;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Model;             
+using IxvoLia.Configuration.Interface;
+using IxvoLia.Configuration;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Configuration.VO;
 namespace Beldevo.Year_2017_Rep.View.dqdm
 {
     /// <summary>

@@ -5,8 +5,8 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Configuration;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.View.fxbg
 {

@@ -1,6 +1,6 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbg;
-using Beldevo.Year_2017_Rep.Model._2015;
+using Beldevo.Model._2015;
 using GalaSoft.MvvmLight.Command;
 using log4net;
 using System;
@@ -9,7 +9,7 @@ using System.Linq;
 using System.IO;
 using System.Windows;
 using System.Diagnostics;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using System.Windows.Input;
 using System.Threading;
 using Beldevo.Year_2017_Rep.DataAccess.Region;

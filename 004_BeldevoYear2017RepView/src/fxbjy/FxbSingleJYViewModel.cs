@@ -18,20 +18,18 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.SSXML.Config;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.View.Controls.ExcelAction;
+using IxvoLia.JTableLib;
+using IxvoLia.Model;
+using IxvoLia.SSXML.Config;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.fxbjy.Model;
 using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.UI;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.View.buildforms;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using System.Windows.Threading;
-using Beldevo.Year_2017_Rep.View.Controls;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 
 namespace Beldevo.Year_2017_Rep.View.fxbjy

@@ -3,8 +3,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.Configuration;
+using IxvoLia.JTableLibUnity;
 using WPF.MDI;
 
 namespace Beldevo.Year_2017_Rep.View.fxbjy

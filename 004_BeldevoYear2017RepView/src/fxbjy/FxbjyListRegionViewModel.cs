@@ -6,33 +6,26 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
     using System.Windows;
     using System.Windows.Controls;
     using System.Data;
-    using Beldevo.Year_2017_Rep.JTableLib;
+    using IxvoLia.JTableLib;
     using System.Collections.ObjectModel;
-    using Beldevo.Year_2017_Rep.JTableLibUnity;
-    using Beldevo.Year_2017_Rep.Model;
+    using IxvoLia.JTableLibUnity;
+    using IxvoLia.Model;
     using Beldevo.Year_2017_Rep.DataAccess;
     using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
     using System.Threading.Tasks;
     using System.Data.SqlClient;
     using System.Collections;
-    using Beldevo.Year_2017_Rep.DataAccess.Stages;
     using System.Windows.Threading;
     using DevExpress.Xpf.Grid;
-    using Beldevo.Year_2017_Rep.Configuration;
-    using Beldevo.Year_2017_Rep.WorkingServices.Editable;
-    using Beldevo.Year_2017_Rep.DataAccess.StagesRequest;
+    using IxvoLia.Configuration;
     using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
-    using Beldevo.Year_2017_Rep.CommonControl;
     using IxvoLia.CustomControl;
-    using Beldevo.Year_2017_Rep.WorkingServices;
-    using Beldevo.Year_2017_Rep.Unity;
+    using IxvoLia.Unity;
     using Aspose.Cells;
 using System.Timers;
     using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
 using System.Windows.Forms;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.View.ExportForZY.MergeExcel;
-using Beldevo.Year_2017_Rep.Service;
 using log4net;
 
     public class FxbjyListRegionViewModel : ViewModelBase 

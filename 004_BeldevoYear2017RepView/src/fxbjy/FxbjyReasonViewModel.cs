@@ -1,8 +1,8 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.JTableLib;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
 using Beldevo.Year_2017_Rep.View.ValidateHelper;
 using System.Collections.Generic;

@@ -12,10 +12,10 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
     using Beldevo.Year_2017_Rep.DataAccess;
     using Beldevo.Year_2017_Rep.Common;
     using Beldevo.Year_2017_Rep.DataAccess.Region;
-    using Beldevo.Year_2017_Rep.Model;
-    using Beldevo.Year_2017_Rep.Model.Enums;
+    using IxvoLia.Model;
+    using IxvoLia.Model.Enums;
     using IxvoLia.BusinessRelatedControl;
-    using Beldevo.Year_2017_Rep.Unity;
+    using IxvoLia.Unity;
     using IxvoLia.CustomControl;
     using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
     using Beldevo.Year_2017_Rep.View.jblr;

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
-using Beldevo.Year_2017_Rep.Manager;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using DevExpress.Xpf.Grid;
 
 namespace Beldevo.Year_2017_Rep.View.fxbsc

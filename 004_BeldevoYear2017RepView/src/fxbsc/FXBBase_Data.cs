@@ -7,10 +7,10 @@ using log4net;
 using log4net.Config;
 using Beldevo.Year_2017_Rep.View.buildforms;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System.IO;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.fxbsc
 {

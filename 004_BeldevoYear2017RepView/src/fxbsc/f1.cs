@@ -1,5 +1,3 @@
-using Beldevo.Year_2017_Rep.View.FxbService;
-using Beldevo.Year_2017_Rep.PublicModel;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,5 +1,5 @@
 using Beldevo.Year_2017_Rep.DataAccess;//数据获取
-using Beldevo.Year_2017_Rep.Model;//数据实体
+using IxvoLia.Model;//数据实体
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,5 +1,5 @@
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.FormulaService;
+using IxvoLia.Configuration;
+using IxvoLia.FormulaService;
 using System;
 using System.Data;
 using System.Collections.Generic;

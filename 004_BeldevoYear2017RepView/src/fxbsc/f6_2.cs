@@ -1,7 +1,5 @@
-using Beldevo.Year_2017_Rep.DataAccess.fxb;
-using Beldevo.Year_2017_Rep.FormulaService;
-using Beldevo.Year_2017_Rep.JTableService;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.FormulaService;
+using IxvoLia.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,7 +7,7 @@ using System.Linq;
 using Beldevo.Year_2017_Rep.Common;
 using System.Windows;
 using Beldevo.Year_2017_Rep.Formula;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 namespace Beldevo.Year_2017_Rep.View.fxbsc
 {
     public class f6_2 : FXBBase

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 
 namespace Beldevo.Year_2017_Rep.View.fxbsc
 {

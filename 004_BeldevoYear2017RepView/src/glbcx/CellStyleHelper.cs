@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using GrapeCity.Windows.SpreadSheet.Data;
 namespace Beldevo.Year_2017_Rep.View.glbcx
 {

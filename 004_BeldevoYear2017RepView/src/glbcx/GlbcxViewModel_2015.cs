@@ -1,10 +1,10 @@
 using Beldevo.Year_2017_Rep.Common.Validation;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Collections.Generic;

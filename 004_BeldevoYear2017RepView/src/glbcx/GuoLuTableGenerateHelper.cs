@@ -7,14 +7,14 @@ using GalaSoft.MvvmLight;
 using GemBox.Spreadsheet;
 using System.IO;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.IO;
 using Beldevo.Year_2017_Rep.DataAccess;
 using GrapeCity.Windows.SpreadSheet.Core;
 using GrapeCity.Windows.SpreadSheet;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.Common;
 
 namespace Beldevo.Year_2017_Rep.View.glbcx

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using System.Windows;
 using System.Data;
 

@@ -1,11 +1,10 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Module;
-using Beldevo.Year_2017_Rep.Module.Base;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
+using IxvoLia.Module;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,5 @@
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System;
 using System.Windows;

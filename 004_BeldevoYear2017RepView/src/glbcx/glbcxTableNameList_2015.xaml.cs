@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.View.glbcx
 {

@@ -1,19 +1,15 @@
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using System;
-using Beldevo.Year_2017_Rep.Module.Base;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Windows.Threading;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.DataAccess.Dictionary;
-using Beldevo.Year_2017_Rep.DataAccess.SearchManageDao;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Module;
-using Beldevo.Year_2017_Rep.Module.ModelEx;
+using IxvoLia.Configuration;
+using IxvoLia.Model.Enums;
+using IxvoLia.Module;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
 
 

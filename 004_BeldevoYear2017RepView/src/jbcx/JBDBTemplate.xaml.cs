@@ -1,15 +1,13 @@
 using IxvoLia.CustomControl;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.UI;
 using GrapeCity.Windows.SpreadSheet.Data;
 using log4net;
-using Beldevo.Year_2017_Rep.CustomControl.TreeControl;
-using Beldevo.Year_2017_Rep.JTableLibCollection;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.JTableLibCollection;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.JTable.Service;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -20,9 +18,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.View.Dialog;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Year_2017_Rep.View.jblr;
 using GemBox.Spreadsheet;
 using WPF.MDI;
@@ -31,11 +28,10 @@ using System.ComponentModel.Composition;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.School;
-using Beldevo.Year_2017_Rep.Common.Helper;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model.Enums;
+using IxvoLia.JTableLib.Common;
+using IxvoLia.Unity;
 
 
 namespace Beldevo.Year_2017_Rep.View.jbcx

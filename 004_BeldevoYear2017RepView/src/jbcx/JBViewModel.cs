@@ -3,12 +3,12 @@ using System.Data;
 using System.Linq;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.Common.Validation;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.School;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.View.jbcx
 {

@@ -1,16 +1,15 @@
 using Beldevo.Year_2017_Rep.View.jblr;
-using Beldevo.Year_2017_Rep.View.@base;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using GrapeCity.Windows.SpreadSheet.UI;
 using GrapeCity.Windows.SpreadSheet.Data;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.ExcelSpliter;
 using System.Data;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Module;
+using IxvoLia.Model;
+using IxvoLia.Module;
 using IxvoLia.BusinessRelatedControl;
 
 namespace Beldevo.Year_2017_Rep.View.jbcx

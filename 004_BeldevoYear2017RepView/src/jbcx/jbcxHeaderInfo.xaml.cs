@@ -1,5 +1,5 @@
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using System;
 using System.Linq;
 using System.Windows;

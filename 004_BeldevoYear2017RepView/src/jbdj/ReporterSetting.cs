@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
+using IxvoLia.JTableLib.Common;
+using IxvoLia.JTableLibUnity.Model;
 namespace Beldevo.Year_2017_Rep.View.jbdj
 {
 

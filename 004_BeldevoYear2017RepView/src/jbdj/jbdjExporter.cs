@@ -6,18 +6,14 @@ using System.Data;
 using log4net;
 
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.JTableLib.Model;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.Model;
-using Beldevo.Year_2017_Rep.Common.Utils;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.FormulaService.Common;
+using IxvoLia.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.JTableLib;
+using IxvoLia.JTableLib.Common;
+using IxvoLia.Model.Enums;
+using IxvoLia.Configuration;
+using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using Beldevo.Year_2017_Rep.Common;
 

@@ -20,22 +20,22 @@ using GemBox.Spreadsheet;
 
 
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.School;
 using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.View.jblr;
 using Beldevo.Year_2017_Rep.View.lsgxdm;
 using Beldevo.Year_2017_Rep.View.xxdm;
 using Beldevo.Year_2017_Rep.View.xxlbdm;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 
 
 #endregion

@@ -1,7 +1,6 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.View.@base;
+using IxvoLia.Model;
 using System;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

@@ -1,8 +1,8 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.ValidTip;
-using Beldevo.Year_2017_Rep.Formula.Service;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Formula.Service;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Collections.Generic;

@@ -3,25 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using IxvoLia.CustomControl;
 using System.ComponentModel;
 using System.Windows.Controls;
 using System.Threading.Tasks;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.ValidTip;
-using Beldevo.Year_2017_Rep.View.UC_QueryExsit;
-using DevExpress.Xpf.Core.Native;
-using GemBox;
 using System.Data;
-using Beldevo.Year_2017_Rep.DataAccess.UC_QueryExsit;
 
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
 
-using Beldevo.Year_2017_Rep.Formula.Service;
+using IxvoLia.Formula.Service;
 using System.Threading;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.View.UC_TaskMgmt;
+using IxvoLia.Unity;
 using SettingModel = Beldevo.Year_2017_Rep.JTableLib.UserSetting.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy

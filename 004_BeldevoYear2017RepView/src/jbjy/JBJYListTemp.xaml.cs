@@ -6,14 +6,10 @@ using System.Windows.Forms;
 using System.Windows.Threading;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataAccess.Dictionary;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.BaGangHuiZong;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.jbjy;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.DataAccess.SearchManageDao;
-using Beldevo.Year_2017_Rep.Common.Enum;
 using DevExpress.Xpf.Grid;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy

@@ -2,19 +2,18 @@ using System;
 using GalaSoft.MvvmLight.Command;
 using System.ComponentModel;
 using System.Data;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System.Windows;
 using Beldevo.Year_2017_Rep.DataAccess.ValidTip;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Formula.Service;
+using IxvoLia.Model;
+using IxvoLia.Formula.Service;
 using Beldevo.Year_2017_Rep.Formula.FormulaView;
 using System.Threading;
 using System.Threading.Tasks;
-using Beldevo.Year_2017_Rep.State;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.FormulaService;
+using IxvoLia.Configuration;
+using IxvoLia.FormulaService;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using GalaSoft.MvvmLight;
-using Beldevo.Year_2017_Rep.Formula.Service;
+using IxvoLia.Formula.Service;
 using Beldevo.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.Common;
 using GalaSoft.MvvmLight.Command;
 namespace Beldevo.Year_2017_Rep.View.jbjy

@@ -1,20 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
 using System.Data;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
-using Beldevo.Year_2017_Rep.DataAccess.Statistics;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.Lsgxdm;
 using log4net;
 
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.DataAccess.ValidTip;
 using Beldevo.Year_2017_Rep.IDAL;
 

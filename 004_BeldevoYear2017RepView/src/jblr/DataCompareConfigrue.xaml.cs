@@ -1,7 +1,7 @@
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataTransService;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.DataTransService;
+using IxvoLia.Model;
 using log4net;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Unity;
+using IxvoLia.Configuration;
 using GalaSoft.MvvmLight.Command;
 
 namespace Beldevo.Year_2017_Rep.View.jblr

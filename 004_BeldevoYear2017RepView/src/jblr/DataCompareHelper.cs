@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.DBUtility.LocalData;
-using Beldevo.Year_2017_Rep.DBUtility.MySql;
+using IxvoLia.Configuration;
 
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

@@ -6,23 +6,23 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Shapes;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.JTableLib.Common;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
 using Beldevo.Year_2017_Rep.View.jbjy;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using GemBox.Spreadsheet;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System.Windows.Xps;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.ExcelSpliter;
 using System.IO;
 using System.Windows.Xps.Packaging;
 using System.Windows.Markup;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

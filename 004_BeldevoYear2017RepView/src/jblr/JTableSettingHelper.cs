@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Windows;

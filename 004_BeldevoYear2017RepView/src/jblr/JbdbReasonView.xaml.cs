@@ -1,5 +1,5 @@
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.UI;
 using System;
@@ -12,14 +12,13 @@ using GemBox.Spreadsheet;
 using System.IO;
 using System.Threading;
 using GrapeCity.Windows.SpreadSheet;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.ExcelSpliter;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Unity;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.IDAL;
-using Beldevo.Year_2017_Rep.ExtensionMethod;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

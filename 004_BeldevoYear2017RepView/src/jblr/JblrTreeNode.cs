@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

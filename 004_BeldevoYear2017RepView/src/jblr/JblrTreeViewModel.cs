@@ -1,7 +1,7 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.School;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Collections.Generic;

@@ -4,17 +4,16 @@ using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.View.jbjy;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Unity;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.dqdm;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.Common;
 using GalaSoft.MvvmLight.Command;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Module;
+using IxvoLia.Module;
 
 using System.Runtime.ExceptionServices;
-using Beldevo.Year_2017_Rep.DataAccess.dbo;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

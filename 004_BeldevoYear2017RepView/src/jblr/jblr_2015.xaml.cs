@@ -1,7 +1,7 @@
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.View.lsgxdm;
 using Beldevo.Year_2017_Rep.View.xxdm;

@@ -5,22 +5,22 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
+using IxvoLia.JTableLib.Common;
 using Beldevo.Year_2017_Rep.DataAccess.School;
 using Beldevo.Year_2017_Rep.DataAccess.Lsgxdm;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Unity;
+using IxvoLia.Configuration;
 using System.Windows;
 using System.Windows.Input;
 using WPF.MDI;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using log4net;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

@@ -3,7 +3,6 @@ using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet;
 
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.View.qyxzblzb;
 
 namespace Beldevo.Year_2017_Rep.View.jbysnsjdb
 {

@@ -3,9 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Unity;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.jbyytj
 {

@@ -8,17 +8,14 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.JTableLib.jsdr;
+using IxvoLia.Configuration;
+using IxvoLia.JTableLib.jsdr;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.JTableList;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using GemBox.Spreadsheet;
-using Beldevo.Year_2017_Rep.Common.Utility;
-using Beldevo.Year_2017_Rep.JTableLibCollection.JTableResovle;
 using IxvoLia.CustomControl;
 
 #endregion Using Directives

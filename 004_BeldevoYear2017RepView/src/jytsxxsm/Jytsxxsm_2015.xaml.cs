@@ -6,29 +6,23 @@ using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.Data;
 
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.JTableLib;
+using IxvoLia.Configuration;
+using IxvoLia.Unity;
 using IxvoLia.CustomControl;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Common;
 using System.IO;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.View.jybdsm;
-using Beldevo.Year_2017_Rep.JTableLibCollection;
-using GemBox;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.JTableLibCollection;
+using IxvoLia.ExcelSpliter;
 using Beldevo.Year_2017_Rep.View.jbjy;
 using Beldevo.Year_2017_Rep.View.jblr;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.Formulas;
-using Beldevo.Year_2017_Rep.FormulaService.Service;
-using Beldevo.Year_2017_Rep.FormulaService.Resource;
+using IxvoLia.JTableLibUnity.Model;
 
-using Beldevo.Year_2017_Rep.Module;
+using IxvoLia.Module;
 using System.IO;
-using Beldevo.Year_2017_Rep.ExcelHelper;
-using Beldevo.Year_2017_Rep.Module.JTableChangeDetail;
 using Aspose.Cells;
 
 namespace Beldevo.Year_2017_Rep.View.jytsxxsm

@@ -1,11 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.JTableLib.Model;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.ViewModel;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.Unity;
+using IxvoLia.JTableLib;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet;
 using Beldevo.Year_2017_Rep.Common;

@@ -1,21 +1,17 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Beldevo.Year_2017_Rep.ViewModel.jzsc;
 using IxvoLia.BusinessRelatedControl;
 using IxvoLia.CustomControl;
 using GalaSoft.MvvmLight.Messaging;
 using Beldevo.Year_2017_Rep.Common;
 using GemBox.Spreadsheet;
-using Beldevo.Year_2017_Rep.ViewModel;
 
 using GrapeCity.Windows.SpreadSheet;
 using GrapeCity.Windows.SpreadSheet.Core;
 using GrapeCity.Windows.SpreadSheet.Data;
 using Beldevo.Year_2017_Rep.View.工具按钮类;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.service;
-using AnnualReport.Year_2017_Rep.BusinessRelatedControl.Config;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jzsc
 {

@@ -1,5 +1,5 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.View.buildforms;
 using System;
 using System.Collections.Generic;
@@ -13,12 +13,11 @@ using GalaSoft.MvvmLight.Command;
 using System.Threading;
 using System.ComponentModel;
 using log4net;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Text;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.ViewModel;
 using Beldevo.Year_2017_Rep.View.UnverifiedData;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 
 namespace Beldevo.Year_2017_Rep.View.jzsc
 {

@@ -4,8 +4,8 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.jzsc
 {

@@ -1,7 +1,7 @@
 using System;
 using GalaSoft.MvvmLight.Command;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2017_Rep.View.ksdh.viewmodel;
 

@@ -1,7 +1,7 @@
 using System;
 using WPF.MDI;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.Properties;
 using System.Windows;
 

@@ -5,8 +5,8 @@ using System.Linq;
 using System.Windows;
 using Beldevo.Year_2017_Rep.DataAccess;
 using  Beldevo.Year_2017_Rep.DataAccess.Lsgxdm;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using log4net;
 
 using System.Windows.Controls;

@@ -1,7 +1,7 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Lsgxdm;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using log4net;
 using System;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using WPF.MDI;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Windows;
 using System.Windows.Controls;
 

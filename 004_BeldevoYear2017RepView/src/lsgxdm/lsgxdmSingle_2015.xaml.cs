@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using WPF.MDI;
 
 namespace Beldevo.Year_2017_Rep.View.lsgxdm

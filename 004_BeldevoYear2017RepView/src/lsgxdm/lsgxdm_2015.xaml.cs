@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
 using WPF.MDI;
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.View.lsgxdm
 {

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.lxwm
 {

@@ -1,11 +1,11 @@
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.School;
-using Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Account;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
+using IxvoLia.Model;
+using IxvoLia.Model.Account;
+using IxvoLia.Model.Enums;
 using System.Windows;
 using System.Windows.Controls;
 namespace Beldevo.Year_2017_Rep.View.sjbf

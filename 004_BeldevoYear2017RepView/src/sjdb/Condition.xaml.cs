@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.ViewModel;
+using IxvoLia.Model;
 using WPF.MDI;
 using System;
 using IxvoLia.BusinessRelatedControl;

@@ -1,6 +1,5 @@
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataAccess.Model;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.Properties;
 using System;
 using System.IO;
@@ -8,7 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.Editing;
 using GrapeCity.Windows.SpreadSheet.UI;

@@ -1,11 +1,11 @@
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.sjdb;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.Model._2015;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.JTableLib;
+using Beldevo.Model._2015;
+using IxvoLia.Configuration;
 using log4net;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.Properties;
 using System;
 using System.Collections.Generic;

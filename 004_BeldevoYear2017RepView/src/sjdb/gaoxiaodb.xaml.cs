@@ -1,7 +1,5 @@
 using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataAccess.Cbs;
-using Beldevo.Year_2017_Rep.DataAccess.GeneralDB;
 using Beldevo.Year_2017_Rep.View.Properties;
 using GrapeCity.Windows.SpreadSheet.UI;
 using log4net;

@@ -1,26 +1,24 @@
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.DataAccess.School;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Common.LogDaoChu;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.DataTransService;
+using IxvoLia.Configuration;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.DataTransService;
 using Beldevo.Year_2017_Rep.Formula;
 using Beldevo.Year_2017_Rep.View.jblr;
 using System.Data;
 using System.IO;
 using System.Threading.Tasks;
 using Beldevo.Year_2017_Rep.View.sjsb;
-using Beldevo.Year_2017_Rep.View.cscj.sjjs;
 using System.Windows;
 using System.Diagnostics;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Year_2017_Rep.View.sjjs
 {

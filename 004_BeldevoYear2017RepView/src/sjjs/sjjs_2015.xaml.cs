@@ -10,12 +10,12 @@ using System.Windows.Documents;
 using Beldevo.Year_2017_Rep.View.xxdm;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Commen;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Configuration;
+using IxvoLia.Model;
+using Beldevo.Model.Commen;
+using IxvoLia.Model.Enums;
 
-using Beldevo.Year_2017_Rep.DataTransService;
+using IxvoLia.DataTransService;
 
 namespace Beldevo.Year_2017_Rep.View.sjjs
 {

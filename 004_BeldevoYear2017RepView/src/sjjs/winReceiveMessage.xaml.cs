@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.View.nfsjbgl;
 using Beldevo.Year_2017_Rep.View.ztgl;

@@ -1,12 +1,11 @@
-using DevExpress.Xpf.Bars;
 using Beldevo.Model;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Commen;
+using IxvoLia.Model;
+using Beldevo.Model.Commen;
 using Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater;
 using Beldevo.Year_2017_Rep.View.sjsb;
 using GalaSoft.MvvmLight;

@@ -1,9 +1,9 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess.School;
-using Beldevo.Year_2017_Rep.DataTransService;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.DataTransService;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.sjjs;
 using System;
 using System.Collections.Generic;

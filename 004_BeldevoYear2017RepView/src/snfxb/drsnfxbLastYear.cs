@@ -1,8 +1,7 @@
-using Beldevo.Year_2017_Rep;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataTransService;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.DataTransService;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;

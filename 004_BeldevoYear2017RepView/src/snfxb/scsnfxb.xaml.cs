@@ -1,6 +1,6 @@
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.jblr;
 using System;
 using System.Data;

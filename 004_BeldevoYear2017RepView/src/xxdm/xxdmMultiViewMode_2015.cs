@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using log4net;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using System.ComponentModel;
 using Beldevo.Year_2017_Rep.DataAccess;
@@ -11,9 +11,9 @@ using Beldevo.Year_2017_Rep.DataAccess.School;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using IxvoLia.CustomControl;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Year_2017_Rep.View.xxdm
 {

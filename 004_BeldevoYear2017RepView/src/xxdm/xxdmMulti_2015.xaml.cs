@@ -1,6 +1,6 @@
 namespace Beldevo.Year_2017_Rep.View.xxdm
 {
-    using Beldevo.Year_2017_Rep.Model;
+    using IxvoLia.Model;
     using GalaSoft.MvvmLight.Command;
     using System;
     using System.Collections.ObjectModel;

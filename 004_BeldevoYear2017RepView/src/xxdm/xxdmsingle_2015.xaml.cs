@@ -1,5 +1,5 @@
-using Beldevo.Year_2017_Rep.Configuration.Interface;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Configuration.Interface;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.xxdm;
 using GalaSoft.MvvmLight.Command;
 using System;

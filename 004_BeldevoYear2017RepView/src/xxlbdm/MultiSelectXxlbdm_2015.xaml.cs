@@ -5,10 +5,10 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using IxvoLia.CustomControl;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 
 
 #endregion

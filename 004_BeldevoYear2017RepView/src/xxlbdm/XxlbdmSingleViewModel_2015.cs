@@ -6,15 +6,15 @@ using System.Threading;
 using System.Windows;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Win32;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using System.Linq;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 
 
 namespace Beldevo.Year_2017_Rep.View.xxlbdm

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using System.Collections.ObjectModel;
 
 namespace Beldevo.Year_2017_Rep.View.xxlbdm

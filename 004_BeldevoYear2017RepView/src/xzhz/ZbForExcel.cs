@@ -1,9 +1,9 @@
 namespace Beldevo.Year_2017_Rep.View.xzhz {
     using Beldevo.Year_2017_Rep.DataAccess;
     using Beldevo.Year_2017_Rep.DataAccess.Region;
-    using Beldevo.Year_2017_Rep.Model;
-    using Beldevo.Year_2017_Rep.SSXML.Config;
-    using Beldevo.Year_2017_Rep.Unity;
+    using IxvoLia.Model;
+    using IxvoLia.SSXML.Config;
+    using IxvoLia.Unity;
     using log4net;
     using Microsoft.Win32;
     using System;

@@ -1,16 +1,15 @@
 using System;
 using System.Collections.Generic;
 using WPF.MDI;
-using AnnualReport.Year_2017_Rep.SSXML.Config;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.SSXML.Config;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.Common;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Beldevo.Year_2017_Rep.View.bbcx;
-using Beldevo.Year_2017_Rep.Model.Fxb;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 
 namespace Beldevo.Year_2017_Rep.View.xzhz

@@ -8,19 +8,13 @@ using System.Data;
 using System.Collections.ObjectModel;
 
 using WPF.MDI;
-using AnnualReport.Year_2017_Rep.SSXML.Config;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.SSXML.Config;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
 using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
-using Beldevo.Year_2017_Rep.Model.BusinessRelated;
-using Beldevo.Year_2017_Rep.Model.Role;
-using Beldevo.Year_2017_Rep.Model.ZB;
-using Beldevo.Year_2017_Rep.Model.Module;
-using Beldevo.Year_2017_Rep.DataAccess.ZB;
-using Beldevo.Year_2017_Rep.View.edit;
 using Beldevo.Year_2017_Rep.View.glbcx;
 
 namespace Beldevo.Year_2017_Rep.View.xzhz

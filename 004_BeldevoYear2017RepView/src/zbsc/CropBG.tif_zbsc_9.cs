@@ -1,5 +1,5 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

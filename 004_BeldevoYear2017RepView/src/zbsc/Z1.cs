@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using log4net;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.View.Common;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc

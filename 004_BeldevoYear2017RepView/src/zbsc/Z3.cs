@@ -1,13 +1,9 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.View.ZBBS.TABLEALGORITHM;
 using log4net;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows;
-using Beldevo.Year_2017_Rep.View.ExcelSet;
-using Beldevo.Year_2017_Rep.DataTransService.Model;
-using Beldevo.Year_2017_Rep.DataTransService.Service;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

@@ -5,12 +5,12 @@ using System.Linq;
 using Beldevo.Year_2017_Rep.Common;
 using log4net;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using OleDbType = System.Data.OleDb.OleDbType;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View;
 using System.Data.OleDb;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 
 

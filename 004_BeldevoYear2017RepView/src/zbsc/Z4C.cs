@@ -1,5 +1,5 @@
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.Common;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.Year_2017_Rep.MolibaView.WCF;
 using System.Data;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Common.qcqf;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

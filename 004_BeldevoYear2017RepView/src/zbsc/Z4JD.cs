@@ -1,6 +1,3 @@
-using Beldevo.Year_2017_Rep.DataAccess.Impl;
-using Beldevo.Year_2017_Rep.Model.Impl;
-using Beldevo.Year_2017_Rep.View.utilityservice;
 using log4net;
 using System;
 using System.Collections.Generic;

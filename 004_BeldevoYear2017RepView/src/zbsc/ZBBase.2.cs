@@ -1,4 +1,4 @@
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 
 using System.Collections.Generic;

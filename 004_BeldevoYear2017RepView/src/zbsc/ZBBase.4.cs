@@ -1,14 +1,13 @@
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.DataTransService;
+using IxvoLia.DataTransService;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using log4net;
-using Beldevo.Year_2017_Rep.Model.varconstdef;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

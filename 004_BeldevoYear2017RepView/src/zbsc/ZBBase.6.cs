@@ -1,4 +1,4 @@
-using AnnualReport.Year_2017_Rep.SSXML.Config;
+using IxvoLia.SSXML.Config;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;

@@ -2,17 +2,15 @@ using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
 using Beldevo.Year_2017_Rep.Formula;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
 using GemBox.Spreadsheet;
-using Beldevo.Year_2017_Rep.DataAccess.FormulaData;
 using System.Data;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using LineSelector = Beldevo.Year_2017_Rep.JTableLib.LineSelector;
-using AnnualReport.Year_2017_Rep.SSXML.Config;
-using Beldevo.Year_2017_Rep.FormulaService;
-using Beldevo.Year_2017_Rep.FtpService.Service;
+using IxvoLia.SSXML.Config;
+using IxvoLia.FormulaService;
 using DevExpress.Xpf.Grid;
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

@@ -3,30 +3,11 @@ using System.Data;
 using System.Windows;
 using log4net;
 
-using Beldevo.Year_2017_Rep.Common.Utility;
-using Beldevo.Year_2017_Rep.Common.Utility.DataHelper;
-using Beldevo.Year_2017_Rep.BLL.Basic;
-using Beldevo.Year_2017_Rep.Model.Members;
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.DataAccess.Members;
-using Beldevo.Year_2017_Rep.Model.Basic;
-using Beldevo.Year_2017_Rep.DataAccess.Cell;
-using Beldevo.Year_2017_Rep.Model.Cell;
-using Beldevo.Year_2017_Rep.BLL.Cell;
-using Beldevo.Year_2017_Rep.DataAccess.Basic;
-using Beldevo.Year_2017_Rep.BLL.Uploadfile;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.QueryPage;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataAccess.Conf;
-using Beldevo.Year_2017_Rep.BLL.QuestionMain;
-using Beldevo.Year_2017_Rep.Model.AfterProcess;
-using Beldevo.Year_2017_Rep.BLL.AfterProcess;
-using Beldevo.Year_2017_Rep.DataAccess.ReportData;
-using Beldevo.Year_2017_Rep.BLL.Formula;
-using Beldevo.Year_2017_Rep.BLL.QuestionMain.QueryAll;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.ExcelService;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.Common;
 using System.Data;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Model.JTable;
 using System.Windows.Controls;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Zb;
 using log4net;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc

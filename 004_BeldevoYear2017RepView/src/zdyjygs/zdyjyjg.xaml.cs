@@ -1,9 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Formula.View;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
+using IxvoLia.JTableLib.Common;
 
 namespace Beldevo.Year_2017_Rep.View.zdyjygs
 {

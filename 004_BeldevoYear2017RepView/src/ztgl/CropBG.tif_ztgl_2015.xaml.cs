@@ -1,8 +1,7 @@
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Account;
-using Beldevo.Year_2017_Rep.Model.Info;
+using IxvoLia.Model;
+using IxvoLia.Model.Account;
 using System;
 using System.Linq;
 using System.Windows;

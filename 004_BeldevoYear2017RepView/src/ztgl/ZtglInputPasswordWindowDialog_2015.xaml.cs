@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Model.Account;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Account;
+using IxvoLia.Configuration;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.DataAccess;
 
 namespace Beldevo.Year_2017_Rep.View.ztgl

@@ -1,6 +1,6 @@
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model.Account;
+using IxvoLia.Configuration;
+using IxvoLia.Model.Account;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;

@@ -1,10 +1,9 @@
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.JTableLib.JsonModel;
+using IxvoLia.Configuration;
 
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Model;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.ExcelSpliter.Model;
+using IxvoLia.ExcelSpliter;
 
 using GemBox.Spreadsheet;
 using log4net;

@@ -1,11 +1,9 @@
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Model;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Splitters;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.View.ViewModels;
+using IxvoLia.Configuration;
+using IxvoLia.Unity;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.ExcelSpliter.Model;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.jbdj;
 using System;
 using System.Collections;

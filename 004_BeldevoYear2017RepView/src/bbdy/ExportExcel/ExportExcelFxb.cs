@@ -3,18 +3,18 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.ExcelSpliter;
 using Beldevo.Year_2017_Rep.View.dbsc;
 using GemBox.Spreadsheet;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.IO;
 using System.Threading;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Configuration;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
 {

@@ -6,9 +6,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using GemBox.Spreadsheet;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
 {

@@ -7,17 +7,15 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Unity;
+using IxvoLia.Configuration;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.ExcelSpliter.Model;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.jblr;
 using GemBox.Spreadsheet;
-using PrintToPDF.BLL;
-using Beldevo.Year_2017_Rep.View.Model;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
 
 #endregion
 

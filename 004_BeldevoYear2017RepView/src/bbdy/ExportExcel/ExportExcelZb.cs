@@ -1,6 +1,6 @@
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Model;
+using IxvoLia.Configuration;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.ExcelSpliter.Model;
 using Beldevo.Year_2017_Rep.View.dbsc;
 using System;
 using System.Collections;
@@ -9,7 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using GemBox.Spreadsheet;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using GrapeCity.Windows.SpreadSheet;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel

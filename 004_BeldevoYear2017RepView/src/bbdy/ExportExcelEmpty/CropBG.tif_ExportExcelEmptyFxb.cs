@@ -1,7 +1,7 @@
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Model;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Configuration;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.ExcelSpliter.Model;
+using IxvoLia.Model;
 using GemBox.Spreadsheet;
 using System;
 using System.Collections;

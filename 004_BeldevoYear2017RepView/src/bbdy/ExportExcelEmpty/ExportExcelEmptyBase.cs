@@ -1,10 +1,10 @@
 using GemBox.Spreadsheet;
 using log4net;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.JTableLib;
+using IxvoLia.Unity;
+using IxvoLia.ExcelSpliter;
 using System.Windows;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Model;
+using IxvoLia.ExcelSpliter.Model;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
 {

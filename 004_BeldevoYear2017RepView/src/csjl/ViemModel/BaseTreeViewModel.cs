@@ -2,7 +2,7 @@ using System;
 using System.Linq.Expressions;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.DataAccess;
 
 namespace Beldevo.Year_2017_Rep.View.csjl.ViemModel

@@ -1,13 +1,10 @@
-using Beldevo.Year_2017_Rep.Common.UserData;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
-using Beldevo.Year_2017_Rep.DataAccess.JTableCode;
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Commen;
-using Beldevo.Year_2017_Rep.Model.JTableCode;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using Beldevo.Model.Commen;
+using IxvoLia.Unity;
 using log4net;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -16,26 +13,18 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using Beldevo.Year_2017_Rep.View.jbjy.Common;
 using System;
 using System.Threading;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Forms;
-using Beldevo.Year_2017_Rep.DataAccess.Processor;
 using ComboBox = System.Windows.Controls.ComboBox;
 using MessageBox = System.Windows.Forms.MessageBox;
 using Beldevo.Year_2017_Rep.View.fxbjy.Model;
-using Beldevo.Year_2017_Rep.View.fxbjy.Common;
-using Beldevo.Year_2017_Rep.BusinessRelatedControl.Helper;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.Formula.FormulaMode;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Year_2017_Rep.Formula;
-using Beldevo.Year_2017_Rep.Processor;
-using Beldevo.Year_2017_Rep.Unity.ObjectPool;
 using Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater;
-using Beldevo.Year_2017_Rep.View.PrintPreview;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
 {

@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Data;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Commen;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using Beldevo.Model.Commen;
+using IxvoLia.Unity;
 using System.Text;
 using System.Data;
 using System.Collections.ObjectModel;

@@ -1,8 +1,7 @@
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
-using Beldevo.Year_2017_Rep.DataAccess.JTableValidTip;
-using Beldevo.Year_2017_Rep.FormulaService;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.FormulaService;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.jblr;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

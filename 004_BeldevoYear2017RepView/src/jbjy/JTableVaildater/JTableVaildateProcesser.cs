@@ -9,13 +9,12 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
 using Beldevo.Year_2017_Rep.DataAccess.sjcs;
-using Beldevo.Year_2017_Rep.Formula.ValidTipService;
-using Beldevo.Year_2017_Rep.FormulaService;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Commen;
-using Beldevo.Year_2017_Rep.Unity.WMI;
+using IxvoLia.Formula.ValidTipService;
+using IxvoLia.FormulaService;
+using IxvoLia.JTableLib;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Model;
+using Beldevo.Model.Commen;
 using Beldevo.Year_2017_Rep.View.jblr;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
