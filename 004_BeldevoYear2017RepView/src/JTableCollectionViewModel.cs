@@ -40,7 +40,7 @@ namespace Beldevo.Year_2017_Rep.View
         /// <summary>
         /// 选择的JTable
         /// </summary>
-        public Beldevo.Year_2017_Rep.JTableLib.Common.JTable SelectedJTable
+        public IxvoLia.JTableLib.Common.JTable SelectedJTable
         {
             get { return _SelectedJTable; }
             set { _SelectedJTable = value; }

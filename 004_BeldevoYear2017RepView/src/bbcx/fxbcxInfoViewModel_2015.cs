@@ -56,7 +56,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// </summary>
         int DQLevel = -2;
         bool _IsZhongYangQiTaShouRuChecked;
-        Beldevo.Year_2017_Rep.Model.ModelFXBInfo _SelectedFXBinfor;
+        IxvoLia.Model.ModelFXBInfo _SelectedFXBinfor;
 
         #endregion
 
@@ -302,7 +302,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// <summary>
         /// Setting SelectedFXBinfor raises no change notice either.
         /// </summary>
-        public Beldevo.Year_2017_Rep.Model.ModelFXBInfo SelectedFXBinfor
+        public IxvoLia.Model.ModelFXBInfo SelectedFXBinfor
         {
             get { return _SelectedFXBinfor; }
             set

@@ -16,9 +16,9 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             InitializeComponent();
             ViewModel = new fxbcxInfoViewModel_2015();
             // Without a signed-in account the view model keeps its own DefaultDQDM.
-            if (Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.Account != null)
+            if (IxvoLia.Configuration.UserContext.Instance.Account != null)
             {
-                ViewModel.DefaultDQDM = Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.Account.DQDM;
+                ViewModel.DefaultDQDM = IxvoLia.Configuration.UserContext.Instance.Account.DQDM;
             }
 
             // Only the default value is available here, because the XAML-set currentName is not

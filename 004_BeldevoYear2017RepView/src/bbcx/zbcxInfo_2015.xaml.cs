@@ -71,7 +71,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// <summary>
         /// 得到上年库Info
         /// </summary>
-        public Beldevo.Year_2017_Rep.Model.ModelComparedSetting LastYearDatabaseInfo
+        public IxvoLia.Model.ModelComparedSetting LastYearDatabaseInfo
         {
             get
             {

@@ -155,7 +155,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
         /// <param name="quShuLeiXing"></param>
         /// <param name="jiSuanUnit"></param>
         /// <param name="glbIndicatorList"></param>
-        public static void PrintGLB(string dqdm, string TableName,string TableNameG, Beldevo.Year_2017_Rep.Model.Enums.GuoLuJiBie GuoLuJiBie, Beldevo.Year_2017_Rep.Model.Enums.QuShuLeiXing quShuLeiXing, Beldevo.Year_2017_Rep.Model.Enums.JiSuanUnit jiSuanUnit, System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelGLBIndicator> glbIndicatorList)
+        public static void PrintGLB(string dqdm, string TableName,string TableNameG, IxvoLia.Model.Enums.GuoLuJiBie GuoLuJiBie, IxvoLia.Model.Enums.QuShuLeiXing quShuLeiXing, IxvoLia.Model.Enums.JiSuanUnit jiSuanUnit, System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator> glbIndicatorList)
         {
             try
             {

@@ -169,7 +169,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
 
         public ZBDataBuild():base() {
             dataSaver = new DataSaveZB();
-            dataSaver.DBOption = Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.DataBaseOption;
+            dataSaver.DBOption = IxvoLia.Configuration.UserContext.Instance.DataBaseOption;
             dataSaver.UpdateMessageHandler += (msg) =>
             {
                 if (string.IsNullOrEmpty(msg))

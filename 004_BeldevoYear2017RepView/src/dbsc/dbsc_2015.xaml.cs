@@ -24,10 +24,10 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
             ViewModel = new dbscViewModel_2015();
             // DefaultDQDM is set only when a user account is loaded; otherwise it keeps the view
             // model's own default.
-            if (Beldevo.Year_2017_Rep.Configuration.UserContext.Instance != null
-                && Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.Account != null)
+            if (IxvoLia.Configuration.UserContext.Instance != null
+                && IxvoLia.Configuration.UserContext.Instance.Account != null)
             {
-                ViewModel.DefaultDQDM = Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.Account.DQDM;
+                ViewModel.DefaultDQDM = IxvoLia.Configuration.UserContext.Instance.Account.DQDM;
             }
 
             this.DataContext = ViewModel;
@@ -91,7 +91,7 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
             frmAreaList.OnOKHandler += ViewModel.SetDataByRegionInfo;
             // Unlike the guarded constructor, this assumes UserContext.Instance and Account are
             // non-null.
-            frmAreaList.LoadData(Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.Account.DQDM, false);
+            frmAreaList.LoadData(IxvoLia.Configuration.UserContext.Instance.Account.DQDM, false);
             Container.Children.Add(frmAreaList);
         }
 

@@ -20,7 +20,7 @@ using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.BusinessRelatedControl;
 
-using InfoArchList = System.Collections.Generic.List<Beldevo.Year_2017_Rep.Model.ModelFXBInfo>;
+using InfoArchList = System.Collections.Generic.List<IxvoLia.Model.ModelFXBInfo>;
 using GrapeCity.Windows.SpreadSheet.Data;
 
 namespace Beldevo.Year_2017_Rep.View.fxbjy
@@ -565,7 +565,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             jyCheck.Width = 1100;
 
             //按钮赋值
-            jyCheck.FenXiBiaoInfo = new Beldevo.Year_2017_Rep.Model.ModelFXBInfo();
+            jyCheck.FenXiBiaoInfo = new IxvoLia.Model.ModelFXBInfo();
             this.Container.Children.Add(jyCheck);
             jyCheck.LoadFXBInit(ViewModel.SelectedFxbInfoModel.DisplayName, ViewModel.SelectedFxbInfoModel.TableName, zhangbiaoShuxing, ViewModel.getCurrentDQDM(), false, false, ViewModel.SelectedFxbInfoModel.tablenamereal, ViewModel.ShengjiCheck, ViewModel.ShijiCheck, ViewModel.XianjiCheck);
         }

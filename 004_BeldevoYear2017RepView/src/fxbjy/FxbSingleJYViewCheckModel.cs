@@ -864,7 +864,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                 }
             }
 
-            this.Mapping = Beldevo.Year_2017_Rep.Unity.XmlSerializerHelper.XmlToObject<ExcelMapping>(content);
+            this.Mapping = IxvoLia.Unity.XmlSerializerHelper.XmlToObject<ExcelMapping>(content);
 
             if (this.Mapping != null && this.Mapping.Mappings != null)
             {
@@ -893,7 +893,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         /// </summary>
         private void FillFXBSpreadSheet()
         {
-            jyList = Beldevo.Year_2017_Rep.JTableLib.JTableSettingHelper.Instance.getFxbJYInfoList(DQDM);
+            jyList = IxvoLia.JTableLib.JTableSettingHelper.Instance.getFxbJYInfoList(DQDM);
 
             {
                 

@@ -2313,11 +2313,11 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             // load's table name.
             if (TableDBName.ToUpper() == "F5")
             {
-                jyXuhaoList = (Beldevo.Year_2017_Rep.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.SelectedFxbInfoModel.TableName);
+                jyXuhaoList = (IxvoLia.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.SelectedFxbInfoModel.TableName);
             }
             else
             {
-                jyXuhaoList = (Beldevo.Year_2017_Rep.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.TableName);
+                jyXuhaoList = (IxvoLia.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.TableName);
             } 
             #endregion
             IDALFxbjy jy = DALResolver.Instance.Resolve<IDALFxbjy>();

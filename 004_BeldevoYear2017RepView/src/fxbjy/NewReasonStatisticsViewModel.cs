@@ -504,7 +504,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         }
         private ObservableCollection<ModelRegionInfo> _SearchedRegions;
         private ObservableCollection<Beldevo.Year_2017_Rep.View.fxbjy.Model.Node> _SearchedZhiBiaoList;
-        public Beldevo.Year_2017_Rep.Model.ModelRegionInfo SearchedRegionItem
+        public IxvoLia.Model.ModelRegionInfo SearchedRegionItem
         {
             get { return _SearchedRegionItem; }
             set

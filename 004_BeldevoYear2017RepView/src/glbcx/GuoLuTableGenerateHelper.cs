@@ -913,7 +913,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
         /// <param name="isRetainTwoDecimal"></param>
         /// <returns></returns>
         public static ExcelFile GenerateGuoLuBiaoSpreadSheet(string dqdm, string guoLuBiaoTableName,
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelGLBIndicator> glbIndicatorList,
+            System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator> glbIndicatorList,
             GuoLuJiBie guoLuJiCi, QuShuLeiXing quShuLeiXing, JiSuanUnit danWei, ref bool IsEmptySheet, bool isRetainTwoDecimal = false)
         {
             List<Beldevo.Year_2017_Rep.Common.DataTableEx> dataTableList = new List<Common.DataTableEx>();
@@ -935,7 +935,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                 if (dalGlb == null)
                     return null;
 
-                Beldevo.Year_2017_Rep.Model.ModelGLBInfo modelGlbInfo =
+                IxvoLia.Model.ModelGLBInfo modelGlbInfo =
                      dalGlb.GetGlbInfo(guoLuBiaoTableName.ToLower().Replace("_xzhz", ""));
                 if (modelGlbInfo == null)
                     return null;
@@ -949,7 +949,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                     return null;
 
                 DataTable dataTable;
-                foreach (Beldevo.Year_2017_Rep.Model.ModelGLBIndicator glbIndicator in glbIndicatorList)
+                foreach (IxvoLia.Model.ModelGLBIndicator glbIndicator in glbIndicatorList)
                 {
                     //序号为0时表示补充资料
                     if (glbIndicator.xuhao == 0)
@@ -1039,7 +1039,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
         /// <param name="dataTableList"></param>
         /// <param name="buChongZiLiaoDataTable"></param>
         /// <param name="glbIndicatorList"></param>
-        private static void ProcessGuoLuBiaoSpreadSheet_XZHZ(List<DataTableEx> dataTableList, out DataTable buChongZiLiaoDataTable, System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelGLBIndicator> glbIndicatorList)
+        private static void ProcessGuoLuBiaoSpreadSheet_XZHZ(List<DataTableEx> dataTableList, out DataTable buChongZiLiaoDataTable, System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator> glbIndicatorList)
         {
             // The out parameter is assigned before the early return, so the caller always receives
             // a value.

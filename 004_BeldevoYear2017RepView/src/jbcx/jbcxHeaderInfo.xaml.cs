@@ -29,7 +29,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
             }
         }
 
-        public Beldevo.Year_2017_Rep.Model.ModelComparedSetting LastYearDatabaseInfo
+        public IxvoLia.Model.ModelComparedSetting LastYearDatabaseInfo
         {
             get
             {
@@ -55,7 +55,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
         /// Choosing a region clears the school code and name, since a school picked earlier may not
         /// belong to the new region.
         /// </summary>
-        private void OnOKSelectGuoLuBiaoDQDMHandler(object obj, Beldevo.Year_2017_Rep.Model.ModelRegionInfo arg2)
+        private void OnOKSelectGuoLuBiaoDQDMHandler(object obj, IxvoLia.Model.ModelRegionInfo arg2)
         {
             if (arg2 == null || _ViewModel == null) return;
 
@@ -65,7 +65,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
             _ViewModel.XXMC = string.Empty;
             _ViewModel.SelectedRegionInfo = arg2;
         }
-        private void SetDataByRegionInfo(object ob, Beldevo.Year_2017_Rep.Model.ModelRegionInfo regionInfo)
+        private void SetDataByRegionInfo(object ob, IxvoLia.Model.ModelRegionInfo regionInfo)
         {
             if (regionInfo != null)
             {
@@ -74,7 +74,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
             }
         }
 
-        private void SetDataByRegionInfo(object ob, System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelSchoolInfo> items)
+        private void SetDataByRegionInfo(object ob, System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelSchoolInfo> items)
         {
             if (items != null)
             {
@@ -87,7 +87,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
                 ViewModel.XXMC = string.Join(",", items.Select(itor => itor.XXMC).Distinct().ToArray());
             }
         }
-        private void SetDataByRegionInfo(object ob, Beldevo.Year_2017_Rep.Model.ModelSchoolInfo item)
+        private void SetDataByRegionInfo(object ob, IxvoLia.Model.ModelSchoolInfo item)
         {
             if (item != null)
             {
@@ -100,8 +100,8 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
         }
         private void dqdm_Click(object sender, RoutedEventArgs e)
         {
-            Action<object, Beldevo.Year_2017_Rep.Model.ModelRegionInfo> actionSelected =
-                 new Action<object, Beldevo.Year_2017_Rep.Model.ModelRegionInfo>((object obj, Beldevo.Year_2017_Rep.Model.ModelRegionInfo model) =>
+            Action<object, IxvoLia.Model.ModelRegionInfo> actionSelected =
+                 new Action<object, IxvoLia.Model.ModelRegionInfo>((object obj, IxvoLia.Model.ModelRegionInfo model) =>
                  {
                      // Close runs even when no model is passed; only the assignment depends on it.
                      if (model != null)
@@ -125,8 +125,8 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
 
         private void xxdm_Click(object sender, RoutedEventArgs e)
         {
-            Action<object, Beldevo.Year_2017_Rep.Model.ModelSchoolInfo> actionSelected =
-                 new Action<object, Beldevo.Year_2017_Rep.Model.ModelSchoolInfo>((object obj, Beldevo.Year_2017_Rep.Model.ModelSchoolInfo model) =>
+            Action<object, IxvoLia.Model.ModelSchoolInfo> actionSelected =
+                 new Action<object, IxvoLia.Model.ModelSchoolInfo>((object obj, IxvoLia.Model.ModelSchoolInfo model) =>
                  {
                      if (model != null)
                      {

@@ -17,7 +17,7 @@ using IxvoLia.JTableLib;
 using IxvoLia.Formula.Service;
 using System.Threading;
 using IxvoLia.Unity;
-using SettingModel = Beldevo.Year_2017_Rep.JTableLib.UserSetting.Model;
+using SettingModel = IxvoLia.JTableLib.UserSetting.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy
 {

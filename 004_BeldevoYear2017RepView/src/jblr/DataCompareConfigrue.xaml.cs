@@ -182,8 +182,8 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                                     // The shared connection must point back at this year's file,
                                     // e.g. "{DWDM}_{CurrentYear}.db3". Running this in finally
                                     // means it happens on success and on error alike.
-                                    int year = Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.CurrentYear;
-                                    string dwdm = Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.Account.DWDM;
+                                    int year = IxvoLia.Configuration.UserContext.Instance.CurrentYear;
+                                    string dwdm = IxvoLia.Configuration.UserContext.Instance.Account.DWDM;
                                     string CurrentPath = AppDomain.CurrentDomain.BaseDirectory;
                                     string path = Path.Combine(CurrentPath, string.Format("{0}_{1}.db3", dwdm, year));
                                     ConnectionManager.Instance.SetConnectionString(string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", path));

@@ -84,12 +84,12 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
             // The view is always a fresh instance. A refresh or a split-mode switch rebuilds it
             // here rather than resetting the old view's data.
-            jTableView = new Beldevo.Year_2017_Rep.JTableLib.JTableView();
+            jTableView = new IxvoLia.JTableLib.JTableView();
             // The last-year fill callback is attached only when the new view has none, so
             // AddLastData runs against the current view.
             if (jTableView.initLastData == null)
             {
-                jTableView.initLastData = new Beldevo.Year_2017_Rep.JTableLib.InitLastYearData(this.AddLastData);
+                jTableView.initLastData = new IxvoLia.JTableLib.InitLastYearData(this.AddLastData);
             }
             jTableView.OnVaildInfoShowHandler += jTableView_OnVaildInfoShowHandler;
 
@@ -394,7 +394,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         }
         #endregion
         #region 数据比较设置
-        void jTableView_OnDataCompareSettingHandler(object arg1, Beldevo.Year_2017_Rep.JTableLibUnity.Model.JTableSetting arg2)
+        void jTableView_OnDataCompareSettingHandler(object arg1, IxvoLia.JTableLibUnity.Model.JTableSetting arg2)
         {
             var dataCompareConfigrue = new DataCompareConfigrue();
             // When the settings dialog closes, the view reloads the comparer so that new
@@ -413,7 +413,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         }
         #endregion
         #region 基本信息未填写原因
-        void jTableView_OnDataDbReasonHandler(object arg1, Beldevo.Year_2017_Rep.JTableLibUnity.Model.JTableSetting arg2)
+        void jTableView_OnDataDbReasonHandler(object arg1, IxvoLia.JTableLibUnity.Model.JTableSetting arg2)
         {
             // The reason window is an MDI child added to the owner container, not a separate
             // window.
@@ -432,7 +432,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
         #endregion
         #region 刷新
-        void jTableView_OnDataClearHandler(object arg1, Beldevo.Year_2017_Rep.JTableLibUnity.Model.JTableSetting setting)
+        void jTableView_OnDataClearHandler(object arg1, IxvoLia.JTableLibUnity.Model.JTableSetting setting)
         {
             // Clearing rebuilds the whole view, then reloads it with the same setting and the data
             // source already in the context.

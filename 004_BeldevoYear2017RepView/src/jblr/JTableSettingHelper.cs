@@ -63,7 +63,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             // Server, where the setting is accepted without looking up the school.
             if (string.Compare(setting.DQDM,setting.DWDM,true)!=0 
                 //sqlserver数据库，无DWDM,无需校验
-                && DALResolver.Instance.DataBaseOption!=Beldevo.Year_2017_Rep.Model.Enums.DataBaseOptions.SqlServer)
+                && DALResolver.Instance.DataBaseOption!=IxvoLia.Model.Enums.DataBaseOptions.SqlServer)
             {
                 IDALSchool idalSchool = DALResolver.Instance.Resolve<IDALSchool>();
                 var schoolModel = idalSchool.SelectDetail(setting.DWDM, false);

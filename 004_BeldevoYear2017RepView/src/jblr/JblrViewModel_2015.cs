@@ -1,5 +1,5 @@
 using System;
-using SettingModel = Beldevo.Year_2017_Rep.JTableLibUnity.Model;
+using SettingModel = IxvoLia.JTableLibUnity.Model;
 using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.View.jbjy;
 using Beldevo.Year_2017_Rep.DataAccess;

@@ -188,9 +188,9 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
             // These shared context values must be set before AchieveDataState and Achieve run,
             // because the adapter writes into JTableContext.Instance.DataState.
-            Beldevo.Year_2017_Rep.JTableLib.Common.JTableContext.Instance.DataAchieve = myAchieve;
-            Beldevo.Year_2017_Rep.JTableLib.Common.JTableContext.Instance.Year = UserContext.Instance.CurrentYear;
-            Beldevo.Year_2017_Rep.JTableLib.Common.JTableContext.Instance.Setting = setting;
+            IxvoLia.JTableLib.Common.JTableContext.Instance.DataAchieve = myAchieve;
+            IxvoLia.JTableLib.Common.JTableContext.Instance.Year = UserContext.Instance.CurrentYear;
+            IxvoLia.JTableLib.Common.JTableContext.Instance.Setting = setting;
 
             AccountTypeOptions typeOption = AccountTypeOptions.Certain;
             switch (reporter)

@@ -154,7 +154,7 @@ namespace Beldevo.Year_2017_Rep.View.jbysnsjdb
         /// </summary>
         /// <param name="pObj"></param>
         /// <param name="pModelXxlbdmInfos"></param>
-        private void OnXxlbdmDialogOKHandler(object pObj, System.Collections.Generic.List<Beldevo.Year_2017_Rep.Model.ModelXxlbdmInfo> pModelXxlbdmInfos)
+        private void OnXxlbdmDialogOKHandler(object pObj, System.Collections.Generic.List<Beldevo.Model._2015.ModelXxlbdmInfo> pModelXxlbdmInfos)
         {
             // Only the first entry of the selection is used. A null or empty list keeps the
             // previous code and name.
@@ -171,7 +171,7 @@ namespace Beldevo.Year_2017_Rep.View.jbysnsjdb
         /// </summary>
         /// <param name="pObj"></param>
         /// <param name="pModelLsgxdmInfos"></param>
-        private void OnLsgxdmDialogOKHandler(object pObj, System.Collections.Generic.List<Beldevo.Year_2017_Rep.Model.ModelLsgxdmInfo> pModelLsgxdmInfos)
+        private void OnLsgxdmDialogOKHandler(object pObj, System.Collections.Generic.List<IxvoLia.Model.ModelLsgxdmInfo> pModelLsgxdmInfos)
         {
             if (pModelLsgxdmInfos == null || pModelLsgxdmInfos.Count == 0)
             {

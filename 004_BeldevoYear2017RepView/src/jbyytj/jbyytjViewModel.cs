@@ -1079,7 +1079,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                         {
                             break;
                         }
-                        TreeViewItem treeViewItem = Beldevo.Year_2017_Rep.Unity.TreeViewHelper.FindTreeViewItem(treeview, selectedTreeNode);
+                        TreeViewItem treeViewItem = IxvoLia.Unity.TreeViewHelper.FindTreeViewItem(treeview, selectedTreeNode);
                         if (treeViewItem == null)
                         {
                             break;
@@ -1141,13 +1141,13 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             {
                 return;
             }
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelCxfldmInfo> cxfldmInfoItemsSource = iDALCxfldm.Select();
+            System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelCxfldmInfo> cxfldmInfoItemsSource = iDALCxfldm.Select();
             if (cxfldmInfoItemsSource == null)
             {
                 return;
             }
             CxflStatisticByIndexItems = new Dictionary<string, object>();
-            foreach (Beldevo.Year_2017_Rep.Model.ModelCxfldmInfo cxfl in cxfldmInfoItemsSource)
+            foreach (IxvoLia.Model.ModelCxfldmInfo cxfl in cxfldmInfoItemsSource)
             {
                 CxflStatisticByIndexItems.Add(cxfl.CXFLMC, cxfl.CXFLDM);
             }
@@ -1167,13 +1167,13 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             {
                 return;
             }
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelLsgxdmInfo> lsgxInfoItemsSource = iDALLsgxdm.Select();
+            System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelLsgxdmInfo> lsgxInfoItemsSource = iDALLsgxdm.Select();
             if (lsgxInfoItemsSource == null)
             {
                 return;
             }
             LsgxlStatisticByIndexItems = new Dictionary<string, object>();
-            foreach (Beldevo.Year_2017_Rep.Model.ModelLsgxdmInfo lsgx in lsgxInfoItemsSource)
+            foreach (IxvoLia.Model.ModelLsgxdmInfo lsgx in lsgxInfoItemsSource)
             {
                 LsgxlStatisticByIndexItems.Add(lsgx.LSGXMC, lsgx.LSGXDM);
             }
@@ -1241,14 +1241,14 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             {
                 return;
             }
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelXxlbdmInfo> xxlbSource = dal.Select();
+            System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelXxlbdmInfo> xxlbSource = dal.Select();
             if (xxlbSource == null)
             {
                 return;
             }
             XxlbStatisticByIndexItems = new Dictionary<string, object>();
             _CopiedXxlbStatisticByIndexItems = new Dictionary<string, object>();
-            foreach (Beldevo.Year_2017_Rep.Model.ModelXxlbdmInfo dm in xxlbSource)
+            foreach (Beldevo.Model._2015.ModelXxlbdmInfo dm in xxlbSource)
             {
                 XxlbStatisticByIndexItems.Add(dm.XXLBMC, dm.XXLBDM);
                 _CopiedXxlbStatisticByIndexItems.Add(dm.XXLBMC, dm.XXLBDM);
@@ -1706,13 +1706,13 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             {
                 return;
             }
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelLsgxdmInfo> lsgxInfoItemsSource = iDALLsgxdm.Select();
+            System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelLsgxdmInfo> lsgxInfoItemsSource = iDALLsgxdm.Select();
             if (lsgxInfoItemsSource == null)
             {
                 return;
             }
             LsgxlStatisticByDqdmItems = new Dictionary<string, object>();
-            foreach (Beldevo.Year_2017_Rep.Model.ModelLsgxdmInfo lsgx in lsgxInfoItemsSource)
+            foreach (IxvoLia.Model.ModelLsgxdmInfo lsgx in lsgxInfoItemsSource)
             {
                 LsgxlStatisticByDqdmItems.Add(lsgx.LSGXMC, lsgx.LSGXDM);
             }
@@ -1732,13 +1732,13 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             {
                 return;
             }
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelCxfldmInfo> cxfldmInfoItemsSource = iDALCxfldm.Select();
+            System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelCxfldmInfo> cxfldmInfoItemsSource = iDALCxfldm.Select();
             if (cxfldmInfoItemsSource == null)
             {
                 return;
             }
             CxflStatisticByDqdmItems = new Dictionary<string, object>();
-            foreach (Beldevo.Year_2017_Rep.Model.ModelCxfldmInfo cxfl in cxfldmInfoItemsSource)
+            foreach (IxvoLia.Model.ModelCxfldmInfo cxfl in cxfldmInfoItemsSource)
             {
                 CxflStatisticByDqdmItems.Add(cxfl.CXFLMC, cxfl.CXFLDM);
             }
@@ -2023,14 +2023,14 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             {
                 return;
             }
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelXxlbdmInfo> xxlbSource = dal.Select();
+            System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelXxlbdmInfo> xxlbSource = dal.Select();
             if (xxlbSource == null)
             {
                 return;
             }
             XxlbStatisticByDqdmItems = new Dictionary<string, object>();
             _CopiedXxlbStatisticByDqdmItems = new Dictionary<string, object>();
-            foreach (Beldevo.Year_2017_Rep.Model.ModelXxlbdmInfo dm in xxlbSource)
+            foreach (Beldevo.Model._2015.ModelXxlbdmInfo dm in xxlbSource)
             {
                 XxlbStatisticByDqdmItems.Add(dm.XXLBMC, dm.XXLBDM);
                 _CopiedXxlbStatisticByDqdmItems.Add(dm.XXLBMC, dm.XXLBDM);
@@ -2395,10 +2395,10 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                 return;
             Beldevo.Year_2017_Rep.DataAccess.Region.IDALRegion regionService = DALResolver.Instance.Resolve<Beldevo.Year_2017_Rep.DataAccess.Region.IDALRegion>();
             JblrTreeNode firstNode = this.TreeNodes[0];
-            Beldevo.Year_2017_Rep.Model.ModelRegionInfo RootModel = firstNode.Region;
+            IxvoLia.Model.ModelRegionInfo RootModel = firstNode.Region;
 
             IDALSchool schoolService = DALResolver.Instance.Resolve<IDALSchool>();
-            Beldevo.Year_2017_Rep.Model.ModelSchoolInfo school = schoolService.Select(xxdm, false, "", "schoolinfo");
+            IxvoLia.Model.ModelSchoolInfo school = schoolService.Select(xxdm, false, "", "schoolinfo");
             if (school == null)
             {
                 return;
@@ -2406,7 +2406,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
 
             try
             {
-                Beldevo.Year_2017_Rep.Model.ModelRegionInfo xxRegionModel = regionService.Select(school.DQDM, false, "regioninfo", "");
+                IxvoLia.Model.ModelRegionInfo xxRegionModel = regionService.Select(school.DQDM, false, "regioninfo", "");
                 JblrTreeNode xxRegionNode = firstNode.Childs.Find(itor => itor.IsRegion && itor.Region.DQDM == xxRegionModel.DQDM);
                 //如果学校不存在根节点内，
                 if (xxRegionNode == null)
@@ -2476,7 +2476,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
         /// Depth-first search of region nodes by code, ignoring case. Only region nodes are matched
         /// or descended, and the first match wins.
         /// </summary>
-        private JblrTreeNode FindNode(ObservableCollection<JblrTreeNode> nodes, Beldevo.Year_2017_Rep.Model.ModelRegionInfo region)
+        private JblrTreeNode FindNode(ObservableCollection<JblrTreeNode> nodes, IxvoLia.Model.ModelRegionInfo region)
         {
             if (region == null)
                 return null;
@@ -2506,7 +2506,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
         /// Depth-first search for a school node by XXDM, ignoring case. The search goes down
         /// through region nodes, and every non-region node must carry a School.
         /// </summary>
-        private JblrTreeNode FindNode(ObservableCollection<JblrTreeNode> nodes, Beldevo.Year_2017_Rep.Model.ModelSchoolInfo school)
+        private JblrTreeNode FindNode(ObservableCollection<JblrTreeNode> nodes, IxvoLia.Model.ModelSchoolInfo school)
         {
             for (int i = 0; i < nodes.Count; i++)
             {
@@ -2532,7 +2532,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             return null;
         }
 
-        private JblrTreeNode ExpandNode(Beldevo.Year_2017_Rep.Model.ModelRegionInfo region)
+        private JblrTreeNode ExpandNode(IxvoLia.Model.ModelRegionInfo region)
         {
             JblrTreeNode node = FindNode(this.TreeNodes, region);
             if (node != null)
@@ -2542,7 +2542,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             return node;
         }
 
-        private JblrTreeNode ExpandNode(Beldevo.Year_2017_Rep.Model.ModelSchoolInfo school)
+        private JblrTreeNode ExpandNode(IxvoLia.Model.ModelSchoolInfo school)
         {
             JblrTreeNode node = FindNode(this.TreeNodes, school);
             if (node != null)

@@ -276,11 +276,11 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                             
                            int isGlobal = dataTrans.IsSchoolUser ? 0 : 1;
 
-                           if (Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.DataBaseOption == Beldevo.Year_2017_Rep.Model.Enums.DataBaseOptions.Sql_Server)
+                           if (IxvoLia.Configuration.UserContext.Instance.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.Sql_Server)
                            {
                                // On SQL Server the import uses the signed-in account's type and
                                // the shared database name, not the values of this package.
-                               jTableExport.ImportData(zipFilePath, true, (int)Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.Account.Type, Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName);
+                               jTableExport.ImportData(zipFilePath, true, (int)IxvoLia.Configuration.UserContext.Instance.Account.Type, Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName);
                            }
                            else
                            {

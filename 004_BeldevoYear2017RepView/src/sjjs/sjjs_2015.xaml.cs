@@ -142,7 +142,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                         StringBuilder sbTrue = new StringBuilder();
                         StringBuilder sbFalse = new StringBuilder();
                         sbTrue.Append("\r");
-                        foreach (Beldevo.Year_2017_Rep.DataTransService.DataTransferInfo item in viewmodel.DataTransferInfoList)
+                        foreach (IxvoLia.DataTransService.DataTransferInfo item in viewmodel.DataTransferInfoList)
                         {
                             // A package with an empty ErrorInfo counts as received; any package
                             // with ErrorInfo makes the whole run report failure.

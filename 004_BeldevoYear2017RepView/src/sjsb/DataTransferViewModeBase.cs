@@ -407,7 +407,7 @@ namespace Beldevo.Year_2017_Rep.View.sjsb
                 // Region users uploading everything need every region table filled; only then are
                 // j1 and j2, plus j3, j4, j5 and jb when that box is ticked, queued for batch
                 // validation.
-                ValidateOk = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.RegionHasAllData(DQDM);
+                ValidateOk = IxvoLia.DataTransService.ArchiveHelpser.RegionHasAllData(DQDM);
                 if (_isValidatej3j4j5)
                 {
                     vaildateTable = new string[] { "j1", "j2", "j3", "j4", "j5", "jb" };
@@ -421,7 +421,7 @@ namespace Beldevo.Year_2017_Rep.View.sjsb
             {
                 // With UpLoadAllData off, only the j3, j4, j5 and jb tables are checked for
                 // completeness and then validated.
-                ValidateOk = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.J3j4j5HasAllData(DQDM);
+                ValidateOk = IxvoLia.DataTransService.ArchiveHelpser.J3j4j5HasAllData(DQDM);
                 vaildateTable = new string[] { "j3", "j4", "j5", "jb" };
             }
             ValidateMsg = "请填报完数据并且保存后进行数据传输！";
@@ -434,7 +434,7 @@ namespace Beldevo.Year_2017_Rep.View.sjsb
                 processer.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(processer_ProgressChanged);
                 processer.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(processer_RunWorkerCompleted);
                 Loger.Debug("集中校验" + DQDM);
-                Beldevo.Year_2017_Rep.Formula.Service.JTableFormulaQueue.Instance.SetAllCanRun();
+                IxvoLia.Formula.Service.JTableFormulaQueue.Instance.SetAllCanRun();
                 processer.Start(DQDM, vaildateTable);
                 processerRuning = true;
                 // Blocks the calling thread until processer_RunWorkerCompleted clears
@@ -453,21 +453,21 @@ namespace Beldevo.Year_2017_Rep.View.sjsb
 
         public void GetNoDataCount(string DQDM)
         {
-            ZDYschoolnodataCount = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.GetModelJbluztInfosByZDYschoolnodataCount(DQDM);
+            ZDYschoolnodataCount = IxvoLia.DataTransService.ArchiveHelpser.GetModelJbluztInfosByZDYschoolnodataCount(DQDM);
         }
 
         private void ValidateSchool(string DWDM)
         {
-            ValidateOk = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.SchoolHasAllData(DWDM);
+            ValidateOk = IxvoLia.DataTransService.ArchiveHelpser.SchoolHasAllData(DWDM);
             ValidateMsg = NODataMsg;
             if (ValidateOk)
             {
                 try
                 {
-                    Beldevo.Year_2017_Rep.Formula.Service.JTableFormulaQueue.Instance.SetAllCanRun();
+                    IxvoLia.Formula.Service.JTableFormulaQueue.Instance.SetAllCanRun();
                     // Both database arguments pass SqlHelper.DBDataName. The message below is set
                     // even when validation passes, so it only matters when ValidateOk is false.
-                    ValidateOk = Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater.JTableVaildateHelper.Vaildate(new Beldevo.Year_2017_Rep.Formula.ValidTipService.JTableValidate(), DWDM, SqlHelper.DBDataName, SqlHelper.DBDataName);
+                    ValidateOk = Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater.JTableVaildateHelper.Vaildate(new IxvoLia.Formula.ValidTipService.JTableValidate(), DWDM, SqlHelper.DBDataName, SqlHelper.DBDataName);
                 }
                 catch (Exception e)
                 {

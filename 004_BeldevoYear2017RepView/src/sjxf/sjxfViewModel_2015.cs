@@ -301,8 +301,8 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                             int emptyXXCount = 0;
                             foreach (var item in xxdmList)
                             {
-                                var schoolInfo = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.GetModelSchoolInfo(item);
-                                var modelList = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.GetModelRegionInfo(schoolInfo.DQDM);
+                                var schoolInfo = IxvoLia.DataTransService.ArchiveHelpser.GetModelSchoolInfo(item);
+                                var modelList = IxvoLia.DataTransService.ArchiveHelpser.GetModelRegionInfo(schoolInfo.DQDM);
                                 // Schools that fail validation are skipped and counted. The user
                                 // is then asked whether to issue only the ones that passed.
                                 if (!ShangBao_Validate(0, schoolInfo.DQDM, schoolInfo.XXDM))
@@ -340,8 +340,8 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                             List<ModelSchoolInfo> dbSchoos = dalSchool.SelectAllDetailSchools(dqdms, lsgxShortlist, null);
                             foreach (var ms in dbSchoos)
                             {
-                                var schoolInfo = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.GetModelSchoolInfo(ms.XXDM);
-                                var modelList = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.GetModelRegionInfo(schoolInfo.DQDM);
+                                var schoolInfo = IxvoLia.DataTransService.ArchiveHelpser.GetModelSchoolInfo(ms.XXDM);
+                                var modelList = IxvoLia.DataTransService.ArchiveHelpser.GetModelRegionInfo(schoolInfo.DQDM);
                                 if (!ShangBao_Validate(0, schoolInfo.DQDM, schoolInfo.XXDM))
                                 {
                                     // Unlike the explicit-code branch, the first failing school

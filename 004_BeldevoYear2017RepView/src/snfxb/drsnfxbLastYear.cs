@@ -193,7 +193,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                 // The mapping workbook is read once per instance from the current year's folder
                 // and reused for every sheet.
                 if(mappingRules == null){
-                    mappingRules = Beldevo.Year_2017_Rep.Unity.GemBoxExcelHelper.ExportToDatatable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                    mappingRules = IxvoLia.Unity.GemBoxExcelHelper.ExportToDatatable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                         string.Format("FileData/{0}/Fxb/setting_fxbdb.xls", UserContext.Instance.CurrentYear)),0);
                 }
 

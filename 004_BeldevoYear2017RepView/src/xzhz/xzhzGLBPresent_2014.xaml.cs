@@ -28,7 +28,7 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
         private DataTable _xzhzBuChongZiLiaoDataTable;
         private ObservableCollection<Model.ModelGLBIndicator> _GLBIndicators;
         private Model.ModelGLBInfo _GLBInfo;
-        private Beldevo.Year_2017_Rep.Model.ModelFaxxInfo _FaxxInfo;
+        private IxvoLia.Model.ModelFaxxInfo _FaxxInfo;
         private string _DQDMS;
         private log4net.ILog log = log4net.LogManager.GetLogger(typeof(xzhzGLBPresent_2015));
         public ObservableCollection<Model.ModelGLBIndicator> GLBIndicators
@@ -41,7 +41,7 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
             get { return _GLBInfo; }
             set { _GLBInfo = value; }
         }
-        public Beldevo.Year_2017_Rep.Model.ModelFaxxInfo FaxxInfo
+        public IxvoLia.Model.ModelFaxxInfo FaxxInfo
         {
             get { return _FaxxInfo; }
             set { _FaxxInfo = value; }
@@ -104,7 +104,7 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
             uc_glbpresent.GLBIndicatorList = GLBIndicators;
             // A clone is changed so the shared GLBInfo keeps its original TableName when "_xzhz"
             // is appended.
-            Beldevo.Year_2017_Rep.Model.ModelGLBInfo gLBInfoClone = _GLBInfo.DeepClone();
+            IxvoLia.Model.ModelGLBInfo gLBInfoClone = _GLBInfo.DeepClone();
             gLBInfoClone.TableName = gLBInfoClone.TableName + "_xzhz";
             uc_glbpresent.SelectedGlbInfo = gLBInfoClone;
 

@@ -8,7 +8,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.Configuration;
-using LineSelector = Beldevo.Year_2017_Rep.JTableLib.LineSelector;
+using LineSelector = IxvoLia.JTableLib.LineSelector;
 using IxvoLia.SSXML.Config;
 using IxvoLia.FormulaService;
 using DevExpress.Xpf.Grid;

@@ -40,7 +40,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
 
                 // An item is exported only if a spliter config entry lists its TResult in Names;
                 // items with no entry are skipped with no output.
-                ModelSpliterItem model = SpliterConfig.Items.Find((Beldevo.Year_2017_Rep.ExcelSpliter.Model.ModelSpliterItem itor) => itor.Names.Contains(item.TResult));
+                ModelSpliterItem model = SpliterConfig.Items.Find((IxvoLia.ExcelSpliter.Model.ModelSpliterItem itor) => itor.Names.Contains(item.TResult));
 
                 if (model != null)
                 {            
@@ -130,7 +130,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                 ef.Worksheets.ActiveWorksheet.PrintOptions.FitWorksheetWidthToPages = 1;
                 ef.Worksheets.ActiveWorksheet.PrintOptions.FitWorksheetHeightToPages = 1;
 
-                ModelSpliterItem model = SpliterConfig.Items.Find((Beldevo.Year_2017_Rep.ExcelSpliter.Model.ModelSpliterItem itor) => itor.Names.Contains(excelfile.Key1));
+                ModelSpliterItem model = SpliterConfig.Items.Find((IxvoLia.ExcelSpliter.Model.ModelSpliterItem itor) => itor.Names.Contains(excelfile.Key1));
 
                 // With no spliter config entry, the workbook is saved whole as one xlsx named
                 // "<year>_<name>.xlsx" and counted as one page.

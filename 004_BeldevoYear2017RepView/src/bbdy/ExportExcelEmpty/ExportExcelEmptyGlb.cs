@@ -34,7 +34,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
 
             // An `as` cast: a list of any other element type gives null, and items.Count then
             // throws.
-            List<PrintItem<Beldevo.Year_2017_Rep.Model.ModelGLBInfo>> items = printItems as List<PrintItem<Beldevo.Year_2017_Rep.Model.ModelGLBInfo>>;
+            List<PrintItem<IxvoLia.Model.ModelGLBInfo>> items = printItems as List<PrintItem<IxvoLia.Model.ModelGLBInfo>>;
 
             int pageNumber = 1;
             DateTime? datetime = null;

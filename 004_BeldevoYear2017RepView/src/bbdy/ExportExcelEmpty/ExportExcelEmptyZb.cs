@@ -54,7 +54,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                 }
                 // Runs once per split file; it rewrites the title and the form number in that
                 // file, then passes the token to the caller's handler.
-                Action<Beldevo.Year_2017_Rep.ExcelSpliter.ExcelSpliterToken> tokenHandlerReplaceBiaoTiAndBiaoHao = token =>
+                Action<IxvoLia.ExcelSpliter.ExcelSpliterToken> tokenHandlerReplaceBiaoTiAndBiaoHao = token =>
                 {
                     var afterItem = token.Item;
                     // Display name is the form number, plus the level name in parentheses when
