@@ -331,7 +331,7 @@ namespace IxvoLia.ExcelSpliter
                 case Model.SpliterDataCopyOption.Rows:
                     switch (dataCopy.RowsMergeOption)
                     {
-                        case Model.SpliterDataCopyRowsMergeOption.None:
+                        case Model.SpliterDataCopyRowsMergeOption.NoMerge:
                         case Model.SpliterDataCopyRowsMergeOption.HasMerge:
                             for (int i = 0; i < rowCount; i++)
                             {

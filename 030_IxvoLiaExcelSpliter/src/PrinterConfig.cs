@@ -17,7 +17,7 @@ namespace IxvoLia.ExcelSpliter
             log = LogManager.GetLogger(typeof(PrinterConfig));
             try
             {
-                GlobalDefaultPrintName = LocalPrintServer.GetDefaultPrintQueue().FullName;
+                GlobalDefaultPrintName = new Func<string>(() => LocalPrintServer.GetDefaultPrintQueue().FullName)();
             }
             catch (Exception ex)
             {
