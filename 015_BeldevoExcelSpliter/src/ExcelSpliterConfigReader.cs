@@ -1,5 +1,5 @@
 using Beldevo.ExcelSpliter.Model;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 
 namespace Beldevo.ExcelSpliter
@@ -18,7 +18,7 @@ namespace Beldevo.ExcelSpliter
         public static ModelSpliterConfig ReadReport(int year)
         {
             var xmlString = System.IO.File.ReadAllText(string.Format(ConfigXMLPath, year));
-            var config= Beldevo.Unity.XmlSerializerHelper.XmlToObject<ModelSpliterConfig>(xmlString);
+            var config= IxvoLia.Unity.XmlSerializerHelper.XmlToObject<ModelSpliterConfig>(xmlString);
 
             return config;
         }

@@ -20,8 +20,7 @@ namespace Beldevo.ExcelSpliter
             _printerName = string.Empty;
             try
             {
-                PrintQueue queue = LocalPrintServer.GetDefaultPrintQueue();
-                PrinterName = queue.FullName;
+                PrinterName = new Func<string>(() => LocalPrintServer.GetDefaultPrintQueue().FullName)();
             }
             catch (Exception ex)
             {
