@@ -465,12 +465,12 @@ namespace IxvoLia.FtpService
                     {
                         // Dispatcher.Invoke blocks until the UI has applied the progress, so
                         // progress reports cannot pile up. Each chunk waits for one UI round trip.
-                        global::System.Windows.Application.Current.Dispatcher.Invoke(
+                        new Action(() => global::System.Windows.Application.Current.Dispatcher.Invoke(
                             new MethodInvoker(
                                 () =>
                                 {
                                     updateProgress(totalBytes, totalDownloadedByte);
-                                }));
+                                })))();
                     }
                     readCount = ftpStream.Read(buffer, 0, bufferSize);
                 }
@@ -1305,10 +1305,10 @@ namespace IxvoLia.FtpService
                     {
                         // Dispatcher.Invoke runs the progress update on the UI thread and waits
                         // for it before reading on.
-                        System.Windows.Application.Current.Dispatcher.Invoke(new MethodInvoker(() =>
+                        new Action(() => System.Windows.Application.Current.Dispatcher.Invoke(new MethodInvoker(() =>
                         {
                             updateProgress(allbye, startbye);
-                        }));
+                        })))();
                     }
                 }
                 stream.Close();
