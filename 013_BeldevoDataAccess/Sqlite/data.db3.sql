@@ -4,6 +4,7 @@
 -- their columns from the report configuration and are not listed here.
 
 CREATE TABLE IF NOT EXISTS regioninfo (
+  RegionID integer,
   DQDM varchar(9) NOT NULL PRIMARY KEY,
   DQMC varchar(100),
   DQMCSZM varchar(50),
@@ -24,6 +25,7 @@ CREATE TABLE IF NOT EXISTS regioninfo (
 
 -- The regions outside the statistics (level 2 and the 999999999 entry), same columns.
 CREATE TABLE IF NOT EXISTS regionfeitongji (
+  RegionID integer,
   DQDM varchar(9) NOT NULL PRIMARY KEY,
   DQMC varchar(100),
   DQMCSZM varchar(50),

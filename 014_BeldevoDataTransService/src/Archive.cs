@@ -6,10 +6,12 @@ using System.Data;
 using System.IO;
 using Beldevo.Configuration;
 using Beldevo.Common;
+using IxvoLia.Common;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
+using LogType = Beldevo.Year_2017_Rep.Common.LogType;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Model.Enums;
-using Beldevo.Model.R2012;
 
 namespace Beldevo.DataTransService
 {
@@ -312,7 +314,7 @@ namespace Beldevo.DataTransService
         public string UnZipCodeFile(string zipFullPath)
         {
             CheckZipTemp1Path();
-            Beldevo.Common.ZipHelper.UnZip(zipFullPath, _ZipTemp1Folder, null);
+            IxvoLia.Common.ZipHelper.UnZip(zipFullPath, _ZipTemp1Folder, null);
             return _ZipTemp1Folder;
         }
 
@@ -325,7 +327,7 @@ namespace Beldevo.DataTransService
             CheckZipTemp1Path();
             string ziptempfile = Path.Combine(_ZipTemp1Folder, "ziptemp", "data.zip");
             //解密压缩文件
-            Beldevo.Common.ZipHelper.UnZip(zipFullPath, _ZipTemp1Folder, null);
+            IxvoLia.Common.ZipHelper.UnZip(zipFullPath, _ZipTemp1Folder, null);
 
             //清空临时文件夹
             string zipoutPath = _ZipTempFolder;
@@ -333,7 +335,7 @@ namespace Beldevo.DataTransService
             ArchiveHelpser.ClearFolder(zipoutPath, true);
             //解压data压缩文件到临时文件夹
             string pwd = EncryptModel.key;
-            if (Beldevo.Common.ZipHelper.UnZip(ziptempfile, zipoutPath, pwd))
+            if (IxvoLia.Common.ZipHelper.UnZip(ziptempfile, zipoutPath, pwd))
             {
                 //剪切_FXBG.zip文件到安全备干压缩包文件夹下
                 string pattern = "*.*";

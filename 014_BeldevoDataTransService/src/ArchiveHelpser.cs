@@ -1,9 +1,11 @@
 using Beldevo.Common;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
+using LogType = Beldevo.Year_2017_Rep.Common.LogType;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.School;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -32,7 +34,7 @@ namespace Beldevo.DataTransService
                 catch (Exception ex)
                 {
                     result = false;
-                    LogHelper.GetLogHelper().Writelog(LogType.ERROR, "清理文件时出错：" + ex.Message);
+                    LogHelper.GetLogHelper().Writelog(LogType.Error, "清理文件时出错：" + ex.Message);
                 }
             }
             return result;

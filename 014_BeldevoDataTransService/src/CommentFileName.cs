@@ -1,5 +1,4 @@
 using Beldevo.Configuration;
-using Beldevo.Model._2014;
 
 namespace Beldevo.DataTransService
 {

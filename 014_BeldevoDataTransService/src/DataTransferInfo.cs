@@ -3,7 +3,7 @@ using Beldevo.Common;
 using Beldevo.DataAccess.School;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System.IO;
 using System.ComponentModel;
 using Beldevo.Configuration;

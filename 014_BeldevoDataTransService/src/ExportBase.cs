@@ -1,5 +1,5 @@
 using Beldevo.Common;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -31,7 +31,7 @@ namespace Beldevo.DataTransService
             }
         }
 
-        public abstract bool AddFile();
+        public virtual bool AddFile() { throw new NotImplementedException("AddFile"); }
 
         public bool DeleteFolder()
         {

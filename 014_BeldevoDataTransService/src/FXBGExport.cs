@@ -1,4 +1,4 @@
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.IO;
 

@@ -1,16 +1,10 @@
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.ArchStudentOut;
-using Beldevo.DataAccess.ArchStudentOut.Arch;
-using Beldevo.DataAccess.CreditY;
-using Beldevo.DataAccess.OrgBasicInfoY;
 using Beldevo.DataAccess.Region;
-using Beldevo.DataAccess.RegionInfoY;
 using Beldevo.DataAccess.sjcs;
-using Beldevo.DataAccess.StaffBasicY;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -74,7 +68,7 @@ namespace Beldevo.DataTransService
                     for (int i = 0; i < dtzones.Rows.Count; i++)
                     {
                         string dqdm = dtzones.Rows[i]["DQDM"].ToString();
-                        int levelNum = DataTableExtension.Achieve<int>(dtzones, i, "levelNum");
+                        int levelNum = DataRowExtension.Achieve<int>(dtzones, i, "levelNum");
                         SaveDQDMData(IDALsjcs, dqdm, levelNum);
                     }
                     break;

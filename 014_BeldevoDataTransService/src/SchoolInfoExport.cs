@@ -1,7 +1,7 @@
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.School;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System.IO;
 
 namespace Beldevo.DataTransService

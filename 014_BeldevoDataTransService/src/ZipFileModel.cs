@@ -1,11 +1,12 @@
 using Beldevo.Common;
+using IxvoLia.Common;
 using Beldevo.Configuration;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.School;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;

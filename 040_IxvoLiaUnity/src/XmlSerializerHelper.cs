@@ -19,5 +19,31 @@ namespace IxvoLia.Unity
                 return (T)serializer.Deserialize(reader);
             }
         }
+
+        /// <summary>
+        /// The object as XML text through XmlSerializer (its run-time type), as XmlToObject reads it back.
+        /// </summary>
+        public static string ObjectToXml(this object obj)
+        {
+            XmlSerializer serializer = new XmlSerializer(obj.GetType());
+            using (StringWriter writer = new StringWriter())
+            {
+                serializer.Serialize(writer, obj);
+                return writer.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Writes the object to the file as XML whose root element is named rootName (a list of schools as
+        /// &lt;schools&gt;).
+        /// </summary>
+        public static void SaveToXml<T>(string filePath, T obj, string rootName)
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(T), new XmlRootAttribute(rootName));
+            using (StreamWriter writer = new StreamWriter(filePath))
+            {
+                serializer.Serialize(writer, obj);
+            }
+        }
     }
 }

@@ -18,6 +18,16 @@ namespace Beldevo.Model.Enums
         /// <summary>
         /// 小学: a school user whose data stands in the j1 tables (MySqlDALsjcs.GetSchoolData).
         /// </summary>
-        小学
+        小学,
+        /// <summary>
+        /// The user types the data transfer (Beldevo.DataTransService) tells apart: school users (School, XueBuZhu)
+        /// send their own unit, the ministry (JiaoYuBu) receives every region's package, the high-school and
+        /// university administrators send by school code.
+        /// </summary>
+        School,
+        XueBuZhu,
+        JiaoYuBu,
+        高中管理人员,
+        普通高校管理人员
     }
 }
