@@ -33,5 +33,13 @@ namespace IxvoLia.Unity
         {
             return table.Rows[rowIndex].Get<T>(columnName);
         }
+
+        /// <summary>
+        /// The cell of row rowIndex, column columnIndex, read as Get reads it.
+        /// </summary>
+        public static T Achieve<T>(this DataTable table, int rowIndex, int columnIndex)
+        {
+            return table.Rows[rowIndex].Get<T>(table.Columns[columnIndex].ColumnName);
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace IxvoLia.Unity
         }
 
         /// <summary>
-        /// The object as XML text through XmlSerializer (its run-time type), as XmlToObject reads it back.
+        /// Serializes the object (its own type) into XML text through XmlSerializer; XmlToObject reads it back.
         /// </summary>
         public static string ObjectToXml(this object obj)
         {

@@ -5,8 +5,9 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using MySql.Data.MySqlClient;
-using Beldevo.Model._2015;
+using Beldevo.Year_2017_Rep.Model._2015;
 using System.Data.SqlClient;
+using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 namespace Beldevo.Year_2017_Rep.DataAccess.Fxbg
 {
     /// <summary>
@@ -187,7 +188,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbg
             strSql.Append(" where DQDM='" + EscapeSql(DQDM) + "' ");
             // The count is read as int. A row count above zero means at least one report exists
             // for the region.
-            return Beldevo.SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql.ToString()) > 0;
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql.ToString()) > 0;
         }
 
         public bool Add(ModelfxbgInfo model)
