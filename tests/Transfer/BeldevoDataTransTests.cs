@@ -36,7 +36,8 @@ namespace AnnualReport.Tests.Transfer
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("CREATE TABLE {0} (RecordID integer primary key, dwdm varchar(20), dqdm varchar(9), v_num int, v_txt varchar(20));", table));
             }
             SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into j1_1 (dwdm, dqdm, v_num, v_txt) values ('3201001011', '320100101', 12, 'it''s'), ('3201000001', '320100', 7, null), ('3202000001', '320200', 99, 'other');" +
-                "insert into j3 (dwdm, dqdm, v_num) values ('320100', '320100', 5);");
+                "insert into j3 (dwdm, dqdm, v_num) values ('320100', '320100', 5);" +
+                "insert into lsgxdminfo values (50, '县级教育部门'); insert into xxlbdminfo values (211, '小学'); insert into cxfldminfo values (121, '镇中心区');");
             DALResolver.Instance.Resolve<IDALRegion>().Insert(null, new ModelRegionInfo { DQDM = "320100", DQMC = "南京市", DQMCSZM = "NJS", levelNum = 1, Ver = 3, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "regioninfo", "");
             DALResolver.Instance.Resolve<IDALSchool>().Insert(null, new ModelSchoolInfo { XXDM = "3201000001", XXMC = "南京市第一小学", XXMCSZM = "NJ", DQDM = "320100", LSGXDM = 50, XXLBDM = 211, CXFLDM = 121, JGS = 1, ZXXXXDM = "3201000001", Ver = 7, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "schoolinfo", "");
 
@@ -102,6 +103,28 @@ namespace AnnualReport.Tests.Transfer
             var schools = new DataSet();
             schools.ReadXml(Path.Combine(app.Folder, "codes", "ziptemp1", "schoolinfo0.xml"));
             Assert.Equal("南京市第一小学", schools.Tables[0].Rows[0]["XXMC"]);
+        }
+
+        [Fact]
+        public void SchoolPackageCarriesTheSchoolAndIsNamedAfterIt()
+        {
+            string zipFolder = Path.Combine(app.Folder, "upload");
+            ModelSchoolInfo school = DALResolver.Instance.Resolve<IDALSchool>().SelectDetail("3201000001", false);
+            DataTransferInfo cad = DataTransferInfo.GetDataTransferInfo("0", "0", school, UserContext.Instance.AccountRegionInfo, zipFolder);
+            Assert.True(cad.IsSchoolUser);
+
+            ExportBase export = new SchoolInfoExport(cad);
+            Assert.True(export.DeleteFolder());
+            Assert.True(export.AddFile());
+            export = new JTableExport(false, cad);
+            Assert.True(export.AddFile());
+            string zip = export.Zip();
+
+            Assert.Equal(Path.Combine(zipFolder, "320100_3201000001_南京市第一小学_7_未校验_2015_" + MD5Helper.getMD5Hash(zip) + ".zip"), zip);
+            string unpacked = Path.Combine(new Archive().UnZip(zip), "ziptemp");
+            var stored = XmlSerializerHelper.XmlToObject<ModelSchoolInfo>(File.ReadAllText(Path.Combine(unpacked, CommentFileName.ModelSchoolInfoFileName)));
+            Assert.Equal("南京市第一小学", stored.XXMC);
+            Assert.Equal("3201000001", XmlSerializerHelper.XmlToObject<DataTransferInfo>(File.ReadAllText(Path.Combine(unpacked, CommentFileName.DataTransferInfo))).XXDM);
         }
     }
 }
