@@ -10,35 +10,18 @@ using IxvoLia.Common;
 
 using IxvoLia.JTableLib.Common;
 
-using IxvoLia.JTableLib.Cells;
-using IxvoLia.JTableLib.Cells.DataBased;
-using IxvoLia.JTableLib.Cells.Operation;
-using IxvoLia.JTableLib.Cells.Shapes;
-using IxvoLia.JTableLib.Columns;
-using IxvoLia.JTableLib.Dependency;
-using IxvoLia.JTableLib.Modes;
-using IxvoLia.JTableLib.Operation;
-using IxvoLia.JTableLib.Parameters;
-using IxvoLia.JTableLib.Records;
-using IxvoLia.JTableLib.Resources;
-using IxvoLia.JTableLib.Rows;
-using IxvoLia.JTableLib.Template;
 
 
 using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
-using IxvoLia.JTableLibUnity.DataCollection;
 
 using IxvoLia.Model;
 using IxvoLia.Configuration;
 using IxvoLia.Unity;
 
 using IxvoLia.DataAccess;
-using IxvoLia.DataAccess.Statistics;
-using IxvoLia.DataAccess.Statistics.ViewFeature.TJSheng1;
 using IxvoLia.DataAccess.Zbinfor;
 
-using IxvoLia.DataTransService.Config;
 
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;

@@ -7,7 +7,6 @@ using IxvoLia.DataAccess.Fxbinfor;
 using IxvoLia.DataAccess.Zbinfor;
 using IxvoLia.Configuration;
 using IxvoLia.Model;
-using IxvoLia.Model.Statistics;
 
 namespace IxvoLia.View
 {

@@ -1,5 +1,4 @@
 using IxvoLia.DataAccess;
-using IxvoLia.DataAccess.Zxintegrate;
 
 using IxvoLia.Model;
 using IxvoLia.Configuration;

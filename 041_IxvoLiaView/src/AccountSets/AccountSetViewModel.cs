@@ -12,7 +12,6 @@ using IxvoLia.Unity;
 using System.Windows;
 using System.Threading;
 using IxvoLia.DataAccess;
-using IxvoLia.Module.DataRepDB.TableManager;
 using IxvoLia.Model.Enums;
 
 namespace IxvoLia.View.AccountSets

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 
 using IxvoLia.Configuration;
-using IxvoLia.Model.Workflow;
 
 
 

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using IxvoLia.Common;
 using IxvoLia.Model;
 using IxvoLia.DataAccess;
-using IxvoLia.JTableBase;
-using IxvoLia.AggregateModel;
-using IxvoLia.AggregateProcess;
 
 namespace IxvoLia.View.Analysis
 {

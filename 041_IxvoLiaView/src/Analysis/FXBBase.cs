@@ -1,8 +1,6 @@
 using IxvoLia.CustomControl;
 using IxvoLia.DataAccess;
-using IxvoLia.DataAccess.Common;
 using IxvoLia.DataAccess.Fxbinfor;
-using IxvoLia.DataAccess.Schoolcondition;
 using IxvoLia.Unity;
 using IxvoLia.View.buildforms;
 using IxvoLia.View.dqdm;

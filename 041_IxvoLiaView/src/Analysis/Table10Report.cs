@@ -5,7 +5,6 @@ using IxvoLia.DataAccess;
 using IxvoLia.Module;
 using IxvoLia.JTableLib;
 using IxvoLia.Configuration;
-using IxvoLia.Model.dataMaintenance;
 using IxvoLia.Formula;
 
 namespace IxvoLia.View.Analysis

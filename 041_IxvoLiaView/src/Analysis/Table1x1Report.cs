@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using IxvoLia.DataAccess;
 using IxvoLia.JTableLib;
-using IxvoLia.Model.dataMaintenance;
 using IxvoLia.Formula;
 
 namespace IxvoLia.View.Analysis

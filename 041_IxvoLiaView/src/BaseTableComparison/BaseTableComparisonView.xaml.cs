@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.BaseTableComparison
 {

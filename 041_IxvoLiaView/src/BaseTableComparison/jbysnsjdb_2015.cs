@@ -1,5 +1,3 @@
-using IxvoLia.Common.Imp;
-using IxvoLia.Common.Interface;
 using IxvoLia.Configuration;
 using IxvoLia.Model;
 using IxvoLia.View.dqdm;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
-using FreeDataMgr;
 namespace IxvoLia.View.DataBackupManage
 {
     /// <summary>

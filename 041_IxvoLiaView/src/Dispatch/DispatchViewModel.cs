@@ -5,7 +5,6 @@ using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
 using IxvoLia.DataTransService;
 using IxvoLia.Model;
-using IxvoLia.Model.Consts;
 using IxvoLia.Model.Enums;
 using IxvoLia.View.sjjs;
 using GalaSoft.MvvmLight.Command;

@@ -14,7 +14,6 @@ using IxvoLia.DataAccess;
 using IxvoLia.View.jblr;
 using IxvoLia.Configuration;
 using IxvoLia.View.bbcx;
-using IxvoLia.View.sscx;
 
 using System.Threading;
 using IxvoLia.JTableLibCollection;

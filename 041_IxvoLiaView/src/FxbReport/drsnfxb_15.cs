@@ -1,7 +1,6 @@
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Fxbinfor;
 using IxvoLia.DataAccess.Region;
-using IxvoLia.DataAccess.Related;
 using IxvoLia.DataAccess.Zbinfor;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;

@@ -2,34 +2,21 @@ using System;
 using System.Data;
 using System.Text;
 using GalaSoft.MvvmLight.Command;
-using IxvoLia.View.yhzh;
 using System.Windows;
 using System.Collections.Generic;
 using IxvoLia.Unity;
-using IxvoLia.Module.Tables;
 using IxvoLia.Module;
 using System.IO;
 using System.Windows.Forms;
-using IxvoLia.Module.Region;
 using IxvoLia.Model;
-using IxvoLia.Model.Region;
 using IxvoLia.DataAccess.Region;
 using IxvoLia.DataAccess.Fxbinfor;
-using IxvoLia.Model.Configuration;
-using IxvoLia.DataAccess.DictTableRelation;
-using IxvoLia.Model.Configuration.Enum;
-using ExcelSpliter;
 using System.Data.OleDb;
 using Aspose.Cells;
-using IxvoLia.DataAccess.MaxVerIdConfigStore;
-using IxvoLia.Model.Configuration.MaxVerId;
-using IxvoLia.DataAccess.AddJbId;
 using GemBox.Spreadsheet;
 using IxvoLia.Model.Enums;
-using IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.View.jblr;
 using MySql.Data.MySqlClient;
-using IxvoLia.Helpers;
 
 namespace IxvoLia.View.FxbReport
 {

@@ -1,7 +1,6 @@
 using IxvoLia.Common.Validation;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
-using IxvoLia.DataAccess.GlbCellInfo;
 using IxvoLia.DataAccess.GlbInfo;
 using IxvoLia.DataAccess.Region;
 using IxvoLia.Model;
@@ -15,6 +14,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Beldevo.Year_2017_Rep.Common.Validation;
 
 namespace IxvoLia.View.GuoLuTables
 {

@@ -1,6 +1,5 @@
 using IxvoLia.Common;
 using IxvoLia.DataAccess;
-using IxvoLia.DataAccess.GlbCellInfo;
 using IxvoLia.DataAccess.GlbInfo;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using IxvoLia.Configuration;
-using IxvoLia.Configuration.Rigours;
 using IxvoLia.DataAccess;
 using IxvoLia.Model;
-using IxvoLia.View.Utility.Rigours;
 using IxvoLia.BusinessRelatedControl;
-using IxvoLia.Formula.Service.Expression;
 using GrapeCity.Windows.SpreadSheet.Data;
 namespace IxvoLia.View.Indicators
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.Common;
 using IxvoLia.DataAccess.GlbInfo;
-using IxvoLia.DataAccess.GlbIndicator;
 using IxvoLia.View.GuoLuTables;
 using WPF.MDI;
 

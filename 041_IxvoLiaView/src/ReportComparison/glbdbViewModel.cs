@@ -13,6 +13,7 @@ using IxvoLia.Model;
 using IxvoLia.Model.Enums;
 using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
+using Beldevo.Year_2017_Rep.Common.Validation;
 
 namespace IxvoLia.View.ReportComparison
 {

@@ -6,6 +6,7 @@ using IxvoLia.Model;
 using IxvoLia.View.bbcx;
 using IxvoLia.View.dqdm;
 using WPF.MDI;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.ReportComparison
 {

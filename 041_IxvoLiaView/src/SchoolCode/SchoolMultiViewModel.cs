@@ -14,7 +14,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Threading;
-using IxvoLia.JTableLib.Unity;
 using GemBox.Spreadsheet;
 
 namespace IxvoLia.View.SchoolCode

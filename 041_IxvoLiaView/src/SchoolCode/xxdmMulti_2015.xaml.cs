@@ -6,7 +6,6 @@ using WPF.MDI;
 using GalaSoft.MvvmLight.Command;
 using System.Collections.ObjectModel;
 using IxvoLia.CustomControl;
-using IxvoLia.DataAccess.Xxdm;
 using IxvoLia.DataAccess;
 using IxvoLia.Model;
 using IxvoLia.Common;
@@ -14,9 +13,7 @@ using IxvoLia.Configuration;
 using System.Windows.Threading;
 using IxvoLia.Configuration.Interface;
 using IxvoLia.Module;
-using IxvoLia.Configuration.Model;
 using IxvoLia.Unity;
-using IxvoLia.Model.Excel;
 using IxvoLia.Model.Enums;
 
 namespace IxvoLia.View.SchoolCode

@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using IxvoLia.View.dqdm;
 using GalaSoft.MvvmLight.Command;
 using System.ComponentModel;
-using IxvoLia.DataAccess.SchoolInfo;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.School;
 using IxvoLia.Common;

@@ -1,7 +1,6 @@
 using IxvoLia.Common.Validation;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
-using IxvoLia.DataAccess.ARouteExcel;
 using IxvoLia.DataAccess.GlbInfo;
 using IxvoLia.DataAccess.Region;
 
@@ -10,10 +9,8 @@ using IxvoLia.FormulaService;
 using IxvoLia.Model;
 using IxvoLia.View.buildforms;
 using IxvoLia.View.dbsc;
-using IxvoLia.View.expenditure;
 using IxvoLia.View.GuoLuTables;
 using IxvoLia.View.jbjyzt;
-using IxvoLia.View.lawreport;
 using GalaSoft.MvvmLight.Command;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.Data;
@@ -32,6 +29,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using WPF.MDI;
+using Beldevo.Model._2015;
+using Beldevo.Year_2017_Rep.Common.Validation;
 
 namespace IxvoLia.View.Summary
 {

@@ -4,6 +4,7 @@ using IxvoLia.View.bbcx;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.Summary
 {

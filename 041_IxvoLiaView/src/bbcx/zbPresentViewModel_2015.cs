@@ -1,13 +1,10 @@
 using IxvoLia.Common;
-using IxvoLia.Configuration.Model;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Region;
 using IxvoLia.DataAccess.Zbinfor;
 using IxvoLia.Model;
-using IxvoLia.Model.Table;
 using IxvoLia.SSXML.Config;
 using IxvoLia.Unity;
-using IxvoLia.Unity.Helper;
 using IxvoLia.View.Summary;
 using GalaSoft.MvvmLight.Command;
 using GrapeCity.Windows.SpreadSheet.Data;

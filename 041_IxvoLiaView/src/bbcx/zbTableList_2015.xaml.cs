@@ -7,6 +7,7 @@ using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Zbinfor;
 using IxvoLia.Model;
 using IxvoLia.View.bbdy;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.bbcx
 {

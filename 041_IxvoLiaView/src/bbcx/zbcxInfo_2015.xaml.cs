@@ -4,8 +4,8 @@ using System.Windows.Controls;
 using IxvoLia.Configuration;
 using IxvoLia.Model;
 using IxvoLia.View.Properties;
-using IxvoLia.View.ViewModel;
 using WPF.MDI;
+using Beldevo.Model._2015;
 
 
 namespace IxvoLia.View.bbcx

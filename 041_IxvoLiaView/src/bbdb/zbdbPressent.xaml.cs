@@ -10,6 +10,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.bbdb
 {

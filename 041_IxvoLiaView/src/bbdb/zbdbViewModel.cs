@@ -10,6 +10,7 @@ using IxvoLia.Configuration;
 using IxvoLia.Unity;
 using IxvoLia.Common;
 using IxvoLia.Common.Validation;
+using Beldevo.Year_2017_Rep.Common.Validation;
 
 namespace IxvoLia.View.bbdb
 {

@@ -1,5 +1,4 @@
 using IxvoLia.Configuration;
-using IxvoLia.Common.Model;
 using IxvoLia.Unity;
 using IxvoLia.Common;
 using System.Security.AccessControl;

@@ -1,4 +1,3 @@
-using IxvoLia.AnnualSummaryPrintX;
 using IxvoLia.Common;
 using IxvoLia.CustomControl;
 using IxvoLia.DataAccess;
@@ -6,13 +5,10 @@ using IxvoLia.DataAccess.Fxbinfor;
 using IxvoLia.DataAccess.Zbinfor;
 using IxvoLia.DataAccess.GlbInfo;
 using IxvoLia.DataTransService;
-using IxvoLia.DataTransService.Bbdm;
-using IxvoLia.DataTransService.Bbdy_2014;
 using IxvoLia.Formula;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
 using IxvoLia.Unity;
-using IxvoLia.View.bbdy.View;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GemBox.Spreadsheet;
@@ -26,9 +22,8 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using IxvoLia.Model.R_Administrations;
 using System.Linq;
-using IxvoLia.View.bbdy.Service;
+using Beldevo.Model._2015;
 namespace IxvoLia.View.bbdy {
     public class BbdyViewModel_2015 : ViewModelBase {
         public string TempFile = Path.GetTempPath();

@@ -12,6 +12,7 @@ using IxvoLia.DataAccess;
 using IxvoLia.Model;
 using IxvoLia.Unity;
 using IxvoLia.ExcelSpliter;
+using Beldevo.Model._2015;
 
 
 namespace IxvoLia.View.bbdy

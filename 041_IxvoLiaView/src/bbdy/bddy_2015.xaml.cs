@@ -1,4 +1,3 @@
-using IxvoLia.Action;
 using IxvoLia.BusinessRelatedControl;
 using IxvoLia.Common;
 using IxvoLia.Configuration;
@@ -6,7 +5,6 @@ using IxvoLia.ExcelSpliter;
 using IxvoLia.Model;
 using IxvoLia.View.bbdy.ExportExcel;
 using IxvoLia.View.dqdm;
-using IxvoLia.ViewModel;
 using log4net;
 using System;
 using System.Collections;

@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.BusinessRelatedControl;
-using IxvoLia.Common.Model;
 using IxvoLia.Configuration;
 using IxvoLia.JTableLib;
 using IxvoLia.JTableLibCollection;

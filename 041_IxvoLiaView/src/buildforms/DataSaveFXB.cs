@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.IO;
 using System;
 using System.Threading;
-using IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.DataAccess.DataHelper;
 using System.Diagnostics;
 using IxvoLia.Common;

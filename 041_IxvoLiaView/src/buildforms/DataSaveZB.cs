@@ -1,6 +1,5 @@
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.DataHelper;
-using IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.Model;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,21 +1,16 @@
 using IxvoLia.Common;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Fxbinfor;
-using IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.Formula;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
-using IxvoLia.View.fillData;
 using IxvoLia.View.Analysis;
-using IxvoLia.View.submit;
-using IxvoLia.View.userControls;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using IxvoLia.FtpService;
-using IxvoLia.View.resource;
 using System.Windows.Forms;
 
 namespace IxvoLia.View.buildforms

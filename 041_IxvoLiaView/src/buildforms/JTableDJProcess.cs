@@ -6,20 +6,8 @@ using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
 using IxvoLia.Model.Enums;
 using IxvoLia.DataAccess.Controller;
-using IxvoLia.DataAccess.BusinessEntity;
-using IxvoLia.DataAccess.BusinessDao;
-using IxvoLia.DataAccess.DataBaseEntity;
-using IxvoLia.DataAccess.DataBaseDao;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
-using IxvoLia.JTableLibUnity.Utility;
-using IxvoLia.JTableLibUnity.BusinessOperation;
-using IxvoLia.JTableLibUnity.Common;
-using IxvoLia.JTableLibUnity.Exception;
-using IxvoLia.Model.ModelBase;
-using IxvoLia.Model.Business;
-using IxvoLia.Model.Template;
-using AnnualReport.Year_2016_Rep.SSXML.Config;
 using IxvoLia.Common;
 
 

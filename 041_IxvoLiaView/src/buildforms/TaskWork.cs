@@ -7,7 +7,6 @@ using System.Threading;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
 using IxvoLia.DataTransService;
-using IxvoLia.Unity.WMI;
 
 
 namespace IxvoLia.View.buildforms

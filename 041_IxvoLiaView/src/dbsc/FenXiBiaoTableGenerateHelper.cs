@@ -11,13 +11,10 @@ using GrapeCity.Windows.SpreadSheet.UI;
 using IxvoLia.Model;
 using IxvoLia.DataAccess.Fxbinfor;
 using IxvoLia.DataAccess;
-using IxvoLia.View.HelpPage;
-using IxvoLia.View.XZHZT;
 using IxvoLia.View.bbcx;
 using IxvoLia.Common;
 using log4net;
 using System.Windows.Controls;
-using IxvoLia.Common.UIHelper;
 
 namespace IxvoLia.View.dbsc
 {

@@ -4,18 +4,14 @@ using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.CustomControl;
 using IxvoLia.Configuration;
-using IxvoLia.View.xzqh;
 using IxvoLia.Common;
 using WPF.MDI;
 using IxvoLia.Model;
 using IxvoLia.JTableLib;
-using IxvoLia.JTableLib.DataSource;
 using IxvoLia.View.dqdm;
 using IxvoLia.View.bbcx;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Fxbinfor;
-using IxvoLia.DataAccess.Tablestructfromdb;
-using IxvoLia.JTableLibCollection.CustomColumn;
 
 namespace IxvoLia.View.dbsc
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Data;
-using IxvoLia.DataAccess.QuotaIndex;
 using IxvoLia.DataAccess.JTable;
 using IxvoLia.DataAccess;
 

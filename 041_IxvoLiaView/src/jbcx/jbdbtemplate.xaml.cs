@@ -28,11 +28,10 @@ using GrapeCity.Windows.SpreadSheet.Data;
 using IxvoLia.DataAccess.School;
 using IxvoLia.Unity;
 using IxvoLia.DataAccess;
-using IxvoLia.Model.Common;
 using IxvoLia.DataAccess.Code;
-using IxvoLia.Common.Exceptions;
 using IxvoLia.Common.Validation;
 using IxvoLia.DataAccess.Region;
+using Beldevo.Year_2017_Rep.Common.Validation;
 
 
 namespace IxvoLia.View.jbcx

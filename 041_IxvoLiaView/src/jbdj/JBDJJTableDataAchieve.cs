@@ -7,7 +7,6 @@ using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
 using IxvoLia.Unity;
-using IxvoLia.Unity.CreditCode;
 using log4net;
 using System;
 using System.Collections.Generic;

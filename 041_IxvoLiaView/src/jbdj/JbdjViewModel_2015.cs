@@ -1,5 +1,4 @@
 using System;
-using IxvoLia.Unity.Collections;
 using IxvoLia.Unity;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
@@ -13,7 +12,6 @@ using IxvoLia.Configuration;
 using GemBox.Spreadsheet;
 using IxvoLia.Formula;
 using GalaSoft.MvvmLight.Command;
-using IxvoLia.Model.Commands;
 namespace IxvoLia.View.jbdj
 {
     /// <summary>

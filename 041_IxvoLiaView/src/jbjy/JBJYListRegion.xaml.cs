@@ -1,16 +1,11 @@
 using System;
 using IxvoLia.Common;
-using IxvoLia.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Threading;
-using IxvoLia.Common.messageDefine;
-using IxvoLia.Common.RightManager;
-using IxvoLia.Common.Resources;
 using WPF.MDI;
 using System.Windows.Threading;
 using IxvoLia.Model;
-using Beldevo.YearReport.Configuration.UserSet;
 
 namespace IxvoLia.View.jbjy
 {

@@ -8,7 +8,6 @@ using IxvoLia.Common;
 using IxvoLia.Configuration;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
-using IxvoLia.Model.ExtType;
 using IxvoLia.View.dqdm;
 using IxvoLia.View.jbjy.JTableVaildater;
 using IxvoLia.View.jblr;

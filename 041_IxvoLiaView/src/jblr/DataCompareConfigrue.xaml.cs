@@ -1,5 +1,4 @@
 using IxvoLia.Configuration;
-using IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.JTableLib.Common;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;

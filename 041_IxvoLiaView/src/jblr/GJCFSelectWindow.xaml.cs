@@ -1,6 +1,5 @@
 using IxvoLia.BusinessRelatedControl;
 using IxvoLia.Common;
-using IxvoLia.JTableLibCollection.XGJLModule;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model;
 using IxvoLia.Unity;

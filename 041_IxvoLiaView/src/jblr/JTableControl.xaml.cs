@@ -10,7 +10,6 @@ using IxvoLia.JTableLib;
 using IxvoLia.JTableLib.Common;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
-using IxvoLia.JTableLibUnity.ViewModel;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
 using IxvoLia.Unity;

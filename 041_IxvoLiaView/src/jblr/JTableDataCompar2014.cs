@@ -12,7 +12,6 @@ using IxvoLia.Model.Enums;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.JTableLib.Common;
 using IxvoLia.Model;
-using IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.Unity;
 using System.Windows;
 

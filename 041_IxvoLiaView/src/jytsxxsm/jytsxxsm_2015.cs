@@ -12,8 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using IxvoLia.View.dqdm;
-using IxvoLia.Common.Interface;
-using IxvoLia.Common.Imp;
 
 namespace IxvoLia.View.jytsxxsm
 {

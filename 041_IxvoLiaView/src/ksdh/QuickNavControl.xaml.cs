@@ -3,8 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.Configuration;
-using IxvoLia.Configuration.Account;
-using IxvoLia.Configuration.Enterprise;
 using IxvoLia.View.ksdh.viewmodel;
 
 namespace IxvoLia.View.ksdh

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.Configuration;
-using IxvoLia.Configuration.Account;
 using IxvoLia.View.ksdh.viewmodel;
 using System.Xml;
 using System.Windows.Media.Imaging;

@@ -37,7 +37,7 @@ using System.Windows.Markup;
 using System.Windows.Input;
 using DevExpress.Xpf.Grid;
 using DevExpress.XtraPrinting;
-using DevExpress.Xpf.Editors.Helpers;
+using Beldevo.Year_2017_Rep.Common.Validation;
 
 namespace IxvoLia.View.ksxx
 {

@@ -16,12 +16,8 @@ using IxvoLia.Model.Enums;
 using IxvoLia.View.xxlbdm;
 using IxvoLia.View.lsgxdm;
 using System.Windows.Controls.Primitives;
-using IxvoLia.View.CuntomizeControl;
-using IxvoLia.View.borrowholdcf;
-using IxvoLia.View.ksxxbb;
-using IxvoLia.View.remark;
 using IxvoLia.View.jblr;
-using IxvoLia.View.SearchDialog;
+using Beldevo.Model._2015;
 namespace IxvoLia.View.ksxx
 {
     /// <summary>

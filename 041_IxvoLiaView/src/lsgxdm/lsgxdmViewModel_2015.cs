@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.Configuration;
-using IxvoLia.Configuration.Sheet;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Lsgxdm;
 using IxvoLia.Model;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Documents;
-using IxvoLia.Enums;
 using IxvoLia.Model.Enums;
 using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
@@ -12,6 +11,7 @@ using log4net;
 using IxvoLia.Unity;
 using IxvoLia.DataAccess.Xxlbdm;
 using System.Collections.ObjectModel;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.xxlbdm
 {

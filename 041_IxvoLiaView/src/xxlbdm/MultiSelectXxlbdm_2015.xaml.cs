@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Documents;
-using IxvoLia.Enums;
 using IxvoLia.Model.Enums;
 using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
@@ -11,6 +10,7 @@ using WPF.MDI;
 using log4net;
 using IxvoLia.Unity;
 using IxvoLia.DataAccess.Xxlbdm;
+using Beldevo.Model._2015;
 namespace IxvoLia.View.xxlbdm
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using GalaSoft.MvvmLight.Command;
 using System.Collections.ObjectModel;
 using IxvoLia.DataAccess;
-using IxvoLia.Enums;
 using IxvoLia.Model.Enums;
 using IxvoLia.Model;
 using System.Windows.Controls;
@@ -17,6 +16,7 @@ using IxvoLia.Common;
 using System.IO;
 using System.Data;
 using System.Threading;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.xxlbdm
 {

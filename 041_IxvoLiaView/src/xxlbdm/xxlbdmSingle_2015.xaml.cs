@@ -18,6 +18,7 @@ using IxvoLia.Model.Enums;
 using IxvoLia.Configuration.Interface;
 using IxvoLia.Unity;
 using System.Collections.ObjectModel;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.xxlbdm
 {

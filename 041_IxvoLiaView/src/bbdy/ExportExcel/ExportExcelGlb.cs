@@ -14,8 +14,6 @@ using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.GlbInfo;
 using System.IO;
 using GemBox.Spreadsheet;
-using IxvoLia.View.Unity;
-using IxvoLia.View.ExportExcel;
 using IxvoLia.Unity;
 using IxvoLia.Configuration;
 

@@ -10,7 +10,6 @@ using IxvoLia.JTableLib;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model;
 using IxvoLia.Unity;
-using IxvoLia.Unity.WMI;
 using IxvoLia.View.jblr;
 using log4net;
 
