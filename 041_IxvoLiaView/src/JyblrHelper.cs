@@ -36,7 +36,7 @@ namespace IxvoLia.View
             {
                 return;
             }
-            IReportDataAccess dalZb = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
             if (dalZb == null)
             {
                 return;
@@ -123,7 +123,7 @@ namespace IxvoLia.View
             {
                 return;
             }
-            IReportDataAccess dalZb = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
             if (dalZb == null)
             {
                 return;

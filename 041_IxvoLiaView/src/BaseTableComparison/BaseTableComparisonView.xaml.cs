@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Model._2015;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 
 namespace IxvoLia.View.BaseTableComparison
 {

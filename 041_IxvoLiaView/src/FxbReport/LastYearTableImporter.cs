@@ -580,7 +580,7 @@ namespace IxvoLia.View.FxbReport
                             re.Add(str);
                             re.Add(tempDqdm);
 
-                            TmpLevelSecStr = DALResolver.Instance.Resolve<IReportDataAccess>().GetLevelNum(tempDqdm).ToString();
+                            TmpLevelSecStr = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(tempDqdm).ToString();
                             // Only level 0 or 1 codes become the context for the following rows.
                             // Lower levels leave strdqdm as it is.
                             if (TmpLevelSecStr == "1" || TmpLevelSecStr == "0")

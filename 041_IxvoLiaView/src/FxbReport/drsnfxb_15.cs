@@ -595,7 +595,7 @@ namespace IxvoLia.View.FxbReport
                         if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0)
                         {
                             re.Add(value); re.Add(dqdm);
-                            int tmp = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IReportDataAccess>().GetLevelNum(dqdm);
+                            int tmp = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(dqdm);
                             dqdmlevel = tmp.ToString();
 
                             //后一个代码需要”前一个代码”

@@ -205,7 +205,7 @@ namespace IxvoLia.View.Indicators
             this.UnitCode = dwdm;
             // The data access object is resolved once per instance, and every query made by this
             // object goes through it.
-            IndicatorDal = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IndicatorDal = DALResolver.Instance.Resolve<IDALZb>();
         }
         /// <summary>
         /// 获取缓存结果

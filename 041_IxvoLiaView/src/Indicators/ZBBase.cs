@@ -16,7 +16,7 @@ namespace IxvoLia.View.Indicators
 		/// </summary>
 		public static ILog log = null;
 		
-		protected IReportDataAccess IndicatorDal;
+		protected IDALZb IndicatorDal;
 		private string buildingCode;
 		private bool isTownshipSummary;
 		/// <summary>

@@ -7,6 +7,7 @@ using IxvoLia.View.bbcx;
 using IxvoLia.View.dqdm;
 using WPF.MDI;
 using Beldevo.Model._2015;
+using IxvoLia.View.bbdb;
 
 namespace IxvoLia.View.ReportComparison
 {

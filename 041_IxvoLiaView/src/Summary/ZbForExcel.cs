@@ -271,7 +271,7 @@ namespace IxvoLia.View.Summary
         {
             // This returns null when no data access is registered or the query yields no rows.
             // Callers treat null as "no data".
-            IReportDataAccess zb = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb zb = DALResolver.Instance.Resolve<IDALZb>();
             if (zb == null)
             {
                 return null;
@@ -765,7 +765,7 @@ namespace IxvoLia.View.Summary
                     // Selectbiaoti2, queried with the name stripped of "_xzhz".
                     default:
                         string titleValue = string.Empty;
-                        IReportDataAccess reportDataAccess = DALResolver.Instance.Resolve<IReportDataAccess>();
+                        IDALZb reportDataAccess = DALResolver.Instance.Resolve<IDALZb>();
                         if (reportDataAccess != null)
                         {
                             titleValue = reportDataAccess.Selectbiaoti2(TableDBName.ToLower().Replace("_xzhz", ""), Lsjbdm);
@@ -1204,7 +1204,7 @@ namespace IxvoLia.View.Summary
                         break;
                     #endregion
                     default:
-                        object titleValue = DALResolver.Instance.Resolve<IReportDataAccess>().Selectbiaoti2(ltableDBName.Replace("_xzhz", ""), Lsjbdm);
+                        object titleValue = DALResolver.Instance.Resolve<IDALZb>().Selectbiaoti2(ltableDBName.Replace("_xzhz", ""), Lsjbdm);
                         if (titleValue != null)
                         {
                             Range = ExcelRangeToCellRange(item1.ExcelRange);

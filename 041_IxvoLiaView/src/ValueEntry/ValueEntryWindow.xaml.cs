@@ -51,7 +51,7 @@ namespace IxvoLia.View.ValueEntry
                     break;
             }
             //执行数据保存
-            DALResolver.Instance.Resolve<IReportDataAccess>().SaveJiaoYuBuLuRuShuJu(value);
+            DALResolver.Instance.Resolve<IDALZb>().SaveJiaoYuBuLuRuShuJu(value);
 
             // Reached only if the save returns without throwing; an exception leaves the window
             // open.

@@ -1391,7 +1391,7 @@ namespace IxvoLia.View.bbcx
             TableNameLastYear = TableNameLastYear + "_lastyear";
 
             StringBuilder sb = new StringBuilder();
-            IReportDataAccess daltemp = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb daltemp = DALResolver.Instance.Resolve<IDALZb>();
             int levelnumtemp = daltemp.GetLevelNum(DQDM);
             DQDMlevelnum = levelnumtemp;
             // The query keeps the last-year rows whose codes start with DQDM. "00" or a blank code
@@ -1453,7 +1453,7 @@ namespace IxvoLia.View.bbcx
         private DataTable LoadFXBDataTableFromRegion()
         {
             StringBuilder sb = new StringBuilder();
-            IReportDataAccess daltemp = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb daltemp = DALResolver.Instance.Resolve<IDALZb>();
             int levelnumtemp = daltemp.GetLevelNum(DQDM);
             DQDMlevelnum = levelnumtemp;
             sb.AppendFormat("select * from regioninfo where");
@@ -1530,7 +1530,7 @@ namespace IxvoLia.View.bbcx
         private DataTable LoadFXBDataTableFromFXB()
         {
             StringBuilder sb = new StringBuilder();
-            IReportDataAccess daltemp = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb daltemp = DALResolver.Instance.Resolve<IDALZb>();
             int levelnumtemp = daltemp.GetLevelNum(DQDM);
             DQDMlevelnum = levelnumtemp;
             sb.AppendFormat("select f.*,r.dqmc from {0} f join regioninfo r on f.dqdm=r.dqdm  where ", TableDBName.Trim());
@@ -1641,7 +1641,7 @@ namespace IxvoLia.View.bbcx
                 ReDataOnlyDQ = false;
 
                 StringBuilder sb = new StringBuilder();
-                IReportDataAccess daltemp = DALResolver.Instance.Resolve<IReportDataAccess>();
+                IDALZb daltemp = DALResolver.Instance.Resolve<IDALZb>();
                 int levelnumtemp = daltemp.GetLevelNum(DQDM);
                 DQDMlevelnum = levelnumtemp;
 

@@ -85,7 +85,7 @@ namespace IxvoLia.View.bbcx
                 _DQDM = value;
                 //地区代码有效时 控制省级 市级 县级是否可以编辑
                 ZhongYangQiTaShouRuVisible = System.Windows.Visibility.Collapsed;
-                DQLevel = DALResolver.Instance.Resolve<IReportDataAccess>().GetLevelNum(DQDM);
+                DQLevel = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
                 // Levels 0 and -1 can pick any level and start with province ticked; each deeper
                 // level locks the levels above it and ticks its own.
                 if (DQLevel == 0||DQLevel==-1)

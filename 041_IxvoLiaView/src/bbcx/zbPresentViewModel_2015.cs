@@ -889,7 +889,7 @@ namespace IxvoLia.View.bbcx
         /// </summary>
         private System.Data.DataTable LoadDataTable()
         {
-            IxvoLia.DataAccess.Zbinfor.IReportDataAccess zbDA = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Zbinfor.IReportDataAccess>();
+            IxvoLia.DataAccess.Zbinfor.IDALZb zbDA = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Zbinfor.IDALZb>();
             if (zbDA == null)
             {
                 return null;
@@ -1292,7 +1292,7 @@ namespace IxvoLia.View.bbcx
                     // The empty fill does the same title lookup as the data fill, but it checks
                     // the resolved access object for null first.
                     string biaoti = string.Empty;
-                    var zbDA = DALResolver.Instance.Resolve<IReportDataAccess>();
+                    var zbDA = DALResolver.Instance.Resolve<IDALZb>();
                     if (zbDA != null)
                     {
                         biaoti = zbDA.Selectbiaoti2(this.TableDBName.ToLower().Replace("_xzhz", ""), this.Lsjbdm);
@@ -1764,7 +1764,7 @@ namespace IxvoLia.View.bbcx
                     // Every mapping entry not handled above triggers its own title lookup, so
                     // there is one database call per such entry. Resolve must return an instance,
                     // since its result is used without a check.
-                    object biaoti = DALResolver.Instance.Resolve<IReportDataAccess>().Selectbiaoti2(bh.Replace("_xzhz", ""), this.Lsjbdm);
+                    object biaoti = DALResolver.Instance.Resolve<IDALZb>().Selectbiaoti2(bh.Replace("_xzhz", ""), this.Lsjbdm);
                     if (biaoti != null)
                     {
                         var range = ZbForExcel.ExcelRangeToCellRange(item.ExcelRange);

@@ -161,7 +161,7 @@ namespace IxvoLia.View.bbcx
 
                     ViewModel.LoadingWaitContent = "加载表数据";
 
-                    IReportDataAccess d = DALResolver.Instance.Resolve<IReportDataAccess>();
+                    IDALZb d = DALResolver.Instance.Resolve<IDALZb>();
 
                     if (d != null)
                     {

@@ -6,6 +6,8 @@ using IxvoLia.Model;
 using IxvoLia.View.Properties;
 using WPF.MDI;
 using Beldevo.Model._2015;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
+using ModelSchoolInfo = IxvoLia.Model.ModelSchoolInfo;
 
 
 namespace IxvoLia.View.bbcx

@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using Beldevo.Model._2015;
+using IxvoLia.View.ReportComparison;
 
 namespace IxvoLia.View.bbdb
 {
@@ -48,7 +49,7 @@ namespace IxvoLia.View.bbdb
                         {
                             return;
                         }
-                        IReportDataAccess dal = DataAccess.DALResolver.Instance.Resolve<IReportDataAccess>();
+                        IDALZb dal = DataAccess.DALResolver.Instance.Resolve<IDALZb>();
                         if (dal == null)
                         {
                             return;

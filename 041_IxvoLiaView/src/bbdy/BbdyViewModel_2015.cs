@@ -593,7 +593,7 @@ namespace IxvoLia.View.bbdy {
             sltemp.GroupDescriptions.Add(new PropertyGroupDescription("Sign"));
             FxbCollectionView = sltemp;
 
-            var zbSource = DALResolver.Instance.Resolve<IReportDataAccess>().SelectAll();
+            var zbSource = DALResolver.Instance.Resolve<IDALZb>().SelectAll();
             ZbSource = new ObservableCollection<PrintItem<ModelZBInfo>>();
             foreach (var zb in zbSource)
             {

@@ -394,7 +394,7 @@ namespace IxvoLia.View.bbdy
                 FxbSources.Add(new PrintItem<ModelFXBInfo>() { TResult = item, Sign = item.FXBBH, Name = item.BIAOTI1 });
             }
 
-            var zblist = DALResolver.Instance.Resolve<IxvoLia.DataAccess.Zbinfor.IReportDataAccess>().SelectAll();
+            var zblist = DALResolver.Instance.Resolve<IxvoLia.DataAccess.Zbinfor.IDALZb>().SelectAll();
             ZbSource = new ObservableCollection<PrintItem<ModelZBInfo>>();
             foreach (var item in zblist)
             {

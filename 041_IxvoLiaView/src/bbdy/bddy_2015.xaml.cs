@@ -833,7 +833,7 @@ namespace IxvoLia.View.bbdy
     /// 打印项
     /// </summary>
     /// <typeparam name="T">打印项类型</typeparam>
-    public class PrintItem<T> : IxvoLia.Model.ModelBase where T : class
+    public class PrintItem<T> : IxvoLia.View.ModelBase where T : class
     {
         private T _TResult;
         private string _Sign;

@@ -229,7 +229,7 @@ namespace IxvoLia.View.buildforms
         /// </summary>
         protected override void DeleteData(List<string> TableName = null)
         {
-            IReportDataAccess dsZbDelete = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb dsZbDelete = DALResolver.Instance.Resolve<IDALZb>();
             DataTable dt = dsZbDelete.SelectDelete();
             if (dt != null && dt.Rows.Count > 0)
             {

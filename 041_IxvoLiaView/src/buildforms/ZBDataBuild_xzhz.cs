@@ -95,7 +95,7 @@ namespace IxvoLia.View.buildforms
         /// </summary>
         protected override void DeleteData(List<string> TableName = null)
         {
-            IReportDataAccess DALZB_info = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb DALZB_info = DALResolver.Instance.Resolve<IDALZb>();
             DataTable dt = DALZB_info.SelectDelete();
             if (dt != null && dt.Rows.Count != 0)
             {

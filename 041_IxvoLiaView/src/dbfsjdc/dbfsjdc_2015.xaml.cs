@@ -206,7 +206,7 @@ namespace IxvoLia.View.dbfsjdc
       try
       {
         ObservableCollection<ZBClass> ls = new ObservableCollection<ZBClass>();
-        IReportDataAccess dalIO = DALResolver.Instance.Resolve<IReportDataAccess>();
+        IDALZb dalIO = DALResolver.Instance.Resolve<IDALZb>();
         DataTable dt = null;
         dt = GetTableZBInfo();
         if (dt != null && dt.Rows.Count > 0)
@@ -332,7 +332,7 @@ namespace IxvoLia.View.dbfsjdc
 
     private DataTable GetTableZBInfo()
     {
-      IReportDataAccess dal = DALResolver.Instance.Resolve<IReportDataAccess>();
+      IDALZb dal = DALResolver.Instance.Resolve<IDALZb>();
       return dal.GetTableZBInfo();
     }
 

@@ -114,7 +114,7 @@ namespace IxvoLia.View.jblr
         /// <summary>
         /// Returns an empty string when the code is not found in regioninfo.
         /// </summary>
-        public string GetRegionName(string dqdm)
+        public string GJCFDQMC(string dqdm)
         {
             var dalRegion = DataAccess.DALResolver.Instance.Resolve<DataAccess.Region.IDALRegion>();
 
@@ -131,7 +131,7 @@ namespace IxvoLia.View.jblr
         /// <summary>
         /// Returns an empty string when the department code is unknown.
         /// </summary>
-        public string GetLsgxName(short lsgxdm)
+        public string GJCFLSGX(short lsgxdm)
         {
             var dalLsgx = DataAccess.DALResolver.Instance.Resolve<DataAccess.Lsgxdm.IDALLsgxdm>();
             ModelLsgxdmInfo lsgx = dalLsgx.Select(lsgxdm);

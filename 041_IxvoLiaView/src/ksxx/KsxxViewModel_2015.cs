@@ -38,6 +38,7 @@ using System.Windows.Input;
 using DevExpress.Xpf.Grid;
 using DevExpress.XtraPrinting;
 using Beldevo.Year_2017_Rep.Common.Validation;
+using XXLBDMValidation = IxvoLia.Common.Validation.XXLBDMValidation;
 
 namespace IxvoLia.View.ksxx
 {

@@ -18,6 +18,7 @@ using IxvoLia.View.lsgxdm;
 using System.Windows.Controls.Primitives;
 using IxvoLia.View.jblr;
 using Beldevo.Model._2015;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 namespace IxvoLia.View.ksxx
 {
     /// <summary>

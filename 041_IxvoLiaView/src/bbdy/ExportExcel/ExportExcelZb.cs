@@ -9,6 +9,7 @@ using IxvoLia.ExcelSpliter.Model;
 using IxvoLia.Model;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.Data;
+using CellRange = GemBox.Spreadsheet.CellRange;
 using Application = System.Windows.Application;
 
 namespace IxvoLia.View.bbdy.ExportExcel

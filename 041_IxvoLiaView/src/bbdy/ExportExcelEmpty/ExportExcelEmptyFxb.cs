@@ -5,6 +5,7 @@ using IxvoLia.Model;
 using IxvoLia.View.dbsc;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.Data;
+using CellRange = GemBox.Spreadsheet.CellRange;
 using System;
 using System.Collections;
 using System.Collections.Generic;
