@@ -21,7 +21,7 @@ namespace IxvoLia.View.Analysis
         /// <summary>
         /// 地区代码
         /// </summary>
-        protected string RegionCode = string.Empty;
+        protected string DQDM = string.Empty;
 
         /// <summary>
         /// 地区名称
@@ -91,7 +91,7 @@ namespace IxvoLia.View.Analysis
         protected string var_z4b_var = "z4b_fxb";//用于存储当前学年的分地区普通中学教师学历不合格数
         protected string var_z4c_var = "z4c_fxb";//用于存储当前学年的分地区普通高中教师学历达标
         protected string var_z4d_var = "z4d_fxb";//用于存储当前学年的分地区普通高中教师学历不达标
-        protected bool IsTownshipSummary;
+        protected bool xzhz;
         protected List<String> DQDM_list;
         protected int TownshipLevel = -1;
         protected int CountyLevel = -1;
@@ -101,7 +101,7 @@ namespace IxvoLia.View.Analysis
         /// the sheet are not seen until this field is reset to null.
         /// </summary>
         public static DataTable currentYearLastYearComparerDataTable = null;
-        protected IDALFxb FxbDataAccess;
+        protected IDALFxb dalfxb;
 
         /// <summary>
         /// 缓存数据，存储一些不在FXB之中的中间数据
@@ -114,7 +114,7 @@ namespace IxvoLia.View.Analysis
         /// </summary>
         public FXBBase(string dqdm, string dqmc, int levelnumber, int num, int numlastyear, string tablename, string tablenamelastyear, string schooldif, bool fubiao)
         {
-            RegionCode = dqdm;
+            DQDM = dqdm;
             RegionName = dqmc;
             LevelNumber = levelnumber;
             Num = num;
@@ -123,7 +123,7 @@ namespace IxvoLia.View.Analysis
             Tablename = tablename;
             Schooldif = schooldif;
             Fubiao = fubiao;
-            FxbDataAccess = DALResolver.Instance.Resolve<IDALFxb>();
+            dalfxb = DALResolver.Instance.Resolve<IDALFxb>();
             DataSave = new Dictionary<string, DataTable>();
         }
 
@@ -206,7 +206,7 @@ namespace IxvoLia.View.Analysis
                 // first worksheet is used.
                 currentYearLastYearComparerDataTable = GemBoxExcelHelper.ExportToDatatable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bbdb/setting_fxbdb.xls"), 0);
             }
-            DataTable table = dalFxb.SelectLastYearFxbByLsjbdm(TablenameLastyear, RegionCode, Schooldif, row["lsjbdm"].ToString());
+            DataTable table = dalFxb.SelectLastYearFxbByLsjbdm(TablenameLastyear, DQDM, Schooldif, row["lsjbdm"].ToString());
             if (table != null)
             {
                 if (table.Rows.Count != 1)
@@ -405,11 +405,11 @@ namespace IxvoLia.View.Analysis
         /// </summary>
         /// <param name="levelxz"></param>
         /// <param name="levelxianjixz"></param>
-        public void SetTownshipSummary(int levelxz, int levelxianjixz, List<string> dqdm_list)
+        public void SetXzhz(int levelxz, int levelxianjixz, List<string> dqdm_list)
         {
             // The list is copied, so later changes to the caller's list do not affect this
             // summary. A null list throws ArgumentNullException.
-            this.IsTownshipSummary = true;
+            this.xzhz = true;
             this.TownshipLevel = levelxz;
             this.CountyLevel = levelxianjixz;
             this.DQDM_list = new List<string>(dqdm_list);
