@@ -8,6 +8,8 @@ using WPF.MDI;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
 using IxvoLia.Common;
+using Beldevo.Year_2017_Rep.Common;
+using LogType = Beldevo.Year_2017_Rep.Common.LogType;
 
 namespace IxvoLia.View.AccountSets
 {
@@ -68,7 +70,7 @@ namespace IxvoLia.View.AccountSets
             {
                 // A failure to open the create dialog is logged and not rethrown, so the
                 // management screen stays open.
-                LogHelper.GetLogHelper().Writelog(LogType.ERROR, "新建账套失败！| ex:" + ex.Message);
+                LogHelper.GetLogHelper().Writelog(LogType.Error, "新建账套失败！| ex:" + ex.Message);
             }
         }
 

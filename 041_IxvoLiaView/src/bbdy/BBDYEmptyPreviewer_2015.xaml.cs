@@ -9,6 +9,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Shapes;
 using WPF.MDI;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.bbdy
 {

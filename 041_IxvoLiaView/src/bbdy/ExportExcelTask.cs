@@ -8,6 +8,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows;
+using Beldevo.Model._2015;
 namespace IxvoLia.View.bbdy
 {
     /// <summary>

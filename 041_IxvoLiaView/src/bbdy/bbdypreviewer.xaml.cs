@@ -8,6 +8,7 @@ using GemBox.Spreadsheet;
 using System;
 using System.Collections.Generic;
 using IxvoLia.JTableLib;
+using Beldevo.Model._2015;
 
 
 namespace IxvoLia.View.bbdy

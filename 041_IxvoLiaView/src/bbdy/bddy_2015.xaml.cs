@@ -18,6 +18,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Documents;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.bbdy
 {

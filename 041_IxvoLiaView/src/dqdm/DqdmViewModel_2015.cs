@@ -17,6 +17,7 @@ using System.Windows.Controls;
 using System.Windows;
 using GalaSoft.MvvmLight.Command;
 using IxvoLia.Configuration.Interface;
+using Beldevo.Year_2017_Rep.Common;
 
 namespace IxvoLia.View.dqdm
 {

@@ -16,6 +16,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using IxvoLia.View.dqdm;
 using System.Windows;
+using Beldevo.Year_2017_Rep.Common;
 
 namespace IxvoLia.View.dqdm
 {

@@ -33,6 +33,7 @@ using System.Windows.Xps.Packaging;
 using GemBox.Spreadsheet;
 
 using System.Threading.Tasks;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.jbdj
 {

@@ -10,6 +10,7 @@ using IxvoLia.View.SchoolCode;
 using IxvoLia.View.xxlbdm;
 using WPF.MDI;
 using IxvoLia.Configuration;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.jblr
 {

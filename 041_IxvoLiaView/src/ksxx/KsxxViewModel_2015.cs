@@ -39,6 +39,7 @@ using DevExpress.Xpf.Grid;
 using DevExpress.XtraPrinting;
 using Beldevo.Year_2017_Rep.Common.Validation;
 using XXLBDMValidation = IxvoLia.Common.Validation.XXLBDMValidation;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.ksxx
 {

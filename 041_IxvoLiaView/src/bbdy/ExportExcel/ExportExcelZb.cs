@@ -11,6 +11,7 @@ using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.Data;
 using CellRange = GemBox.Spreadsheet.CellRange;
 using Application = System.Windows.Application;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.bbdy.ExportExcel
 {

@@ -8,6 +8,7 @@ using IxvoLia.ExcelSpliter;
 using System.IO;
 using IxvoLia.ExcelSpliter.Model;
 using IxvoLia.View.dbsc;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.bbdy.ExportExcelEmpty
 {
