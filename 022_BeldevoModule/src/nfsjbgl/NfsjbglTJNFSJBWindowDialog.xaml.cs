@@ -2,10 +2,9 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Model.Code;
 using System.ComponentModel;
 using Beldevo.Configuration;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 
 namespace Beldevo.Module.nfsjbgl
 {

@@ -509,6 +509,11 @@ namespace IxvoLia.DataAccess.DataHelper
             }
         }
 
+        public DbParameter CreateParameter(string name, object value)
+        {
+            return new MySqlParameter(name, value);
+        }
+
         /// <summary>
         /// 使用MySqlBulkCopy写入数据
         /// </summary>
