@@ -10,6 +10,8 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
+using Beldevo.Model._2015;
+using IxvoLia.View.ReportComparison;
 
 namespace IxvoLia.View.bbdb
 {
@@ -47,7 +49,7 @@ namespace IxvoLia.View.bbdb
                         {
                             return;
                         }
-                        IReportDataAccess dal = DataAccess.DALResolver.Instance.Resolve<IReportDataAccess>();
+                        IDALZb dal = DataAccess.DALResolver.Instance.Resolve<IDALZb>();
                         if (dal == null)
                         {
                             return;

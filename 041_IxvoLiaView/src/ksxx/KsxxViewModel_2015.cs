@@ -37,7 +37,9 @@ using System.Windows.Markup;
 using System.Windows.Input;
 using DevExpress.Xpf.Grid;
 using DevExpress.XtraPrinting;
-using DevExpress.Xpf.Editors.Helpers;
+using Beldevo.Year_2017_Rep.Common.Validation;
+using XXLBDMValidation = IxvoLia.Common.Validation.XXLBDMValidation;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.ksxx
 {
