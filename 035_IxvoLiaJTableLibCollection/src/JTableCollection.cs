@@ -10,6 +10,7 @@ using IxvoLia.Unity;
 using IxvoLia.Common;
 using System.Windows;
 using IxvoLia.Model;
+using Expression = RulesEngine.Expression;
 
 namespace IxvoLia.JTableLibCollection
 {
@@ -29,11 +30,11 @@ namespace IxvoLia.JTableLibCollection
         public Reporters CheckReporter(JTableSetting setting)
         {
             // Region code and region name are both required. Without them no report kind can be
-            // chosen, so Reporters.Error is returned after the message.
+            // chosen, so Reporters.None is returned after the message.
             if (string.IsNullOrEmpty(setting.DQDM) || string.IsNullOrEmpty(setting.DQMC))
             {
                 MessageBox.Show("地区代码为空");
-                return Reporters.Error;
+                return Reporters.None;
             }
 
             // The school-identity fields are gathered as strings. LSGXDM and XXLBDM use 0 for "not
@@ -43,7 +44,7 @@ namespace IxvoLia.JTableLibCollection
                 { setting.DWDM, setting.DQMC, setting.LSGXDM==0?"":setting.LSGXDM.ToString(),
                     setting.LSGXMC, setting.XXLBDM==0?"":setting.XXLBDM.ToString(), setting.XXLBMC };
 
-            Reporters reporter = Reporters.Error;
+            Reporters reporter = Reporters.None;
             // All six empty means the filer is a region, not a school, and the region code alone
             // picks the report kind.
             if (xxItems.TrueForAll((item) => { return string.IsNullOrEmpty(item); }))
@@ -75,7 +76,7 @@ namespace IxvoLia.JTableLibCollection
                 System.Windows.MessageBox.Show("学校信息不完整");
             }
 
-            // Callers get Reporters.Error on every branch that showed a message.
+            // Callers get Reporters.None on every branch that showed a message.
             return reporter;
         }
         #endregion

@@ -1,5 +1,4 @@
 using IxvoLia.JTableLibUnity;
-using IxvoLia.JTableLibUnity.Bean;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,7 +8,6 @@ using System.Linq;
 using System.Windows;
 using IxvoLia.Model;
 using IxvoLia.Common;
-using IxvoLia.Unity.SpecialValidate;
 using Newtonsoft.Json.Linq;
 using log4net;
 namespace IxvoLia.JTableLibCollection

@@ -61,6 +61,14 @@ namespace IxvoLia.JTableLibUnity
 		FeiGaoxiao = 8,//非高校
 		[XmlEnum("xuexiao")]
 		XueXiao = 9,
+		/// <summary>
+		/// The report kinds that the table collections and views switch on (their sign in
+		/// ssxmlmapping.xml is the member name).
+		/// </summary>
+		JB = 100, JC, ZXXPT, GJ, JSK, ZJ, BZJ, DLCG, XZCG, SC, PCSJ, GTHZ, XTXX,
+		DW_Institutions2, DW_Institutions3, 上市公司年报,
+		LSGX, XXLB, REGION, BIG, SMALL, DF, HGLX, HZTJ, HZTJLSGX, HZTJXXLB, JKMLXXSGW, SUBJECT,
+		GJKYJF_SY, GJKYJF_YS,
 	}
 
 	/// <summary>
