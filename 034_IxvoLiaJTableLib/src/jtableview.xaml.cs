@@ -33,6 +33,7 @@ using IxvoLia.JTableLib.jsdr;
 using IxvoLia.General;
 using System.Windows.Threading;
 using RulesEngine;
+using CellEventArgs = IxvoLia.JTableLib.Common.CellEventArgs;
 
 namespace IxvoLia.JTableLib {
     /// <summary>
@@ -1616,7 +1617,7 @@ namespace IxvoLia.JTableLib {
         }
 
         /// <summary>
-        /// Year and Setting go into the shared context before CheckReporter. An Error result
+        /// Year and Setting go into the shared context before CheckReporter. A None (error) result
         /// returns without a message.
         /// </summary>
         public void Load(int year, JTableSetting setting) {
@@ -1628,7 +1629,7 @@ namespace IxvoLia.JTableLib {
             JTableContext.Instance.Setting = setting;
             //进行单位类型判断
             var reporter = connection.CheckReporter(JTableContext.Instance.Setting);
-            if (reporter == Reporters.Error) {
+            if (reporter == Reporters.None) {
                 return;
             }
             Load(reporter, JTableContext.Instance.Setting);

@@ -167,5 +167,26 @@ namespace IxvoLia.JTableLibUnity.Model
         /// </summary>
         [XmlEnum("disable")]
         Disable = 4,
+        /// <summary>
+        /// The kinds of cell the spreadsheet controls tell apart as well: a formula cell, an
+        /// option cell (read-only or writable), and the 2015 edition's monitored, added-row and
+        /// special cells.
+        /// </summary>
+        [XmlEnum("formula")]
+        Formula = 5,
+        [XmlEnum("option")]
+        Option = 6,
+        [XmlEnum("option_onlyread")]
+        Option_OnlyRead = 7,
+        [XmlEnum("option_writeable")]
+        Option_WriteAble = 8,
+        [XmlEnum("monitor_needfill")]
+        Monitor_NeedFill = 9,
+        [XmlEnum("no_monitor_nofill")]
+        No_Monitor_NoFill = 10,
+        [XmlEnum("addrow")]
+        addrow = 11,
+        [XmlEnum("spical")]
+        spical = 12,
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Runtime.CompilerServices;
 
 namespace IxvoLia.Unity
 {
@@ -24,5 +25,17 @@ namespace IxvoLia.Unity
         {
             table.Rows[rowIndex][columnName] = value;
         }
+    
+        /// <summary>
+        /// Marks the table with the object that made it (a JTable marks the data it hands out, so
+        /// that it can be told where a table came from); kept beside the table, not in it, so that
+        /// the table's copies and XML carry no view object.
+        /// </summary>
+        public static void Tag(this DataTable table, object tag)
+        {
+            tags.AddOrUpdate(table, tag);
+        }
+
+        private static readonly ConditionalWeakTable<DataTable, object> tags = new ConditionalWeakTable<DataTable, object>();
     }
 }

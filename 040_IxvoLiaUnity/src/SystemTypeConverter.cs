@@ -24,5 +24,22 @@ namespace IxvoLia.Unity
             Type type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
             return (T)Convert.ChangeType(value, type);
         }
+
+        /// <summary>
+        /// The empty value of a column of the given type: 0 (the type's default) for a value type,
+        /// an empty string for a string, DBNull for anything else.
+        /// </summary>
+        public static object Converter(Type type)
+        {
+            if (type.IsValueType)
+            {
+                return Activator.CreateInstance(type);
+            }
+            if (type == typeof(string))
+            {
+                return string.Empty;
+            }
+            return DBNull.Value;
+        }
     }
 }

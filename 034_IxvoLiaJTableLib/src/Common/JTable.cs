@@ -234,7 +234,7 @@ namespace IxvoLia.JTableLib.Common
                 item = items[i];
                 switch (item.DataOption)
                 {
-                    case ReadWriteOptions.Writeable:
+                    case ReadWriteOptions.ReadWrite:
                         // The value is written as the string "0" straight into the sheet,
                         // bypassing the Rate and fen conversions in SetValue.
                         base.ActiveSheet.SetValue(item.ExcelPosition[0], item.ExcelPosition[1], SheetArea.Cells, "0", true);
@@ -466,7 +466,7 @@ namespace IxvoLia.JTableLib.Common
                         SetSpeadSheetCellValue(item, currentCell);
                         break;
 
-                    case ReadWriteOptions.Writeable:
+                    case ReadWriteOptions.ReadWrite:
 
                         if (item.ExcelPosition != null)
                         {
@@ -607,7 +607,7 @@ namespace IxvoLia.JTableLib.Common
                         SetValue(item.DataColumnName, reDataRow[item.DataColumnName]);
                         break;
 
-                    case ReadWriteOptions.Writeable:
+                    case ReadWriteOptions.ReadWrite:
                         SetValue(item.DataColumnName, reDataRow[item.DataColumnName]);
                         break;
                 }

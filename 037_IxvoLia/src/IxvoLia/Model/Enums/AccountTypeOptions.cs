@@ -5,7 +5,16 @@ namespace IxvoLia.Model.Enums
     public enum AccountTypeOptions
     {
         School = 0,
-        Administration = 1
+        Administration = 1,
+        /// <summary>
+        /// The account kinds the table views set from the report kind (IxvoLia: Zx for the
+        /// institutions' reports, All for the others; Beldevo: 常规账套 and the two divide types).
+        /// </summary>
+        Zx = 2,
+        All = 3,
+        常规账套 = 4,
+        PublicInstitutionBudgetaryDivideType = 5,
+        EducationOfficeDevideType = 6
     }
     /// <summary>
     /// Members are declared out of numeric order. The numbers are the stored meaning, so keep each
