@@ -1,7 +1,8 @@
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using RulesEngine;
 using System;
 using System.Collections.Generic;
@@ -16,14 +17,14 @@ namespace Beldevo.JTableLibCollection
     {
         #region IJTableCollection 成员
 
-        public Beldevo.JTableLibUnity.Reporters CheckReporter(Beldevo.JTableLibUnity.Model.JTableSetting setting)
+        public IxvoLia.JTableLibUnity.Reporters CheckReporter(IxvoLia.JTableLibUnity.Model.JTableSetting setting)
         {
             // Both region code and name are required; without them, the reporter type stays
             // Undefined.
             if (string.IsNullOrEmpty(setting.DQDM) || string.IsNullOrEmpty(setting.DQMC))
             {
                 MessageBox.Show("地区代码为空");
-                return Beldevo.JTableLibUnity.Reporters.Undefined;
+                return IxvoLia.JTableLibUnity.Reporters.None;
             }
             // Zero codes count as empty, so an unset number and an unset name are treated alike in
             // the checks below.
@@ -35,16 +36,16 @@ namespace Beldevo.JTableLibCollection
                 setting.XXLBDM == 0 ? "" : setting.XXLBDM.ToString(),
                 setting.XXLBMC
             };
-            var sign = Beldevo.JTableLibUnity.Reporters.Undefined;
+            var sign = IxvoLia.JTableLibUnity.Reporters.None;
             //地区信息
             if (types.TrueForAll(delegate(string item) { return string.IsNullOrEmpty(item); }))
             {
-                sign = Common.ReporterHelper.RegionOption(setting.DQDM);
+                sign = ReporterHelper.RegionOption(setting.DQDM);
             }
             else if (types.TrueForAll(delegate(string item) { return !string.IsNullOrEmpty(item); }))
             {
                 //机构信息(学校互查)
-                sign = Common.ReporterHelper.SchoolOption(setting.XXLBDM.ToString());
+                sign = ReporterHelper.SchoolOption(setting.XXLBDM.ToString());
             }
             else if (types.Exists(delegate(string item) { return string.IsNullOrEmpty(item); }))
             {
@@ -53,7 +54,7 @@ namespace Beldevo.JTableLibCollection
                 // incomplete school.
                 if (string.Compare(setting.DWDM, setting.DQDM, true) == 0 && string.Compare(setting.DWMC, setting.DQMC, true) == 0)
                 {
-                    sign = Common.ReporterHelper.RegionOption(setting.DQDM);
+                    sign = ReporterHelper.RegionOption(setting.DQDM);
                 }
                 else
                 {
@@ -71,12 +72,12 @@ namespace Beldevo.JTableLibCollection
         /// Builds the list of sheets to show for the reporter kind. Sheets are ordered by table,
         /// and when split, by sub-type and then by table.
         /// </summary>
-        public ObservableCollection<Beldevo.JTableLibUnity.Model.JTableSettingItem> Get(
-            Beldevo.JTableLibUnity.Model.ModelReporter modelReporter,
-            Beldevo.JTableLibUnity.Model.JTableSetting setting,
-            Beldevo.Model._2015.ModelJTableDataState dataState)
+        public ObservableCollection<IxvoLia.JTableLibUnity.Model.JTableSettingItem> Get(
+            IxvoLia.JTableLibUnity.Model.ModelReporter modelReporter,
+            IxvoLia.JTableLibUnity.Model.JTableSetting setting,
+            IxvoLia.Model.ModelJTableDataState dataState)
         {
-            var items = new ObservableCollection<Beldevo.JTableLibUnity.Model.JTableSettingItem>();
+            var items = new ObservableCollection<IxvoLia.JTableLibUnity.Model.JTableSettingItem>();
             var tables = modelReporter.Tables;
             switch (modelReporter.Sign)
             {
@@ -491,7 +492,7 @@ namespace Beldevo.JTableLibCollection
             return items;
         }
         static string jb1 = "jb";
-        List<JTableSettingItem> JB(Beldevo.JTableLibUnity.Model.JTableSetting setting, ModelReporterItem table)
+        List<JTableSettingItem> JB(IxvoLia.JTableLibUnity.Model.JTableSetting setting, ModelReporterItem table)
         {
             var items = new List<JTableSettingItem>();
             // For region code "110000000" or "00", both a central sheet (affiliation 12) and a
@@ -544,11 +545,11 @@ namespace Beldevo.JTableLibCollection
 
         /// <summary>
         /// Splits the loaded tables into school sub-types when required, then recalculates each
-        /// sub-type group. It changes and returns the same array it was given.
+        /// sub-type group. It changes the array it was given in place.
         /// </summary>
-        public System.Data.DataTable[] Spliter(Beldevo.JTableLibUnity.Model.ModelReporter modelReporter,
-            Beldevo.JTableLibUnity.Model.JTableSetting setting,
-            Beldevo.Model._2015.ModelJTableDataState dataState,
+        public bool Spliter(IxvoLia.JTableLibUnity.Model.ModelReporter modelReporter,
+            IxvoLia.JTableLibUnity.Model.JTableSetting setting,
+            IxvoLia.Model.ModelJTableDataState dataState,
             List<ModelJTableMapping> mappings, System.Data.DataTable[] datas)
         {
             // Splitting runs only for mode 1 (automatic) or mode 2 (manual), which Get records in
@@ -585,14 +586,14 @@ namespace Beldevo.JTableLibCollection
                 var groupTables = Array.FindAll(datas, delegate(System.Data.DataTable itor) { return itor.Achieve<int>(0, "zxxcfxxlb") == zxxxxlb; });
                 Recalculate(modelReporter, groupTables);
             }
-            return datas;
+            return true;
         }
 
         /// <summary>
         /// Recomputes the derived cells of one group of tables, which share a zxxcfxxlb value, from
         /// the formula rules on the reporter. It does nothing when the reporter has no rules.
         /// </summary>
-        void Recalculate(Beldevo.JTableLibUnity.Model.ModelReporter modelReporter,
+        void Recalculate(IxvoLia.JTableLibUnity.Model.ModelReporter modelReporter,
             System.Data.DataTable[] groupTables)
         {
             var calculates = modelReporter.Calculates;

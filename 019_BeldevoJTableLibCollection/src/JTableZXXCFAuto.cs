@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
 using System.Data;
 using Beldevo.Model._2015;
-using RulesEngine.HelperEngine;
+using IxvoLia.Model;
 using System.Windows;
 using log4net;
 using Newtonsoft.Json.Linq;

@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using log4net;
 
 namespace Beldevo.JTableLibCollection
@@ -897,7 +898,7 @@ namespace Beldevo.JTableLibCollection
         /// <param name="minCellName"></param>
         /// <param name="minQiZhongOrChildrenCellNames"></param>
         public void SplitCellWithQiZhongAndChildren(string cellName, string[] qiZhongOrChildrenCellNames,
-            string minCellName, string[] minQiZhongOrChildrenCellNames)
+            string minCellName, params string[] minQiZhongOrChildrenCellNames)
         {
             long value = this.SourceTable.Achieve<long>(0, cellName);
 

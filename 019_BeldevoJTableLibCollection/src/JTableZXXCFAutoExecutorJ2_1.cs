@@ -1,5 +1,6 @@
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using log4net;
  
 namespace Beldevo.JTableLibCollection

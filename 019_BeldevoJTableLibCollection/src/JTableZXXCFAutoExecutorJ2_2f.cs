@@ -1,6 +1,7 @@
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using log4net;
 
 namespace Beldevo.JTableLibCollection

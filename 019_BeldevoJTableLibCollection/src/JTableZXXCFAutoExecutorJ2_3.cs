@@ -1,5 +1,5 @@
 using System;
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 
 namespace Beldevo.JTableLibCollection
 {

@@ -1,8 +1,6 @@
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.JTableLibUnity.JEvaluation;
-using Beldevo.Unity;
-using Beldevo.JTableLibUnity;
-using Beldevo.Unity.Logging;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
+using IxvoLia.JTableLibUnity;
 
 namespace Beldevo.JTableLibCollection
 {

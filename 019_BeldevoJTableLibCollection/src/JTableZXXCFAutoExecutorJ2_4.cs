@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.JTableLibCollection {
     public class JTableZXXCFAutoExecutorJ2_4 : JTableZXXCFAutoExecutor{

@@ -1,7 +1,8 @@
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using log4net;
 using System;
 using System.Collections.Generic;

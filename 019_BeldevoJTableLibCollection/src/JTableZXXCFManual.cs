@@ -3,10 +3,11 @@ using System.Data;
 using System.Linq;
 using System.Collections.Generic;
 
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 
 namespace Beldevo.JTableLibCollection
 {
