@@ -1,5 +1,5 @@
 using Beldevo.JTableLib.Common;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -15,21 +15,21 @@ namespace Beldevo.JTableLib
     {
         #region 属性
 
-        private ObservableCollection<JTableLibUnity.Model.ModelJTableMapping> _Mappings;
+        private ObservableCollection<IxvoLia.JTableLibUnity.Model.ModelJTableMapping> _Mappings;
         /// <summary>
         /// 当前可用的映射关系集合
         /// </summary>
-        public ObservableCollection<JTableLibUnity.Model.ModelJTableMapping> Mappings
+        public ObservableCollection<IxvoLia.JTableLibUnity.Model.ModelJTableMapping> Mappings
         {
             get { return _Mappings; }
             set { _Mappings = value; Notify("Mappings"); }
         }
 
-        private JTableLibUnity.Model.ModelJTableMapping _Mapping;
+        private IxvoLia.JTableLibUnity.Model.ModelJTableMapping _Mapping;
         /// <summary>
         /// 当前选中映射关系，实例化并显示Jtable
         /// </summary>
-        public JTableLibUnity.Model.ModelJTableMapping Mapping
+        public IxvoLia.JTableLibUnity.Model.ModelJTableMapping Mapping
         {
             get { return _Mapping; }
             set
@@ -54,18 +54,18 @@ namespace Beldevo.JTableLib
             JTableContext.Instance.Year = 2015;
             // The year has to be set first, because the mapping folder is resolved from
             // JTableContext.Instance.Year.
-            Mappings = JTableLibUnity.ReporterConfigratrue.ReadAllMapping(JTableContext.Instance.JTableXMLFolder()).ToObservableCollection();
+            Mappings = IxvoLia.JTableLibUnity.ReporterConfigratrue.ReadAllMapping(JTableContext.Instance.JTableXMLFolder()).ToObservableCollection();
             //事件绑定
-            jTable4Rules.OnCellDoubleClickSelectedHandler += new Action<object, JTableLibUnity.Model.ModelJTableMappingItem>(jTable4Rules_OnCellSelectedHandler);
-            jTable4Rules.OnCellClickSelectedHandler += new Action<object, JTableLibUnity.Model.ModelJTableMappingItem>(jTable4Rules_OnCellClickSelectedHandler); ;
+            jTable4Rules.OnCellDoubleClickSelectedHandler += new Action<object, IxvoLia.JTableLibUnity.Model.ModelJTableMappingItem>(jTable4Rules_OnCellSelectedHandler);
+            jTable4Rules.OnCellClickSelectedHandler += new Action<object, IxvoLia.JTableLibUnity.Model.ModelJTableMappingItem>(jTable4Rules_OnCellClickSelectedHandler); ;
         }
 
-        void jTable4Rules_OnCellClickSelectedHandler(object arg1, JTableLibUnity.Model.ModelJTableMappingItem arg2)
+        void jTable4Rules_OnCellClickSelectedHandler(object arg1, IxvoLia.JTableLibUnity.Model.ModelJTableMappingItem arg2)
         {
             MessageBox.Show(string.Format("单击选中[{0}]-数据字段名:{1}", arg2.OrgPos, arg2.DataColumnName));
         }
 
-        void jTable4Rules_OnCellSelectedHandler(object arg1, JTableLibUnity.Model.ModelJTableMappingItem arg2)
+        void jTable4Rules_OnCellSelectedHandler(object arg1, IxvoLia.JTableLibUnity.Model.ModelJTableMappingItem arg2)
         {
             MessageBox.Show(string.Format("双击选中[{0}]-数据字段名:{1}", arg2.OrgPos, arg2.DataColumnName));
         }

@@ -1,4 +1,4 @@
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System.Collections.ObjectModel;
 using System.Windows.Media;
 

@@ -1,5 +1,5 @@
 using System;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 
 namespace Beldevo.JTableLib.Common
 {

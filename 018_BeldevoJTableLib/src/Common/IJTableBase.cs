@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System.IO;
 
 namespace Beldevo.JTableLib.Common

@@ -11,12 +11,12 @@ using System.Windows.Media;
 using Beldevo.JTableLibCollection.Model;
 using Beldevo.JTableLibUnity.Common;
 
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 using GrapeCity.Windows.SpreadSheet;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.UI;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using log4net;

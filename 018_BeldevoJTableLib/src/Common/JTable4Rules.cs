@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using GrapeCity.Windows.SpreadSheet.UI;
 using System.Windows.Media;
 using GrapeCity.Windows.SpreadSheet.Data;

@@ -1,5 +1,5 @@
 using System;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 
 namespace Beldevo.JTableLib.Common
 {
@@ -9,7 +9,7 @@ namespace Beldevo.JTableLib.Common
     /// </summary>
     public class JTableCellValueChanged : EventArgs
     {
-        public JTableCellValueChanged(object originalSource, JTableSettingItem setting, Beldevo.JTableLibUnity.Model.ModelJTableMappingItem item, object newValue, bool isMonitor,object tag)
+        public JTableCellValueChanged(object originalSource, JTableSettingItem setting, IxvoLia.JTableLibUnity.Model.ModelJTableMappingItem item, object newValue, bool isMonitor,object tag)
         {
             OriginalSource = originalSource;
             Setting = setting;

@@ -1,6 +1,6 @@
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -89,11 +89,11 @@ namespace Beldevo.JTableLib.Common
             get { return _DataAchieve; }
             set { _DataAchieve = value; }
         }
-        private Beldevo.Model._2015.ModelJTableDataState _DataState;
+        private IxvoLia.Model.ModelJTableDataState _DataState;
         /// <summary>
         ///获得表样状态
         /// </summary>
-        public Beldevo.Model._2015.ModelJTableDataState DataState
+        public IxvoLia.Model.ModelJTableDataState DataState
         {
             get { return _DataState; }
             set { _DataState = value; }

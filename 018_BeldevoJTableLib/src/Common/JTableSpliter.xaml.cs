@@ -6,8 +6,8 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 
 namespace Beldevo.JTableLib.Common

@@ -1,8 +1,9 @@
 using System;
 using System.Linq;
 using System.Windows.Controls;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using System.Windows;
 using System.Collections.Specialized;

@@ -1,4 +1,4 @@
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 
 namespace Beldevo.JTableLib.Common
 {

@@ -1,12 +1,13 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.UI;
-using Beldevo.JTableLibUnity;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Unity;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 
 namespace Beldevo.JTableLib.Common
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Data;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Model.Enums;
 
 namespace Beldevo.JTableLib.Converter
