@@ -5,18 +5,10 @@ using System.Runtime.CompilerServices;
 namespace IxvoLia.Unity
 {
     /// <summary>
-    /// Typed reading of one cell of a DataTable, as the data layers and table views read them.
+    /// Writing one cell of a DataTable (read with DataRowExtension.Achieve), and marking a table.
     /// </summary>
     public static class DataTableExtension
     {
-        /// <summary>
-        /// The value in row rowIndex, column columnName as T; an empty (DBNull) cell gives default(T).
-        /// </summary>
-        public static T Achieve<T>(this DataTable table, int rowIndex, string columnName)
-        {
-            return table.Rows[rowIndex].Get<T>(columnName);
-        }
-
         /// <summary>
         /// Writes value into row rowIndex, column columnName (the split and recompute of the table
         /// collections write their results so).

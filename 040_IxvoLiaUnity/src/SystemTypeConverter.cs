@@ -41,5 +41,13 @@ namespace IxvoLia.Unity
             }
             return DBNull.Value;
         }
+
+        /// <summary>
+        /// The date and time as the databases take it in SQL text, e.g. 2015-09-01 08:30:00.
+        /// </summary>
+        public static string ToFormat(this DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd HH:mm:ss");
+        }
     }
 }
