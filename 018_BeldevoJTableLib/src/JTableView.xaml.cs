@@ -26,6 +26,7 @@ using Beldevo.Model._2015;
 using IxvoLia.Model;
 using Beldevo.Formula.ValidTipService;
 using RulesEngine;
+using Expression = RulesEngine.Expression;
 using log4net;
 
 namespace Beldevo.JTableLib
@@ -486,7 +487,7 @@ namespace Beldevo.JTableLib
             Reporters reporter = connection.CheckReporter(JTableContext.Instance.Setting);
             // ErrorReporter means the unit has no reporter type, and loading stops without a
             // message.
-            if (reporter == Reporters.ErrorReporter)
+            if (reporter == Reporters.None)
             {
                 return;
             }
@@ -563,7 +564,7 @@ namespace Beldevo.JTableLib
             AccountTypeOptions accountTypeOptions = AccountTypeOptions.PublicInstitutionBudgetaryDivideType;
             switch (reporter)
             {
-                case Reporters.ErrorReporter:
+                case Reporters.None:
                     break;
                 case Reporters.GJKYJF_YS:
                 case Reporters.GJKYJF_SY:
@@ -1026,10 +1027,10 @@ namespace Beldevo.JTableLib
                                 IJTableBase table = tables.Find(itor => { return string.Compare(param.Table, itor.Setting.DataTableName, true) == 0; });
                                 if (table != null)
                                 {
-                                    object value = table.GetValue(param.Table, param.Cell);
-                                    if (value != null && value != DBNull.Value)
+                                    object cellValue = table.GetValue(param.Table, param.Cell);
+                                    if (cellValue != null && cellValue != DBNull.Value)
                                     {
-                                        val = Convert.ToInt64(value);
+                                        val = Convert.ToInt64(cellValue);
                                     }
                                 }
                                 values.Add(String.Format("{0}.{1}", param.Table, param.Cell), val.ToString());

@@ -8,8 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 
-using Beldevo.JTableLibCollection.Model;
-using Beldevo.JTableLibUnity.Common;
+using ValidationErrorEventArgs = GrapeCity.Windows.SpreadSheet.UI.ValidationErrorEventArgs;
 
 using IxvoLia.Unity;
 
@@ -191,7 +190,7 @@ namespace Beldevo.JTableLib.Common
                         this.SetSpeadSheetCellValue(item, cell);
                         break;
                     case ReadWriteOptions.addrow:
-                    case ReadWriteOptions.readonly1:
+                    case ReadWriteOptions.ReadOnly:
                         // An addrow or readonly1 item with no sheet position is still registered
                         // with a null cell, so SetValue and GetValue route it to tempData instead
                         // of the sheet.
@@ -230,7 +229,7 @@ namespace Beldevo.JTableLib.Common
                         DataColumnNameToCellDic.Add(item.DataColumnName, new ModelMappingCell<Cell>(item, cell_w_a));
                         this.SetSpeadSheetCellValue(item, cell_w_a);
                         break;
-                    case ReadWriteOptions.writeable:
+                    case ReadWriteOptions.ReadWrite:
                         if (item.ExcelPosition == null)
                             break;
                         Cell cell_s = this.ActiveSheet.Cells[item.ExcelPosition[0], item.ExcelPosition[1]];
@@ -345,7 +344,7 @@ namespace Beldevo.JTableLib.Common
                 item = Mapping.Items[i];
                 switch (item.DataOption)
                 {
-                    case ReadWriteOptions.readonly1:
+                    case ReadWriteOptions.ReadOnly:
                     case ReadWriteOptions.addrow:
                         switch (item.DataColumnName)
                         {
@@ -416,7 +415,7 @@ namespace Beldevo.JTableLib.Common
                         // shows the setting values rather than those stored in the record.
                         SetValue(item.DataColumnName, tempRow[item.DataColumnName]);
                         break;
-                    case ReadWriteOptions.writeable:
+                    case ReadWriteOptions.ReadWrite:
                         SetValue(item.DataColumnName, tempRow[item.DataColumnName]);
                         break;
                     default:
@@ -614,7 +613,7 @@ namespace Beldevo.JTableLib.Common
             Trace.WriteLine("ValueChaged:" + row + "," + column);
             ModelJTableMappingItem item = Mapping.Items.Find(itateror =>
             { return itateror.ExcelPosition!=null && itateror.ExcelPosition[0] == row && itateror.ExcelPosition[1] == column; });
-            if(item!= null && item.IsDataCell && item.DataOption != ReadWriteOptions.readonly1)
+            if(item!= null && item.IsDataCell && item.DataOption != ReadWriteOptions.ReadOnly)
             {
                 ModelMappingCell<Cell> cell = DataColumnNameToCellDic[item.DataColumnName];
                 Object value = cell.TResult.Value;
@@ -730,7 +729,7 @@ namespace Beldevo.JTableLib.Common
             temp.BeginEdit();
             foreach (KeyValuePair<string, ModelMappingCell<Cell>> item in DataColumnNameToCellDic)
             {
-                if (item.Value.Item.IsDataCell && item.Value.Item.DataOption != ReadWriteOptions.readonly1)//加载excel模板时已经填写好（数据格式化获取信息区域，dqdm,tbr,fzr,lxfs,tbrq）
+                if (item.Value.Item.IsDataCell && item.Value.Item.DataOption != ReadWriteOptions.ReadOnly)//加载excel模板时已经填写好（数据格式化获取信息区域，dqdm,tbr,fzr,lxfs,tbrq）
                 {
                     Object value = item.Value.TResult.Value;
                     if (value != null && value != DBNull.Value)
@@ -1074,7 +1073,7 @@ namespace Beldevo.JTableLib.Common
             for (int i = 0; i < items.Count; i++)
             {
                 item = items[i];
-                if (item.DataOption == ReadWriteOptions.writeable)
+                if (item.DataOption == ReadWriteOptions.ReadWrite)
                 {
                     this.ActiveSheet.SetValue(item.ExcelPosition[0], item.ExcelPosition[1], SheetArea.Cells, "0", true);
                 }

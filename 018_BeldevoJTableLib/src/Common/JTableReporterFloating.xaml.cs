@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Model.TraceUtil;
 
 namespace Beldevo.JTableLib.Common
 {
