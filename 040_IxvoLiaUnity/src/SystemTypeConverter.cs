@@ -26,6 +26,23 @@ namespace IxvoLia.Unity
         }
 
         /// <summary>
+        /// The empty value of a column of the given type: 0 (the type's default) for a value type,
+        /// an empty string for a string, DBNull for anything else.
+        /// </summary>
+        public static object Converter(Type type)
+        {
+            if (type.IsValueType)
+            {
+                return Activator.CreateInstance(type);
+            }
+            if (type == typeof(string))
+            {
+                return string.Empty;
+            }
+            return DBNull.Value;
+        }
+
+        /// <summary>
         /// The date and time as the databases take it in SQL text, e.g. 2015-09-01 08:30:00.
         /// </summary>
         public static string ToFormat(this DateTime value)
