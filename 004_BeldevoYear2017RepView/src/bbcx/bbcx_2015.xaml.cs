@@ -159,7 +159,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
 
             // Double-click applies a non-null pick and always closes the dialog. OK is wired below
             // straight to SetDataByRegionInfo, so it gets neither the null check nor the close.
-            Action<object, Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
+            Action<object, IxvoLia.Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
             {
                 if (model != null)
                 {
@@ -185,7 +185,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// <param name="dqdm"></param>
         private void uc_zbcxinfo_StringArgCommandHandler(string dqdm)
         {
-            Action<object, Model.ModelSchoolInfo> schoolInfoHandle = (obj, model) =>
+            Action<object, IxvoLia.Model.ModelSchoolInfo> schoolInfoHandle = (obj, model) =>
             {
                 if (model != null)
                 {
@@ -220,7 +220,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// <param name="dqdm"></param>
         private void uc_zbcxinfo_AreaListCommdHandler(string dqdm)
         {
-            Action<object, Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
+            Action<object, IxvoLia.Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
             {
                 if (model != null)
                 {
@@ -252,7 +252,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// </summary>
         private void ShowGuoLuBiaoAreaListCommandHandler()
         {
-            Action<object, Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
+            Action<object, IxvoLia.Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
             {
                 if (model != null)
                 {
@@ -275,7 +275,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         }
 
 
-        private void OnOKSelectGuoLuBiaoDQDMHandler(object obj, Model.ModelRegionInfo arg2)
+        private void OnOKSelectGuoLuBiaoDQDMHandler(object obj, IxvoLia.Model.ModelRegionInfo arg2)
         {
             // A cancelled or empty pick, or a missing view model, leaves the current region
             // unchanged.

@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using GrapeCity.Windows.SpreadSheet.UI;
 using Beldevo.Year_2017_Rep.View.Properties;
 

@@ -3,6 +3,7 @@ using GalaSoft.MvvmLight.Command;
 using System.Collections.ObjectModel;
 using System.Windows;
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 
 using log4net;
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Windows.Controls.Primitives;

@@ -1,4 +1,5 @@
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using Beldevo.Year_2017_Rep.View.bbcx;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using System;

@@ -18,12 +18,12 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
         /// <summary>
         /// 地区代码
         /// </summary>
-        private Model.ModelRegionInfo _SelectedRegionInfo;
+        private IxvoLia.Model.ModelRegionInfo _SelectedRegionInfo;
 
         /// <summary>
         /// 地区信息
         /// </summary>
-        public Model.ModelRegionInfo SelectedRegionInfo
+        public IxvoLia.Model.ModelRegionInfo SelectedRegionInfo
         {
             get { return this._SelectedRegionInfo; }
             set

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;

@@ -9,7 +9,6 @@ using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Configuration;
-using Beldevo.Year_2017_Rep.Formula;
 using IxvoLia.JTableLib;
 using Microsoft.Win32;
 using IxvoLia.CustomControl;

@@ -5,7 +5,6 @@ using Beldevo.Year_2017_Rep.Common;
 using System.Configuration;
 using System.Threading;
 
-using Beldevo.Year_2017_Rep.Formula;
 using System.Management;
 using System.Collections.Concurrent;
 using Beldevo.Year_2017_Rep.DataAccess;

@@ -5,6 +5,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using IxvoLia.Unity;
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using Beldevo.Year_2017_Rep.View.buildforms;
 using System.Windows;
 using System.Windows.Controls;

@@ -10,7 +10,6 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Configuration;
-using Beldevo.Year_2017_Rep.Formula;
 using IxvoLia.JTableLib;
 using Microsoft.Win32;
 using IxvoLia.CustomControl;

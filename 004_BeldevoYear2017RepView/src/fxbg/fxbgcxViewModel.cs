@@ -14,6 +14,7 @@ using System.Windows.Input;
 using System.Threading;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
+using Beldevo.Year_2017_Rep.Model._2015;
 namespace Beldevo.Year_2017_Rep.View.fxbg
 {
     public class fxbgcxViewModel : ViewModelBaseWithCommand

@@ -9,6 +9,7 @@ using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.View.fxbjy;
 using GalaSoft.MvvmLight.Messaging;
 using WPF.MDI;

@@ -18,6 +18,7 @@ using IxvoLia.FormulaService;
 using IxvoLia.JTableLib;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.SSXML.Config;
 using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.fxbjy.Model;

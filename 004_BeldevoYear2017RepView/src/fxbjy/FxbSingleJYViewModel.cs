@@ -20,6 +20,7 @@ using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
 using IxvoLia.JTableLib;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.SSXML.Config;
 using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.fxbjy.Model;

@@ -182,7 +182,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             }
         }
 
-        private void OnDqdmDialogOKHandler(object pObj, Model.ModelRegionInfo pModelRegionInfo)
+        private void OnDqdmDialogOKHandler(object pObj, IxvoLia.Model.ModelRegionInfo pModelRegionInfo)
         {
             if(pModelRegionInfo==null)return;
             _viewModel.Dqdm = pModelRegionInfo.DQDM;
@@ -239,7 +239,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             var fxbSingleJy = new FxbSingleJY();
             fxbSingleJy.Height = 600;
             fxbSingleJy.Width = 1100;
-            fxbSingleJy.FenXiBiaoInfo = new Model.ModelFXBInfo();
+            fxbSingleJy.FenXiBiaoInfo = new IxvoLia.Model.ModelFXBInfo();
 
             this.Container.Children.Add(fxbSingleJy);
             bool isEqualToSheng;

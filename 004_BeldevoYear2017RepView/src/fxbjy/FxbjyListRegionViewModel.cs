@@ -10,6 +10,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
     using System.Collections.ObjectModel;
     using IxvoLia.JTableLibUnity;
     using IxvoLia.Model;
+    using Beldevo.Year_2017_Rep.Model;
     using Beldevo.Year_2017_Rep.DataAccess;
     using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
     using System.Threading.Tasks;
@@ -1412,8 +1413,8 @@ using log4net;
             //关闭数据取数任务
             LoadDataTaskDispose();
         }
-        System.Collections.Generic.List<Model.ModelFXBInfo> allFXBList;
-        System.Collections.Generic.List<Model.ModelFXBInfo> jyFXBList;
+        System.Collections.Generic.List<IxvoLia.Model.ModelFXBInfo> allFXBList;
+        System.Collections.Generic.List<IxvoLia.Model.ModelFXBInfo> jyFXBList;
 
         /// <summary>
         /// Applies to every row returned by GetTJZJIs2 in one pass. Rows with IsValid 1 but no

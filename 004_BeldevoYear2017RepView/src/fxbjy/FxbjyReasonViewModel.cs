@@ -3,6 +3,7 @@ using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using IxvoLia.JTableLib;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
 using Beldevo.Year_2017_Rep.View.ValidateHelper;
 using System.Collections.Generic;

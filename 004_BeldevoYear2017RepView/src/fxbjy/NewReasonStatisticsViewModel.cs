@@ -11,6 +11,7 @@ using IxvoLia.Unity;
 using IxvoLia.CustomControl;
 using System.Data;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.Configuration;
 using IxvoLia.ExcelSpliter;
 using Beldevo.Year_2017_Rep.View.jblr;

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using Beldevo.Year_2017_Rep.Common;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Formula;
 using IxvoLia.Configuration;
 namespace Beldevo.Year_2017_Rep.View.fxbsc
 {

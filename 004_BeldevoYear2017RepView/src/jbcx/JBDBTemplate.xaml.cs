@@ -24,7 +24,6 @@ using Beldevo.Year_2017_Rep.View.jblr;
 using GemBox.Spreadsheet;
 using WPF.MDI;
 using Microsoft.Win32;
-using System.ComponentModel.Composition;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.School;

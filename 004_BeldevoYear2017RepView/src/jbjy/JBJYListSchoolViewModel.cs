@@ -17,7 +17,6 @@ using IxvoLia.JTableLib;
 using IxvoLia.Formula.Service;
 using System.Threading;
 using IxvoLia.Unity;
-using SettingModel = IxvoLia.JTableLib.UserSetting.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy
 {

@@ -4,7 +4,6 @@ using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
-using Beldevo.Year_2017_Rep.Formula.FormulaView;
 using IxvoLia.Formula.Service;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;

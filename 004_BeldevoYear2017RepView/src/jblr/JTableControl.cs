@@ -476,14 +476,14 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         }
 
 
-        void vaildInfo_OnSelectedItemChangedHandler(object arg1, Model.ModelValidtip arg2)
+        void vaildInfo_OnSelectedItemChangedHandler(object arg1, IxvoLia.Model.ModelValidtip arg2)
         {
             // Selecting a validation item marks the cell in the view, then closes the list that
             // raised the event.
             this.jTableView.Mark(arg2);
             (arg1 as WPF.MDI.MdiChild).Close();
         }
-        public void Mark(Model.ModelValidtip arg2)
+        public void Mark(IxvoLia.Model.ModelValidtip arg2)
         {
             if (arg2 != null && this.jTableView != null)
             {
@@ -623,7 +623,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                     // its name and region when it can be found.
                     if (item.ZXXLB == 2) //已经被合并学校
                     {
-                        if (UserContext.Instance.DataBaseOption != Model.Enums.DataBaseOptions.Web)
+                        if (UserContext.Instance.DataBaseOption != IxvoLia.Model.Enums.DataBaseOptions.Web)
                         {
                             //存为删除状态
                             var dal = DALResolver.Instance.Resolve<DataAccess.Code.IDALCode>();

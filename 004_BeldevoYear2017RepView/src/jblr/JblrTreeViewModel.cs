@@ -2,6 +2,7 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.School;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Collections.Generic;

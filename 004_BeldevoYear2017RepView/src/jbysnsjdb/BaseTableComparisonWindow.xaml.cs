@@ -138,7 +138,7 @@ namespace Beldevo.Year_2017_Rep.View.jbysnsjdb
         /// </summary>
         /// <param name="pObj"></param>
         /// <param name="pModelRegionInfo"></param>
-        private void OnDqdmDialogOKHandler(object pObj, Model.ModelRegionInfo pModelRegionInfo )
+        private void OnDqdmDialogOKHandler(object pObj, IxvoLia.Model.ModelRegionInfo pModelRegionInfo )
         {
             // A null result leaves the current region code and name unchanged.
             if (pModelRegionInfo == null)

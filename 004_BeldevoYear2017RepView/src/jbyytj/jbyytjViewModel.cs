@@ -25,6 +25,7 @@ using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.Model.Enums;
 using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.dqdm;

@@ -17,6 +17,7 @@ using Beldevo.Year_2017_Rep.DataAccess.School;
 using Beldevo.Year_2017_Rep.IDAL;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.Model.Enums;
 using IxvoLia.Unity;
 using GalaSoft.MvvmLight;

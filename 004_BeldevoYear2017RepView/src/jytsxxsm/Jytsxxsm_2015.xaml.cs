@@ -11,6 +11,7 @@ using IxvoLia.Configuration;
 using IxvoLia.Unity;
 using IxvoLia.CustomControl;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.Common;
 using System.IO;
 using Beldevo.Year_2017_Rep.View.dqdm;

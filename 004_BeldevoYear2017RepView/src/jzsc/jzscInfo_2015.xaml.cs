@@ -10,7 +10,6 @@ using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet;
 using GrapeCity.Windows.SpreadSheet.Core;
 using GrapeCity.Windows.SpreadSheet.Data;
-using Beldevo.Year_2017_Rep.View.工具按钮类;
 using IxvoLia.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jzsc

@@ -10,6 +10,7 @@ using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.School;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.cxfldm;
 using Beldevo.Year_2017_Rep.View.dqdm;

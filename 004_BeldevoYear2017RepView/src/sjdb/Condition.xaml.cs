@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using WPF.MDI;
 using System;
 using IxvoLia.BusinessRelatedControl;

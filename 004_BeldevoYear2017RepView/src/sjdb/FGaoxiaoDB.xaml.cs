@@ -11,7 +11,6 @@ using IxvoLia.Unity;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.Editing;
 using GrapeCity.Windows.SpreadSheet.UI;
-using IWorkbook = Beldevo.Year_2017_Rep.DataAccess.Model.IWorkbook;
 
 namespace Beldevo.Year_2017_Rep.View.sjdb
 {

@@ -20,6 +20,7 @@ using System.Windows.Input;
 using GrapeCity.Windows.SpreadSheet.UI;
 using GrapeCity.Windows.SpreadSheet.Data;
 using System.Windows.Media;
+using Beldevo.Year_2017_Rep.Model._2015;
 
 namespace Beldevo.Year_2017_Rep.View.sjdb
 {

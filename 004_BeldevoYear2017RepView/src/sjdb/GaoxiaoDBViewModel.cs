@@ -5,6 +5,7 @@ using IxvoLia.JTableLib;
 using Beldevo.Model._2015;
 using System.Collections.Generic;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model._2015;
 using Beldevo.Year_2017_Rep.DataAccess.sjdb;
 using GrapeCity.Windows.SpreadSheet.UI;
 using System.Data;

@@ -10,7 +10,6 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using IxvoLia.Configuration;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.DataTransService;
-using Beldevo.Year_2017_Rep.Formula;
 using Beldevo.Year_2017_Rep.View.jblr;
 using System.Data;
 using System.IO;

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Unity;
 using GalaSoft.MvvmLight;

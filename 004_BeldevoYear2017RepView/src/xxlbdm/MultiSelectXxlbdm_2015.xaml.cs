@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using IxvoLia.CustomControl;
 using GalaSoft.MvvmLight.Command;
 using IxvoLia.Model.Enums;

@@ -10,6 +10,7 @@ using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using IxvoLia.Unity;
 using System.Linq;
 using System.Windows.Controls;

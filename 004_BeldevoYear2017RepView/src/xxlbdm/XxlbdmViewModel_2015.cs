@@ -9,6 +9,7 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using log4net;

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using IxvoLia.Model.Enums;
 using System.Collections.ObjectModel;
 

@@ -9,6 +9,7 @@ using Beldevo.Year_2017_Rep.Common.Validation;
 using System.ComponentModel;
 using Beldevo.Year_2017_Rep.View.jbjyzt;
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using IxvoLia.CustomControl;
 using log4net;
 using Beldevo.Year_2017_Rep.View.buildforms;

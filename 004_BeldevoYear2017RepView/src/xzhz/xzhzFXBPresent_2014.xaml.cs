@@ -20,15 +20,15 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
     public partial class xzhzFXBPresent_2015 : MdiChild
     {
         private log4net.ILog log = log4net.LogManager.GetLogger(typeof(xzhzFXBPresent_2015));
-        private Model.ModelFXBInfo _FxbInfo;
-        public Model.ModelFXBInfo FxbInfo
+        private IxvoLia.Model.ModelFXBInfo _FxbInfo;
+        public IxvoLia.Model.ModelFXBInfo FxbInfo
         {
             get { return _FxbInfo; }
             set { _FxbInfo = value; }
         }
 
-        Model.ModelFaxxInfo _FaxxInfo;
-        public Model.ModelFaxxInfo FaxxInfo
+        IxvoLia.Model.ModelFaxxInfo _FaxxInfo;
+        public IxvoLia.Model.ModelFaxxInfo FaxxInfo
         {
             get { return _FaxxInfo; }
             set { _FaxxInfo = value; }

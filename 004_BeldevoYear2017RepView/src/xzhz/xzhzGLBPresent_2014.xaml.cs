@@ -26,17 +26,17 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
     {
         private List<DataTableEx> _GuoLuDataTableExList;
         private DataTable _xzhzBuChongZiLiaoDataTable;
-        private ObservableCollection<Model.ModelGLBIndicator> _GLBIndicators;
-        private Model.ModelGLBInfo _GLBInfo;
+        private ObservableCollection<IxvoLia.Model.ModelGLBIndicator> _GLBIndicators;
+        private IxvoLia.Model.ModelGLBInfo _GLBInfo;
         private IxvoLia.Model.ModelFaxxInfo _FaxxInfo;
         private string _DQDMS;
         private log4net.ILog log = log4net.LogManager.GetLogger(typeof(xzhzGLBPresent_2015));
-        public ObservableCollection<Model.ModelGLBIndicator> GLBIndicators
+        public ObservableCollection<IxvoLia.Model.ModelGLBIndicator> GLBIndicators
         {
             get { return _GLBIndicators; }
             set { _GLBIndicators = value; }
         }
-        public Model.ModelGLBInfo GLBInfo
+        public IxvoLia.Model.ModelGLBInfo GLBInfo
         {
             get { return _GLBInfo; }
             set { _GLBInfo = value; }
@@ -167,7 +167,7 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
                 string TableName = _GLBInfo.TableName.ToLower() + "_xzhz";
                 List<DataTableEx> list = new List<DataTableEx>();
                 IDALGlbInfo dalGlbInfo = DALResolver.Instance.Resolve<IDALGlbInfo>();
-                foreach (Model.ModelGLBIndicator indicator in _GLBIndicators)
+                foreach (IxvoLia.Model.ModelGLBIndicator indicator in _GLBIndicators)
                 {
                     if (indicator == null || !indicator.IsChecked)
                     {

@@ -11,6 +11,7 @@ using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.School;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using Beldevo.Year_2017_Rep.View.cxfldm;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.View.glbcx;

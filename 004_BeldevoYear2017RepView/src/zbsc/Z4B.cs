@@ -5,7 +5,6 @@ using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.View;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Model;
-using Beldevo.Year_2017_Rep.Formula;
 using Beldevo.Year_2017_Rep.DataAccess;
 using log4net;
 using System.Data;

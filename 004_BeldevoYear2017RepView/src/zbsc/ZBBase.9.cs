@@ -1,14 +1,12 @@
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.Formula;
 using IxvoLia.JTableLib;
 using GemBox.Spreadsheet;
 using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.Configuration;
-using LineSelector = IxvoLia.JTableLib.LineSelector;
 using IxvoLia.SSXML.Config;
 using IxvoLia.FormulaService;
 using DevExpress.Xpf.Grid;

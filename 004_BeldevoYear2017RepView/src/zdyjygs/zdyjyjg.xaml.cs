@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using IxvoLia.Model;
-using Beldevo.Year_2017_Rep.Formula.View;
 using IxvoLia.JTableLib.Common;
 
 namespace Beldevo.Year_2017_Rep.View.zdyjygs

@@ -65,72 +65,72 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                 var glbIndicatorList = idalGlb.SelectIndicators(item.TResult.TableName);
 
                 //过录级别
-                Model.Enums.GuoLuJiBie GuoLuJiBie = Model.Enums.GuoLuJiBie.Nothing;
+                IxvoLia.Model.Enums.GuoLuJiBie GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.Nothing;
                 string GuoLuJiBieStr = string.Empty;
                 // An option outside these four leaves the level Nothing and its text empty, so the
                 // file name gets an empty middle part, e.g. "A1__合计".
                 switch (viewModel.GuoLuJiCiOption)
                 {
                     case GuoLuJiCiOption.Sheng:
-                        GuoLuJiBie = Model.Enums.GuoLuJiBie.SHENG;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.SHENG;
                         GuoLuJiBieStr = "省级";
                         break;
                     case GuoLuJiCiOption.Shi:
-                        GuoLuJiBie = Model.Enums.GuoLuJiBie.SHI;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.SHI;
                         GuoLuJiBieStr = "市级";
                         break;
                     case GuoLuJiCiOption.Xian:
-                        GuoLuJiBie = Model.Enums.GuoLuJiBie.XIAN;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.XIAN;
                         GuoLuJiBieStr = "县级";
                         break;
                     case GuoLuJiCiOption.Xiang:
-                        GuoLuJiBie = Model.Enums.GuoLuJiBie.XIANG;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.XIANG;
                         GuoLuJiBieStr = "乡级";
                         break;
                 }
                 //取数类型
-                Model.Enums.QuShuLeiXing quShuLeiXing = Model.Enums.QuShuLeiXing.Nothing;
+                IxvoLia.Model.Enums.QuShuLeiXing quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.Nothing;
                 string trendTypeStr = string.Empty;
                 // Code 3 maps to Nothing with no text, so the name ends with a bare underscore;
                 // any other code does the same.
                 switch (item.TResult.LSJBDM)
                 {
                     case 0:
-                        quShuLeiXing = Model.Enums.QuShuLeiXing.HeJi;
+                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.HeJi;
                         trendTypeStr = "合计";
                         break;
                     case 1:
-                        quShuLeiXing = Model.Enums.QuShuLeiXing.ZhongYang;
+                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.ZhongYang;
                         trendTypeStr = "中央";
                         break;
                     case 2:
-                        quShuLeiXing = Model.Enums.QuShuLeiXing.DiFang;
+                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.DiFang;
                         trendTypeStr = "地方";
                         break;
                     case 3:
-                        quShuLeiXing = Model.Enums.QuShuLeiXing.Nothing;
+                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.Nothing;
                         break;
                 }
                 //计算单位
-                Model.Enums.JiSuanUnit jisuanUnit = Model.Enums.JiSuanUnit.Nothing;
+                IxvoLia.Model.Enums.JiSuanUnit jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.Nothing;
                 // Exact double compares: only MoneyUnit values of exactly 1, 0.001 or 0.0001 pick
                 // a named unit, anything else falls back to YuanLeiJi. For example, 0.001 yields
                 // QianYuan (thousands).
                 if (viewModel.MoneyUnit == 1)
                 {
-                    jisuanUnit = Model.Enums.JiSuanUnit.Yuan;
+                    jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.Yuan;
                 }
                 else if (viewModel.MoneyUnit == 0.001)
                 {
-                    jisuanUnit = Model.Enums.JiSuanUnit.QianYuan;
+                    jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.QianYuan;
                 }
                 else if (viewModel.MoneyUnit == 0.0001)
                 {
-                    jisuanUnit = Model.Enums.JiSuanUnit.WanYuan;
+                    jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.WanYuan;
                 }
                 else
                 {
-                    jisuanUnit = Model.Enums.JiSuanUnit.YuanLeiJi;
+                    jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.YuanLeiJi;
                 }
 
                 // Two layouts: the whole table as one unsplit file in a region folder, or one
@@ -306,7 +306,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 // not add up, so a note saying so goes in column A on the row
                                 // after the last used row. Cancel set by the caller in this
                                 // handler is not checked here.
-                                if (jisuanUnit != Model.Enums.JiSuanUnit.Yuan)
+                                if (jisuanUnit != IxvoLia.Model.Enums.JiSuanUnit.Yuan)
                                 {
                                     var efcustom = ExcelFile.Load(excelAfterSplitItem.FilePath);
                                     // GetUsedCellRange(true) takes cell formatting into account,
@@ -362,9 +362,9 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
         /// <param name="pageNumber">打印页码起始值</param>
         /// <returns>导出Excel后的结果集合</returns>
         public static List<ExcelSpliter.ExcelAfterSplitItem> ExportExcel(string dqdm, string TableName, string TableNameG,
-            Model.Enums.GuoLuJiBie GuoLuJiBie,
-            Model.Enums.QuShuLeiXing quShuLeiXing,
-            Model.Enums.JiSuanUnit jiSuanUnit,
+            IxvoLia.Model.Enums.GuoLuJiBie GuoLuJiBie,
+            IxvoLia.Model.Enums.QuShuLeiXing quShuLeiXing,
+            IxvoLia.Model.Enums.JiSuanUnit jiSuanUnit,
             ObservableCollection<ModelGLBIndicator> glbIndicatorList,
             string saveFolder,
             Action<ExcelSpliter.ExcelSpliterToken> tokenHandler, bool PrintYeMa,
@@ -462,7 +462,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     {
                         return;
                     }
-                    if (jiSuanUnit != Model.Enums.JiSuanUnit.Yuan)
+                    if (jiSuanUnit != IxvoLia.Model.Enums.JiSuanUnit.Yuan)
                     {
                         var efcustom = ExcelFile.Load(excelAfterSplitItem.FilePath);
                         efcustom.Worksheets.ActiveWorksheet.Cells[efcustom.Worksheets.ActiveWorksheet.GetUsedCellRange(true).LastRowIndex + 1, 0].Value = "本表数据不平，是由于四舍五入造成的。";

@@ -14,7 +14,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using GrapeCity.Windows.SpreadSheet.UI;
-using DataTable = GrapeCity.Windows.SpreadSheet.Data.DataTable;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
 {

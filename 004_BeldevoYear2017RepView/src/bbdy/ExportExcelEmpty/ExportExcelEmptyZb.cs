@@ -17,7 +17,6 @@ using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.View.jblr;
 using IxvoLia.JTableLibUnity;
 using System.Windows.Threading;
-using Beldevo.Year_2017_Rep.Formula;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
 {

@@ -4,6 +4,7 @@ using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using IxvoLia.JTableLib;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.Unity;
 using System;
 using System.Collections;

@@ -23,7 +23,6 @@ using MessageBox = System.Windows.Forms.MessageBox;
 using Beldevo.Year_2017_Rep.View.fxbjy.Model;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.Formula;
 using Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
