@@ -122,7 +122,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
 
             try
             {
-                List<Beldevo.Year_2017_Rep.Common.DataTableEx> dataTables = GetGuoLuBiaoDataTableEx(_GuoLuJiCi, _QuShuLeiXing);
+                List<IxvoLia.Common.DataTableEx> dataTables = GetGuoLuBiaoDataTableEx(_GuoLuJiCi, _QuShuLeiXing);
                 ExcelFile excelFile = GuoLuTableGenerateHelper.GenerateGuoLuDuiBiTables(dataTables, null);
                 // The finally block still hides the wait overlay on this early return, but the
                 // user gets no message that nothing was saved.
@@ -174,7 +174,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
             {
                 try
                 {
-                    List<Beldevo.Year_2017_Rep.Common.DataTableEx> dataTables = GetGuoLuBiaoDataTableEx(guoLuJiBie, quShuLeiXing);
+                    List<IxvoLia.Common.DataTableEx> dataTables = GetGuoLuBiaoDataTableEx(guoLuJiBie, quShuLeiXing);
                     GuoLuTableGenerateHelper.GenerateGuoLuDuiBiTable(gcSpreadSheet, dataTables, null);
                 }
                 catch (Exception ex)
@@ -190,7 +190,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
 
         }
 
-        private List<Beldevo.Year_2017_Rep.Common.DataTableEx> GetGuoLuBiaoDataTableEx(int guoLuJiBie, int quShuLeiXing)
+        private List<IxvoLia.Common.DataTableEx> GetGuoLuBiaoDataTableEx(int guoLuJiBie, int quShuLeiXing)
         {
             try
             {
@@ -211,9 +211,9 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
                 // parameters of the most recent display.
                 this._GuoLuJiCi = guoLuJiBie;
                 this._QuShuLeiXing = quShuLeiXing;
-                Beldevo.Year_2017_Rep.Common.DataTableEx dataEx = null;
+                IxvoLia.Common.DataTableEx dataEx = null;
                 string tableName = SelectedGlbInfo.TableName.ToLower();
-                List<Beldevo.Year_2017_Rep.Common.DataTableEx> dataExs = new List<Common.DataTableEx>();
+                List<IxvoLia.Common.DataTableEx> dataExs = new List<Common.DataTableEx>();
                 List<GenericKV<string, string, string, string, string>> procTableMapIndexList = GuoLuTableGenerateHelper.GetGuoLuBiaoDuiBiSetting();
                 // Strips table-name suffixes such as "_1" or "_2_3" (an underscore, one digit,
                 // then optionally another underscore and digit) so every variant of a table maps
@@ -251,7 +251,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
                                 selectDataTableForCurrentYear.Columns.Remove("lsjbdm");
                                 selectDataTableForLastYear.Columns.Remove("id");
                                 selectDataTableForLastYear.Columns.Remove("lsjbdm");
-                                dataEx = new Beldevo.Year_2017_Rep.Common.DataTableEx
+                                dataEx = new IxvoLia.Common.DataTableEx
                                 {
                                     Indicator = item.zhibiao,
                                     DataTable = selectDataTableForCurrentYear,

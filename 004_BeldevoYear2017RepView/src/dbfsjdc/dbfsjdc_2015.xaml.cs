@@ -216,7 +216,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
             //从ini文件中读取默认的存储路径
             string iniPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "defaultpath_dcdbf.ini");
             // The last chosen folder is restored from an ini file next to the executable.
-            txtSavePath.Text = Beldevo.Year_2017_Rep.Common.FileHelper.GetTxtFileContent(iniPath);
+            txtSavePath.Text = IxvoLia.Common.FileHelper.GetTxtFileContent(iniPath);
             lstStrTableNames = new List<string> { };
 
             FillInJBGrid(false);
@@ -330,7 +330,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
             //从ini文件中读取默认的存储路径
             string iniPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "defaultpath_dcdbf.ini");
             FolderBrowserDialog dialog = new FolderBrowserDialog();
-            var txtContent = Beldevo.Year_2017_Rep.Common.FileHelper.GetTxtFileContent(iniPath);
+            var txtContent = IxvoLia.Common.FileHelper.GetTxtFileContent(iniPath);
             if (txtContent.Length > 0)
             {
                 // The dialog opens at the last saved folder when one is stored.
@@ -341,7 +341,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
             {
                 txtSavePath.Text = dialog.SelectedPath;
                 //存储选中路径默认值
-                Beldevo.Year_2017_Rep.Common.FileHelper.SetTxtFileContent(iniPath, dialog.SelectedPath);
+                IxvoLia.Common.FileHelper.SetTxtFileContent(iniPath, dialog.SelectedPath);
 
             }
         }

@@ -15,6 +15,7 @@ using Beldevo.Year_2017_Rep.View.Properties;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.UI;
+using ZBDataTableEx = IxvoLia.Common.ZBDataTableEx;
 
 namespace Beldevo.Year_2017_Rep.View.dbsc
 {
@@ -45,7 +46,7 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
         /// numbers in each year, Key4 and Key5 are the column names in each year, and Key6 is the
         /// first body row.
         /// </summary>
-        private static List<Unity.GenericKV<string, string, string, string, string, string>> columns2015columns2016Items = null;
+        private static List<IxvoLia.Unity.GenericKV<string, string, string, string, string, string>> columns2015columns2016Items = null;
 
         /// <summary>
         /// Builds the comparison workbook, converts it, loads it into spreadSheet, and makes it

@@ -22,6 +22,7 @@ using System.Windows;
 
 using System.Windows.Controls;
 using System.Windows.Input;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 namespace Beldevo.Year_2017_Rep.View.dqdm
 {

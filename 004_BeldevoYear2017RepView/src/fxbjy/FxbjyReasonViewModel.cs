@@ -175,9 +175,9 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         {
             Dictionary<string, object> dicChangReason = new Dictionary<string, object>();
 
-            List<Unity.GenericKV<string, string, string, string, string, string, string, string, string>> chageList =
+            List<IxvoLia.Unity.GenericKV<string, string, string, string, string, string, string, string, string>> chageList =
                 JTableSettingHelper.Instance.getFxbJYInfoList("00");
-            IEnumerable<Unity.GenericKV<string, string, string, string, string, string, string, string, string>>
+            IEnumerable<IxvoLia.Unity.GenericKV<string, string, string, string, string, string, string, string, string>>
                 currentResult =
                     chageList.Where(
                         model =>
@@ -313,7 +313,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                     return;
                 }
                 //从配置文件读取改变原因对应关联关系
-                List<Unity.GenericKV<string, string, string, string, string, string, string, string, string>>
+                List<IxvoLia.Unity.GenericKV<string, string, string, string, string, string, string, string, string>>
                   chageList = JTableSettingHelper.Instance.getFxbJYInfoList(currentSelectedItem.DQDM);
 
                 //当前改变原因
@@ -327,7 +327,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                     // Table name and DQDM are still read from the live SelectedItem, not the
                     // clone, so a later selection can change them mid-loop.
                     string fxbdm = SelectedItem.TableNameEx;
-                    IEnumerable<Unity.GenericKV<string, string, string, string, string, string, string, string, string>>
+                    IEnumerable<IxvoLia.Unity.GenericKV<string, string, string, string, string, string, string, string, string>>
                         currentResult =
                             chageList.Where(
                                 model =>
@@ -338,7 +338,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                     if (currentResult.Count() > 0)
                     {
                         // Only the first matching settings row is used for each reason.
-                        Unity.GenericKV<string, string, string, string, string, string, string, string, string> itemReason = currentResult.ToList()[0];
+                        IxvoLia.Unity.GenericKV<string, string, string, string, string, string, string, string, string> itemReason = currentResult.ToList()[0];
                         string keyValues= itemReason.Key9;
 
                         if (!string.IsNullOrEmpty(keyValues))

@@ -16,6 +16,7 @@ using GrapeCity.Windows.SpreadSheet.Core;
 using GrapeCity.Windows.SpreadSheet;
 using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.Common;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Year_2017_Rep.View.glbcx
 {
@@ -916,7 +917,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
             System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator> glbIndicatorList,
             GuoLuJiBie guoLuJiCi, QuShuLeiXing quShuLeiXing, JiSuanUnit danWei, ref bool IsEmptySheet, bool isRetainTwoDecimal = false)
         {
-            List<Beldevo.Year_2017_Rep.Common.DataTableEx> dataTableList = new List<Common.DataTableEx>();
+            List<IxvoLia.Common.DataTableEx> dataTableList = new List<Common.DataTableEx>();
 
             // Sets the shared unit and decimal mode that GeneretaData and GenerateBuChongZiLiao
             // read later. These stay in effect for later calls that do not set them.
@@ -941,7 +942,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                     return null;
 
                 bool hasBuChong = false;
-                Beldevo.Year_2017_Rep.Common.DataTableEx dataTableEx = null;
+                IxvoLia.Common.DataTableEx dataTableEx = null;
 
                 string guoLuBiaoName = guoLuBiaoTableName.ToLower();
 
@@ -964,7 +965,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                     dataTable = dalGlb.SelectDataTable(guoLuBiaoName, dqdm, (int)glbIndicator.xuhao, (int)guoLuJiCi, (int)quShuLeiXing);
                     if (dataTable != null)
                     {
-                        dataTableEx = new Beldevo.Year_2017_Rep.Common.DataTableEx();
+                        dataTableEx = new IxvoLia.Common.DataTableEx();
                         dataTableEx.Indicator = glbIndicator.zhibiao;
                         dataTableEx.DataTable = dataTable;
                         dataTableEx.TableIndex = modelGlbInfo.ZBBH;

@@ -15,6 +15,7 @@ using GrapeCity.Windows.SpreadSheet.UI;
 using log4net;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using Beldevo.Year_2017_Rep.Common;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Year_2017_Rep.View.glbcx
 {

@@ -29,7 +29,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
         /// <summary>
         /// 过录表数据
         /// </summary>
-        private List<Beldevo.Year_2017_Rep.Common.DataTableEx> _GuoLuDataTableExList;
+        private List<IxvoLia.Common.DataTableEx> _GuoLuDataTableExList;
 
 
         /// <summary>

@@ -9,6 +9,7 @@ using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.School;
 using IxvoLia.Model;
 using IxvoLia.Unity;
+using SchoolCodeValidation = IxvoLia.Common.Validation.SchoolCodeValidation;
 
 namespace Beldevo.Year_2017_Rep.View.jbcx
 {

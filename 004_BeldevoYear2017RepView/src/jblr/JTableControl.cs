@@ -307,7 +307,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
         #region private
         #region 打印预览
-        void jTableView_OnPrintPreviewHandler(object arg1, string arg2, System.Collections.Generic.List<Unity.GenericKV<string, ExcelFile, string>> arg3)
+        void jTableView_OnPrintPreviewHandler(object arg1, string arg2, System.Collections.Generic.List<IxvoLia.Unity.GenericKV<string, ExcelFile, string>> arg3)
         {
             // The tables are split into files under a fresh GUID folder name, so repeated previews
             // do not overwrite each other.
@@ -425,7 +425,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         }
         #endregion
         #region 打印
-        void jTableView_OnPrintHandler(object arg1, string name, System.Collections.Generic.List<Unity.GenericKV<string, ExcelFile, string>> arg2)
+        void jTableView_OnPrintHandler(object arg1, string name, System.Collections.Generic.List<IxvoLia.Unity.GenericKV<string, ExcelFile, string>> arg2)
         {
             BaoBiaoPrinterInterface.PrintJTable(Guid.NewGuid().ToString(), arg2);
         }

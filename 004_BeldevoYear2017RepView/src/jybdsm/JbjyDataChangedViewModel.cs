@@ -51,7 +51,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
         #region 成员属性
 
         private Task LoadDataTask;
-        List<Unity.GenericKV<string, string, string, string, string>> returnList;
+        List<IxvoLia.Unity.GenericKV<string, string, string, string, string>> returnList;
         private string jbdm;
         private string zbdm;
         private string changereason;
@@ -709,7 +709,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
             // The reasons offered for a row come from the settings sheet rows with the same table
             // code, column code and change type (1 maps to "增加", 2 to "减少"). Any other type gives
             // null, which matches only sheet rows with an empty type.
-            List<Unity.GenericKV<string, string, string, string, string>> linqFind = returnList.FindAll(a => a.Key1 == SelectedItem.JBDM && a.Key3 == SelectedItem.ZBDM 
+            List<IxvoLia.Unity.GenericKV<string, string, string, string, string>> linqFind = returnList.FindAll(a => a.Key1 == SelectedItem.JBDM && a.Key3 == SelectedItem.ZBDM 
                                                                           && a.Key4 == changetype);
             Dictionary<string, object> dic = new Dictionary<string, object>();
             foreach (var item in linqFind)
@@ -759,11 +759,11 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
         /// 读取本年变化原因
         /// </summary>
         /// <returns></returns>
-        public List<Unity.GenericKV<string, string, string, string, string>> getJBJYInfoList()
+        public List<IxvoLia.Unity.GenericKV<string, string, string, string, string>> getJBJYInfoList()
         {
             // The settings sheet is read once, in the constructor. The reason lists are built from
             // it and not from the database.
-            returnList = new List<Unity.GenericKV<string, string, string, string, string>>();
+            returnList = new List<IxvoLia.Unity.GenericKV<string, string, string, string, string>>();
             var addFilePath = Path.Combine(Configuration.UserContext.Instance.CurrentYearConfigPath, "Formula");
             var addFileName = "setting_jbdbreason.xlsx";
             string filePath = Path.Combine(addFilePath, addFileName);
@@ -771,7 +771,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 DataRow row = dt.Rows[i];
-                Unity.GenericKV<string, string, string, string, string> ss = new Unity.GenericKV<string, string, string, string, string>();
+                IxvoLia.Unity.GenericKV<string, string, string, string, string> ss = new IxvoLia.Unity.GenericKV<string, string, string, string, string>();
                 ss.Key1 = row.Get<string>("table2017");//基表代码 0
                 ss.Key2 = row.Get<string>("name");//基表名称 1
                 ss.Key3 = row.Get<string>("column2017");//指标代码 2

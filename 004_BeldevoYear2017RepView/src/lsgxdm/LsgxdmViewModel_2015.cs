@@ -21,6 +21,7 @@ using FolderBrowserDialog = System.Windows.Forms.FolderBrowserDialog;
 using DialogResult = System.Windows.Forms.DialogResult;
 using RoutedEventArgs = System.Windows.RoutedEventArgs;
 using ThreadStart = System.Threading.ThreadStart;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 namespace Beldevo.Year_2017_Rep.View.lsgxdm
 {   

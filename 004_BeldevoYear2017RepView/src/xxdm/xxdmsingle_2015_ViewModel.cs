@@ -26,6 +26,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.ComponentModel;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 namespace Beldevo.Year_2017_Rep.View.xxdm
 {

@@ -19,6 +19,7 @@ using Microsoft.Win32;
 using System.Collections.ObjectModel;
 using System.Threading;
 using System.IO;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 
 namespace Beldevo.Year_2017_Rep.View.xxlbdm

@@ -16,6 +16,7 @@ using System.Linq;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Model.Enums;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 
 namespace Beldevo.Year_2017_Rep.View.xxlbdm

@@ -456,7 +456,7 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
             // directory. It pre-fills the dialog when it is non-empty.
             System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
             //获得默认路径
-            string _DefaultPath = Beldevo.Year_2017_Rep.Common.FileHelper.GetTxtFileContent(defalutpath);
+            string _DefaultPath = IxvoLia.Common.FileHelper.GetTxtFileContent(defalutpath);
             if (_DefaultPath.Length > 0)
             {
                 dialog.SelectedPath = _DefaultPath;
@@ -467,7 +467,7 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
             // The remembered folder is updated only when the user confirms with OK.
             if (result == System.Windows.Forms.DialogResult.OK)
             {
-                Beldevo.Year_2017_Rep.Common.FileHelper.SetTxtFileContent(defalutpath, dialog.SelectedPath);
+                IxvoLia.Common.FileHelper.SetTxtFileContent(defalutpath, dialog.SelectedPath);
             }
             else
             {

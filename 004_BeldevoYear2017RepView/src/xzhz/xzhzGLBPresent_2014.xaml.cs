@@ -16,6 +16,7 @@ using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
 using Beldevo.Year_2017_Rep.View.glbcx;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Year_2017_Rep.View.xzhz
 {
