@@ -3,6 +3,7 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using IxvoLia.FtpService;
 using Beldevo.Year_2017_Rep.View.csjl.Model;
+using Beldevo.Year_2017_Rep.View.csjl.model;
 using GalaSoft.MvvmLight; 
 using GalaSoft.MvvmLight.Command;
 using System; 

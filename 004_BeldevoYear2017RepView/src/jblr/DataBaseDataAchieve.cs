@@ -223,6 +223,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         /// </summary>
         /// <param name="dwdm"></param>
         /// <returns></returns>
+        bool IDataAchieve.DeleteValidtip(string dwdm) { return DeleteValidtip(dwdm, null); }
         public bool DeleteValidtip(string dwdm,string JBDM=null)
         {
             Ijblrdbvalidtip dalBT = DALResolver.Instance.Resolve<Ijblrdbvalidtip>();

@@ -144,6 +144,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             return string.Empty;
         }
 
+        bool IDataAchieve.DeleteValidtip(string dwdm) { return DeleteValidtip(dwdm, null); }
         public bool DeleteValidtip(string dwdm, string JBDM = null)
         {
             throw new NotSupportedException();

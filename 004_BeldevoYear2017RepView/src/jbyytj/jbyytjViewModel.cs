@@ -33,6 +33,7 @@ using Beldevo.Year_2017_Rep.View.jblr;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using log4net;
+using SchoolSerieTypeOptions = Beldevo.Year_2017_Rep.Model.Enums.SchoolSerieTypeOptions;
 
 namespace Beldevo.Year_2017_Rep.View.jbyytj
 {

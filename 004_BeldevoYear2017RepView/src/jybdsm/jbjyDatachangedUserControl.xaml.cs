@@ -10,6 +10,7 @@ using Beldevo.Year_2017_Rep.IDAL;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.View.ValidateHelper;
 using System.Linq;
+using Beldevo.Year_2017_Rep.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jybdsm
 {
@@ -26,7 +27,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
         /// </summary>
         JbjyDataChangedViewModel ViewModel;
         //选择的行数据
-        private ValidationTip previewSelectItem;
+        private jblrdbvalidtip previewSelectItem;
 
         //记录原因
         String tempReason = string.Empty;
@@ -94,12 +95,12 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
             this.ViewModel.Dqdm = dqdm;
             this.ViewModel.DefaulfDqdm = dqdm;
         }
-        public event Action<object, Model.ValidationTip> OnSelectedItemChangedHandler;//返回到上层页面修改数据状态
+        public event Action<object, jblrdbvalidtip> OnSelectedItemChangedHandler;//返回到上层页面修改数据状态
 
 
         #endregion
 
-        void ViewModel_OnDoubleClickSelectedHandler(Model.ValidationTip obj)
+        void ViewModel_OnDoubleClickSelectedHandler(jblrdbvalidtip obj)
         {
             // Listeners receive the view model's current SelectedItem.
             if (OnSelectedItemChangedHandler != null)
@@ -267,7 +268,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
         //修改原因修改
         void UpdateChangeData()
         {
-            var ijblrdbvalidtip = DALResolver.Instance.Resolve<IValidationTipDao>();
+            var ijblrdbvalidtip = DALResolver.Instance.Resolve<Ijblrdbvalidtip>();
 
             if (!string.IsNullOrEmpty(tempReason))
             {

@@ -205,6 +205,12 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
             }
         }
 
+        /// <summary>
+        /// 下发数据: the data-issue view (sjxf) overrides it; the receiving view issues nothing.
+        /// </summary>
+        protected virtual void XiaFaData()
+        {
+        }
          private void OpdenReportPath()
         {
             string path=Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FXBG");

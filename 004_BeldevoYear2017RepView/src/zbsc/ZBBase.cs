@@ -16,11 +16,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
     /// </summary>
     public partial class ZBBase
     {
-        /// <summary>
-        /// One logger is shared by every instance, named after the declaring type, so log lines
-        /// from any part of this partial class carry that name.
-        /// </summary>
-        public static log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        // The logger is declared in ZBBase.3.cs (set in its static constructor, named after ZBBase); the second
+        // declaration here is left out.
 
         private string _ZBBH;
         private bool _IsXZHZ;
