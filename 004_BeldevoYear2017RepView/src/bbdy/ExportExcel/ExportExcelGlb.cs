@@ -25,10 +25,10 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
         /// <param name="printItems">打印项集合</param>
         /// <param name="tokenHandler">操作信物处理器</param>
         /// <returns>导出Excel后的结果集合</returns>
-        public static List<ExcelSpliter.ExcelAfterSplitItem> ExportExcel(BbdyViewModel_2015 viewModel, string saveFolder, IList printItems,
-            Action<ExcelSpliter.ExcelSpliterToken> tokenHandler)
+        public static List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem> ExportExcel(BbdyViewModel_2015 viewModel, string saveFolder, IList printItems,
+            Action<IxvoLia.ExcelSpliter.ExcelSpliterToken> tokenHandler)
         {
-            var allExcelAfterSplitItems = new List<ExcelSpliter.ExcelAfterSplitItem>(); // 装载全部excel拆分结果
+            var allExcelAfterSplitItems = new List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem>(); // 装载全部excel拆分结果
 
             // printItems must actually be a List<PrintItem<ModelGLBInfo>>; any other list type
             // makes glbItems null and the loop below throws on Count.
@@ -164,7 +164,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         ef.Worksheets.ActiveWorksheet.PrintOptions.FitWorksheetHeightToPages = 1;
 
                         //3.不分表时，直接生成文件
-                        var afterSplitItem = new ExcelSpliter.ExcelAfterSplitItem();
+                        var afterSplitItem = new IxvoLia.ExcelSpliter.ExcelAfterSplitItem();
                         // Used only for the file name here, e.g. ZBBH "A1", 省级, 合计 gives
                         // "<year>_A1_省级_合计.xlsx".
                         afterSplitItem.ChineseName = String.Format("{0}_{1}_{2}", item.TResult.ZBBH, GuoLuJiBieStr, trendTypeStr);
@@ -180,7 +180,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         allExcelAfterSplitItems.Add(afterSplitItem);
 
                         //4.传回表格保存信物
-                        var token = new ExcelSpliter.ExcelSpliterToken();
+                        var token = new IxvoLia.ExcelSpliter.ExcelSpliterToken();
                         token.Item = afterSplitItem;
                         if (tokenHandler != null)
                         {
@@ -263,7 +263,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 ef.Worksheets.ActiveWorksheet.PrintOptions.FitWorksheetHeightToPages = 1;
 
                                 //生成新文档
-                                var afterSplitItem2 = new ExcelSpliter.ExcelAfterSplitItem();
+                                var afterSplitItem2 = new IxvoLia.ExcelSpliter.ExcelAfterSplitItem();
                                 afterSplitItem2.Name = String.Format("{0}{1}", item.TResult.TableNameG.ToString(), item.TResult.LSJBDM);
                                 afterSplitItem2.FileName = String.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, afterSplitItem2.Name);
 
@@ -273,7 +273,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 allExcelAfterSplitItems.Add(afterSplitItem2);
 
                                 //传回表格保存信物
-                                var token = new ExcelSpliter.ExcelSpliterToken();
+                                var token = new IxvoLia.ExcelSpliter.ExcelSpliterToken();
                                 token.Item = afterSplitItem2;
                                 if (tokenHandler != null)
                                 {
@@ -291,11 +291,11 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 continue;
                             }
 
-                            var splitResultExcelAfterSplitItems = (List<ExcelSpliter.ExcelAfterSplitItem>)null;
+                            var splitResultExcelAfterSplitItems = (List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem>)null;
                             // Runs for each page file the splitter writes. Files missing on disk
                             // are skipped without reporting them back, so the caller sees fewer
                             // tokens than pages.
-                            var splitExcelFileHandler = new Action<ExcelSpliter.ExcelSpliterToken>(token =>
+                            var splitExcelFileHandler = new Action<IxvoLia.ExcelSpliter.ExcelSpliterToken>(token =>
                             {
                                 var excelAfterSplitItem = token.Item;
                                 if (!File.Exists(excelAfterSplitItem.FilePath))
@@ -361,13 +361,13 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
         /// <param name="printYeMa">打印页码</param>
         /// <param name="pageNumber">打印页码起始值</param>
         /// <returns>导出Excel后的结果集合</returns>
-        public static List<ExcelSpliter.ExcelAfterSplitItem> ExportExcel(string dqdm, string TableName, string TableNameG,
+        public static List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem> ExportExcel(string dqdm, string TableName, string TableNameG,
             IxvoLia.Model.Enums.GuoLuJiBie GuoLuJiBie,
             IxvoLia.Model.Enums.QuShuLeiXing quShuLeiXing,
             IxvoLia.Model.Enums.JiSuanUnit jiSuanUnit,
             ObservableCollection<ModelGLBIndicator> glbIndicatorList,
             string saveFolder,
-            Action<ExcelSpliter.ExcelSpliterToken> tokenHandler, bool PrintYeMa,
+            Action<IxvoLia.ExcelSpliter.ExcelSpliterToken> tokenHandler, bool PrintYeMa,
             int pageNumber = 1,
             bool PrintDatetime = false)
         {
@@ -376,7 +376,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
             {
                 printDateTime = DateTime.Now;
             }
-            var allExcelAfterSplitItems = new List<ExcelSpliter.ExcelAfterSplitItem>(); // 装载全部excel拆分结果
+            var allExcelAfterSplitItems = new List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem>(); // 装载全部excel拆分结果
 
             // specItem is looked up but not used below. Find here is an extension on the
             // collection.
@@ -429,7 +429,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     ef.Worksheets.ActiveWorksheet.PrintOptions.FitWorksheetHeightToPages = 1;
 
                     //生成新文档
-                    var afterSplitItem = new ExcelSpliter.ExcelAfterSplitItem();
+                    var afterSplitItem = new IxvoLia.ExcelSpliter.ExcelAfterSplitItem();
                     // Unlike the first overload, file names here use the indicator number, not
                     // LSJBDM. For example, "gb1" and xuhao 5 give "gb15".
                     afterSplitItem.Name = String.Format("{0}{1}", TableNameG, temp.xuhao);
@@ -440,7 +440,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     allExcelAfterSplitItems.Add(afterSplitItem);
 
                     //传回表格保存信物
-                    var token = new ExcelSpliter.ExcelSpliterToken();
+                    var token = new IxvoLia.ExcelSpliter.ExcelSpliterToken();
                     token.Item = afterSplitItem;
                     if (tokenHandler != null)
                     {
@@ -454,8 +454,8 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     continue;
                 }
 
-                var splitResultExcelAfterSplitItems = (List<ExcelSpliter.ExcelAfterSplitItem>)null;
-                var splitExcelFileHandler = new Action<ExcelSpliter.ExcelSpliterToken>(token =>
+                var splitResultExcelAfterSplitItems = (List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem>)null;
+                var splitExcelFileHandler = new Action<IxvoLia.ExcelSpliter.ExcelSpliterToken>(token =>
                 {
                     var excelAfterSplitItem = token.Item;
                     if (!File.Exists(excelAfterSplitItem.FilePath))

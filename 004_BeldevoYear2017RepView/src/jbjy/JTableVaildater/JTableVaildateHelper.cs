@@ -22,7 +22,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
         /// Returns true when there is nothing to check or every check passes; false also marks the
         /// unit's data state.
         /// </summary>
-        public static bool Vaildate(Formula.ValidTipService.JTableValidate validate, string dwdm, string CodeDBName, string DataDBName)
+        public static bool Vaildate(IxvoLia.Formula.ValidTipService.JTableValidate validate, string dwdm, string CodeDBName, string DataDBName)
         {
             var dataState = DataAccess.DALResolver.Instance.Resolve<IDALJTableDataState>();
             var dSManager = new JTableVaildateDataManager();
