@@ -4,19 +4,13 @@ using System.CodeDom.Compiler;
 using System.Linq;
 using System.Text;
 using IxvoLia.Model;
-using IxvoLia.JTable.Lib;
 using System.IO;
 using RulesEngine;
 using System.Dynamic;
 using System.Data;
 using System.Text.RegularExpressions;
 using Beldevo.Model;
-using IxvoLia.Run.EntityFW;
-using IxvoLia.Unity.Service;
-using IxvoLia.Run.Service.IService;
 using System.Collections.ObjectModel;
-using IxvoLia.ReceiptPrint.Model;
-using IxvoLia.JTable.Lib.GoalSeek;
 using System.Globalization;
 using System.Reflection;
 
@@ -129,6 +123,9 @@ namespace IxvoLia.Formula.Service
             return csBuilder.ToString();
         }
 
+        // RulesEngine (045) marks the formula's numbers and cells alike as Variable, operators as
+        // Symbols and the end of a postfix list as End; a part worked out here is pushed as Nothing,
+        // so only the formula's own cells and numbers count as variables in the comparisons below.
         public string GetDoubleCompareExpression(List<SingleExpress> exps, Dictionary<string, int> paraTypeDic)
         {
             double precision = 1e-5;
@@ -136,43 +133,43 @@ namespace IxvoLia.Formula.Service
             Stack<SingleExpress> Q = new Stack<SingleExpress>();
             foreach (var curC in exps)
             {
-                if (curC.Expresssign == ExpressSign.Function)
+                if (curC.Expresssign == ExpressSign.Func)
                 {
                 }
-                else if (curC.Expresssign == ExpressSign.Number || curC.Expresssign == ExpressSign.Variable)
+                else if (curC.Expresssign == ExpressSign.Variable)
                 {
                     Q.Push(curC);
                 }
-                else if (curC.Expresssign == ExpressSign.Operate)//运算符
+                else if (curC.Expresssign == ExpressSign.Symbols)//运算符
                 {
                     switch (curC.Op)
                     {
                         //二元运算
-                        case Operate.ADD:
+                        case Operate.add:
                             SingleExpress expv2 = Q.Pop();
                             SingleExpress expv1 = Q.Pop();
                             string rc1 = string.Format("({0}) + ({1})", expv1.Express, expv2.Express);
-                            Q.Push(new SingleExpress(rc1, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc1, ExpressSign.Nothing));
                             break;
-                        case Operate.SUBTRACT:
+                        case Operate.subtract:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc2 = string.Format("({0}) - ({1})", expv1.Express, expv2.Express);
-                            Q.Push(new SingleExpress(rc2, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc2, ExpressSign.Nothing));
                             break;
-                        case Operate.MULTIPLICATION:
+                        case Operate.multiply:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc3 = string.Format("({0}) * ({1})", expv1.Express, expv2.Express);
-                            Q.Push(new SingleExpress(rc3, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc3, ExpressSign.Nothing));
                             break;
-                        case Operate.DIVISION:
+                        case Operate.divide:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc4 = string.Format("({0}) / ({1})", expv1.Express, expv2.Express);
-                            Q.Push(new SingleExpress(rc4, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc4, ExpressSign.Nothing));
                             break;
-                        case Operate.Equal:
+                        case Operate.equal:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc5 = string.Empty;
@@ -187,9 +184,9 @@ namespace IxvoLia.Formula.Service
                             {
                                 rc5 = string.Format("System.Math.Abs(({0}) - ({1})) < {2}", expv1.Express, expv2.Express, precision);
                             }
-                            Q.Push(new SingleExpress(rc5, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc5, ExpressSign.Nothing));
                             break;
-                        case Operate.LessEqual:
+                        case Operate.equalless:
 
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
@@ -205,9 +202,9 @@ namespace IxvoLia.Formula.Service
                             {
                                 rc6 = string.Format("({0}) - ({1}) <= {2}", expv1.Express, expv2.Express, precision);
                             }
-                            Q.Push(new SingleExpress(rc6, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc6, ExpressSign.Nothing));
                             break;
-                        case Operate.GreatEqual:
+                        case Operate.equalmore:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc7 = string.Empty;
@@ -222,10 +219,10 @@ namespace IxvoLia.Formula.Service
                             {
                                 rc7 = string.Format("({0}) - ({1}) >= -{2}", expv1.Express, expv2.Express, precision);
                             }
-                            Q.Push(new SingleExpress(rc7, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc7, ExpressSign.Nothing));
 
                             break;
-                        case Operate.LessThan:
+                        case Operate.less:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc8 = string.Empty;
@@ -240,10 +237,10 @@ namespace IxvoLia.Formula.Service
                             {
                                 rc8 = string.Format("({0}) - ({1}) < -{2}", expv1.Express, expv2.Express, precision);
                             }
-                            Q.Push(new SingleExpress(rc8, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc8, ExpressSign.Nothing));
 
                             break;
-                        case Operate.GreatThan:
+                        case Operate.more:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc9 = string.Empty;
@@ -258,9 +255,9 @@ namespace IxvoLia.Formula.Service
                             {
                                 rc9 = string.Format("({0}) - ({1}) > {2}", expv1.Express, expv2.Express, precision);
                             }
-                            Q.Push(new SingleExpress(rc9, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc9, ExpressSign.Nothing));
                             break;
-                        case Operate.NotEqual:
+                        case Operate.notequal:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc50 = string.Empty;
@@ -275,26 +272,26 @@ namespace IxvoLia.Formula.Service
                             {
                                 rc50 = string.Format("System.Math.Abs(({0}) - ({1})) > {2}", expv1.Express, expv2.Express, precision);
                             }
-                            Q.Push(new SingleExpress(rc50, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc50, ExpressSign.Nothing));
                             break;
-                        case Operate.And:
+                        case Operate.and:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc40 = string.Format("({0}) && ({1})", expv1.Express, expv2.Express);
-                            Q.Push(new SingleExpress(rc40, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc40, ExpressSign.Nothing));
                             break;
-                        case Operate.Or:
+                        case Operate.or:
                             expv2 = Q.Pop();
                             expv1 = Q.Pop();
                             string rc30 = string.Format("({0}) || ({1})", expv1.Express, expv2.Express);
-                            Q.Push(new SingleExpress(rc30, ExpressSign.Number));
+                            Q.Push(new SingleExpress(rc30, ExpressSign.Nothing));
                             break;
                         default:
                             throw new NotImplementedException("公式解析错误");
 
                     }
                 }
-                else if (curC.Expresssign == ExpressSign.ListEnd)
+                else if (curC.Expresssign == ExpressSign.End)
                 {
                     //这是最后一个符号结束返回
                     string finalExp = Q.Pop().Express;
@@ -351,7 +348,7 @@ namespace IxvoLia.Formula.Service
             cp.GenerateExecutable = false;
             cp.GenerateInMemory = true;
 
-            CompilerResults cr = prov.CompileAssemblyFromSource(cp, new string[] { csResult });
+            CompilerResults cr = RoslynCompiler.CompileAssemblyFromSource(cp, new string[] { csResult });
 
             if (cr.Errors.HasErrors)
             {
@@ -435,7 +432,7 @@ namespace IxvoLia.Formula.Service
                 cp.OutputAssembly = dllFilename;
                 cp.GenerateInMemory = false;
                 cp.TreatWarningsAsErrors = false;
-                CompilerResults cr = prov.CompileAssemblyFromFile(cp, csFilename);
+                CompilerResults cr = RoslynCompiler.CompileAssemblyFromFile(cp, csFilename);
                 if (cr.Errors.HasErrors)
                 {
                     StringBuilder sb = new StringBuilder();

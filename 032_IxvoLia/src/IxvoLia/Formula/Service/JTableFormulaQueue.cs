@@ -244,7 +244,7 @@ namespace IxvoLia.Formula.Service
         {
             NeedCompile = false;
             this._jTableValidateDic = new Dictionary<string, List<ModelFormulaItem>>();
-            this._formulaDal = new FormulaDal.FormulaDal();
+            this._formulaDal = new FormulaDal();
             this.LoadFromFile();
             foreach (ModelFormulaItem mfi in this.ModelFormulaItemCollection)
             {

@@ -7,7 +7,7 @@ using Beldevo;
 using Beldevo.Model;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.DataHelper;
-using IxvoLia.DataAccess.SqlHelper;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.DataAccess.ValidTip;
 using IxvoLia.Formula.FormulaService;
 using IxvoLia.Formula.Service;

@@ -7,7 +7,7 @@ using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.CodeAnalysis.Emit;
 
-namespace Beldevo.Formula.Service
+namespace RulesEngine
 {
     /// <summary>
     /// CodeDomProvider.CompileAssemblyFromSource/FromFile throw on .NET 10: the formula code is
