@@ -186,6 +186,11 @@ namespace IxvoLia.DataAccess.DataHelper
             }
         }
 
+        public DbParameter CreateParameter(string name, object value)
+        {
+            return new SQLiteParameter(name, value);
+        }
+
         /// <summary>
         /// The file form hands a CSV file to MySQL's bulk loader; SQLite has none.
         /// </summary>
