@@ -1,0 +1,115 @@
+extern alias ixvolia;
+
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using GemBox.Spreadsheet;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Model;
+using ixvolia::Beldevo.Model;
+using ixvolia::IxvoLia.Formula.Service;
+using ixvolia::IxvoLia.Formula.ValidTipService;
+using Xunit;
+
+namespace AnnualReport.Tests.IxvoLiaFormula
+{
+    /// <summary>
+    /// The IxvoLia edition's formula services (032). Its Beldevo.Model formula classes are the
+    /// edition's own variants of 017's, so they are reached through the "ixvolia" alias. Checking
+    /// and running a formula on the rules engine take the same path as the 2015 tests
+    /// (tests/Formula); what differs here is the C# the edition generates (double parameters,
+    /// compare within 1e-5) and how the compiled methods are run: from the formula editor
+    /// (RunCSFormula) and through JTableValidate and its actions on a school's tables.
+    /// </summary>
+    [Collection("IxvoLia formula")]
+    public class IxvoLiaFormulaTests : IDisposable
+    {
+        private readonly JTableFormulaManager manager = new JTableFormulaManager();
+
+        private static readonly Dictionary<string, string> CheckValues = new Dictionary<string, string>
+        {
+            { "j1_01_01", "1" }, { "j1_01_02", "1" }, { "dwdm", "\"1712sdddd34567hddhdddsdsdsd\"" }
+        };
+
+        public IxvoLiaFormulaTests()
+        {
+            manager.ClearDate();
+        }
+
+        public void Dispose()
+        {
+            manager.ClearDate();
+            FormulaCSRunManager.Instance.UnLoad();
+            foreach (string file in new[] { JTableFormulaQueue.Instance.FormulaFileName, JTableFormulaQueue.Instance.FormulaCustomFileName,
+                JTableFormulaQueue.Instance.CsFilename, JTableFormulaQueue.Instance.DllFilename, SettingFile })
+            {
+                if (File.Exists(file)) File.Delete(file);
+            }
+        }
+
+        private static readonly string SettingFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", "2016", "setting.xlsx");
+
+        // A formula as FormulaEditViewModel (031) saves it: its cells (ParamType 1) with their
+        // table and column, and the tables it reads.
+        private static ModelFormulaItem Formula(string id, string formula, params string[] cellColumns)
+        {
+            var item = new ModelFormulaItem(2, 2, 1) { FormulaID = id, Formula = formula, RunType = 1, DbTableName = "j1", JBDM = "j1" };
+            item.DbTableNames.Add("j1");
+            for (int i = 0; i < cellColumns.Length; i += 2)
+            {
+                item.ModelParamMapColumnList.Add(new ModelParamMapColumn { ParamName = cellColumns[i], DbTableName = "j1", DbColumnName = cellColumns[i + 1], ParamType = 1 });
+            }
+            return item;
+        }
+
+        [Fact]
+        public void FormulaRunFromTheEditorCompilesAndRunsIt()
+        {
+            ModelFormulaItem item = Formula("5", "j1_01_01*2>=j1_01_02+1", "j1_01_01", "j_01", "j1_01_02", "j_02");
+            string msg;
+            var exp = manager.CheckFormula(item.Formula, out msg, CheckValues);
+
+            Assert.Equal("True", manager.RunCSFormula(exp, new Dictionary<string, string> { { "j1_01_01", "2.5" }, { "j1_01_02", "4" } }, item));
+            Assert.Equal("False", manager.RunCSFormula(exp, new Dictionary<string, string> { { "j1_01_01", "1" }, { "j1_01_02", "4" } }, item));
+        }
+
+        [Fact]
+        public void CompiledFormulasCheckASchoolsTables()
+        {
+            // The score columns ("j_…", values kept in hundredths) are read from jtable/2016/setting.xlsx
+            // beside the program: j_02 is listed as not a score column.
+            Directory.CreateDirectory(Path.GetDirectoryName(SettingFile));
+            var ef = new ExcelFile();
+            var sheet = ef.Worksheets.Add("setting");
+            sheet.Cells[0, 0].Value = "table2016"; sheet.Cells[0, 1].Value = "column2016"; sheet.Cells[0, 2].Value = "notfen";
+            sheet.Cells[1, 0].Value = "j1"; sheet.Cells[1, 1].Value = "j_02"; sheet.Cells[1, 2].Value = "1";
+            ef.Save(SettingFile);
+
+            manager.ModelFormulaItemCollection.Add(Formula("1", "j1_01_01>=j1_01_02", "j1_01_01", "j_01", "j1_01_02", "j_02"));
+            manager.ModelFormulaItemCollection.Add(Formula("2", "j1_01_01*2>=5", "j1_01_01", "j_01"));
+            string msg;
+            Assert.True(manager.CompileAllFormulaToDll(out msg, CheckValues), msg);
+            Assert.True(File.Exists(JTableFormulaQueue.Instance.DllFilename));
+
+            var table = new DataTable("j1");
+            table.Columns.Add("zxxcfxxlb", typeof(short));
+            table.Columns.Add("j_01", typeof(long));
+            table.Columns.Add("j_02", typeof(long));
+            table.Rows.Add((short)211, 300L, 4L);
+            var data = new DataSet();
+            data.Tables.Add(table);
+            var setting = new JTableSetting { DWDM = "3401000001", DQDM = "340100", XXLBDM = 211 };
+
+            var validate = new JTableValidate();
+            Assert.False(validate.Validate(data, setting, 1));
+
+            // j_01 holds 3.00: 3 >= 4 fails on both cells, 3 * 2 >= 5 passes.
+            List<ModelValidtip> tips = validate.GetModelValidtipList();
+            Assert.Equal(2, tips.Count);
+            Assert.False(tips.Find(t => t.FormulaID == "1").Check);
+            Assert.Equal("j1.j_01,j1.j_02", tips.Find(t => t.FormulaID == "1").CELLField);
+            Assert.True(tips.Find(t => t.FormulaID == "2").Check);
+        }
+    }
+}
