@@ -2,8 +2,6 @@ using Beldevo.Model;
 using IxvoLia.Configuration;
 using IxvoLia.Formula.Service;
 using IxvoLia.Formula.View.ViewModel;
-using IxvoLia.Formula.View.WinFormula;
-using IxvoLia.JTableLibUnity.BLL;
 using IxvoLia.JTableLibUnity.Model;
 using RulesEngine;
 using System;
@@ -16,7 +14,7 @@ using System.Windows.Documents;
 
 namespace IxvoLia.Formula.View
 {
-    public class FormulaEditViewModel : ModelBase
+    public class FormulaEditViewModel : ViewModel.ModelBase
     {
         private IEnumerable<ModelJTableMapping> _Mappings;
         public IEnumerable<ModelJTableMapping> Mappings
@@ -324,7 +322,7 @@ namespace IxvoLia.Formula.View
             msg = "";
             var dtStart = DateTime.Now;
            
-            var result = JTableFormulaManager.CompileAllFormulaToDll(ref msg,ParDic);//生成校验公式的Dll文件
+            var result = JTableFormulaManager.CompileAllFormulaToDll(out msg,ParDic);//生成校验公式的Dll文件
            
             var timeSpan = DateTime.Now - dtStart;
             return result;
@@ -440,7 +438,7 @@ namespace IxvoLia.Formula.View
                 int AllPosition = -1;
                 if (current.Contains(FormulaCommentString.All))
                 {
-                    var mapping = MappingCellHelper.CellNameToMapping(this.Mappings, current, ref msg, ref AllPosition);
+                    var mapping = MappingCellHelper.CellNameToMapping(this.Mappings, current, out msg, out AllPosition);
                     if (mapping == null)
                     {
                         return false;
@@ -484,7 +482,7 @@ namespace IxvoLia.Formula.View
                 }
                 else if (current.StartsWith(FormulaCommentString.J))
                 {//普通单元格或参数单元格
-                    var mapping = MappingCellHelper.CellNameToMapping(this.Mappings, current, ref msg, ref AllPosition);
+                    var mapping = MappingCellHelper.CellNameToMapping(this.Mappings, current, out msg, out AllPosition);
                     if (mapping == null)
                     {
                         return false;

@@ -11,7 +11,7 @@ namespace IxvoLia.Formula.View
     /// <summary>
     /// Lets the user choose a table mapping for the current report year.
     /// </summary>
-    public class SelectCellViewModel : ModelBase
+    public class SelectCellViewModel : ViewModel.ModelBase
     {
         public SelectCellViewModel()
         {

@@ -42,5 +42,29 @@ namespace IxvoLia.Unity
             }
             return table;
         }
+
+        /// <summary>
+        /// Only the named properties, as columns in the order given (FormulaListViewModel's Excel
+        /// export reads its columns by position).
+        /// </summary>
+        public static DataTable ToDataTable<T>(this IEnumerable<T> source, params string[] columnNames)
+        {
+            PropertyInfo[] properties = columnNames.Select(n => typeof(T).GetProperty(n)).ToArray();
+            DataTable table = new DataTable(typeof(T).Name);
+            foreach (PropertyInfo property in properties)
+            {
+                table.Columns.Add(property.Name, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
+            }
+            foreach (T item in source)
+            {
+                DataRow row = table.NewRow();
+                foreach (PropertyInfo property in properties)
+                {
+                    row[property.Name] = property.GetValue(item, null) ?? DBNull.Value;
+                }
+                table.Rows.Add(row);
+            }
+            return table;
+        }
     }
 }

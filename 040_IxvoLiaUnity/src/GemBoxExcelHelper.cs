@@ -8,7 +8,7 @@ using System.Windows;
 
 namespace IxvoLia.Unity
 {
-    public class GemBoxExcelHelper
+    public static class GemBoxExcelHelper
     {
         static GemBoxExcelHelper()
         {
@@ -28,7 +28,7 @@ namespace IxvoLia.Unity
         /// dialog is cancelled, the old file cannot be deleted, or a save fails. Renaming and
         /// dropping columns change the caller's table in place.
         /// </summary>
-        public static bool ExportToExcel(DataTable table, string headText, List<string[]> columnNames = null, string[] tableKeepedColumnsNames = null)
+        public static bool ExportToExcel(this DataTable table, string headText, List<string[]> columnNames = null, string[] tableKeepedColumnsNames = null)
         {
             // A null or empty keep-list keeps every column; otherwise only names in it survive,
             // compared case-insensitively.
