@@ -2,7 +2,8 @@ using Beldevo.DataAccess;
 using Beldevo.DataAccess.Controller;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
-using Beldevo.Unity;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Linq;
@@ -13,7 +14,7 @@ using Beldevo.DataAccess.Code;
 using System.IO;
 using System.Threading.Tasks;
 using System.Threading;
-using Beldevo.DataAccess.SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 
 namespace Beldevo.Module
 {
@@ -26,7 +27,7 @@ namespace Beldevo.Module
         private string databaseName;
         private string packageName;
         private int? year;
-        private DataBaseOptions option = DataBaseOptions.mds;
+        private DataBaseOptions option = DataBaseOptions.MySql;
 
         private int _TotalStep;
 
@@ -82,13 +83,13 @@ namespace Beldevo.Module
             if (!year.HasValue)
             {
                 //当为单机请求的时候
-                packagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}", option.ToString(), packageName));
+                packagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("DB", option.ToString(), packageName));
             }
             else
             {
                 //当为WEB请求的时候，需要通过year来获取对应的数据
 
-                packagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}\{2}", option.ToString(), year, packageName));
+                packagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("DB", option.ToString(), year.ToString(), packageName));
             }
 
             // All scripts are read into the pool first, so TotalStep is known before any progress
@@ -130,7 +131,7 @@ namespace Beldevo.Module
                                 // mds packages are read as UTF-8; the other option is read as
                                 // UTF-16 with GO separators and BOM characters removed, since the
                                 // script runs as one batch.
-                                if (option == DataBaseOptions.mds)
+                                if (option == DataBaseOptions.MySql)
                                 {
                                     // GetBuffer can be longer than the data written, so only
                                     // Length bytes are decoded.

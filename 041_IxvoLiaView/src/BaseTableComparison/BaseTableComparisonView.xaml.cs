@@ -9,6 +9,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Beldevo.Model._2015;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 
 namespace IxvoLia.View.BaseTableComparison
 {

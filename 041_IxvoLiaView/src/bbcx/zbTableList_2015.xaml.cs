@@ -7,6 +7,7 @@ using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Zbinfor;
 using IxvoLia.Model;
 using IxvoLia.View.bbdy;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.bbcx
 {
@@ -160,7 +161,7 @@ namespace IxvoLia.View.bbcx
 
                     ViewModel.LoadingWaitContent = "加载表数据";
 
-                    IReportDataAccess d = DALResolver.Instance.Resolve<IReportDataAccess>();
+                    IDALZb d = DALResolver.Instance.Resolve<IDALZb>();
 
                     if (d != null)
                     {

@@ -4,8 +4,10 @@ using System.Windows.Controls;
 using IxvoLia.Configuration;
 using IxvoLia.Model;
 using IxvoLia.View.Properties;
-using IxvoLia.View.ViewModel;
 using WPF.MDI;
+using Beldevo.Model._2015;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
+using ModelSchoolInfo = IxvoLia.Model.ModelSchoolInfo;
 
 
 namespace IxvoLia.View.bbcx

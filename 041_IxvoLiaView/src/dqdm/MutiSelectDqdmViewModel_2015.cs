@@ -9,10 +9,6 @@ using IxvoLia.DataAccess.Region;
 using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using IxvoLia.DataAccess;
-using IxvoLia.DataAccess.Fixedindex;
-using IxvoLia.DataAccess.Instructions;
-using IxvoLia.DataAccess.QuotaIndex;
-using IxvoLia.DataAccess.Dqdm.FirstChar;
 using IxvoLia.Unity;
 using GrapeCity.Windows.SpreadSheet.Data;
 using System.Collections.Generic;
@@ -20,6 +16,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using IxvoLia.View.dqdm;
 using System.Windows;
+using Beldevo.Year_2017_Rep.Common;
 
 namespace IxvoLia.View.dqdm
 {
