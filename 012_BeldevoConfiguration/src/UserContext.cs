@@ -210,6 +210,16 @@ namespace Beldevo.Configuration
             }
         }
 
+        /// <summary>
+        /// The settings folder of the current year, where its table mappings and setting workbooks
+        /// stand (JTable/{year}/ beside the program, as ReporterConfigratrue reads them); the 2017
+        /// formula palette reads Formula/setting_formula.xlsx from it.
+        /// </summary>
+        public string CurrentYearConfigPath
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JTable", CurrentYear.ToString()); }
+        }
+
         private string _TemporaryFolder;
 
         private string _JTableTemporaryFolder;

@@ -1,4 +1,3 @@
-using Beldevo.Year_2017_Rep.Configuration;
 using Beldevo.Year_2017_Rep.Formula.FormulaView;
 using System.Windows;
 
@@ -9,7 +8,7 @@ namespace Beldevo.Year_2017_Rep.Formula
         public MainWindow()
         {
             // Sets the shared JTableContext year to 2015 before any control is created.
-            Beldevo.Year_2017_Rep.JTableLib.Common.JTableContext.Instance.Year = 2015;
+            Beldevo.JTableLib.Common.JTableContext.Instance.Year = 2015;
             InitializeComponent();
         }
     }

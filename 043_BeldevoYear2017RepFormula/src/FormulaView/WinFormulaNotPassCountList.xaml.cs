@@ -1,11 +1,9 @@
-using Beldevo.Year_2017_Rep.Configuration;
 using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.Formula.View;
 using Beldevo.Year_2017_Rep.FormulaService;
 using Beldevo.Year_2017_Rep.FormulaService.FormulaModel;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
 using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -32,6 +30,7 @@ namespace Beldevo.Year_2017_Rep.Formula.FormulaView
             // Loading waits for Loaded so the window and its LoadingWait control exist before data
             // loading starts.
             this.Loaded += WinFormulaNotPassCountList_Loaded;
+            this.btnOutputExcel.Click += (sender, e) => this.ViewModel.ItemsSource.Copy().ExportToExcel(this.Title);
         }
 
         void WinFormulaNotPassCountList_Loaded(object sender, RoutedEventArgs e)

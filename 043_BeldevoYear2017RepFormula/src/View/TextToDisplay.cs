@@ -1,6 +1,6 @@
-using Beldevo.Year_2017_Rep.Configuration;
+using Beldevo.Configuration;
 using Beldevo.Year_2017_Rep.FormulaService.FormulaModel;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using System.Collections.Generic;
 using System.IO;
