@@ -18,6 +18,14 @@ namespace IxvoLia.Unity
         }
 
         /// <summary>
+        /// Called before a workbook is loaded (the 2017 formula palette): the first call runs the
+        /// static constructor above, which sets the licence.
+        /// </summary>
+        public static void Initial()
+        {
+        }
+
+        /// <summary>
         /// Used below as the number of data rows per worksheet in ExportToExcelMultiSheet, not as a
         /// column count.
         /// </summary>
