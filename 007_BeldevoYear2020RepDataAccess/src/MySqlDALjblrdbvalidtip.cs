@@ -7,6 +7,7 @@ using System.Text;
 using IxvoLia.Configuration;
 using Beldevo.Year_2020_Rep.IDAL;
 using IxvoLia.Model;
+using Beldevo.Year_2020_Rep.Model;
 using MySql.Data.MySqlClient;
 using IxvoLia.DataAccess;
 

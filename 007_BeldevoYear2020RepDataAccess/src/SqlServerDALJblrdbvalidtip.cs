@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using Beldevo.Year_2020_Rep.IDAL;
 using IxvoLia.Model;
+using Beldevo.Year_2020_Rep.Model;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;

@@ -6,7 +6,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Linq;
 using log4net;
-using Beldevo.Year_2020_Rep.Common;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Model;
 using IxvoLia.Model.Account;

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using IxvoLia.Model;
-using Beldevo.Model._2015;
+using Beldevo.Year_2017_Rep.Model._2015;
 using System.Data;
 using System.Data.Common;
 using System.Collections.ObjectModel;

@@ -1,6 +1,7 @@
 using IxvoLia.Configuration;
 using Beldevo.Year_2020_Rep.DataAccess.Fxbinfor;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.Unity;
 using MySql.Data.MySqlClient;
 using IxvoLia.DataAccess;

@@ -8,6 +8,7 @@ using System.Data.Common;
 using Beldevo.Model.Commen;
 using System.Data.OleDb;
 using IxvoLia.JTableLibUnity;
+using JTableLibUnity = IxvoLia.JTableLibUnity;
 using IxvoLia.DataAccess;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTable

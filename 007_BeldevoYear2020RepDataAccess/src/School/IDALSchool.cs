@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.Common;
 using System.Xml.Linq;
 using IxvoLia.Model;
-using IxvoLia.Model.Enums;
+using Beldevo.Year_2017_Rep.Model.Enums;
 namespace Beldevo.Year_2020_Rep.DataAccess.School
 {
     /// <summary>

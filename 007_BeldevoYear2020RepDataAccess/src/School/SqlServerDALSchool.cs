@@ -8,7 +8,7 @@ using System.Collections.ObjectModel;
 using System.Data.SqlTypes;
 using System.Data.Common;
 using IxvoLia.Model;
-using IxvoLia.Model.Enums;
+using Beldevo.Year_2017_Rep.Model.Enums;
 using System.Xml.Linq;
 using IxvoLia.DataAccess;
 

@@ -4,6 +4,7 @@ using System.Data;
 using IxvoLia.Model;
 using System.Data.Common;
 using IxvoLia.Model.Enums;
+using Beldevo.Year_2020_Rep.Model.Enums;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
 {

@@ -8,6 +8,7 @@ using System.Text;
 using IxvoLia.Model;
 using IxvoLia.Unity;
 using IxvoLia.Model.Enums;
+using Beldevo.Year_2020_Rep.Model.Enums;
 using IxvoLia.Configuration;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.DataAccess;

@@ -6,6 +6,7 @@ using System.Data;
 using System.Collections.ObjectModel;
 using System.Data.Common;
 using IxvoLia.Model.Enums;
+using Beldevo.Year_2020_Rep.Model.Enums;
 using IxvoLia.DataAccess;
 using IxvoLia.Model;
 using IxvoLia.Configuration;

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using IxvoLia.Model;
+using ValidTipModel = Beldevo.Year_2017_Rep.Model.ModelJbyytj;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2
 {

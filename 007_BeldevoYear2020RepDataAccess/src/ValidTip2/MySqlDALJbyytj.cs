@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using IxvoLia.Model;
+using ValidTipModel = Beldevo.Year_2017_Rep.Model.ModelJbyytj;
 using System.Collections.ObjectModel;
 using System.Data;
 using MySql.Data.MySqlClient;
@@ -31,7 +32,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         /// <param name="perPageCount">每页记录数</param>
         /// <param name="totalCount">总记录数</param>
         /// <returns>地区信息集合</returns>
-        public ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel> Select(string jbdm,
+        public ObservableCollection<ValidTipModel> Select(string jbdm,
                                                                  string zhibiaoDM,
                                                                  string dqdm,
                                                                  string xxlbmc,
@@ -46,7 +47,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
             // added to the other, or totalCount will not match the rows that can be paged through.
             var sqlstr = new StringBuilder();//获取记录集SQL
             var sqlstrt = new StringBuilder();//获取总记录数SQL
-            var list = new ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel>();
+            var list = new ObservableCollection<ValidTipModel>();
 
 
             sqlstr.AppendFormat(@"select reasontable.*,s.xxmc,re.dqmc,xx.xxlbmc,ls.lsgxmc,cx.cxflmc from jblrdbvalidtip reasontable 
@@ -223,7 +224,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         /// <param name="minZengJianValue">增减值范围的最小值，以数值传入，-100对应实际的-1</param>
         /// <param name="maxZengJianValue">增减值范围的最大值，以数值传入，100对应实际的1</param>       
         /// <returns>地区信息集合</returns>
-        public ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel> SelectAllStatisticByIndex(string jbdm,
+        public ObservableCollection<ValidTipModel> SelectAllStatisticByIndex(string jbdm,
                                                                  string zhibiaoDM,
                                                                  string dwdm,
                                                                  string xxlbmc,
@@ -236,7 +237,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         {
             // Unpaged variant: it returns every matching row in one collection, so its size grows
             // with the filter's breadth.
-            var listResult = new ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel>();
+            var listResult = new ObservableCollection<ValidTipModel>();
             var sqlstrt = new StringBuilder();//获取所有记录SQL
 
             sqlstrt.AppendFormat(@"select reasontable.*,s.xxmc,re.dqmc,xx.xxlbmc,ls.lsgxmc,cx.cxflmc from jblrdbvalidtip reasontable 
@@ -647,7 +648,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         /// <param name="perPageCount">每页记录数</param>       
         /// <param name="totalCount">返回总条数结果</param>
         /// <returns>按给定的jtables入参返回结果</returns>
-        public ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel> SelectRegionNodeStatisticByDqdm(string jtables,
+        public ObservableCollection<ValidTipModel> SelectRegionNodeStatisticByDqdm(string jtables,
                                                                  string zhibiaoMC,
                                                                  string dqdm,
                                                                  string xxlbmc,
@@ -659,7 +660,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         {
             // Region-tree variant. No condition is fixed in the base query, so each filter below
             // must choose between "where" and "and".
-            var list = new ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel>();
+            var list = new ObservableCollection<ValidTipModel>();
             var sqlstr = new StringBuilder();//获取记录集SQL
             var sqlstrt = new StringBuilder();
             sqlstr.Append(@"select reasontable.*,s.xxmc,re.dqmc,xx.xxlbmc,ls.lsgxmc,cx.cxflmc from jblrdbvalidtip reasontable 
@@ -872,13 +873,13 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         /// <param name="perPageCount">每页记录数</param>
         /// <param name="totalCount">返回总条数结果</param>
         /// <returns>按给定的jtables入参返回结果</returns>
-        public ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel> SelectSchoolNodeStatisticByDqdm(string dwdm,string jtables,
+        public ObservableCollection<ValidTipModel> SelectSchoolNodeStatisticByDqdm(string dwdm,string jtables,
                                                                  string zhibiaoMC,                                                                 
                                                                  string changeType,
                                                                  string changeReason,
                                                                  int nIndex, int perPageCount, out int totalCount)
         {
-            var list = new ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel>();
+            var list = new ObservableCollection<ValidTipModel>();
             var sqlstr = new StringBuilder();//获取记录集SQL
             var sqlstrt = new StringBuilder();
             // The school code is a mandatory exact filter placed in the base where clause. Every
@@ -1758,7 +1759,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         /// <summary>
         /// 2017-07-13 增加导出全部的，以下代码即增加的部分
         /// </summary>
-        public ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel> SelectAllSchoolNodeStatisticByDqdm(string dwdm,
+        public ObservableCollection<ValidTipModel> SelectAllSchoolNodeStatisticByDqdm(string dwdm,
     string jtables,
                                                                  string zhibiaoMC,
                                                                  string changeType,
@@ -1768,7 +1769,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         {
             // Unpaged school-tree list. It returns every matching row for the one school, ordered
             // by region code.
-            var listResult = new ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel>();
+            var listResult = new ObservableCollection<ValidTipModel>();
             var sqlstr = new StringBuilder();//获取记录集SQL
             sqlstr.AppendFormat(@"select reasontable.*,s.xxmc,re.dqmc,xx.xxlbmc,ls.lsgxmc,cx.cxflmc from jblrdbvalidtip reasontable 
                                                         join schoolinfo s on reasontable.dwdm=s.xxdm 
@@ -1848,7 +1849,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         /// <summary>
         /// 2017-07-13 增加导出全部的，以下代码即增加的部分
         /// </summary>
-        public ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel> SelectAllRegionNodeStatisticByDqdm(string jtables,
+        public ObservableCollection<ValidTipModel> SelectAllRegionNodeStatisticByDqdm(string jtables,
                                                                     string zhibiaoMC,
                                                                     string dqdm,
                                                                     string xxlbmc,
@@ -1861,7 +1862,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
         {
             // Unpaged region-tree list with the same filters as the paged version, plus the
             // percentage bounds.
-            var list = new ObservableCollection<Beldevo.Year_2020_Rep.Model.ValidTipModel>();
+            var list = new ObservableCollection<ValidTipModel>();
             var sqlstr = new StringBuilder();//获取记录集SQL
             sqlstr.Append(@"select reasontable.*,s.xxmc,re.dqmc,xx.xxlbmc,ls.lsgxmc,cx.cxflmc from jblrdbvalidtip reasontable 
                                                         join schoolinfo s on reasontable.dwdm=s.xxdm 

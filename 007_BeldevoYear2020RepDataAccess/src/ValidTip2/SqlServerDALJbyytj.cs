@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using IxvoLia.Configuration;
 using IxvoLia.Model;
+using ValidTipModel = Beldevo.Year_2017_Rep.Model.ModelJbyytj;
 using Beldevo.Year_2020_Rep.DataAccess;
 using IxvoLia.JTableLibUnity;
 using System.Linq;

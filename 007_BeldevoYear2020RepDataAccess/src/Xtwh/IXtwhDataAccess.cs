@@ -34,11 +34,6 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Xtwh
         /// </summary>
         ObservableCollection<ModelSchoolInfo> GetErrorMergedSchools();
 
-        /// <summary>
-        /// 日期: 2017-09-08 
-        /// 描述: 查询出拆分条件不平衡的学校，过去以前可能有重复的代码
-        /// </summary>
-        ObservableCollection<ModelSchoolInfo> SelectChaiFenBuPingSchool();
 
         /// <summary>
         /// 日期: 2017-09-08 

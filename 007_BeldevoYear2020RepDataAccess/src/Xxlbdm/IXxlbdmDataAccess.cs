@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Xxlbdm
 {

@@ -5,6 +5,7 @@ using ft=IxvoLia.Model;
 
 using IxvoLia.DataAccess;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2020_Rep.DataAccess.Xxlbdm;
 

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using System.Collections.ObjectModel;
 using IxvoLia.DataAccess;
 

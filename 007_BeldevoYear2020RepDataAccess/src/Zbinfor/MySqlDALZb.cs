@@ -8,6 +8,7 @@ using System.Linq;
 using System.Text;
 
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using log4net;
 using MySql.Data.MySqlClient;
 using IxvoLia.DataAccess;

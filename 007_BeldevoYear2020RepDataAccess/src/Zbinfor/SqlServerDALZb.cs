@@ -1,4 +1,5 @@
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using IxvoLia.DataAccess;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
 // 创建时间：2017/1/20 星期五
 using System.Data;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
 {
 	/// <summary>

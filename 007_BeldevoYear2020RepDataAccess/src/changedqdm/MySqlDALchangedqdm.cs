@@ -35,7 +35,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public bool Add(Beldevo.Year_2020_Rep.Model.Modelchangedqdm model)
+        public bool Add(Beldevo.Year_2017_Rep.Model.Modelchangedqdm model)
         {
             StringBuilder strSql = new StringBuilder();
             StringBuilder strSql1 = new StringBuilder();
@@ -69,7 +69,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public bool Update(Beldevo.Year_2020_Rep.Model.Modelchangedqdm model)
+        public bool Update(Beldevo.Year_2017_Rep.Model.Modelchangedqdm model)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update changedqdm set ");
@@ -151,7 +151,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public Beldevo.Year_2020_Rep.Model.Modelchangedqdm GetModel(string dqdm)
+        public Beldevo.Year_2017_Rep.Model.Modelchangedqdm GetModel(string dqdm)
         {
 
             StringBuilder strSql = new StringBuilder();
@@ -159,7 +159,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
             strSql.Append(" dqdm,dqdmlastyear ");
             strSql.Append(" from changedqdm ");
             strSql.Append(" where dqdm='" + Escape(dqdm) + "' ");
-            Beldevo.Year_2020_Rep.Model.Modelchangedqdm model = new Beldevo.Year_2020_Rep.Model.Modelchangedqdm();
+            Beldevo.Year_2017_Rep.Model.Modelchangedqdm model = new Beldevo.Year_2017_Rep.Model.Modelchangedqdm();
             DataSet ds = SqlHelper.DataBaseHelper.GetDataSet(strSql.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -175,9 +175,9 @@ namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public Beldevo.Year_2020_Rep.Model.Modelchangedqdm DataRowToModel(DataRow row)
+        public Beldevo.Year_2017_Rep.Model.Modelchangedqdm DataRowToModel(DataRow row)
         {
-            Beldevo.Year_2020_Rep.Model.Modelchangedqdm model = new Beldevo.Year_2020_Rep.Model.Modelchangedqdm();
+            Beldevo.Year_2017_Rep.Model.Modelchangedqdm model = new Beldevo.Year_2017_Rep.Model.Modelchangedqdm();
             if (row != null)
             {
                 if (row["dqdm"] != null)

@@ -1,6 +1,7 @@
 using System.Data;
 using System.Text;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using MySql.Data.MySqlClient;

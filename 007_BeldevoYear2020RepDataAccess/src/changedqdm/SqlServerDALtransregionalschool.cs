@@ -6,6 +6,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Beldevo.Year_2020_Rep.DataAccess;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using Ninject;
 using IxvoLia.DataAccess;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
-using Beldevo.Model._2015;
+using Beldevo.Year_2017_Rep.Model._2015;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.sjdb
 {

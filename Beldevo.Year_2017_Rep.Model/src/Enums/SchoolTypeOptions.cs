@@ -3,8 +3,8 @@ namespace Beldevo.Year_2017_Rep.Model.Enums
     /// <summary>
     /// 学校类型筛选（学校查询的xxlbdm范围）。
     /// The engine classes name the same three choices differently (MySql, SqlServer, Sqlite and the
-    /// IDALSchool defaults), so the names that mean the same filter share one value: a value passed
-    /// through IDALSchool filters alike on every engine.
+    /// IDALSchool defaults, and the Year_2020 classes), so the names that mean the same filter share one
+    /// value: a value passed through IDALSchool filters alike on every engine.
     /// </summary>
     public enum SchoolTypeOptions
     {
@@ -15,17 +15,21 @@ namespace Beldevo.Year_2017_Rep.Model.Enums
         None = Null,
         QB = Null,
         AllThatAvaliableManage = Null,
+        AllSchool = Null,
+        AllSchools = Null,
         /// <summary>
         /// 高校：xxlbdm以1开头
         /// </summary>
         XXLBC1 = 7,
         Institute = XXLBC1,
         Middle = XXLBC1,
+        PrimarySchool = XXLBC1,
         /// <summary>
         /// 非高校：xxlbdm不以1开头
         /// </summary>
         XXLBNotC1 = 8,
         NotInstitute = XXLBNotC1,
         Primary = XXLBNotC1,
+        NoPrimarySchool = XXLBNotC1,
     }
 }

@@ -2,6 +2,7 @@ using System.Data;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using IxvoLia.Model;
+using Beldevo.Year_2020_Rep.Model;
 
 namespace Beldevo.Year_2020_Rep.IDAL
 {
@@ -13,10 +14,6 @@ namespace Beldevo.Year_2020_Rep.IDAL
 
         #region  BasicMethod 基本方法
 
-        /// <summary>
-        /// 是否存在该记录
-        /// </summary>
-        bool Exists(string DWDM, string DQDM, string JBDM, string ZBDM);
 
         /// <summary>
         /// 增加一条数据
@@ -52,10 +49,6 @@ namespace Beldevo.Year_2020_Rep.IDAL
         ValidTip3 DataRowToModel(DataRow row);
 
 
-        /// <summary>
-        /// 获得列表数据
-        /// </summary>
-        DataSet GetList(string strWhere);
 
 
 
