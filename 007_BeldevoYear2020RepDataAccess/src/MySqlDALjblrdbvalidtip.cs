@@ -10,6 +10,7 @@ using IxvoLia.Model;
 using Beldevo.Year_2020_Rep.Model;
 using MySql.Data.MySqlClient;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2020_Rep.DataAccess
 {

@@ -345,6 +345,11 @@ namespace IxvoLia.Configuration
                 return _IsJ3J4J5Only;
             }
         }
+
+        /// <summary>
+        /// 与上年数据对比的设置（上年数据库），对比与批注时使用
+        /// </summary>
+        public ModelComparedSetting ComparSetting { get; set; }
         #endregion
 
         #region 属性更改事件

@@ -60,7 +60,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Account
                 }
             }
 
-            string Password = SecureStringHelper.SecureStringToString(accountInfo.Password);
+            string Password = accountInfo.Password;
             // IDENTITY_INSERT is switched on so the computed AccountID can be written into the
             // identity column, and switched off in the same batch so later plain inserts go back
             // to server-generated ids.

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.Common;
 using IxvoLia.Model;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.DataAccess.Cxfldm;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Cxfldm

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using IxvoLia.DataAccess.Fxbinfor;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using System.Collections.ObjectModel;
 using IxvoLia.Model;
 using MySql.Data.MySqlClient;
@@ -253,7 +254,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
         /// <returns></returns>
         public DataTable SelectDelete()
         {
-            string sql = "SELECT DISTINCT(TableName) FROM " + Beldevo.Year_2020_Rep.Configuration.GlobalStaticObj.DBMainName + ".`fxbinfo`";
+            string sql = "SELECT DISTINCT(TableName) FROM " + SqlHelper.DBMainName + ".`fxbinfo`";
             DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, sql);
             if (dt != null && dt.Rows.Count != 0)
             {
@@ -290,7 +291,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
 
 
             ObservableCollection<ModelFXBInfo> Ilst = new ObservableCollection<ModelFXBInfo>();
-            string sql = "SELECT * FROM " + Beldevo.Year_2020_Rep.Configuration.GlobalStaticObj.DBMainName + ".fxbinfo WHERE IsZhuBiao=1 ";
+            string sql = "SELECT * FROM " + SqlHelper.DBMainName + ".fxbinfo WHERE IsZhuBiao=1 ";
 
             using (DbDataReader dr = DataBaseHelper.ExecuteReader(CommandType.Text, sql))
             {
@@ -313,7 +314,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
 
             ObservableCollection<ModelFXBInfo> Ilst = new ObservableCollection<ModelFXBInfo>();
 
-            string sql = "SELECT * FROM " + Beldevo.Year_2020_Rep.Configuration.GlobalStaticObj.DBMainName + ".fxbinfo";
+            string sql = "SELECT * FROM " + SqlHelper.DBMainName + ".fxbinfo";
             using (DbDataReader dr = DataBaseHelper.ExecuteReader(CommandType.Text, sql))
             {
                 while (dr.Read())
@@ -356,7 +357,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
             var tableNameInfo = "select table_name from information_schema.tables where table_schema = @schema and table_name like 'f%_lastyear';";
             DbParameter[] schemaParam = new DbParameter[]
                 {
-                    new MySqlParameter("@schema", Configuration.GlobalStaticObj.DBMainName)
+                    new MySqlParameter("@schema", SqlHelper.DBMainName)
                 };
             var tableNameDataTable = DataBaseHelper.GetDataTable(CommandType.Text, tableNameInfo, schemaParam);
             if (tableNameDataTable == null || tableNameDataTable.Rows.Count == 0)
@@ -563,7 +564,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
         /// <returns></returns>
         public DataTable SelectFenXiBiaoTable()
         {
-            string sql = "SELECT TableName FROM " + Beldevo.Year_2020_Rep.Configuration.GlobalStaticObj.DBMainName + ".`fxbinfo`";
+            string sql = "SELECT TableName FROM " + SqlHelper.DBMainName + ".`fxbinfo`";
             return DataBaseHelper.GetDataTable(CommandType.Text, sql);
 
         }
@@ -575,7 +576,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
         /// <returns></returns>
         public ModelFXBInfo GetFxbInfoByTableNameEX(string tablenameEX)
         {
-            string sql = "SELECT * FROM " + Beldevo.Year_2020_Rep.Configuration.GlobalStaticObj.DBMainName + ".fxbinfo where TableNameEX = @tablenameEX";
+            string sql = "SELECT * FROM " + SqlHelper.DBMainName + ".fxbinfo where TableNameEX = @tablenameEX";
             DbParameter[] dbParam = new DbParameter[]
                 {
                     new MySqlParameter("@tablenameEX", tablenameEX)
@@ -608,7 +609,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
         /// <returns></returns>
         public DataTable SelectTableNameDeTail()
         {
-            string sql = "SELECT TableNameEX FROM " + Beldevo.Year_2020_Rep.Configuration.GlobalStaticObj.DBMainName + ".`fxbinfo`";
+            string sql = "SELECT TableNameEX FROM " + SqlHelper.DBMainName + ".`fxbinfo`";
             DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, sql);
             return dt;
 
@@ -620,7 +621,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
         /// <returns></returns>
         public DataTable GetTableFXBInfo()
         {
-            string sql = "SELECT FXBBH,TABLENAME,biaoti1,biaoti2,TableNameEx FROM " + Beldevo.Year_2020_Rep.Configuration.GlobalStaticObj.DBMainName + ".fxbinfo";
+            string sql = "SELECT FXBBH,TABLENAME,biaoti1,biaoti2,TableNameEx FROM " + SqlHelper.DBMainName + ".fxbinfo";
             return DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
 
@@ -928,7 +929,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
         public List<ModelFXBInfo> SelectByIsZhuBiao(int isZhuBiao)
         {
             List<ModelFXBInfo> listFXBInfo = new List<ModelFXBInfo>();
-            string sql = "SELECT * FROM " + Beldevo.Year_2020_Rep.Configuration.GlobalStaticObj.DBMainName + ".fxbinfo where IsZhuBiao=@IsZhuBiao";
+            string sql = "SELECT * FROM " + SqlHelper.DBMainName + ".fxbinfo where IsZhuBiao=@IsZhuBiao";
 
             DbParameter[] dbParam = new DbParameter[]
                 {

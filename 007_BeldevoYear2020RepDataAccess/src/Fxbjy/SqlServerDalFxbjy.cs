@@ -2,6 +2,7 @@ using IxvoLia.Configuration;
 using Beldevo.Year_2020_Rep.DataAccess.Fxbinfor;
 using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Model;
+using FxbjyHelper = Beldevo.Year_2017_Rep.Common.FxbjyHelper;
 using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;

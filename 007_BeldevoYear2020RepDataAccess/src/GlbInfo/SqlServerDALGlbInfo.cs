@@ -1,5 +1,6 @@
 using IxvoLia.Model;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using System;
 using System.Collections.ObjectModel;
 using System.Data;

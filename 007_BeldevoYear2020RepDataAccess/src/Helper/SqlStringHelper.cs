@@ -23,12 +23,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Helper
         public static void BuildPageSql(int pStartIndex, int pCount, string pSortColumn, string pSortOrder, StringBuilder queryString)
         {
             // Any other engine option leaves the builder unchanged.
-            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySQL || ConnectionManager.Instance.DataBaseOption == DataBaseOptions.SQLite)
+            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySql || ConnectionManager.Instance.DataBaseOption == DataBaseOptions.Sqlite)
             {
                 BuildMySqlPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
             }
 
-            else if(ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MSSQL)
+            else if(ConnectionManager.Instance.DataBaseOption == DataBaseOptions.SqlServer)
             {
                 BuildSqlServerPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
             }

@@ -79,7 +79,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
             {
                 for (int j = 0; j < ds.Tables[i].Rows.Count; j++)
                 {
-                    string insertSql = SqlHelper.DataRowToInsertSql(ds.Tables[i].Rows[j], ds.Tables[i].TableName, "recordid");
+                    string insertSql = SqlHelper.DataRowToInsertSql(ds.Tables[i].Rows[j], ds.Tables[i].TableName, new[] { "recordid" });
                     li.Add(SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, insertSql) > 0);
                 }
             }
@@ -414,7 +414,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                     }
                     else
                     {
-                        if (item.DataOption != JTableLibUnity.Model.ReadWriteOptions.大字段对应 && item.DataOption != JTableLibUnity.Model.ReadWriteOptions.Excel导入列)
+                        if (item.DataOption != JTableLibUnity.Model.ReadWriteOptions.Disable && item.DataOption != JTableLibUnity.Model.ReadWriteOptions.UIReadOnly)
                         {
                             selectSql.AppendFormat("max({1}{0}) as {0},", item.DataColumnName, topTableName);
                         }
@@ -535,9 +535,9 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                 JTableLibUnity.Model.ModelJTableMappingItem mapitem = mapitems[i];
                 switch (mapitem.DataOption)
                 {
-                    case JTableLibUnity.Model.ReadWriteOptions.输出到导出文件:
-                    case JTableLibUnity.Model.ReadWriteOptions.输出到导入文件:
-                    case JTableLibUnity.Model.ReadWriteOptions.输出到导入与导出文件:
+                    case JTableLibUnity.Model.ReadWriteOptions.UNVisiable:
+                    case JTableLibUnity.Model.ReadWriteOptions.ReadOnly:
+                    case JTableLibUnity.Model.ReadWriteOptions.ReadWrite:
                         if (FenColumnConfigHelper.IsFenColumn(mapitem.DataColumnName, mapping.DataTableName))
                         {
                             //格式化成百分比要的结果
@@ -548,7 +548,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                             columns.Add(string.Format(" {2}.{0} as {1} ", mapitem.DataColumnName, mapitem.DBFColumn, dbfTableName));
                         }
                         break;
-                    case JTableLibUnity.Model.ReadWriteOptions.大字段对应:
+                    case JTableLibUnity.Model.ReadWriteOptions.Disable:
                         columns.Add(string.Format(" 0 as {1} ", mapitem.DataColumnName, mapitem.DBFColumn));
                         break;
                     default:
@@ -590,9 +590,9 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                 JTableLibUnity.Model.ModelJTableMappingItem mapitem = mapitems[i];
                 switch (mapitem.DataOption)
                 {
-                    case JTableLibUnity.Model.ReadWriteOptions.输出到导出文件:
-                    case JTableLibUnity.Model.ReadWriteOptions.输出到导入文件:
-                    case JTableLibUnity.Model.ReadWriteOptions.输出到导入与导出文件:
+                    case JTableLibUnity.Model.ReadWriteOptions.UNVisiable:
+                    case JTableLibUnity.Model.ReadWriteOptions.ReadOnly:
+                    case JTableLibUnity.Model.ReadWriteOptions.ReadWrite:
                         if (FenColumnConfigHelper.IsFenColumn(mapitem.DataColumnName, mapping.DataTableName))
                         {
                             //格式化成百分比要的结果
@@ -604,7 +604,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                         }
 
                         break;
-                    case JTableLibUnity.Model.ReadWriteOptions.大字段对应:
+                    case JTableLibUnity.Model.ReadWriteOptions.Disable:
                         columns.Add(string.Format(" 0 as {1} ", mapitem.DataColumnName, mapitem.DBFColumn));
                         break;
                     default:
@@ -699,7 +699,7 @@ WHERE a.`dwdm`=b.`dwdm` AND b.`dwdm`=c.`DWDM` AND a.`zxxcfxxlb`=b.`zxxcfxxlb` AN
                 }
                 else
                 {
-                    if (item.DataOption == JTableLibUnity.Model.ReadWriteOptions.用户可以读和写 || item.DataOption == JTableLibUnity.Model.ReadWriteOptions.只读 || item.DataOption == JTableLibUnity.Model.ReadWriteOptions.只写)
+                    if (item.DataOption == JTableLibUnity.Model.ReadWriteOptions.ReadWrite || item.DataOption == JTableLibUnity.Model.ReadWriteOptions.ReadOnly || item.DataOption == JTableLibUnity.Model.ReadWriteOptions.UNVisiable)
                     {
                         res.Add(string.Format(" {0} ", item.DataColumnName));
                     }
@@ -1308,7 +1308,7 @@ AND d.`zxxcfxxlb` = '61'
                     }
                     else
                     {
-                        if (item.DataOption != JTableLibUnity.Model.ReadWriteOptions.大字段对应 && item.DataOption != JTableLibUnity.Model.ReadWriteOptions.Excel导入列)
+                        if (item.DataOption != JTableLibUnity.Model.ReadWriteOptions.Disable && item.DataOption != JTableLibUnity.Model.ReadWriteOptions.UIReadOnly)
                         {
                             selectSql.AppendFormat("{1}{0} as {0},", item.DataColumnName, topTableName);
                         }

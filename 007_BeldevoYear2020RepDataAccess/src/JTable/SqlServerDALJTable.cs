@@ -8,6 +8,7 @@ using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model.Commen;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.JTable
 {
@@ -418,7 +419,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                     {
                         sbColumns.AppendFormat("{2}({1}{0}) as {0}," , item.DataColumnName, jAliasName , sumName);
                     }
-                    else if (item.DataOption != ReadWriteOptions.AddMapping && item.DataOption != ReadWriteOptions.None)
+                    else if (item.DataOption != ReadWriteOptions.Disable && item.DataOption != ReadWriteOptions.UIReadOnly)
                     {
                         sbColumns.AppendFormat("max({1}{0}) as {0}," , item.DataColumnName, jAliasName);
                     }
@@ -539,7 +540,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                 var item = columns[i];
                 switch (item.DataOption)
                 {
-                    case ReadWriteOptions.Write:
+                    case ReadWriteOptions.UNVisiable:
                     case ReadWriteOptions.ReadWrite:
                     case ReadWriteOptions.ReadOnly:
                         if (FenColumnConfigHelper.IsFenColumn(item.DataColumnName, mapping.DataTableName))
@@ -554,7 +555,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                             }
                         }
                         break;
-                    case ReadWriteOptions.AddMapping:
+                    case ReadWriteOptions.Disable:
                         sbColumns.Add(string.Format(" 0 as {1} ", item.DataColumnName, item.DBFColumn));
                         break;
                     default:
@@ -597,7 +598,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                 var item = columns[i];
                 switch (item.DataOption)
                 {
-                    case ReadWriteOptions.Write:
+                    case ReadWriteOptions.UNVisiable:
                     case ReadWriteOptions.ReadWrite:
                     case ReadWriteOptions.ReadOnly:
                         if (FenColumnConfigHelper.IsFenColumn(item.DataColumnName, mapping.DataTableName))
@@ -612,7 +613,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                             }
                         }
                         break;
-                    case ReadWriteOptions.AddMapping:
+                    case ReadWriteOptions.Disable:
                         sbColumns.Add(string.Format(" 0 as {1} ", item.DataColumnName, item.DBFColumn));
                         break;
                     default:
@@ -738,7 +739,7 @@ AND a.zxxcfxxlb=b.zxxcfxxlb AND c.ZXXCFMode='1' ORDER BY a.dwdm", database);
                 }
                 else
                 {
-                    if (item.DataOption == ReadWriteOptions.ReadOnly || item.DataOption == ReadWriteOptions.Write || item.DataOption == ReadWriteOptions.ReadWrite)
+                    if (item.DataOption == ReadWriteOptions.ReadOnly || item.DataOption == ReadWriteOptions.UNVisiable || item.DataOption == ReadWriteOptions.ReadWrite)
                     {
                         cols.Add(string.Format(" {0} ", item.DataColumnName));
                     }
@@ -1338,7 +1339,7 @@ AND d.zxxcfxxlb = '61'
                     {
                         sbColumns.AppendFormat("({1}{0}) as {0}," , item.DataColumnName, jAliasName);
                     }
-                    else if (item.DataOption != ReadWriteOptions.AddMapping && item.DataOption != ReadWriteOptions.None)
+                    else if (item.DataOption != ReadWriteOptions.Disable && item.DataOption != ReadWriteOptions.UIReadOnly)
                     {
                         sbColumns.AppendFormat("{1}{0} as {0}," , item.DataColumnName, jAliasName);
                     }

@@ -29,7 +29,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
                 // Backticks quote the table and column names; the unit code is a quoted literal.
                 sb.AppendFormat("SELECT * FROM `{0}` where `DWDM`='{1}' ;", dataTableName, dwdm);
             }
-            DataSet ds = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataSet(sb.ToString());
+            DataSet ds = SqlHelper.DataBaseHelper.GetDataSet(sb.ToString());
             if (ds != null && ds.Tables.Count > 0)
             {
                 for (int i = 0; i < dataTableNames.Length; i++)
@@ -58,7 +58,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
             {
                 sb.AppendFormat("SELECT * FROM {0} where DWDM in({1}) ;", dataTableName, QuoteSqlList(dwdmlist));
             }
-            DataSet ds = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataSet(sb.ToString());
+            DataSet ds = SqlHelper.DataBaseHelper.GetDataSet(sb.ToString());
             if (ds != null && ds.Tables.Count > 0)
             {
                 for (int i = 0; i < dataTableNames.Length; i++)
@@ -87,7 +87,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
             // Returns true only when at least one row was deleted, so a unit with no stored rows
             // gives false even though nothing went wrong. It runs inside the caller's transaction,
             // so a following Add can be committed or rolled back together with it.
-            return Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.ExecuteNonQuery(trans,
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(trans,
                 System.Data.CommandType.Text, sb.ToString(), new DbParameter[0]) > 0;
         }
 
@@ -116,7 +116,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
                     ds.Tables[index].Rows[i]["RecordID"] = Guid.NewGuid().GetHashCode();
                         string sql = SqlHelper.DataRowToInsertSql(ds.Tables[index].Rows[i],
                             ds.Tables[index].TableName, new string[] { "recordid" });
-                    int i1 = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                    int i1 = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
                     result.Add(i1 > 0);
                 }
             }
@@ -232,7 +232,7 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
             // the UNION is wrapped as TEMP so the limit pages the combined result. A jtableType
             // outside the cases leaves sql empty, so only the LIMIT clause is sent.
             sql += string.Format(" LIMIT {0},{1}", index, pagePize);
-            DataTable result = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(sql);
+            DataTable result = SqlHelper.DataBaseHelper.GetDataTable(sql);
             return result;
         }
 
@@ -251,7 +251,7 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
             sb.AppendFormat("SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,0 AS `JGS`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`, '' AS `PHX`, '' AS `MZXX`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r "
                                           + " ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  ds.`DWDM` = '{0}' AND r.`levelNum`<=2 AND LENGTH(r.`DQDM`)<=6 ", dwdm, "", "");
             
-            DataTable result = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(sb.ToString());
+            DataTable result = SqlHelper.DataBaseHelper.GetDataTable(sb.ToString());
             return result;
         }
 
@@ -268,7 +268,7 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
                     string.Format(@"SELECT a.dwdm,a.zxxcfxxlb,a.j_sl_nmltxry,a.j_sl_ncxss,a.j_sl_nmxss,b.j_hj_lxf,b.j_hj_txf
 FROM j2_1 a,j2_3 b,jtable_data_state c WHERE a.dwdm=b.dwdm AND b.dwdm=c.DWDM 
 AND a.zxxcfxxlb=b.zxxcfxxlb AND c.ZXXCFMode='1' ORDER BY a.dwdm", database);
-                DataTable result = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(sql);
+                DataTable result = SqlHelper.DataBaseHelper.GetDataTable(sql);
                 return result;
             }
             else
@@ -337,7 +337,7 @@ AND a.zxxcfxxlb = '{3}'
 AND b.zxxcfxxlb = '{4}'
 AND c.zxxcfxxlb = '{5}'
 AND({6})", calCulStr, tableName, string.IsNullOrWhiteSpace(dwdm)?"" : string.Format(" a.dwdm='{0}' AND ",dwdm), WanZhong, GaojiZhongXue, PuTongChuzhong, wherepiece);
-            DataTable result = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
+            DataTable result = SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
                 strsql, null);
             return result;
         }
@@ -377,7 +377,7 @@ AND b.zxxcfxxlb = '{4}'
 AND c.zxxcfxxlb = '{5}'
 AND d.zxxcfxxlb = '{6}'
  AND({7})", calCulStr, tableName, string.IsNullOrWhiteSpace(dwdm)?"" : string.Format(" a.dwdm='{0}' AND ",dwdm), TwelveYearSystem, GaojiZhongXue, PuTongChuzhong, PuTongXiaoXue, wherepiece);
-            DataTable result = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
+            DataTable result = SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
                 strsql, null);
             return result;
         }
@@ -478,7 +478,7 @@ AND a.zxxcfxxlb= '412'
 AND b.zxxcfxxlb = '411'
 AND c.zxxcfxxlb = '413'
 AND({3})", calCulStr, tableName, string.IsNullOrWhiteSpace(dwdm)?"" : string.Format(" a.dwdm='{0}' AND ",dwdm),wherepiece);
-            DataTable result = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
+            DataTable result = SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
                 strsql, null);
             return result;
         }
@@ -568,7 +568,7 @@ AND a.zxxcfxxlb= '414'
 AND b.zxxcfxxlb = '413'
 AND c.zxxcfxxlb = '61'
 AND({3})", calCulStr, tableName, string.IsNullOrWhiteSpace(dwdm) ? "" : string.Format(" a.dwdm='{0}' AND ", dwdm), wherepiece);
-            DataTable result = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
+            DataTable result = SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
                 strsql, null);
             return result;
         }
@@ -674,7 +674,7 @@ AND b.zxxcfxxlb = '411'
 AND c.zxxcfxxlb = '413'
 AND d.zxxcfxxlb = '61'
  AND({3})", calCulStr, tableName, string.IsNullOrWhiteSpace(dwdm) ? "" : string.Format(" a.dwdm='{0}' AND ", dwdm), wherepiece);
-            DataTable result = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
+            DataTable result = SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
                 strsql, null);
             return result;
         }
@@ -687,7 +687,7 @@ AND d.zxxcfxxlb = '61'
             string strsql = string.Format("SELECT COUNT(*) FROM jtable_data_state WHERE State=1{0};", string.IsNullOrWhiteSpace(dqdm) ? "" : " AND DQDM LIKE '" + dqdm + "'");
             // SQLite names an unaliased COUNT(*) column "COUNT(*)". A non-zero count converts to
             // true, so the result means at least one unit has State 1.
-            var result = Convert.ToBoolean(Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
+            var result = Convert.ToBoolean(SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text,
                 strsql, null).Rows[0]["COUNT(*)"]);
             return result;
         }
@@ -700,14 +700,14 @@ AND d.zxxcfxxlb = '61'
                 // All updates go out as one batch of statements, one per unit code.
                 sb.AppendFormat("UPDATE jtable_data_state SET State=1 WHERE dwdm='{0}';", EscapeSql(list[i]));
             }
-            return Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.ExecuteNonQuery(sb.ToString());
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(sb.ToString());
         }
 
         public DataTable GetSchoolToXXDM(string xxdm)
         {
             // Matches on the school name column XXMC, not on XXDM.
             string strsql = string.Format("SELECT XXDM,DQDM,LSGXDM,XXLBDM,CXFLDM,XXMC,JGS FROM schoolinfo WHERE XXMC='{0}'", EscapeSql(xxdm));
-            return Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(strsql);
+            return SqlHelper.DataBaseHelper.GetDataTable(strsql);
         }
 
         public void InsertJSDR(List<string> tablenames, List<string> lists)
@@ -766,7 +766,7 @@ AND d.zxxcfxxlb = '61'
                 strsql += xxlbdmstr;
             }
 
-            return Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataTable(strsql);
+            return SqlHelper.DataBaseHelper.GetDataTable(strsql);
         }
 
         public DataSet GetDifferentSchool(string dwdm,string[] dataTableNames)
@@ -780,7 +780,7 @@ AND d.zxxcfxxlb = '61'
                 // xxlbdm are compared.
                 sb.AppendFormat("SELECT j.dwdm,j.zxxcfxxlb,CASE WHEN j.dqdm=s.DQDM THEN 0 ELSE 1 END AS dqdm,CASE WHEN j.j_sl_jgs=s.JGS THEN 0 ELSE 1 END AS JGS,CASE WHEN j.lsgxdm=s.LSGXDM THEN 0 ELSE 1 END AS LSGXDM,CASE WHEN j.xxlbdm=s.XXLBDM THEN 0 ELSE 1 END AS XXLBDM,CASE WHEN j.cxfldm=s.CXFLDM THEN 0 ELSE 1 END AS CXFLDM FROM {0} j JOIN schoolinfo s ON j.dwdm=s.XXDM AND j.dwdm='{1}' AND (j.zxxcfxxlb = 0 OR (j.zxxcfxxlb <> 0 AND j.xxlbdm = j.zxxcfxxlb));", dataTableName, dwdm);
             }
-            DataSet ds = Beldevo.Year_2020_Rep.DataAccess.SqlHelper.DataBaseHelper.GetDataSet(sb.ToString());
+            DataSet ds = SqlHelper.DataBaseHelper.GetDataSet(sb.ToString());
             if (ds != null && ds.Tables.Count > 0)
             {
                 for (int i = 0; i < dataTableNames.Length; i++)

@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using IxvoLia.Model;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using System;
 using System.Data.Common;
 using System.Data;

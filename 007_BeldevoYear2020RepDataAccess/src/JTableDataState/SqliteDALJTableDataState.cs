@@ -7,6 +7,7 @@ using System.Data.SQLite;
 using System.Linq;
 
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.Model.Enums;
 using IxvoLia.Model;
 

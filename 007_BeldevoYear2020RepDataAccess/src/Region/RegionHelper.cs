@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Linq;
 using Beldevo.Year_2020_Rep.DataAccess;
+using IxvoLia.DataAccess;
 using System.Data.Common;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.Region

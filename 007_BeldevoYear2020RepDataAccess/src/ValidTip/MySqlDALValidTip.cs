@@ -636,11 +636,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
 
         public static void BuildPageSqlStatic(int pStartIndex, int pCount, string pSortColumn, string pSortOrder, StringBuilder queryString)
         {
-            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySQL || ConnectionManager.Instance.DataBaseOption == DataBaseOptions.SQLITE)
+            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySql || ConnectionManager.Instance.DataBaseOption == DataBaseOptions.Sqlite)
             {
                 BuildMySqlPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
             }
-            else if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MSSQL)
+            else if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.SqlServer)
             {
                 BuildSqlServerPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
             }

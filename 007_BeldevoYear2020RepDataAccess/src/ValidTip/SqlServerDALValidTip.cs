@@ -8,6 +8,7 @@ using System.Data.Common;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2020_Rep.Model.Enums;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.Model;
 using IxvoLia.Configuration;
 

@@ -4,6 +4,7 @@ using ft=IxvoLia.Model;
 
 
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.Model;
 using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using System.Collections.ObjectModel;

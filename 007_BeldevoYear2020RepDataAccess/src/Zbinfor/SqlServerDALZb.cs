@@ -1,6 +1,7 @@
 using IxvoLia.Model;
 using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

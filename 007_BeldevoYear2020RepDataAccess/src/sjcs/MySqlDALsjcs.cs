@@ -14,6 +14,7 @@ using IxvoLia.Configuration;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2020_Rep.DataAccess.Region;
 using MySql.Data.MySqlClient;
+using IxvoLia.DataAccess;
 using static IxvoLia.DataAccess.SqlHelper;
 
 
@@ -254,7 +255,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
             List<string> fromTables = new List<string>();
 
             string[] xxbTables;
-            if (xxtype == UserTypeDetailEnum.YiJi)
+            if (xxtype == UserTypeDetailEnum.高校)
             {
                 xxbTables = CommenTableName.J1;
             }

@@ -1,5 +1,6 @@
 using Beldevo.Model.Commen;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -265,6 +265,70 @@ namespace IxvoLia.Model
             }
             get { return _SXMZ; }
         }
+        private string _SQSZ;
+        /// <summary>
+        /// 三区三州（Year_2020_Rep 的 regioninfo 列）
+        /// </summary>
+        public string SQSZ
+        {
+            set
+            {
+                if (Validate("SQSZ", _SQSZ, value))
+                {
+                    _SQSZ = value;
+                }
+                Notify("SQSZ");
+            }
+            get { return _SQSZ; }
+        }
+        private string _SDPKX;
+        /// <summary>
+        /// 深度贫困县（Year_2020_Rep 的 regioninfo 列）
+        /// </summary>
+        public string SDPKX
+        {
+            set
+            {
+                if (Validate("SDPKX", _SDPKX, value))
+                {
+                    _SDPKX = value;
+                }
+                Notify("SDPKX");
+            }
+            get { return _SDPKX; }
+        }
+        private string _DQHB;
+        /// <summary>
+        /// 地区合并（Year_2020_Rep 的 regioninfo 列）
+        /// </summary>
+        public string DQHB
+        {
+            set
+            {
+                if (Validate("DQHB", _DQHB, value))
+                {
+                    _DQHB = value;
+                }
+                Notify("DQHB");
+            }
+            get { return _DQHB; }
+        }
+        private string _QHSX;
+        /// <summary>
+        /// 区划属性（Year_2020_Rep 的 regioninfo 列）
+        /// </summary>
+        public string QHSX
+        {
+            set
+            {
+                if (Validate("QHSX", _QHSX, value))
+                {
+                    _QHSX = value;
+                }
+                Notify("QHSX");
+            }
+            get { return _QHSX; }
+        }
         public string LPTK
         {
             set
@@ -491,6 +555,18 @@ namespace IxvoLia.Model
                     case "sxmz":
                         value = this._SXMZ;
                         break;
+                    case "sqsz":
+                        value = this._SQSZ;
+                        break;
+                    case "sdpkx":
+                        value = this._SDPKX;
+                        break;
+                    case "dqhb":
+                        value = this._DQHB;
+                        break;
+                    case "qhsx":
+                        value = this._QHSX;
+                        break;
                     case "lptk":
                         value = this._LPTK;
                         break;
@@ -576,6 +652,22 @@ namespace IxvoLia.Model
 
                         case "sxmz":
                             this.SXMZ = Convert.ToString(value);
+                            break;
+
+                        case "sqsz":
+                            this.SQSZ = Convert.ToString(value);
+                            break;
+
+                        case "sdpkx":
+                            this.SDPKX = Convert.ToString(value);
+                            break;
+
+                        case "dqhb":
+                            this.DQHB = Convert.ToString(value);
+                            break;
+
+                        case "qhsx":
+                            this.QHSX = Convert.ToString(value);
                             break;
 
                         case "lptk":
@@ -744,6 +836,18 @@ namespace IxvoLia.Model
                             break;
                         case "sxmz":
                             this.SXMZ = reader.GetString(i);
+                            break;
+                        case "sqsz":
+                            this.SQSZ = Convert.ToString(reader.GetValue(i));
+                            break;
+                        case "sdpkx":
+                            this.SDPKX = Convert.ToString(reader.GetValue(i));
+                            break;
+                        case "dqhb":
+                            this.DQHB = Convert.ToString(reader.GetValue(i));
+                            break;
+                        case "qhsx":
+                            this.QHSX = Convert.ToString(reader.GetValue(i));
                             break;
                         case "lptk":
                             this.LPTK = reader.GetString(i);

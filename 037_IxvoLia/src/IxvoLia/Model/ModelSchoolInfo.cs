@@ -587,6 +587,42 @@ namespace IxvoLia.Model
             get { return _XXJGXZLBMMC; }
         }
 
+        private string _XXHB;
+        /// <summary>
+        /// 学校合并（Year_2020_Rep 的 schoolinfo 列）
+        /// </summary>
+        [XmlElement("XXHB")]
+        public string XXHB
+        {
+            set
+            {
+                if (Validate("XXHB", _XXHB, value))
+                {
+                    _XXHB = value;
+                    Notify("XXHB");
+                }
+            }
+            get { return _XXHB; }
+        }
+
+        private short _SYLDX;
+        /// <summary>
+        /// Year_2020_Rep 的 schoolinfo 列 SYLDX（smallint）
+        /// </summary>
+        [XmlElement("SYLDX")]
+        public short SYLDX
+        {
+            set
+            {
+                if (Validate("SYLDX", _SYLDX, value))
+                {
+                    _SYLDX = value;
+                    Notify("SYLDX");
+                }
+            }
+            get { return _SYLDX; }
+        }
+
         [XmlElement("EDUC")]
         public string EDUC
         {
@@ -708,6 +744,8 @@ namespace IxvoLia.Model
                     case "mzxx": value = this._MZXX; break;
                     case "xxjgxzlbm": value = this._XXJGXZLBM; break;
                     case "xxjgxzlbmmc": value = this._XXJGXZLBMMC; break;
+                    case "xxhb": value = this._XXHB; break;
+                    case "syldx": value = this._SYLDX; break;
                     case "educ": value = this._EDUC; break;
                     case "prov": value = this._PROV; break;
                     case "city": value = this._CITY; break;
@@ -759,6 +797,8 @@ namespace IxvoLia.Model
                     case "mzxx": MZXX = Convert.ToString(value); break;
                     case "xxjgxzlbm": XXJGXZLBM = Convert.ToString(value); break;
                     case "xxjgxzlbmmc": XXJGXZLBMMC = Convert.ToString(value); break;
+                    case "xxhb": XXHB = Convert.ToString(value); break;
+                    case "syldx": SYLDX = Convert.ToInt16(value); break;
                     case "educ": EDUC = Convert.ToString(value); break;
                     case "prov": PROV = Convert.ToString(value); break;
                     case "city": CITY = Convert.ToString(value); break;
@@ -883,6 +923,8 @@ namespace IxvoLia.Model
                         case "mzxx": MZXX = reader.GetString(i);break;
                         case "xxjgxzlbm": XXJGXZLBM = Convert.ToString(reader.GetValue(i));break;
                         case "xxjgxzlbmmc": XXJGXZLBMMC = reader.GetString(i);break;
+                        case "xxhb": XXHB = Convert.ToString(reader.GetValue(i));break;
+                        case "syldx": SYLDX = Convert.ToInt16(reader.GetValue(i));break;
                         case "educ": EDUC = reader.GetString(i);break;
                         case "prov": PROV = reader.GetString(i);break;
                         case "city": CITY = reader.GetString(i);break;

@@ -99,6 +99,51 @@ namespace Beldevo.Model.Commen
         /// 基表校验按单位取数的表（基1、基2），每表一个空行列表（Year_2017_Rep）
         /// </summary>
         public static Dictionary<string, List<System.Data.DataRow>> ValidateJTablDataRows = J1.Concat(J2).ToDictionary(t => t, t => new List<System.Data.DataRow>());
+
+
+        /// <summary>
+        /// 2018年及以前的基1表名称（Year_2020_Rep 导入往年数据时用）
+        /// </summary>
+        public static string[] J1WangNian = J1;
+
+        /// <summary>
+        /// 2018年及以前的基2表名称
+        /// </summary>
+        public static string[] J2WangNian = J2;
+
+        /// <summary>
+        /// 基1、基2中既非基本情况表（j1_1、j2_1）也非固定资产表（j1_7、j2_6）的表（Year_2020_Rep，只导入基本和资产表时除去）
+        /// </summary>
+        public static string[] NotJiBenAndZiChanBiao = { "j1_2", "j1_2f", "j1_3", "j1_3f", "j1_4", "j1_5", "j1_6", "j1_8", "j2_2", "j2_2f", "j2_3", "j2_3f", "j2_4", "j2_5", "j2_7" };
+
+        /// <summary>
+        /// 基5表名
+        /// </summary>
+        public static string j5 = "j5";
+
+        /// <summary>
+        /// 跨市县联合办学学校表（Year_2020_Rep）
+        /// </summary>
+        public static string transregionalschool = "transregionalschool";
+
+        /// <summary>
+        /// 分析表校验结果的原始备份表（Year_2020_Rep）
+        /// </summary>
+        public static string fxbvalidtiporiginal = "fxbvalidtiporiginal";
+
+        /// <summary>
+        /// 某年数据库的全部表：基1、基2（2018年及以前为往年的表名）、基3至基5、基表、其他表
+        /// </summary>
+        public static List<string> GetAllTables(int year)
+        {
+            List<string> tables = new List<string>();
+            tables.AddRange(year <= 2018 ? J1WangNian : J1);
+            tables.AddRange(year <= 2018 ? J2WangNian : J2);
+            tables.AddRange(j3j4j5);
+            tables.AddRange(jb);
+            tables.AddRange(otherTable);
+            return tables;
+        }
         
         #endregion
     }
