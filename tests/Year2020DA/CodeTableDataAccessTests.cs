@@ -14,7 +14,7 @@ namespace AnnualReport.Tests.Year2020DA
     /// The Year_2018/2019 data-access classes as the program joins them: ConnectionManager and DALResolver set to
     /// one database, SqlHelper.DataBaseHelper resolved for it, the code tables made from the shipped schema.
     /// </summary>
-    [Collection("IxvoLia.DataAccess singletons")]
+    [Collection("IxvoLia data layer")]
     public class CodeTableDataAccessTests
     {
         internal const string Server = "Server=127.0.0.1;Port=3306;Uid=annual;Pwd=annual;";

@@ -11,7 +11,7 @@ namespace AnnualReport.Tests.Year2020DA
     /// Year_2019 SJHY (数据还原): the tables of a restored database that carry an accountid are listed and given the
     /// current account.
     /// </summary>
-    [Collection("IxvoLia.DataAccess singletons")]
+    [Collection("IxvoLia data layer")]
     public class SjhyDataAccessTests
     {
         [Fact]
