@@ -12,6 +12,7 @@ using IxvoLia.DataAccess;
 using IxvoLia.Model;
 using IxvoLia.Unity;
 using IxvoLia.ExcelSpliter;
+using Beldevo.Model._2015;
 
 
 namespace IxvoLia.View.bbdy
@@ -393,7 +394,7 @@ namespace IxvoLia.View.bbdy
                 FxbSources.Add(new PrintItem<ModelFXBInfo>() { TResult = item, Sign = item.FXBBH, Name = item.BIAOTI1 });
             }
 
-            var zblist = DALResolver.Instance.Resolve<IxvoLia.DataAccess.Zbinfor.IReportDataAccess>().SelectAll();
+            var zblist = DALResolver.Instance.Resolve<IxvoLia.DataAccess.Zbinfor.IDALZb>().SelectAll();
             ZbSource = new ObservableCollection<PrintItem<ModelZBInfo>>();
             foreach (var item in zblist)
             {
