@@ -115,7 +115,12 @@ namespace AnnualReport.Tests.Year2020DA
             OnMySql(db =>
             {
                 var regions = new MySqlDALRegion();
-                Assert.True(regions.Insert(null, new ModelRegionInfo { DQDM = "320115", DQMC = "江宁区", levelNum = 3, Ver = 1, UpdateTime = new DateTime(2020, 9, 1), SQSZ = "0", SDPKX = "否", DQHB = "", QHSX = "1" }, "regioninfo"));
+                using (ConnectionBase conn = ConnectionManager.Instance.Pop())
+                {
+                    DbTransaction trans = conn.BeginTransaction();
+                    Assert.True(regions.Insert(trans, new ModelRegionInfo { DQDM = "320115", DQMC = "江宁区", levelNum = 3, Ver = 1, UpdateTime = new DateTime(2020, 9, 1), SQSZ = "0", SDPKX = "否", DQHB = "", QHSX = "1" }, "regioninfo"));
+                    trans.Commit();
+                }
                 ModelRegionInfo region = regions.Select("320115");
                 Assert.Equal("江宁区", region.DQMC);
                 Assert.Equal("否", region.SDPKX);
