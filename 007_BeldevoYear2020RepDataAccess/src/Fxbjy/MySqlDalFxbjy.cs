@@ -1,9 +1,12 @@
 using IxvoLia.Configuration;
 using Beldevo.Year_2020_Rep.DataAccess.Fxbinfor;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
+using FxbjyHelper = Beldevo.Year_2017_Rep.Common.FxbjyHelper;
 using IxvoLia.Unity;
 using MySql.Data.MySqlClient;
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
