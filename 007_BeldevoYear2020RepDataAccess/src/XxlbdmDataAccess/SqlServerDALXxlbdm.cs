@@ -4,7 +4,9 @@ using ft=IxvoLia.Model;
 
 
 using IxvoLia.DataAccess;
+using static IxvoLia.DataAccess.SqlHelper;
 using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2020_Rep.DataAccess.Xxlbdm;
 
