@@ -188,5 +188,11 @@ namespace IxvoLia.JTableLibUnity.Model
         addrow = 11,
         [XmlEnum("spical")]
         spical = 12,
+        /// <summary>
+        /// A cell that formulas may name but whose data column is not read (the IxvoLia formula
+        /// editor, 031, maps it to an empty column name).
+        /// </summary>
+        [XmlEnum("onlyreference")]
+        OnlyReference = 13,
     }
 }
