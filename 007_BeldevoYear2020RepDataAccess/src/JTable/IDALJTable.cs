@@ -42,6 +42,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
         /// </summary>
         bool Add(DbTransaction trans, DataSet ds);
         /// <summary>
+        /// 日期: 2016-04-18
+        /// 描述: 讲json对象插入jtale表
+        /// </summary>
+        void AddCalculate1(string dwdm);
+        /// <summary>
         /// Counts what GetValidDW pages through for the same region and table type; the optional
         /// database names default to empty, so both calls must be given the same names or the count
         /// and the pages will disagree.
@@ -59,11 +64,37 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
         /// </summary>
         DataTable GetValidDW(string dwdm, string codeDBName = "", string dataDBName = "");
         /// <summary>
+        /// Returns only a success flag, so callers learn nothing about partial work.
+        /// </summary>
+        bool SyncData();
+        /// <summary>
         /// Runs the SQL text it is handed as it stands, so the caller owns its content and any
         /// quoting.
         /// </summary>
         DataTable SelectTableInfo(string sql);
+        /// <summary>
+        /// Reads one table in the named database, limited to a single unit code.
+        /// </summary>
+        DataTable SelectTableInfoWhereDWDM(string database, string tableName, string dwdm);
+        /// <summary>
+        /// The mapping tells which source columns belong to which report table.
+        /// </summary>
+        DataTable GetDBFTable(string dqdm, string dbfTableName, ModelJTableMapping mapping);
+        /// <summary>
+        /// Hands back an open reader through dr as well as the table; the caller owns that reader
+        /// and must close it. count carries the row total.
+        /// </summary>
+        DataTable GetDBFTableAndReader(string dqdm, string dbfTableName, ModelJTableMapping mapping, out DbDataReader dr, out int count);
+        /// <summary>
+        /// Looks the length up by mapping table and column name, not by a report table name.
+        /// </summary>
+        int GetColumnLength(string mappingtableName, string mappingcolumnName);
 
+        /// <summary>
+        /// 日期: 2017-01-23
+        /// 描述: 根据入参条件，返回一个DataSet数据集合
+        /// </summary>
+        DataSet GetJTableByMapping(string[] dqdms, string[] xxdms, short[] xxlbdms, short[] lsgxdm, bool wanzhongleiContains, ModelJTableMapping[] mappings);
         /// <summary>
         /// 获得自动横向拆分的表格
         /// </summary>

@@ -10,7 +10,8 @@ using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.DataAccess;
 namespace Beldevo.Year_2020_Rep.DataAccess.JTable
 {
-    public class SqliteDALJTable:IDALJTable
+    // The members the SQLite class does not write itself (SyncData, GetJTableByMapping, ...) are the MySQL class's, as SqliteDALsjcs does.
+    public class SqliteDALJTable : MySqlDALJTable, IDALJTable
     {
         private static readonly ILog log = LogManager.GetLogger(typeof(SqliteDALJTable));
 
