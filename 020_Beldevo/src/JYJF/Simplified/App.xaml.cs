@@ -1,9 +1,9 @@
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using Beldevo.JYJF.Simplified;
-using Beldevo.Model.Account;
-using Beldevo.Unity;
+using IxvoLia.Model.Account;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Messaging;
 using System;
 using System.IO;
@@ -44,8 +44,8 @@ namespace Beldevo.JYJF.Simplified
             Config = new ConfigReader();
             Config.Load(ConfigPath);
 
-            ConnectionManager.Instance.SetDataBaseOption(Beldevo.Model.Enums.DataBaseOptions.SqliteIni);
-            DALResolver.Instance.SetDataBaseOption(Beldevo.Model.Enums.DataBaseOptions.SqliteIni);
+            ConnectionManager.Instance.SetDataBaseOption(IxvoLia.Model.Enums.DataBaseOptions.Sqlite);
+            DALResolver.Instance.SetDataBaseOption(IxvoLia.Model.Enums.DataBaseOptions.Sqlite);
             ConnectionManager.Instance.SetConnectionString(string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DatabaseName)));
             Application.Current.DispatcherUnhandledException += new DispatcherUnhandledExceptionEventHandler(Current_DispatcherUnhandledException);
             base.OnStartup(e);

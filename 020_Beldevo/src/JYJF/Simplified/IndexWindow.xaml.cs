@@ -1,4 +1,4 @@
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model._2015;
 using Microsoft.Win32;
 using System;

@@ -1,4 +1,4 @@
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model._2015;
 using System;
 using System.Collections.ObjectModel;

@@ -1,4 +1,4 @@
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using Beldevo.Module2015.jblr;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Win32;
@@ -23,7 +23,7 @@ namespace Beldevo.JYJF.Simplified
         /// Setting of the last form shown, kept so the form can be rebuilt after the checking
         /// window closes.
         /// </summary>
-        private Beldevo.JTableLibUnity.Model.JTableSetting openedSetting;
+        private IxvoLia.JTableLibUnity.Model.JTableSetting openedSetting;
         public MainWindow()
         {
             InitializeComponent();
@@ -37,13 +37,13 @@ namespace Beldevo.JYJF.Simplified
             this.Loaded += MainWindow_Loaded;
         }
 
-        private Model._2015.ModelSchoolInfo Instance_OnAccountGetSchoolInfoHandler(Model.Account.ModelAccountInfo arg)
+        private Model._2015.ModelSchoolInfo Instance_OnAccountGetSchoolInfoHandler(IxvoLia.Model.Account.ModelAccountInfo arg)
         {
             DataAccess.School.IDALSchool dalschool = DataAccess.DALResolver.Instance.Resolve<DataAccess.School.IDALSchool>();
             return dalschool.Select(arg.DWDM, false, "", "schoolinfo");
         }
 
-        private Model._2015.ModelRegionInfo Instance_OnAccountGetRegionInfoHandler(Model.Account.ModelAccountInfo arg)
+        private Model._2015.ModelRegionInfo Instance_OnAccountGetRegionInfoHandler(IxvoLia.Model.Account.ModelAccountInfo arg)
         {
             DataAccess.Region.IDALRegion dalregion = DataAccess.DALResolver.Instance.Resolve<DataAccess.Region.IDALRegion>();
             return dalregion.Select(arg.DQDM, false, "regioninfo", "");
@@ -148,7 +148,7 @@ namespace Beldevo.JYJF.Simplified
                 {
                     IndexWindowViewModel viewModel = new IndexWindowViewModel();
                     PackageHelper helper = new PackageHelper();
-                    Beldevo.JTableLibUnity.Model.JTableSetting setting = null;
+                    IxvoLia.JTableLibUnity.Model.JTableSetting setting = null;
                     if (helper.CheckFileName(packagePath, viewModel))
                     {
                         setting = helper.Selected(viewModel);
@@ -185,7 +185,7 @@ namespace Beldevo.JYJF.Simplified
         /// </summary>
         /// <param name="arg1"></param>
         /// <param name="setting"></param>
-        private void index_OnReporterSelectedHandler(object arg1, Beldevo.JTableLibUnity.Model.JTableSetting setting)
+        private void index_OnReporterSelectedHandler(object arg1, IxvoLia.JTableLibUnity.Model.JTableSetting setting)
         {
             // The handlers are detached before acting, so a closing window cannot call back into
             // this window twice.
@@ -217,7 +217,7 @@ namespace Beldevo.JYJF.Simplified
             }
         }
 
-        void ShowJTable(Beldevo.JTableLibUnity.Model.JTableSetting setting)
+        void ShowJTable(IxvoLia.JTableLibUnity.Model.JTableSetting setting)
         {
             // Only one form child is kept: any previous one is removed before a new one is
             // created.

@@ -3,7 +3,7 @@ using Beldevo.DataAccess.Cxfldm;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.DataAccess.School;
-using Beldevo.DataAccess.SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 using Beldevo.DataAccess.Xxlbdm;
 using Beldevo.Model._2015;
 using ICSharpCode.SharpZipLib.Zip;
@@ -14,9 +14,9 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
 using log4net;
 using Beldevo.Configuration;
 
@@ -158,11 +158,11 @@ namespace Beldevo.JYJF.Simplified
                             {
                                 case "schoolinfo.xml":
                                     var schoolList = CodeXMLReader.ReadSchool(info.Key2);
-                                    schools.AddRange(schoolList);
+                                    schools.AddRange(schoolList.Select(ToModel2015));
                                     break;
                                 case "regioninfo.xml":
                                     var regionList = CodeXMLReader.ReadRegion(info.Key2);
-                                    foreach (var regionInfo in regionList)
+                                    foreach (var regionInfo in regionList.Select(ToModel2015))
                                     {
                                         // Duplicate region codes, compared ignoring case, keep
                                         // only their first occurrence.
@@ -311,7 +311,7 @@ namespace Beldevo.JYJF.Simplified
                 // The cast throws if JGS is null.
                 setting.JGS = (int)viewModel.SchoolInfo.JGS;
 
-                UserContext.Instance.Account = new Model.Account.ModelAccountInfo
+                UserContext.Instance.Account = new IxvoLia.Model.Account.ModelAccountInfo
                 {
                     DQDM = setting.DQDM,
                     DQMC = setting.DQMC,
@@ -335,7 +335,7 @@ namespace Beldevo.JYJF.Simplified
                 setting.XXLBDM = 0;
                 setting.XXLBMC = string.Empty;
 
-                UserContext.Instance.Account = new Model.Account.ModelAccountInfo
+                UserContext.Instance.Account = new IxvoLia.Model.Account.ModelAccountInfo
                 {
                     DQDM = setting.DQDM,
                     DQMC = setting.DQMC,
@@ -358,6 +358,24 @@ namespace Beldevo.JYJF.Simplified
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// CodeXMLReader (IxvoLia.JTableLibUnity) reads the codes into the IxvoLia models; the 2015
+        /// data layer takes the Beldevo.Model._2015 ones: each field is copied by its name.
+        /// </summary>
+        private static ModelSchoolInfo ToModel2015(IxvoLia.Model.ModelSchoolInfo info)
+        {
+            var school = new ModelSchoolInfo();
+            foreach (string name in ModelSchoolInfo.Properties) school[name] = info[name];
+            return school;
+        }
+
+        private static ModelRegionInfo ToModel2015(IxvoLia.Model.ModelRegionInfo info)
+        {
+            var region = new ModelRegionInfo();
+            foreach (string name in ModelRegionInfo.Properties) region[name] = info[name];
+            return region;
         }
 
         /// <summary>

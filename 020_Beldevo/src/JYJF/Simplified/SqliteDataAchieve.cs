@@ -4,11 +4,11 @@ using Beldevo.DataAccess.JTable;
 using Beldevo.DataAccess.JTableDataState;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.DataAccess.Region;
-using Beldevo.DataAccess.Report;
 using Beldevo.DataAccess.School;
 using Beldevo.DataAccess.ValidTip;
 using Beldevo.Model._2015;
-using Beldevo.JTableLibUnity;
+using IxvoLia.Model;
+using IxvoLia.JTableLibUnity;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -65,7 +65,7 @@ namespace Beldevo.JYJF.Simplified
         /// State and data are written in one transaction: the state upsert, then a delete of the
         /// unit's old rows, then the insert. Any false result rolls back all three.
         /// </summary>
-        public bool Save(Beldevo.Model._2015.ModelJTableDataState DataState, string[] dataTableNames, DataSet dataset)
+        public bool Save(IxvoLia.Model.ModelJTableDataState DataState, string[] dataTableNames, DataSet dataset)
         {
             // Line breaks are stripped from ZXXCFExtend before saving; the caller's object is
             // changed in place.
