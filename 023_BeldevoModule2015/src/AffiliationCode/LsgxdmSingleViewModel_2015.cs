@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Model._2015;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.Command;

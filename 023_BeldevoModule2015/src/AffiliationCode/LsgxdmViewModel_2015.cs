@@ -3,7 +3,7 @@ using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.ExcelSpliter;
 using Beldevo.Model._2015;
 using Beldevo.Module2015.Region;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using log4net;

@@ -1,7 +1,7 @@
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using System;

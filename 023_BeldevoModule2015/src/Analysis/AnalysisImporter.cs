@@ -1,15 +1,10 @@
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Fxbinfor;
 using Beldevo.DataAccess.Region;
-using Beldevo.DataAccess.SchoolRegionInfo;
 using Beldevo.DataAccess.Zbinfor;
 using Beldevo.DataTransService;
 using Beldevo.Model;
-using Beldevo.Model.BusinessRelated;
-using Beldevo.Model.ControlBussiness.AnalysisTable;
-using Beldevo.ReportRelatedData.Listerner;
-using Beldevo.ReportRelatedData.Model;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Messaging;
 using GemBox.Spreadsheet;
 using log4net;
@@ -21,8 +16,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
-using Beldevo.BusinessRelatedControl;
-using Beldevo.DataTrans;
+using IxvoLia.BusinessRelatedControl;
 using System.IO;
 namespace Beldevo.Module2015.Analysis
 {

@@ -1,20 +1,17 @@
 using System;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
 using Beldevo.Model;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using WPF.MDI;
 using log4net;
 using System.Windows;
 using Beldevo.DataAccess.Account;
-using Beldevo.DataAccess.Org;
 using Beldevo.DataAccess.Region;
 using Beldevo.JTableLib;
-using Beldevo.Unity.Color;
-using Beldevo.Unity.Extensions;
 using Beldevo.Module2015.ReportQuery;
 
 namespace Beldevo.Module2015.Analysis

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.IO;
 using Beldevo.JTableLib;
 using Beldevo.Configuration;
-using Beldevo.Model.JTable;
 using Beldevo.DataTransService;
 
 namespace Beldevo.Module2015.DataReport

@@ -1,9 +1,7 @@
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.Configuration;
 using Beldevo.Model.Enums;
-using Beldevo.Module.jblr;
-using Beldevo.Module.jblrss;
 using Beldevo.Module.nfsjbgl;
 using Microsoft.Win32;
 using System;

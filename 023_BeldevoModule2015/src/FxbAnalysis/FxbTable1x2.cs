@@ -5,8 +5,6 @@ using System.Data;
 using Beldevo.DataAccess;
 using Beldevo.Model;
 using Beldevo.DataAccess.Fxbinfor;
-using Beldevo.DataAccess.TableInfor;
-using Beldevo.DataAccess.BasicInforData;
 using Beldevo.Model._2015;
 
 namespace Beldevo.Module2015.FxbAnalysis

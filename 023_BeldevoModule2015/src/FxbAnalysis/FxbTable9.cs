@@ -1,5 +1,4 @@
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.Base;
 using Beldevo.DataAccess.Fxbinfor;
 using Beldevo.Module2015.buildforms;
 using System;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Fxbinfor;
 using System.Data;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Formula;
 using Beldevo.Configuration;
 using Beldevo.Common;

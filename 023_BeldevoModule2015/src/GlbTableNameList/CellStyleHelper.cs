@@ -5,7 +5,6 @@ using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.Style;
 using GrapeCity.Windows.SpreadSheet.Formula;
 using GrapeCity.Windows.SpreadSheet.Designer;
-using DevExpress.Mvvm.Native;
 using System.Windows;
 using System.Windows.Controls;
 using log4net;
@@ -14,7 +13,7 @@ using Beldevo.ExcelSpliter;
 using Beldevo.CustomControl;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Common;
 
 using System.Windows.Controls.Primitives;

@@ -3,15 +3,13 @@ using System.Linq;
 using System.Windows.Input;
 using Beldevo.Model;
 using System.Collections.ObjectModel;
-using Beldevo.DataAccess.GLB;
 using Beldevo.Model._2015;
 using Beldevo.Configuration;
 using Beldevo.Common.Validation;
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.GLBIndicator;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Model.Enums;
 using Beldevo.DataAccess.Region;
 

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using Beldevo.Model;
 using System.Windows.Controls;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 
 namespace Beldevo.Module2015.Indicators
 {

@@ -1,4 +1,4 @@
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using log4net;
 using System;
 using System.Collections.Generic;

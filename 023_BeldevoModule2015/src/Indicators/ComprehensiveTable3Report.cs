@@ -1,7 +1,6 @@
 using Beldevo.Common;
-using Beldevo.DataAccess.DBAccess;
 using Beldevo.Formula;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using log4net;
 using System;
 using System.Collections.Generic;

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 
 namespace Beldevo.Module2015.Indicators
 {

@@ -2,7 +2,6 @@ using System.Data;
 using Beldevo.DataAccess.Zbinfor;
 using Beldevo.DataAccess;
 using System.Windows;
-using Beldevo.IPlatform.ExportToOtherDoc.ExportToExcelML;
 using GrapeCity.Windows.Spread;
 using GrapeCity.Windows.SpreadSheet.Data;
 using System.Windows.Controls;
@@ -19,11 +18,9 @@ using GrapeCity.Windows.SpreadSheet.Editing;
 using GrapeCity.Windows.SpreadSheet.Commands;
 using GrapeCity.Windows.SpreadSheet.Data.Graph;
 using GrapeCity.Windows.SpreadSheet.Advanced.Formatting;
-using Beldevo.DataAccess.Husinfor;
 using GrapeCity.Windows.SpreadSheet.Data.Validation;
 using GrapeCity.Windows.SpreadSheet.Data.CellType;
 using GrapeCity.Windows.SpreadSheet.Events;
-using Factora.ExService.Report.ReportParser;
 
 
 

@@ -1,15 +1,9 @@
 using System.Data;
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.Data;
 using System.Windows;
 using AnnualReport.SSXML.Config;
-using Beldevo.JTableLib.Libs.Interface;
-using Beldevo.JTableLib.Libs.Impl;
-using Beldevo.JTableLib.Libs.Helper;
-using Beldevo.JTableLib.Libs.Tag;
 using Beldevo.Module;
 using System.Data.OleDb;
-using Beldevo.JTableLib.Libs.Data;
 using DevExpress.Xpf.Grid;
 using Beldevo.Formula;
 using Beldevo.DataAccess.Zbinfor;

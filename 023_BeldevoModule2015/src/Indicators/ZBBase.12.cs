@@ -1,5 +1,4 @@
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.Fadj;
 using Beldevo.DataAccess.Faxx;
 using Beldevo.DataAccess.Zbinfor;
 using System.Data;

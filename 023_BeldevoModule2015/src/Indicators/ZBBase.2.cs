@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Beldevo.DataAccess;
-using Beldevo.Common.Log;
 using Beldevo.Module2015.buildforms;
 using Beldevo.Model;
-using Beldevo.Service.buildforms;
 using System.Windows.Forms;
 using Beldevo.Common;
 using Beldevo.Formula;
-using Beldevo.Module2015.datafilterhandle;
 using DevExpress.Xpf.Grid;
 using System.Linq;
 

@@ -3,7 +3,7 @@ using System.Data;
 
 using log4net;
 using System.Windows;
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 
 
 namespace Beldevo.Module2015.Indicators

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Beldevo.DataAccess.Zbinfor;
-using Beldevo.Model.Zbinfor;
 using System.Collections;
 using Beldevo.DataAccess;
 

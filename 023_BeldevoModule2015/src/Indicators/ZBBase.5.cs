@@ -1,17 +1,12 @@
 using Beldevo.Formula;
 using System.Data;
 using System.Collections.Generic;
-using Beldevo.Module.ExcelCom;
 using Beldevo.CustomControl;
 using Beldevo.DataAccess.Zbinfor;
 using System.Windows;
-using Beldevo.DataTransService.ExcelService;
-using Beldevo.DataTransService.TableDataMode;
 using Beldevo.DataAccess;
 using Beldevo.Configuration;
 using Beldevo.Common;
-using Beldevo.DataAccess.Sysinfor;
-using Beldevo.JTableTableBase;
 using DevExpress.Xpf.Core;
 
 namespace Beldevo.Module2015.Indicators

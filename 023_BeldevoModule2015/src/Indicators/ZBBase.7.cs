@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using System.Data;
 using MySql.Data.MySqlClient;
 using Beldevo.DataTransService;
-using Beldevo.DataTransService.ModelBase;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Zbinfor;
-using Beldevo.Model.Publish;
-using Beldevo.Model.SearchConditon;
 using AnnualReport.SSXML.Config;
 using Beldevo.JTableLib;
 

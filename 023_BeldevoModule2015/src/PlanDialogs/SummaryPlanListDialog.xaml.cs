@@ -1,8 +1,7 @@
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Faxx;
 using Beldevo.Model._2015;
-using Beldevo.Module.Constant;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

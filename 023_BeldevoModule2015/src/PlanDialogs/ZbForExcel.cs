@@ -1,6 +1,6 @@
 using GrapeCity.Windows.SpreadSheet.Data;
 using AnnualReport.SSXML.Config;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using log4net;
 using System;
 using System.Collections.Generic;

@@ -17,7 +17,7 @@ using GalaSoft.MvvmLight.Command;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Region;
 
-using Beldevo.Unity;
+using IxvoLia.Unity;
 #endregion
 
 namespace Beldevo.Module2015.Region

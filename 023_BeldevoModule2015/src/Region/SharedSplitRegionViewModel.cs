@@ -1,23 +1,19 @@
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.Common.Validation;
 using Beldevo.CustomControl;
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.Enterprise;
-using Beldevo.DataAccess.Enterprise.Model;
 using Beldevo.DataAccess.School;
 using Beldevo.DataAccess.Region;
 using Beldevo.Model;
 using Beldevo.Model._2015;
-using Beldevo.Module.common;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.DataAccess.Region.Model;
 
 namespace Beldevo.Module2015.Region
 {

@@ -9,7 +9,6 @@ using Beldevo.Model._2015;
 using Beldevo.DataAccess.Fxbinfor;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Region;
-using Beldevo.DataAccess.Definition;
 
 namespace Beldevo.Module2015.ReportQuery
 {

@@ -1,14 +1,11 @@
 using Beldevo.Common;
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.Common;
 using Beldevo.DataAccess.Fxbinfor;
-using Beldevo.DataAccess.Otherset;
 using Beldevo.DataAccess.Region;
-using Beldevo.DataAccess.Schoolinfor;
 using Beldevo.DataAccess.Zbinfor;
 using Beldevo.Model;
 using Beldevo.Module2015.bbdy;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;

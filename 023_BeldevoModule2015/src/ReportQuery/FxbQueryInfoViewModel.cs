@@ -1,5 +1,4 @@
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.Fbbh;
 using Beldevo.DataAccess.Zbinfor;
 using Beldevo.Model;
 using Beldevo.Model._2015;

@@ -14,7 +14,7 @@ using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.Zbinfor;
 using Beldevo.Model;
 using Beldevo.Module2015.bbdy;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using log4net;

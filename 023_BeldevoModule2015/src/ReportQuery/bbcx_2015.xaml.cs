@@ -9,7 +9,7 @@ using Beldevo.Model._2015;
 using Beldevo.Common;
 using Beldevo.Configuration;
 using Beldevo.Module;
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using Beldevo.DataTransService;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model.Enums;

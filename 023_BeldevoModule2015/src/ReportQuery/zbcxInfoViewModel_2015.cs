@@ -5,7 +5,6 @@ using Beldevo.Configuration;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Common;
 using Beldevo.CustomControl;
-using DevExpress.Xpf.Bars;
 
 
 namespace Beldevo.Module2015.ReportQuery

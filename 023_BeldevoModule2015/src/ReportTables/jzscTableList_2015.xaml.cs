@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.JB;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Model._2015;
-using Beldevo.DataAccess.DelegateA;
 using Beldevo.CustomControl;
 using System.Windows.Markup;
 using System.Xaml;

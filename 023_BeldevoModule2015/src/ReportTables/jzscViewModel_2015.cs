@@ -1,10 +1,8 @@
 using DevExpress.Xpf.Core;
 using Beldevo.Configuration;
 using Beldevo.Common;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Module2015.buildforms;
-using Beldevo.Module2015.tbmb;
-using Beldevo.Module.Common;
 using GalaSoft.MvvmLight;
 using log4net;
 using System;

@@ -1,5 +1,4 @@
 using Beldevo.Model;
-using Beldevo.Model._2016._10;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;

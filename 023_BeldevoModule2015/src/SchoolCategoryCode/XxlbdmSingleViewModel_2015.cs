@@ -11,10 +11,10 @@ using System.Windows.Controls;
 using Beldevo.Common;
 using Beldevo.DataAccess.Xxlbdm;
 using System.Threading;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.Module2015.SchoolCategoryCode
 {

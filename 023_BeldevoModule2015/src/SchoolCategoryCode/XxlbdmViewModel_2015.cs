@@ -12,7 +12,7 @@ using Beldevo.DataAccess.Xxlbdm;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
 using Beldevo.Module2015.Region;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using log4net;
 using UserControl = System.Windows.Controls.UserControl;

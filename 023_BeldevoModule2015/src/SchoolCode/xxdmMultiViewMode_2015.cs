@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Threading;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Model._2015;
 using Beldevo.DataAccess.School;
 using Beldevo.DataAccess;

@@ -1,7 +1,6 @@
-using Beldevo.BusinessRelatedControl.xxzzcx;
 using Beldevo.Common;
 using Beldevo.Configuration;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model._2015;
 using System;

@@ -10,14 +10,13 @@ using Beldevo.DataAccess;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.ExcelSpliter;
-using Beldevo.DataTransService.ITransDataService;
 using System.Windows;
 using DevExpress.Xpf.Grid;
 using System.Windows.Controls;
 using Beldevo.CustomControl;
 using System.Threading;
 using Beldevo.Configuration;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using log4net;
 
 namespace Beldevo.Module2015.SchoolCode

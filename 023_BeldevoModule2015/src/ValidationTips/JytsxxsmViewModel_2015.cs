@@ -6,7 +6,6 @@ using Beldevo.Module2015.jbjy;
 using Beldevo.Model._2015;
 using System.Windows;
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.Statistic;
 
 namespace Beldevo.Module2015.ValidationTips
 {

@@ -9,7 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using GemBox.Spreadsheet;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 using WPF.MDI;
 

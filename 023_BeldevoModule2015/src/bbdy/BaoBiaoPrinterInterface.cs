@@ -1,7 +1,7 @@
 using Beldevo.ExcelSpliter;
 using Beldevo.Model.Enums;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using log4net;
 using System;

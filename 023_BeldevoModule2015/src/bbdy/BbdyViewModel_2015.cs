@@ -1,6 +1,6 @@
 using DevExpress.XtraPrinting;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Collections;

@@ -12,8 +12,7 @@ using Beldevo.ExcelSpliter;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Common;
 using System.Windows.Controls;
-using Beldevo.Unity;
-using Beldevo.DataAccess._2015;
+using IxvoLia.Unity;
 namespace Beldevo.Module2015.bbdy
 {
     /// <summary>

@@ -10,7 +10,7 @@ using Beldevo.Model._2015;
 using Beldevo.Module2015.bbdy.ExportExcel;
 using GemBox.Spreadsheet;
 using System.Windows.Forms;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System.ComponentModel;
 using Beldevo.Configuration;
 using MessageBox = System.Windows.MessageBox;

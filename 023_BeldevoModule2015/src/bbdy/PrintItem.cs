@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Printing;
 using System;
 
 namespace Beldevo.Module2015.bbdy

@@ -4,7 +4,7 @@ using Beldevo.DataAccess.School;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using Beldevo.DataAccess.Region;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

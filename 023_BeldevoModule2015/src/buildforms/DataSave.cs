@@ -1,16 +1,12 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Data;
-using Beldevo.Module.DataAccess;
-using Beldevo.Module.Font;
-using Beldevo.Module.CommonFunc;
 using System.Data.SqlClient;
 using System.Management;
 using log4net;
 using Beldevo.DataAccess;
 using Beldevo.Model;
 using Beldevo.Configuration;
-using Beldevo.DataAccess.CommonData;
 
 namespace Beldevo.Module2015.buildforms
 {

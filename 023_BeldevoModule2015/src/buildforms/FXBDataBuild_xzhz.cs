@@ -1,6 +1,5 @@
 using Beldevo.DataAccess;
 using log4net;
-using Microsoft.Practices.Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

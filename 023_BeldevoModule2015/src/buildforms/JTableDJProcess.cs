@@ -1,8 +1,6 @@
 using Beldevo.DataAccess.Zbinfor;
-using Beldevo.Form.Reporter;
-using Beldevo.Form.Reporter.Module.SPO;
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -10,7 +8,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using Beldevo.Configuration;
-using Beldevo.Model.SPOModel;
 
 namespace Beldevo.Module2015.buildforms
 {

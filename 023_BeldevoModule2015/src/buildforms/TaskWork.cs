@@ -12,13 +12,11 @@ using Beldevo.Module;
 using Beldevo.DataAccess.Region;
 using Beldevo.Formula;
 using Beldevo.ExcelSpliter;
-using Beldevo.DataAccess.Unit;
-using Beldevo.DataAccess.Formual;
 
 using SelectedRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
 using RegionReportTaskInfo = Beldevo.Model._2015.ModelRegionReportTaskInfo_2015;
     
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.Module2015.buildforms
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Beldevo.DataAccess.NJPS;
 using Beldevo.DataAccess;
 using Beldevo.Formula;
 using System.Threading;
 using System.Management;
-using Beldevo.DataAccess.Reg;
 using System.Configuration;
 
 namespace Beldevo.Module2015.buildforms

@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using Beldevo.DataAccess.NJPS;
 using Beldevo.DataAccess;
 using Beldevo.Formula;
 using System.Management;
-using Beldevo.DataAccess.Reg;
 using System.Data.SqlClient;
-using Beldevo.DataAccess.Config;
-using Beldevo.Framework;
 using Beldevo.DataAccess.Region;
 
 namespace Beldevo.Module2015.buildforms

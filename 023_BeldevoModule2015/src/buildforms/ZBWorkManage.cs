@@ -1,14 +1,9 @@
 using System;
 using System.Threading;
 using System.Windows;
-using Beldevo.Module.DataAccess;
 using System.Data.SqlClient;
 using System.Windows.Controls;
-using Beldevo.DataTransService.Engine;
-using Beldevo.DataTransService.Config;
 using Beldevo.DataTransService;
-using Beldevo.DataTransService.Model;
-using Beldevo.DataAccess.CommonData;
 using Beldevo.DataAccess;
 using Beldevo.Configuration;
 using Beldevo.Model;

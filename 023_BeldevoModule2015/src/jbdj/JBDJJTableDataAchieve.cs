@@ -1,5 +1,5 @@
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,8 +8,8 @@ using System.Text;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.Configuration;
-using Beldevo.Unity;
-using Beldevo.DataAccess.SqlHelper;
+using IxvoLia.Unity;
+using static Beldevo.DataAccess.SqlHelper;
 using Beldevo.Model.Enums;
 using Beldevo.Common;
 

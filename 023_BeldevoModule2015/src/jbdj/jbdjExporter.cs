@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Beldevo.ExcelSpliter;
-using Beldevo.DataAccess.Achieve._2014;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
 using Beldevo.JTableLib;
 using Beldevo.Configuration;
 using Beldevo.JTableLib.Common;
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 
 namespace Beldevo.Module2015.jbdj

@@ -4,21 +4,16 @@ using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 
-using Beldevo.Module.jbjy;
 using Beldevo.Model._2015;
 using Beldevo.Common.Validation;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.JTable;
-using Beldevo.DataAccess.Tableindex;
-using Beldevo.DataAccess.Guiding;
-using Beldevo.DataAccess.JTableView;
 using Beldevo.Module2015.jbjy.JTableVaildater;
 using DevExpress.Xpf.Grid;
-using Beldevo.Formula.ExcelConverter;
 using System.Data.SqlTypes;
 using Beldevo.CustomControl;
 

@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.ComponentModel;
 using Beldevo.DataAccess;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo;
 using System.Collections.ObjectModel;
 

@@ -1,11 +1,10 @@
 using Beldevo.CustomControl;
-using Beldevo.DataAccess.DelegateA;
 using Beldevo.Model._2015;
 using Beldevo.Module2015.jbjy;
 using GalaSoft.MvvmLight;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.ValidTip;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

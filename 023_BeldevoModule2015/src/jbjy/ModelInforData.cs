@@ -1,6 +1,6 @@
 using Beldevo.Model._2015;
 using Beldevo.DataAccess.ValidTip;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.Module2015.jbjy
 {

@@ -8,7 +8,7 @@ using Beldevo.Model._2015;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.JTable;
 using Beldevo.DataAccess.Region;
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.DataAccess.ValidTip;
 using System.Data.Common;

@@ -1,21 +1,18 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
 using Beldevo.Model.Enums;
 using Beldevo.DataAccess.JTable;
-using Beldevo.DataAccess.JTableView;
 using Beldevo.Model._2015;
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using System.Windows;
 using Beldevo.ExcelSpliter;
 using Beldevo.Common;
 using Beldevo.Common.Validation;
 using GalaSoft.MvvmLight.Command;
-using Beldevo.BusinessRelatedControl;
-using Beldevo.JTableLib.EmbedCommand;
-using Beldevo.Common.Utility;
+using IxvoLia.BusinessRelatedControl;
 using System.Data.Common;
 namespace Beldevo.Module2015.jblr
 {

@@ -2,7 +2,7 @@ using System.IO;
 using Beldevo.Configuration;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System;
 
 namespace Beldevo.Module2015.jblr

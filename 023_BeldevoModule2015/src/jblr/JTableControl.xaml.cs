@@ -10,10 +10,10 @@ using System.Windows.Documents;
 using System.Windows.Markup;
 
 using Beldevo.JTableLib.Common;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model._2015;
-using Beldevo.JTableLibUnity;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Unity;
 using Beldevo.Common;
 using Beldevo.Model.Enums;
 using Beldevo.DataAccess.School;

@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Beldevo.Unity;
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using System.IO;
-using Beldevo.DataAccess.JTableData;
 using Beldevo.DataAccess;
 using log4net;
 using System.Data.SqlClient;
-using Helpers;
 using System.Data;
 using System.Threading.Tasks;
 

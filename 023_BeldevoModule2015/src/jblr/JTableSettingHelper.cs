@@ -4,7 +4,7 @@ using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.School;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System.Linq;
 using System.Windows;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Lsgxdm;
@@ -17,7 +17,7 @@ using System.Windows.Controls;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
 using Beldevo.Configuration;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System.Windows.Input;
 using WPF.MDI;
 

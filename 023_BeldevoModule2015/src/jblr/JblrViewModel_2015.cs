@@ -1,7 +1,6 @@
 using Beldevo.Model;
 using Beldevo.Model._2015;
-using Beldevo.Model._2015.jblr;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using GalaSoft.MvvmLight.Command;
 using System;
 

@@ -7,7 +7,7 @@ using Beldevo.Module2015.jblr;
 using Beldevo.Module2015.AffiliationCode;
 using Beldevo.Module2015.SchoolCode;
 using Beldevo.Module2015.SchoolCategoryCode;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using WPF.MDI;
 using Beldevo.Model._2015;
 

@@ -1,7 +1,6 @@
 using Beldevo.Configuration;
-using Beldevo.Helpers;
 using Beldevo.Model;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using log4net;
 using System;
 using System.Data;

@@ -1,5 +1,5 @@
 using System;
-using Beldevo.BusinessRelatedControl;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Model._2015;
 using WPF.MDI;
 using System.Windows;

@@ -1,7 +1,7 @@
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using GalaSoft.MvvmLight.Messaging;
 using Beldevo.Module;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;

@@ -1,4 +1,3 @@
-using Beldevo.Module2015.ksdh.viewmodel;
 using GalaSoft.MvvmLight.Command;
 using System;
 

@@ -8,20 +8,18 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Editors.Helpers;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Beldevo.Common.Validation;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.DataAccess.Code;
 using log4net;
 using GemBox.Spreadsheet;
-using Beldevo.BusinessRelatedControl.Model;
 using DevExpress.XtraPrinting;
 
 namespace Beldevo.Module2015.ksxx

@@ -13,20 +13,15 @@ using DevExpress.Xpf.Grid;
 using System.Windows.Threading;
 using System.ComponentModel;
 using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Editors;
 using Beldevo.Model._2015;
 using Beldevo.Module2015.Region;
 using Beldevo.Module2015.jblr;
 using Beldevo.Module2015.AffiliationCode;
 using Beldevo.Module2015.SchoolCategoryCode;
-using DevExpress.Xpf.Core.Native;
-using Beldevo.Module2015.bbdy.II.View;
 using Beldevo.Model;
-using Beldevo.Unity;
-using Beldevo.Module2015.bbdy.I.SaveService;
+using IxvoLia.Unity;
 using Beldevo.Model.Enums;
 using Beldevo.DataAccess;
-using Beldevo.Module.Service.Contract;
 
 namespace Beldevo.Module2015.ksxx
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using DevExpress.Xpf.Editors;
 using Beldevo.JTableLib;
 
 namespace Beldevo.Module2015.nfsjbgl

@@ -5,12 +5,11 @@ using System.Threading;
 using Beldevo.Configuration;
 using System.IO;
 using System.Windows;
-using Beldevo.BusinessRelatedControl;
-using Beldevo.DataAccess.SqlHelper.DataQuery.AnnualReport;
+using IxvoLia.BusinessRelatedControl;
 using Beldevo.Model;
 using System.Diagnostics;
 using Microsoft.Win32;
-using Beldevo.DataAccess.SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 
 namespace Beldevo.Module2015.sjbf
 {

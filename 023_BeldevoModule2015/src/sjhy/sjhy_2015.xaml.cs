@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using WPF.MDI;
 using System.Management;
 using Beldevo.Configuration;
-using Beldevo.DataAccess.SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 using System.Diagnostics;
 
 namespace Beldevo.Module2015.sjhy

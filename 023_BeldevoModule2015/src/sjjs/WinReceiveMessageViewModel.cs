@@ -10,9 +10,8 @@ using GalaSoft.MvvmLight;
 using Beldevo.Configuration;
 using System.Threading;
 using System.Windows;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using System.Threading.Tasks;
-using Beldevo.Module.Account;
 using Beldevo.Module2015.DataReport;
 using Beldevo.Module;
 

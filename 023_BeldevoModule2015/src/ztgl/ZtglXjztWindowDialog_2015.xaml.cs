@@ -1,15 +1,13 @@
 using Beldevo.DataAccess;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using Beldevo.Model._2015;
 using Beldevo.Module2015.Region;
 using Beldevo.Module2015.SchoolCode;
-using Beldevo.Module2015.common;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using WPF.MDI;
-using Beldevo.Module2015.tbhzzt;
 
 namespace Beldevo.Module2015.ztgl
 {

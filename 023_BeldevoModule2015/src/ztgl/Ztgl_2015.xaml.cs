@@ -7,7 +7,7 @@ using System.Windows.Threading;
 using Beldevo.Configuration;
 using Beldevo.Common;
 using Beldevo.Model;
-using Beldevo.Model.Account;
+using IxvoLia.Model.Account;
 using Beldevo.DataAccess;
 
 namespace Beldevo.Module2015.ztgl

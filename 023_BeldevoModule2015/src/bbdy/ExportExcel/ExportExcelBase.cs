@@ -2,7 +2,6 @@ using System.Data.Odbc;
 using System.Windows;
 using log4net;
 using System.Windows.Controls;
-using Beldevo.ExcelSpliter.Bll;
 using Beldevo.ExcelSpliter.Model;
 
 namespace Beldevo.Module2015.bbdy.ExportExcel

@@ -1,4 +1,4 @@
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using System;
 using System.Collections;

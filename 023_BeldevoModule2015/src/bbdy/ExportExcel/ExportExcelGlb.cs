@@ -11,12 +11,11 @@ using System.Windows.Threading;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.GlbInfo;
 using Beldevo.ExcelSpliter;
-using Beldevo.ExcelSpliter.Config;
 using Beldevo.ExcelSpliter.Model;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using Beldevo.Module2015.GlbTableNameList;
 

@@ -3,7 +3,6 @@ using Beldevo.ExcelSpliter.Model;
 using Beldevo.Model._2015;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.Data;
-using Microsoft.Practices.Unity;
 using System;
 using System.Collections;
 using System.Collections.Generic;

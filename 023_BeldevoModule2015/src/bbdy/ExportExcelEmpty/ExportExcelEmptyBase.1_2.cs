@@ -3,7 +3,7 @@ using Beldevo.ExcelSpliter.Model;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using System;
 using System.Collections;

@@ -1,6 +1,6 @@
 using Beldevo.ExcelSpliter;
 using Beldevo.ExcelSpliter.Model;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using System;
 using System.Collections;

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using Beldevo.ExcelSpliter;
-using Beldevo.ExcelSpliter.Config;
 using Beldevo.ExcelSpliter.Model;
 using Beldevo.Model._2015;
 using GemBox.Spreadsheet;

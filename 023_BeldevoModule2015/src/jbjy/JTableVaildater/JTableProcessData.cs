@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Common;
 
 namespace Beldevo.Module2015.jbjy.JTableVaildater

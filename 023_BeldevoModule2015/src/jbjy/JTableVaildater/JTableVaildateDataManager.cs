@@ -1,6 +1,6 @@
 using System.Linq;
 using Beldevo.DataAccess.JTable;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Common;
 using System.Data;
 using Beldevo.JTableLib;

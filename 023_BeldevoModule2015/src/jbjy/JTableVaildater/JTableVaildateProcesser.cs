@@ -1,19 +1,16 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using Beldevo.DataAccess.JTableData;
 using Beldevo.DataAccess.JTableDataState;
 using Beldevo.DataAccess;
 using System.Data;
 using Beldevo.Formula.ValidTipService;
-using Beldevo.Formula.Model;
 using log4net;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System.Threading.Tasks;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System.Data.SqlTypes;
 using Beldevo.Model;
 using Beldevo.Common;
-using Beldevo.Formula.Constant;
 
 namespace Beldevo.Module2015.jbjy.JTableVaildater
 {
