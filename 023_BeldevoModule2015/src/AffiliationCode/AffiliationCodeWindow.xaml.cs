@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.AffiliationCode
 {

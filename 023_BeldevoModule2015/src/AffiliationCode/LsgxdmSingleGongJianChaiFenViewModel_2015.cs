@@ -5,6 +5,7 @@ using Beldevo.DataTransService;
 using Beldevo.ExcelSpliter;
 using Beldevo.FormulaService;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using System;

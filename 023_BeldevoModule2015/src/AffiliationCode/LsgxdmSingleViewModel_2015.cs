@@ -10,9 +10,9 @@ using Beldevo.JTableLib;
 using GalaSoft.MvvmLight;
 using System.Windows;
 using Beldevo.Model;
+using IxvoLia.Model;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.DataAccess;
-using Beldevo.CustomControl.TreeViewControl;
 using System.Data;
 using Beldevo.Configuration;
 

@@ -2,6 +2,7 @@ using Beldevo.DataAccess;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.ExcelSpliter;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Module2015.Region;
 using IxvoLia.Unity;
 using GalaSoft.MvvmLight;

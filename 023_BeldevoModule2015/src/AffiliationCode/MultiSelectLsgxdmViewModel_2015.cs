@@ -1,6 +1,7 @@
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using IxvoLia.Unity;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;

@@ -1,4 +1,5 @@
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -6,6 +6,7 @@ using Beldevo.Model;
 using Beldevo.Model._2015;
 using WPF.MDI;
 using Beldevo.Model.Enums;
+using IxvoLia.Model;
 using System.Windows.Threading;
 using GalaSoft.MvvmLight.Command;
 

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 
 namespace Beldevo.Module2015.AffiliationCode

@@ -565,7 +565,7 @@ namespace Beldevo.Module2015.Analysis
                         {
                             resultList.Add(item);
                             resultList.Add(dqdm);
-                            IZbDataAccess dal_ZB2003 = DALResolver.Instance.Resolve<IZbDataAccess>();
+                            IDALZb dal_ZB2003 = DALResolver.Instance.Resolve<IDALZb>();
                             djmc = dal_ZB2003.GetLevelNum(dqdm).ToString();
                             // Only level 0 and 1 regions become the context for the names that
                             // follow them.
@@ -713,7 +713,7 @@ namespace Beldevo.Module2015.Analysis
                 // level and re[i+2..i+num+1] the values.
                 for (int i = num2; i < re.Count; i += (num + Nnum))
                 {
-                    IFxbDataAccess _updateWaitData = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                    IDALFxb _updateWaitData = DALResolver.Instance.Resolve<IDALFxb>();
                     if (_updateWaitData != null)
                     {
                         // Sheets listed in sheetschooldif share one table (f4, f6 or f8), and
@@ -780,7 +780,7 @@ namespace Beldevo.Module2015.Analysis
                 }
                 if (inserList.Count != 0)
                 {
-                    IFxbDataAccess idalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                    IDALFxb idalFxb = DALResolver.Instance.Resolve<IDALFxb>();
                     if (idalFxb != null)
                     {
                         // Inserts run before updates. Each batch is issued once per sheet, after
@@ -790,7 +790,7 @@ namespace Beldevo.Module2015.Analysis
                 }
                 if (comList.Count != 0)
                 {
-                    IFxbDataAccess idalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                    IDALFxb idalFxb = DALResolver.Instance.Resolve<IDALFxb>();
                     if (idalFxb != null)
                     {
                         for (int i = 0; i < comList.Count; i++)

@@ -466,7 +466,7 @@ namespace Beldevo.Module2015.DbfExport
             try
             {
                 ObservableCollection<ZBClass> oc = new ObservableCollection<ZBClass>();
-                IZbDataAccess dalZb = DALResolver.Instance.Resolve<IZbDataAccess>();
+                IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
                 DataTable dt = null;
                 dt = GetTableZBInfo();
                 // With no rows, ItemsSource is left unchanged, so an old list stays on screen.
@@ -655,14 +655,14 @@ namespace Beldevo.Module2015.DbfExport
 
         private DataTable GetTableFXBInfo()
         {
-            IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+            IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
             DataTable oTable = dal.GetTableFXBInfo();
             return oTable;
         }
 
         private DataTable GetTableZBInfo()
         {
-            IZbDataAccess dal = DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dal = DALResolver.Instance.Resolve<IDALZb>();
             return dal.GetTableZBInfo();
         }
 

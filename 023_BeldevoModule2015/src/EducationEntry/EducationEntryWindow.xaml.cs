@@ -58,7 +58,7 @@ namespace Beldevo.Module2015.EducationEntry
                     break;
             }
 
-            IZbDataAccess dal = DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dal = DALResolver.Instance.Resolve<IDALZb>();
 
             dal.SaveJiaoYuBuLuRuShuJu(value);
 

@@ -114,7 +114,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         /// </summary>
         protected virtual bool GetDataFromLastYear(System.Data.DataRow row)
         {
-            IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+            IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
             if (dal == null)
             {
                 return false;

@@ -98,7 +98,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess db = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb db = DALResolver.Instance.Resolve<IDALFxb>();
                 if (db == null)
                     return false;
 
@@ -245,7 +245,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess db = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb db = DALResolver.Instance.Resolve<IDALFxb>();
                 if (db == null)
                     return false;
 

@@ -118,7 +118,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess Dalfxb = DataAccess.DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb Dalfxb = DataAccess.DALResolver.Instance.Resolve<IDALFxb>();
                 // Without a data-access implementation the table cannot be built, so it fails
                 // instead of producing empty ratios.
                 if (Dalfxb == null) return false;

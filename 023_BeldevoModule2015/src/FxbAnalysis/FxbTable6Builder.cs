@@ -165,7 +165,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                 {
                     List<string> sch = new List<string>();
                     sch.Add(xuhao.ToString());
-                    IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                    IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
                     if (dal == null)
                     {
                         return false;
@@ -220,7 +220,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                 }
                 else if (xuhao != 0)
                 {
-                    IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                    IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
                     if (dal == null)
                     {
                         return false;
@@ -272,7 +272,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             {
                 List<string> sch = new List<string>();
                 sch.Add(xuhao.ToString());
-                IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dal == null)
                 {
                     return;

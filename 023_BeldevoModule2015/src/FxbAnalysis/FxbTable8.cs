@@ -157,7 +157,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                 List<string> zdlist = new List<string>();
                 zdlist.Add(zdhzXuhao.ToString());
 
-                IFxbDataAccess dalfxb = DataAccess.DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalfxb = DataAccess.DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalfxb == null)
                 {
                     return false;

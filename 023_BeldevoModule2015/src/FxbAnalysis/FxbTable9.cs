@@ -128,7 +128,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                 xuhao_list.Add("28");
                 xuhao_list.Add("29");
 
-                IFxbDataAccess dalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalFxb == null)
                 {
                     return false;

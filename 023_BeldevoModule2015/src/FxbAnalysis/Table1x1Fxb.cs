@@ -86,7 +86,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             try
             {
                 // If the resolver gives no data access object, the row fails and is not added.
-                IFxbDataAccess dalfxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalfxb = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalfxb == null)
                     return false;
                 // The six xuhao values map in this order to f02, f05, f08, f11, f14 and f17 in
@@ -217,7 +217,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess dalfxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalfxb = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalfxb == null)
                     return false;
                 List<string> xuhao = new List<string>();

@@ -177,7 +177,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                     //获取当前分析表的坐标数据
                     List<string> XuhaoList = new List<string>();
                     XuhaoList.Add(Xuhao.ToString());
-                    IFxbDataAccess Dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                    IDALFxb Dal = DALResolver.Instance.Resolve<IDALFxb>();
                     if (null == Dal)
                     {
                         return false;
@@ -434,7 +434,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             try
             {
                 List<string> XuhaoList = new List<string>();
-                IFxbDataAccess Dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb Dal = DALResolver.Instance.Resolve<IDALFxb>();
                 if (null == Dal)
                 {
                     // Returning here leaves both lists empty. Get4_5 only accepts that if all six

@@ -138,7 +138,7 @@ namespace Beldevo.Module2015.FxbAnalysis
 			bool result;
 			try
 			{
-				IFxbDataAccess fxbDataAccess = DALResolver.Instance.Resolve<IFxbDataAccess>();
+				IDALFxb fxbDataAccess = DALResolver.Instance.Resolve<IDALFxb>();
 				if (fxbDataAccess == null)
 				{
 					result = false;
@@ -769,7 +769,7 @@ namespace Beldevo.Module2015.FxbAnalysis
 			bool result;
 			try
 			{
-				IFxbDataAccess fxbDataAccess = DALResolver.Instance.Resolve<IFxbDataAccess>();
+				IDALFxb fxbDataAccess = DALResolver.Instance.Resolve<IDALFxb>();
 				if (fxbDataAccess == null)
 				{
 					result = false;

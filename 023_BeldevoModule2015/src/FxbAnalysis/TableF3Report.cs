@@ -109,7 +109,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             {
                 List<string> xuHaoList = new List<string>();
                 xuHaoList.Add("1"); xuHaoList.Add("2"); xuHaoList.Add("3"); xuHaoList.Add("4");
-                IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dal == null)
                 {
                     return false;
@@ -157,7 +157,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             {
                 List<string> xuHaoList = new List<string>();
                 xuHaoList.Add("1"); xuHaoList.Add("2"); xuHaoList.Add("3"); xuHaoList.Add("4");
-                IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dal == null)
                 {
                     return false;
@@ -201,7 +201,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             {
                 List<string> xuHaoList = new List<string>();
                 xuHaoList.Add("1"); xuHaoList.Add("2"); xuHaoList.Add("3"); xuHaoList.Add("4");
-                IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dal == null)
                 {
                     return false;
@@ -246,7 +246,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             {
                 List<string> xuHaoList = new List<string>();
                 xuHaoList.Add("1"); xuHaoList.Add("2"); xuHaoList.Add("3"); xuHaoList.Add("4");
-                IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dal == null)
                 {
                     return false;

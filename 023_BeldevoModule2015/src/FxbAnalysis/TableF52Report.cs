@@ -169,7 +169,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dal == null)
                 {
                     return false;
@@ -675,7 +675,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dal == null)
                 {
                     return false;

@@ -143,7 +143,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                 // which rounds to 12.35. kb is a multiplier of 1 and leaves values unchanged.
                 double t3 = 0.001;
                 double kb = 1;
-                Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+                Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
                 // Without a resolved data access object, nothing is written and the level is
                 // reported as failed.
                 if (dal == null) return false;
@@ -231,7 +231,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             {
                 double t3 = 0.001;
                 double kb = 1;
-                Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+                Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
                 if (dal == null) return false;
                 // The sums span every code in DQDM_list, so the result is one aggregate row for
                 // the whole list.
@@ -321,7 +321,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             {
                 double t3 = 0.001;
                 double kb = 1;
-                Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+                Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
                 if (dal == null) return false;
                 // This scope reads z05 as surcharge income and z07 as the transfer, not z04 and
                 // z05 as the national tables do.
@@ -405,7 +405,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             {
                 double t3 = 0.001;
                 double kb = 1;
-                Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+                Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
                 if (dal == null) return false;
                 // Each code is cut to its first two characters so that the z10 sums are taken at
                 // that prefix. A code shorter than two characters throws, and the catch returns
@@ -469,7 +469,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             double t3 = 0.001;
             double kb = 1;
-            Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+            Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
             if (dal == null) return false;
             List<string> listdqdm = new List<string>();
             for (int i = 0; i < DQDM_list.Count; i++)
@@ -525,7 +525,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             double t3 = 0.001;
             double kb = 1;
-            Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+            Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
             if (dal == null) return false;
             DataTable dtz8 = dal.SelectDataSingleLine(var_z8_1_var, "sum(z02) as z02, sum(z05) as z05, sum(z04) as z04", DQDM_list);//一般预算收入、教育费附加收入、教育费附加转账
             List<string> listz1 = new List<string>(); listz1.Add("2"); listz1.Add("4");
@@ -596,7 +596,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             // row for DQDM.
             double t3 = 0.001;
             double kb = 1;
-            Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+            Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
             if (dal == null) return false;
             DataTable dtz9 = dal.SelectDataSingleLine(var_z9_var, "z02,z04,z05", DQDM);//一般预算收入、教育费附加收入、教育费附加转账
             List<string> listz1 = new List<string>(); listz1.Add("2"); listz1.Add("4");
@@ -678,7 +678,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             double t3 = 0.001;
             double kb = 1;
-            Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+            Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
             if (dal == null) return false;
             // Same layout as the level-1 aggregate: z02 is general revenue, z07 is the transfer
             // and z05 is the source of f11.
@@ -776,7 +776,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             double t3 = 0.001;
             double kb = 1;
-            Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+            Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
             if (dal == null) return false;
             string bcdm = DQDM;
             // z03 is the divisor for f05 and z02 is the source of f11, read for this single code.
@@ -835,7 +835,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             double t3 = 0.001;
             double kb = 1;
-            Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+            Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
             if (dal == null) return false;
             string bcdm = DQDM;
             // z08 is the divisor for f05 and z06 is the source of f11, read for this single code.
@@ -892,7 +892,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             double t3 = 0.001;
             double kb = 1;
-            Beldevo.DataAccess.Fxbinfor.IFxbDataAccess dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+            Beldevo.DataAccess.Fxbinfor.IDALFxb dal = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
             if (dal == null) return false;
             // The county table gives z02 as general revenue for f02, z05 as the divisor for f05
             // and z04 as the source of f11.

@@ -187,7 +187,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess dalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalFxb == null)
                 {
                     return false;
@@ -958,7 +958,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess dalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalFxb == null)
                 {
                     return false;

@@ -13,6 +13,7 @@ using System.Windows.Controls;
 using Microsoft.Win32;
 using Beldevo.JTableLib;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Threading;
 using System.Collections.ObjectModel;
 

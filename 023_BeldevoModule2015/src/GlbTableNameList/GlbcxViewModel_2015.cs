@@ -11,7 +11,11 @@ using System.Windows.Controls;
 using GalaSoft.MvvmLight.Command;
 using IxvoLia.Unity;
 using Beldevo.Model.Enums;
+using IxvoLia.Model.Enums;
+using IxvoLia.Model;
 using Beldevo.DataAccess.Region;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using QuShuLeiXing = Beldevo.Model.Enums.QuShuLeiXing;
 
 namespace Beldevo.Module2015.GlbTableNameList
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Data;
 using Beldevo.Model.Enums;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Module2015.GlbTableNameList
 {

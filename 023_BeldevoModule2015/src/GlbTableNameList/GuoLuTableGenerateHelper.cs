@@ -1284,7 +1284,7 @@ namespace Beldevo.Module2015.GlbTableNameList
         /// when there is no data access, no table info, no indicators, or no data for any
         /// indicator.
         /// </summary>
-        public static GcSpreadSheet GenerateGuoLuBiaoSpreadSheet(string dqdm, string guoLuBiaoTableName, System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelGLBIndicator> glbIndicatorList, Beldevo.Model.Enums.GuoLuJiBie guoLuJiCi, Beldevo.Model.Enums.QuShuLeiXing quShuLeiXing, Beldevo.Model.Enums.JiSuanUnit danWei)
+        public static GcSpreadSheet GenerateGuoLuBiaoSpreadSheet(string dqdm, string guoLuBiaoTableName, System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator> glbIndicatorList, IxvoLia.Model.Enums.GuoLuJiBie guoLuJiCi, Beldevo.Model.Enums.QuShuLeiXing quShuLeiXing, Beldevo.Model.Enums.JiSuanUnit danWei)
         {
             GcSpreadSheet spreadSheet = new GcSpreadSheet();
             IDALGlbInfo idlGLbInfo = DALResolver.Instance.Resolve<IDALGlbInfo>();

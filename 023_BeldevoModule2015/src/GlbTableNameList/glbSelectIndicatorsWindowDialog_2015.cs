@@ -1,5 +1,6 @@
 using Beldevo.DataAccess.GlbInfo;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;

@@ -13,6 +13,7 @@ using Beldevo.Model;
 using System.Data.SqlClient;
 using AnnualReport.SSXML.Config;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.GlbTableNameList
 {

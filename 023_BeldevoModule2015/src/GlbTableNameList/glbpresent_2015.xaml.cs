@@ -3,6 +3,7 @@ using Beldevo.Module2015.bbdy;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
 using Microsoft.Win32;
@@ -219,7 +220,7 @@ namespace Beldevo.Module2015.GlbTableNameList
             // SelectedGlbInfo must be set first. The level and scope ints are cast to the enums
             // without a range check. They hold the values of the last table actually shown.
             BaoBiaoPrinterInterface.PrintGLB(SelectedGlbInfo.DQDM, SelectedGlbInfo.TableName, SelectedGlbInfo.TableNameG,
-                (Beldevo.Model.Enums.GuoLuJiBie)GuoLuJiBie, (Beldevo.Model.Enums.QuShuLeiXing)QuShuLeiXing, jiSuanUnit, GLBIndicatorList);
+                (IxvoLia.Model.Enums.GuoLuJiBie)GuoLuJiBie, (Beldevo.Model.Enums.QuShuLeiXing)QuShuLeiXing, jiSuanUnit, GLBIndicatorList);
         }
 
 

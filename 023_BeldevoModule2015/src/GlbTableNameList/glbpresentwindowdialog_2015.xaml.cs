@@ -5,6 +5,7 @@ using Beldevo.DataAccess.GlbInfo;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
+using IxvoLia.Model;
 using log4net;
 using System;
 using System.Collections.Generic;

@@ -123,7 +123,7 @@ namespace Beldevo.Module2015.Indicators
             IndicatorFormulaCount = znumf;
             TableName = tablename;
             TableNamef = tablenamef;
-            ZbDataAccess = DALResolver.Instance.Resolve<IZbDataAccess>();
+            ZbDataAccess = DALResolver.Instance.Resolve<IDALZb>();
         }
 
         #region 基类公共方法

@@ -313,7 +313,7 @@ namespace Beldevo.Module2015.Indicators
         /// NullReferenceException. It is protected, so subclasses reach the data layer through this
         /// field.
         /// </summary>
-        protected Beldevo.DataAccess.Zbinfor.IZbDataAccess ZbDataAccess;
+        protected Beldevo.DataAccess.Zbinfor.IDALZb ZbDataAccess;
         /// <summary>
         /// Private, so only code in the parts of ZBBase can reach it, not subclasses. It is also
         /// null until assigned.

@@ -1,4 +1,5 @@
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Module2015.ReportQuery;
 using Beldevo.Common;
 using System;

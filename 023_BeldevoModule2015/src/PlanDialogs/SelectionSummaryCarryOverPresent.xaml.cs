@@ -1,4 +1,5 @@
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Module2015.GlbTableNameList;
 using Beldevo.Common;
 using Beldevo.DataAccess.GlbInfo;

@@ -1,6 +1,7 @@
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Faxx;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using IxvoLia.Unity;
 using System;
 using System.Collections.Generic;

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using System.Windows;
 using Beldevo.CustomControl;
 using System.Data;

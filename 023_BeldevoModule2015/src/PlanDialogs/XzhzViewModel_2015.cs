@@ -2,6 +2,7 @@ using Beldevo.Common;
 using Beldevo.DataAccess.GlbInfo;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GemBox.Spreadsheet;

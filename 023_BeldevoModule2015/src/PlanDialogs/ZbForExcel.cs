@@ -269,7 +269,7 @@ namespace Beldevo.Module2015.PlanDialogs
                 sbSelectSql.AppendFormat(" order by xxdm ");            
             }
 
-            IZbDataAccess dbZb = DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dbZb = DALResolver.Instance.Resolve<IDALZb>();
             // Null or an empty table from here makes LoadDataOrTemporaryDataPrint return without
             // filling any cells.
             return dbZb.selectdatarunsql(sbSelectSql.ToString());
@@ -699,7 +699,7 @@ namespace Beldevo.Module2015.PlanDialogs
                 }
                 else
                 {
-                    IZbDataAccess dalzb = DALResolver.Instance.Resolve<IZbDataAccess>();
+                    IDALZb dalzb = DALResolver.Instance.Resolve<IDALZb>();
                     // The lookup key is the table name without its five-character suffix and
                     // without "_xzhz". A null result writes nothing into the cell.
                     string Zong = dalzb.Selectbiaoti2((TableDBName.Substring(0, TableDBName.Length - 5)).Replace("_xzhz", ""), Lsjbdm);

@@ -77,10 +77,10 @@ namespace Beldevo.Module2015.PlanDialogs
             // Removing before adding keeps exactly one subscription, so one OK press runs the
             // handler once.
             glbIndicatorWindow.OnOkHandler -= new Action<
-                    System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelGLBIndicator>,
+                    System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator>,
                     Beldevo.Model._2015.ModelGLBInfo>(glbIndicatorWindow_OnOkHandler);
             glbIndicatorWindow.OnOkHandler += new Action<
-                    System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelGLBIndicator>,
+                    System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator>,
                     Beldevo.Model._2015.ModelGLBInfo>(glbIndicatorWindow_OnOkHandler);
             // Adding the dialog to the MDI container is what shows it; with IsModal set it blocks
             // the other children until closed.
@@ -925,7 +925,7 @@ namespace Beldevo.Module2015.PlanDialogs
                     _XZHZViemModel.FXBSource.Clear();
                 }
 
-                IFxbDataAccess dalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
 
                 _XZHZViemModel.FXBSource = dalFxb.SelectAll();
                 ModelFXBInfo modelFxbRoot = new ModelFXBInfo();
@@ -1002,7 +1002,7 @@ namespace Beldevo.Module2015.PlanDialogs
                     _XZHZViemModel.ZBSource.Clear();
                 }
 
-                IZbDataAccess dalZb = DALResolver.Instance.Resolve<IZbDataAccess>();
+                IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
 
                 if (dalZb == null)
                 {

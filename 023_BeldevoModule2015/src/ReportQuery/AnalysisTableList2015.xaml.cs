@@ -53,7 +53,7 @@ namespace Beldevo.Module2015.ReportQuery
         {
             ViewModel.LoadNoF = loadnof;
 
-            IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+            IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
             if (dal == null)
             {
                 return;

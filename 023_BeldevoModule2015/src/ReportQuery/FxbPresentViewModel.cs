@@ -737,7 +737,7 @@ namespace Beldevo.Module2015.ReportQuery
         /// <param name="deletesql"></param>
         private void SaveToDB(List<string> re, string deletesql,int znu,int znuinfor)
         {
-            IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+            IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
             if (dal == null) return;
             // Every last-year table except "f1_lastyear" is rewritten by deleting the listed
             // regions for this Scholdif and then inserting all rows again. "f1_lastyear" instead
@@ -1438,7 +1438,7 @@ namespace Beldevo.Module2015.ReportQuery
             List<DbParameter> parameters = new List<DbParameter>();
             // Also records the registered region's level, which the reordering in LoadFXBDataTable
             // relies on.
-            int zhucedmlevelnum = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+            int zhucedmlevelnum = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
             DQDMlevelnum = zhucedmlevelnum;
             stb.AppendFormat("select f.*,r.dqmc from `{0}` f join regioninfo r on f.dqdm=r.dqdm where ", TableNameLastYear);
             // An empty DQDM or "00" means no prefix filter. Otherwise dqdm must start with DQDM,
@@ -1505,7 +1505,7 @@ namespace Beldevo.Module2015.ReportQuery
         {
             StringBuilder stb = new StringBuilder();
             List<DbParameter> parameters = new List<DbParameter>();
-            int zhucedmlevelnum = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+            int zhucedmlevelnum = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
             DQDMlevelnum = zhucedmlevelnum;
             stb.AppendFormat("select * from `regioninfo` where");
             if (DQDM != null && DQDM.Trim().Length != 0 && DQDM != "00")
@@ -1572,7 +1572,7 @@ namespace Beldevo.Module2015.ReportQuery
         {
             StringBuilder stb = new StringBuilder();
             List<DbParameter> parameters = new List<DbParameter>();
-            int zhucedmlevelnum = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+            int zhucedmlevelnum = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
             DQDMlevelnum = zhucedmlevelnum;
             stb.AppendFormat("select f.*,r.dqmc from `{0}` f join regioninfo r on f.dqdm=r.dqdm  where ", TableDBName);
             if (DQDM != null && DQDM.Trim().Length != 0 && DQDM != "00")
@@ -1658,7 +1658,7 @@ namespace Beldevo.Module2015.ReportQuery
                 ReDataOnlyDQ = false;
                 StringBuilder stb = new StringBuilder();
                 List<DbParameter> parameters = new List<DbParameter>();
-                int zhucedmlevelnum = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+                int zhucedmlevelnum = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
                 DQDMlevelnum = zhucedmlevelnum;
                 stb.AppendFormat("select f.*,r.dqmc from `{0}` f join {1}.regioninfo r on f.dqdm=r.dqdm  ", TableDBName + "_xzhz", Beldevo.DataAccess.SqlHelper.DBMainName);
 

@@ -2,6 +2,7 @@ using Beldevo.DataAccess;
 using Beldevo.DataAccess.Zbinfor;
 using Beldevo.Model;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Text.RegularExpressions;
@@ -177,7 +178,7 @@ namespace Beldevo.Module2015.ReportQuery
             {
                 this._DQDM = value;
                 //区地区选择时需要判断区域
-                DQLevel = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+                DQLevel = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
                 // Level 0 and -1 both count as the top level, where all three levels can be chosen
                 // and province is ticked by default.
                 if (DQLevel == 0 || DQLevel == -1)//全部或县

@@ -474,7 +474,7 @@ namespace Beldevo.Module2015.ReportQuery
         /// <returns></returns>
         private DataTable LoadDataTable()
         {
-            IZbDataAccess dal = DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dal = DALResolver.Instance.Resolve<IDALZb>();
             if (dal == null)
             {
                 return null;
@@ -888,7 +888,7 @@ namespace Beldevo.Module2015.ReportQuery
                 string biaoti = string.Empty;
                 // A null data-access resolution leaves biaoti empty, which is not null, so the
                 // cell is still overwritten with empty text.
-                IZbDataAccess dal = DALResolver.Instance.Resolve<IZbDataAccess>();
+                IDALZb dal = DALResolver.Instance.Resolve<IDALZb>();
                 if (dal != null)
                 {
                     biaoti = dal.Selectbiaoti2(TableDBName.Replace("_xzhz", ""), this.Lsjbdm);
@@ -1333,7 +1333,7 @@ namespace Beldevo.Module2015.ReportQuery
                     continue;
                 }
                 //综合表名称 全部跳转到这部分赋值
-                object values = DALResolver.Instance.Resolve<IZbDataAccess>().Selectbiaoti2(TableName, Lsjbdm);
+                object values = DALResolver.Instance.Resolve<IDALZb>().Selectbiaoti2(TableName, Lsjbdm);
                 if (values != null)
                 {
                     range = ExcelRangeToCellRange(item.ExcelRange);

@@ -13,8 +13,10 @@ using IxvoLia.JTableLibUnity;
 using Beldevo.DataTransService;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model.Enums;
+using IxvoLia.Model;
 using Beldevo.Module2015.Region;
 using Beldevo.Module2015.ksdh;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
 
 namespace Beldevo.Module2015.ReportQuery
 {

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using WPF.MDI;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using GrapeCity.Windows.SpreadSheet;
 using GrapeCity.Windows.SpreadSheet.UI;
 using GrapeCity.Windows.SpreadSheet.Data;

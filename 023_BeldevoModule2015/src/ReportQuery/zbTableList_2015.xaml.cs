@@ -43,7 +43,7 @@ namespace Beldevo.Module2015.ReportQuery
                 ViewModel.IsLoadingVisible = true;
                 ViewModel.LoadingWaitContent = "加载表数据";
 
-                IZbDataAccess dal = DALResolver.Instance.Resolve<IZbDataAccess>();
+                IDALZb dal = DALResolver.Instance.Resolve<IDALZb>();
                 if (dal != null)
                 {
                     ViewModel.ZBSource = dal.Select();

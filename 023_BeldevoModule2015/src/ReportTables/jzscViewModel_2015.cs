@@ -73,7 +73,7 @@ namespace Beldevo.Module2015.ReportTables
                 // The level is fetched from the data layer on every region change. At levels 3 and
                 // above the analysis table is disabled and unchecked. Because of that, the
                 // FXBCheck setter runs before the cascade below reads FXBCheck.
-                DQLevel = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+                DQLevel = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
                 if (DQLevel < 3)
                 {
                     FXBEnabled = true;
@@ -89,7 +89,7 @@ namespace Beldevo.Module2015.ReportTables
                 // setters. Any change to the mapping must be made in all three places.
                 if (GLBCheck || FXBCheck)
                 {
-                    DQLevel = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+                    DQLevel = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
                     // Level 0 or -1 enables province, city and county. Level 1 drops province,
                     // level 2 keeps only county, and any higher level disables all three. County
                     // is the default check wherever it is available.
@@ -195,7 +195,7 @@ namespace Beldevo.Module2015.ReportTables
                 }
                 else
                 {
-                    DQLevel = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+                    DQLevel = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
                     if (DQLevel == 0 || DQLevel == -1)
                     {
                         ShengJGLEnabled = true;
@@ -278,7 +278,7 @@ namespace Beldevo.Module2015.ReportTables
                 }
                 else
                 {
-                    DQLevel = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+                    DQLevel = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
                     // Checking the analysis table also checks the overview table. That runs the
                     // GLBCheck setter, including its level mapping, before this block applies the
                     // same mapping again.
@@ -499,21 +499,21 @@ namespace Beldevo.Module2015.ReportTables
             JYBJZSC();
             if (ZBCheck || GLBCheck)
             {
-                DataTable ds = DALResolver.Instance.Resolve<IZbDataAccess>().SelectDelete();
+                DataTable ds = DALResolver.Instance.Resolve<IDALZb>().SelectDelete();
                 if (ds != null && ds.Rows.Count > 0)
                 {
                     for (int i = 0; i < ds.Rows.Count; i++)
                     {
-                        DALResolver.Instance.Resolve<IZbDataAccess>().DeleteData(ds.Rows[i]["TableName"].ToString());
+                        DALResolver.Instance.Resolve<IDALZb>().DeleteData(ds.Rows[i]["TableName"].ToString());
                     }
                 }
             }
             if (FXBCheck)
             {
-                DataTable dsDT = DALResolver.Instance.Resolve<IFxbDataAccess>().SelectFenXiBiaoTable();
+                DataTable dsDT = DALResolver.Instance.Resolve<IDALFxb>().SelectFenXiBiaoTable();
                 if (dsDT != null && dsDT.Rows.Count > 0)
                 {
-                    IFxbDataAccess ids = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                    IDALFxb ids = DALResolver.Instance.Resolve<IDALFxb>();
                     for (int i = 0; i < dsDT.Rows.Count; i++)
                     {
                         // Tables whose name has '4', '6' or '8' as its second character are
@@ -693,9 +693,9 @@ namespace Beldevo.Module2015.ReportTables
         {
             if (FXBCheck)
             {
-                if (DALResolver.Instance.Resolve<IZbDataAccess>().JUDGE())//对当前登录的地区是否为企业地区进行判断
+                if (DALResolver.Instance.Resolve<IDALZb>().JUDGE())//对当前登录的地区是否为企业地区进行判断
                 {
-                    DALResolver.Instance.Resolve<IZbDataAccess>().TruncatezfxbTables();
+                    DALResolver.Instance.Resolve<IDALZb>().TruncatezfxbTables();
                 }
             }
         }
@@ -895,7 +895,7 @@ namespace Beldevo.Module2015.ReportTables
                 for (int i = 0; i < tableNameList.Count; i++)
                 {
                     DataTable dt = null;
-                    IZbDataAccess ihf = DALResolver.Instance.Resolve<IZbDataAccess>();
+                    IDALZb ihf = DALResolver.Instance.Resolve<IDALZb>();
                     if (ihf != null)
                     {
                         // Z7 is checked through the table "z7_1" and not under its own name.
@@ -1022,7 +1022,7 @@ namespace Beldevo.Module2015.ReportTables
                             str = str.Substring(0, str.Length - 1);
                             flag = flag + "f";
                         }
-                        IFxbDataAccess ihf = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                        IDALFxb ihf = DALResolver.Instance.Resolve<IDALFxb>();
                         if (ihf != null)
                         {
                             dt = ihf.SelectOne(flag, DQDM, str);
@@ -1034,7 +1034,7 @@ namespace Beldevo.Module2015.ReportTables
                     }
                     else
                     {
-                        IFxbDataAccess ihf = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                        IDALFxb ihf = DALResolver.Instance.Resolve<IDALFxb>();
                         if (ihf != null)
                         {
                             dt = ihf.SelectOne(tableNameList[i], DQDM, null);

@@ -5,6 +5,7 @@ using Beldevo.Formula.Service;
 using Beldevo.FormulaService;
 using Beldevo.Model;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Module2015.ReportQuery;
 using Beldevo.Module2015.ReportGeneration;
 using log4net;
@@ -47,7 +48,7 @@ namespace Beldevo.Module2015.SingleTableReport
             {
                 string BIAOTI2 = string.Empty;
                 ModelFXBInfo fxbInfo3 = null;
-                IFxbDataAccess dalambfdxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalambfdxb = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalambfdxb != null)
                 {
                     fxbInfo3 = dalambfdxb.GetFxbInfoByTableNameEX(tableNameEX);

@@ -6,6 +6,7 @@ using Beldevo.DataAccess.GlbInfo;
 using Beldevo.DataAccess.Zbinfor;
 using Beldevo.Model;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Module2015.buildforms;
 using GalaSoft.MvvmLight.Command;
 using log4net;
@@ -16,6 +17,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
 
 namespace Beldevo.Module2015.SingleTableReport
 {
@@ -191,7 +193,7 @@ namespace Beldevo.Module2015.SingleTableReport
                 // The level is looked up from the data layer on every assignment, including
                 // repeated assignments of the same code. The summary-level checkboxes are then
                 // recomputed from it, which also clears any checks the user made.
-                DQLevel = DALResolver.Instance.Resolve<IZbDataAccess>().GetLevelNum(DQDM);
+                DQLevel = DALResolver.Instance.Resolve<IDALZb>().GetLevelNum(DQDM);
                 this.SetGuoLuJiCiControlEnableVisibe(DQLevel);
 
                 this.RaisePropertyChanged("DQDM");
@@ -667,8 +669,8 @@ namespace Beldevo.Module2015.SingleTableReport
             SelectedFXBinfor = null;
             // The three table sources are reloaded on every call, so any checked flags on earlier
             // items are discarded.
-            ZBSource = DALResolver.Instance.Resolve<IZbDataAccess>().SelectDBSC();
-            FXBSource = DALResolver.Instance.Resolve<IFxbDataAccess>().Select();
+            ZBSource = DALResolver.Instance.Resolve<IDALZb>().SelectDBSC();
+            FXBSource = DALResolver.Instance.Resolve<IDALFxb>().Select();
             GLBSource = DALResolver.Instance.Resolve<IDALGlbInfo>().SelectGlbHeJiZhuBiao();
             this.IsLoadingZBVisible = false;
             if (ZBDBName != null)
@@ -1269,9 +1271,9 @@ namespace Beldevo.Module2015.SingleTableReport
             // failure is reported, but generation continues.
             if (LoadPageIndex == 2)
             {
-                if (DALResolver.Instance.Resolve<IZbDataAccess>().JUDGE())
+                if (DALResolver.Instance.Resolve<IDALZb>().JUDGE())
                 {
-                    if (!DALResolver.Instance.Resolve<IZbDataAccess>().TruncatezfxbTables())
+                    if (!DALResolver.Instance.Resolve<IDALZb>().TruncatezfxbTables())
                     {
                         System.Windows.MessageBox.Show("清理数据库出现错误");
                     }

@@ -1,6 +1,8 @@
 using Beldevo.ExcelSpliter;
 using Beldevo.Model.Enums;
 using Beldevo.Model._2015;
+using IxvoLia.Model.Enums;
+using IxvoLia.Model;
 using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using log4net;
@@ -9,6 +11,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows;
+using JiSuanUnit = Beldevo.Model.Enums.JiSuanUnit;
+using QuShuLeiXing = Beldevo.Model.Enums.QuShuLeiXing;
 
 namespace Beldevo.Module2015.bbdy
 {

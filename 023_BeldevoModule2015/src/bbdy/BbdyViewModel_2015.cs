@@ -1,5 +1,6 @@
 using DevExpress.XtraPrinting;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using System;
@@ -532,7 +533,7 @@ namespace Beldevo.Module2015.bbdy
         /// </summary>
         internal void LoadBiao()
         {
-            Beldevo.DataAccess.Fxbinfor.IFxbDataAccess fxbDAl = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IFxbDataAccess>();
+            Beldevo.DataAccess.Fxbinfor.IDALFxb fxbDAl = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Fxbinfor.IDALFxb>();
             ObservableCollection<ModelFXBInfo> fxbSource = fxbDAl.SelectAll();
             this.FxbSources = new ObservableCollection<PrintItem<ModelFXBInfo>>();
             foreach (var itor in fxbSource)
@@ -543,7 +544,7 @@ namespace Beldevo.Module2015.bbdy
             var lcv = new ListCollectionView(FxbSources);
             lcv.GroupDescriptions.Add(new PropertyGroupDescription("Sign"));
             FxbCollectionView = lcv;
-            Beldevo.DataAccess.Zbinfor.IZbDataAccess zbDAl = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Zbinfor.IZbDataAccess>();
+            Beldevo.DataAccess.Zbinfor.IDALZb zbDAl = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Zbinfor.IDALZb>();
             var zbSource = zbDAl.SelectAll();
             ZbSource = new ObservableCollection<PrintItem<ModelZBInfo>>();
             foreach (var itor in zbSource)

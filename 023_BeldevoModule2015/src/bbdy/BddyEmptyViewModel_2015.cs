@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight;
 using Beldevo.DataAccess.Fxbinfor;
 using Beldevo.DataAccess;
@@ -391,7 +392,7 @@ namespace Beldevo.Module2015.bbdy
         /// </summary>
         internal void LoadBiao()
         {
-            IFxbDataAccess dalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+            IDALFxb dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
             ObservableCollection<ModelFXBInfo> funits = dalFxb.SelectAll();
             FxbSources = new ObservableCollection<PrintItem<ModelFXBInfo>>();
             foreach (var item in funits)
@@ -405,7 +406,7 @@ namespace Beldevo.Module2015.bbdy
             }
 
 
-            IZbDataAccess dalZb = DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
             ObservableCollection<ModelZBInfo> zbs = dalZb.SelectAll();
             ZbSource = new ObservableCollection<PrintItem<ModelZBInfo>>();
             //获熟据源集合

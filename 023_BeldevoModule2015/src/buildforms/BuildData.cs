@@ -37,8 +37,8 @@ namespace Beldevo.Module2015.buildforms
                listsql.Add(string.Format("DROP  TABLE  IF EXISTS `{0}`", maplist[i].Sign));
            }
 
-           IZbDataAccess dalzb;
-           dalzb = DALResolver.Instance.Resolve<IZbDataAccess>();
+           IDALZb dalzb;
+           dalzb = DALResolver.Instance.Resolve<IDALZb>();
            dalzb.RunAsTransaction(listsql);
            listsql.Clear();
 
@@ -47,7 +47,7 @@ namespace Beldevo.Module2015.buildforms
            {
                listsql.Add(JTableLibUnity.ReporterConfigratrue.CreateDataTableSql(maplist[i], false));
            }
-           dalzb = DALResolver.Instance.Resolve<IZbDataAccess>();
+           dalzb = DALResolver.Instance.Resolve<IDALZb>();
            dalzb.RunAsTransaction(listsql);
            listsql.Clear();
        }
@@ -78,8 +78,8 @@ namespace Beldevo.Module2015.buildforms
             {
                 listsql.Add(string.Format("DROP  TABLE  IF EXISTS `{0}`", listtable[i]));
             }
-            IZbDataAccess dalzb;
-            dalzb = DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dalzb;
+            dalzb = DALResolver.Instance.Resolve<IDALZb>();
             dalzb.RunAsTransaction(listsql);
             listsql.Clear();
 
@@ -151,7 +151,7 @@ namespace Beldevo.Module2015.buildforms
        private List<string> buildsql(string tablename,int n)
        {
            List<string> list = new List<string>();
-           IZbDataAccess dal = DALResolver.Instance.Resolve<IZbDataAccess>();    
+           IDALZb dal = DALResolver.Instance.Resolve<IDALZb>();    
            string cmdText = "SELECT column_name FROM `information_schema`.`COLUMNS` WHERE `TABLE_SCHEMA`='{0}' AND `TABLE_NAME`='{1}'";
            string sql = string.Format(cmdText, EscapeSqlValue(SqlHelper.DBDataName), EscapeSqlValue(tablename));
            DataTable tb = dal.selectdatarunsql(sql);
@@ -218,8 +218,8 @@ namespace Beldevo.Module2015.buildforms
             {
                 listdelsql.Add(string.Format("TRUNCATE  TABLE  `{0}`", listdel[j]));
             }
-            IZbDataAccess dalzb;
-            dalzb=DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dalzb;
+            dalzb=DALResolver.Instance.Resolve<IDALZb>();
             dalzb.RunAsTransaction(listdelsql);
             listdelsql.Clear();
 
@@ -247,8 +247,8 @@ namespace Beldevo.Module2015.buildforms
                // The remainder runs after the loop, and that call may get an empty list.
                if (listdelsql.Count > 500)
                {
-                   IZbDataAccess dalzb2;
-                   dalzb2 = DALResolver.Instance.Resolve<IZbDataAccess>();
+                   IDALZb dalzb2;
+                   dalzb2 = DALResolver.Instance.Resolve<IDALZb>();
                    dalzb2.RunAsTransaction(listdelsql);
                    listdelsql.Clear();
                }
@@ -285,8 +285,8 @@ namespace Beldevo.Module2015.buildforms
                }
                if (listdelsql.Count > 500)
                {
-                   IZbDataAccess dalzb1;
-                   dalzb1 = DALResolver.Instance.Resolve<IZbDataAccess>();
+                   IDALZb dalzb1;
+                   dalzb1 = DALResolver.Instance.Resolve<IDALZb>();
                    dalzb1.RunAsTransaction(listdelsql);
                    listdelsql.Clear();
                }

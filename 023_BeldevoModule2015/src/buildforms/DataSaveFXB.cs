@@ -7,10 +7,10 @@ namespace Beldevo.Module2015.buildforms
 {
     public class DataSaveFXB : DataSave
     {
-        private IFxbDataAccess dalfxbinsert;
+        private IDALFxb dalfxbinsert;
         public DataSaveFXB()
             {
-                dalfxbinsert = DataAccess.DALResolver.Instance.Resolve<IFxbDataAccess>();
+                dalfxbinsert = DataAccess.DALResolver.Instance.Resolve<IDALFxb>();
             }
 
         public override bool finishSave()

@@ -7,10 +7,10 @@ namespace Beldevo.Module2015.buildforms
 {
    public  class DataSaveZB : DataSave
     {
-        private IZbDataAccess dalzbinsert;
+        private IDALZb dalzbinsert;
        public DataSaveZB()
             {
-                dalzbinsert = DataAccess.DALResolver.Instance.Resolve<IZbDataAccess>();
+                dalzbinsert = DataAccess.DALResolver.Instance.Resolve<IDALZb>();
             }
 
         public override bool finishSave()

@@ -66,7 +66,7 @@ namespace Beldevo.Module2015.buildforms
         /// <param name="TableName">表名TableName，可被多次调用，如第一张，第三张表；TableName可为空，从FXBInfor表，查询删除文本内的表名数据</param>
         protected override  void  DeleteData(List<string> TableName = null)
         {
-            IFxbDataAccess dalfutable = DALResolver.Instance.Resolve<IFxbDataAccess>();
+            IDALFxb dalfutable = DALResolver.Instance.Resolve<IDALFxb>();
             DataTable dt = dalfutable.SelectDelete();
             if (dt != null && dt.Rows.Count!=0)
             {

@@ -42,7 +42,7 @@ namespace Beldevo.Module2015.buildforms
         {
             // Deletion targets the "_xzhz" copies of the tables listed by SelectDelete, so the
             // regular tables of the same names are left untouched.
-            IFxbDataAccess idalnew = DataAccess.DALResolver.Instance.Resolve<IFxbDataAccess>();
+            IDALFxb idalnew = DataAccess.DALResolver.Instance.Resolve<IDALFxb>();
             DataTable dt = idalnew.SelectDelete();
             // A null or empty list from SelectDelete means nothing is deleted, and the build then
             // continues normally.

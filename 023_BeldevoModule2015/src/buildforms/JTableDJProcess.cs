@@ -18,7 +18,7 @@ namespace Beldevo.Module2015.buildforms
     public class JTableDJProcess
     {
         private static ILog log = LogManager.GetLogger(typeof(JTableDJProcess));
-        private static IZbDataAccess dalzb = Beldevo.DataAccess.DALResolver.Instance.Resolve<IZbDataAccess>();
+        private static IDALZb dalzb = Beldevo.DataAccess.DALResolver.Instance.Resolve<IDALZb>();
 
 
         /// <summary>
@@ -341,7 +341,7 @@ namespace Beldevo.Module2015.buildforms
                 resultSql = strsql.ToString();
                 exSql.Add(resultSql);
 
-                IZbDataAccess dataAccess = Beldevo.DataAccess.DALResolver.Instance.Resolve<IZbDataAccess>();
+                IDALZb dataAccess = Beldevo.DataAccess.DALResolver.Instance.Resolve<IDALZb>();
                 // Both statements are passed together. Any exception from building or running them
                 // is logged and reported as false.
                 dataAccess.RunAsTransaction(exSql);

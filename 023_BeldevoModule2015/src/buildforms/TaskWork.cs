@@ -14,7 +14,6 @@ using Beldevo.Formula;
 using Beldevo.ExcelSpliter;
 
 using SelectedRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
-using RegionReportTaskInfo = Beldevo.Model._2015.ModelRegionReportTaskInfo_2015;
     
 using IxvoLia.Unity;
 

@@ -79,7 +79,7 @@ namespace Beldevo.Module2015.buildforms
         /// <param name="TableName"></param>
         protected override void DeleteData(List<string> TableName = null)
         {
-            IZbDataAccess dalZb = DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
             DataTable dt = dalZb.SelectDelete();
             if (dt != null && dt.Rows.Count > 0)
             {

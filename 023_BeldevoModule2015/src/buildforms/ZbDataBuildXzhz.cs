@@ -93,7 +93,7 @@ namespace Beldevo.Module2015.buildforms
         {
             // Works like the base version but targets the tables with the "_xzhz" suffix, and it
             // does not check for cancellation while deleting.
-            IZbDataAccess dalZb = DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
             DataTable dt = dalZb.SelectDelete();
             if (dt != null && dt.Rows.Count > 0)
             {

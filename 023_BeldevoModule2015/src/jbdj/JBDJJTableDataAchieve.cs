@@ -53,7 +53,7 @@ namespace Beldevo.Module2015.jbdj
         /// <summary>
         /// No per-unit state exists for summed data, so this returns null.
         /// </summary>
-        public Beldevo.Model._2015.ModelJTableDataState AchieveDataState(string dwdm)
+        public IxvoLia.Model.ModelJTableDataState AchieveDataState(string dwdm)
         {
             return null;
         }
@@ -191,7 +191,7 @@ namespace Beldevo.Module2015.jbdj
             return ds;
         }
 
-        public string GetRegionNames(string dqdm)
+        public string GJCFDQMC(string dqdm)
         {
             if (dqmcs != null && dqmcs.Length > 0)
             {
@@ -200,13 +200,35 @@ namespace Beldevo.Module2015.jbdj
             return string.Empty;
         }
 
-        public string GetRelationNames(short lsgxdm)
+        public string GJCFLSGX(short lsgxdm)
         {
             if (lsgxmcs != null && lsgxmcs.Length > 0)
             {
                 return string.Join(",", lsgxmcs);
             }
             return string.Empty;
+        }
+
+        // The summed data of a registration export is read only: the writing members of
+        // IDataAchieve are not supported, as in the IxvoLia edition's JBDJJTableDataAchieve.
+        public bool Save(IxvoLia.Model.ModelJTableDataState DataState, string[] dataTableNames, DataSet dataset)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool DeleteValidtip(string dwdm)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool DeleteDataStateVaildTipWithJTable(string[] dataTableNames, string dwdm)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool DeleteDatatables(string[] dataTableNames, string dwdm)
+        {
+            throw new NotSupportedException();
         }
         #endregion
     }

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using WPF.MDI;
 
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Common.Validation;
 using GalaSoft.MvvmLight.Command;
 using IxvoLia.Unity;

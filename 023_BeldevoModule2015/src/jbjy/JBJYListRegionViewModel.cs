@@ -1,5 +1,6 @@
 using Beldevo.DataAccess.ValidTip;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Data;

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.JTableLib;
 
 namespace Beldevo.Module2015.jbjy

@@ -1,5 +1,6 @@
 using Beldevo.CustomControl;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Module2015.jbjy;
 using GalaSoft.MvvmLight;
 using Beldevo.DataAccess;

@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using Beldevo.DataAccess.JTableDataState;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.JTable;
 using Beldevo.DataAccess.Region;

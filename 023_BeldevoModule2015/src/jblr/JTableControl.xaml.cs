@@ -23,6 +23,7 @@ using Beldevo.DataAccess.JTableDataState;
 using Beldevo.Module2015.bbdy;
 using Beldevo.Module2015.jbjy;
 using Beldevo.Model;
+using IxvoLia.Model;
 using GemBox.Spreadsheet;
 using Beldevo.Configuration;
 using Beldevo.ExcelSpliter;

@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using System.Windows;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.School;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 namespace Beldevo.Module2015.jblr
 {
     /// <summary>

@@ -10,10 +10,12 @@ using System.Windows.Media;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Jblrzt;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Module2015.Region;
 using Beldevo.Module2015.jblr;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
 
 namespace Beldevo.Module2015.jblrzt
 {

@@ -11,6 +11,7 @@ using DevExpress.Xpf.Grid;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Beldevo.Common.Validation;
+using IxvoLia.Common.Validation;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
 using IxvoLia.JTableLibUnity;

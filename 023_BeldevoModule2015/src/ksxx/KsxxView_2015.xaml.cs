@@ -21,7 +21,9 @@ using Beldevo.Module2015.SchoolCategoryCode;
 using Beldevo.Model;
 using IxvoLia.Unity;
 using Beldevo.Model.Enums;
+using IxvoLia.Model;
 using Beldevo.DataAccess;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
 
 namespace Beldevo.Module2015.ksxx
 {

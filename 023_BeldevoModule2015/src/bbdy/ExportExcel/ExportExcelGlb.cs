@@ -1,4 +1,3 @@
-extern alias DESKTOP;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,9 +14,13 @@ using Beldevo.ExcelSpliter.Model;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
 using Beldevo.Model._2015;
+using IxvoLia.Model.Enums;
+using IxvoLia.Model;
 using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using Beldevo.Module2015.GlbTableNameList;
+using JiSuanUnit = Beldevo.Model.Enums.JiSuanUnit;
+using QuShuLeiXing = Beldevo.Model.Enums.QuShuLeiXing;
 
 namespace Beldevo.Module2015.bbdy.ExportExcel
 {

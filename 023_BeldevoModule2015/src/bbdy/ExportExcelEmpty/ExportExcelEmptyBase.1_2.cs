@@ -3,6 +3,8 @@ using Beldevo.ExcelSpliter.Model;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
+using IxvoLia.Model.Enums;
+using IxvoLia.Model;
 using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using System;
@@ -13,6 +15,8 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
+using JiSuanUnit = Beldevo.Model.Enums.JiSuanUnit;
+using QuShuLeiXing = Beldevo.Model.Enums.QuShuLeiXing;
 
 namespace Beldevo.Module2015.bbdy.ExportExcelEmpty
 {

@@ -1,4 +1,3 @@
-extern alias DESKTOP;
 using System;
 using System.Collections;
 using System.Collections.Generic;
