@@ -10,7 +10,7 @@ using System.Windows.Controls;
 using log4net;
 using Beldevo.Model._2015;
 using Beldevo.ExcelSpliter;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
 using IxvoLia.Unity;

@@ -1,7 +1,7 @@
 using Beldevo.Formula;
 using System.Data;
 using System.Collections.Generic;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.DataAccess.Zbinfor;
 using System.Windows;
 using Beldevo.DataAccess;

@@ -5,7 +5,7 @@ using GalaSoft.MvvmLight.Command;
 using Beldevo.Model._2015;
 using IxvoLia.Model;
 using System.Windows;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using System.Data;
 using System.Windows.Controls;
 using Beldevo.DataAccess.Region;

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using Beldevo.DataAccess;
 using IxvoLia.Unity;
 using Beldevo.Model._2015;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using System.Windows.Markup;
 using System.Xaml;
 using GalaSoft.MvvmLight;

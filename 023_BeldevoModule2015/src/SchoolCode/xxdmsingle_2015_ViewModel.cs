@@ -13,7 +13,7 @@ using Beldevo.ExcelSpliter;
 using System.Windows;
 using DevExpress.Xpf.Grid;
 using System.Windows.Controls;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using System.Threading;
 using Beldevo.Configuration;
 using IxvoLia.Unity;

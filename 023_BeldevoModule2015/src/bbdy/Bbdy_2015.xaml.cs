@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.BusinessRelatedControl;
 using Beldevo.Configuration;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.ExcelSpliter;
 using Beldevo.Module2015.bbdy.ExportExcel;
 using Beldevo.Module2015.Region;

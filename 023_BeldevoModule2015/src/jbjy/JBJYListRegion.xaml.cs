@@ -16,7 +16,7 @@ using Beldevo.DataAccess.JTable;
 using Beldevo.Module2015.jbjy.JTableVaildater;
 using DevExpress.Xpf.Grid;
 using System.Data.SqlTypes;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 
 namespace Beldevo.Module2015.jbjy
 {

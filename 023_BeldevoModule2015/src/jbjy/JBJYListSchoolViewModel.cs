@@ -1,4 +1,4 @@
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.Model._2015;
 using IxvoLia.Model;
 using Beldevo.Module2015.jbjy;

@@ -9,7 +9,7 @@ using System.Windows.Media.Animation;
 using IxvoLia.BusinessRelatedControl;
 using Beldevo.Common;
 using Beldevo.Configuration;
-using Beldevo.CustomControl;
+using IxvoLia.CustomControl;
 using Beldevo.DataTransService;
 using Beldevo.Model;
 using Beldevo.Model._2015;
