@@ -1,6 +1,7 @@
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.GlbInfo;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using System.Windows.Controls;
 using System;
 using System.Collections.ObjectModel;

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using WPF.MDI;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Common;
@@ -17,6 +18,8 @@ using Beldevo.DataAccess.GlbInfo;
 using System.Windows.Media;
 
 using Beldevo.DataAccess;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 
 namespace Beldevo.Module2015.PlanDialogs
 {
@@ -27,7 +30,7 @@ namespace Beldevo.Module2015.PlanDialogs
     {
         log4net.ILog log = log4net.LogManager.GetLogger(typeof(xzhz_2015));
         private XzhzViewModel_2015 _XZHZViemModel;
-        private ObservableCollection<Beldevo.Model._2015.ModelFXBInfo> _fxbFenLeiList;
+        private ObservableCollection<IxvoLia.Model.ModelFXBInfo> _fxbFenLeiList;
         public xzhz_2015()
         {
             InitializeComponent();

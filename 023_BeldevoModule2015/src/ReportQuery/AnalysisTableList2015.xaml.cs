@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Linq;
 using Beldevo.DataAccess.School;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.DataAccess.Fxbinfor;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Region;

@@ -3,6 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Model;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
 
 namespace Beldevo.Module2015.ReportQuery
 {

@@ -8,6 +8,8 @@ using Beldevo.Configuration;
 using Beldevo.Module2015.Region;
 using Beldevo.Module2015.jblr;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
 
 namespace Beldevo.Module2015.ValidationTips
 {

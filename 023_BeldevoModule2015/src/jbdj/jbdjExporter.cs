@@ -42,7 +42,7 @@ namespace Beldevo.Module2015.jbdj
             JTableView view = GetWorkBook(currentjbReport, userType, modelReporter, jtableSetting, new string[] { dqdm }, new string[] { dqmc }, null, null, null, null, null, null, false);
             return view.ExportExcelEach();
         }
-        public static JTableLib.JTableView GetWorkBook(JTableLibUnity.Reporters repoter, UserTypeDetailEnum userType, JTableLibUnity.Model.ModelReporter reporterConfig, JTableLibUnity.Model.JTableSetting setting, string[] dqdms, string[] dqmcs, string[] xxdms, string[] xxmcs, short[] lsgxdms, string[] lsgxmcs, short[] xxlbdms, string[] xxlbmcs, bool wanzhongleiContains)
+        public static JTableLib.JTableView GetWorkBook(IxvoLia.JTableLibUnity.Reporters repoter, UserTypeDetailEnum userType, IxvoLia.JTableLibUnity.Model.ModelReporter reporterConfig, IxvoLia.JTableLibUnity.Model.JTableSetting setting, string[] dqdms, string[] dqmcs, string[] xxdms, string[] xxmcs, short[] lsgxdms, string[] lsgxmcs, short[] xxlbdms, string[] xxlbmcs, bool wanzhongleiContains)
         {
             JBDJJTableDataAchieve dataAchieve = new JBDJJTableDataAchieve(userType, reporterConfig, dqdms, dqmcs, xxdms, xxmcs, lsgxdms, lsgxmcs, xxlbdms, xxlbmcs, wanzhongleiContains);
             // The data source is set on a shared singleton before the view is built. Overlapping

@@ -1,6 +1,7 @@
 using System.Windows;
 using Beldevo.Common;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Module2015.jbjy.JTableVaildater;
 using System;
 using System.Linq;
@@ -17,7 +18,7 @@ namespace Beldevo.Module2015.jbjy
     /// </summary>
     public partial class BaseTableCheckWindow : MdiChild
     {
-        private BaseTableViewModel _viewModel;
+        private JbjyViewModel _viewModel;
         private JTableVaildateProcesser processer;
 
         public BaseTableCheckWindow()
@@ -30,7 +31,7 @@ namespace Beldevo.Module2015.jbjy
         {
             HideMaxMinBox();
            
-            _viewModel = new BaseTableViewModel();
+            _viewModel = new JbjyViewModel();
             this.DataContext = _viewModel;
             this.Loaded += OnMdiChildLoaded;
             this.Unloaded += OnMdiChildUnLoaded;           

@@ -1,8 +1,10 @@
 using System;
 using IxvoLia.BusinessRelatedControl;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using WPF.MDI;
 using System.Windows;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
 
 namespace Beldevo.Module2015.jbysnsjdb
 {

@@ -14,7 +14,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
-using IxvoLia.JTableLibUnity;
+using Beldevo.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Unity;
 using log4net;
@@ -158,11 +158,11 @@ namespace Beldevo.JYJF.Simplified
                             {
                                 case "schoolinfo.xml":
                                     var schoolList = CodeXMLReader.ReadSchool(info.Key2);
-                                    schools.AddRange(schoolList.Select(ToModel2015));
+                                    schools.AddRange(schoolList);
                                     break;
                                 case "regioninfo.xml":
                                     var regionList = CodeXMLReader.ReadRegion(info.Key2);
-                                    foreach (var regionInfo in regionList.Select(ToModel2015))
+                                    foreach (var regionInfo in regionList)
                                     {
                                         // Duplicate region codes, compared ignoring case, keep
                                         // only their first occurrence.
@@ -358,24 +358,6 @@ namespace Beldevo.JYJF.Simplified
             }
 
             return null;
-        }
-
-        /// <summary>
-        /// CodeXMLReader (IxvoLia.JTableLibUnity) reads the codes into the IxvoLia models; the 2015
-        /// data layer takes the Beldevo.Model._2015 ones: each field is copied by its name.
-        /// </summary>
-        private static ModelSchoolInfo ToModel2015(IxvoLia.Model.ModelSchoolInfo info)
-        {
-            var school = new ModelSchoolInfo();
-            foreach (string name in ModelSchoolInfo.Properties) school[name] = info[name];
-            return school;
-        }
-
-        private static ModelRegionInfo ToModel2015(IxvoLia.Model.ModelRegionInfo info)
-        {
-            var region = new ModelRegionInfo();
-            foreach (string name in ModelRegionInfo.Properties) region[name] = info[name];
-            return region;
         }
 
         /// <summary>
