@@ -12,6 +12,7 @@ using System.Data;
 using System.IO;
 using System.Windows;
 using System.Windows.Media;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Module2015.GlbTableNameList
 {

@@ -79,7 +79,7 @@ namespace Beldevo.Module2015.GlbTableNameList
         /// </summary>
         /// <param name="datatableList"></param>
         /// <param name="buChongZiLiaoDataTable"></param>
-        public void GenerateGuoLuoTable(System.Collections.Generic.List<Beldevo.Common.DataTableEx> datatableList, System.Data.DataTable buChongZiLiaoDataTable = null)
+        public void GenerateGuoLuoTable(System.Collections.Generic.List<IxvoLia.Common.DataTableEx> datatableList, System.Data.DataTable buChongZiLiaoDataTable = null)
         {
             GuoLuTableGenerateHelper.GenerateGuoLuTable(gcSpreadSheet, datatableList, buChongZiLiaoDataTable);
         }

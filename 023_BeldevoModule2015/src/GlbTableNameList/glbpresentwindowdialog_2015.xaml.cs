@@ -15,6 +15,7 @@ using System.Data.Common;
 using System.Windows;
 using System.Windows.Threading;
 using WPF.MDI;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Module2015.GlbTableNameList
 {

@@ -13,6 +13,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using WPF.MDI;
 using log4net;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Module2015.PlanDialogs
 {
@@ -312,7 +313,7 @@ namespace Beldevo.Module2015.PlanDialogs
         /// 获取选择汇总式过录表的数据显示信息
         /// </summary>
         /// <returns></returns>
-        private List<Beldevo.Common.DataTableEx> GetXZHZGLBPresent(ModelGLBInfo glbInfo)
+        private List<IxvoLia.Common.DataTableEx> GetXZHZGLBPresent(ModelGLBInfo glbInfo)
         {
             // This returns null on missing input or on any failure.
             if (glbInfo == null || GLBIndicators == null)

@@ -26,6 +26,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Beldevo.Module2015.buildforms;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Module2015.PlanDialogs
 {
@@ -1806,7 +1807,7 @@ namespace Beldevo.Module2015.PlanDialogs
                                     dt.Rows.InsertAt(drHeJi, 0);
                                 }
 
-                                dataTableEx = new Beldevo.Common.DataTableEx();
+                                dataTableEx = new IxvoLia.Common.DataTableEx();
                                 dataTableEx.Indicator = dt_indicator.zhibiao;
                                 dataTableEx.DataTable = dt;
                                 dataTableEx.TableIndex = glbInfo.ZBBH;

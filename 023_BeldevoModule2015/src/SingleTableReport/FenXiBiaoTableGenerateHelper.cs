@@ -17,10 +17,6 @@ using Beldevo.Module2015.Properties;
 using Beldevo.Module2015.ReportTables;
 using System.Collections.Concurrent;
 using System.Windows.Controls;
-using CacheDataRange = Beldevo.ExcelSpliter.ExcelManager.CacheDataRange;
-using CacheTag = Beldevo.ExcelSpliter.ExcelManager.CacheTag;
-using ExcelCell = Beldevo.ExcelSpliter.ExcelManager.ExcelCell;
-using GemBoxSpreadsheetObjectFinder = Beldevo.ExcelSpliter.GemBoxSpreadsheetObjectFinder;
 using System.Text.RegularExpressions;
 
 namespace Beldevo.Module2015.SingleTableReport
