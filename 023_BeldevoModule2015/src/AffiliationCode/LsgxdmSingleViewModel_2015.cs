@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Model._2015;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.Command;
@@ -10,9 +10,9 @@ using Beldevo.JTableLib;
 using GalaSoft.MvvmLight;
 using System.Windows;
 using Beldevo.Model;
+using IxvoLia.Model;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.DataAccess;
-using Beldevo.CustomControl.TreeViewControl;
 using System.Data;
 using Beldevo.Configuration;
 

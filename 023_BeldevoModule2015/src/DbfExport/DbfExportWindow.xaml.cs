@@ -5,13 +5,13 @@ using Beldevo.DataAccess.Fxbinfor;
 using Beldevo.DataAccess.GlbInfo;
 using Beldevo.DataAccess.JTable;
 using Beldevo.DataAccess.Zbinfor;
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.Module2015.SingleTableReport;
 using Beldevo.Module2015.Region;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using log4net;
@@ -466,7 +466,7 @@ namespace Beldevo.Module2015.DbfExport
             try
             {
                 ObservableCollection<ZBClass> oc = new ObservableCollection<ZBClass>();
-                IZbDataAccess dalZb = DALResolver.Instance.Resolve<IZbDataAccess>();
+                IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
                 DataTable dt = null;
                 dt = GetTableZBInfo();
                 // With no rows, ItemsSource is left unchanged, so an old list stays on screen.
@@ -655,14 +655,14 @@ namespace Beldevo.Module2015.DbfExport
 
         private DataTable GetTableFXBInfo()
         {
-            IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+            IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
             DataTable oTable = dal.GetTableFXBInfo();
             return oTable;
         }
 
         private DataTable GetTableZBInfo()
         {
-            IZbDataAccess dal = DALResolver.Instance.Resolve<IZbDataAccess>();
+            IDALZb dal = DALResolver.Instance.Resolve<IDALZb>();
             return dal.GetTableZBInfo();
         }
 

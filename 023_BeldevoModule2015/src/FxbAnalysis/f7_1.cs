@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Fxbinfor;
 using System.Data;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo.Formula;
 using Beldevo.Configuration;
 using Beldevo.Common;
@@ -187,7 +187,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess dalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalFxb == null)
                 {
                     return false;
@@ -958,7 +958,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess dalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalFxb == null)
                 {
                     return false;

@@ -9,12 +9,14 @@ using Beldevo.Model._2015;
 using Beldevo.Common;
 using Beldevo.Configuration;
 using Beldevo.Module;
-using Beldevo.JTableLibUnity;
+using IxvoLia.JTableLibUnity;
 using Beldevo.DataTransService;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model.Enums;
+using IxvoLia.Model;
 using Beldevo.Module2015.Region;
 using Beldevo.Module2015.ksdh;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
 
 namespace Beldevo.Module2015.ReportQuery
 {

@@ -14,7 +14,7 @@ using System.Threading;
 using IxvoLia.BusinessRelatedControl;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 
 namespace Beldevo.Module2015.SchoolCategoryCode
 {

@@ -1,8 +1,6 @@
 using Beldevo.DataAccess.Zbinfor;
-using Beldevo.Form.Reporter;
-using Beldevo.Form.Reporter.Module.SPO;
-using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -10,7 +8,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using Beldevo.Configuration;
-using Beldevo.Model.SPOModel;
 
 namespace Beldevo.Module2015.buildforms
 {
@@ -21,7 +18,7 @@ namespace Beldevo.Module2015.buildforms
     public class JTableDJProcess
     {
         private static ILog log = LogManager.GetLogger(typeof(JTableDJProcess));
-        private static IZbDataAccess dalzb = Beldevo.DataAccess.DALResolver.Instance.Resolve<IZbDataAccess>();
+        private static IDALZb dalzb = Beldevo.DataAccess.DALResolver.Instance.Resolve<IDALZb>();
 
 
         /// <summary>
@@ -344,7 +341,7 @@ namespace Beldevo.Module2015.buildforms
                 resultSql = strsql.ToString();
                 exSql.Add(resultSql);
 
-                IZbDataAccess dataAccess = Beldevo.DataAccess.DALResolver.Instance.Resolve<IZbDataAccess>();
+                IDALZb dataAccess = Beldevo.DataAccess.DALResolver.Instance.Resolve<IDALZb>();
                 // Both statements are passed together. Any exception from building or running them
                 // is logged and reported as false.
                 dataAccess.RunAsTransaction(exSql);

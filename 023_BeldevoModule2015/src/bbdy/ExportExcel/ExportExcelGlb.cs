@@ -1,4 +1,3 @@
-extern alias DESKTOP;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,14 +10,17 @@ using System.Windows.Threading;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.GlbInfo;
 using Beldevo.ExcelSpliter;
-using Beldevo.ExcelSpliter.Config;
 using Beldevo.ExcelSpliter.Model;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
 using Beldevo.Model._2015;
-using Beldevo.Unity;
+using IxvoLia.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using GemBox.Spreadsheet;
 using Beldevo.Module2015.GlbTableNameList;
+using JiSuanUnit = Beldevo.Model.Enums.JiSuanUnit;
+using QuShuLeiXing = Beldevo.Model.Enums.QuShuLeiXing;
 
 namespace Beldevo.Module2015.bbdy.ExportExcel
 {
