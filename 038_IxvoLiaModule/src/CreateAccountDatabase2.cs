@@ -11,6 +11,7 @@ using System.Security.Cryptography;
 using Beldevo.Model;
 using ICSharpCode.SharpZipLib.Zip;
 using IxvoLia.Module.dmdr;
+using Beldevo.Year_2018_Rep.Module;
 
 namespace IxvoLia.Module
 {

@@ -42,5 +42,31 @@ namespace IxvoLia.Unity
             }
             return table;
         }
+
+        /// <summary>
+        /// Only the named properties (matched without regard to case), as columns named as given and in
+        /// that order: the columns a bulk copy writes into a table of that layout.
+        /// </summary>
+        public static DataTable ToDataTable<T>(this IEnumerable<T> source, string[] propertyNames)
+        {
+            PropertyInfo[] properties = propertyNames
+                .Select(name => typeof(T).GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase))
+                .ToArray();
+            DataTable table = new DataTable(typeof(T).Name);
+            for (int i = 0; i < propertyNames.Length; i++)
+            {
+                table.Columns.Add(propertyNames[i], Nullable.GetUnderlyingType(properties[i].PropertyType) ?? properties[i].PropertyType);
+            }
+            foreach (T item in source)
+            {
+                DataRow row = table.NewRow();
+                for (int i = 0; i < properties.Length; i++)
+                {
+                    row[i] = properties[i].GetValue(item, null) ?? DBNull.Value;
+                }
+                table.Rows.Add(row);
+            }
+            return table;
+        }
     }
 }

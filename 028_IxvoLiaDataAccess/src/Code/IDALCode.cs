@@ -41,5 +41,6 @@ namespace IxvoLia.DataAccess.Code
         DataTable GetCodeChangedDifferent(string targetDatabase, string compareSchoolDifference);
         DataTable GetCodeUpdateCompareDifferent(string targetDatabase, string compareSchoolDifference, string targetDQDM);
         DataTable GetCodeUpdateSchoolZXX(string targetDatabase, string schoolzxxTableName, string targetDQDM);
+        void DeleteDuplicateRegionRecord(string datatableName, DbConnection conn);
     }
 }

@@ -534,5 +534,23 @@ JOIN xxlbdminfo xxi ON s.i_xxlbdm=xxi.xxlbdm JOIN cxfldminfo cxi ON s.i_cxfldm=c
         {
             return SqlHelper.DataBaseHelper.GetDataTable(string.Format("select * from {0}.{1} where dqdm like '{2}%'", targetDatabase, schoolzxxTableName, EscapeValue(targetDQDM)));
         }
+
+        /// <summary>
+        /// Leaves one of each identical row in a region table that batches were written into (the import
+        /// table of a code package), on the connection given (which is on the import database).
+        /// </summary>
+        public void DeleteDuplicateRegionRecord(string datatableName, DbConnection conn)
+        {
+            string table = "`" + datatableName.Replace("`", "``") + "`";
+            if (conn.State != ConnectionState.Open)
+            {
+                conn.Open();
+            }
+            using (DbCommand cmd = conn.CreateCommand())
+            {
+                cmd.CommandText = string.Format("CREATE TEMPORARY TABLE tmp_region_distinct AS SELECT DISTINCT * FROM {0}; DELETE FROM {0}; INSERT INTO {0} SELECT * FROM tmp_region_distinct; DROP TEMPORARY TABLE tmp_region_distinct;", table);
+                cmd.ExecuteNonQuery();
+            }
+        }
     }
 }

@@ -548,5 +548,22 @@ JOIN xxlbdminfo xxi ON s.i_xxlbdm=xxi.xxlbdm JOIN cxfldminfo cxi ON s.i_cxfldm=c
             public string TableName { get; set; }
         }
 
+
+        /// <summary>
+        /// Leaves one row per region code in a region table that batches were written into (the import
+        /// table of a code package), on the connection given (which is on the import database).
+        /// </summary>
+        public void DeleteDuplicateRegionRecord(string datatableName, DbConnection conn)
+        {
+            if (conn.State != ConnectionState.Open)
+            {
+                conn.Open();
+            }
+            using (DbCommand cmd = conn.CreateCommand())
+            {
+                cmd.CommandText = string.Format("WITH d AS (SELECT ROW_NUMBER() OVER (PARTITION BY DQDM ORDER BY DQDM) AS rn FROM [{0}]) DELETE FROM d WHERE rn > 1", datatableName.Replace("]", "]]"));
+                cmd.ExecuteNonQuery();
+            }
+        }
     }
 }

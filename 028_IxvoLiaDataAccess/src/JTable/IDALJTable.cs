@@ -25,5 +25,6 @@ namespace IxvoLia.DataAccess.JTable
         DataTable GetValidDW(string dqdm, string jtableType, int index, int pagePize, string codeDBName = "", string dataDBName = "");
         DataTable GetValidDW(string dwdm, string codeDBName = "", string dataDBName = "");
         DataTable SelectTableInfo(string strSql);
+        bool SyncData();
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using IxvoLia.JTableLibUnity.Model;
@@ -177,6 +178,120 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
         public DataTable SelectTableInfo(string strSql)
         {
             return null;
+        }
+
+        static string[] j12TableNames = new string[] { "j1_1", "j1_2", "j1_2f1", "j1_2f2", "j1_3", "j1_3f1", "j1_3f2", "j1_4", "j2_1", "j2_2", "j2_2f", "j2_3", "j2_3f", "j2_4" };
+
+        /// <summary>
+        /// After a code change: the steps of MySqlDALJTable.SyncData in SQLite's words (UPDATE … FROM for
+        /// the joined updates), in one transaction. Data of units that are no longer in the codes or
+        /// whose state row is gone is deleted, units with repeated rows or a missing secondary
+        /// vocational count are marked to check again, and the entry rows take the school's codes and
+        /// institution count.
+        /// </summary>
+        public bool SyncData()
+        {
+            StringBuilder msg = new StringBuilder();
+            bool ret = false;
+            int affectRows = 0;
+            using (var cnn = ConnectionManager.Instance.Pop())
+            {
+                if (cnn.State != ConnectionState.Open)
+                {
+                    cnn.Open();
+                }
+                using (DbTransaction trans = cnn.BeginTransaction())
+                {
+                    try
+                    {
+                        string sql = "DELETE FROM `jtable_data_state` WHERE `DWOption`=0 AND `DWDM`<>`DQDM` AND `DWDM` NOT IN (SELECT `XXDM` FROM `schoolinfo`)";
+                        affectRows = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                        if (affectRows > 0)
+                        {
+                            msg.AppendFormat("delete data state has but schoolinfo don't has:{0}条", affectRows);
+                        }
+                        sql = "DELETE FROM `validtip` WHERE `DWDM`<>`DQDM` AND `DWDM` NOT IN (SELECT `XXDM` FROM `schoolinfo`)";
+                        affectRows = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                        if (affectRows > 0)
+                        {
+                            msg.AppendFormat("delete validtip has but schoolinfo don't has:{0}条", affectRows);
+                        }
+                        foreach (string tableName in j12TableNames)
+                        {
+                            sql = string.Format("DELETE FROM `{0}` WHERE `DWDM` NOT IN (SELECT `XXDM` FROM `schoolinfo`)", tableName);
+                            affectRows = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                            if (affectRows > 0)
+                            {
+                                msg.AppendFormat("delete {1} has but schoolinfo don't has:{0}条", affectRows, tableName);
+                            }
+                        }
+
+                        sql = "DELETE FROM `validtip` WHERE `DWDM`<>`DQDM` AND `DWDM` NOT IN (SELECT `DWDM` FROM `jtable_data_state` WHERE `DWOption`=0 AND `DWDM`<>`DQDM` AND `State`<>3)";
+                        affectRows = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                        if (affectRows > 0)
+                        {
+                            msg.AppendFormat("delete validtip has but data state don't has:{0}条", affectRows);
+                        }
+                        foreach (string tableName in j12TableNames)
+                        {
+                            sql = string.Format("DELETE FROM `{0}` WHERE `DWDM` NOT IN (SELECT `DWDM` FROM `jtable_data_state` WHERE `DWOption`=0 AND `DWDM`<>`DQDM` AND `State`<>3)", tableName);
+                            affectRows = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                            if (affectRows > 0)
+                            {
+                                msg.AppendFormat("delete {1} has but data state don't has:{0}条", affectRows, tableName);
+                            }
+                        }
+
+                        //数据中有重复数据，gjcf,zxxcfxxlb,reserved相同的
+                        foreach (string tableName in j12TableNames)
+                        {
+                            sql = string.Format("UPDATE `jtable_data_state` SET `State`=1,`DataValid`=0 WHERE EXISTS (SELECT `DWDM` FROM `{0}` j WHERE j.`DWDM`=`jtable_data_state`.`DWDM` GROUP BY `DWDM`,`GJCF`,`ZXXCFXXLB`,`Reserved` HAVING COUNT(*)>1)", tableName);
+                            affectRows = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                            if (affectRows > 0)
+                            {
+                                msg.AppendFormat("update jtable_data_state where  {1} has repeat record:{0}条", affectRows, tableName);
+                            }
+                        }
+
+                        //存在中专生但其他按本科生录入的学校数为0，则增加提示
+                        sql = "UPDATE `jtable_data_state` AS jd SET `State`=1,`DataValid`=0 WHERE EXISTS (SELECT `DWDM` FROM `j2_1` WHERE `XXLBDM` IN (415,414,412) AND `XXLBDM`=`ZXXCFXXLB` AND `j_sl_ncxss`+`j_sl_nmxss`=0 AND `DWDM`=jd.`DWDM`) AND `ZXXCFMode`=1";
+                        affectRows = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                        if (affectRows > 0)
+                        {
+                            msg.AppendFormat("update jtable_data_state where j_sl_ncxss+j_sl_nmxss=0 has:{0}条", affectRows);
+                        }
+
+                        //同步j表，schoolinfo表，xxlbdm,cxfl,lsgx
+                        foreach (string tableName in j12TableNames)
+                        {
+                            sql = string.Format("UPDATE `{0}` AS j SET `CXFLDM`=s.`CXFLDM`,`XXLBDM`=s.`XXLBDM`,`LSGXDM`=s.`LSGXDM` FROM `schoolinfo` s WHERE j.`DWDM`=s.`XXDM` AND j.`ZXXCFXXLB`=0 AND (j.`CXFLDM`<>s.`CXFLDM` OR j.`XXLBDM`<>s.`XXLBDM` OR j.`LSGXDM`<>s.`LSGXDM`);" +
+                                "UPDATE `{0}` AS j SET `CXFLDM`=s.`CXFLDM`,`XXLBDM`=s.`XXLBDM`,`LSGXDM`=s.`LSGXDM`,`ZXXCFXXLB`=s.`XXLBDM` FROM `schoolinfo` s WHERE j.`DWDM`=s.`XXDM` AND (j.`ZXXCFXXLB`<>0 AND j.`ZXXCFXXLB`=j.`XXLBDM`) AND (j.`CXFLDM`<>s.`CXFLDM` OR j.`XXLBDM`<>s.`XXLBDM` OR j.`LSGXDM`<>s.`LSGXDM`);", tableName);
+                            affectRows = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                            if (affectRows > 0)
+                            {
+                                msg.AppendFormat("update  {1} with schoolinfo property has record:{0}条", affectRows, tableName);
+                            }
+                        }
+                        //jgs,缺失机构数：J1.1表中应学JGS 单位数，单位补录
+                        sql = "UPDATE `j1_1` AS j SET `j_sl_jgs`=s.`JGS` FROM `schoolinfo` s WHERE j.`DWDM`=s.`XXDM` AND (j.`ZXXCFXXLB`=0 OR (j.`ZXXCFXXLB`<>0 AND j.`ZXXCFXXLB`=j.`XXLBDM`)) AND j.`j_sl_jgs`<>s.`JGS`;" +
+                            "UPDATE `j2_1` AS j SET `j_sl_jgs`=s.`JGS` FROM `schoolinfo` s WHERE j.`DWDM`=s.`XXDM` AND (j.`ZXXCFXXLB`=0 OR (j.`ZXXCFXXLB`<>0 AND j.`ZXXCFXXLB`=j.`XXLBDM`)) AND j.`j_sl_jgs`<>s.`JGS`;";
+                        affectRows = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql, null);
+                        if (affectRows > 0)
+                        {
+                            msg.AppendFormat("update with schoolinfo property jgs has record:{0}条", affectRows);
+                        }
+
+                        trans.Commit();
+                        ret = true;
+                    }
+                    catch (Exception e) { trans.Rollback(); log.Error(e.Message, e); }
+                }
+            }
+            if (msg.Length > 0)
+            {
+                log.Info(msg.ToString());
+            }
+            return ret;
         }
     }
 }

@@ -20,6 +20,7 @@ using IxvoLia.DataAccess.School;
 using IxvoLia.DataAccess.Controller;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Unity;
+using Beldevo.Year_2018_Rep.Module;
 namespace IxvoLia.Module.dmdr
 {
     /// <summary>

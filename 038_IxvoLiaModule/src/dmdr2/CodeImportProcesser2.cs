@@ -16,6 +16,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using log4net;
 using System.ComponentModel;
 using IxvoLia.Configuration;
+using Beldevo.Year_2018_Rep.Module;
 
 namespace IxvoLia.Module.dmdr2
 {

@@ -6,6 +6,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using Beldevo.Year_2018_Rep.Module;
 
 namespace IxvoLia.Module.nfsjbgl
 {
