@@ -78,12 +78,12 @@ namespace Beldevo.Year_2018_Rep.Module
             // Only the named properties become columns; names must match the destination table for
             // the bulk copy.
             DataTable table = items.ToDataTable(fieldsToInsert);
-            using (DbConnection conn = DataAccess.ConnectionBase.CreateConnection(ConnectionManager.Instance.DataBaseOption))
+            using (DbConnection conn = IxvoLia.DataAccess.ConnectionBase.CreateConnection(ConnectionManager.Instance.DataBaseOption))
             {
                 // The shared connection string is redirected to datasetName, so the bulk copy
                 // lands in the import database rather than the current one.
                 conn.ConnectionString = ConnectionManager.Instance.ChangeDataBase(ConnectionManager.Instance.ConnectionString, datasetName);
-                DataAccess.SqlHelper.DataBaseHelper.WriteDataBySqlBulkCopy(table, datatableName, conn, true, "$");
+                IxvoLia.DataAccess.SqlHelper.DataBaseHelper.WriteDataBySqlBulkCopy(table, datatableName, conn, true, "$");
             }
             return true;
         }
@@ -97,10 +97,10 @@ namespace Beldevo.Year_2018_Rep.Module
         public bool InsertClassInfoToDataBase(List<ClassificationInfo> items, string datatableName)
         {
             DataTable table = items.ToDataTable(schoolANDregionPopertySet);
-            using (DbConnection conn = DataAccess.ConnectionBase.CreateConnection(ConnectionManager.Instance.DataBaseOption))
+            using (DbConnection conn = IxvoLia.DataAccess.ConnectionBase.CreateConnection(ConnectionManager.Instance.DataBaseOption))
             {
                 conn.ConnectionString = ConnectionManager.Instance.ChangeDataBase(ConnectionManager.Instance.ConnectionString, datasetName);
-                DataAccess.SqlHelper.DataBaseHelper.WriteDataBySqlBulkCopy(table, datatableName, conn, true, "$");
+                IxvoLia.DataAccess.SqlHelper.DataBaseHelper.WriteDataBySqlBulkCopy(table, datatableName, conn, true, "$");
             }
             return true;
         }
@@ -144,10 +144,10 @@ namespace Beldevo.Year_2018_Rep.Module
                 fieldsToInsert = ModelSchoolInfo.FiledsToInsert;
             }
             DataTable table = items.ToDataTable(fieldsToInsert);
-            using (DbConnection conn = DataAccess.ConnectionBase.CreateConnection(ConnectionManager.Instance.DataBaseOption))
+            using (DbConnection conn = IxvoLia.DataAccess.ConnectionBase.CreateConnection(ConnectionManager.Instance.DataBaseOption))
             {
                 conn.ConnectionString = ConnectionManager.Instance.ChangeDataBase(ConnectionManager.Instance.ConnectionString, datasetName);
-                DataAccess.SqlHelper.DataBaseHelper.WriteDataBySqlBulkCopy(table, datatableName, conn, true, "$");
+                IxvoLia.DataAccess.SqlHelper.DataBaseHelper.WriteDataBySqlBulkCopy(table, datatableName, conn, true, "$");
             }
             return true;
         }

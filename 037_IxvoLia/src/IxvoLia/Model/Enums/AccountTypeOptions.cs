@@ -17,6 +17,10 @@ namespace IxvoLia.Model.Enums
         Sqlite = 3,
         SqlServer = 2,
         MsExcel = 4,
+        // The engines the 2018 edition (002) names besides these; DALResolver binds none of them.
+        Access = 5,
+        Sql2000 = 6,
+        Oracle = 7,
     }
     /// <summary>
     /// 复杂区位类型
