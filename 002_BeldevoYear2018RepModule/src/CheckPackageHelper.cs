@@ -1,4 +1,4 @@
-using IxvoLia.Configuration.Settings;
+using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Region;
 using IxvoLia.Unity;
 using System;
@@ -41,7 +41,7 @@ namespace Beldevo.Year_2018_Rep.Module
                             {
                                 // With a control given, the box is owned by its window so it stays
                                 // in front of it.
-                                var win = Unity.FindParent.FindVisualParent<Window>(con);
+                                var win = IxvoLia.Unity.FindParent.FindVisualParent<Window>(con);
                                 MessageBox.Show(win, "代码包不完整，请重新下载代码包进行操作。", "提示");
                             }
                             else

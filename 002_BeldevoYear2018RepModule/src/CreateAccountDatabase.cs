@@ -106,12 +106,12 @@ namespace Beldevo.Year_2018_Rep.Module
             // sets of tables.
             if (accountType == 0)   //	VarType	代码录入方式 0省市级汇总录入 1地市级分级录入
             {
-                dbFilePath.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}\t0.zip", option.ToString(), year)));
+                dbFilePath.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", option.ToString(), year.ToString(), "t0.zip"));
             }
             else
             {
-                dbFilePath.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}\t0.zip", option.ToString(), year)));
-                dbFilePath.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format(@"DB\{0}\{1}\t1.zip", option.ToString(), year)));
+                dbFilePath.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", option.ToString(), year.ToString(), "t0.zip"));
+                dbFilePath.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", option.ToString(), year.ToString(), "t1.zip"));
             }
 
             ObjectSyncPool<string[]> pools = new ObjectSyncPool<string[]>();

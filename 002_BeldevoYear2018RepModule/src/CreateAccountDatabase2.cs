@@ -4,7 +4,7 @@ using System.Threading;
 using System.Windows;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Tar;
 
@@ -15,7 +15,6 @@ using IxvoLia.Unity;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
 using static IxvoLia.DataAccess.SqlHelper;
-using IxvoLia.DataAccess.SqlCreator;
 using Beldevo.Year_2018_Rep.Module.dmdr;
 using IxvoLia.DataAccess.Code;
 
@@ -50,18 +49,18 @@ namespace Beldevo.Year_2018_Rep.Module
 
         
 
-        private Model.Account.ModelAccountInfo account;
+        private IxvoLia.Model.Account.ModelAccountInfo account;
         private string codePackagePath;
         private int year;
         private long packageVersion;
 
-        private Model.Enums.DataBaseOptions option = Model.Enums.DataBaseOptions.SQLServer;
+        private IxvoLia.Model.Enums.DataBaseOptions option = IxvoLia.Model.Enums.DataBaseOptions.SqlServer;
 
-        public Model.Account.ModelAccountInfodbs CreatedModelAccountInfodbs { get; set; }
+        public IxvoLia.Model.Account.ModelAccountInfodbs CreatedModelAccountInfodbs { get; set; }
         /// <summary>
         /// Step restarts at 1 on each call. RunWorkerAsync throws if this worker is still busy.
         /// </summary>
-        public void Begin(ModelAccountInfo account, int year, Model.Enums.DataBaseOptions option, string codePackagePath,long packageVersion)
+        public void Begin(ModelAccountInfo account, int year, IxvoLia.Model.Enums.DataBaseOptions option, string codePackagePath,long packageVersion)
         {
             Step = 1;
             this.account = account;
@@ -76,13 +75,13 @@ namespace Beldevo.Year_2018_Rep.Module
         private void CreateAccountDatabase_DoWork(object sender, DoWorkEventArgs e)
         {
             // With Oracle, nothing is created and the worker completes at once.
-            if (UserContext.Instance.DataBaseOption == Model.Enums.DataBaseOptions.Oracle)
+            if (UserContext.Instance.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.Oracle)
             {
                 return;
             }
             //添加账套
             ReportProgress(Step, "创建账套");
-            var accountDAL = DataAccess.DALResolver.Instance.Resolve<IAccountDAL>();
+            var accountDAL = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IAccountDAL>();
             // Insert returns the new ID. The ID must be on the account before the yearly database
             // name is built from it.
             int accountID = accountDAL.Insert(account);
@@ -90,7 +89,7 @@ namespace Beldevo.Year_2018_Rep.Module
             Step += 1;
             //添加账套年份
             ReportProgress(Step, "创建年份");
-            var accountDbAccount = DataAccess.DALResolver.Instance.Resolve<IAccountdbsDAL>();
+            var accountDbAccount = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IAccountdbsDAL>();
             var accountdb = new ModelAccountInfodbs();
             accountdb.AccountID = account.AccountID;
             // The newly created year is stored as the selected one.
@@ -151,7 +150,7 @@ namespace Beldevo.Year_2018_Rep.Module
         /// </summary>
         private void CreateCodeDatabase()
         {
-            var dalController=DataAccess.DALResolver.Instance.Resolve<DataAccess.Controller.IDALController>();
+            var dalController=IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Controller.IDALController>();
             if (!dalController.DatabaseExists(SqlHelper.DBCodeName))
             {
                 CreateDatabase databaseCreator = new CreateDatabase();
@@ -166,7 +165,7 @@ namespace Beldevo.Year_2018_Rep.Module
         }
         private void UpdateUserDatabase()
         {
-            var codeDAL = DataAccess.DALResolver.Instance.Resolve<DataAccess.Code.IDALCode>();
+            var codeDAL = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Code.IDALCode>();
             var dbVer = codeDAL.GetAppVar("dbVer", SqlHelper.DBCodeName);
             if (dbVer == null)
             {

@@ -8,7 +8,7 @@ using System.Threading;
 using System.Windows;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Tar;
 
@@ -19,7 +19,6 @@ using IxvoLia.Unity;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
 using static IxvoLia.DataAccess.SqlHelper;
-using IxvoLia.DataAccess.SqlCreator;
 using Beldevo.Year_2018_Rep.Module.dmdr;
 using IxvoLia.DataAccess.Controller;
 using System.Threading.Tasks;
@@ -49,9 +48,9 @@ namespace Beldevo.Year_2018_Rep.Module
         private string packageName;
         private int? year;
 
-        private Model.Enums.DataBaseOptions option = Model.Enums.DataBaseOptions.SQLServer;
+        private IxvoLia.Model.Enums.DataBaseOptions option = IxvoLia.Model.Enums.DataBaseOptions.SqlServer;
 
-        public void Init(int? year,string databaseName, string packageName, Model.Enums.DataBaseOptions option)
+        public void Init(int? year,string databaseName, string packageName, IxvoLia.Model.Enums.DataBaseOptions option)
         {
             this.databaseName = databaseName;
             this.packageName = packageName;
@@ -125,7 +124,7 @@ namespace Beldevo.Year_2018_Rep.Module
                                         break;
                                     }
                                 }
-                                if (option == Model.Enums.DataBaseOptions.SQLServer)
+                                if (option == IxvoLia.Model.Enums.DataBaseOptions.SqlServer)
                                 {
                                     text = System.Text.Encoding.UTF8.GetString(stmContent.GetBuffer(), 0, (int)stmContent.Length);
                                     // The use statement makes each script run in the new database

@@ -7,7 +7,7 @@ using System.Data;
 using System.Threading;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Tar;
 
@@ -20,7 +20,6 @@ using Beldevo.Year_2018_Rep.Module.dmdr;
 
 using IxvoLia.DataAccess;
 using static IxvoLia.DataAccess.SqlHelper;
-using IxvoLia.DataAccess.SqlCreator;
 
 using IxvoLia.DataAccess.Code;
 using IxvoLia.DataAccess.Controller;
@@ -56,7 +55,7 @@ namespace Beldevo.Year_2018_Rep.Module
             private set { _Success = value; }
         }
 
-        public void Init(int? year, string packageName, Model.Enums.DataBaseOptions option)
+        public void Init(int? year, string packageName, IxvoLia.Model.Enums.DataBaseOptions option)
         {
             this.packageName = packageName;
             this.year = year;
@@ -64,7 +63,7 @@ namespace Beldevo.Year_2018_Rep.Module
             Success = false;
         }
 
-        private Model.Enums.DataBaseOptions option = Model.Enums.DataBaseOptions.SQLServer;
+        private IxvoLia.Model.Enums.DataBaseOptions option = IxvoLia.Model.Enums.DataBaseOptions.SqlServer;
 
         public void Execute()
         {
@@ -137,7 +136,7 @@ namespace Beldevo.Year_2018_Rep.Module
                                         break;
                                     }
                                 }
-                                if (option == Model.Enums.DataBaseOptions.SQLServer)
+                                if (option == IxvoLia.Model.Enums.DataBaseOptions.SqlServer)
                                 {
                                     // GetBuffer can be longer than the data written, so only
                                     // Length bytes are decoded.

@@ -21,6 +21,15 @@ namespace IxvoLia.Unity
         }
 
         /// <summary>
+        /// Deserializes the XML read from the stream (an entry of a code package) into a T.
+        /// </summary>
+        public static T XmlToObject<T>(Stream stream)
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
+            return (T)serializer.Deserialize(stream);
+        }
+
+        /// <summary>
         /// Serializes the object (its own type) into XML text through XmlSerializer; XmlToObject reads it back.
         /// </summary>
         public static string ObjectToXml(object obj)

@@ -145,7 +145,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                        System.Windows.MessageBox.Show("excel导出成功！", "提示");
                        // The reload always uses SqlHelper.DBDataName and fixed table names, not
                        // the arguments of the first Load.
-                       Load(DataAccess.SqlHelper.DBDataName,
+                       Load(IxvoLia.DataAccess.SqlHelper.DBDataName,
                            "schooloriginalhas", "schooldifferent");
                    }));
                });

@@ -171,7 +171,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                     // Classification data is read only for year 2016 and later and when the
                     // account has no AccountSchoolInfo. The completeness check here applies only
                     // from 2018; the update path below checks it from 2016 on.
-                    if (year >= 2016 && Configuration.UserContext.Instance.AccountSchoolInfo == null)
+                    if (year >= 2016 && IxvoLia.Configuration.UserContext.Instance.AccountSchoolInfo == null)
                     {
                         result = ImportPackageData(this.zipPackagePath, this.regionInfo, this.schoolInfo, this.regionClassInfo, this.schoolClassInfo, targetDatabase, ref schoolCount);
                         if (year >= 2018 && ( CodeInfo == null || CodeInfo.Year != year.ToString() || CodeInfo.SchoolCount != schoolCount))
@@ -309,7 +309,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                             // The classification import/compare tables exist only for accounts
                             // without AccountSchoolInfo, which matches the branch that fills them
                             // below.
-                            if (Configuration.UserContext.Instance.AccountSchoolInfo == null)
+                            if (IxvoLia.Configuration.UserContext.Instance.AccountSchoolInfo == null)
                             {
                                 codeDAL.CreateFrom(importRegionClassDatatableName, targetDatabase, regionClassInfo, targetDatabase);
                                 codeDAL.CreateFrom(compareRegionClassOriginalHave, targetDatabase, regionClassInfo, targetDatabase);
@@ -329,7 +329,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                             ShowProcessMsg("导入代码包到临时表");
                             bool result = false;
                             int schoolCount = 0;
-                            if (year >= 2016 && Configuration.UserContext.Instance.AccountSchoolInfo == null)
+                            if (year >= 2016 && IxvoLia.Configuration.UserContext.Instance.AccountSchoolInfo == null)
                             {
                                 result = ImportPackageData(this.zipPackagePath, this.importRegionDatatableName, this.importSchoolDatatableName, this.importRegionClassDatatableName, this.importSchoolClassDatatableName, targetDatabase, ref schoolCount);
                                 // Unlike the first-import path, this check applies for every year
@@ -510,7 +510,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                         #region 版本不一致的地区目前是后台处理
                         // On SQL Server 2000 the per-school diff runs as a stored procedure inside
                         // the server. Elsewhere it runs here, page by page.
-                        if (DataBaseHelper.Manager.DataBaseOption == Model.Enums.DataBaseOptions.Sql2000)
+                        if (DataBaseHelper.Manager.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.Sql2000)
                         {
                             ShowProcessMsg("处理账套【{0}】版本不一致学校,请耐心等待...", targetAccountName);
                             codeDAL.Createschooldifferent_proc(targetDatabase);
@@ -580,7 +580,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                         controllerDAL.RenameDatatable(targetDatabase, importSchoolDatatableName, schoolInfo);
                         // The classification tables are renamed only for year 2017 and later on
                         // accounts without AccountSchoolInfo.
-                        if (year >= 2017 && Configuration.UserContext.Instance.AccountSchoolInfo == null)
+                        if (year >= 2017 && IxvoLia.Configuration.UserContext.Instance.AccountSchoolInfo == null)
                         {
                             controllerDAL.RenameDatatable(targetDatabase, importRegionClassDatatableName, regionClassInfo);
                             controllerDAL.RenameDatatable(targetDatabase, importSchoolClassDatatableName, schoolClassInfo);
@@ -786,7 +786,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                                     }
                                                 }
                                             }
-                                            else if (isCurrentData && Configuration.UserContext.Instance.AccountSchoolInfo == null)
+                                            else if (isCurrentData && IxvoLia.Configuration.UserContext.Instance.AccountSchoolInfo == null)
                                             {
                                                 isCurrentData = false;
                                                 if (MessageBox.Show("当前代码包不是2018年合法代码包，是否继续导入？", "提示", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
@@ -962,12 +962,12 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                                             string t2 = item.DQDM.Substring(0, 6) + "99B";
                                                             if (!RegionDQDMCache.Contains(t1))
                                                             {
-                                                                regionData.Add(new Model.ModelRegionInfo() { DQDM = t1, DQMC = item.DQMC + "基补统计数据", levelNum = 3, UpdateTime = item.UpdateTime });
+                                                                regionData.Add(new IxvoLia.Model.ModelRegionInfo() { DQDM = t1, DQMC = item.DQMC + "基补统计数据", levelNum = 3, UpdateTime = item.UpdateTime });
                                                                 RegionDQDMCache.Add(t1);
                                                             }
                                                             if (!RegionDQDMCache.Contains(t2))
                                                             {
-                                                                regionData.Add(new Model.ModelRegionInfo() { DQDM = t2, DQMC = item.DQMC + "非同级统计数据", levelNum = 3, UpdateTime = item.UpdateTime });
+                                                                regionData.Add(new IxvoLia.Model.ModelRegionInfo() { DQDM = t2, DQMC = item.DQMC + "非同级统计数据", levelNum = 3, UpdateTime = item.UpdateTime });
                                                                 RegionDQDMCache.Add(t2);
                                                             }
                                                             var t3 = item.DQDM.Substring(0, 6) + "99C";
@@ -978,7 +978,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                                             // is in range.
                                                             if (item.DQDM.EndsWith("0000000") && !RegionDQDMCache.Contains(t3))
                                                             {
-                                                                regionData.Add(new Model.ModelRegionInfo() { DQDM = t3, DQMC = item.DQMC + "J5统计数据", levelNum = 3, UpdateTime = item.UpdateTime });
+                                                                regionData.Add(new IxvoLia.Model.ModelRegionInfo() { DQDM = t3, DQMC = item.DQMC + "J5统计数据", levelNum = 3, UpdateTime = item.UpdateTime });
                                                                 RegionDQDMCache.Add(t3);
                                                             }
                                                         }
@@ -1044,12 +1044,12 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                                 using (StreamReader reader = new StreamReader(fileData))
                                                     {
                                                         string tmp = reader.ReadToEnd();
-                                                        CodeInfo = tmp.XmlToObject<CodeInfo>();
+                                                        CodeInfo = XmlSerializerHelper.XmlToObject<CodeInfo>(tmp);
                                                     }
                                             }
                                             else if (zipEntry.Name.IndexOf("regionclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)
                                             {
-                                                List<ClassificationInfo> classInfo = CodeXMLReader.ReadClassInfo(fileData, TypeModel.区划代码);
+                                                List<ClassificationInfo> classInfo = CodeXMLReader.ReadClassInfo(fileData, ReadDataType.region);
                                                 foreach (var item in classInfo)
                                                 {
                                                     if (!RegionClassDQDMCache.Contains(item.DQDM))
@@ -1069,7 +1069,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                             }
                                             else if (zipEntry.Name.IndexOf("schoolclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)
                                             {
-                                                List<ClassificationInfo> classInfo = CodeXMLReader.ReadClassInfo(fileData, TypeModel.学校代码);
+                                                List<ClassificationInfo> classInfo = CodeXMLReader.ReadClassInfo(fileData, ReadDataType.school);
                                                 foreach (var item in classInfo)
                                                 {
                                                     if (!SchoolClassDQDMCache.Contains(item.DQDM))
@@ -1087,7 +1087,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                                     }
                                                 }
                                             }
-                                            else if (isCurrentData && Configuration.UserContext.Instance.AccountSchoolInfo == null)
+                                            else if (isCurrentData && IxvoLia.Configuration.UserContext.Instance.AccountSchoolInfo == null)
                                             {
                                                 isCurrentData = false;
                                                 if (MessageBox.Show("当前代码包不是2018年合法代码包，是否继续导入？", "提示", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
@@ -1325,7 +1325,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
             {
                 // Every file in the backup folder is deleted first, so after success it holds only
                 // the new package. A failure is logged and reported as false.
-                var backupPath = Configuration.UserContext.Instance.CodePackageFolder;
+                var backupPath = IxvoLia.Configuration.UserContext.Instance.CodePackageFolder;
                 //备份点原有的代码包
                 var fileAry = System.IO.Directory.GetFiles(backupPath);
                 if (fileAry != null && fileAry.Length > 0)

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using GalaSoft.MvvmLight.Command;
 using System.Collections.ObjectModel;
-using IxvoLia.Model.Region;
 
 namespace Beldevo.Year_2018_Rep.Module.dmdr
 {

@@ -14,17 +14,12 @@ using System.Windows;
 
 
 using System.Windows;
-using Beldevo.Year_2018_Rep.ViewModel;
-using Beldevo.Year_2018_Rep.Module.analysis;
 using System.Data.SqlClient;
 using System.Windows.Controls;
-using Beldevo.Year_2018_Rep.ProxylessWCFClient;
-using Beldevo.Year_2018_Rep.Designer;
 using IxvoLia.CustomControl;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Configuration;
 using GalaSoft.MvvmLight.Threading;
-using Beldevo.Year_2018_Rep.ServiceProxy.DataTransportService;
 using IxvoLia.DataAccess.Controller;
 
 namespace Beldevo.Year_2018_Rep.Module.dmdr2
@@ -886,7 +881,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                                             }
                                             else if (entry.Name.IndexOf("regionclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)
                                             {
-                                                var list = CodeXMLReader.ReadClassInfo(unzipFile, TypeModel.RegionCategory);
+                                                var list = CodeXMLReader.ReadClassInfo(unzipFile, ReadDataType.region);
                                                 foreach (var item in list)
                                                 {
                                                     // Classification rows are deduplicated by region
@@ -909,7 +904,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
 
                                             else if (entry.Name.IndexOf("schoolclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)
                                             {
-                                                var list = CodeXMLReader.ReadClassInfo(unzipFile, TypeModel.SchcoolCategory);
+                                                var list = CodeXMLReader.ReadClassInfo(unzipFile, ReadDataType.school);
                                                 foreach (var item in list)
                                                 {
                                                     if (!SchoolClassDQDMCache.Contains(item.DQDM))

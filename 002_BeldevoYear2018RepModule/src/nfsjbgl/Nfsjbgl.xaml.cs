@@ -3,6 +3,7 @@ using IxvoLia.DataAccess;
 using IxvoLia.Model.Account;
 using IxvoLia.Unity;
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -48,7 +49,7 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
             _viewModel.StringArgCommandHandler += OnStringArgCommandHandler;
             _viewModel.OnNFChangedHandler -= _viewModel_OnNFChangedHandler;
             _viewModel.OnNFChangedHandler += _viewModel_OnNFChangedHandler;
-            DataAccess.IAccountdbsDAL acontdbsdal = DataAccess.DALResolver.Instance.Resolve<IAccountdbsDAL>();
+            IxvoLia.DataAccess.IAccountdbsDAL acontdbsdal = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IAccountdbsDAL>();
             // The list is rebuilt from the database on every load, so a year created or switched
             // elsewhere shows up the next time the control is shown.
             IList<int> years = acontdbsdal.SelectYears();
@@ -114,7 +115,7 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
         {
             // A year that already has a database is refused before anything is created, so an
             // account never gets two databases for the same year.
-            if (_viewModel.AccountDBS.Exists(itor => itor.Year == year))
+            if (_viewModel.AccountDBS.Any(itor => itor.Year == year))
             {
                 System.Windows.MessageBox.Show(string.Format("已经存在[{0}]年的年份数据库", year));
                 return;
@@ -123,7 +124,7 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
             _viewModel.LoadingTip = "创建默认数据库";
             int defaultYear = year;
             ModelAccountInfo accountInfo = UserContext.Instance.Account;
-            IAccountdbsDAL accountDBDAL = DALResolver.Instance.Resolve<DataAccess.IAccountdbsDAL>();
+            IAccountdbsDAL accountDBDAL = DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountdbsDAL>();
             // The database name is derived from account, region code and year, so it must be
             // computed before the worker starts and reused unchanged when the record is inserted.
             string datebaseName = CreateAccountDatabase.GetUserDatabaseName(accountInfo.AccountID, accountInfo.DQDM, defaultYear);
@@ -150,7 +151,7 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
                     if (OnNFChangedHandler != null)
                         OnNFChangedHandler(this, accountdb);
                 };
-            creator.Begin(accountInfo.Type, datebaseName, accountInfo.DQDM, accountInfo.DWDM, defaultYear, DataAccess.DALResolver.Instance.DataBaseOption, true);
+            creator.Begin(accountInfo.Type, datebaseName, accountInfo.DQDM, accountInfo.DWDM, defaultYear, IxvoLia.DataAccess.DALResolver.Instance.DataBaseOption, true);
         }
 
         private void MdiChild_Unloaded(object sender, RoutedEventArgs e)

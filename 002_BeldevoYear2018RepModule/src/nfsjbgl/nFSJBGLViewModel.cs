@@ -1,5 +1,6 @@
 using GalaSoft.MvvmLight.Command;
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows;
 using IxvoLia.DataAccess;
@@ -124,7 +125,7 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
         {
             if (model != null)
             {
-                ModelAccountInfodbs selected = AccountDBS.Find(itor => itor.Selected == 1);
+                ModelAccountInfodbs selected = AccountDBS.FirstOrDefault(itor => itor.Selected == 1);
                 var dbs = DALResolver.Instance.Resolve<IAccountdbsDAL>();
                 //判断是否禁用
                 if (model.Selected == 0)

@@ -1,4 +1,3 @@
-using IxvoLia.Configuration.Settings;
 using log4net;
 using Microsoft.Win32;
 using System;

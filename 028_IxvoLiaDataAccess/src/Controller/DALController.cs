@@ -5,6 +5,7 @@ namespace IxvoLia.DataAccess.Controller
     /// </summary>
     public interface IDALController
     {
+        bool DatabaseExists(string databaseName);
         void CreateDatabase(string databaseName);
         void TruncateDatatable(string databaseName, string datatableName);
         void DropDatatable(string databaseName, string datatableName);
@@ -16,6 +17,11 @@ namespace IxvoLia.DataAccess.Controller
     /// </summary>
     public class MySqlDALController : IDALController
     {
+        public bool DatabaseExists(string databaseName)
+        {
+            return System.Convert.ToInt32(SqlHelper.DataBaseHelper.ExecuteScalar(System.Data.CommandType.Text, "SELECT COUNT(*) FROM `information_schema`.`SCHEMATA` WHERE `SCHEMA_NAME`=@name", SqlHelper.DataBaseHelper.CreateParameter("@name", databaseName))) > 0;
+        }
+
         public void CreateDatabase(string databaseName)
         {
             SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("CREATE DATABASE IF NOT EXISTS {0}  DEFAULT CHARACTER SET utf8;", databaseName));
@@ -42,6 +48,11 @@ namespace IxvoLia.DataAccess.Controller
     /// </summary>
     public class SqlServerDALController : IDALController
     {
+        public bool DatabaseExists(string databaseName)
+        {
+            return System.Convert.ToInt32(SqlHelper.DataBaseHelper.ExecuteScalar(System.Data.CommandType.Text, "SELECT COUNT(*) FROM master.dbo.sysdatabases WHERE name=@name", SqlHelper.DataBaseHelper.CreateParameter("@name", databaseName))) > 0;
+        }
+
         public void CreateDatabase(string databaseName)
         {
             SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("IF DB_ID('{0}') IS NULL CREATE DATABASE [{0}];", databaseName));

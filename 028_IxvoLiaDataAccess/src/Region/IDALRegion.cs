@@ -19,6 +19,7 @@ namespace IxvoLia.DataAccess.Region
     public interface IDALRegion
     {
         int Count(string dqdm, bool global, int levelnum = -1);
+        int CountImport(string dqdm, bool global);
         int Count(string defaultDQDM, string dqdmOrdqmc, string firstChar , bool global, string tableName = "RegionInfo", int levelnum=-1);
         DataTable SelectAllDataTable(string dqdm, bool global);
         DataTable SelectAllList(string dqdm, int startlevelNumber, int endlevelNumber);

@@ -1114,5 +1114,14 @@ namespace IxvoLia.DataAccess.Region
             }
             return "'" + EscapeValue(value) + "'";
         }
+        /// <summary>
+        /// How many times the region's code package was handed out (regionimport), in the code database
+        /// when global, else in the current one; the package check refuses a package counted 0 times.
+        /// </summary>
+        public int CountImport(string dqdm, bool global)
+        {
+            string sql = (global ? "select count(1) from `" + SqlHelper.DBCodeName + "`.regionimport" : "select count(1) from regionimport") + " WHERE DQDM = @DQDM";
+            return Convert.ToInt32(SqlHelper.DataBaseHelper.ExecuteScalar(CommandType.Text, sql, SqlHelper.DataBaseHelper.CreateParameter("@DQDM", dqdm)));
+        }
     }
 }

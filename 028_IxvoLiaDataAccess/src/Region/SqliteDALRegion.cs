@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
@@ -69,6 +70,15 @@ namespace IxvoLia.DataAccess.Region
                 return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql.ToString(), parameters) > 0;
             }
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql.ToString(), parameters) > 0;
+        }
+        /// <summary>
+        /// How many times the region's code package was handed out (regionimport), in the data file (which holds
+        /// the codes itself, global or not); the package check refuses a package counted 0 times.
+        /// </summary>
+        public int CountImport(string dqdm, bool global)
+        {
+            string sql = "select count(1) from regionimport WHERE DQDM = @DQDM";
+            return Convert.ToInt32(SqlHelper.DataBaseHelper.ExecuteScalar(CommandType.Text, sql, SqlHelper.DataBaseHelper.CreateParameter("@DQDM", dqdm)));
         }
     }
 }
