@@ -17,7 +17,7 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
     /// </summary>
     public class nfqh  {
         public static readonly string AssemblyFolder = "Assemblies";// 程序集文件夹
-        public static readonly string SettingFilePath = "ConfigFiles\\AssemblyInfos.xml";
+        public static readonly string SettingFilePath = Path.Combine("ConfigFiles", "AssemblyInfos.xml");
 
         private static nfqh _instance = null;
 

@@ -17,7 +17,7 @@ namespace IxvoLia.Module.nfsjbgl
     public class nfqh
     {
         public static readonly string AssemblyFolder = "Assemblies";
-        public static readonly string SettingFilePath = "ConfigFiles\\AssemblyInfos.xml";
+        public static readonly string SettingFilePath = Path.Combine("ConfigFiles", "AssemblyInfos.xml");
 
         private static nfqh _instance = null;
 
