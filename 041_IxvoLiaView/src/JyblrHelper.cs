@@ -7,7 +7,6 @@ using IxvoLia.DataAccess.Fxbinfor;
 using IxvoLia.DataAccess.Zbinfor;
 using IxvoLia.Configuration;
 using IxvoLia.Model;
-using IxvoLia.Model.Statistics;
 
 namespace IxvoLia.View
 {
@@ -37,7 +36,7 @@ namespace IxvoLia.View
             {
                 return;
             }
-            IReportDataAccess dalZb = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
             if (dalZb == null)
             {
                 return;
@@ -124,7 +123,7 @@ namespace IxvoLia.View
             {
                 return;
             }
-            IReportDataAccess dalZb = DALResolver.Instance.Resolve<IReportDataAccess>();
+            IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
             if (dalZb == null)
             {
                 return;

@@ -1,4 +1,3 @@
-using IxvoLia.Action;
 using IxvoLia.BusinessRelatedControl;
 using IxvoLia.Common;
 using IxvoLia.Configuration;
@@ -6,7 +5,6 @@ using IxvoLia.ExcelSpliter;
 using IxvoLia.Model;
 using IxvoLia.View.bbdy.ExportExcel;
 using IxvoLia.View.dqdm;
-using IxvoLia.ViewModel;
 using log4net;
 using System;
 using System.Collections;
@@ -20,6 +18,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Documents;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.bbdy
 {
@@ -835,7 +834,7 @@ namespace IxvoLia.View.bbdy
     /// 打印项
     /// </summary>
     /// <typeparam name="T">打印项类型</typeparam>
-    public class PrintItem<T> : IxvoLia.Model.ModelBase where T : class
+    public class PrintItem<T> : IxvoLia.View.ModelBase where T : class
     {
         private T _TResult;
         private string _Sign;

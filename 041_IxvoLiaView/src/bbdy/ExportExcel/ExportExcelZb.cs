@@ -9,7 +9,9 @@ using IxvoLia.ExcelSpliter.Model;
 using IxvoLia.Model;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.Data;
+using CellRange = GemBox.Spreadsheet.CellRange;
 using Application = System.Windows.Application;
+using Beldevo.Model._2015;
 
 namespace IxvoLia.View.bbdy.ExportExcel
 {
