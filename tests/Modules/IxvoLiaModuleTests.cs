@@ -43,6 +43,8 @@ namespace AnnualReport.Tests.Modules
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Join(" ", databases.Select(d => "DROP DATABASE IF EXISTS `" + d + "`;")));
             }
             SqlHelper.DBAccountName = "jyjf2account";
+            SqlHelper.DBMainName = string.Empty;
+            SqlHelper.DBDataName = string.Empty;
             ConnectionManager.Instance.Clear();
             SqlHelper.DataBaseHelper = null;
             if (Directory.Exists(folder))
@@ -105,6 +107,8 @@ namespace AnnualReport.Tests.Modules
             DataLayer.Use(DataBaseOptions.MySql, DataLayer.MySqlServer + "Database=information_schema;");
             SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("CREATE DATABASE `{0}`; USE `{0}`; {1}", accountDb, DataLayer.Script("account.sql")));
             SqlHelper.DBAccountName = accountDb;
+            // As the program has it: the connection on the account database, which the creator goes back to.
+            ConnectionManager.Instance.ChangeDataBase(accountDb);
             CodePackage.Write(Path.Combine(AppContext.BaseDirectory, "DB", "MySql", "2092", "t0.zip"), "ZIP_PASSWORD_PLACEHOLDER", new Dictionary<string, string>
             {
                 { "obj_appvar.sql", "\uFEFFCREATE TABLE appvar (KeyName varchar(50) NOT NULL PRIMARY KEY, Value varchar(500))\r\nGO\r\n" },
