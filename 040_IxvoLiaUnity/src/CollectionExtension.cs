@@ -44,23 +44,25 @@ namespace IxvoLia.Unity
         }
 
         /// <summary>
-        /// Only the named properties, as columns in the order given (FormulaListViewModel's Excel
-        /// export reads its columns by position).
+        /// Only the named properties (matched without regard to case), as columns named as given and in
+        /// that order: the columns a bulk copy writes into a table of that layout.
         /// </summary>
-        public static DataTable ToDataTable<T>(this IEnumerable<T> source, params string[] columnNames)
+        public static DataTable ToDataTable<T>(this IEnumerable<T> source, string[] propertyNames)
         {
-            PropertyInfo[] properties = columnNames.Select(n => typeof(T).GetProperty(n)).ToArray();
+            PropertyInfo[] properties = propertyNames
+                .Select(name => typeof(T).GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase))
+                .ToArray();
             DataTable table = new DataTable(typeof(T).Name);
-            foreach (PropertyInfo property in properties)
+            for (int i = 0; i < propertyNames.Length; i++)
             {
-                table.Columns.Add(property.Name, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
+                table.Columns.Add(propertyNames[i], Nullable.GetUnderlyingType(properties[i].PropertyType) ?? properties[i].PropertyType);
             }
             foreach (T item in source)
             {
                 DataRow row = table.NewRow();
-                foreach (PropertyInfo property in properties)
+                for (int i = 0; i < properties.Length; i++)
                 {
-                    row[property.Name] = property.GetValue(item, null) ?? DBNull.Value;
+                    row[i] = properties[i].GetValue(item, null) ?? DBNull.Value;
                 }
                 table.Rows.Add(row);
             }

@@ -1,20 +1,11 @@
 using Beldevo.DataAccess;
-using Beldevo.DataAccess.BBCX;
-using Beldevo.DataAccess.DBSZ;
 using Beldevo.DataAccess.Fxbinfor;
-using Beldevo.DataAccess.GSZB;
-using Beldevo.DataAccess.JCDM;
-using Beldevo.DataAccess.Sql;
-using Beldevo.DataAccess.Table;
-using Beldevo.DataAccess.Tree;
-using Beldevo.DataAccess.ZBSZ;
 using Beldevo.ExcelSpliter;
-using Beldevo.Formula.POCOObjects;
 using Beldevo.Formula.Service;
 using Beldevo.FormulaService;
-using Beldevo.GemBoxWrapper.GemBoxExcelHelper;
 using Beldevo.Model;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.Module2015.ReportQuery;
 using Beldevo.Module2015.ReportGeneration;
 using log4net;
@@ -26,10 +17,6 @@ using Beldevo.Module2015.Properties;
 using Beldevo.Module2015.ReportTables;
 using System.Collections.Concurrent;
 using System.Windows.Controls;
-using CacheDataRange = Beldevo.ExcelSpliter.ExcelManager.CacheDataRange;
-using CacheTag = Beldevo.ExcelSpliter.ExcelManager.CacheTag;
-using ExcelCell = Beldevo.ExcelSpliter.ExcelManager.ExcelCell;
-using GemBoxSpreadsheetObjectFinder = Beldevo.ExcelSpliter.GemBoxSpreadsheetObjectFinder;
 using System.Text.RegularExpressions;
 
 namespace Beldevo.Module2015.SingleTableReport
@@ -57,7 +44,7 @@ namespace Beldevo.Module2015.SingleTableReport
             {
                 string BIAOTI2 = string.Empty;
                 ModelFXBInfo fxbInfo3 = null;
-                IFxbDataAccess dalambfdxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalambfdxb = DALResolver.Instance.Resolve<IDALFxb>();
                 if (dalambfdxb != null)
                 {
                     fxbInfo3 = dalambfdxb.GetFxbInfoByTableNameEX(tableNameEX);

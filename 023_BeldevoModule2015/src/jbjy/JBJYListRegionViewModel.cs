@@ -1,5 +1,6 @@
 using Beldevo.DataAccess.ValidTip;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Data;
@@ -9,7 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.ComponentModel;
 using Beldevo.DataAccess;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using Beldevo;
 using System.Collections.ObjectModel;
 

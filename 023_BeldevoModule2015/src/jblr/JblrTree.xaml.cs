@@ -17,7 +17,7 @@ using System.Windows.Controls;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
 using Beldevo.Configuration;
-using Beldevo.Unity;
+using IxvoLia.Unity;
 using System.Windows.Input;
 using WPF.MDI;
 

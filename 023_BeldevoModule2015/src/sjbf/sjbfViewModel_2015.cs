@@ -6,11 +6,10 @@ using Beldevo.Configuration;
 using System.IO;
 using System.Windows;
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.DataAccess.SqlHelper.DataQuery.AnnualReport;
 using Beldevo.Model;
 using System.Diagnostics;
 using Microsoft.Win32;
-using Beldevo.DataAccess.SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 
 namespace Beldevo.Module2015.sjbf
 {

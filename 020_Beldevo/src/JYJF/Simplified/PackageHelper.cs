@@ -3,7 +3,7 @@ using Beldevo.DataAccess.Cxfldm;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.Lsgxdm;
 using Beldevo.DataAccess.School;
-using Beldevo.DataAccess.SqlHelper;
+using static Beldevo.DataAccess.SqlHelper;
 using Beldevo.DataAccess.Xxlbdm;
 using Beldevo.Model._2015;
 using ICSharpCode.SharpZipLib.Zip;
@@ -15,8 +15,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
 using Beldevo.JTableLibUnity;
-using Beldevo.JTableLibUnity.Model;
-using Beldevo.Unity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Unity;
 using log4net;
 using Beldevo.Configuration;
 
@@ -311,7 +311,7 @@ namespace Beldevo.JYJF.Simplified
                 // The cast throws if JGS is null.
                 setting.JGS = (int)viewModel.SchoolInfo.JGS;
 
-                UserContext.Instance.Account = new Model.Account.ModelAccountInfo
+                UserContext.Instance.Account = new IxvoLia.Model.Account.ModelAccountInfo
                 {
                     DQDM = setting.DQDM,
                     DQMC = setting.DQMC,
@@ -335,7 +335,7 @@ namespace Beldevo.JYJF.Simplified
                 setting.XXLBDM = 0;
                 setting.XXLBMC = string.Empty;
 
-                UserContext.Instance.Account = new Model.Account.ModelAccountInfo
+                UserContext.Instance.Account = new IxvoLia.Model.Account.ModelAccountInfo
                 {
                     DQDM = setting.DQDM,
                     DQMC = setting.DQMC,
