@@ -5,8 +5,6 @@ using System.Data;
 using Beldevo.DataAccess;
 using Beldevo.Model;
 using Beldevo.DataAccess.Fxbinfor;
-using Beldevo.DataAccess.TableInfor;
-using Beldevo.DataAccess.BasicInforData;
 using Beldevo.Model._2015;
 
 namespace Beldevo.Module2015.FxbAnalysis
@@ -100,7 +98,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess db = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb db = DALResolver.Instance.Resolve<IDALFxb>();
                 if (db == null)
                     return false;
 
@@ -247,7 +245,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                IFxbDataAccess db = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb db = DALResolver.Instance.Resolve<IDALFxb>();
                 if (db == null)
                     return false;
 

@@ -5,6 +5,7 @@ using Beldevo.DataAccess.GlbInfo;
 using Beldevo.Model;
 using Beldevo.Model._2015;
 using Beldevo.Model.Enums;
+using IxvoLia.Model;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -14,6 +15,7 @@ using System.Data.Common;
 using System.Windows;
 using System.Windows.Threading;
 using WPF.MDI;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Module2015.GlbTableNameList
 {
