@@ -14,7 +14,7 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using IxvoLia.FormulaService;
+using Beldevo.Year_2017_Rep.FormulaService;
 using IxvoLia.JTableLib;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Model;

@@ -1,5 +1,5 @@
 using IxvoLia.Configuration;
-using IxvoLia.FormulaService;
+using Beldevo.Year_2017_Rep.FormulaService;
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using IxvoLia.FormulaService;
+using Beldevo.Year_2017_Rep.FormulaService;
 using IxvoLia.Model;
 using System;
 using System.Collections.Generic;

@@ -13,7 +13,7 @@ using Beldevo.Year_2017_Rep.Formula.FormulaView;
 using System.Threading;
 using System.Threading.Tasks;
 using IxvoLia.Configuration;
-using IxvoLia.FormulaService;
+using Beldevo.Year_2017_Rep.FormulaService;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy
 {

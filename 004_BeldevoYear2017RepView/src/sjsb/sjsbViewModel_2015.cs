@@ -3,7 +3,7 @@ using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess;
 using IxvoLia.DataTransService;
-using IxvoLia.FormulaService;
+using Beldevo.Year_2017_Rep.FormulaService;
 using IxvoLia.Model;
 using GalaSoft.MvvmLight.Command;
 using log4net;

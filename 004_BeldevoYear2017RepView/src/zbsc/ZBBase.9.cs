@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using IxvoLia.Configuration;
 using IxvoLia.SSXML.Config;
-using IxvoLia.FormulaService;
+using Beldevo.Year_2017_Rep.FormulaService;
 using DevExpress.Xpf.Grid;
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using WPF.MDI;
 using IxvoLia.Model;
 using IxvoLia.JTableLib.Common;
-using Beldevo.Year_2017_Rep.Formula.View;
+using IxvoLia.Formula.View;
 
 namespace Beldevo.Year_2017_Rep.View.zdyjygs
 {

@@ -1,5 +1,5 @@
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
-using IxvoLia.FormulaService;
+using Beldevo.Year_2017_Rep.FormulaService;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.jblr;

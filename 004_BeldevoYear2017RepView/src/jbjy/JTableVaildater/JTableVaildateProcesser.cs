@@ -10,7 +10,7 @@ using Beldevo.Year_2017_Rep.DataAccess.JTable;
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
 using Beldevo.Year_2017_Rep.DataAccess.sjcs;
 using IxvoLia.Formula.ValidTipService;
-using IxvoLia.FormulaService;
+using Beldevo.Year_2017_Rep.FormulaService;
 using IxvoLia.JTableLib;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model;
@@ -155,7 +155,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
         private void JTableVaildateProcesserTempCheck_DoWork(object sender, DoWorkEventArgs e)
         {
             // The temp check writes no check state. It only fills ValidateTempCheckDatas.
-            IxvoLia.FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList.Clear();//只跑临时表体检，清掉之前的结果
+            Beldevo.Year_2017_Rep.FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList.Clear();//只跑临时表体检，清掉之前的结果
             var bw = sender as BackgroundWorker;
             for (int i = 0; i < jtableTypes.Length; i++)
             {
