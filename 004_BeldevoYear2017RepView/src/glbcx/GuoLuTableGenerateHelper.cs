@@ -17,6 +17,7 @@ using GrapeCity.Windows.SpreadSheet;
 using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.Common;
 using DataTableEx = IxvoLia.Common.DataTableEx;
+using CellRange = GemBox.Spreadsheet.CellRange;
 
 namespace Beldevo.Year_2017_Rep.View.glbcx
 {
