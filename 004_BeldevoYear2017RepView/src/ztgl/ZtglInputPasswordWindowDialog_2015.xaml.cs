@@ -7,6 +7,7 @@ using IxvoLia.Model.Account;
 using IxvoLia.Configuration;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.DataAccess;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.View.ztgl
 {

@@ -7,6 +7,7 @@ using System.Windows.Media.Animation;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Security;
 using Beldevo.Year_2017_Rep.Common;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.View.ztgl
 {
