@@ -24,6 +24,11 @@ CREATE TABLE IF NOT EXISTS schoolinfo (
   UpdateTime datetime, Tel varchar(13), JSZ varchar(20), PHX varchar(20), MZXX varchar(20),
   EDUC varchar(20), PROV varchar(20), CITY varchar(20), COUN varchar(20),
   PRIMARY KEY (XXDM));
+-- The region and school classification of the code package (RegionHelper/SchoolHelper.GetElement).
+CREATE TABLE IF NOT EXISTS regionclassificationinfo (
+  DQDM varchar(9) NOT NULL, DQMC varchar(100), LEVELNUM smallint, CLASSIFICATION varchar(50), PRIMARY KEY (DQDM));
+CREATE TABLE IF NOT EXISTS schoolclassificationinfo (
+  DQDM varchar(11) NOT NULL, DQMC varchar(150), LEVELNUM smallint, CLASSIFICATION varchar(50), PRIMARY KEY (DQDM));
 CREATE TABLE IF NOT EXISTS lsgxdminfo (
   LSGXDM smallint NOT NULL, LSGXMC varchar(100), LSGXXZ varchar(20), PRIMARY KEY (LSGXDM));
 CREATE TABLE IF NOT EXISTS xxlbdminfo (

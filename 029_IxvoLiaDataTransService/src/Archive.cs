@@ -1,5 +1,7 @@
 using Beldevo.Model;
 using IxvoLia.Common;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
+using LogType = Beldevo.Year_2017_Rep.Common.LogType;
 using IxvoLia.Configuration;
 using IxvoLia.Model;
 using IxvoLia.Unity;

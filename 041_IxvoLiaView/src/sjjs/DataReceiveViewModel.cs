@@ -319,7 +319,7 @@ namespace IxvoLia.View.sjjs
                                 }
                                 string filename = new FileInfo(zipfile).Name;
                                 this.LoadingContentMsgAndCheckCancel(string.Format("正在接收{0}", filename));
-                                var export = new JTableExport(true);
+                                var export = new JTableExport(true, null);
                                 // The working folder is cleared before each package; if that
                                 // fails, the current progress text is stored as the package error
                                 // and the package is skipped.

@@ -123,5 +123,13 @@ namespace IxvoLia.Model.Enums
         /// 初中: a junior middle school user, whose school data MySqlDALsjcs.GetSchoolData reads.
         /// </summary>
         初中 = 10,
+        /// <summary>
+        /// The user types the data transfer (IxvoLia.DataTransService) tells apart: school users (School,
+        /// MergedSchool) send their own unit; Gov and City users send by school code.
+        /// </summary>
+        School = 11,
+        MergedSchool = 12,
+        Gov = 13,
+        City = 14,
     }
 }
