@@ -11,6 +11,7 @@ using IxvoLia.Common;
 using System.Windows;
 using IxvoLia.Model;
 using Expression = RulesEngine.Expression;
+using ReporterHelper = IxvoLia.JTableLibUnity.ReporterHelper;
 
 namespace IxvoLia.JTableLibCollection
 {
