@@ -19,6 +19,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Documents;
 using Beldevo.Model._2015;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 
 namespace IxvoLia.View.bbdy
 {

@@ -40,6 +40,7 @@ using DevExpress.XtraPrinting;
 using Beldevo.Year_2017_Rep.Common.Validation;
 using XXLBDMValidation = IxvoLia.Common.Validation.XXLBDMValidation;
 using Beldevo.Model._2015;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 
 namespace IxvoLia.View.ksxx
 {
