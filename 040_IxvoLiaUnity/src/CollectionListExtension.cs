@@ -5,8 +5,9 @@ using System.Collections.ObjectModel;
 namespace IxvoLia.Unity
 {
     /// <summary>
-    /// The List&lt;T&gt; members AddRange, Find and Exists on a Collection (the ObservableCollection of
-    /// table settings that the table collections and views fill and search).
+    /// The List&lt;T&gt; members AddRange, Find, Exists, FindAll and ForEach on a Collection (the ObservableCollection of
+    /// table settings that the table collections and views fill and search), and FindObservableAll: the matches as
+    /// an ObservableCollection a view can follow (041's code lists).
     /// </summary>
     public static class CollectionListExtension
     {
@@ -43,6 +44,32 @@ namespace IxvoLia.Unity
                 }
             }
             return false;
+        }
+
+        public static List<T> FindAll<T>(this Collection<T> collection, Predicate<T> match)
+        {
+            List<T> found = new List<T>();
+            foreach (T item in collection)
+            {
+                if (match(item))
+                {
+                    found.Add(item);
+                }
+            }
+            return found;
+        }
+
+        public static ObservableCollection<T> FindObservableAll<T>(this Collection<T> collection, Predicate<T> match)
+        {
+            return new ObservableCollection<T>(collection.FindAll(match));
+        }
+
+        public static void ForEach<T>(this Collection<T> collection, Action<T> action)
+        {
+            foreach (T item in collection)
+            {
+                action(item);
+            }
         }
     }
 }
