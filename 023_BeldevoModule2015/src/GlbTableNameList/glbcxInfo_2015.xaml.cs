@@ -7,17 +7,13 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Media.Animation;
-using Beldevo.Module.Common;
 using System.Linq;
-using Beldevo.Module.Report;
-using Beldevo.Common.Entity.BusinessObjects;
-using Beldevo.Module.Business;
 using Beldevo.Module;
 using Beldevo.Model;
-using Beldevo.JTableLib.Param2.unities;
 using System.Data.SqlClient;
 using AnnualReport.SSXML.Config;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.GlbTableNameList
 {

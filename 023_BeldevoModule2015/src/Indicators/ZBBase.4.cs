@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Beldevo.DataAccess.Zbinfor;
-using Beldevo.Model.Zbinfor;
 using System.Collections;
 using Beldevo.DataAccess;
 
@@ -124,7 +123,7 @@ namespace Beldevo.Module2015.Indicators
             IndicatorFormulaCount = znumf;
             TableName = tablename;
             TableNamef = tablenamef;
-            ZbDataAccess = DALResolver.Instance.Resolve<IZbDataAccess>();
+            ZbDataAccess = DALResolver.Instance.Resolve<IDALZb>();
         }
 
         #region 基类公共方法

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using WPF.MDI;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Common;
@@ -17,6 +18,8 @@ using Beldevo.DataAccess.GlbInfo;
 using System.Windows.Media;
 
 using Beldevo.DataAccess;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 
 namespace Beldevo.Module2015.PlanDialogs
 {
@@ -27,7 +30,7 @@ namespace Beldevo.Module2015.PlanDialogs
     {
         log4net.ILog log = log4net.LogManager.GetLogger(typeof(xzhz_2015));
         private XzhzViewModel_2015 _XZHZViemModel;
-        private ObservableCollection<Beldevo.Model._2015.ModelFXBInfo> _fxbFenLeiList;
+        private ObservableCollection<IxvoLia.Model.ModelFXBInfo> _fxbFenLeiList;
         public xzhz_2015()
         {
             InitializeComponent();
@@ -77,10 +80,10 @@ namespace Beldevo.Module2015.PlanDialogs
             // Removing before adding keeps exactly one subscription, so one OK press runs the
             // handler once.
             glbIndicatorWindow.OnOkHandler -= new Action<
-                    System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelGLBIndicator>,
+                    System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator>,
                     Beldevo.Model._2015.ModelGLBInfo>(glbIndicatorWindow_OnOkHandler);
             glbIndicatorWindow.OnOkHandler += new Action<
-                    System.Collections.ObjectModel.ObservableCollection<Beldevo.Model._2015.ModelGLBIndicator>,
+                    System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator>,
                     Beldevo.Model._2015.ModelGLBInfo>(glbIndicatorWindow_OnOkHandler);
             // Adding the dialog to the MDI container is what shows it; with IsModal set it blocks
             // the other children until closed.
@@ -925,7 +928,7 @@ namespace Beldevo.Module2015.PlanDialogs
                     _XZHZViemModel.FXBSource.Clear();
                 }
 
-                IFxbDataAccess dalFxb = DALResolver.Instance.Resolve<IFxbDataAccess>();
+                IDALFxb dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
 
                 _XZHZViemModel.FXBSource = dalFxb.SelectAll();
                 ModelFXBInfo modelFxbRoot = new ModelFXBInfo();
@@ -1002,7 +1005,7 @@ namespace Beldevo.Module2015.PlanDialogs
                     _XZHZViemModel.ZBSource.Clear();
                 }
 
-                IZbDataAccess dalZb = DALResolver.Instance.Resolve<IZbDataAccess>();
+                IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
 
                 if (dalZb == null)
                 {

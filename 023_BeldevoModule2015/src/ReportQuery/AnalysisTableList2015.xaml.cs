@@ -6,10 +6,10 @@ using System.Windows.Controls;
 using System.Linq;
 using Beldevo.DataAccess.School;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 using Beldevo.DataAccess.Fxbinfor;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Region;
-using Beldevo.DataAccess.Definition;
 
 namespace Beldevo.Module2015.ReportQuery
 {
@@ -54,7 +54,7 @@ namespace Beldevo.Module2015.ReportQuery
         {
             ViewModel.LoadNoF = loadnof;
 
-            IFxbDataAccess dal = DALResolver.Instance.Resolve<IFxbDataAccess>();
+            IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
             if (dal == null)
             {
                 return;
