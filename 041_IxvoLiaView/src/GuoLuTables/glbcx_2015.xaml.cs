@@ -60,7 +60,7 @@ namespace IxvoLia.View.GuoLuTables
             // SelectedGLBInfo must be non-null here. For these two tables the category is forced
             // to Heji on every selection change. Other tables keep the user's choice.
             if (tableName == "z1" || tableName == "z1f")
-                _View.QuShuLeiXing = QuShuLeiXing.Heji;
+                _View.QuShuLeiXing = QuShuLeiXing.HeJi;
         }
 
         private void OnSelectGLIndicator()

@@ -43,7 +43,7 @@ namespace IxvoLia.View.buildforms
                             _Instance = new MySqlJTableDJProcess();
                             break;
                         }
-                        case DataBaseOptions.SqlSerever:
+                        case DataBaseOptions.SqlServer:
                         {
                             _Instance = new SqlServerJTableDJProcess();
                             break;

@@ -207,7 +207,7 @@ namespace IxvoLia.View.jblr
                     var sb = new StringBuilder();
                     var lstTable = new List<string>();
 
-                    if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.SQLite)
+                    if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.Sqlite)
                     {
                         #region 轻量库
                         for (var i = 0; i < tableNames.Length;i++ )
@@ -239,14 +239,14 @@ namespace IxvoLia.View.jblr
                             lstTable.Add(tableNames[i]);
                             switch (DataBaseHelper.Manager.DataBaseOption)
                             {
-                                case DataBaseOptions.MySQL:
+                                case DataBaseOptions.MySql:
                                     // The database name is inserted without quoting, so it must be
                                     // a plain identifier.
                                     sb.Append(string.Format("SELECT * FROM {0}.`{1}` WHERE dwdm='{2}';",
                                         comparSetting.LastDataBase,
                                         tableNames[i], EscapeSqlValue(Setting.DWDM, true)));
                                     break;
-                                case DataBaseOptions.SQLServer:
+                                case DataBaseOptions.SqlServer:
                                     sb.Append(string.Format("SELECT * FROM {0}.dbo.{1} WHERE dwdm='{2}';",
                                         comparSetting.LastDataBase,
                                         tableNames[i], EscapeSqlValue(Setting.DWDM, false)));

@@ -301,11 +301,11 @@ namespace IxvoLia.View.sjjs
         {
             if (this.radFuGai.IsChecked == true)
             {
-                viewmodel.TransferMethod = TransferMethodEnum.Cover;
+                viewmodel.TransferMethod = TransferMethodEnum.覆盖;
             }
             else if (this.radHeBing.IsChecked == true)
             {
-                viewmodel.TransferMethod = TransferMethodEnum.Merge;
+                viewmodel.TransferMethod = TransferMethodEnum.合并;
             }
         }
         /// <summary>

@@ -95,11 +95,11 @@ namespace IxvoLia.View.bbdy.ExportExcel
                         strQuStype="合计";
                         break;
                     case 1:
-                        quShuLeiXing = QuShuLeiXing.Zhongyang;
+                        quShuLeiXing = QuShuLeiXing.ZhongYang;
                         strQuStype = "中央";
                         break;
                     case 2:
-                        quShuLeiXing = QuShuLeiXing.Difang;
+                        quShuLeiXing = QuShuLeiXing.DiFang;
                         strQuStype = "地方";
                         break;
                     case 3:
