@@ -7,8 +7,8 @@ using GemBox.Spreadsheet;
 namespace IxvoLia.Common
 {
     /// <summary>
-    /// Small text files beside the data (the package's defaultpath_version.ini, the views' last folders), and
-    /// a code table written out as .xls files for the code views' export.
+    /// Small text files beside the data (the package's defaultpath_version.ini, the last folders chosen in
+    /// defaultpath_*.ini), and a code table written out as .xls files for the code views' export.
     /// </summary>
     public static class FileHelper
     {
@@ -23,15 +23,11 @@ namespace IxvoLia.Common
         }
 
         /// <summary>
-        /// The text of the file, or an empty string where there is no such file yet.
+        /// The text of the file, or an empty string while it does not exist yet (the callers test its length).
         /// </summary>
         public static string GetTxtFileContent(string filePath)
         {
-            if (!File.Exists(filePath))
-            {
-                return string.Empty;
-            }
-            return File.ReadAllText(filePath).Trim();
+            return File.Exists(filePath) ? File.ReadAllText(filePath) : string.Empty;
         }
 
         /// <summary>
