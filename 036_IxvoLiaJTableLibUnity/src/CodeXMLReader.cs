@@ -16,6 +16,11 @@ namespace IxvoLia.JTableLibUnity
         private const string REGIONSIGN = "region";
 
         /// <summary>
+        /// The package entry being read (regioninfo.xml, schoolinfo.xml, ...), set by the 2018 code importers before each read.
+        /// </summary>
+        public static string path;
+
+        /// <summary>
         /// Builds one ModelRegionInfo per "region" element, matched case-insensitively; child
         /// element names must match the case labels exactly.
         /// </summary>

@@ -363,6 +363,55 @@ namespace IxvoLia.Unity
             }
         }
         /// <summary>
+        /// 导出多个数据表到一个Excel文件中,每个数据表保存到一个sheet本中(名称取sheetNames中同一位置的名称),格式随文件扩展名
+        /// </summary>
+        public static bool ExportToExcel(string fileName, List<DataTable> tables, string[] sheetNames, List<string[]> columnNames = null)
+        {
+            try
+            {
+                ExcelFile excelFile = new ExcelFile();
+                for (int index = 0; index < tables.Count; index++)
+                {
+                    DataTable table = tables[index];
+                    // 改表头名称
+                    if (columnNames != null)
+                    {
+                        for (int i = 0; i < table.Columns.Count; i++)
+                        {
+                            string[] item = columnNames.Find(item1 => string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
+                            if (item != null && item.Length > 1 && !string.IsNullOrEmpty(item[1]))
+                            {
+                                table.Columns[i].ColumnName = item[1];
+                            }
+                        }
+                    }
+                    ExcelWorksheet excelWorksheet = excelFile.Worksheets.Add(sheetNames[index]);
+                    excelWorksheet.InsertDataTable(table, new InsertDataTableOptions(0, 0) { ColumnHeaders = true });
+
+                    excelWorksheet.Rows[0].Style = new CellStyle();
+                    excelWorksheet.Rows[0].Style.Font = new ExcelFont();
+                    excelWorksheet.Rows[0].Style.Font.Weight = (int)ExcelFont.BoldWeight;
+
+                    int columnCount = excelWorksheet.CalculateMaxUsedColumns();
+                    for (int col = 0; col < columnCount; col++)
+                    {
+                        excelWorksheet.Columns[col].AutoFit(1, excelWorksheet.Rows[0], excelWorksheet.Rows[excelWorksheet.Rows.Count - 1]);
+                    }
+                }
+                // 存储数据
+                excelFile.Save(fileName);
+                return true;
+            }
+            catch (Exception e)
+            {
+                if (e.Message.IndexOf("使用") != -1)
+                    MessageBox.Show("指定覆盖的文件已经打开，请先关闭后再试！", "提示");
+                else
+                    MessageBox.Show(e.Message, "提示");
+                return false;
+            }
+        }
+        /// <summary>
         /// 导出相同表头的多数据表到一个Excel文件中,每数据表保存到一个sheet本中
         /// </summary>
         public static bool ExportToMergedExcel(string fileName, DataTable table, string headText, List<string[]> columnNames = null)

@@ -343,7 +343,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                         // below does not happen.
                         foreach (var account in accounts)
                         {
-                            daAccount.DeleteAccountAndDBSAndDataset(account.AccountID);
+                            daAccount.DeleteAccountAndDBSAndDataset(account.AccountID, 0);
                         }
                     }
                     #endregion

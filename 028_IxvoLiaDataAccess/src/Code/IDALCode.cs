@@ -28,6 +28,7 @@ namespace IxvoLia.DataAccess.Code
         bool DeleteRegionData_DataState_VaildTip_Ksxx(string dqdm, string regionDataDatabaseName);
         List<string> UpdateSchoolData_DataState_VaildTip(string dwdm, string dqdm, short lsgxdm, short xxlbdm, short cxfldm, string schoolDataDatabaseName);
         ObservableCollection<ModelAccountInfo> GetDeleteAccountsFromCode(string dqdm);
+        ObservableCollection<ModelAccountInfo> GetDeleteAccountsFromCode(string dqdm, int year);
         void CreateRegionOriginalNotHave(string compareRegionOriginalHave, string regionInfo, string importRegionDatatableName, string targetDatabase);
         void CreateSchoolOriginalNotHave(string compareSchoolOriginalHave, string schoolInfo, string importSchoolDatatableName, string targetDatabase);
         void CreateSchoolDifferent(string compareSchoolDifference, string schoolInfo, string importSchoolDatatableName, string targetDatabase);
@@ -40,6 +41,9 @@ namespace IxvoLia.DataAccess.Code
         DataTable GetCodeChangedNew(string targetDatabase, string compareSchoolOriginalHave);
         DataTable GetCodeChangedDifferent(string targetDatabase, string compareSchoolDifference);
         DataTable GetCodeUpdateCompareDifferent(string targetDatabase, string compareSchoolDifference, string targetDQDM);
+        DataTable GetCodeUpdateCompareDifferent(string targetDatabase, string compareSchoolDifference, string targetDQDM, int start, int limit);
+        int CountSchooldifferent(string targetDatabase, string compareSchoolDifference, string targetDQDM);
+        void Createschooldifferent_proc(string targetDatabase);
         DataTable GetCodeUpdateSchoolZXX(string targetDatabase, string schoolzxxTableName, string targetDQDM);
         void DeleteDuplicateRegionRecord(string datatableName, DbConnection conn);
     }

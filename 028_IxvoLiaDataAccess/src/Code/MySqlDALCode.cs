@@ -302,6 +302,32 @@ SELECT a.* FROM {0}.accountinfo a JOIN {0}.accountinfodbs adbs  ON a.AccountID=a
             }
             return accounts;
         }
+        /// <summary>
+        /// GetDeleteAccountsFromCode for the accounts linked to the given year (the 2018 code import).
+        /// </summary>
+        public ObservableCollection<ModelAccountInfo> GetDeleteAccountsFromCode(string dqdm, int year)
+        {
+            ObservableCollection<ModelAccountInfo> accounts = new ObservableCollection<ModelAccountInfo>();
+            StringBuilder sql = new StringBuilder();
+            if (dqdm.Trim() != "00")
+            {
+                sql.AppendFormat("SELECT a.* FROM {0}.accountinfo  a JOIN {0}.accountinfodbs adbs ON a.AccountID=adbs.AccountID  WHERE dqdm NOT LIKE CONCAT(@dqdm, '%') AND adbs.Year=@year", SqlHelper.DBAccountName);
+                sql.Append(" UNION ");
+            }
+            sql.AppendFormat(@"SELECT a.* FROM {0}.accountinfo a JOIN {0}.accountinfodbs adbs ON a.AccountID=adbs.AccountID  JOIN {1}.regionoriginalhas r ON a.DWDM=r.dqdm WHERE a.type=1 AND adbs.Year=@year
+UNION 
+SELECT a.* FROM {0}.accountinfo a JOIN {0}.accountinfodbs adbs ON a.AccountID=adbs.AccountID   JOIN {1}.schooloriginalhas s ON a.DWDM=s.xxdm WHERE a.type=0  AND adbs.Year=@year
+UNION 
+SELECT a.* FROM {0}.accountinfo a JOIN {0}.accountinfodbs adbs  ON a.AccountID=adbs.AccountID   JOIN {1}.schoolimport i ON a.DWDM=i.xxdm WHERE a.type=0 AND a.dqdm<>i.dqdm AND adbs.Year=@year", SqlHelper.DBAccountName, SqlHelper.DBCodeName);
+            using (DbDataReader reader = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, sql.ToString(), SqlHelper.DataBaseHelper.CreateParameter("@dqdm", dqdm), SqlHelper.DataBaseHelper.CreateParameter("@year", year)))
+            {
+                while (reader.Read())
+                {
+                    accounts.Add(new ModelAccountInfo(reader));
+                }
+            }
+            return accounts;
+        }
         public void CreateRegionOriginalNotHave(string compareRegionOriginalHave, string regionInfo, string importRegionDatatableName, string targetDatabase)
         {
             // Appends every region in regionInfo whose code is absent from the import. The target
@@ -529,6 +555,30 @@ JOIN xxlbdminfo xxi ON s.i_xxlbdm=xxi.xxlbdm JOIN cxfldminfo cxi ON s.i_cxfldm=c
             // Filters the difference table by the old region code, so rows are matched by where a
             // school was before the import.
             return SqlHelper.DataBaseHelper.GetDataTable(string.Format("select * from {0}.{1} where o_dqdm like '{2}%'", targetDatabase, compareSchoolDifference, EscapeValue(targetDQDM)));
+        }
+        /// <summary>
+        /// The number of differing schools under the region, as the paged GetCodeUpdateCompareDifferent counts them.
+        /// </summary>
+        public int CountSchooldifferent(string targetDatabase, string compareSchoolDifference, string targetDQDM)
+        {
+            return Convert.ToInt32(SqlHelper.DataBaseHelper.ExecuteScalar(CommandType.Text, string.Format("select count(*) from {0}.{1} where o_dqdm like CONCAT(@dqdm, '%')", targetDatabase, compareSchoolDifference),
+                SqlHelper.DataBaseHelper.CreateParameter("@dqdm", targetDQDM ?? string.Empty)));
+        }
+        /// <summary>
+        /// One page (limit rows from row start, in school-code order) of the differing schools under the region.
+        /// </summary>
+        public DataTable GetCodeUpdateCompareDifferent(string targetDatabase, string compareSchoolDifference, string targetDQDM, int start, int limit)
+        {
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, string.Format("select * from {0}.{1} where o_dqdm like CONCAT(@dqdm, '%') order by o_xxdm limit @start, @limit", targetDatabase, compareSchoolDifference),
+                SqlHelper.DataBaseHelper.CreateParameter("@dqdm", targetDQDM ?? string.Empty), SqlHelper.DataBaseHelper.CreateParameter("@start", start), SqlHelper.DataBaseHelper.CreateParameter("@limit", limit));
+        }
+        /// <summary>
+        /// The schooldifferent procedure is made only on SQL Server 2000 (CodeImportProcesser pages through the
+        /// differences with GetCodeUpdateCompareDifferent on every other engine).
+        /// </summary>
+        public void Createschooldifferent_proc(string targetDatabase)
+        {
+            throw new NotSupportedException("schooldifferent_proc is made on SQL Server 2000 only.");
         }
         public DataTable GetCodeUpdateSchoolZXX(string targetDatabase, string schoolzxxTableName, string targetDQDM)
         {

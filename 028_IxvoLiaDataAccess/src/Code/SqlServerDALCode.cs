@@ -303,6 +303,29 @@ namespace IxvoLia.DataAccess.Code
             return result;
         }
 
+        /// <summary>
+        /// GetDeleteAccountsFromCode for the accounts linked to the given year (the 2018 code import).
+        /// </summary>
+        public ObservableCollection<ModelAccountInfo> GetDeleteAccountsFromCode(string dqdm, int year)
+        {
+            ObservableCollection<ModelAccountInfo> result = new ObservableCollection<ModelAccountInfo>();
+            StringBuilder sql = new StringBuilder();
+            if (dqdm.Trim() != "00")
+            {
+                sql.AppendFormat("SELECT a.* FROM {0}.dbo.accountinfo  a JOIN {0}.dbo.accountinfodbs adbs ON a.AccountID=adbs.AccountID  WHERE dqdm NOT LIKE @dqdm + '%' AND adbs.Year=@year", SqlHelper.DBAccountName);
+                sql.Append(" UNION ");
+            }
+            sql.AppendFormat("SELECT a.* FROM {0}.dbo.accountinfo a JOIN {0}.dbo.accountinfodbs adbs ON a.AccountID=adbs.AccountID  JOIN {1}.dbo.regionoriginalhas r ON a.DWDM=r.dqdm WHERE a.type=1 AND adbs.Year=@year\r\nUNION \r\nSELECT a.* FROM {0}.dbo.accountinfo a JOIN {0}.dbo.accountinfodbs adbs ON a.AccountID=adbs.AccountID   JOIN {1}.dbo.schooloriginalhas s ON a.DWDM=s.xxdm WHERE a.type=0  AND adbs.Year=@year\r\nUNION \r\nSELECT a.* FROM {0}.dbo.accountinfo a JOIN {0}.dbo.accountinfodbs adbs  ON a.AccountID=adbs.AccountID   JOIN {1}.dbo.schoolimport i ON a.DWDM=i.xxdm WHERE a.type=0 AND a.dqdm<>i.dqdm AND adbs.Year=@year", SqlHelper.DBAccountName, SqlHelper.DBCodeName);
+            using (DbDataReader sdr = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, sql.ToString(), SqlHelper.DataBaseHelper.CreateParameter("@dqdm", dqdm), SqlHelper.DataBaseHelper.CreateParameter("@year", year)))
+            {
+                while (sdr.Read())
+                {
+                    result.Add(new ModelAccountInfo(sdr));
+                }
+            }
+            return result;
+        }
+
         public void CreateRegionOriginalNotHave(string compareRegionOriginalHave, string regionInfo, string importRegionDatatableName, string targetDatabase)
         {
             // Copies regions missing from the import table. If the subquery returns a NULL dqdm,
@@ -519,6 +542,66 @@ JOIN xxlbdminfo xxi ON s.i_xxlbdm=xxi.xxlbdm JOIN cxfldminfo cxi ON s.i_cxfldm=c
             // Filters on the old (o_) region code by prefix.
             return SqlHelper.DataBaseHelper.GetDataTable(string.Format("select * from {0}.dbo.{1} where o_dqdm like '{2}%'",
     targetDatabase, compareSchoolDifference, EscapeSqlValue(targetDQDM)));
+        }
+
+        /// <summary>
+        /// The number of differing schools under the region, as the paged GetCodeUpdateCompareDifferent counts them.
+        /// </summary>
+        public int CountSchooldifferent(string targetDatabase, string compareSchoolDifference, string targetDQDM)
+        {
+            return Convert.ToInt32(SqlHelper.DataBaseHelper.ExecuteScalar(CommandType.Text, string.Format("select count(*) from {0}.dbo.{1} where o_dqdm like @dqdm + '%'", targetDatabase, compareSchoolDifference),
+                SqlHelper.DataBaseHelper.CreateParameter("@dqdm", targetDQDM ?? string.Empty)));
+        }
+
+        /// <summary>
+        /// One page (limit rows from row start, in school-code order) of the differing schools under the region.
+        /// </summary>
+        public DataTable GetCodeUpdateCompareDifferent(string targetDatabase, string compareSchoolDifference, string targetDQDM, int start, int limit)
+        {
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, string.Format("select * from (select ROW_NUMBER() OVER(ORDER BY o_xxdm) AS num,* from {0}.dbo.{1} where o_dqdm like @dqdm + '%') d where num > @start and num <= @start + @limit", targetDatabase, compareSchoolDifference),
+                SqlHelper.DataBaseHelper.CreateParameter("@dqdm", targetDQDM ?? string.Empty), SqlHelper.DataBaseHelper.CreateParameter("@start", start), SqlHelper.DataBaseHelper.CreateParameter("@limit", limit));
+        }
+
+        /// <summary>
+        /// On SQL Server 2000 (no ROW_NUMBER paging) the per-school diff runs inside the server: this (re)creates
+        /// targetDatabase.dbo.schooldifferent_proc @dqdm, which does what CodeImportProcesser.CompareToChangeData and
+        /// UpdateSchoolData_DataState_VaildTip/DeleteSchoolData_DataState_VaildTip do for each row of schooldifferent
+        /// under @dqdm: a school whose type moves between the "1" group and the others (or from/to 412, 414, 415),
+        /// that becomes a village school (ZXXLB 0/1 to 2) or moves to another central school loses its data; a school
+        /// whose codes, version or village-school list (schoolzxx/schoolimportzxx) changed gets the new codes.
+        /// </summary>
+        public void Createschooldifferent_proc(string targetDatabase)
+        {
+            string[] deleteTables = { "jtable_data_state", "validtip", "j1_1", "j1_2", "j1_2f1", "j1_2f2", "j1_3", "j1_3f1", "j1_3f2", "j1_4", "j2_1", "j2_2", "j2_2f", "j2_3", "j2_3f", "j2_4" };
+            string[] updateTables = { "j1_1", "j1_2", "j1_2f1", "j1_2f2", "j1_3", "j1_3f1", "j1_3f2", "j1_4", "j2_1", "j2_2", "j2_2f", "j2_3", "j2_3f", "j2_4" };
+            StringBuilder body = new StringBuilder();
+            body.Append(@"CREATE PROCEDURE dbo.schooldifferent_proc @dqdm NVARCHAR(9) AS
+SET NOCOUNT ON
+SELECT o_XXDM AS XXDM INTO #deleted FROM dbo.schooldifferent WHERE o_DQDM LIKE @dqdm + '%' AND (
+ (o_XXLBDM <> i_XXLBDM AND ((CASE WHEN LEFT(CAST(o_XXLBDM AS VARCHAR(6)),1)='1' THEN 1 ELSE 2 END) <> (CASE WHEN LEFT(CAST(i_XXLBDM AS VARCHAR(6)),1)='1' THEN 1 ELSE 2 END) OR o_XXLBDM IN (412,414,415) OR i_XXLBDM IN (412,414,415)))
+ OR (o_ZXXLB IN (0,1) AND i_ZXXLB = 2)
+ OR (ISNULL(o_ZXXXXDM,'') <> '' AND o_ZXXXXDM <> ISNULL(i_ZXXXXDM,'')))
+SELECT d.i_XXDM AS XXDM, d.i_DQDMAll AS DQDM, d.i_LSGXDM AS LSGXDM, d.i_XXLBDM AS XXLBDM, d.i_CXFLDM AS CXFLDM INTO #updated FROM dbo.schooldifferent d
+ LEFT JOIN dbo.schoolzxx z ON z.XXDM = d.o_XXDM LEFT JOIN dbo.schoolimportzxx iz ON iz.XXDM = d.o_XXDM
+ WHERE d.o_DQDM LIKE @dqdm + '%' AND d.o_XXDM NOT IN (SELECT XXDM FROM #deleted) AND (d.o_CXFLDM <> d.i_CXFLDM OR d.o_LSGXDM <> d.i_LSGXDM OR d.o_DQDM <> d.i_DQDM
+ OR ISNULL(d.o_DQDMAll,'') <> ISNULL(d.i_DQDMAll,'') OR d.o_JGS <> d.i_JGS OR d.o_XXLBDM <> d.i_XXLBDM OR d.o_Ver <> d.i_Ver
+ OR (ISNULL(d.o_ZXXXXDM,'') <> '' AND d.o_ZXXXXDM = d.i_ZXXXXDM AND (z.XXDM IS NULL OR iz.XXDM IS NULL
+  OR LEN(z.ChildXXDM) - LEN(REPLACE(z.ChildXXDM, ',', '')) <> LEN(iz.ChildXXDM) - LEN(REPLACE(iz.ChildXXDM, ',', ''))
+  OR EXISTS (SELECT 1 FROM dbo.schoolinfo c WHERE ',' + z.ChildXXDM + ',' LIKE '%,' + c.XXDM + ',%' AND ',' + iz.ChildXXDM + ',' NOT LIKE '%,' + c.XXDM + ',%'))))
+BEGIN TRAN
+");
+            foreach (string table in deleteTables)
+            {
+                body.AppendFormat("DELETE FROM dbo.{0} WHERE dwdm IN (SELECT XXDM FROM #deleted)\r\n", table);
+            }
+            body.Append("UPDATE t SET DQDM = u.DQDM, State = 1, DataValid = 0 FROM dbo.jtable_data_state t JOIN #updated u ON t.DWDM = u.XXDM WHERE t.State <> 3\r\n");
+            foreach (string table in updateTables)
+            {
+                body.AppendFormat("UPDATE t SET dqdm = u.DQDM, lsgxdm = u.LSGXDM, xxlbdm = u.XXLBDM, cxfldm = u.CXFLDM FROM dbo.{0} t JOIN #updated u ON t.dwdm = u.XXDM\r\n", table);
+            }
+            body.Append("UPDATE t SET DQDM = u.DQDM FROM dbo.validtip t JOIN #updated u ON t.DWDM = u.XXDM\r\nCOMMIT TRAN");
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("EXEC {0}.dbo.sp_executesql N'IF OBJECT_ID(''dbo.schooldifferent_proc'') IS NOT NULL DROP PROCEDURE dbo.schooldifferent_proc'", targetDatabase));
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, string.Format("EXEC {0}.dbo.sp_executesql @body", targetDatabase), SqlHelper.DataBaseHelper.CreateParameter("@body", body.ToString()));
         }
 
         //自学校导入
