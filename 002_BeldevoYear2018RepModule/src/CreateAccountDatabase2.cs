@@ -115,6 +115,7 @@ namespace Beldevo.Year_2018_Rep.Module
             {
                 wait.Set();
             };
+            accountCreator.RunWorkerCompleted += accountCreator_RunWorkerCompleted;
             accountCreator.Begin(account.Type, accountdb.DBName, account.DQDM, account.DWDM, accountdb.Year, option, false);
             wait.WaitOne();
 
@@ -137,7 +138,7 @@ namespace Beldevo.Year_2018_Rep.Module
         }
         private void accountCreator_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            CreateDatabase worker = sender as CreateDatabase;
+            CreateAccountDatabase worker = sender as CreateAccountDatabase;
             worker.RunWorkerCompleted -= accountCreator_RunWorkerCompleted;
 
             //创建导入代码数据库

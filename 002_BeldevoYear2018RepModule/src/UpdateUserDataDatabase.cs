@@ -87,7 +87,7 @@ namespace Beldevo.Year_2018_Rep.Module
             }
             else
             {
-                packagePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format("DB\\{0}\\{1}\\{2}", option.ToString(), year, packageName));
+                packagePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", option.ToString(), year.ToString(), packageName);
             }
 
             // When the package is missing, this reports the path and pauses two seconds so the

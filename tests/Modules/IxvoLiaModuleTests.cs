@@ -18,6 +18,7 @@ using IxvoLia.Module;
 using IxvoLia.Module.dmdr;
 using IxvoLia.Module.nfsjbgl;
 using Xunit;
+using CreateAccountDatabase2 = IxvoLia.Module.CreateAccountDatabase2;
 
 namespace AnnualReport.Tests.Modules
 {
