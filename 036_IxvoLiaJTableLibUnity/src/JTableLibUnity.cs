@@ -69,6 +69,9 @@ namespace IxvoLia.JTableLibUnity
 		DW_Institutions2, DW_Institutions3, 上市公司年报,
 		LSGX, XXLB, REGION, BIG5, SMALL20, DF, HGLX, HZTJ, HZTJLSGX, HZTJXXLB, JKMLXXSGW, SUBJECT,
 		GJKYJF_SY, GJKYJF_YS,
+		// The reporter signs 041's base-table views set.
+		TEST1 = 101, TEST2 = 102, TEST3 = 103, JShareJBDJ = 104, CompanyJBDJ = 105,
+		Original_School = 106, Original_Kindergarten = 107
 	}
 
 	/// <summary>
@@ -194,5 +197,7 @@ namespace IxvoLia.JTableLibUnity.Model
         /// </summary>
         [XmlEnum("onlyreference")]
         OnlyReference = 13,
+        // The options the DBF export (041 dbfsjdc) reads.
+        ReadOrUpdate = 101, ReadOrWriteFromSum = 102, WriteConstant = 103
     }
 }

@@ -54,7 +54,7 @@ namespace IxvoLia.View.AccountSets
         /// </summary>
         private void MdiChild_Loaded(object sender, RoutedEventArgs e)
         {
-            if (this.PasswordType == PasswordTypeOptions.NewPassword)
+            if (this.PasswordType == PasswordTypeOptions.SetPassword)
             {
                 this.Title = "设置密码";
                 this.btnCancel.Content = "退出";
@@ -89,7 +89,7 @@ namespace IxvoLia.View.AccountSets
                 return;
             }
             bool opResult = false;
-            if (PasswordType == PasswordTypeOptions.NewPassword)
+            if (PasswordType == PasswordTypeOptions.SetPassword)
             {
                 if (pw != this.PasswordCtrlSecond.PassWord)
                 {
@@ -117,7 +117,7 @@ namespace IxvoLia.View.AccountSets
                 else
                     MessageBox.Show("密码设置失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
-            else if (PasswordType == PasswordTypeOptions.EnterPassword)
+            else if (PasswordType == PasswordTypeOptions.InputPassword)
             { 
                 // With no target set, the password is checked against the current account.
                 ModelAccountInfo checkAccount = this.TargetAccount ?? accountinfo;
@@ -141,7 +141,7 @@ namespace IxvoLia.View.AccountSets
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            if (PasswordType == PasswordTypeOptions.NewPassword)
+            if (PasswordType == PasswordTypeOptions.SetPassword)
             {
                 if (UserContext.Instance == null)
                     return;
@@ -151,7 +151,7 @@ namespace IxvoLia.View.AccountSets
                 // login.
                 UserContext.Instance.Login();
             }
-            else if (PasswordType == PasswordTypeOptions.EnterPassword)
+            else if (PasswordType == PasswordTypeOptions.InputPassword)
             {
                 _CanClose = true;
                 this.Close();

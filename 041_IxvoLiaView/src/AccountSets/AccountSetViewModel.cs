@@ -481,7 +481,7 @@ namespace IxvoLia.View.AccountSets
             if (Beldevo.Model.CommentConfig.IsAddPasswordToAccount && !string.IsNullOrEmpty(accountinfo.Password))
             {
                 AccountSetPasswordDialog passwordWin = new AccountSetPasswordDialog();
-                passwordWin.PasswordType = PasswordTypeOptions.EnterPassword;
+                passwordWin.PasswordType = PasswordTypeOptions.InputPassword;
                 passwordWin.TargetAccount = accountinfo;
                 // The lambda captures accountinfo, so the switch uses this account even if the
                 // selection changes.
@@ -510,7 +510,7 @@ namespace IxvoLia.View.AccountSets
                 if (Beldevo.Model.CommentConfig.IsAddPasswordToAccount && !string.IsNullOrEmpty(SelectedZhangTao.Password))
                 {
                     AccountSetPasswordDialog passwordWin = new AccountSetPasswordDialog();
-                    passwordWin.PasswordType = PasswordTypeOptions.EnterPassword;
+                    passwordWin.PasswordType = PasswordTypeOptions.InputPassword;
                     passwordWin.TargetAccount = SelectedZhangTao;
                     // Removing before adding keeps one subscription on the handler.
                     passwordWin.OnSwitchAccountHandler -= new Action(OnSwitchAccount);

@@ -93,7 +93,7 @@ namespace IxvoLia.View.Dispatch
                             string msg;
                             // For school transfers the message adds that schools which filed an
                             // empty-data note cannot be sent down.
-                            if (viewmodel.TransferType == IxvoLia.Model.Enums.TransferTypeEnum.School)
+                            if (viewmodel.TransferType == IxvoLia.Model.Enums.TransferTypeEnum.指定学校)
                             {
                                 msg = "请填报完数据并且保存后进行数据传输！填写了空数据说明的学校，不允许下发！";
                             }
@@ -238,7 +238,7 @@ namespace IxvoLia.View.Dispatch
                 tbdqdm.IsEnabled = false;
                 viewmodel.ImportDQDM = UserContext.Instance.Account.DQDM;
                 viewmodel.ImportDQMC = UserContext.Instance.Account.DQMC;
-                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.Main;
+                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.逐级接收;
                 txtTip.Text = "数据下发时，下发所有地区的报表数据。";
             }
             else if (radSchool.IsChecked == true)
@@ -251,14 +251,14 @@ namespace IxvoLia.View.Dispatch
                 // The region picker stays visible for schools, because the school picker is
                 // narrowed by the chosen regions.
                 btnReginCode.Visibility = Visibility.Visible;
-                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.School;
+                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.指定学校;
                 viewmodel.ImportXXDM = "";
                 txtTip.Text = "数据下发时，只下发指定学校的报表数据。";
             }
             else if (radRegion.IsChecked == true)
             {
                 btnReginCode.Visibility = Visibility.Visible;
-                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.Region;
+                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.指定地区;
                 txtTip.Text = "数据下发时，只下发指定地区的报表数据。";
             }
 
@@ -268,7 +268,7 @@ namespace IxvoLia.View.Dispatch
         {
             if (radDataAll.IsChecked == true)
             {
-                viewmodel.TransferRange = IxvoLia.Model.Enums.TransferRangeEnum.All;
+                viewmodel.TransferRange = IxvoLia.Model.Enums.TransferRangeEnum.全部代码信息及数据;
             }
         }
 
@@ -279,7 +279,7 @@ namespace IxvoLia.View.Dispatch
         private void btnBrowserShuJuWenJian_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Forms.FolderBrowserDialog folderBrowser = new System.Windows.Forms.FolderBrowserDialog();
-            var defaultPathHelper = new DefaultPathHelper(TransferTypeExEnum.Export);
+            var defaultPathHelper = new DefaultPathHelper(TransferTypeExEnum.数据导出);
             // A remembered export folder, if any, becomes the dialog's starting point.
             if (defaultPathHelper.GetDefaultPath().Length > 0)
                 folderBrowser.SelectedPath = defaultPathHelper.GetDefaultPath();

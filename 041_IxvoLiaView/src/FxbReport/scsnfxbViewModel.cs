@@ -151,7 +151,7 @@ namespace IxvoLia.View.FxbReport
                         case DataBaseOptions.MySql:
                             schemaName = LastYearDatabaseInfo.LastDataBase + ".dbo";
                             break;
-                        case DataBaseOptions.ACCESS:
+                        case DataBaseOptions.Access:
                             schemaName = LastYearDatabaseInfo.LastDataBase;
                             break;
                         case DataBaseOptions.OleDb:

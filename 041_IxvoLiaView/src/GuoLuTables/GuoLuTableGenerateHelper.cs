@@ -37,7 +37,7 @@ namespace IxvoLia.View.GuoLuTables
         /// GenerateBuChongZiLiao read it later to pick the unit text and the scaling. It has to be
         /// set before a table is generated, or the previous run's unit is used.
         /// </summary>
-        public static JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.Unit_yuan;// 要过录的表格的计算单位对象
+        public static JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.Yuan;// 要过录的表格的计算单位对象
         //单位转化的比率
         static readonly double qianyuan = 0.001;
         static readonly double wanyuan = 0.0001;
@@ -706,7 +706,7 @@ namespace IxvoLia.View.GuoLuTables
                                 // title serves all three scopes.
                                 switch (quShuLeiXing)
                                 {
-                                    case QuShuLeiXing.ZongHe:
+                                    case QuShuLeiXing.HeJi:
                                         dataableEx.Theme2 = modelGLBInfo.biaoti2.Replace("地方", "合计");
                                         dataableEx.Theme2 = dataableEx.Theme2.Replace("中央", "合计");
                                         break;
@@ -983,24 +983,24 @@ namespace IxvoLia.View.GuoLuTables
                     double zValue = Convert.ToDouble(dataRow[zColumnName]);
                     switch (JiSuanUnit_GuoLuBiaoQuery)
                     {
-                        case JiSuanUnit.Unit_yuan:
+                        case JiSuanUnit.Yuan:
                             cell5.Value = Convert.ToInt64(zValue);
                             break;
-                        case JiSuanUnit.Unit_qian:
+                        case JiSuanUnit.QianYuan:
                             // This scaling follows the same rules as the main table, so the
                             // supplementary block matches the figures above it.
                             cell5.Value = Convert.ToInt64(Math.Round(Convert.ToDouble(zValue) * qianyuan, MidpointRounding.AwayFromZero));
                             break;
-                        case JiSuanUnit.Unit_wan:
+                        case JiSuanUnit.WanYuan:
                             cell5.Value = Convert.ToInt64(Math.Round(zValue * wanyuan, MidpointRounding.AwayFromZero));
                             break;
-                        case JiSuanUnit.Unit_yi:
+                        case JiSuanUnit.YiYuan:
                             cell5.Value = Math.Round(zValue * yiyuan, 2, MidpointRounding.AwayFromZero);
                             cell5.Style.NumberFormat = "#,##0.00";
                             break;
                         // For Unit_wrong no value is written, and the cell keeps only its format
                         // and borders.
-                        case JiSuanUnit.Unit_wrong:
+                        case JiSuanUnit.None:
                             break;
                     }
                     cell5.Style.Font = excelFont;
@@ -1028,16 +1028,16 @@ namespace IxvoLia.View.GuoLuTables
             string danWei = string.Empty;
             switch (JiSuanUnit_GuoLuBiaoQuery)
             {
-                case JiSuanUnit.Unit_qian:
+                case JiSuanUnit.QianYuan:
                     danWei = "千";
                     break;
-                case JiSuanUnit.Unit_wan:
+                case JiSuanUnit.WanYuan:
                     danWei = "万";
                     break;
-                case JiSuanUnit.Unit_yi:
+                case JiSuanUnit.YiYuan:
                     danWei = "亿";
                     break;
-                case JiSuanUnit.Unit_wrong:
+                case JiSuanUnit.None:
                     break;
             }
 
@@ -1164,13 +1164,13 @@ namespace IxvoLia.View.GuoLuTables
                                     {
                                         switch (JiSuanUnit_GuoLuBiaoQuery)
                                         {
-                                            case JiSuanUnit.Unit_yuan:
+                                            case JiSuanUnit.Yuan:
                                                 // The cast truncates toward zero, so 12.9 yuan is
                                                 // shown as 12. A value that fails to parse becomes
                                                 // 0.
                                                 currentCell.Value = (long)tempValue; //直接赋值会成文本型，excel中为左对齐   Convert.ToInt64(tempValue) 会四舍五入
                                                 break;
-                                            case JiSuanUnit.Unit_qian:
+                                            case JiSuanUnit.QianYuan:
                                                 // Midpoints round away from zero, so 1,500 yuan
                                                 // shown in thousands becomes 2, not the banker's 2
                                                 // or 1 that default rounding could give. The long
@@ -1178,17 +1178,17 @@ namespace IxvoLia.View.GuoLuTables
                                                 // zero.
                                                 currentCell.Value = (long)Math.Round(tempValue * qianyuan, MidpointRounding.AwayFromZero);
                                                 break;
-                                            case JiSuanUnit.Unit_wan:
+                                            case JiSuanUnit.WanYuan:
                                                 currentCell.Value = (long)Math.Round(tempValue * wanyuan, MidpointRounding.AwayFromZero);
                                                 break;
-                                            case JiSuanUnit.Unit_yi:
+                                            case JiSuanUnit.YiYuan:
                                                 // Hundred-million amounts keep two decimals instead
                                                 // of becoming whole numbers, because most values
                                                 // would otherwise round to 0.
                                                 currentCell.Value = Math.Round(tempValue * yiyuan, 2, MidpointRounding.AwayFromZero);
                                                 cellStyle.NumberFormat = "#,##0.00"; //亿单位保留两位小数
                                                 break;
-                                            case JiSuanUnit.Unit_wrong:
+                                            case JiSuanUnit.None:
                                                 break;
                                         }
                                     }

@@ -79,7 +79,7 @@ namespace IxvoLia.View.GuoLuTables
 
             // The unit is a static setting shared by every open result window. It is reset to yuan
             // on load and on close.
-            GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.YuanJiSuan;
+            GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.Yuan;
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace IxvoLia.View.GuoLuTables
         /// <param name="e"></param>
         private void Window_Closed(object sender, EventArgs e)
         {
-            GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.YuanJiSuan;
+            GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.Yuan;
 
             if (_GuoLuDataTableExList == null)
                 return;

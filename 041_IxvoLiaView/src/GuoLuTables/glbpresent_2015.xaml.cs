@@ -131,20 +131,20 @@ namespace IxvoLia.View.GuoLuTables
             switch (item.Content.ToString())
             {
                 case "元":
-                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.元;
-                    this.jiSuanUnit = JiSuanUnit.元;
+                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.Yuan;
+                    this.jiSuanUnit = JiSuanUnit.Yuan;
                     break;
                 case "千元":
-                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.千元;
-                    this.jiSuanUnit = JiSuanUnit.千元;
+                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.QianYuan;
+                    this.jiSuanUnit = JiSuanUnit.QianYuan;
                     break;
                 case "万元":
-                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.万元;
-                    this.jiSuanUnit = JiSuanUnit.万元;
+                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.WanYuan;
+                    this.jiSuanUnit = JiSuanUnit.WanYuan;
                     break;
                 case "亿元":
-                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.亿元;
-                    this.jiSuanUnit = JiSuanUnit.亿元;
+                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.YiYuan;
+                    this.jiSuanUnit = JiSuanUnit.YiYuan;
                     break;
             }
 

@@ -113,7 +113,7 @@ namespace IxvoLia.View.ReportComparison
             string tableName = glbInfo.TableName.ToLower();
             //若是z1f,z1，则层级默认为地市级
             if (tableName == "z1" || tableName == "z1f")
-                _ViewModel.QuShuLeiXing = Model.Enums.QuShuLeiXing.地市级;
+                _ViewModel.QuShuLeiXing = Model.Enums.QuShuLeiXing.DiFang;
         }
 
         private void OnSelectGLIndicator()

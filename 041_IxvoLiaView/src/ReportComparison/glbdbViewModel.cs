@@ -33,7 +33,7 @@ namespace IxvoLia.View.ReportComparison
 
         private string _DQMC;
 
-        private QuShuLeiXing _quShuLeiXing = QuShuLeiXing.GuoJia;
+        private QuShuLeiXing _quShuLeiXing = QuShuLeiXing.ZhongYang;
         private Visibility _ZhongYangQiTaShouRuVisible = Visibility.Collapsed;
         
         private ModelRegionInfo _SelectedRegionInfo; // 地区代码选择结果

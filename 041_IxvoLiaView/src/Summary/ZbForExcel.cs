@@ -40,7 +40,7 @@ namespace IxvoLia.View.Summary
         private string Lsjbdm = string.Empty;
         private string DQDM = string.Empty;
         private double MoneyChange = 0.001;//单位 1 元 ，0.001 千元 ， 0.0001 万元， 0.00000001 亿元
-        protected static log4net.ILog log = log4net.LogManager.GetLogger(typeof(XzhzViewModel_2015));
+        protected static log4net.ILog log = log4net.LogManager.GetLogger(typeof(ZbForExcel));
         #region 属性
         public ExcelMapping Mapping { get; private set; }
         public Dictionary<string, ExcelOrgDBNameMapping> MappingDic { get; private set; }

@@ -691,20 +691,20 @@ namespace IxvoLia.View.bbdy {
             var dqdmOption = ReporterHelper.RegionOption(Dqdm);
             switch (dqdmOption)
             {
-                case RegionAdministrationOptions.Provence:
+                case RegionAdministrationOptions.Sheng:
                 case RegionAdministrationOptions.Special_Provence:
                     GuoLuJiCiOption = GuoLuJiCiOption.Sheng;
                     ParamEnables[5] = true;
                     ParamEnables[6] = true;
                     ParamEnables[7] = true;
                     break;
-                case RegionAdministrationOptions.City:
+                case RegionAdministrationOptions.Shi:
                     GuoLuJiCiOption = GuoLuJiCiOption.Shi;
                     ParamEnables[5] = false;
                     ParamEnables[6] = true;
                     ParamEnables[7] = true;
                     break;
-                case RegionAdministrationOptions.Country:
+                case RegionAdministrationOptions.Xian:
                 case RegionAdministrationOptions.Special:
                 case RegionAdministrationOptions.Office:
                     GuoLuJiCiOption = GuoLuJiCiOption.Xian;

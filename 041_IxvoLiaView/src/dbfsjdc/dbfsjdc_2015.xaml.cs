@@ -816,7 +816,7 @@ namespace IxvoLia.View.dbfsjdc
         {
           case (ReadWriteOptions.ReadOrUpdate):
           case (ReadWriteOptions.ReadOrWriteFromSum):
-          case ReadWriteOptions.ReadOrWrite:
+          case ReadWriteOptions.ReadWrite:
             // A column name containing '_' that is not a "fen" column is stored scaled by 100 and
             // is divided back. For example, a stored 12345 is exported as 123.45.
             if (!item.DataColumnName.Contains('_') || FenColumnConfigHelper.IsFenColumn(item.DataColumnName, mapping.DataTableName))

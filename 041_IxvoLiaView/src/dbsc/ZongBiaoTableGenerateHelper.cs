@@ -19,7 +19,7 @@ namespace IxvoLia.View.dbsc
 {
     public class ZongBiaoTableGenerateHelper
     {
-        public static IxvoLia.Model.Enums.JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.元;
+        public static IxvoLia.Model.Enums.JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.Yuan;
         static readonly double qianyuan = 1.0 / 1000;
         static readonly double wanyuan = 1.0 / 10000;
         static readonly double yiyuan = 1.0 / 100000000;

@@ -33,14 +33,14 @@ namespace IxvoLia.View.jbdj
             setting.DQDM = dqdm;
             setting.DQMC = dqmc;
 
-            // Any user type other than Company or JShare falls through with Reporters.NULL, and
+            // Any user type other than Company or JShare falls through with Reporters.None, and
             // the report configuration is still read for that sign.
-            Reporters sign = Reporters.NULL;
+            Reporters sign = Reporters.None;
             switch (userType)
             {
                 case UserTypeDetailEnum.Company: sign = Reporters.CompanyJBDJ; break;
                 case UserTypeDetailEnum.JShare: sign = Reporters.JShareJBDJ; break;
-                default: sign = Reporters.NULL; break;
+                default: sign = Reporters.None; break;
             }
             ModelReporter irc = ReporterConfigratrue.ReadReport(UserContext.Instance.CurrentYear, sign);
 
@@ -98,7 +98,7 @@ namespace IxvoLia.View.jbdj
             AccountTypeOptions accountType = AccountTypeOptions.Contribution;
             switch (reporter)
             {
-                case Reporters.NULL:
+                case Reporters.None:
                 case Reporters.CompanyJBDJ:
                 case Reporters.JShareJBDJ:
                     accountType = AccountTypeOptions.Contribution;

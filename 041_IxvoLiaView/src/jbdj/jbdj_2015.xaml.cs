@@ -214,7 +214,7 @@ namespace IxvoLia.View.jbdj
                             (obj as MdiChild).Close();
                         };
                     // The type dialog is filtered by series, and series 2 shows all types.
-                    var xxlbFilter = SchoolTypeOptions.ALL;
+                    var xxlbFilter = SchoolTypeOptions.All;
                     switch (this.viewModel.SelectedJTableName)
                     {
                         case 0:

@@ -106,12 +106,12 @@ namespace IxvoLia.View.jbjy
             var region = ReporterHelper.RegionOption(dqdm);
             switch (region)
             {
-                case RegionAdministrationOptions.省:
-                case RegionAdministrationOptions.地市级:
+                case RegionAdministrationOptions.Sheng:
+                case RegionAdministrationOptions.Shi:
                     VaildateRange = new List<string>() { "j1", "j2", "j3", "j4", "j5", "jb" };
                     VaildateRangeEnable = new bool[] { true, true, true, true, true, true };
                     break;
-                case RegionAdministrationOptions.区县:
+                case RegionAdministrationOptions.Xian:
                 case RegionAdministrationOptions.学校:
                     VaildateRange = new List<string>() { "j1", "j2", "jb" };
                     VaildateRangeEnable = new bool[] { true, true, false, false, false, true };

@@ -51,7 +51,7 @@ namespace IxvoLia.View.jblr
         /// </summary>
         void DataCompareConfigrue_Loaded(object sender, RoutedEventArgs e)
         {
-            if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.LocalSQLite)
+            if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.Sqlite)
             {
                 // Prefills the path only when an earlier comparison setting with a non-empty last
                 // database exists; otherwise the box stays empty.
@@ -77,7 +77,7 @@ namespace IxvoLia.View.jblr
         {
             // Submitting replaces the shared comparison setting on the singleton, so every later
             // comparison uses this choice until it is set again.
-            if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.LocalSQLite)
+            if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.Sqlite)
             {
                 string lastYear = tb_path.Text;
                 // Builds a SQLite connection string from the raw path, e.g. "C:\a\b.db3" gives

@@ -476,7 +476,7 @@ namespace IxvoLia.View.jblr
                 var rct = ReporterHelper.RegionOption(dwdm);
                 // Only region codes that are valid, known and not xxzzqh get a setting. Every
                 // other code ends with null and no message.
-                if (rct != RegionAdministrationOptions.Invalid && rct != RegionAdministrationOptions.xxzzqh && rct != RegionAdministrationOptions.Unknow)
+                if (rct != RegionAdministrationOptions.None && rct != RegionAdministrationOptions.xxzzqh && rct != RegionAdministrationOptions.None)
                 {
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     var region = dalRegion.Select(dwdm);

@@ -1602,12 +1602,12 @@ namespace IxvoLia.View.ksxx
                     continue;
                 }
 
-                if (item.DataOption == ReadWriteOptions.OnlyRead)
+                if (item.DataOption == ReadWriteOptions.ReadOnly)
                 {
                     continue;
                 }
 
-                if (item.IsDataCell && item.DataOption == ReadWriteOptions.Calculate)
+                if (item.IsDataCell && item.DataOption == ReadWriteOptions.Formula)
                 {
                     continue;
                 }
@@ -1764,12 +1764,12 @@ namespace IxvoLia.View.ksxx
                         continue;
                     }
 
-                    if (item.DataOption == ReadWriteOptions.OnlyRead)
+                    if (item.DataOption == ReadWriteOptions.ReadOnly)
                     {
                         continue;
                     }
 
-                    if (item.IsDataCell && item.DataOption == ReadWriteOptions.Calculate)
+                    if (item.IsDataCell && item.DataOption == ReadWriteOptions.Formula)
                     {
                         continue;
                     }

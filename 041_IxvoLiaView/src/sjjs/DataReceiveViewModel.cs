@@ -243,7 +243,7 @@ namespace IxvoLia.View.sjjs
                 error = zfm.ErrorInfo;
                 return false;
             }
-            if (this.TransferRange == TransferRangeEnum.Jin)
+            if (this.TransferRange == TransferRangeEnum.仅基3基4基5)
             {
                 // Jin scope accepts only packages whose Isj3j4j5 is not "0"; All scope rejects
                 // packages whose Isj3j4j5 is "1".
@@ -253,7 +253,7 @@ namespace IxvoLia.View.sjjs
                     return false;
                 }
             }
-            if (this.TransferRange == TransferRangeEnum.All)
+            if (this.TransferRange == TransferRangeEnum.全部代码信息及数据)
             {
                 if (zfm.Isj3j4j5 == "1")//如果是综合利用数据包
                 {

@@ -266,7 +266,7 @@ namespace IxvoLia.View.sjjs
                 this.lblSchoolNameValue.IsEnabled = false;
                 this.lblReginNameValue.IsEnabled = false;
                 this.lblReginCodeValue.IsEnabled = false;
-                viewmodel.TransferType = TransferTypeEnum.LocalArea;
+                viewmodel.TransferType = TransferTypeEnum.逐级接收;
                 txtTip.Text = "数据接收时，只接收对应地区的报表数据。";
                 viewmodel.ImportDQDM = UserContext.Instance.Account.DQDM;
                 viewmodel.ImportDQMC = this.lblReginNameValue.Text = UserContext.Instance.Account.DQMC;
@@ -283,13 +283,13 @@ namespace IxvoLia.View.sjjs
                 // Picking a single school hides the partial form range, even for user types that
                 // otherwise see it.
                 this.radDataj3j4j5.Visibility = Visibility.Hidden;
-                viewmodel.TransferType = TransferTypeEnum.School;
+                viewmodel.TransferType = TransferTypeEnum.指定学校;
                 txtTip.Text = "数据接收时，只接收指定学校的报表数据。";
             }
             else if (this.radRegion.IsChecked == true)
             {
                 this.btnReginCode.Visibility = Visibility.Visible;
-                viewmodel.TransferType = TransferTypeEnum.Region;
+                viewmodel.TransferType = TransferTypeEnum.指定地区;
                 txtTip.Text = "数据接收时，只接收指定地区的报表数据。";
             }
         }
@@ -316,11 +316,11 @@ namespace IxvoLia.View.sjjs
         {
             if (this.radDataAll.IsChecked == true)
             {
-                viewmodel.TransferRange = TransferRangeEnum.AllFormType;
+                viewmodel.TransferRange = TransferRangeEnum.全部代码信息及数据;
             }
             else if (this.radDataj3j4j5.IsChecked == true)
             {
-                viewmodel.TransferRange = TransferRangeEnum.ThreeFourFiveFormType;
+                viewmodel.TransferRange = TransferRangeEnum.仅基3基4基5;
             }
         }
 

@@ -40,7 +40,7 @@ namespace IxvoLia.View.sjsb
             viewmodel.IsValidate = true;
             radValidYes.IsChecked = true;
             this.DataContext = viewmodel;
-            DefaultPathHelper helper = new DefaultPathHelper(TransferTypeExEnum.上报);
+            DefaultPathHelper helper = new DefaultPathHelper(TransferTypeExEnum.数据上报);
 
             // Starts from the folder last saved by DefaultPathHelper for uploads, and copies it
             // into the view model.
@@ -308,7 +308,7 @@ namespace IxvoLia.View.sjsb
         private void btnBrowserCunChuLuJing_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Forms.FolderBrowserDialog fbd = new System.Windows.Forms.FolderBrowserDialog();
-            DefaultPathHelper helper = new DefaultPathHelper(TransferTypeExEnum.上报);
+            DefaultPathHelper helper = new DefaultPathHelper(TransferTypeExEnum.数据上报);
             // The dialog opens on the last saved folder when one exists.
             if (helper.GetDefaultPath().Length > 0)
             {

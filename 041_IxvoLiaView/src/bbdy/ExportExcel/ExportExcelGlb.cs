@@ -83,7 +83,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
                         break;
                 }
 
-                QuShuLeiXing quShuLeiXing=QuShuLeiXing.Undefined;
+                QuShuLeiXing quShuLeiXing=QuShuLeiXing.None;
 
                 string strQuStype=string.Empty;
                 // A code of 3 or any unlisted code leaves the revenue label empty, so the file
@@ -103,13 +103,13 @@ namespace IxvoLia.View.bbdy.ExportExcel
                         strQuStype = "地方";
                         break;
                     case 3:
-                        quShuLeiXing = QuShuLeiXing.Undefined;
+                        quShuLeiXing = QuShuLeiXing.None;
                         break;
                     default:
                         break;
                 }
 
-               JiSuanUnit jiSuanUnit = JiSuanUnit.Undefined;
+               JiSuanUnit jiSuanUnit = JiSuanUnit.None;
 
                // These are exact comparisons of doubles. Any value other than 1, 0.001 or 0.0001
                // is treated as YiYuan.

@@ -52,7 +52,7 @@ namespace IxvoLia.View.jbjy.JTableVaildater
                         case Model.Enums.RegionAdministrationOptions.Village:
                             DataTableNames = j4;
                             break;
-                        case Model.Enums.RegionAdministrationOptions.Town:
+                        case Model.Enums.RegionAdministrationOptions.Xiang:
                             DataTableNames = j3;
                             break;
                         case Model.Enums.RegionAdministrationOptions.None:

@@ -14,7 +14,12 @@ namespace IxvoLia.Model.Enums
         All = 3,
         常规账套 = 4,
         PublicInstitutionBudgetaryDivideType = 5,
-        EducationOfficeDevideType = 6
+        EducationOfficeDevideType = 6,
+        /// <summary>
+        /// The account kinds the base-table export (041 jbdjExporter) sets from the reporter sign.
+        /// </summary>
+        Contribution = 7,
+        Shareholder = 8
     }
     /// <summary>
     /// Members are declared out of numeric order. The numbers are the stored meaning, so keep each
@@ -30,6 +35,10 @@ namespace IxvoLia.Model.Enums
         Access = 5,
         Sql2000 = 6,
         Oracle = 7,
+        // The options 041's views test for besides these.
+        OleDb = 8,
+        SqliteInMemory = 9,
+        Edu = 10
     }
     /// <summary>
     /// 复杂区位类型
@@ -51,7 +60,8 @@ namespace IxvoLia.Model.Enums
         QianYuan = 1,
         WanYuan = 2,
         YiYuan = 3,
-        None = 4
+        None = 4,
+        万亿元 = 5
     }
     public enum PasswordTypeOptions
     {
@@ -84,11 +94,22 @@ namespace IxvoLia.Model.Enums
         /// <summary>
         /// Xiang = 4 is declared last but continues the level numbering after Xian = 3.
         /// </summary>
-        Xiang = 4
+        Xiang = 4,
+        /// <summary>
+        /// The region kinds 041's views tell apart besides the levels (special and office regions,
+        /// municipalities, overseas, schools, the check-task regions).
+        /// </summary>
+        Special_Provence = 101, Special = 102, Office = 103, Office_Independent = 104, Special_Independent = 105,
+        School = 106, Village = 107, RegionSub = 108, RegionCountry = 109, 学校 = 110,
+        国家级部署校验任务区 = 111, 省部署校验任务区 = 112, 地市部署校验任务区 = 113, 区县部署校验任务区 = 114,
+        xxzzqh = 115, OverSeas = 116, 直辖市 = 117, 地级市 = 118
     }
     public enum SchoolTypeOptions
     {
-        GaoXiao = 7, FeiGaoXiao = 8, None = -1
+        GaoXiao = 7, FeiGaoXiao = 8, None = -1,
+        // The school-kind filters 041's views set.
+        All = 0, J1 = 1, J2 = 2, Merger = 3, OnlyHS = 4, ExceptHS = 5, none111 = 111, none121 = 121,
+        部属基础数据 = 9, 非部属基础数据 = 10
     }
     public enum TransferMethodEnum
     {
@@ -96,7 +117,8 @@ namespace IxvoLia.Model.Enums
         /// The member names are used as they stand. Renaming one changes its ToString() text.
         /// </summary>
         合并 = 0,
-        覆盖 = 1
+        覆盖 = 1,
+        LocAl = 2
     }
     public enum TransferRangeEnum
     {
@@ -112,7 +134,8 @@ namespace IxvoLia.Model.Enums
     {
         逐级接收 = 0,
         指定地区 = 1,
-        指定学校 = 2
+        指定学校 = 2,
+        Shangbao = 3
     }
     /// <summary>
     /// 高校，非高校，乡级，县级，市级，市本级，省本级，省级，教育部，其它
@@ -144,5 +167,10 @@ namespace IxvoLia.Model.Enums
         MergedSchool = 12,
         Gov = 13,
         City = 14,
+        /// <summary>
+        /// The user types 041's views tell apart besides these.
+        /// </summary>
+        cityEdu = 15, xiaai = 16, vocEdu = 17, provForeignEdu = 18, ProvinceSchool = 19, DataAnalysis = 20,
+        D0 = 21, D1 = 22, D8 = 23, J1 = 24, J2 = 25, JShare = 26, Company = 27, Unknow = 28, None = 29
     }
 }
