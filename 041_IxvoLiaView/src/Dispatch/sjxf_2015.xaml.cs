@@ -20,6 +20,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
 namespace IxvoLia.View.Dispatch
 {
     /// <summary>

@@ -1162,7 +1162,7 @@ namespace IxvoLia.View.FxbReport
                 // by their xuhao text.
                 FixedSql += " group by xuhao order by xuhao";
             }
-            return Helpers.MySqlHelper.ExecuteDataTable(conn, FixedSql);
+            return MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(conn, FixedSql).Tables[0];
         }
 
         /// <summary>

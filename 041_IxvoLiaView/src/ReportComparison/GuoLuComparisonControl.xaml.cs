@@ -5,6 +5,7 @@ using IxvoLia.Model;
 using IxvoLia.View.GuoLuTables;
 using IxvoLia.View.dqdm;
 using System.Windows.Controls;
+using IxvoLia.Configuration;
 
 namespace IxvoLia.View.ReportComparison
 {

@@ -8,6 +8,7 @@ using IxvoLia.View.dqdm;
 using WPF.MDI;
 using Beldevo.Model._2015;
 using IxvoLia.View.bbdb;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 
 namespace IxvoLia.View.ReportComparison
 {

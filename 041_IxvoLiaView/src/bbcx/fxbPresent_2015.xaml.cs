@@ -47,8 +47,8 @@ namespace IxvoLia.View.bbcx
                 var ssxmlString = string.Format("{0}ssxml", DBName);
                 var mappingString = string.Format("{0}mapping", DBName);
 
-                var ssxmlByte = (byte[])Beldevo.Module2015.Properties.Resources.ResourceManager.GetObject(ssxmlString);
-                var mappingByte = (byte[])Beldevo.Module2015.Properties.Resources.ResourceManager.GetObject(mappingString);
+                var ssxmlByte = (byte[])Properties.Resources.ResourceManager.GetObject(ssxmlString);
+                var mappingByte = (byte[])Properties.Resources.ResourceManager.GetObject(mappingString);
                 if (ssxmlByte == null)
                 {
                     MessageBox.Show("EXCEL配置文件为空！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);

@@ -137,11 +137,11 @@ namespace IxvoLia.View.bbcx
                 // is loaded.
                 string ssxmlstr = pagename + "ssxml";
 
-                byte[] ssxmlresource = (byte[])Resources.ResourceManager.GetObject(ssxmlstr);
+                byte[] ssxmlresource = (byte[])Properties.Resources.ResourceManager.GetObject(ssxmlstr);
 
                 string mapstr = pagename + "mapping";
 
-                byte[] mapresource = (byte[])Resources.ResourceManager.GetObject(mapstr);
+                byte[] mapresource = (byte[])Properties.Resources.ResourceManager.GetObject(mapstr);
 
                 // The spreadsheet resource is checked first, so at most one message appears.
                 // MessBo false keeps the failure silent.
@@ -236,10 +236,10 @@ namespace IxvoLia.View.bbcx
             }
 
             string ssxmlstr = pagename + "ssxml";
-            byte[] ssxmlresource = (byte[])Resources.ResourceManager.GetObject(ssxmlstr);
+            byte[] ssxmlresource = (byte[])Properties.Resources.ResourceManager.GetObject(ssxmlstr);
 
             string mapstr = pagename + "mapping";
-            byte[] mapresource = (byte[])Resources.ResourceManager.GetObject(mapstr);
+            byte[] mapresource = (byte[])Properties.Resources.ResourceManager.GetObject(mapstr);
 
             if (ssxmlresource == null)
             {

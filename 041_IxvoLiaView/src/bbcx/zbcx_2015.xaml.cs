@@ -20,8 +20,8 @@ namespace IxvoLia.View.bbcx
         /// </summary>
         private void MdiChild_Loaded(object sender, RoutedEventArgs e)
         {
-            uc_zbinfolist.SelectedChangedHandler -= new Action<object, Model.ModelZBInfo>(uc_zbcxinfo.SetDataByZBInfo);
-            uc_zbinfolist.SelectedChangedHandler += new Action<object, Model.ModelZBInfo>(uc_zbcxinfo.SetDataByZBInfo);
+            uc_zbinfolist.SelectedChangedHandler -= new Action<object, Beldevo.Model._2015.ModelZBInfo>(uc_zbcxinfo.SetDataByZBInfo);
+            uc_zbinfolist.SelectedChangedHandler += new Action<object, Beldevo.Model._2015.ModelZBInfo>(uc_zbcxinfo.SetDataByZBInfo);
 
             uc_zbinfolist.UC_PresentExcelCmdHandler -= new Action(uc_zbcxinfo.OnOK);
             uc_zbinfolist.UC_PresentExcelCmdHandler += new Action(uc_zbcxinfo.OnOK);
@@ -32,7 +32,7 @@ namespace IxvoLia.View.bbcx
         /// </summary>
         private void MdiChild_Unloaded(object sender, RoutedEventArgs e)
         {
-            uc_zbinfolist.SelectedChangedHandler -= new Action<object, Model.ModelZBInfo>(uc_zbcxinfo.SetDataByZBInfo);
+            uc_zbinfolist.SelectedChangedHandler -= new Action<object, Beldevo.Model._2015.ModelZBInfo>(uc_zbcxinfo.SetDataByZBInfo);
             uc_zbinfolist.UC_PresentExcelCmdHandler -= new Action(uc_zbcxinfo.OnOK);
         }
     }

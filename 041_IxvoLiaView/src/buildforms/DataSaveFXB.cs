@@ -11,6 +11,7 @@ using IxvoLia.DataAccess.DataHelper;
 using System.Diagnostics;
 using IxvoLia.Common;
 using IxvoLia.Formula;
+using static IxvoLia.DataAccess.SqlHelper;
 
 namespace IxvoLia.View.buildforms
 {

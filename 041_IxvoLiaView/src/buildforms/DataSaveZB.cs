@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using System.IO;
 using System.Threading;
 using System;
+using static IxvoLia.DataAccess.SqlHelper;
 
 namespace IxvoLia.View.buildforms
 {

@@ -20,7 +20,7 @@ using System.Configuration;
 using System.Globalization;
 namespace IxvoLia.View.csjl
 {
-    public class PacketDownloadViewModel : ViewModelBase
+    public class PacketDownloadViewModel : GalaSoft.MvvmLight.ViewModelBase
     {
         #region #不做考虑参数
         /// <summary>

@@ -32,6 +32,7 @@ using IxvoLia.DataAccess.Code;
 using IxvoLia.Common.Validation;
 using IxvoLia.DataAccess.Region;
 using Beldevo.Year_2017_Rep.Common.Validation;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 
 namespace IxvoLia.View.jbcx

@@ -34,6 +34,8 @@ using GemBox.Spreadsheet;
 
 using System.Threading.Tasks;
 using Beldevo.Model._2015;
+using ModelSchoolInfo = IxvoLia.Model.ModelSchoolInfo;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 
 namespace IxvoLia.View.jbdj
 {

@@ -12,6 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Forms;
+using static IxvoLia.DataAccess.SqlHelper;
 
 namespace IxvoLia.View.jblr
 {

@@ -30,6 +30,7 @@ using System.Windows.Shapes;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
 using WPF.MDI;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 namespace IxvoLia.View.jblr
 {

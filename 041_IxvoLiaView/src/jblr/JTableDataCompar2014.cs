@@ -14,6 +14,7 @@ using IxvoLia.JTableLib.Common;
 using IxvoLia.Model;
 using IxvoLia.Unity;
 using System.Windows;
+using static IxvoLia.DataAccess.SqlHelper;
 
 
 namespace IxvoLia.View.jblr
@@ -225,7 +226,7 @@ namespace IxvoLia.View.jblr
                         }
                         #endregion
                     }
-                    currentSettingDS = SQLiteHelper.ExecuteDataSet(comparSetting.LastConnectionString,
+                    currentSettingDS = new IxvoLia.DataAccess.DataHelper.SqliteHelper().GetDataSet(new System.Data.SQLite.SQLiteConnection(comparSetting.LastConnectionString), System.Data.CommandType.Text,
                         sb.ToString());
                     }
                     else

@@ -20,6 +20,9 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using IxvoLia.Model.Enums;
+using Beldevo.Model._2015;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
+using ModelSchoolInfo = IxvoLia.Model.ModelSchoolInfo;
 using System.Linq;
 
 namespace IxvoLia.View.jblr

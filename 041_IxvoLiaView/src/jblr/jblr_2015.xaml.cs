@@ -11,6 +11,9 @@ using IxvoLia.View.xxlbdm;
 using WPF.MDI;
 using IxvoLia.Configuration;
 using Beldevo.Model._2015;
+using IxvoLia.View.dqdm;
+using ModelSchoolInfo = IxvoLia.Model.ModelSchoolInfo;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 
 namespace IxvoLia.View.jblr
 {

@@ -5,6 +5,7 @@ using IxvoLia.View.AccountSets;
 using System;
 using System.Windows;
 using WPF.MDI;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
 namespace IxvoLia.View.sjjs
 {
     /// <summary>

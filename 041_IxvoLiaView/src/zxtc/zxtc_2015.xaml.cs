@@ -25,7 +25,7 @@ namespace IxvoLia.View.zxtc
         /// </summary>
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
-            UserConfiguration uc = UserContext.Instance;
+            UserContext uc = UserContext.Instance;
             uc.Login();
 
         }
