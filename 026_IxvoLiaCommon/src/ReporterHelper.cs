@@ -38,5 +38,51 @@ namespace IxvoLia.Common
             }
             return UserTypeDetailEnum.乡级;
         }
+
+        /// <summary>
+        /// The administrative level of a region code (the views of 041), by the same rule as GetUserTypeDetail:
+        /// no code is None, all zeros the ministry, then province, city, county and township by the length
+        /// of the code without its trailing zeros.
+        /// </summary>
+        public static RegionAdministrationOptions RegionOption(string dqdm)
+        {
+            if (string.IsNullOrEmpty(dqdm))
+            {
+                return RegionAdministrationOptions.None;
+            }
+            string code = dqdm.Trim().TrimEnd('0');
+            if (code.Length == 0)
+            {
+                return RegionAdministrationOptions.JiaoYuBu;
+            }
+            if (code.Length <= 2)
+            {
+                return RegionAdministrationOptions.Sheng;
+            }
+            if (code.Length <= 4)
+            {
+                return RegionAdministrationOptions.Shi;
+            }
+            if (code.Length <= 6)
+            {
+                return RegionAdministrationOptions.Xian;
+            }
+            return RegionAdministrationOptions.Xiang;
+        }
+
+        /// <summary>
+        /// The region the region dialog opens under, so that the region picked stays within the login region
+        /// (保证界面选择的地区始终和登录地区保持相同级别): the chosen code while it lies inside the login region,
+        /// else the login region's code.
+        /// </summary>
+        public static string GetCurrectDQDM(string defaultDqdm, string dqdm)
+        {
+            if (string.IsNullOrEmpty(dqdm) || string.IsNullOrEmpty(defaultDqdm))
+            {
+                return defaultDqdm;
+            }
+            string prefix = defaultDqdm.Trim().TrimEnd('0');
+            return dqdm.Trim().StartsWith(prefix) ? dqdm : defaultDqdm;
+        }
     }
 }

@@ -25,6 +25,7 @@ using IxvoLia.DataAccess.Zbinfor;
 
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
+using FxbHelper = Beldevo.Year_2017_Rep.Common.FxbHelper;
 
 namespace IxvoLia.View
 {

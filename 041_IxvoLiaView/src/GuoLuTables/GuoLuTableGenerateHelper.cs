@@ -27,6 +27,7 @@ using LoadOptions = GemBox.Spreadsheet.LoadOptions;
 using SaveOptions = GemBox.Spreadsheet.SaveOptions;
 using SaveFormat = Aspose.Cells.SaveFormat;
 using Workbook = Aspose.Cells.Workbook;
+using GemSpreadSheetHelper = Beldevo.Year_2017_Rep.Common.GemSpreadSheetHelper;
 
 namespace IxvoLia.View.GuoLuTables
 {

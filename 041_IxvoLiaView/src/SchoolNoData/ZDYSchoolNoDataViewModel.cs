@@ -15,6 +15,7 @@ using IxvoLia.DataAccess.Jblrzt;
 using IxvoLia.Unity;
 using System.Threading.Tasks;
 using log4net;
+using IxvoLia.Common;
 
 namespace IxvoLia.View.SchoolNoData
 {

@@ -8,6 +8,7 @@ using IxvoLia.Common;
 using IxvoLia.View.bbcx;
 using IxvoLia.DataAccess;
 using log4net;
+using FxbHelper = Beldevo.Year_2017_Rep.Common.FxbHelper;
 
 namespace IxvoLia.View.Summary
 {

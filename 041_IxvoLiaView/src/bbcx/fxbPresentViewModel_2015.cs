@@ -22,6 +22,7 @@ using IxvoLia.SSXML.Config;
 using IxvoLia.Unity;
 using IxvoLia.View.bbdy;
 using IxvoLia.View.buildforms;
+using FxbHelper = Beldevo.Year_2017_Rep.Common.FxbHelper;
 
 namespace IxvoLia.View.bbcx
 {   

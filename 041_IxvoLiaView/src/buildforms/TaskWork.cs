@@ -7,6 +7,7 @@ using System.Threading;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
 using IxvoLia.DataTransService;
+using IxvoLia.Common;
 
 
 namespace IxvoLia.View.buildforms

@@ -15,6 +15,7 @@ using IxvoLia.View.bbcx;
 using IxvoLia.Common;
 using log4net;
 using System.Windows.Controls;
+using FxbHelper = Beldevo.Year_2017_Rep.Common.FxbHelper;
 
 namespace IxvoLia.View.dbsc
 {

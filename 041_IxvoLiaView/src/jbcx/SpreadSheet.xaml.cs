@@ -35,17 +35,17 @@ namespace IxvoLia.View.jbcx
             switch (text)
             {
                 case "单位代码：":
-                    return viewModel.XXDM;
+                    return viewModel.SchoolCode;
                 case "单位名称：":
-                    return viewModel.XXMC;
+                    return viewModel.SchoolName;
                 case "地区代码：":
-                    return viewModel.DQDM;
+                    return viewModel.RegionCode;
                 case "地区名称：":
-                    return viewModel.DQMC;
+                    return viewModel.RegionName;
                 case "隶属关系：":
-                    return viewModel.LSGXMC;
+                    return viewModel.AffiliationName;
                 case "学校类别：":
-                    return viewModel.XXLBMC;
+                    return viewModel.SchoolTypeName;
                 default:
                     return string.Empty;
             }

@@ -118,7 +118,7 @@ namespace IxvoLia.View.jbdj
                     DWDM = setting.DWDM,
                     DWOption = (sbyte)accountType,
                     UpdateTime = DateTime.Now,
-                    ZXXCFMode = (sbyte)ZXXCFModeEnum.InputSelfValue//2015年起默认为填报
+                    ZXXCFMode = (sbyte)Beldevo.Model.Enums.ZXXCFMode.ZhongDeng//2015年起默认为填报
                 };
             }
 

@@ -380,7 +380,7 @@ namespace IxvoLia.View.jbjy
                 {
                     // Split rows are moved as one block to the front or the back. The order inside
                     // each block stays the query order.
-                    var zzxList = source.FindObservableAll(item => item.ZXXCFXXLB == (int)ZXXCF.小学 || item.ZXXCFXXLB == (int)ZXXCF.初中 || item.ZXXCFXXLB == (int)ZXXCF.高小);
+                    var zzxList = source.FindObservableAll(item => item.ZXXCFXXLB == IxvoLia.JTableLibUnity.JTableZXXCFHelper.普通小学 || item.ZXXCFXXLB == IxvoLia.JTableLibUnity.JTableZXXCFHelper.普通初中 || item.ZXXCFXXLB == IxvoLia.JTableLibUnity.JTableZXXCFHelper.高级中学);
                     if (zzxList.Count > 0)
                     {
                         foreach (var item in zzxList)

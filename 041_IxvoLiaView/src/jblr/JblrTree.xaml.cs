@@ -88,7 +88,7 @@ namespace IxvoLia.View.jblr
             viewModel.SelectedLsgx = s2[0];
             // Only accounts of type Supper pass their own unit code, so the tree jumps to that
             // school; others open the region root.
-            Show(IxvoLia.Configuration.UserContext.Instance.Account.DQDM, IxvoLia.Configuration.UserContext.Instance.Account.Type == (int)IxvoLia.Model.Enums.UserTypeOption.Supper ? IxvoLia.Configuration.UserContext.Instance.Account.DWDM : string.Empty);
+            Show(IxvoLia.Configuration.UserContext.Instance.Account.DQDM, IxvoLia.Configuration.UserContext.Instance.Account.Type == (int)IxvoLia.Model.Enums.AccountTypeOptions.School ? IxvoLia.Configuration.UserContext.Instance.Account.DWDM : string.Empty);
         }
         private void StringArgCommandExecute(string cmd)
         {
@@ -151,7 +151,7 @@ namespace IxvoLia.View.jblr
         {
             // For Supper accounts a region node clears the right pane instead of opening a region
             // table.
-            if (IxvoLia.Configuration.UserContext.Instance.Account.Type == (int)UserTypeOption.Supper && obj.IsRegion)
+            if (IxvoLia.Configuration.UserContext.Instance.Account.Type == (int)IxvoLia.Model.Enums.AccountTypeOptions.School && obj.IsRegion)
             {
                 RenderView(null);
                 return;

@@ -41,6 +41,7 @@ using Beldevo.Year_2017_Rep.Common.Validation;
 using XXLBDMValidation = IxvoLia.Common.Validation.XXLBDMValidation;
 using Beldevo.Model._2015;
 using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
+using GemSpreadSheetHelper = Beldevo.Year_2017_Rep.Common.GemSpreadSheetHelper;
 
 namespace IxvoLia.View.ksxx
 {

@@ -152,7 +152,7 @@ namespace IxvoLia.View.sjjs
             // defaults and leaves the import region unset.
             switch (UserContext.Instance.Account.Type)
             {
-                case (sbyte)AccountTypeEnum.XiaLaXueXiao:
+                case (sbyte)AccountTypeOptions.School:
                     lblfxbLastyear.Visibility = Visibility.Hidden;
                     cbxfxbLastyear.Visibility = Visibility.Hidden;
 
@@ -186,7 +186,7 @@ namespace IxvoLia.View.sjjs
                     viewmodel.ImportXXMC = this.lblSchoolNameValue.Text = UserContext.Instance.Account.DWMC;
                     viewmodel.ImportXXDM = UserContext.Instance.Account.DWDM;
                     break;
-                case (sbyte)AccountTypeEnum.JiZhongXueXiao:
+                case (sbyte)AccountTypeOptions.Administration:
                     lblSchoolCode.Visibility = Visibility.Hidden;
                     lblSchoolCodeValue.Visibility = Visibility.Hidden;
                     lblSchoolName.Visibility = Visibility.Hidden;

@@ -112,7 +112,7 @@ namespace IxvoLia.View.sjsb
             {
                 LoadingContentMsgAndCheckCancel("打包前的文件清理时出现异常");
             }
-            if (UserContext.Instance.Account.Type == (sbyte)UserAccountType.Region)
+            if (UserContext.Instance.Account.Type == (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.Administration)
             {
                 LoadingContentMsgAndCheckCancel("正在打包地区代码");
                 exPort.AddFile();
@@ -133,7 +133,7 @@ namespace IxvoLia.View.sjsb
             LoadingContentMsgAndCheckCancel("正在打包基表数据");
             exPort.AddFile();
             //打包分析报告
-            if (UserContext.Instance.Account.Type == (sbyte)UserAccountType.Region)
+            if (UserContext.Instance.Account.Type == (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.Administration)
             {
                 // Only region users add the analysis report. UpLoadData demands one when
                 // IsValidate is on.
@@ -213,7 +213,7 @@ namespace IxvoLia.View.sjsb
             ResetTask();
             Loger.Debug("数据上报");
             //地区 用户分析报告不能为空 txtFenXiBaoGaoValue.Text
-            if (UserContext.Instance.Account.Type == (sbyte)UserAccountType.Region && IsValidate && string.IsNullOrEmpty(this.FenXiBaoGao))
+            if (UserContext.Instance.Account.Type == (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.Administration && IsValidate && string.IsNullOrEmpty(this.FenXiBaoGao))
             {
                 MessageBox.Show("请添加分析报告！");
                 return;

@@ -52,7 +52,7 @@ namespace IxvoLia.View.sjsb
             {
                 // School users get no validate choice, no analysis report, no empty-school button
                 // and no partial-data option.
-                case (sbyte)UserAccountType.School:
+                case (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.School:
                     //学校
                     lblSchoolCode.Visibility = System.Windows.Visibility.Visible;
                     lblSchoolCodeValue.Visibility = System.Windows.Visibility.Visible;
@@ -69,7 +69,7 @@ namespace IxvoLia.View.sjsb
                     lblReginCodeValue.Text = UserContext.Instance.Account.DQDM;
                     lblReginNameValue.Text = UserContext.Instance.Account.DQMC;
                     break;
-                case (sbyte)UserAccountType.Region:
+                case (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.Administration:
                     //地区
                     lblSchoolCode.Visibility = System.Windows.Visibility.Hidden;
                     lblSchoolCodeValue.Visibility = System.Windows.Visibility.Hidden;

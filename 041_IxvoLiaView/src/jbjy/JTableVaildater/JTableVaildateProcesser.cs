@@ -12,6 +12,7 @@ using IxvoLia.Model;
 using IxvoLia.Unity;
 using IxvoLia.View.jblr;
 using log4net;
+using IxvoLia.Common;
 
 namespace IxvoLia.View.jbjy.JTableVaildater
 {
