@@ -71,5 +71,16 @@ namespace IxvoLia.Unity
                 action(item);
             }
         }
+
+        /// <summary>
+        /// Removes every item that matches (the school-category views drop the filtered codes from the loaded list).
+        /// </summary>
+        public static void Remove<T>(this Collection<T> collection, Predicate<T> match)
+        {
+            foreach (T item in collection.FindAll(match))
+            {
+                collection.Remove(item);
+            }
+        }
     }
 }

@@ -83,6 +83,9 @@ namespace WPF.MDI
             set { SetValue(IsModalProperty, value); }
         }
 
+        /// <summary>Set when the child is hosted as plain content (a tree's right pane) rather than in a container.</summary>
+        public bool NotMdiWindow { get; set; }
+
         public WindowState WindowState
         {
             get { return (WindowState)GetValue(WindowStateProperty); }

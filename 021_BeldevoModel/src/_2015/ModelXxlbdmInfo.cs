@@ -46,5 +46,10 @@ namespace Beldevo.Model._2015
         /// 学校类别名称
         /// </summary>
         public string XXLBMC { get; set; }
+
+        /// <summary>
+        /// Ticked in the multi-select school-category list (041 MultiSelectXxlbdmViewModel_2015).
+        /// </summary>
+        public bool IsChecked { get; set; }
     }
 }

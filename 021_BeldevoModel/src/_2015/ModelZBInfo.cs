@@ -230,6 +230,12 @@ namespace Beldevo.Model._2015
         }
 
         /// <summary>
+        /// The region the table is shown for (the comparison views of 041 set it before presenting); not a column.
+        /// </summary>
+        public string DQDM { get; set; }
+        public string DQMC { get; set; }
+
+        /// <summary>
         /// biaoti1字段
         /// </summary>		
         private string _Biaoti1 = string.Empty;

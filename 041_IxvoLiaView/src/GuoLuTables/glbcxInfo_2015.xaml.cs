@@ -20,6 +20,11 @@ namespace IxvoLia.View.GuoLuTables
     public partial class glbcxInfo_2015 : UserControl
     {
         /// <summary>
+        /// The last-year account set picked for comparison (the GuoLu comparison reads it).
+        /// </summary>
+        public ModelComparedSetting LastYearDatabaseInfo { get { return cboLastYearAccount.SelectedComparedSetting; } }
+
+        /// <summary>
         /// 存储过录级次信息仅限于地方的表名集合
         /// </summary>
         private List<string> _TableNameListOnlyDiFang;

@@ -1,76 +1,72 @@
 using System;
-using System.Collections.Generic;
-using System.Windows;
-using IxvoLia.Configuration;
 using GalaSoft.MvvmLight.Command;
+using System.Windows.Controls;
+using log4net;
+using IxvoLia.Configuration;
 using IxvoLia.Common;
+using System.Windows;
+using IxvoLia.BusinessRelatedControl;
+using System.Printing;
+using Sys = System;
+using System.Collections.Generic;
 using IxvoLia.CustomControl;
+
 
 
 namespace IxvoLia.View.bbcx
 {
+    /// <summary>
+    /// 综表查询的查询条件ViewModel
+    /// </summary>
     public class zbcxInfoViewModel_2015 : ViewModelBaseWithCommand
     {
-        #region Fields
         /// <summary>
-        /// Multiplier applied to amounts in yuan, kept in step with the unit commands below. It
-        /// starts at 1 to match the default YuanCheck = true.
+        /// 表格货币单位（1.0对应元，0.001对应千元，0.0001对应万元，0.00000001对应亿元）
         /// </summary>
-        private double Moneychange = 1;
+        private double _Moneychange = 1;
         /// <summary>
-        /// Level code sent on submit: "0" is total, "1" is central, "2" is local, and empty means
-        /// no level. It is written both by the level commands and by CheckTableName, so the last of
-        /// these to run decides what is sent.
+        /// This is the factor that raw yuan amounts are multiplied by. For example, 12,345,678 yuan
+        /// × 0.0001 gives 1234.5678 in units of ten thousand yuan. It raises no change
+        /// notification, so the bound controls are not refreshed when it is set from code.
         /// </summary>
-        private string lsjbdm = "0";
-        
-        /// <summary>
-        /// 没有parentId并且不作为末级表的综表
-        /// </summary>
-        private List<string> SpecialZBNothing;
-
-        /// <summary>
-        /// 属于空表并且类型和parentid有要求的综表
-        /// </summary>
-        private Dictionary<string, int> SpecialZB;
-        #endregion
-
-        #region Default Value
-        private string _DefaultDQDM = String.Empty;
-        private string _DQDM;
-        private string _DQMC;
-        private string _TableName;
-        private string _ZBSelectData;
-        private string _ZBMC;
-
-        private bool _HejiEnabled = true;
-        private bool _ZYEnabled = true;
-        private bool _DFEnabled = true;
-        private bool _HejiCheck = true;
-        private bool _ZYCheck = false;
-        private bool _DFCheck = false;
-        private bool _YuanCheck = true;
-        private bool _QianYuanCheck = false;
-        private bool _WanYuanCheck = false;
-        private bool _YiYuanCheck = false;
-        #endregion
-
-        #region Property
-       
-        public string DefaultDQDM
+        public double Moneychange
         {
-            get { return _DefaultDQDM; }
-            set
-            {
-                _DefaultDQDM = value;
-                RaisePropertyChanged("DefaultDQDM");
-            }
+            get { return _Moneychange; }
+            set { _Moneychange = value; }
         }
+        /// <summary>
+        /// 表格口径代码
+        /// </summary>
+        private string _lsjbdm = "0";
+        /// <summary>
+        /// The scope code is "0" for total, "1" for central and "2" for local, and it is empty for
+        /// tables without a scope. The scope commands and CheckTableName set it directly. It raises
+        /// no notification, so it can differ from the check boxes until CheckTableName runs again.
+        /// </summary>
+        public string lsjbdm
+        {
+            get { return _lsjbdm; }
+            set { _lsjbdm = value; }
+        }
+        /// <summary>
+        /// SpecialZBNothing lists tables that have no revenue scope. SpecialZB maps a table name to
+        /// the scope it forces, and both are filled once in the constructor.
+        /// </summary>
+        List<string> SpecialZBNothing;
+        Dictionary<string, int> SpecialZB;
 
-
+        /// <summary>
+        /// 默认地区单位
+        /// </summary>
+        private string _DefaultDQDM = null;
+        public string DefaultDQDM{
+            get { return _DefaultDQDM; }
+            set { _DefaultDQDM = value; RaisePropertyChanged("DefaultDQDM"); }
+        }
         /// <summary>
         /// 地区代码
         /// </summary>
+        private string _DQDM = null;
         public string DQDM
         {
             get { return _DQDM; }
@@ -78,372 +74,386 @@ namespace IxvoLia.View.bbcx
             {
                 _DQDM = value;
                 RaisePropertyChanged("DQDM");
+
+                // Once AlwaysHideZhongYangQiTaShouRu is set, changing the region can never show
+                // the option. It must be set before DQDM is first assigned, for example before
+                // InitData, or the region "00" would already have shown it.
+                if (AlwaysHideZhongYangQiTaShouRu)
+                {
+                    ZhongYangQiTaShouRuVisible = Visibility.Collapsed;
+                    return;
+                }
+
+                // The "central other revenue" option is shown only for region code "00". Any other
+                // code hides it, and hiding it also clears its checked state through the
+                // ZhongYangQiTaShouRuVisible setter.
+                if (_DQDM == "00")
+                {
+                    ZhongYangQiTaShouRuVisible = Visibility.Visible;
+                }
+                else
+                {
+                    ZhongYangQiTaShouRuVisible = Visibility.Collapsed;
+                }
             }
         }
-
         /// <summary>
         /// 地区名称
         /// </summary>
+        private string _DQMC = null;
         public string DQMC
         {
             get { return _DQMC; }
-            set
-            {
-                _DQMC = value;
-                RaisePropertyChanged("DQMC");
-            }
+            set { _DQMC = value; RaisePropertyChanged("DQMC"); }
         }
-
+        /// <summary>
+        /// 学校代码
+        /// </summary>
+        private string _XXDM = null;
+        public string XXDM
+        {
+            get { return _XXDM; }
+            set { _XXDM = value; RaisePropertyChanged("XXDM"); }
+        }
+        /// <summary>
+        /// 学校名称
+        /// </summary>
+        private string _XXMC = null;
+        public string XXMC
+        {
+            get { return _XXMC; }
+            set { _XXMC = value; RaisePropertyChanged("XXMC"); }
+        }
         /// <summary>
         /// 综表数据库名
+        /// </summary>
+        private string _TableName = null;
+        /// <summary>
+        /// TableName raises no change notification. Whoever sets it must call CheckTableName
+        /// afterwards so that the scope boxes match the new table.
         /// </summary>
         public string TableName
         {
             get { return _TableName; }
-            set
-            {
-                _TableName = value;
-            }
+            set { _TableName = value; }
         }
-
         /// <summary>
-        /// 选中的综表序号
+        /// 综表表号
         /// </summary>
+        private string _ZBSelectData = null;
         public string ZBSelectData
         {
             get { return _ZBSelectData; }
-            set
-            {
-                _ZBSelectData = value;
-                RaisePropertyChanged("ZBSelectData");
-            }
+            set { _ZBSelectData = value; RaisePropertyChanged("ZBSelectData"); }
         }
-
         /// <summary>
-        /// 选中的综表名称
+        /// 综表名
         /// </summary>
+        private string _ZBMC = null;
         public string ZBMC
         {
             get { return _ZBMC; }
-            set
-            {
-                _ZBMC = value;
-                RaisePropertyChanged("ZBMC");
-            }
+            set { _ZBMC = value; RaisePropertyChanged("ZBMC"); }
         }
-
+        /// <summary>
+        /// 合计是否可用
+        /// </summary>
+        private bool _HejiEnabled = true;
         public bool HejiEnabled
         {
             get { return _HejiEnabled; }
-            set
-            {
-                _HejiEnabled = value;
-                RaisePropertyChanged("HejiEnabled");
-            }
+            set { _HejiEnabled = value; RaisePropertyChanged("HejiEnabled"); }
         }
-
+        /// <summary>
+        /// 中央是否可用
+        /// </summary>
+        private bool _ZYEnabled = true;
         public bool ZYEnabled
         {
             get { return _ZYEnabled; }
-            set
-            {
-                _ZYEnabled = value;
-                RaisePropertyChanged("ZYEnabled");
-            }
+            set { _ZYEnabled = value; RaisePropertyChanged("ZYEnabled"); }
         }
-
+        /// <summary>
+        /// 地方是否可用
+        /// </summary>
+        private bool _DFEnabled = true;
         public bool DFEnabled
         {
             get { return _DFEnabled; }
-            set
-            {
-                _DFEnabled = value;
-                RaisePropertyChanged("DFEnabled");
-            }
+            set { _DFEnabled = value; RaisePropertyChanged("DFEnabled"); }
         }
-
+        /// <summary>
+        /// 合计是否选中
+        /// </summary>
+        private bool _HejiCheck = true;
         public bool HejiCheck
         {
             get { return _HejiCheck; }
-            set
-            {
-                _HejiCheck = value;
-                RaisePropertyChanged("HejiCheck");
-            }
+            set { _HejiCheck = value; RaisePropertyChanged("HejiCheck"); }
         }
-
+        /// <summary>
+        /// 中央是否选中
+        /// </summary>
+        private bool _ZYCheck = false;
         public bool ZYCheck
         {
             get { return _ZYCheck; }
-            set
-            {
-                _ZYCheck = value;
-                RaisePropertyChanged("ZYCheck");
-            }
+            set { _ZYCheck = value; RaisePropertyChanged("ZYCheck"); }
         }
-
+        /// <summary>
+        /// 地方是否选中
+        /// </summary>
+        private bool _DFCheck = false;
         public bool DFCheck
         {
             get { return _DFCheck; }
-            set
-            {
-                _DFCheck = value;
-                RaisePropertyChanged("DFCheck");
-            }
+            set { _DFCheck = value; RaisePropertyChanged("DFCheck"); }
         }
-
         /// <summary>
-        /// 元
+        /// 元是否选中
         /// </summary>
+        private bool _YuanCheck = true;
         public bool YuanCheck
         {
             get { return _YuanCheck; }
-            set
-            {
-                _YuanCheck = value;
-                RaisePropertyChanged("YuanCheck");
-            }
+            set { _YuanCheck = value; RaisePropertyChanged("YuanCheck"); }
         }
-
         /// <summary>
-        /// 千元
+        /// 千元是否选中
         /// </summary>
+        private bool _QianYuanCheck = false;
         public bool QianYuanCheck
         {
             get { return _QianYuanCheck; }
-            set
-            {
-                _QianYuanCheck = value;
-                RaisePropertyChanged("QianYuanCheck");
-            }
+            set { _QianYuanCheck = value; RaisePropertyChanged("QianYuanCheck"); }
         }
-
         /// <summary>
-        /// 万元
+        /// 万元是否选中
         /// </summary>
+        private bool _WanYuanCheck = false;
         public bool WanYuanCheck
         {
             get { return _WanYuanCheck; }
-            set
-            {
-                _WanYuanCheck = value;
-                RaisePropertyChanged("WanYuanCheck");
-            }
+            set { _WanYuanCheck = value; RaisePropertyChanged("WanYuanCheck"); }
         }
-
         /// <summary>
-        /// 亿元
+        /// 亿元是否选中
         /// </summary>
+        private bool _YiYuanCheck = false;
         public bool YiYuanCheck
         {
             get { return _YiYuanCheck; }
+            set { _YiYuanCheck = value; RaisePropertyChanged("YiYuanCheck"); }
+        }
+        /// <summary>
+        /// 设置“中央其他收入”是否显示
+        /// </summary>
+        private Visibility _ZhongYangQiTaShouRuVisible = Visibility.Collapsed;
+        public Visibility ZhongYangQiTaShouRuVisible
+        {
+            get
+            {
+                return _ZhongYangQiTaShouRuVisible;
+            }
             set
             {
-                _YiYuanCheck = value;
-                RaisePropertyChanged("YiYuanCheck");
+                _ZhongYangQiTaShouRuVisible = value;
+                this.RaisePropertyChanged("ZhongYangQiTaShouRuVisible");
+
+                // Any value other than Visible, Hidden included, clears the check. A hidden option
+                // then never carries a stale true value into the query.
+                if (_ZhongYangQiTaShouRuVisible != Visibility.Visible)
+                {
+                    //如果界面上的中央其他收入不显示，则强制把IsZhongYangQiTaShouRu设为false
+                    IsZhongYangQiTaShouRuChecked = false;
+                }
             }
         }
-        #endregion
-
-        #region Commmand
         /// <summary>
-        /// 元
+        /// 是否填报中央公共财政收入中的其他中央收入
         /// </summary>
-        public RelayCommand YuanCheckCmd { get; set; }
+        private bool _IsZhongYangQiTaShouRuChecked = false;
+        public bool IsZhongYangQiTaShouRuChecked
+        {
+            get { return _IsZhongYangQiTaShouRuChecked; }
+            set
+            {
+                _IsZhongYangQiTaShouRuChecked = value;
+                this.RaisePropertyChanged("IsZhongYangQiTaShouRuChecked");
+            }
+        }
+        /// <summary>
+        /// 总是隐藏“中央其他收入”控件，仅供ViewModel初始化时控制控件显示用
+        /// </summary>
+        private bool _AlwaysHideZhongYangQiTaShouRu = false;
+        public bool AlwaysHideZhongYangQiTaShouRu
+        {
+            get { return _AlwaysHideZhongYangQiTaShouRu; }
+            set { _AlwaysHideZhongYangQiTaShouRu = value; }
+        }
 
         /// <summary>
-        /// 千元
+        /// 是否保留两位小数
         /// </summary>
-        public RelayCommand QianYuanCheckCmd { get; set; }
+        private bool _IsRetainTwoDecimalChecked = false;
+        public bool IsRetainTwoDecimalChecked
+        {
+            get { return _IsRetainTwoDecimalChecked; }
+            set
+            {
+                _IsRetainTwoDecimalChecked = value;
+                this.RaisePropertyChanged("IsRetainTwoDecimalChecked");
+            }
+        }
 
         /// <summary>
-        /// 万元
+        /// 是否显示指标解释
         /// </summary>
-        public RelayCommand WanYuanCheckCmd { get; set; }
-
-        /// <summary>
-        /// 亿元
-        /// </summary>
-        public RelayCommand YiYuanCheckCmd { get; set; }
+        private bool _IsShowIndicatorExplainChecked = false;
+        public bool IsShowIndictorExplainChecked
+        {
+            get { return _IsShowIndicatorExplainChecked; }
+            set
+            {
+                _IsShowIndicatorExplainChecked = value;
+                this.RaisePropertyChanged("IsShowIndictorExplainChecked");
+            }
+        }
 
         /// <summary>
         /// 合计
         /// </summary>
         public RelayCommand HejiCheckCmd
         {
-            get { return _HejiCheckCmd; }
-            set { _HejiCheckCmd = value; }
+            get;
+            set;
         }
-
         /// <summary>
         /// 中央
         /// </summary>
         public RelayCommand ZhongyangCheckedCmd
         {
-            get { return _ZhongyangCheckedCmd; }
-            set { _ZhongyangCheckedCmd = value; }
+            get;
+            set;
         }
-
         /// <summary>
         /// 地方
         /// </summary>
         public RelayCommand DifangCheckedCmd
         {
-            get { return _DifangCheckedCmd; }
-            set { _DifangCheckedCmd = value; }
+            get;
+            set;
         }
-
         /// <summary>
-        /// 选择地区
+        /// 元
+        /// </summary>
+        public RelayCommand YuanCheckCmd
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 千元
+        /// </summary>
+        public RelayCommand QianYuanCheckCmd
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 万元
+        /// </summary>
+        public RelayCommand WanYuanCheckCmd
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 亿元
+        /// </summary>
+        public RelayCommand YiYuanCheckCmd
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 地区改变
         /// </summary>
         public RelayCommand AreaListCmd
         {
-            get { return _AreaListCmd; }
-            set { _AreaListCmd = value; }
-        }
-
-        /// <summary>
-        /// 浏览综表
-        /// </summary>
-        public RelayCommand ZBSelectCmd
-        {
-            get { return _ZBSelectCmd; }
-            set { _ZBSelectCmd = value; }
-        }
-
-        /// <summary>
-        /// 提交
-        /// </summary>
-        public RelayCommand ZBCXInforOKCmd
-        {
-            get { return _ZBCXInforOKCmd; }
-            set { _ZBCXInforOKCmd = value; }
+            get;
+            set;
         }
         /// <summary>
-        /// 取消
-        /// </summary>
-        public RelayCommand ZBCXInforNoCmd
-        {
-            get { return _ZBCXInforNoCmd; }
-            set { _ZBCXInforNoCmd = value; }
-        }
-
-        /// <summary>
-        /// 钱换算
-        /// </summary>
-        public RelayCommand ZBCXMoneyCmd
-        {
-            get { return _ZBCXMoneyCmd; }
-            set { _ZBCXMoneyCmd = value; }
-        }
-        #endregion
-
-        #region Action
-        /// <summary>
-        /// 钱换算
-        /// </summary>
-        public event Action<double> ZBCXMoneyCmdHandler;
-
-        /// <summary>
-        /// 选择地区
+        /// 地区选择获得地区名称及代码
         /// </summary>
         public event Action<string> AreaListCmdHandler;
 
         /// <summary>
-        /// 浏览报表
+        /// 综表选择按钮
+        /// </summary>
+        public RelayCommand ZBSelectCmd
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 综表选择按钮响应
         /// </summary>
         public event Action ZBSelectCmdHandler;
-
         /// <summary>
-        /// 提交 
+        /// 综表查询确定
         /// </summary>
-        public event Action<string, string, string, double> ZBCXInforOKCmdHandler;
-
-        /// <summary>
-        /// 取消
-        /// </summary>
-        public event Action ZBCXInforNoCmdHandler;
-        #endregion
-
-        #region Construct
-        public zbcxInfoViewModel_2015()
+        public RelayCommand ZBCXInforOKCmd
         {
-            HejiCheckCmd = new RelayCommand(HejiCheckCmdExecute);
-            ZhongyangCheckedCmd = new RelayCommand(ZhongyangCheckedCmdExecute);
-            DifangCheckedCmd = new RelayCommand(DifangCheckedCmdExecute);
-
-            YuanCheckCmd = new RelayCommand(YuanCheckedCmdExecute);
-            QianYuanCheckCmd = new RelayCommand(QianYuanCheckedCmdExecute);
-            WanYuanCheckCmd = new RelayCommand(WanYuanCheckedCmdExecute);
-            YiYuanCheckCmd = new RelayCommand(YiYuanCheckedCmdExecute);
-
-            AreaListCmd = new RelayCommand(AreaListCmdExecute);
-            ZBSelectCmd = new RelayCommand(ZBSelectCmdExecute);
-            ZBCXInforOKCmd = new RelayCommand(ZBCXInforOKCmdExecute);
-            ZBCXInforNoCmd = new RelayCommand(ZBCXInforNoCmdExecute);
-            ZBCXMoneyCmd = new RelayCommand(ZBCXMoneyCmdExecute);
-
-            //没有parentId并且不作为末级表的综表
-            SpecialZBNothing = new List<string> { "Z1", "Z1F","Z8_1", "Z8_2", "Z9","Z10"};
-
-            //属于空表并且类型和parentid有要求的综表
-            SpecialZB = new Dictionary<string, int> 
-            {  
-                {"Z2_3",2},{"Z2_3F",2},
-                {"Z3_3",2},{"Z3_3F",2},
-                {"Z3J_3",2},{"Z3J_3F",2},
-                {"Z4_3",2},{"Z4_3F",2},
-                {"Z4A_3",2},{"Z4A_3F",2},
-                {"Z4B_3",2},{"Z4B_3F",2},
-                {"Z4C_3",2},{"Z4C_3F",2},
-                {"Z4J_3",2},{"Z4J_3F",2},
-                {"Z4JA_3",2},{"Z4JA_3F",2},
-                {"Z4JB_3",2},{"Z4JB_3F",2},
-                {"Z4JC_3",2},{"Z4JC_3F",2},
-                {"Z5_3",2},{"Z5_3F",2},
-                {"Z6_3",2},{"Z6_3F",2},
-                {"Z7_1",1},{"Z7_2",2},
-                {"Z7_3",1},{"Z7_4",2},
-                {"Z7_5",1},{"Z7_6",2},
-                {"Z7_7",2},
-                {"Z11_3",2},{"Z11_3F",2},
-                {"Z12_3",2},{"Z12_3F",2},
-                {"Z13_3",2},
-                {"Z14_3",2},
-                {"Z15_3",2}
-            };
+            get;
+            set;
         }
-        #endregion
-
-        #region Method
+        public event Action<string, string, string, double, string> ZBCXInforOKCmdHandler;
         /// <summary>
-        /// Passes the current multiplier to the subscriber. If no one has subscribed, nothing
-        /// happens.
+        /// 综表查询取消
         /// </summary>
+        public RelayCommand ZBCXInforNoCmd
+        {
+            get;
+            set;
+        }
+        public event Action ZBCXInforNoCmdHandler;
+        /// <summary>
+        /// 单位换算
+        /// </summary>
+        public RelayCommand ZBCXMoneyCmd
+        {
+            get;
+            set;
+        }
+        public event Action<double> ZBCXMoneyCmdHandler;
         private void ZBCXMoneyCmdExecute()
         {
-            if (ZBCXMoneyCmdHandler != null)
+            if (this.ZBCXMoneyCmdHandler != null)
             {
-                ZBCXMoneyCmdHandler(Moneychange);
+                ZBCXMoneyCmdHandler(this.Moneychange);
             }
         }
-
         /// <summary>
-        /// 检验数据
+        /// 监测特殊综表
         /// </summary>
+        /// <returns></returns>
         public int CheckTableName()
         {
-
-            // Returns 3 for a table with no level, 0, 1 or 2 for a table with a fixed level, and
-            // -1 for a table whose level the user picks freely. Callers can tell these cases apart
-            // only by this value, because each branch also rewrites the checkboxes and lsjbdm.
-            int lsjbdmint = -1;
+            // Returns 3 when the table is in SpecialZBNothing, 0/1/2 when SpecialZB forces a
+            // scope, and -1 for an ordinary table. A SpecialZB value outside 0..2 shows an error
+            // box and is returned unchanged.
+            int result = -1;
+            // SpecialZBNothing is checked before SpecialZB, so a name in both lists would get no
+            // scope at all. The lists are only filled in the constructor, so a null TableName just
+            // fails to match here.
             for (int i = 0; i < SpecialZBNothing.Count; i++)
             {
                 if (SpecialZBNothing[i] == TableName)
                 {
-                    // An empty lsjbdm means no level. It is the value passed on by the OK handler
-                    // for these tables, so all three level choices are cleared and locked.
+                    // These tables have no scope. lsjbdm becomes empty rather than "0", and all
+                    // three boxes are disabled and unchecked, so the user cannot pick one.
                     lsjbdm = string.Empty;
                     HejiEnabled = false;
                     ZYEnabled = false;
@@ -451,71 +461,61 @@ namespace IxvoLia.View.bbcx
                     HejiCheck = false;
                     ZYCheck = false;
                     DFCheck = false;
-                    lsjbdmint = 3;
-                    return lsjbdmint;
+                    result = 3;
+                    return result;
                 }
-            }        
-
-            // TableName must not be null here, because Dictionary.ContainsKey throws
-            // ArgumentNullException on a null key. The loop above only compares strings, so null
-            // gets past it.
+            }
+            // ContainsKey throws on a null key. TableName must be set (InitData sets it to empty)
+            // before this runs for a table that is not in SpecialZBNothing.
             if (SpecialZB.ContainsKey(TableName))
             {
-                // The stored value fixes the level: 1 is central only and 2 is local only. For
-                // example, Z7_1 maps to 1 and Z7_2 maps to 2. Only the fixed choice stays enabled.
-                lsjbdmint = SpecialZB[TableName];
-                switch (lsjbdmint)
+                result = SpecialZB[TableName];
+                switch (SpecialZB[TableName])
                 {
-                    case 0:
-                        {
-                            HejiEnabled = true;
-                            ZYEnabled = false;
-                            DFEnabled = false;
-                            HejiCheck = true;
-                            ZYCheck = false;
-                            DFCheck = false;
-                            lsjbdm = "0";
-                            break;
-                        }
-                    case 1:
-                        {
-                            HejiCheck = false;
-                            ZYCheck = true;
-                            DFCheck = false;
-                            HejiEnabled = false;
-                            ZYEnabled = true;
-                            DFEnabled = false;
-                            lsjbdm = "1";
-                            break;
-                        }
-                    case 2:
-                        {
-                            HejiCheck = false;
-                            ZYCheck = false;
-                            DFCheck = true;
-                            HejiEnabled = false;
-                            ZYEnabled = false;
-                            DFEnabled = true;
-                            lsjbdm = "2";
-                            break;
-                        }
+                    case 0://三个口径都有
+                        // Case 0 keeps only Heji enabled and checked. The other two scopes are
+                        // disabled, so the query is forced to the total scope "0".
+                        HejiEnabled = true;
+                        ZYEnabled = false; ;
+                        DFEnabled = false;
+                        HejiCheck = true;
+                        ZYCheck = false;
+                        DFCheck = false;
+                        lsjbdm = "0";
+                        break;
+                    case 1://中央口径
+                        HejiCheck = false;
+                        ZYCheck = true;
+                        DFCheck = false;
+
+                        HejiEnabled = false;
+                        ZYEnabled = true;
+                        DFEnabled = false;
+                        lsjbdm = "1";
+                        break;
+                    case 2://地方口径
+                        HejiCheck = false;
+                        ZYCheck = false;
+                        DFCheck = true;
+
+                        HejiEnabled = false;
+                        ZYEnabled = false;
+                        DFEnabled = true;
+                        lsjbdm = "2";
+                        break;
                     default:
-                        {
-                            MessageBox.Show("数据库检验出错！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
-                            return lsjbdmint;
-                        }
+                        MessageBox.Show("数据库检验出错！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        return result;
                 }
-
-                return lsjbdmint;
+                return result;
             }
-
-            // For a table with no special rule, every level becomes selectable, but the current
-            // tick is kept. The first ticked box in the order total, central, local wins, and the
-            // other two are cleared so only one level is ever sent.
+            // For an ordinary table all three scopes are enabled again and the current choice is
+            // kept. The first checked box in the order Heji, ZY, DF wins, and the others are
+            // cleared so that only one stays checked. lsjbdm is then set from the checks, not from
+            // what the commands last set, because an earlier special table may have forced it.
             HejiEnabled = true;
             ZYEnabled = true;
             DFEnabled = true;
-
             if (HejiCheck)
             {
                 ZYCheck = false;
@@ -536,49 +536,49 @@ namespace IxvoLia.View.bbcx
             }
             else
             {
-                // With nothing ticked, the level falls back to total ("0") so that lsjbdm never
-                // stays empty for a table that has levels.
+                // When nothing is checked, for example after leaving a SpecialZBNothing table, the
+                // scope falls back to total "0" with Heji checked.
                 lsjbdm = "0";
                 HejiCheck = true;
                 ZYCheck = false;
                 DFCheck = false;
             }
-
-            return lsjbdmint;
+            return result;
         }
 
+
         /// <summary>
-        /// Resets the dialog for a new query: total level, level choices unlocked, and the table
-        /// selection cleared. The region code comes from the logged-in account when there is one.
-        /// DQMC and the money unit are left unchanged.
+        /// 初始化数据
         /// </summary>
         public void InitData()
         {
+            // These are the defaults: all scopes enabled, total checked, and the table fields
+            // cleared. DQDM comes from the logged-in account when there is one, which also updates
+            // the visibility of the "central other revenue" option.
             HejiEnabled = true;
             ZYEnabled = true;
             DFEnabled = true;
             HejiCheck = true;
             ZYCheck = false;
             DFCheck = false;
-
             if (UserContext.Instance != null && UserContext.Instance.Account != null)
             {
                 DQDM = UserContext.Instance.Account.DQDM;
             }
-
             ZBSelectData = string.Empty;
             ZBMC = string.Empty;
             TableName = string.Empty;
+            // HejiCheck and lsjbdm are set again after DQDM. lsjbdm goes back to "0" even if a
+            // special table had emptied it.
             HejiCheck = true;
             lsjbdm = "0";
+
         }
 
-        /// <summary>
-        /// Each field must be non-null and not only whitespace. The first missing field shows a
-        /// message and stops the check, so the user sees one message at a time.
-        /// </summary>
         private bool CheckData()
         {
+            // Every field must hold something other than whitespace. The first empty field shows a
+            // message and stops the check, so the user sees only one problem at a time.
             if (DQDM == null || DQDM.Trim().Length == 0)
             {
                 MessageBox.Show("地区代码为空！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -590,7 +590,6 @@ namespace IxvoLia.View.bbcx
                 MessageBox.Show("地区名称为空！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return false;
             }
-
             if (ZBSelectData == null || ZBSelectData.Trim().Length == 0)
             {
                 MessageBox.Show("综表表号为空！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -603,6 +602,8 @@ namespace IxvoLia.View.bbcx
                 return false;
             }
 
+            // TableName is tested last and has no visible control of its own. It is empty when a
+            // table number and name were filled in without TableName being set.
             if (TableName == null || TableName.Trim().Length == 0)
             {
                 MessageBox.Show("综表数据库名为空！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -611,107 +612,209 @@ namespace IxvoLia.View.bbcx
 
             return true;
         }
-
         /// <summary>
-        /// Public entry point so the view can submit the same way the OK command does, including
-        /// validation.
+        /// This is a public way to run the confirm logic without the bound command, and it goes
+        /// through the same validation.
         /// </summary>
         public void OnOKCmd()
         {
             ZBCXInforOKCmdExecute();
         }
-
-        /// <summary>
-        /// The handler is raised only after every field passes CheckData. It receives the region
-        /// code, the level code, the table's database name and the money multiplier, in that order.
-        /// </summary>
         private void ZBCXInforOKCmdExecute()
         {
-            if (CheckData())
+            if (!CheckData())
             {
-                if (ZBCXInforOKCmdHandler != null)
-                {
-                    ZBCXInforOKCmdHandler(DQDM, lsjbdm, TableName, Moneychange);
-                }
+                return;
+            }
+
+            if (this.ZBCXInforOKCmdHandler != null)
+            {
+                // The arguments are passed in this order: region code, scope code, table name,
+                // money factor, school code. XXDM is not validated and may be null. The "central
+                // other revenue", two-decimal and indicator-explanation options are not passed
+                // here, so handlers must read them from this object.
+                ZBCXInforOKCmdHandler(this.DQDM, this.lsjbdm, this.TableName, this.Moneychange, XXDM);
             }
         }
-
         private void ZBCXInforNoCmdExecute()
         {
-            if (ZBCXInforNoCmdHandler != null)
+            if (this.ZBCXInforNoCmdHandler != null)
             {
                 ZBCXInforNoCmdHandler();
             }
-        }
 
-        /// <summary>
-        /// Passes the current region code, which may be null or empty, to the region picker so it
-        /// can preselect it.
-        /// </summary>
+
+        }
         private void AreaListCmdExecute()
         {
-            if (AreaListCmdHandler != null)
+            if (this.AreaListCmdHandler != null)
             {
+                // Only the code is passed. The handler is expected to look up and set DQMC, which
+                // CheckData requires.
                 AreaListCmdHandler(DQDM);
             }
         }
 
+        /// <summary>
+        /// 地区选择获得地区名称及代码
+        /// </summary>
+        public event Action<string> StringArgCommandHandler;
+
+        /// <summary>
+        /// 地区名称及代码发生改变时，执行该命令
+        /// </summary>
+        public RelayCommand StringArgCommand { get; set; }
+
+        private void StringArgCommandExecute()
+        {
+            if (StringArgCommandHandler != null)
+            {
+
+                // This raises the same payload as AreaListCmd, through a separate event and
+                // command.
+                StringArgCommandHandler(DQDM);
+            }
+        }
         private void ZBSelectCmdExecute()
         {
-            if (ZBSelectCmdHandler != null)
+            if (this.ZBSelectCmdHandler != null)
             {
                 ZBSelectCmdHandler();
             }
         }
 
+        /// <summary>
+        /// 选中合计口径
+        /// </summary>
         private void HejiCheckCmdExecute()
         {
-            // Only the code sent on submit changes here. The checkbox properties are left to the
-            // view's own binding.
             lsjbdm = "0";
         }
 
+        /// <summary>
+        /// 选中中央口径
+        /// </summary>
         private void ZhongyangCheckedCmdExecute()
         {
             lsjbdm = "1";
         }
 
+        /// <summary>
+        /// 选中地方口径
+        /// </summary>
         private void DifangCheckedCmdExecute()
         {
             lsjbdm = "2";
         }
 
+        /// <summary>
+        /// 单位为元
+        /// </summary>
         private void YuanCheckedCmdExecute()
         {
+            // The unit commands change only Moneychange. The Yuan/QianYuan/WanYuan/YiYuan check
+            // flags are left for the view binding to keep in step.
             Moneychange = 1;
         }
 
+        /// <summary>
+        /// 单位为千元
+        /// </summary>
         private void QianYuanCheckedCmdExecute()
         {
-            // One qian yuan is 1,000 yuan, so an amount of 12,000 yuan becomes 12.
             Moneychange = 0.001;
         }
 
+        /// <summary>
+        /// 单位为万元
+        /// </summary>
         private void WanYuanCheckedCmdExecute()
         {
-            // One wan yuan is 10,000 yuan, so an amount of 12,000 yuan becomes 1.2.
             Moneychange = 0.0001;
         }
 
+        /// <summary>
+        /// 单位为亿元
+        /// </summary>
         private void YiYuanCheckedCmdExecute()
         {
-            // One yi yuan is 100,000,000 yuan, so an amount of 250,000,000 yuan becomes 2.5.
+            // One hundred-million yuan is 1e8 yuan, so 1e-8 converts yuan to that unit. For
+            // example, 250,000,000 yuan × 1e-8 = 2.5.
             Moneychange = 0.00000001;
         }
 
-        private RelayCommand _HejiCheckCmd;
-        private RelayCommand _ZhongyangCheckedCmd;
-        private RelayCommand _DifangCheckedCmd;
-        private RelayCommand _AreaListCmd;
-        private RelayCommand _ZBSelectCmd;
-        private RelayCommand _ZBCXInforOKCmd;
-        private RelayCommand _ZBCXInforNoCmd;
-        private RelayCommand _ZBCXMoneyCmd;
-        #endregion
+        public zbcxInfoViewModel_2015()
+        {
+            this.HejiCheckCmd = new RelayCommand(HejiCheckCmdExecute);
+            this.ZhongyangCheckedCmd = new RelayCommand(ZhongyangCheckedCmdExecute);
+            this.DifangCheckedCmd = new RelayCommand(DifangCheckedCmdExecute);
+
+            this.YuanCheckCmd = new RelayCommand(YuanCheckedCmdExecute);
+            this.QianYuanCheckCmd = new RelayCommand(QianYuanCheckedCmdExecute);
+            this.WanYuanCheckCmd = new RelayCommand(WanYuanCheckedCmdExecute);
+            this.YiYuanCheckCmd = new RelayCommand(YiYuanCheckedCmdExecute);
+
+            this.AreaListCmd = new RelayCommand(AreaListCmdExecute);
+            this.ZBSelectCmd = new RelayCommand(ZBSelectCmdExecute);
+            this.ZBCXInforOKCmd = new RelayCommand(ZBCXInforOKCmdExecute);
+            this.ZBCXInforNoCmd = new RelayCommand(ZBCXInforNoCmdExecute);
+            this.ZBCXMoneyCmd = new RelayCommand(ZBCXMoneyCmdExecute);
+            this.StringArgCommand = new RelayCommand(StringArgCommandExecute);
+            SpecialZBNothing = new List<string>();
+            // Dictionary.Add throws on a duplicate key, so each table name may appear only once
+            // here.
+            SpecialZB = new Dictionary<string, int>();
+
+            SpecialZBNothing.Add("Z1");
+            SpecialZBNothing.Add("Z1F");
+            SpecialZBNothing.Add("Z8_1");
+            SpecialZBNothing.Add("Z8_2");
+            SpecialZBNothing.Add("Z9");
+            SpecialZBNothing.Add("Z10");
+            //0：全部   1：中央  2：地方
+            SpecialZB.Add("Z2_3", 2);
+            SpecialZB.Add("Z2_3F", 2);
+            SpecialZB.Add("Z3_3", 2);
+            SpecialZB.Add("Z3_3F", 2);
+            SpecialZB.Add("Z3J_3", 2);
+            SpecialZB.Add("Z3J_3F", 2);
+            SpecialZB.Add("Z4_3", 2);
+            SpecialZB.Add("Z4_3F", 2);
+            SpecialZB.Add("Z4A_3", 2);
+            SpecialZB.Add("Z4A_3F", 2);
+            SpecialZB.Add("Z4B_3", 2);
+            SpecialZB.Add("Z4B_3F", 2);
+            SpecialZB.Add("Z4C_3", 2);
+            SpecialZB.Add("Z4C_3F", 2);
+            SpecialZB.Add("Z4J_3", 2);
+            SpecialZB.Add("Z4J_3F", 2);
+            SpecialZB.Add("Z4JA_3", 2);
+            SpecialZB.Add("Z4JA_3F", 2);
+            SpecialZB.Add("Z4JB_3", 2);
+            SpecialZB.Add("Z4JB_3F", 2);
+            SpecialZB.Add("Z4JC_3", 2);
+            SpecialZB.Add("Z4JC_3F", 2);
+            SpecialZB.Add("Z5_3", 2);
+            SpecialZB.Add("Z5_3F", 2);
+            SpecialZB.Add("Z6_3", 2);
+            SpecialZB.Add("Z6_3F", 2);
+            // The Z7 tables alternate between the central scope (1) and the local scope (2) rather
+            // than all forcing local.
+            SpecialZB.Add("Z7_1", 1);
+            SpecialZB.Add("Z7_2", 2);
+            SpecialZB.Add("Z7_3", 1);
+            SpecialZB.Add("Z7_4", 2);
+            SpecialZB.Add("Z7_5", 1);
+            SpecialZB.Add("Z7_6", 2);
+            SpecialZB.Add("Z7_7", 2);
+            SpecialZB.Add("Z11_3", 2);
+            SpecialZB.Add("Z11_3F", 2);
+            SpecialZB.Add("Z12_3", 2);
+            SpecialZB.Add("Z12_3F", 2);
+            SpecialZB.Add("Z13_3", 2);
+            SpecialZB.Add("Z14_3", 2);
+            SpecialZB.Add("Z15_3", 2);
+        }
+   
     }
 }
