@@ -26,5 +26,17 @@ namespace IxvoLia.DataAccess.JTable
         DataTable GetValidDW(string dwdm, string codeDBName = "", string dataDBName = "");
         DataTable SelectTableInfo(string strSql);
         bool SyncData();
+        /// <summary>
+        /// A data table's rows of one unit, from the named database (the data comparison reads last year's).
+        /// </summary>
+        DataTable SelectTableInfoWhereDWDM(string database, string tableName, string dwdm);
+        /// <summary>
+        /// The tables of the mappings summed over the chosen regions, schools, categories and affiliations (the base-table export).
+        /// </summary>
+        DataSet GetJTableByMapping(string[] dqdms, string[] xxdms, short[] xxlbdms, short[] lsgxdms, bool wanzhongleiContains, ModelJTableMapping[] mappings);
+        /// <summary>
+        /// One DBF table's rows under a region, with the mapping's DBF column names (the DBF export).
+        /// </summary>
+        DataTable GetDBFTable(string dqdm, string dbfTableName, ModelJTableMapping mapping);
     }
 }

@@ -20,6 +20,10 @@ namespace IxvoLia.DataAccess.School
     {
         int Count(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, bool global, string searchedDQDMorDQMC = null);
         ObservableCollection<ModelSchoolInfo> SelectSchool(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, int index, int length, string sortColumn, string order, bool global, string searchdqdmordqmc);
+        /// <summary>
+        /// The same school list as a table with Chinese column headings, for the Excel export of the school views (041).
+        /// </summary>
+        DataTable SelectSchoolDataTable(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, int index, int length, string sortColumn, string order, bool global);
         ModelSchoolInfo Select(string xxdm, bool global = false, string datasetName = "", string datatableName = "schoolinfo");
         DataTable SelectSchool(string dqdm);
         ObservableCollection<ModelSchoolInfo> SelectEqual(string dqdm);

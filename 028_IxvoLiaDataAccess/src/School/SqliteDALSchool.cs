@@ -94,6 +94,48 @@ namespace IxvoLia.DataAccess.School
 
             return SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
         }
+        /// <summary>
+        /// The MySQL query of SelectSchoolDataTable on the SQLite tables (one database, no code database prefix).
+        /// </summary>
+        public DataTable SelectSchoolDataTable(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, int index, int length, string sortColumn, string order, bool global)
+        {
+            List<DbParameter> parameters = new List<DbParameter>();
+            StringBuilder sql = new StringBuilder();
+            sql.Append(@"SELECT a.xxdm as 学校代码,a.xxmc as 学校名称, a.jgs as 机构数, a.sfzdy as 是否自定义, a.dqdm as 地区代码,b.dqmc as 地区名称,a.lsgxdm as 隶属关系代码,c.lsgxmc as 隶属关系名称,a.xxlbdm as 学校类别代码,d.xxlbmc as 学校类别名称,a.cxfldm as 城乡分类代码,e.cxflmc as 城乡分类名称, syqk as 在用情况 FROM schoolinfo a,regioninfo b, lsgxdminfo c,xxlbdminfo d,cxfldminfo e WHERE a.DQDM=b.DQDM AND a.LSGXDM=c.LSGXDM AND a.XXLBDM=d.xxlbdm AND a.CXFLDM=e.cxfldm");
+            if (dqdms != null && dqdms.Length != 0 && !dqdms.Contains("00"))
+            {
+                List<string> lst = new List<string>();
+                foreach (string dqdm in dqdms)
+                {
+                    string name = "@dqdm" + parameters.Count;
+                    lst.Add(string.Format(" (a.dqdm like {0}) ", name));
+                    parameters.Add(new SQLiteParameter(name, dqdm + "%"));
+                }
+                sql.AppendFormat(" and ({0}) ", string.Join(" or ", lst));
+            }
+            if (searchxxdmorxxmc != null && searchxxdmorxxmc.Trim().Length != 0)
+            {
+                sql.Append(" and ( a.xxdm like @searchxxdmorxxmc or a.xxmc like @searchxxdmorxxmc ) ");
+                parameters.Add(new SQLiteParameter("@searchxxdmorxxmc", "%" + searchxxdmorxxmc + "%"));
+            }
+            if (searchxxdmfirstchar != null && searchxxdmfirstchar.Trim().Length != 0)
+            {
+                sql.Append(" and a.xxmcszm like @searchxxdmfirstchar");
+                parameters.Add(new SQLiteParameter("@searchxxdmfirstchar", searchxxdmfirstchar + "%"));
+            }
+            if (lsgxdms != null && lsgxdms.Length != 0)
+                sql.AppendFormat(" and a.lsgxdm in ({0})", string.Join(",", lsgxdms));
+            if (xxlbdms != null && xxlbdms.Length != 0)
+                sql.AppendFormat(" and a.xxlbdm in ({0})", string.Join(",", xxlbdms));
+            if (cxfldms != null && cxfldms.Length != 0)
+                sql.AppendFormat(" and a.cxfldm in ({0})", string.Join(",", cxfldms));
+            if (!string.IsNullOrEmpty(sortColumn) && System.Text.RegularExpressions.Regex.IsMatch(sortColumn, "^[A-Za-z_][A-Za-z0-9_]*$"))
+                sql.AppendFormat(" ORDER BY a.{0} {1}", sortColumn, string.Equals(order, "DESC", StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC");
+            if (length > 0)
+                sql.AppendFormat(" limit {0},{1}", index, length);
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql.ToString(), parameters.ToArray());
+        }
+
         public ObservableCollection<ModelSchoolInfo> SelectSchool(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, int index, int length, string sortColumn, string order, bool global, string searchdqdmordqmc)
         {
             ObservableCollection<ModelSchoolInfo> lstSchool = new ObservableCollection<ModelSchoolInfo>();

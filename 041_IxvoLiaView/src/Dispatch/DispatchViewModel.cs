@@ -185,7 +185,7 @@ namespace IxvoLia.View.Dispatch
                     if (TransferType == TransferTypeEnum.Shangbao)
                     {
                         //按登录用户为根递归下发
-                        ShangBao_Validate(validateType: 1, importDQDM: ImportDQDM);
+                        ShangBao_Validate(1, ImportDQDM, null);
                         var regionList = ArchiveHelpser.GetModelRegionInfoList(ImportDQDM);
                         foreach (var item in regionList)
                         {
@@ -216,7 +216,7 @@ namespace IxvoLia.View.Dispatch
                             // ImportDQDM is overwritten for each region, so after the loop it
                             // holds the last code.
                             ImportDQDM = dqdm;
-                            ShangBao_Validate(validateType: 1, importDQDM: ImportDQDM);
+                            ShangBao_Validate(1, ImportDQDM, null);
 
                             ModelRegionInfo dqInfo = ArchiveHelpser.GetModelRegionInfo(ImportDQDM);
 
@@ -233,7 +233,7 @@ namespace IxvoLia.View.Dispatch
                             // region of that school rather than the user's region.
                             ModelSchoolInfo xxInfo = ArchiveHelpser.GetModelSchoolInfo(xxdm);
                             ModelRegionInfo dqInfo = ArchiveHelpser.GetModelRegionInfo(xxInfo.DQDM);
-                            ShangBao_Validate(validateType: 0, importDQDM: xxInfo.DQDM, importXXDM: xxInfo.XXDM);
+                            ShangBao_Validate(0, xxInfo.DQDM, xxInfo.XXDM);
 
                             DataTransferInfo cad = DataTransferInfo.GetDataTransferInfo(valiadation, j3j4j5, xxInfo, dqInfo, CunChuLuJing);
                             cadList.Add(cad);

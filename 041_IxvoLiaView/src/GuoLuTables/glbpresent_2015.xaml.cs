@@ -72,7 +72,7 @@ namespace IxvoLia.View.GuoLuTables
                 }
             }
 
-            GuoLuTableGenerateHelper.GenerateGuoLuTable(gcSpreadSheet, datatableList, buChongZiLiaoDataTable: buChongZiLiaoDataTable,ModelWindowInputData:null);
+            GuoLuTableGenerateHelper.GenerateGuoLuTable(gcSpreadSheet, datatableList, buChongZiLiaoDataTable: buChongZiLiaoDataTable);
         }
 
         private void btnExportExcel_Click(object sender, RoutedEventArgs e)

@@ -384,7 +384,7 @@ namespace IxvoLia.View.SchoolCode
                     }
                     DataTable dt = dal.SelectSchoolDataTable(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, SortMemberPath, strOrder, global);
                     if (dt == null) return;
-                    if (GemBoxExcelHelper.ExportToMergedExcel(dt))
+                    if (GemBoxExcelHelper.ExportToMergedExcel(dt, string.Empty))
                     {
                         IsLoadingVisible = false;
                         Application.Current.Dispatcher.Invoke(new Action(() => MessageBox.Show(Application.Current.MainWindow, "导出完成！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk)), null);
@@ -429,7 +429,7 @@ namespace IxvoLia.View.SchoolCode
                 IDALSchool dal = DALResolver.Instance.Resolve<IDALSchool>();
                 if (dal == null) return;
 
-                SchoolSource = dal.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, SortMemberPath, strOrder, global);
+                SchoolSource = dal.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, SortMemberPath, strOrder, global, null);
                 // The total is queried only after a new search or load, not on every page change
                 // or sort.
                 if (FirstLoad)

@@ -78,7 +78,7 @@ namespace IxvoLia.View.Summary
                 // This changes the caller's list. Passing the same list twice adds "00" twice.
                 dqdms.Add("00");
                 models.DQDMS_xzhz = dqdms;
-                uc_fxbPresent.LoadFXB(biaoti2, TableName2, TableType, TableIsDefine, TableIsSum, TableIsProvince, "", false, false);
+                uc_fxbPresent.LoadFXB(biaoti2, TableName2, TableType, TableIsDefine, TableIsSum, TableIsProvince, "", false);
             }
             catch (Exception ex)
             {

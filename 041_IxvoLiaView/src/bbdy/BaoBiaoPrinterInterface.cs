@@ -67,7 +67,7 @@ namespace IxvoLia.View.bbdy
             return ExportExcel.ExportExcelDj.ExportExcel(
                 name,
                 System.IO.Path.GetTempPath(), 
-                excelfiles);
+                excelfiles, null, false);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace IxvoLia.View.bbdy
                     dqdm,
                     LSJBDM,
                     MoneyUnit,
-                    System.IO.Path.GetTempPath())
+                    System.IO.Path.GetTempPath(), null, false)
                     .ForEach(itor =>
                         {
                             ExcelFile ef = ExcelFile.Load(itor.FilePath);
@@ -132,7 +132,7 @@ namespace IxvoLia.View.bbdy
                     quShuLeiXing,
                     jiSuanUnit,
                     glbIndicatorList,
-                    System.IO.Path.GetTempPath())
+                    System.IO.Path.GetTempPath(), null, false)
                     .ForEach(itor =>
                         {
                             ExcelFile ef = ExcelFile.Load(itor.FilePath);
@@ -163,7 +163,7 @@ namespace IxvoLia.View.bbdy
                         TableName,
                         TableNameEX,
                         GuoLuJiCiOption,
-                        System.IO.Path.GetTempPath())
+                        System.IO.Path.GetTempPath(), null, false)
                         .ForEach(itor =>
                         {
                             ExcelFile ef = ExcelFile.Load(itor.FilePath);

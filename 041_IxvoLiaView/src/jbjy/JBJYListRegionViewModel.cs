@@ -414,7 +414,7 @@ namespace IxvoLia.View.jbjy
             switch (ShowSwitch)
             {
                 case ShowJYSwitchOption.Formula:
-                    FormulaID = SelectedInforData.DM;
+                    FormulaID = SelectedInforData.Code;
                     dwdm = string.Empty;
 
                     // If PageIndex was not 1 the setter already reloads here, and
@@ -424,7 +424,7 @@ namespace IxvoLia.View.jbjy
                     break;
                 case ShowJYSwitchOption.Unit:
                     FormulaID = null;
-                    dwdm = SelectedInforData.DM;
+                    dwdm = SelectedInforData.Code;
 
                     PageIndex = 1;
 

@@ -146,7 +146,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
                        // finishes. ef and isEmptySheet are read only after it returns.
                        Application.Current.Dispatcher.Invoke(new Action(() =>
                        {
-                           ef = GuoLuTableGenerateHelper.GenerateGuoLuBiaoSpreadSheet(viewModel.Dqdm, item.TResult.TableName, glbIndicatorList, GuoLuJiBie, quShuLeiXing, jiSuanUnit, out isEmptySheet);
+                           ef = GuoLuTableGenerateHelper.GenerateGuoLuBiaoSpreadSheet(viewModel.Dqdm, item.TResult.TableName, glbIndicatorList, GuoLuJiBie, quShuLeiXing, jiSuanUnit, ref isEmptySheet);
                        }));
 
                        // Scales the whole sheet to a single printed page.
@@ -205,7 +205,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
                        bool isEmptySheet = false;
                        Application.Current.Dispatcher.Invoke(new Action(() =>
                        {
-                           ef = GuoLuTableGenerateHelper.GenerateGuoLuBiaoSpreadSheet(viewModel.Dqdm, item.TResult.TableName, glbs, GuoLuJiBie, quShuLeiXing, jiSuanUnit, out isEmptySheet);
+                           ef = GuoLuTableGenerateHelper.GenerateGuoLuBiaoSpreadSheet(viewModel.Dqdm, item.TResult.TableName, glbs, GuoLuJiBie, quShuLeiXing, jiSuanUnit, ref isEmptySheet);
                        }));
                    // A sheet is skipped only when it is empty and empty files were not requested.
                    if(!(!isPrintEmptyFile && isEmptySheet))
@@ -337,7 +337,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
                 ExcelFile ef=null;           
                       Application.Current.Dispatcher.Invoke(new Action(() =>
                        {
-                           ef = GuoLuTableGenerateHelper.GenerateGuoLuBiaoSpreadSheet(dqdm, TableName, glbs, GuoLuJiBie, quShuLeiXing, jiSuanUnit, out isEmptySheet);
+                           ef = GuoLuTableGenerateHelper.GenerateGuoLuBiaoSpreadSheet(dqdm, TableName, glbs, GuoLuJiBie, quShuLeiXing, jiSuanUnit, ref isEmptySheet);
                        }));
 
                  ModelSpliterItem currentSpliterItem = null;
