@@ -118,7 +118,7 @@ namespace IxvoLia.View.jblr
         {
             var dalRegion = DataAccess.DALResolver.Instance.Resolve<DataAccess.Region.IDALRegion>();
 
-            ModelRegionInfo region = dalRegion.Select(dqdm, false, tableName: "regioninfo", tableSuffix: "");
+            ModelRegionInfo region = dalRegion.Select(dqdm, false, "regioninfo");
 
             if (region != null)
             {

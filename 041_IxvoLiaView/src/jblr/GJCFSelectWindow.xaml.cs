@@ -159,7 +159,7 @@ namespace IxvoLia.View.jblr
 
                 string province2 = this.schoolDQDM.Substring(0, 2);
                 //省
-                dqdmGongJianChaiFen_2015 child = new dqdmGongJianChaiFen_2015();
+                RegionCodeDialog child = new RegionCodeDialog();
                 child.LoadData(province2,false);
                 child.IsModal = true;
                 child.OnMouseDoubleClickHandler += close;

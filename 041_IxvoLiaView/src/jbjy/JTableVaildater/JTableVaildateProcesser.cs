@@ -13,6 +13,7 @@ using IxvoLia.Unity;
 using IxvoLia.View.jblr;
 using log4net;
 using IxvoLia.Common;
+using IxvoLia.Formula.ValidTipService;
 
 namespace IxvoLia.View.jbjy.JTableVaildater
 {
@@ -182,7 +183,7 @@ namespace IxvoLia.View.jbjy.JTableVaildater
                                 spervalue = spliter.Split(data.Setting, state, dataSet);
                                 // The split data is saved back to the j2 tables before validating,
                                 // so validation sees the re-split values.
-                                jtableDataAchieve.Save<DataSet>(state, new string[] { "j2_1", "j2_2", "j2_2f", "j2_3", "j2_3f", "j2_4" }, dataSet);
+                                jtableDataAchieve.Save(state, new string[] { "j2_1", "j2_2", "j2_2f", "j2_3", "j2_3f", "j2_4" }, dataSet);
                             }
                             catch (Exception err)
                             {
