@@ -12,6 +12,13 @@ namespace IxvoLia.View.dqdm
     /// </summary>
     public class WriteDBFfile
     {
+        // The gb2312 code page the field names and values are written in is served on .NET 10 only once the
+        // code-page provider is registered.
+        static WriteDBFfile()
+        {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+        }
+
         //是否保存成功？
         public bool SaveDBFfile(string filepath, System.Data.DataTable dt, List<string> columnNames, string tableName, Dictionary<string, char> nametype = null)
         {

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Text;
+using IxvoLia.View.dqdm;
+using IxvoLia.View.jbdj;
+using Xunit;
+
+namespace AnnualReport.Tests.IxvoLiaView
+{
+    /// <summary>
+    /// The jobs under the IxvoLia views (041) that run without WPF.
+    /// </summary>
+    public class ViewJobTests
+    {
+        /// <summary>
+        /// Code maintenance: the school-category list exported as a dBASE table (XxlbdmViewModel_2015's DBF
+        /// export): header, field descriptors and one fixed-width record per row, text in gb2312.
+        /// </summary>
+        [Fact]
+        public void TheCodeListIsWrittenAsADbfTable()
+        {
+            var table = new DataTable("xxlbdm");
+            table.Columns.Add("XXLBDM", typeof(short));
+            table.Columns.Add("XXLBMC", typeof(string));
+            table.Rows.Add((short)211, "小学");
+            table.Rows.Add((short)311, "普通初中");
+            string path = Path.Combine(Path.GetTempPath(), "t_ixvolia_view_" + Guid.NewGuid().ToString("N") + ".dbf");
+            try
+            {
+                var writer = new WriteDBFfile();
+                Assert.True(writer.SaveDBFfile(path, table, writer.GetDataTableColumnNames(table), table.TableName));
+
+                byte[] file = File.ReadAllBytes(path);
+                Assert.Equal(3, file[0]);
+                Assert.Equal(2, BitConverter.ToInt32(file, 4));
+                short headerLength = BitConverter.ToInt16(file, 8);
+                short recordLength = BitConverter.ToInt16(file, 10);
+                Assert.Equal(33 + 2 * 32, headerLength);
+                // A flag byte and two fields of at least 13 bytes (twice the widest value).
+                Assert.Equal(1 + 13 + 13, recordLength);
+                Assert.Equal(headerLength + 2 * recordLength, file.Length);
+                Assert.Equal((byte)'N', file[32 + 11]);
+                Assert.Equal((byte)'C', file[64 + 11]);
+
+                Encoding gb2312 = Encoding.GetEncoding("gb2312");
+                string second = gb2312.GetString(file, headerLength + recordLength + 1, recordLength - 1);
+                Assert.Equal("311", second.Substring(0, 13).Trim());
+                Assert.Equal("普通初中", second.Substring(second.IndexOf('普')).Trim());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// The base-table export's code lists (jbdjExporter): the typed list takes both commas and drops empty
+        /// pieces; the stored list keeps them, and joining gives it back.
+        /// </summary>
+        [Fact]
+        public void TheExportCodeListsSplitAndJoinAsTheirCallersRead()
+        {
+            Assert.Equal(new[] { "3201", "3202", "3203" }, jbdjExporter.Converter("3201,3202，,3203"));
+            Assert.Null(jbdjExporter.Converter(""));
+            string[] stored = jbdjExporter.Split("211,,311");
+            Assert.Equal(new[] { "211", "", "311" }, stored);
+            Assert.Equal("211,,311", jbdjExporter.Join(stored));
+            Assert.Equal(string.Empty, jbdjExporter.Join(null));
+        }
+    }
+}
