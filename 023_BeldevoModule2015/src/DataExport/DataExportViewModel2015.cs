@@ -33,7 +33,7 @@ namespace Beldevo.Module2015.DataExport
                 MessageBox.Show("请选择要存储的路径！");
                 return;
             }
-            if (TransferType == TransferTypeEnum.ToSchoolOrRegion
+            if (TransferType == TransferTypeEnum.指定学校
                 && string.IsNullOrEmpty(ImportXXDM))
             {
                 MessageBox.Show("请选择要下发的学校！");
@@ -67,9 +67,9 @@ namespace Beldevo.Module2015.DataExport
                 List<DataTransferInfo> cadlist = new List<DataTransferInfo>();
                 try
                 {
-                    if (TransferType == TransferTypeEnum.ToCounty)
+                    if (TransferType == TransferTypeEnum.逐级接收)
                     {
-                        ShangBao_Validate(1, ImportDQDM);
+                        ShangBao_Validate(1, ImportDQDM, null);
                         var list = ArchiveHelpser.GetModelRegionInfoList(ImportDQDM);
                         foreach (var mri in list)
                         {
@@ -85,9 +85,9 @@ namespace Beldevo.Module2015.DataExport
                                 GetSchoolDataByDQDM(validate, j3j4j5, cadlist, mri.DQDM);
                         }
                     }
-                    else if (TransferType == TransferTypeEnum.ToCity)
+                    else if (TransferType == TransferTypeEnum.指定地区)
                     {
-                        ShangBao_Validate(1, ImportDQDM);
+                        ShangBao_Validate(1, ImportDQDM, null);
                         var mri = ArchiveHelpser.GetModelRegionInfo(ImportDQDM);
                         var cad = DataTransferInfo.GetDataTransferInfo(validate, j3j4j5, null, mri, CunChuLuJing);
                         cadlist.Add(cad);

@@ -171,7 +171,7 @@ namespace Beldevo.Module2015.DataExport
                 lblReginCodeValue.IsEnabled = false;
                 viewmodel.ImportDQDM = UserContext.Instance.Account.DQDM;
                 viewmodel.ImportDQMC = UserContext.Instance.Account.DQMC;
-                viewmodel.TransferType = TransferTypeEnum.All;
+                viewmodel.TransferType = TransferTypeEnum.逐级接收;
                 txtTip.Text = "数据下发时，下发所有地区的报表数据。";
             }
             else if (radSchool.IsChecked == true)
@@ -182,7 +182,7 @@ namespace Beldevo.Module2015.DataExport
                 lblSchoolNameValue.Visibility = System.Windows.Visibility.Visible;
                 btnSchoolCodee.Visibility = System.Windows.Visibility.Visible;
                 btnReginCode.Visibility = System.Windows.Visibility.Visible;
-                viewmodel.TransferType = TransferTypeEnum.School;
+                viewmodel.TransferType = TransferTypeEnum.指定学校;
                 viewmodel.ImportXXDM = "";
                 txtTip.Text = "数据下发时，只下发指定学校的报表数据。";
 
@@ -190,7 +190,7 @@ namespace Beldevo.Module2015.DataExport
             else if (radRegion.IsChecked == true)
             {
                 btnReginCode.Visibility = System.Windows.Visibility.Visible;
-                viewmodel.TransferType = TransferTypeEnum.Region;
+                viewmodel.TransferType = TransferTypeEnum.指定地区;
                 txtTip.Text = "数据下发时，只下发指定地区的报表数据。";
             }
         }
@@ -202,7 +202,7 @@ namespace Beldevo.Module2015.DataExport
         {
             if (radDataAll.IsChecked == true)
             {
-                viewmodel.TransferRange = TransferRangeEnum.All;
+                viewmodel.TransferRange = TransferRangeEnum.全部代码信息及数据;
             }
         }
 

@@ -269,7 +269,7 @@ namespace Beldevo.Module2015.sjjs
 
                 this.lblReginNameValue.IsEnabled = false;
                 this.lblReginCodeValue.IsEnabled = false;
-                this.viewmodel.TransferType = TransferTypeEnum.ZhuJi;
+                this.viewmodel.TransferType = TransferTypeEnum.逐级接收;
                 this.txtTip.Text = "数据接收时，只接收对应地区的报表数据。";
                 this.viewmodel.ImportDQDM = UserContext.Instance.Account.DQDM;
                 this.viewmodel.ImportDQMC = this.lblReginNameValue.Text = UserContext.Instance.Account.DQMC;
@@ -285,7 +285,7 @@ namespace Beldevo.Module2015.sjjs
                 this.btnReginCode.Visibility = Visibility.Visible;
                 // School mode always hides j3j4j5, whatever the user type.
                 this.radDataj3j4j5.Visibility = Visibility.Hidden;
-                this.viewmodel.TransferType = TransferTypeEnum.School;
+                this.viewmodel.TransferType = TransferTypeEnum.指定学校;
                 this.txtTip.Text = "数据接收时，只接收指定学校的报表数据。";
             }
             else if (radRegion.IsChecked == true)
@@ -293,7 +293,7 @@ namespace Beldevo.Module2015.sjjs
                 // Region mode keeps whatever region is already in the viewmodel. The user changes
                 // it through the selection dialog.
                 this.btnReginCode.Visibility = Visibility.Visible;
-                this.viewmodel.TransferType = TransferTypeEnum.Region;
+                this.viewmodel.TransferType = TransferTypeEnum.指定地区;
                 this.txtTip.Text = "数据接收时，只接收指定地区的报表数据。";
             }
         }
@@ -306,11 +306,11 @@ namespace Beldevo.Module2015.sjjs
         {
             if (this.radFuGai.IsChecked == true)
             {
-                this.viewmodel.TransferMethod = TransferMethodEnum.FuGai;
+                this.viewmodel.TransferMethod = TransferMethodEnum.覆盖;
             }
             else if (this.radHeBing.IsChecked == true)
             {
-                this.viewmodel.TransferMethod = TransferMethodEnum.HeBing;
+                this.viewmodel.TransferMethod = TransferMethodEnum.合并;
             }
         }
 
@@ -318,11 +318,11 @@ namespace Beldevo.Module2015.sjjs
         {
             if (this.radDataAll.IsChecked == true)
             {
-                this.viewmodel.TransferRange = TransferRangeEnum.AllData;
+                this.viewmodel.TransferRange = TransferRangeEnum.全部代码信息及数据;
             }
             else if (this.radDataj3j4j5.IsChecked == true)
             {
-                this.viewmodel.TransferRange = TransferRangeEnum.j3j4;
+                this.viewmodel.TransferRange = TransferRangeEnum.仅基3基4基5;
             }
         }
         
