@@ -8,13 +8,21 @@ using System.Windows;
 
 namespace IxvoLia.Unity
 {
-    public class GemBoxExcelHelper
+    public static class GemBoxExcelHelper
     {
         static GemBoxExcelHelper()
         {
             // Runs once, before the first member of this class is used, so every ExcelFile created
             // below already has the library license applied.
             GemBox.Spreadsheet.SpreadsheetInfo.SetLicense("EQU2-1000-0000-000U");
+        }
+
+        /// <summary>
+        /// Called before a workbook is loaded (the 2017 formula palette): the first call runs the
+        /// static constructor above, which sets the licence.
+        /// </summary>
+        public static void Initial()
+        {
         }
 
         /// <summary>
@@ -28,7 +36,7 @@ namespace IxvoLia.Unity
         /// dialog is cancelled, the old file cannot be deleted, or a save fails. Renaming and
         /// dropping columns change the caller's table in place.
         /// </summary>
-        public static bool ExportToExcel(DataTable table, string headText, List<string[]> columnNames = null, string[] tableKeepedColumnsNames = null)
+        public static bool ExportToExcel(this DataTable table, string headText, List<string[]> columnNames = null, string[] tableKeepedColumnsNames = null)
         {
             // A null or empty keep-list keeps every column; otherwise only names in it survive,
             // compared case-insensitively.
