@@ -318,7 +318,7 @@ namespace Beldevo.Module2015
         {
             // In this mode only the first row is left out; otherwise rows are chosen by their
             // "levelnum" and "dqdm" columns, which must then exist.
-            if(Beldevo.Common.FxbHelper.PresentForXZHZ)
+            if(Beldevo.Year_2017_Rep.Common.FxbHelper.PresentForXZHZ)
             {
                 PosNoneed = new List<int>();
                 PosNoneed.Add(0);

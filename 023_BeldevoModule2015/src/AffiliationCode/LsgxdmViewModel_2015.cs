@@ -331,7 +331,7 @@ namespace Beldevo.Module2015.AffiliationCode
             System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
 
 
-            string fileContent = Beldevo.Common.FileHelper.GetTxtFileContent(strSelectFolderPath);
+            string fileContent = IxvoLia.Common.FileHelper.GetTxtFileContent(strSelectFolderPath);
             if (fileContent.Length > 0)
             {
                 folderBrowserDialog.SelectedPath = fileContent;
@@ -343,7 +343,7 @@ namespace Beldevo.Module2015.AffiliationCode
             // The remembered folder is overwritten only when the user confirms with OK.
             if (result == System.Windows.Forms.DialogResult.OK)
             {
-                Beldevo.Common.FileHelper.SetTxtFileContent(strSelectFolderPath, folderBrowserDialog.SelectedPath);
+                IxvoLia.Common.FileHelper.SetTxtFileContent(strSelectFolderPath, folderBrowserDialog.SelectedPath);
             }
             strsavePath = folderBrowserDialog.SelectedPath;
 

@@ -318,7 +318,7 @@ namespace Beldevo.Module2015.Analysis
             try
             {
                 //模拟各地市政府，下的XZQH处理，PresentForXZHZ为false，加载快捷地区XZQH
-                Beldevo.Common.FxbHelper.PresentForXZHZ = false;
+                Beldevo.Year_2017_Rep.Common.FxbHelper.PresentForXZHZ = false;
 
                 fxbPresent_2015 uc_fxbinfo = new fxbPresent_2015();
                 uc_fxbinfo.Height = 600;

@@ -173,8 +173,8 @@ namespace Beldevo.Module2015.DataExport
                 return LoadingContent;
             }
             // Schools get a school info file; all other user types keep the region info export.
-            if (cad.CurrentUserType == UserTypeDetailEnum.SchoolInfo
-                || cad.CurrentUserType == UserTypeDetailEnum.SchoolOperater)
+            if (cad.CurrentUserType == UserTypeDetailEnum.School
+                || cad.CurrentUserType == UserTypeDetailEnum.XueBuZhu)
             {
                 export = new SchoolInfoExport(cad);
                 LoadingContentMsgAndCheckCancel("正在打包学校：" + cad.XXMC);

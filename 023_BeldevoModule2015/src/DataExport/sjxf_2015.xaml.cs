@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using WPF.MDI;
 
 using System.Diagnostics;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
 
 namespace Beldevo.Module2015.DataExport
 {
@@ -215,7 +216,7 @@ namespace Beldevo.Module2015.DataExport
         {
             System.Windows.Forms.FolderBrowserDialog folderDialog = new System.Windows.Forms.FolderBrowserDialog();
 
-            DefaultPathHelper defaultHelper = new DefaultPathHelper(TransferTypeExEnum.Down);
+            DefaultPathHelper defaultHelper = new DefaultPathHelper(TransferTypeExEnum.数据下发);
             // The saved folder is used as the dialog's starting point only when one has been
             // stored.
             if (defaultHelper.GetDefaultPath().Length > 0)

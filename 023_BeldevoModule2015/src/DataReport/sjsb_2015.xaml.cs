@@ -37,18 +37,18 @@ namespace Beldevo.Module2015.DataReport
             radValidYes.IsChecked = true;
             this.DataContext = viewmodel;
             //用公共接口取得存储路径
-            DefaultPathHelper defaultPath = new DefaultPathHelper(TransferTypeExEnum.DataTransferNF);
+            DefaultPathHelper defaultPath = new DefaultPathHelper(TransferTypeExEnum.数据上报);
             // The box and viewmodel.CunChuLuJing are both set from the saved default. Packaging
             // reads the view model, not the text box.
             txtCunChuLuJingValue.Text = defaultPath.GetDefaultPath();
             viewmodel.CunChuLuJing = txtCunChuLuJingValue.Text;
             lblYearValue.Text = UserContext.Instance.CurrentYear.ToString();
-            UserTypeEnum usertype = UserContext.Instance.Account.Type;
+            UserTypeEnum usertype = (UserTypeEnum)UserContext.Instance.Account.Type;
             // Only these two account types change the form. For any other type, the labels and
             // buttons stay as the XAML declares them.
             switch (usertype)
             {
-                case UserTypeEnum.INSCHOOLORUNIT:
+                case UserTypeEnum.DataCollector:
                     lblSchoolCode.Visibility = Visibility.Visible;
                     lblSchoolCodeValue.Visibility = Visibility.Visible;
                     lblSchoolName.Visibility = Visibility.Visible;
@@ -63,7 +63,7 @@ namespace Beldevo.Module2015.DataReport
                     lblReginCodeValue.Text = UserContext.Instance.Account.DQDM;
                     lblReginNameValue.Text = UserContext.Instance.Account.DQMC;
                     break;
-                case UserTypeEnum.IMPORTDEP:
+                case UserTypeEnum.Department:
                     lblSchoolCode.Visibility = Visibility.Hidden;
                     lblSchoolCodeValue.Visibility = Visibility.Hidden;
                     lblSchoolName.Visibility = Visibility.Hidden;
@@ -75,7 +75,7 @@ namespace Beldevo.Module2015.DataReport
                     // An empty first argument is passed, so only the region code decides the
                     // detail type. A CENTER region never gets the j3j4j5 data-range option.
                     UserTypeDetailEnum typeDetail = ReporterHelper.GetUserTypeDetail("", UserContext.Instance.Account.DQDM);
-                    if (typeDetail == UserTypeDetailEnum.CENTER)
+                    if (typeDetail == UserTypeDetailEnum.JiaoYuBu)
                     {
                         radDataj3j4j5.Visibility = Visibility.Hidden;
                     }
@@ -204,7 +204,7 @@ namespace Beldevo.Module2015.DataReport
         {
             System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
 
-            DefaultPathHelper defaultPath = new DefaultPathHelper(Beldevo.Common.TransferTypeExEnum.DataTransferNF);
+            DefaultPathHelper defaultPath = new DefaultPathHelper(Beldevo.Common.TransferTypeExEnum.数据上报);
             // The browser opens at the saved default when there is one. Otherwise it keeps its own
             // starting folder.
             if (defaultPath.GetDefaultPath().Length > 0)

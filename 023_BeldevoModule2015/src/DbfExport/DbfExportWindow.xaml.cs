@@ -31,6 +31,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using WPF.MDI;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 namespace Beldevo.Module2015.DbfExport
 {

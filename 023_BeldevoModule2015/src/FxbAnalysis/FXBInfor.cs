@@ -13,7 +13,7 @@ namespace Beldevo.Module2015.FxbAnalysis
         public string Schooldif;
         public bool Fubiao;
 
-        public FXBInfor(int znum, int znumlastyear, string tablename, string tablenamelastyear, string schooldif, bool fubiao)
+        public FXBInfor(int znum, int znumlastyear, string tablename, string tablenamelastyear, string schooldif, bool fubiao = false)
         {
             Znum = znum;
             Znumlastyear = znumlastyear;

@@ -41,7 +41,7 @@ namespace Beldevo.Module2015.GlbTableNameList
         {
             // Only 万亩 shows two decimals, so 3.456 displays as 3.46. Every other unit displays
             // whole numbers, and the stored value is not changed.
-            if (jisuanUnit == JiSuanUnit.万亩)
+            if (jisuanUnit == JiSuanUnit.WanYuan)
             {
                 return FloatNumberFormat;
             }

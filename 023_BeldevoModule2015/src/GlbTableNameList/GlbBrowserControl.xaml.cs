@@ -77,7 +77,7 @@ namespace Beldevo.Module2015.GlbTableNameList
             if (_View.SelectedGLBInfo.TableName.ToLower() == "z1" ||
                 _View.SelectedGLBInfo.TableName.ToLower() == "z1f")
             {
-                _View.QuShuLeiXing = Model.Enums.QuShuLeiXing.总分数据;
+                _View.QuShuLeiXing = Model.Enums.QuShuLeiXing.HeJi;
             }
         }
         private void OnSelectGLIndicator()

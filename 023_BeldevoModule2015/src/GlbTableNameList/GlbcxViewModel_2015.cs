@@ -34,7 +34,7 @@ namespace Beldevo.Module2015.GlbTableNameList
         private ModelRegionInfo _SelectedRegionInfo;
         private ModelGLBInfo _SelectedGLBInfo;
         private GuoLuJiBie _guLuJiBie;
-        private QuShuLeiXing _quShuLeiXing = QuShuLeiXing.全部;
+        private QuShuLeiXing _quShuLeiXing = QuShuLeiXing.HeJi;
         #endregion
         /// <summary>
         ///  过录指标集合
@@ -128,7 +128,7 @@ namespace Beldevo.Module2015.GlbTableNameList
             set
             {
                 // 全部 is ignored, so the level keeps its previous value.
-                if (value == GuoLuJiBie.全部)
+                if (value == GuoLuJiBie.None)
                 { return; }
                 _guLuJiBie = value;
                 RaisePropertyChanged("GuoLuJiBie");

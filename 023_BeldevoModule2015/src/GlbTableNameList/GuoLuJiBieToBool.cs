@@ -16,7 +16,7 @@ namespace Beldevo.Module2015.GlbTableNameList
         /// </summary>
         public GuoLuJiBieToBool()
         {
-            this.GuoLuJiBie = GuoLuJiBie.不确定;
+            this.GuoLuJiBie = GuoLuJiBie.None;
         }
 
         public GuoLuJiBie GuoLuJiBie
@@ -53,7 +53,7 @@ namespace Beldevo.Module2015.GlbTableNameList
             // unchecking button can write 不确定 back over a value set by another button.
             if (value == null)
             {
-                return GuoLuJiBie.不确定;
+                return GuoLuJiBie.None;
             }
 
             bool bindGuoLuJiBie = (bool)value;
@@ -63,7 +63,7 @@ namespace Beldevo.Module2015.GlbTableNameList
             }
             else
             {
-                return GuoLuJiBie.不确定;
+                return GuoLuJiBie.None;
             }
         }
 

@@ -32,7 +32,7 @@ namespace Beldevo.Module2015.GlbTableNameList
         /// generating, and the Spread GeneretaData reads it. The Excel path takes its unit as a
         /// parameter instead.
         /// </summary>
-        public static JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.YUAN;
+        public static JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.Yuan;
         private static readonly double yuan = 1;
         /// <summary>
         /// Conversion factors applied to raw yuan values. For 123456789 yuan: thousands gives
@@ -549,19 +549,19 @@ namespace Beldevo.Module2015.GlbTableNameList
                 string unit = string.Empty;
                 switch (JiSuanUnit_GuoLuBiaoQuery)
                 {
-                    case JiSuanUnit.YUAN:
+                    case JiSuanUnit.Yuan:
                         unit = "元";
                         break;
-                    case JiSuanUnit.QIANYUAN:
+                    case JiSuanUnit.QianYuan:
                         unit = "千元";
                         break;
-                    case JiSuanUnit.WANYUAN:
+                    case JiSuanUnit.WanYuan:
                         unit = "万元";
                         break;
-                    case JiSuanUnit.YIYUAN:
+                    case JiSuanUnit.YiYuan:
                         unit = "亿元";
                         break;
-                    case JiSuanUnit.ACTUAL:
+                    case JiSuanUnit.None:
                         unit = "";
                         break;
                 }
@@ -753,21 +753,21 @@ namespace Beldevo.Module2015.GlbTableNameList
                                     // hundred-millions unit keeps two decimals.
                                     switch (JiSuanUnit_GuoLuBiaoQuery)
                                     {
-                                        case JiSuanUnit.ACTUAL:
+                                        case JiSuanUnit.None:
                                             break;
-                                        case JiSuanUnit.YUAN:
+                                        case JiSuanUnit.Yuan:
                                             cell.Value = (long)dtValue;
                                             cell.Formatter = new GeneralFormatter("0");
                                             break;
-                                        case JiSuanUnit.QIANYUAN:
+                                        case JiSuanUnit.QianYuan:
                                             cell.Value = (long)Math.Round(dtValue * qianyuan, MidpointRounding.AwayFromZero);
                                             cell.Formatter = new GeneralFormatter("0");
                                             break;
-                                        case JiSuanUnit.WANYUAN:
+                                        case JiSuanUnit.WanYuan:
                                             cell.Value = (long)Math.Round(dtValue * wanyuan, MidpointRounding.AwayFromZero);
                                             cell.Formatter = new GeneralFormatter("0");
                                             break;
-                                        case JiSuanUnit.YIYUAN:
+                                        case JiSuanUnit.YiYuan:
                                             cell.Value = Math.Round(dtValue * yiyuan, 2, MidpointRounding.AwayFromZero);
                                             cell.Formatter = new GeneralFormatter("0.00");
                                             break;
@@ -1076,19 +1076,19 @@ namespace Beldevo.Module2015.GlbTableNameList
                 string unit = string.Empty;
                 switch (jisuanUnit)
                 {
-                    case JiSuanUnit.YUAN:
+                    case JiSuanUnit.Yuan:
                         unit = "元";
                         break;
-                    case JiSuanUnit.QIANYUAN:
+                    case JiSuanUnit.QianYuan:
                         unit = "千元";
                         break;
-                    case JiSuanUnit.WANYUAN:
+                    case JiSuanUnit.WanYuan:
                         unit = "万元";
                         break;
-                    case JiSuanUnit.YIYUAN:
+                    case JiSuanUnit.YiYuan:
                         unit = "亿元";
                         break;
-                    case JiSuanUnit.ACTUAL:
+                    case JiSuanUnit.None:
                         unit = "";
                         break;
                 }
@@ -1248,21 +1248,21 @@ namespace Beldevo.Module2015.GlbTableNameList
 
                                     switch (jisuanUnit)
                                     {
-                                        case JiSuanUnit.ACTUAL:
+                                        case JiSuanUnit.None:
                                             break;
-                                        case JiSuanUnit.YUAN:
+                                        case JiSuanUnit.Yuan:
                                             cell.Value = (long)dtValue;
                                             break;
-                                        case JiSuanUnit.QIANYUAN:
+                                        case JiSuanUnit.QianYuan:
                                             // The result is cast to int, so converted values must
                                             // fit in Int32. Otherwise the rounding matches the
                                             // on-screen path.
                                             cell.Value = (int)Math.Round(dtValue * qianyuan, MidpointRounding.AwayFromZero);
                                             break;
-                                        case JiSuanUnit.WANYUAN:
+                                        case JiSuanUnit.WanYuan:
                                             cell.Value = (int)Math.Round(dtValue * wanyuan, MidpointRounding.AwayFromZero);
                                             break;
-                                        case JiSuanUnit.YIYUAN:
+                                        case JiSuanUnit.YiYuan:
                                             cell.Value = Math.Round(dtValue * yiyuan, 2, MidpointRounding.AwayFromZero);
                                             break;
                                     }
@@ -1329,15 +1329,15 @@ namespace Beldevo.Module2015.GlbTableNameList
                     {
                         switch (quShuLeiXing)
                         {
-                            case Beldevo.Model.Enums.QuShuLeiXing.HEJI:
+                            case Beldevo.Model.Enums.QuShuLeiXing.HeJi:
                                 tableEx.Theme2 = glbInfo.biaoti2ex.Replace("地方", "合计");
                                 tableEx.Theme2 = tableEx.Theme2.Replace("中央", "合计");
                                 break;
-                            case Beldevo.Model.Enums.QuShuLeiXing.ZHONGYANG:
+                            case Beldevo.Model.Enums.QuShuLeiXing.ZhongYang:
                                 tableEx.Theme2 = glbInfo.biaoti2ex.Replace("地方", "中央");
                                 tableEx.Theme2 = tableEx.Theme2.Replace("合计", "中央");
                                 break;
-                            case Beldevo.Model.Enums.QuShuLeiXing.DIFANG:
+                            case Beldevo.Model.Enums.QuShuLeiXing.DiFang:
                                 tableEx.Theme2 = glbInfo.biaoti2ex.Replace("合计", "地方");
                                 tableEx.Theme2 = tableEx.Theme2.Replace("中央", "地方");
                                 break;

@@ -15,7 +15,7 @@ namespace Beldevo.Module2015.GlbTableNameList
         /// </summary>
         public QuShuLeiXingToBool()
         {
-            this.QuShuLeiXing = QuShuLeiXing.只显示绝财小数;
+            this.QuShuLeiXing = QuShuLeiXing.None;
         }
 
         public QuShuLeiXing QuShuLeiXing
@@ -53,7 +53,7 @@ namespace Beldevo.Module2015.GlbTableNameList
             // switches the bound value to the default.
             if (value == null)
             {
-                return QuShuLeiXing.只显示绝财小数;
+                return QuShuLeiXing.None;
             }
 
             bool bindQuShuLeiXing = (bool)value;
@@ -63,7 +63,7 @@ namespace Beldevo.Module2015.GlbTableNameList
             }
             else
             {
-                return QuShuLeiXing.只显示绝财小数;
+                return QuShuLeiXing.None;
             }
         }
 

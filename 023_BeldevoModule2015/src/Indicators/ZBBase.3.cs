@@ -28,7 +28,7 @@ namespace Beldevo.Module2015.Indicators
         /// <summary>
         /// 记录日志
         /// </summary>
-        private static readonly ILog log = LogManager.GetLogger(typeof(ZBBase));
+        protected static readonly ILog log = LogManager.GetLogger(typeof(ZBBase));
         #endregion
 
         #region 公共变量

@@ -38,7 +38,7 @@ namespace Beldevo.Module2015.Indicators
                         // result for var_j5_16_1_var. Each call therefore adds on top of what is
                         // already in the DataTable. Calling this method twice on the same DataSave
                         // would add the lookup twice and inflate every total below.
-                        table.Rows[i]["z67"] = double.Parse(var_z67) + this.ZbDataAccess.SelectJ5(this.RegionCode, this.GetDataColumnNameByVariable(var_j5_16_1_var), this.Conn);
+                        table.Rows[i]["z67"] = double.Parse(var_z67) + this.ZbDataAccess.SelectJ5(this.RegionCode, GetDataColumnNameByVariable(var_j5_16_1_var), this.Conn);
                         // z67 is read back from the cell only after it has been written. This is
                         // what makes the adjusted value, not the original, flow into Z31. Moving
                         // this read above the write would leave the lookup out of every total.
@@ -113,7 +113,7 @@ namespace Beldevo.Module2015.Indicators
                         // Unlike the $1 table, which uses var_j5_16_1_var, the $2 table takes its
                         // SelectJ5 figure from var_j5_20_1_var. The f tables repeat this same
                         // $1/$2 pairing.
-                        table.Rows[i]["z67"] = double.Parse(var_z67) + this.ZbDataAccess.SelectJ5(this.RegionCode, this.GetDataColumnNameByVariable(var_j5_20_1_var), this.Conn);
+                        table.Rows[i]["z67"] = double.Parse(var_z67) + this.ZbDataAccess.SelectJ5(this.RegionCode, GetDataColumnNameByVariable(var_j5_20_1_var), this.Conn);
 
                         double z67num2 = double.Parse(table.Rows[i]["z67"].ToString());
                         double z032 = double.Parse(table.Rows[i]["Z03"].ToString());
@@ -167,7 +167,7 @@ namespace Beldevo.Module2015.Indicators
                         z67 = table.Rows[i]["lsjbdm"].ToString();
                         string var_z67 = string.Empty;
                         var_z67 = table.Rows[i]["z67"].ToString();
-                        table.Rows[i]["z67"] = double.Parse(var_z67) + this.ZbDataAccess.SelectJ5(this.RegionCode, this.GetDataColumnNameByVariable(var_j5_16_1_var), this.Conn);
+                        table.Rows[i]["z67"] = double.Parse(var_z67) + this.ZbDataAccess.SelectJ5(this.RegionCode, GetDataColumnNameByVariable(var_j5_16_1_var), this.Conn);
                         double z67num3 = double.Parse(table.Rows[i]["z67"].ToString());
                         double z033 = double.Parse(table.Rows[i]["Z03"].ToString());
                         double z123 = double.Parse(table.Rows[i]["Z12"].ToString());
@@ -219,7 +219,7 @@ namespace Beldevo.Module2015.Indicators
                         z67 = table.Rows[i]["lsjbdm"].ToString();
                         string var_z67 = string.Empty;
                         var_z67 = table.Rows[i]["z67"].ToString();
-                        table.Rows[i]["z67"] = double.Parse(var_z67) + this.ZbDataAccess.SelectJ5(this.RegionCode, this.GetDataColumnNameByVariable(var_j5_20_1_var), this.Conn);
+                        table.Rows[i]["z67"] = double.Parse(var_z67) + this.ZbDataAccess.SelectJ5(this.RegionCode, GetDataColumnNameByVariable(var_j5_20_1_var), this.Conn);
                         double z67num4 = double.Parse(table.Rows[i]["z67"].ToString());
                         double z034 = double.Parse(table.Rows[i]["Z03"].ToString());
                         double z124 = double.Parse(table.Rows[i]["Z12"].ToString());
@@ -283,7 +283,7 @@ namespace Beldevo.Module2015.Indicators
                         // stored 100, then +30 -10 +5 -2 gives 123. The nesting fixes this
                         // left-to-right sign pattern, so regrouping the terms would change the
                         // result. The "12" argument is the one paired with the $1 tables.
-                        table.Rows[i]["z67"] = (((((double.Parse(var_z67) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_1_1_var), "12", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_2_1_var), "12", this.Conn)) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_3_1_var), "12", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_4_1_var), "12", this.Conn)));
+                        table.Rows[i]["z67"] = (((((double.Parse(var_z67) + this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", this.Conn)) + this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", this.Conn)));
                         // From here down the totals are the same as at level 0. Only the z67
                         // adjustment above differs between the level branches.
                         double z67num = double.Parse(table.Rows[i]["z67"].ToString());
@@ -338,7 +338,7 @@ namespace Beldevo.Module2015.Indicators
                         // The same four-term adjustment as for the $1 table, but SelectJB is given
                         // "22" instead of "12". That pairing of "22" with the $2 tables holds in
                         // both the plain and the f branches.
-                        table.Rows[i]["z67"] = (((((double.Parse(var_z67) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_1_1_var), "22", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_2_1_var), "22", this.Conn)) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_3_1_var), "22", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_4_1_var), "22", this.Conn)));
+                        table.Rows[i]["z67"] = (((((double.Parse(var_z67) + this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", this.Conn)) + this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", this.Conn)));
                         double z67num2 = double.Parse(table.Rows[i]["z67"].ToString());
                         double z032 = double.Parse(table.Rows[i]["Z03"].ToString());
                         double z122 = double.Parse(table.Rows[i]["Z12"].ToString());
@@ -388,7 +388,7 @@ namespace Beldevo.Module2015.Indicators
                         z67 = table.Rows[i]["lsjbdm"].ToString();
                         string var_z67 = string.Empty;
                         var_z67 = table.Rows[i]["z67"].ToString();
-                        table.Rows[i]["z67"] = (((((double.Parse(var_z67) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_1_1_var), "12", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_2_1_var), "12", this.Conn)) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_3_1_var), "12", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_4_1_var), "12", this.Conn)));
+                        table.Rows[i]["z67"] = (((((double.Parse(var_z67) + this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", this.Conn)) + this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", this.Conn)));
                         double z67num3 = double.Parse(table.Rows[i]["z67"].ToString());
                         double z033 = double.Parse(table.Rows[i]["Z03"].ToString());
                         double z123 = double.Parse(table.Rows[i]["Z12"].ToString());
@@ -438,7 +438,7 @@ namespace Beldevo.Module2015.Indicators
                         z67 = table.Rows[i]["lsjbdm"].ToString();
                         string var_z67 = string.Empty;
                         var_z67 = table.Rows[i]["z67"].ToString();
-                        table.Rows[i]["z67"] = (((((double.Parse(var_z67) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_1_1_var), "22", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_2_1_var), "22", this.Conn)) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_3_1_var), "22", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(var_jb1_4_1_var), "22", this.Conn)));
+                        table.Rows[i]["z67"] = (((((double.Parse(var_z67) + this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", this.Conn)) + this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", this.Conn)) - this.ZbDataAccess.SelectJB(this.RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", this.Conn)));
                         double z67num4 = double.Parse(table.Rows[i]["z67"].ToString());
                         double z034 = double.Parse(table.Rows[i]["Z03"].ToString());
                         double z124 = double.Parse(table.Rows[i]["Z12"].ToString());

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Windows;
 using WPF.MDI;
 using log4net;
+using FxbHelper = Beldevo.Year_2017_Rep.Common.FxbHelper;
 
 namespace Beldevo.Module2015.PlanDialogs
 {

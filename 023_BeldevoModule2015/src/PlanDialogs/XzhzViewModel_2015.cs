@@ -27,6 +27,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Beldevo.Module2015.buildforms;
 using DataTableEx = IxvoLia.Common.DataTableEx;
+using GemSpreadSheetHelper = Beldevo.Year_2017_Rep.Common.GemSpreadSheetHelper;
 
 namespace Beldevo.Module2015.PlanDialogs
 {

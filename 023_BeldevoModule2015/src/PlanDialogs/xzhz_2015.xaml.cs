@@ -81,10 +81,10 @@ namespace Beldevo.Module2015.PlanDialogs
             // handler once.
             glbIndicatorWindow.OnOkHandler -= new Action<
                     System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator>,
-                    Beldevo.Model._2015.ModelGLBInfo>(glbIndicatorWindow_OnOkHandler);
+                    IxvoLia.Model.ModelGLBInfo>(glbIndicatorWindow_OnOkHandler);
             glbIndicatorWindow.OnOkHandler += new Action<
                     System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator>,
-                    Beldevo.Model._2015.ModelGLBInfo>(glbIndicatorWindow_OnOkHandler);
+                    IxvoLia.Model.ModelGLBInfo>(glbIndicatorWindow_OnOkHandler);
             // Adding the dialog to the MDI container is what shows it; with IsModal set it blocks
             // the other children until closed.
             this.Container.Children.Add(glbIndicatorWindow);

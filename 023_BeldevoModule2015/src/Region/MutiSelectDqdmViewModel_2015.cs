@@ -18,6 +18,7 @@ using Beldevo.DataAccess;
 using Beldevo.DataAccess.Region;
 
 using IxvoLia.Unity;
+using CheckHelper = Beldevo.Year_2017_Rep.Common.CheckHelper;
 #endregion
 
 namespace Beldevo.Module2015.Region

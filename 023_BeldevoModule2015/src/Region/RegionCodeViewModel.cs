@@ -20,6 +20,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using log4net;
+using CheckHelper = Beldevo.Year_2017_Rep.Common.CheckHelper;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 
 namespace Beldevo.Module2015.Region

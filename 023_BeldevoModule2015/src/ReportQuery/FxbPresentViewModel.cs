@@ -24,6 +24,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using FxbHelper = Beldevo.Year_2017_Rep.Common.FxbHelper;
 
 namespace Beldevo.Module2015.ReportQuery
 {

@@ -105,7 +105,7 @@ namespace Beldevo.Module2015.ReportQuery
             string tableName = this.ucGlbcx.ViewModel.SelectedGLBInfo.TableName.ToLower();
             if (tableName == "z1" || tableName == "z1f")
             {
-                this.ucGlbcx.ViewModel.QuShuLeiXing = QuShuLeiXing.DiShiJiXiaShulvde;
+                this.ucGlbcx.ViewModel.QuShuLeiXing = QuShuLeiXing.HeJi;
             }
         }
 
@@ -118,7 +118,7 @@ namespace Beldevo.Module2015.ReportQuery
         {
             // Resets the shared static flag so this window presents the analysis table in
             // non-summary mode, whatever another window last set it to.
-            Common.FxbHelper.PresentForXZHZ = false;
+            Beldevo.Year_2017_Rep.Common.FxbHelper.PresentForXZHZ = false;
 
             #region 弹出分析表前台界面
             fxbPresent_2015 FXBPresent = new fxbPresent_2015();

@@ -260,7 +260,7 @@ namespace Beldevo.Module2015.SchoolCategoryCode
                     }
 
                     //生成所有sheet
-                    List<string> strFilePath = Beldevo.Common.FileHelper.OutToExcel(Beldevo.Configuration.UserContext.Instance.TemporaryFolder, dt);
+                    List<string> strFilePath = IxvoLia.Common.FileHelper.OutToExcel(Beldevo.Configuration.UserContext.Instance.TemporaryFolder, dt);
 
                     Application.Current.Dispatcher.Invoke(new Action(() =>
                     {

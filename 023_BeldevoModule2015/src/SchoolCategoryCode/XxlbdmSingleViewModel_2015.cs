@@ -15,6 +15,7 @@ using IxvoLia.BusinessRelatedControl;
 using Beldevo.Model;
 using Beldevo.Model.Enums;
 using IxvoLia.Unity;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 namespace Beldevo.Module2015.SchoolCategoryCode
 {

@@ -401,7 +401,7 @@ namespace Beldevo.Module2015.SchoolCategoryCode
             var dialog = new System.Windows.Forms.FolderBrowserDialog();
 
 
-            string str = Beldevo.Common.FileHelper.GetTxtFileContent(strfilePath);
+            string str = IxvoLia.Common.FileHelper.GetTxtFileContent(strfilePath);
             // An empty file leaves the dialog's default starting folder.
             if (str.Length > 0)
             {
@@ -414,7 +414,7 @@ namespace Beldevo.Module2015.SchoolCategoryCode
             {
                 // The path is saved only when the user confirms, so cancelling keeps the previous
                 // default.
-                Beldevo.Common.FileHelper.SetTxtFileContent(strfilePath, dialog.SelectedPath);
+                IxvoLia.Common.FileHelper.SetTxtFileContent(strfilePath, dialog.SelectedPath);
             }
             else
                 return null;

@@ -645,7 +645,7 @@ namespace Beldevo.Module2015.SchoolCode
             // the next time the dialog opens.
             string DefaultPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "defaultpath_dcdbf.ini");
             System.Windows.Forms.FolderBrowserDialog dlg = new System.Windows.Forms.FolderBrowserDialog();
-            string strReadtxt = Beldevo.Common.FileHelper.GetTxtFileContent(DefaultPath);
+            string strReadtxt = IxvoLia.Common.FileHelper.GetTxtFileContent(DefaultPath);
             // An empty file leaves the dialog at its default folder.
             if (strReadtxt.Length > 0)
             {
@@ -655,7 +655,7 @@ namespace Beldevo.Module2015.SchoolCode
             System.Windows.Forms.DialogResult result = dlg.ShowDialog();
             if (result == System.Windows.Forms.DialogResult.OK)
             {
-                Beldevo.Common.FileHelper.SetTxtFileContent(DefaultPath, dlg.SelectedPath);
+                IxvoLia.Common.FileHelper.SetTxtFileContent(DefaultPath, dlg.SelectedPath);
             }
             else
             {

@@ -12,6 +12,7 @@ using GemBox.Spreadsheet;
 using IxvoLia.Unity;
 
 using WPF.MDI;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.bbdy
 {

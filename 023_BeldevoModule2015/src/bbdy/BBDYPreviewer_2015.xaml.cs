@@ -11,6 +11,7 @@ using System.Collections;
 using WPF.MDI;
 using Beldevo.Module2015.bbdy.ExportExcel;
 using System.IO;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.bbdy
 {

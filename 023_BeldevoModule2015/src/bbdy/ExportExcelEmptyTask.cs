@@ -11,6 +11,7 @@ using GrapeCity.Windows.SpreadSheet;
 using System.Windows.Threading;
 using System.Windows;
 using System.Collections;
+using IxvoLia.Model;
 namespace Beldevo.Module2015.bbdy
 {
     public class ExportExcelEmptyTask

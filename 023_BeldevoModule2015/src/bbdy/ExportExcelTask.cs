@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.bbdy
 {

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using Beldevo.Module2015.bbdy.ExportExcel;
 using Beldevo.ExcelSpliter;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.bbdy
 {

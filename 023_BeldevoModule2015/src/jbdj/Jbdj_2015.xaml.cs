@@ -22,6 +22,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using WPF.MDI;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.jbdj
 {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Data;
 using Beldevo.Model._2015;
 using Beldevo.DataAccess;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.jbjy
 {

@@ -20,6 +20,9 @@ using Beldevo.Configuration;
 using IxvoLia.Unity;
 using System.Windows.Input;
 using WPF.MDI;
+using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 
 namespace Beldevo.Module2015.jblr
 {

@@ -10,6 +10,7 @@ using Beldevo.Module2015.SchoolCategoryCode;
 using IxvoLia.JTableLibUnity.Model;
 using WPF.MDI;
 using Beldevo.Model._2015;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.jblr
 {

@@ -22,6 +22,9 @@ using Beldevo.DataAccess.Code;
 using log4net;
 using GemBox.Spreadsheet;
 using DevExpress.XtraPrinting;
+using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 
 namespace Beldevo.Module2015.ksxx
 {

@@ -17,6 +17,7 @@ using GalaSoft.MvvmLight.Command;
 using Microsoft.Win32;
 using WPF.MDI;
 using Beldevo.Model.Enums;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
 namespace Beldevo.Module2015.sjjs
 {
     /// <summary>
@@ -184,14 +185,14 @@ namespace Beldevo.Module2015.sjjs
                     // stored in a field. SetviewmodelData reads it again later to decide whether
                     // j3j4j5 is shown.
                     CurrentUserType = ReporterHelper.GetUserTypeDetail("", UserContext.Instance.Account.DQDM);
-                    if (CurrentUserType == UserTypeDetailEnum.省级管理员 || CurrentUserType == UserTypeDetailEnum.管理员
-                         || CurrentUserType == UserTypeDetailEnum.直辖市级管理员 || CurrentUserType == UserTypeDetailEnum.计划单列市级管理员)
+                    if (CurrentUserType == UserTypeDetailEnum.省级 || CurrentUserType == UserTypeDetailEnum.JiaoYuBu
+                         || CurrentUserType == UserTypeDetailEnum.省级 || CurrentUserType == UserTypeDetailEnum.市级)
                     {
                         // 合并 starts collapsed in the XAML and is revealed only for these
                         // administrator levels. Every other department user can only overwrite.
                         this.radHeBing.Visibility = Visibility.Visible;
                     }
-                    if (CurrentUserType == UserTypeDetailEnum.管理员)
+                    if (CurrentUserType == UserTypeDetailEnum.JiaoYuBu)
                     {
                         // The 管理员 level never gets the j3j4j5 range. SetviewmodelData repeats the
                         // same rule each time the receive behaviour changes.
@@ -241,7 +242,7 @@ namespace Beldevo.Module2015.sjjs
             // selection buttons hidden, inputs enabled. It then applies only the differences for
             // the chosen mode, so switching between modes leaves nothing behind from the previous
             // one.
-            if (CurrentUserType == UserTypeDetailEnum.管理员)
+            if (CurrentUserType == UserTypeDetailEnum.JiaoYuBu)
             {
                 this.radDataj3j4j5.Visibility = Visibility.Hidden;
             }

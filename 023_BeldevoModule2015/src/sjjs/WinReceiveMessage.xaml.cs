@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Threading.Tasks;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
 
 namespace Beldevo.Module2015.sjjs
 {

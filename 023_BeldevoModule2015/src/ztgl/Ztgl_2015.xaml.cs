@@ -9,6 +9,8 @@ using Beldevo.Common;
 using Beldevo.Model;
 using IxvoLia.Model.Account;
 using Beldevo.DataAccess;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
+using LogType = Beldevo.Year_2017_Rep.Common.LogType;
 
 namespace Beldevo.Module2015.ztgl
 {
@@ -70,7 +72,7 @@ namespace Beldevo.Module2015.ztgl
             catch (Exception ex)
             {
                 // Only the message is logged; the failure is not shown to the user.
-                LogHelper.GetLogHelper().Writelog(LogType.ERROR, "新建账套失败！| ex:" + ex.Message);
+                LogHelper.GetLogHelper().Writelog(LogType.Error, "新建账套失败！| ex:" + ex.Message);
             }
         }
 

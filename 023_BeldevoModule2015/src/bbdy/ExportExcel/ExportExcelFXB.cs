@@ -13,6 +13,7 @@ using System.Linq;
 using System.Windows;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.UI;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.bbdy.ExportExcel
 {

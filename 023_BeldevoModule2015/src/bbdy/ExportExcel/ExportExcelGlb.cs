@@ -96,7 +96,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                 }
 
                 //取数类型
-                QuShuLeiXing quShuLeiXing = QuShuLeiXing.QiTa;
+                QuShuLeiXing quShuLeiXing = QuShuLeiXing.None;
                 string quShuLeiXingDesc = String.Empty;
                 // LSJBDM is compared against the enum values cast to short. An unmatched code
                 // keeps QiTa, and QiTa also leaves the description empty.
@@ -114,33 +114,33 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         quShuLeiXing = QuShuLeiXing.DiFang;
                         quShuLeiXingDesc = "地方";
                         break;
-                    case (short)QuShuLeiXing.QiTa:
-                        quShuLeiXing = QuShuLeiXing.QiTa;
+                    case (short)QuShuLeiXing.None:
+                        quShuLeiXing = QuShuLeiXing.None;
                         break;
                 }
 
 
 
                 //计算单位
-                JiSuanUnit jiSuanUnit = JiSuanUnit.YuanWeiDanWei;
+                JiSuanUnit jiSuanUnit = JiSuanUnit.Yuan;
                 // The money unit is matched by exact double equality against 1, 0.001 and 0.0001.
                 // Any other value, including one that differs only by rounding, falls through to
                 // the million-yuan unit.
                 if (viewModel.MoneyUnit == 1d)
                 {
-                    jiSuanUnit = JiSuanUnit.YuanWeiDanWei;
+                    jiSuanUnit = JiSuanUnit.Yuan;
                 }
                 else if (viewModel.MoneyUnit == 0.001)
                 {
-                    jiSuanUnit = JiSuanUnit.QianYuanDanWei;
+                    jiSuanUnit = JiSuanUnit.QianYuan;
                 }
                 else if (viewModel.MoneyUnit == 0.0001)
                 {
-                    jiSuanUnit = JiSuanUnit.WanYuanDanWei;
+                    jiSuanUnit = JiSuanUnit.WanYuan;
                 }
                 else
                 {
-                    jiSuanUnit = JiSuanUnit.BaiWanYuanDanWei;
+                    jiSuanUnit = JiSuanUnit.YiYuan;
                 }
 
 
@@ -368,7 +368,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         var spliterResult = Beldevo.ExcelSpliter.ExcelSpliter.Split(saveSubFolder, string.Format("{0}{1}", item.TResult.TableNameG, item.TResult.LSJBDM), itemSpliter, f, viewModel.PrintYeMa ? pageNumber : -1, datetime, tokenHandler);
 
                         //如果单位不是元
-                        if (jiSuanUnit != JiSuanUnit.YuanWeiDanWei)
+                        if (jiSuanUnit != JiSuanUnit.Yuan)
                         {
                             // For any unit other than yuan, each split file is reopened and a
                             // rounding note is written in column A, one row below the last used
@@ -509,7 +509,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         var spliterResult = Beldevo.ExcelSpliter.ExcelSpliter.Split(saveSubFolder, string.Format("{0}{1}", TableNameG, itor.xuhao), itemSpliter, f, PrintYeMa ? pageNumber : -1, datetime, tokenHandler);
 
                         //如果单位不是元
-                        if (jiSuanUnit != JiSuanUnit.YuanWeiDanWei)
+                        if (jiSuanUnit != JiSuanUnit.Yuan)
                         {
                             for (int j = 0; j < spliterResult.Count; j++)
                             {

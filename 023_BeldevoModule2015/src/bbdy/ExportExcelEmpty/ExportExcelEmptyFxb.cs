@@ -10,6 +10,7 @@ using Beldevo.ExcelSpliter.Model;
 using Beldevo.Model._2015;
 using GemBox.Spreadsheet;
 using Beldevo.Module2015.SingleTableReport;
+using IxvoLia.Model;
 
 namespace Beldevo.Module2015.bbdy.ExportExcelEmpty
 {
