@@ -37,5 +37,49 @@ namespace Beldevo.Common
             }
             return UserTypeDetailEnum.乡级;
         }
+        /// <summary>
+        /// The administrative level of a region code, by the same rule: an empty code after its trailing zeros
+        /// are dropped is the ministry, two digits a province, four a city, up to six a county, longer a
+        /// township; a blank code is None.
+        /// </summary>
+        public static RegionAdministrationOptions RegionOption(string dqdm)
+        {
+            if (string.IsNullOrEmpty(dqdm) || dqdm.Trim().Length == 0)
+            {
+                return RegionAdministrationOptions.None;
+            }
+            string code = dqdm.Trim().TrimEnd('0');
+            if (code.Length == 0)
+            {
+                return RegionAdministrationOptions.JiaoYuBu;
+            }
+            if (code.Length <= 2)
+            {
+                return RegionAdministrationOptions.Sheng;
+            }
+            if (code.Length <= 4)
+            {
+                return RegionAdministrationOptions.Shi;
+            }
+            if (code.Length <= 6)
+            {
+                return RegionAdministrationOptions.Xian;
+            }
+            return RegionAdministrationOptions.Xiang;
+        }
+
+        /// <summary>
+        /// The region a region chooser opens at: the code typed in the window when it lies within the user's own
+        /// region (defaultDqdm), otherwise the user's own region.
+        /// </summary>
+        public static string GetCurrectDQDM(string defaultDqdm, string dqdm)
+        {
+            if (string.IsNullOrEmpty(dqdm) || string.IsNullOrEmpty(defaultDqdm))
+            {
+                return defaultDqdm;
+            }
+            string own = defaultDqdm.Trim().TrimEnd('0');
+            return dqdm.Trim().StartsWith(own) ? dqdm.Trim() : defaultDqdm;
+        }
     }
 }

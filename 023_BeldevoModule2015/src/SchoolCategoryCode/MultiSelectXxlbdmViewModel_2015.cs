@@ -34,7 +34,7 @@ namespace Beldevo.Module2015.SchoolCategoryCode
         /// <summary>
         /// 学校类别过滤
         /// </summary>
-        private SchoolTypeOptions _XXLBFilter = SchoolTypeOptions.ALL;
+        private SchoolTypeOptions _XXLBFilter = SchoolTypeOptions.None;
 
 
 
@@ -140,9 +140,9 @@ namespace Beldevo.Module2015.SchoolCategoryCode
 
                 switch (this.XXLBFilter)
                 {
-                    case SchoolTypeOptions.XXLBDMOTHER:
+                    case SchoolTypeOptions.GaoXiao:
                         {
-                            // XXLBDMOTHER keeps only the codes listed in filters. XXLBDM removes
+                            // GaoXiao keeps only the codes listed in filters. FeiGaoXiao removes
                             // those codes from the loaded collection. Any other option shows
                             // everything.
                             this.XxlbdmInfoCollection = lsgxdmInfoCollection.FindObservableAll(item =>
@@ -151,7 +151,7 @@ namespace Beldevo.Module2015.SchoolCategoryCode
                            });
                         }
                         break;
-                    case SchoolTypeOptions.XXLBDM:
+                    case SchoolTypeOptions.FeiGaoXiao:
                         {
                             lsgxdmInfoCollection.Remove(item =>
                            {

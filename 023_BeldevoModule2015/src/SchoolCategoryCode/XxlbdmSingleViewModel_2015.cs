@@ -111,10 +111,10 @@ namespace Beldevo.Module2015.SchoolCategoryCode
                 switch (XXLBFilter)
                 {
                     // Keeps only the listed codes in a new collection.
-                    case SchoolTypeOptions.LimitElementary:
+                    case SchoolTypeOptions.GaoXiao:
                         XxlbdmInfoCollection = col.FindObservableAll(item => filters.Contains(item.XXLBDM.ToString()));
                         break;
-                    case SchoolTypeOptions.LimitMiddle:
+                    case SchoolTypeOptions.FeiGaoXiao:
                         // Removes the listed codes from the loaded collection itself, leaving
                         // everything else.
                         col.Remove(item => filters.Contains(item.XXLBDM.ToString()));

@@ -28,7 +28,7 @@ namespace Beldevo.Module2015.SchoolCategoryCode
         #region 字段
         public event Func<ObservableCollection<ModelXxlbdmInfo>, ObservableCollection<ModelXxlbdmInfo>> OnFilterHandler;
         public event Action<List<ModelXxlbdmInfo>> OnSelectedItemsChangedHandler;
-        private SchoolTypeOptions _XXLBFilter=SchoolTypeOptions.AllType;
+        private SchoolTypeOptions _XXLBFilter=SchoolTypeOptions.None;
         public event Action<string> StringArgCommandHandler;
         private bool _BottomCtrlVisible = true;
         ILog log = LogManager.GetLogger(typeof(XxlbdmViewModel_2015));
@@ -181,12 +181,12 @@ namespace Beldevo.Module2015.SchoolCategoryCode
                 var models = idalXxlbdm.Select();
                 switch (XXLBFilter)
                 {
-                    case SchoolTypeOptions.ShowHasFilterArea: //只显示缺省值
+                    case SchoolTypeOptions.GaoXiao: //只显示缺省值
                         // Default codes are those whose XXLBDM text is exactly one of the filters
                         // entries, so "12" matches only "12" and not "121".
                         XxlbdmInfoCollection = models.FindObservableAll(item => filters.Contains(item.XXLBDM.ToString()));
                         break;
-                    case SchoolTypeOptions.ShowNoFilterArea: //只显示自定义值
+                    case SchoolTypeOptions.FeiGaoXiao: //只显示自定义值
                         // Removes the default codes from the loaded collection itself; the same
                         // collection then becomes the list shown.
                         models.Remove(item => filters.Contains(item.XXLBDM.ToString()));

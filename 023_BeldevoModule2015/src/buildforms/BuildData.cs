@@ -31,7 +31,7 @@ namespace Beldevo.Module2015.buildforms
            //清空
            List<string> listsql = new List<string>();
            string rdfilepath = "jtable/2015";
-           List<Beldevo.JTableLibUnity.Model.ModelJTableMapping> maplist = JTableLibUnity.ReporterConfigratrue.ReadAllMapping(rdfilepath);
+           List<IxvoLia.JTableLibUnity.Model.ModelJTableMapping> maplist = IxvoLia.JTableLibUnity.ReporterConfigratrue.ReadAllMapping(rdfilepath);
            for (int i = 0; i < maplist.Count; i++)
            {
                listsql.Add(string.Format("DROP  TABLE  IF EXISTS `{0}`", maplist[i].Sign));

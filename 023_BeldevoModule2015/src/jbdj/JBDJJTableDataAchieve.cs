@@ -17,7 +17,7 @@ namespace Beldevo.Module2015.jbdj
 {
     public class JBDJJTableDataAchieve : IDataAchieve
     {
-        private UserTypeDetailEnum userType = UserTypeDetailEnum.All;
+        private UserTypeDetailEnum userType = UserTypeDetailEnum.其它;
         private ModelReporter reporterConfig = null;
         private string[] dqdms = null;
         private string[] dqmcs = null;

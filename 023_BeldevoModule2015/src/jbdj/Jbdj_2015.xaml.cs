@@ -202,10 +202,10 @@ namespace Beldevo.Module2015.jbdj
                         switch (viewModel.SelectedJTableName)
                         {
                             case 0:
-                                filter = SchoolTypeOptions.Gradulate;
+                                filter = SchoolTypeOptions.GaoXiao;
                                 break;
                             case 1:
-                                filter = SchoolTypeOptions.Speciality;
+                                filter = SchoolTypeOptions.FeiGaoXiao;
                                 break;
                         }
 
@@ -228,14 +228,14 @@ namespace Beldevo.Module2015.jbdj
                             return;
                         }
                         //根据当前地区、基表类型、学校类别 导出
-                        UserTypeDetailEnum reporterFilter = UserTypeDetailEnum.基1表报表;
+                        UserTypeDetailEnum reporterFilter = UserTypeDetailEnum.高校;
                         // The -1 cast stays in place when SelectedJTableName is neither 0 nor 1.
                         // ReadReport then receives a value that matches no named report.
                         Reporters jtableName = (Reporters)(-1);
                         switch (viewModel.SelectedJTableName)
                         {
                             case 0://基1
-                                reporterFilter = UserTypeDetailEnum.基1表报表;
+                                reporterFilter = UserTypeDetailEnum.高校;
                                 if (!string.IsNullOrEmpty(viewModel.XXLBDMS))
                                 {
                                     var selects = viewModel.XXLBDMS.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
@@ -246,10 +246,10 @@ namespace Beldevo.Module2015.jbdj
                                         return;
                                     }
                                 }
-                                jtableName = Reporters.基1;
+                                jtableName = Reporters.Gaoxiao;
                                 break;
                             case 1://基2
-                                reporterFilter = UserTypeDetailEnum.基2表报表;
+                                reporterFilter = UserTypeDetailEnum.非高校;
                                 if (!string.IsNullOrEmpty(viewModel.XXLBDMS))
                                 {
                                     var selects = viewModel.XXLBDMS.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
@@ -260,7 +260,7 @@ namespace Beldevo.Module2015.jbdj
                                         return;
                                     }
                                 }
-                                jtableName = Reporters.基2;
+                                jtableName = Reporters.FeiGaoxiao;
                                 break;
                         }
                         ModelReporter jtablemodel = ReporterConfigratrue.ReadReport(UserContext.Instance.CurrentYear, jtableName);
@@ -272,7 +272,7 @@ namespace Beldevo.Module2015.jbdj
                         var lsgxmcs = jbdjExporter.Converter(viewModel.LSGXMCS);
                         var xxlbdms = SchoolCode.xxdmMulti_2015.Converter(viewModel.XXLBDMS);
                         var xxlbmcs = jbdjExporter.Converter(viewModel.XXLBMCS);
-                        var setting = new Beldevo.JTableLibUnity.Model.JTableSetting()
+                        var setting = new IxvoLia.JTableLibUnity.Model.JTableSetting()
                         {
                             DWDM = viewModel.XXDMS,
                             DWMC = viewModel.XXMCS,

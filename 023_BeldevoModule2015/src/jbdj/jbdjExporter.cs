@@ -25,20 +25,20 @@ namespace Beldevo.Module2015.jbdj
         /// <returns></returns>
         public static List<GenericKV<string, ExcelFile, string>> GetWorkBook(string dqdm, string dqmc, UserTypeDetailEnum userType)
         {
-            JTableLibUnity.Model.JTableSetting jtableSetting = new JTableLibUnity.Model.JTableSetting();
+            IxvoLia.JTableLibUnity.Model.JTableSetting jtableSetting = new IxvoLia.JTableLibUnity.Model.JTableSetting();
             jtableSetting.DQDM = dqdm;
             jtableSetting.DQMC = dqmc;
-            JTableLibUnity.Reporters currentjbReport = JTableLibUnity.Reporters.JBJY_JFABKSRCB_FXDWB;
+            IxvoLia.JTableLibUnity.Reporters currentjbReport = IxvoLia.JTableLibUnity.Reporters.Gaoxiao;
             switch (userType)
             {
-                case UserTypeDetailEnum.CEO: // 基本单机
-                    currentjbReport = JTableLibUnity.Reporters.JBJY_JFABKSRCB_FXDWB;
+                case UserTypeDetailEnum.高校: // 基本单机
+                    currentjbReport = IxvoLia.JTableLibUnity.Reporters.Gaoxiao;
                     break;
-                case UserTypeDetailEnum.Transmitter: // 考核单机
-                    currentjbReport = JTableLibUnity.Reporters.JBJY_JFABKSRCB_FXDWB_KH;
+                case UserTypeDetailEnum.非高校: // 考核单机
+                    currentjbReport = IxvoLia.JTableLibUnity.Reporters.FeiGaoxiao;
                     break;
             }
-            JTableLibUnity.Model.ModelReporter modelReporter = JTableLibUnity.ReporterConfigratrue.ReadReport(UserContext.Instance.CurrentYear, currentjbReport);
+            IxvoLia.JTableLibUnity.Model.ModelReporter modelReporter = IxvoLia.JTableLibUnity.ReporterConfigratrue.ReadReport(UserContext.Instance.CurrentYear, currentjbReport);
             JTableView view = GetWorkBook(currentjbReport, userType, modelReporter, jtableSetting, new string[] { dqdm }, new string[] { dqmc }, null, null, null, null, null, null, false);
             return view.ExportExcelEach();
         }

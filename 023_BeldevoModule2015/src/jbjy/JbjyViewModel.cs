@@ -137,29 +137,29 @@ namespace Beldevo.Module2015.jbjy
             RegionAdministrationOptions dqlx = ReporterHelper.RegionOption(dqdm);
             switch (dqlx)
             {
-                case RegionAdministrationOptions.Country:
-                case RegionAdministrationOptions.Province:
+                case RegionAdministrationOptions.JiaoYuBu:
+                case RegionAdministrationOptions.Sheng:
                     // New instances are assigned through the setters so that PropertyChanged is
                     // raised; changing the existing list or array in place would not notify
                     // bindings.
                     VaildateRange = new List<string> { "j1", "j2", "j3", "j4", "j5", "jb" };
                     VaildateRangeEnable = new bool[] { true, true, true, true, true, true };
                     break;
-                case RegionAdministrationOptions.City:
-                case RegionAdministrationOptions.XSaQx:
+                case RegionAdministrationOptions.ShengBenJi:
+                case RegionAdministrationOptions.ShiBenJi:
                     VaildateRange = new List<string> { "j1", "j2", "jb" };
                     VaildateRangeEnable = new bool[] { true, true, false, false, false, true };
                     break;
-                case RegionAdministrationOptions.County:
+                case RegionAdministrationOptions.Shi:
                     VaildateRange = new List<string> { "j1", "j2", "j3", "j4", "jb" };
                     VaildateRangeEnable = new bool[] { true, true, true, true, false, true };
                     break;
-                case RegionAdministrationOptions.XJXZQ:
+                case RegionAdministrationOptions.Xian:
                     VaildateRange = new List<string> { "j1", "j2", "j3", "jb" };
                     VaildateRangeEnable = new bool[] { true, true, true, false, false, true };
                     break;
-                case RegionAdministrationOptions.CityQX:
-                case RegionAdministrationOptions.XxxQX:
+                case RegionAdministrationOptions.XianBenJi:
+                case RegionAdministrationOptions.Xiang:
                     VaildateRange = new List<string> { "j1", "j2" };
                     // jb is dropped here as well as j3 to j5, so for these levels only j1 and j2
                     // stay switched on.

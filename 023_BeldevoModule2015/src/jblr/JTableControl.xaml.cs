@@ -15,6 +15,7 @@ using Beldevo.Model._2015;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Unity;
 using Beldevo.Common;
+using ReporterHelper = Beldevo.Common.ReporterHelper;
 using Beldevo.Model.Enums;
 using Beldevo.DataAccess.School;
 using Beldevo.DataAccess;
@@ -364,7 +365,7 @@ namespace Beldevo.Module2015.jblr
                 var regionOption = ReporterHelper.RegionOption(dwdm);
                 // Counties, provinces and unrecognised codes (-1) get no region window. Only the
                 // other region levels are opened.
-                if (regionOption != RegionAdministrationOptions.County && regionOption != RegionAdministrationOptions.Province && (int)regionOption != -1)
+                if (regionOption != RegionAdministrationOptions.Xian && regionOption != RegionAdministrationOptions.Sheng && (int)regionOption != -1)
                 {
                     IDALRegion dALRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     ModelRegionInfo region = dALRegion.Select(dwdm, false);

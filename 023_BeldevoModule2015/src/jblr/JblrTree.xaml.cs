@@ -279,7 +279,7 @@ namespace Beldevo.Module2015.jblr
                             {
                                 List<ModelRegionInfo> regionInfoCollect = new List<ModelRegionInfo>();
                                 RegionAdministrationOptions ro = ReporterHelper.RegionOption(xxRegionModel.DQDM);
-                                if (ro == RegionAdministrationOptions.HaiNan)
+                                if (ro == RegionAdministrationOptions.None)
                                 {
                                     // For HaiNan the first two characters of the code are looked
                                     // up at level 0, and the school's own region is added ahead of

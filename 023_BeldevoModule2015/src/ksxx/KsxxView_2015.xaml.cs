@@ -94,11 +94,11 @@ namespace Beldevo.Module2015.ksxx
                     // 2 reports to option B. Other reports open the picker unfiltered.
                     if (_ViewModel.ReportName.Contains("基1"))
                     {
-                        msXxlbdm.XXLBFilter = SchoolTypeOptions.A;
+                        msXxlbdm.XXLBFilter = SchoolTypeOptions.GaoXiao;
                     }
                     else if (_ViewModel.ReportName.Contains("基2"))
                     {
-                        msXxlbdm.XXLBFilter = SchoolTypeOptions.B;
+                        msXxlbdm.XXLBFilter = SchoolTypeOptions.FeiGaoXiao;
                     }                    
                     msXxlbdm.OnOKHandler += OnOkXxlbdmHandler;                                                                       
                     msXxlbdm.LoadXxlbdmData();

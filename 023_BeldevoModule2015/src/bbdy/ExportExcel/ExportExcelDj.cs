@@ -42,16 +42,16 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                 PrintItem<string> item = items[i];
                 //text格式：机关，学校
 
-                UserTypeDetailEnum userType=UserTypeDetailEnum.BasicRecord;
+                UserTypeDetailEnum userType=UserTypeDetailEnum.其它;
                 // "J1" and "J2" pick the organ and school record workbooks; any other text keeps
                 // BasicRecord.
                 switch(item.TResult)
                 {
                     case "J1":
-                        userType=UserTypeDetailEnum.OrganRecord;
+                        userType=UserTypeDetailEnum.高校;
                         break;
                     case "J2":
-                        userType=UserTypeDetailEnum.SchoolRecord; 
+                        userType=UserTypeDetailEnum.非高校; 
                         break;
                 }
                 var jbdjWorkBook = jbdjExporter.GetWorkBook(viewModel.Dqdm, viewModel.Dqmc,userType);

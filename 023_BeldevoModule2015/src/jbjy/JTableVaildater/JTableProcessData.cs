@@ -93,18 +93,18 @@ namespace Beldevo.Module2015.jbjy.JTableVaildater
                     // Region kinds not listed here leave DataTableNames null.
                     switch (regionOption)
                     {
-                        case RegionAdministrationOptions.救助站:
-                        case RegionAdministrationOptions.自治区:
-                        case RegionAdministrationOptions.农场:
+                        case RegionAdministrationOptions.ShengBenJi:
+                        case RegionAdministrationOptions.ShiBenJi:
+                        case RegionAdministrationOptions.XianBenJi:
                             DataTableNames = jb;
                             break;
-                        case RegionAdministrationOptions.区县:// 区县：自动对j3、jb表格检验
+                        case RegionAdministrationOptions.Xian:// 区县：自动对j3、jb表格检验
                             DataTableNames = j3;
                             break;
-                        case RegionAdministrationOptions.地市:// 地市：自动对j4表格检验
+                        case RegionAdministrationOptions.Shi:// 地市：自动对j4表格检验
                             DataTableNames = j4;
                             break;
-                        case RegionAdministrationOptions.省份:// 省份：自动对j5表格检验
+                        case RegionAdministrationOptions.Sheng:// 省份：自动对j5表格检验
                             DataTableNames = j5;
                             break;
                     }
