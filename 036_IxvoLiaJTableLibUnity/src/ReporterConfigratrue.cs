@@ -5,6 +5,8 @@ namespace IxvoLia.JTableLibUnity
     using System;
     using System.Collections.Generic;
     using System.Data;
+    using System.Linq;
+    using System.Text;
     using System.IO;
     using System.Text.RegularExpressions;
     using System.Xml.Serialization;
@@ -166,6 +168,80 @@ namespace IxvoLia.JTableLibUnity
                 }
             }
             return table;
+        }
+        /// <summary>
+        /// Whether an item has a column in the data table: the same options MappingToDatatable gives a column.
+        /// </summary>
+        private static bool HasDataColumn(ModelJTableMappingItem item)
+        {
+            switch (item.DataOption)
+            {
+                case ReadWriteOptions.ReadOnly:
+                case ReadWriteOptions.UNVisiable:
+                case ReadWriteOptions.ReadWrite:
+                    return !string.IsNullOrEmpty(item.DataColumnName);
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// The statement that creates the data table of a mapping: RecordID, the unit and region codes (DWDM,
+        /// DQDM), then one column per item that has one, typed as its DBType (a missing type is bigint).
+        /// </summary>
+        public static string CreateDataTableSql(ModelJTableMapping mapping, bool ifNotExists)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.AppendFormat("CREATE TABLE {0}`{1}` (RecordID int, DWDM varchar(20), DQDM varchar(20)", ifNotExists ? "IF NOT EXISTS " : string.Empty, mapping.DataTableName);
+            foreach (ModelJTableMappingItem item in mapping.Items.Where(HasDataColumn))
+            {
+                string column = item.DataColumnName.ToLower();
+                if (column == "recordid" || column == "dwdm" || column == "dqdm")
+                {
+                    continue;
+                }
+                sb.AppendFormat(", `{0}` {1}", item.DataColumnName, string.IsNullOrEmpty(item.DBType) ? "bigint" : item.DBType);
+            }
+            sb.Append(")");
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// "select f(a.c1) as c1, f(a.c2) as c2, ... from table a": every data column of the mapping through the
+        /// aggregate <paramref name="aggregate"/> (e.g. "sum"; none when empty), the table under the alias
+        /// <paramref name="alias"/>, for the caller to add joins and conditions.
+        /// </summary>
+        public static string CreateSelectSql(ModelJTableMapping mapping, string aggregate, string alias)
+        {
+            List<string> columns = new List<string>();
+            foreach (ModelJTableMappingItem item in mapping.Items.Where(HasDataColumn))
+            {
+                string column = item.DataColumnName.ToLower();
+                if (column == "recordid" || column == "dwdm" || column == "dqdm")
+                {
+                    continue;
+                }
+                columns.Add(string.IsNullOrEmpty(aggregate)
+                    ? string.Format("{0}.{1} as {1}", alias, item.DataColumnName)
+                    : string.Format("{0}({1}.{2}) as {2}", aggregate, alias, item.DataColumnName));
+            }
+            return string.Format("select {0} from {1} {2}", string.Join(",", columns), mapping.DataTableName, alias);
+        }
+
+        /// <summary>
+        /// The statements for the DBF files of a mapping, one per DBF table (DBFDB) its items name, each with
+        /// the unit code and the items' columns under their DBF names (DBFColumn); the key is the DBF table.
+        /// </summary>
+        public static List<GenericKV<string, string>> CreateDBFSelectSql(ModelJTableMapping mapping)
+        {
+            List<GenericKV<string, string>> sqls = new List<GenericKV<string, string>>();
+            foreach (var group in mapping.Items.Where(itor => HasDataColumn(itor) && !string.IsNullOrEmpty(itor.DBFDB) && !string.IsNullOrEmpty(itor.DBFColumn)).GroupBy(itor => itor.DBFDB))
+            {
+                List<string> columns = group.Select(itor => string.Format("{0}.{1} as {2}", group.Key, itor.DataColumnName, itor.DBFColumn)).ToList();
+                string sql = string.Format("select {0}.dwdm as dwdm,{1} from {2} as {0} order by {0}.dqdm asc, {0}.dwdm asc", group.Key, string.Join(",", columns), mapping.DataTableName);
+                sqls.Add(new GenericKV<string, string>(group.Key, sql));
+            }
+            return sqls;
         }
     }
 }

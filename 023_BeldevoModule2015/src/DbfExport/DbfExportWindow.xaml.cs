@@ -1114,13 +1114,13 @@ namespace Beldevo.Module2015.DbfExport
             {
                 // Mappings are looked up by the current year and the sub-table code. A single
                 // missing mapping aborts the whole batch with null.
-                ModelJTableMapping mapping = JTableLibUnity.ReporterConfigratrue.GetMapping(UserContext.Instance.CurrentYear, tablename[i].ToString());
+                ModelJTableMapping mapping = IxvoLia.JTableLibUnity.ReporterConfigratrue.GetMapping(UserContext.Instance.CurrentYear, tablename[i].ToString());
                 if (mapping == null)
                 {
                     lstDBFTableNames = lstTableNames;
                     return null;
                 }
-                List<GenericKV<string, string>> lstKVSql = JTableLibUnity.ReporterConfigratrue.CreateDBFSelectSql(mapping);
+                List<GenericKV<string, string>> lstKVSql = IxvoLia.JTableLibUnity.ReporterConfigratrue.CreateDBFSelectSql(mapping);
                 foreach (GenericKV<string, string> item in lstKVSql)
                 {
                     lstTableNames.Add(item.Key1);

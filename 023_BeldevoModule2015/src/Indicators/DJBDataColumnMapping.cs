@@ -26,9 +26,9 @@ namespace Beldevo.Module2015.Indicators
                     string sign = mappingLst[iReport].Sign;
                     for (int iItems = 0; iItems < mappingLst[iReport].Items.Count; iItems++)
                     {
-                        // Readable data cells are keyed by position; write-only items are keyed by
+                        // Readable data cells are keyed by position; hidden (UNVisiable) items are keyed by
                         // their column name instead.
-                        if (mappingLst[iReport].Items[iItems].IsDataCell && mappingLst[iReport].Items[iItems].DataOption != ReadWriteOptions.WriteOnly)
+                        if (mappingLst[iReport].Items[iItems].IsDataCell && mappingLst[iReport].Items[iItems].DataOption != ReadWriteOptions.UNVisiable)
                         {
                             string dataColumnName = mappingLst[iReport].Items[iItems].DataColumnName;
                             // OrgPos is expected as "row,col"; a value without a comma throws here
@@ -60,7 +60,7 @@ namespace Beldevo.Module2015.Indicators
                             // returns false.
                             VariableToDataColumnNameDic.Add(variable, dataColumnName);
                         }
-                        else if (mappingLst[iReport].Items[iItems].DataOption == ReadWriteOptions.WriteOnly)
+                        else if (mappingLst[iReport].Items[iItems].DataOption == ReadWriteOptions.UNVisiable)
                         {
                             string dataColumnName = mappingLst[iReport].Items[iItems].DataColumnName;
                             string variable = "var_" + sign + "_" + dataColumnName + "_var";

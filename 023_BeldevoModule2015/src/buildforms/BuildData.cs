@@ -45,7 +45,7 @@ namespace Beldevo.Module2015.buildforms
            //创建
            for (int i = 0; i < maplist.Count; i++)
            {
-               listsql.Add(JTableLibUnity.ReporterConfigratrue.CreateDataTableSql(maplist[i], false));
+               listsql.Add(IxvoLia.JTableLibUnity.ReporterConfigratrue.CreateDataTableSql(maplist[i], false));
            }
            dalzb = DALResolver.Instance.Resolve<IDALZb>();
            dalzb.RunAsTransaction(listsql);

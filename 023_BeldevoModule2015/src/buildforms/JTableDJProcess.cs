@@ -477,7 +477,7 @@ namespace Beldevo.Module2015.buildforms
         {
             // The mapping is looked up by the lowercased table name for the year in the current
             // user context. Different years can therefore produce different column lists.
-            ModelJTableMapping jtable = JTableLibUnity.ReporterConfigratrue.GetMapping(Configuration.UserContext.Instance.CurrentYear, tablename.ToLower());
+            ModelJTableMapping jtable = IxvoLia.JTableLibUnity.ReporterConfigratrue.GetMapping(Configuration.UserContext.Instance.CurrentYear, tablename.ToLower());
             List<ModelJTableMappingItem> items = jtable.Items;
             StringBuilder sb = new StringBuilder();
             List<string> sbcolumnlist = new List<string>();

@@ -1628,7 +1628,7 @@ namespace Beldevo.Module2015.ksxx
                         {
                             continue;
                         }
-                        if (mappingItem.IsDataCell && mappingItem.DataOption == ReadWriteOptions.WriteOnly)
+                        if (mappingItem.IsDataCell && mappingItem.DataOption == ReadWriteOptions.UNVisiable)
                         {
                             continue;
                         }
