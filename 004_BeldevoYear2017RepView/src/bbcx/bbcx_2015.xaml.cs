@@ -1,6 +1,6 @@
 using DevExpress.Xpf.Grid;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.glbcx;
 using GalaSoft.MvvmLight.Command;
 using System;
@@ -10,7 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {
@@ -159,7 +159,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
 
             // Double-click applies a non-null pick and always closes the dialog. OK is wired below
             // straight to SetDataByRegionInfo, so it gets neither the null check nor the close.
-            Action<object, Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
+            Action<object, IxvoLia.Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
             {
                 if (model != null)
                 {
@@ -185,7 +185,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// <param name="dqdm"></param>
         private void uc_zbcxinfo_StringArgCommandHandler(string dqdm)
         {
-            Action<object, Model.ModelSchoolInfo> schoolInfoHandle = (obj, model) =>
+            Action<object, IxvoLia.Model.ModelSchoolInfo> schoolInfoHandle = (obj, model) =>
             {
                 if (model != null)
                 {
@@ -220,7 +220,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// <param name="dqdm"></param>
         private void uc_zbcxinfo_AreaListCommdHandler(string dqdm)
         {
-            Action<object, Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
+            Action<object, IxvoLia.Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
             {
                 if (model != null)
                 {
@@ -252,7 +252,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// </summary>
         private void ShowGuoLuBiaoAreaListCommandHandler()
         {
-            Action<object, Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
+            Action<object, IxvoLia.Model.ModelRegionInfo> ModelRegionInfoHandle = (obj, model) =>
             {
                 if (model != null)
                 {
@@ -275,7 +275,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         }
 
 
-        private void OnOKSelectGuoLuBiaoDQDMHandler(object obj, Model.ModelRegionInfo arg2)
+        private void OnOKSelectGuoLuBiaoDQDMHandler(object obj, IxvoLia.Model.ModelRegionInfo arg2)
         {
             // A cancelled or empty pick, or a missing view model, leaves the current region
             // unchanged.

@@ -2,7 +2,8 @@ using System;
 using GalaSoft.MvvmLight.Command;
 using System.Collections.ObjectModel;
 using System.Windows;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {

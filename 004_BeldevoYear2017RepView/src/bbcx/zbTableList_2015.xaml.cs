@@ -6,8 +6,9 @@ using System.Windows;
 using System.Windows.Controls;
 
 using log4net;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Windows.Controls.Primitives;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;

@@ -1,9 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {
@@ -71,7 +72,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// <summary>
         /// 得到上年库Info
         /// </summary>
-        public Beldevo.Year_2017_Rep.Model.ModelComparedSetting LastYearDatabaseInfo
+        public IxvoLia.Model.ModelComparedSetting LastYearDatabaseInfo
         {
             get
             {

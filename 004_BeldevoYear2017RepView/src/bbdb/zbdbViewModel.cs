@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Beldevo.Year_2017_Rep.Common.Validation;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.View.bbdb
 {
@@ -18,12 +18,12 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
         /// <summary>
         /// 地区代码
         /// </summary>
-        private Model.ModelRegionInfo _SelectedRegionInfo;
+        private IxvoLia.Model.ModelRegionInfo _SelectedRegionInfo;
 
         /// <summary>
         /// 地区信息
         /// </summary>
-        public Model.ModelRegionInfo SelectedRegionInfo
+        public IxvoLia.Model.ModelRegionInfo SelectedRegionInfo
         {
             get { return this._SelectedRegionInfo; }
             set

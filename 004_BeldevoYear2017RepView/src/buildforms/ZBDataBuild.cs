@@ -1,7 +1,5 @@
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.DataAccess.Zbinfor.MySql;
-using Beldevo.Year_2017_Rep.DataAccess.Zbinfor.Sql;
 using Beldevo.Year_2017_Rep.View.zbsc;
 using System;
 using System.Collections.Generic;
@@ -171,7 +169,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
 
         public ZBDataBuild():base() {
             dataSaver = new DataSaveZB();
-            dataSaver.DBOption = Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.DataBaseOption;
+            dataSaver.DBOption = IxvoLia.Configuration.UserContext.Instance.DataBaseOption;
             dataSaver.UpdateMessageHandler += (msg) =>
             {
                 if (string.IsNullOrEmpty(msg))

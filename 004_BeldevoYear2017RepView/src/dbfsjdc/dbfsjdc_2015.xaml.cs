@@ -1,15 +1,15 @@
 using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using log4net;
 using System;
@@ -31,7 +31,6 @@ using DialogResult = System.Windows.Forms.DialogResult;
 using Beldevo.Year_2017_Rep.View.dbsc;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.DataAccess.Dmbinfor;
 using System.Text;
 namespace Beldevo.Year_2017_Rep.View.dbfsjdc
 {
@@ -217,7 +216,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
             //从ini文件中读取默认的存储路径
             string iniPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "defaultpath_dcdbf.ini");
             // The last chosen folder is restored from an ini file next to the executable.
-            txtSavePath.Text = Beldevo.Year_2017_Rep.Common.FileHelper.GetTxtFileContent(iniPath);
+            txtSavePath.Text = IxvoLia.Common.FileHelper.GetTxtFileContent(iniPath);
             lstStrTableNames = new List<string> { };
 
             FillInJBGrid(false);
@@ -331,7 +330,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
             //从ini文件中读取默认的存储路径
             string iniPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "defaultpath_dcdbf.ini");
             FolderBrowserDialog dialog = new FolderBrowserDialog();
-            var txtContent = Beldevo.Year_2017_Rep.Common.FileHelper.GetTxtFileContent(iniPath);
+            var txtContent = IxvoLia.Common.FileHelper.GetTxtFileContent(iniPath);
             if (txtContent.Length > 0)
             {
                 // The dialog opens at the last saved folder when one is stored.
@@ -342,7 +341,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
             {
                 txtSavePath.Text = dialog.SelectedPath;
                 //存储选中路径默认值
-                Beldevo.Year_2017_Rep.Common.FileHelper.SetTxtFileContent(iniPath, dialog.SelectedPath);
+                IxvoLia.Common.FileHelper.SetTxtFileContent(iniPath, dialog.SelectedPath);
 
             }
         }

@@ -7,14 +7,15 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Resources;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Configuration;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.bbcx;
 using Beldevo.Year_2017_Rep.View.Properties;
 using GemBox.Spreadsheet;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.UI;
+using ZBDataTableEx = IxvoLia.Common.ZBDataTableEx;
 
 namespace Beldevo.Year_2017_Rep.View.dbsc
 {
@@ -45,7 +46,7 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
         /// numbers in each year, Key4 and Key5 are the column names in each year, and Key6 is the
         /// first body row.
         /// </summary>
-        private static List<Unity.GenericKV<string, string, string, string, string, string>> columns2015columns2016Items = null;
+        private static List<IxvoLia.Unity.GenericKV<string, string, string, string, string, string>> columns2015columns2016Items = null;
 
         /// <summary>
         /// Builds the comparison workbook, converts it, loads it into spreadSheet, and makes it

@@ -4,16 +4,16 @@ using System.Windows.Input;
 using System.Windows;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Threading;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System.Collections.ObjectModel;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using System.IO;
 using Beldevo.Year_2017_Rep.Common.Validation;
 using System.ComponentModel;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System.Data;
 using System.Windows.Input;
 using DevExpress.Xpf.Grid;
@@ -22,6 +22,7 @@ using System.Windows;
 
 using System.Windows.Controls;
 using System.Windows.Input;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 namespace Beldevo.Year_2017_Rep.View.dqdm
 {

@@ -8,19 +8,19 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
 using Beldevo.Year_2017_Rep.FormulaService;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.JTableLib;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.SSXML.Config;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.View.fxbbg;
+using IxvoLia.SSXML.Config;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.fxbjy.Model;
 using GalaSoft.MvvmLight.Command;
 using GrapeCity.Windows.SpreadSheet.Data;
@@ -30,7 +30,7 @@ using System.IO.Compression;
 using Beldevo.Year_2017_Rep.View.buildforms;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using System.Text.RegularExpressions;
-using Beldevo.Year_2017_Rep.Module;
+using IxvoLia.Module;
 using Microsoft.Win32;
 using System.IO;
 
@@ -865,7 +865,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                 }
             }
 
-            this.Mapping = Beldevo.Year_2017_Rep.Unity.XmlSerializerHelper.XmlToObject<ExcelMapping>(content);
+            this.Mapping = IxvoLia.Unity.XmlSerializerHelper.XmlToObject<ExcelMapping>(content);
 
             if (this.Mapping != null && this.Mapping.Mappings != null)
             {
@@ -894,7 +894,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         /// </summary>
         private void FillFXBSpreadSheet()
         {
-            jyList = Beldevo.Year_2017_Rep.JTableLib.JTableSettingHelper.Instance.getFxbJYInfoList(DQDM);
+            jyList = IxvoLia.JTableLib.JTableSettingHelper.Instance.getFxbJYInfoList(DQDM);
 
             {
                 

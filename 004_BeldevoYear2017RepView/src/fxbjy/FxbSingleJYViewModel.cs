@@ -18,20 +18,19 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.SSXML.Config;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.View.Controls.ExcelAction;
+using IxvoLia.SSXML.Config;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.fxbjy.Model;
 using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.UI;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.View.buildforms;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using System.Windows.Threading;
-using Beldevo.Year_2017_Rep.View.Controls;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 
 namespace Beldevo.Year_2017_Rep.View.fxbjy
@@ -2315,11 +2314,11 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             // load's table name.
             if (TableDBName.ToUpper() == "F5")
             {
-                jyXuhaoList = (Beldevo.Year_2017_Rep.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.SelectedFxbInfoModel.TableName);
+                jyXuhaoList = (IxvoLia.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.SelectedFxbInfoModel.TableName);
             }
             else
             {
-                jyXuhaoList = (Beldevo.Year_2017_Rep.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.TableName);
+                jyXuhaoList = (IxvoLia.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.TableName);
             } 
             #endregion
             IDALFxbjy jy = DALResolver.Instance.Resolve<IDALFxbjy>();

@@ -3,8 +3,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.Configuration;
+using IxvoLia.JTableLibUnity;
 using WPF.MDI;
 
 namespace Beldevo.Year_2017_Rep.View.fxbjy
@@ -182,7 +182,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             }
         }
 
-        private void OnDqdmDialogOKHandler(object pObj, Model.ModelRegionInfo pModelRegionInfo)
+        private void OnDqdmDialogOKHandler(object pObj, IxvoLia.Model.ModelRegionInfo pModelRegionInfo)
         {
             if(pModelRegionInfo==null)return;
             _viewModel.Dqdm = pModelRegionInfo.DQDM;
@@ -239,7 +239,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             var fxbSingleJy = new FxbSingleJY();
             fxbSingleJy.Height = 600;
             fxbSingleJy.Width = 1100;
-            fxbSingleJy.FenXiBiaoInfo = new Model.ModelFXBInfo();
+            fxbSingleJy.FenXiBiaoInfo = new IxvoLia.Model.ModelFXBInfo();
 
             this.Container.Children.Add(fxbSingleJy);
             bool isEqualToSheng;

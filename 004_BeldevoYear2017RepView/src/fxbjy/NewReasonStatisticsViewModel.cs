@@ -7,14 +7,15 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using IxvoLia.CustomControl;
 using System.Data;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.Configuration;
+using IxvoLia.ExcelSpliter;
 using Beldevo.Year_2017_Rep.View.jblr;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
 using WPF.MDI;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
@@ -504,7 +505,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         }
         private ObservableCollection<ModelRegionInfo> _SearchedRegions;
         private ObservableCollection<Beldevo.Year_2017_Rep.View.fxbjy.Model.Node> _SearchedZhiBiaoList;
-        public Beldevo.Year_2017_Rep.Model.ModelRegionInfo SearchedRegionItem
+        public IxvoLia.Model.ModelRegionInfo SearchedRegionItem
         {
             get { return _SearchedRegionItem; }
             set

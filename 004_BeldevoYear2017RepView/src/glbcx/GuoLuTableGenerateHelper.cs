@@ -7,15 +7,17 @@ using GalaSoft.MvvmLight;
 using GemBox.Spreadsheet;
 using System.IO;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using GrapeCity.Windows.SpreadSheet.Data;
 using GrapeCity.Windows.SpreadSheet.IO;
 using Beldevo.Year_2017_Rep.DataAccess;
 using GrapeCity.Windows.SpreadSheet.Core;
 using GrapeCity.Windows.SpreadSheet;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.Common;
+using DataTableEx = IxvoLia.Common.DataTableEx;
+using CellRange = GemBox.Spreadsheet.CellRange;
 
 namespace Beldevo.Year_2017_Rep.View.glbcx
 {
@@ -913,10 +915,10 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
         /// <param name="isRetainTwoDecimal"></param>
         /// <returns></returns>
         public static ExcelFile GenerateGuoLuBiaoSpreadSheet(string dqdm, string guoLuBiaoTableName,
-            System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelGLBIndicator> glbIndicatorList,
+            System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator> glbIndicatorList,
             GuoLuJiBie guoLuJiCi, QuShuLeiXing quShuLeiXing, JiSuanUnit danWei, ref bool IsEmptySheet, bool isRetainTwoDecimal = false)
         {
-            List<Beldevo.Year_2017_Rep.Common.DataTableEx> dataTableList = new List<Common.DataTableEx>();
+            List<IxvoLia.Common.DataTableEx> dataTableList = new List<Common.DataTableEx>();
 
             // Sets the shared unit and decimal mode that GeneretaData and GenerateBuChongZiLiao
             // read later. These stay in effect for later calls that do not set them.
@@ -935,13 +937,13 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                 if (dalGlb == null)
                     return null;
 
-                Beldevo.Year_2017_Rep.Model.ModelGLBInfo modelGlbInfo =
+                IxvoLia.Model.ModelGLBInfo modelGlbInfo =
                      dalGlb.GetGlbInfo(guoLuBiaoTableName.ToLower().Replace("_xzhz", ""));
                 if (modelGlbInfo == null)
                     return null;
 
                 bool hasBuChong = false;
-                Beldevo.Year_2017_Rep.Common.DataTableEx dataTableEx = null;
+                IxvoLia.Common.DataTableEx dataTableEx = null;
 
                 string guoLuBiaoName = guoLuBiaoTableName.ToLower();
 
@@ -949,7 +951,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                     return null;
 
                 DataTable dataTable;
-                foreach (Beldevo.Year_2017_Rep.Model.ModelGLBIndicator glbIndicator in glbIndicatorList)
+                foreach (IxvoLia.Model.ModelGLBIndicator glbIndicator in glbIndicatorList)
                 {
                     //序号为0时表示补充资料
                     if (glbIndicator.xuhao == 0)
@@ -964,7 +966,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                     dataTable = dalGlb.SelectDataTable(guoLuBiaoName, dqdm, (int)glbIndicator.xuhao, (int)guoLuJiCi, (int)quShuLeiXing);
                     if (dataTable != null)
                     {
-                        dataTableEx = new Beldevo.Year_2017_Rep.Common.DataTableEx();
+                        dataTableEx = new IxvoLia.Common.DataTableEx();
                         dataTableEx.Indicator = glbIndicator.zhibiao;
                         dataTableEx.DataTable = dataTable;
                         dataTableEx.TableIndex = modelGlbInfo.ZBBH;
@@ -1039,7 +1041,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
         /// <param name="dataTableList"></param>
         /// <param name="buChongZiLiaoDataTable"></param>
         /// <param name="glbIndicatorList"></param>
-        private static void ProcessGuoLuBiaoSpreadSheet_XZHZ(List<DataTableEx> dataTableList, out DataTable buChongZiLiaoDataTable, System.Collections.ObjectModel.ObservableCollection<Beldevo.Year_2017_Rep.Model.ModelGLBIndicator> glbIndicatorList)
+        private static void ProcessGuoLuBiaoSpreadSheet_XZHZ(List<DataTableEx> dataTableList, out DataTable buChongZiLiaoDataTable, System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator> glbIndicatorList)
         {
             // The out parameter is assigned before the early return, so the caller always receives
             // a value.

@@ -4,17 +4,18 @@ using System.Data;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using GrapeCity.Windows.SpreadSheet.Data;
 using Microsoft.Win32;
 using System.Collections.ObjectModel;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Configuration;
+using IxvoLia.Model.Enums;
 using GrapeCity.Windows.SpreadSheet;
 using GrapeCity.Windows.SpreadSheet.UI;
 using log4net;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using Beldevo.Year_2017_Rep.Common;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Year_2017_Rep.View.glbcx
 {

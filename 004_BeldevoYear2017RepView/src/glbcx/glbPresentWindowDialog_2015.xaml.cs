@@ -1,11 +1,10 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Module;
-using Beldevo.Year_2017_Rep.Module.Base;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
+using IxvoLia.Module;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -30,7 +29,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
         /// <summary>
         /// 过录表数据
         /// </summary>
-        private List<Beldevo.Year_2017_Rep.Common.DataTableEx> _GuoLuDataTableExList;
+        private List<IxvoLia.Common.DataTableEx> _GuoLuDataTableExList;
 
 
         /// <summary>

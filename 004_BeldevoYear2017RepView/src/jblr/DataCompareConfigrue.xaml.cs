@@ -1,7 +1,7 @@
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataTransService;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.DataTransService;
+using IxvoLia.Model;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -64,7 +64,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             #endregion
             // SQLite mode picks a last-year zip package from disk. Any other database option picks
             // an account from the combo box instead.
-            if (Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption == Model.Enums.DataBaseOptions.SQLite)
+            if (Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.SQLite)
             {
                 //修改按本单位保存上年账套信息
                 if (JTableDataCompar2014.Instance.comparSetting != null &&
@@ -95,7 +95,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
         private void submit_Click(object sender, RoutedEventArgs e)
         {
-            if (Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption==Model.Enums.DataBaseOptions.SQLite)
+            if (Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption==IxvoLia.Model.Enums.DataBaseOptions.SQLite)
             {
                 if (cbxNODb.IsChecked==true && cbxNODb.IsChecked != null)
                 {
@@ -182,8 +182,8 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                                     // The shared connection must point back at this year's file,
                                     // e.g. "{DWDM}_{CurrentYear}.db3". Running this in finally
                                     // means it happens on success and on error alike.
-                                    int year = Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.CurrentYear;
-                                    string dwdm = Beldevo.Year_2017_Rep.Configuration.UserContext.Instance.Account.DWDM;
+                                    int year = IxvoLia.Configuration.UserContext.Instance.CurrentYear;
+                                    string dwdm = IxvoLia.Configuration.UserContext.Instance.Account.DWDM;
                                     string CurrentPath = AppDomain.CurrentDomain.BaseDirectory;
                                     string path = Path.Combine(CurrentPath, string.Format("{0}_{1}.db3", dwdm, year));
                                     ConnectionManager.Instance.SetConnectionString(string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", path));

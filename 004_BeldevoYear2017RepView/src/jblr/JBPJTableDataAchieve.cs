@@ -1,14 +1,14 @@
 using System;
 using System.Linq;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
+using IxvoLia.JTableLibUnity.Model;
 using System.Data;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using log4net;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
+using IxvoLia.Configuration;
+using IxvoLia.JTableLib.Common;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.View.jbdj;
@@ -144,6 +144,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             return string.Empty;
         }
 
+        bool IDataAchieve.DeleteValidtip(string dwdm) { return DeleteValidtip(dwdm, null); }
         public bool DeleteValidtip(string dwdm, string JBDM = null)
         {
             throw new NotSupportedException();

@@ -6,23 +6,23 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Shapes;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.JTableLib.Common;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
 using Beldevo.Year_2017_Rep.View.jbjy;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using GemBox.Spreadsheet;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using System.Windows.Xps;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
+using IxvoLia.ExcelSpliter;
 using System.IO;
 using System.Windows.Xps.Packaging;
 using System.Windows.Markup;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {
@@ -84,12 +84,12 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
             // The view is always a fresh instance. A refresh or a split-mode switch rebuilds it
             // here rather than resetting the old view's data.
-            jTableView = new Beldevo.Year_2017_Rep.JTableLib.JTableView();
+            jTableView = new IxvoLia.JTableLib.JTableView();
             // The last-year fill callback is attached only when the new view has none, so
             // AddLastData runs against the current view.
             if (jTableView.initLastData == null)
             {
-                jTableView.initLastData = new Beldevo.Year_2017_Rep.JTableLib.InitLastYearData(this.AddLastData);
+                jTableView.initLastData = new IxvoLia.JTableLib.InitLastYearData(this.AddLastData);
             }
             jTableView.OnVaildInfoShowHandler += jTableView_OnVaildInfoShowHandler;
 
@@ -307,7 +307,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
         #region private
         #region 打印预览
-        void jTableView_OnPrintPreviewHandler(object arg1, string arg2, System.Collections.Generic.List<Unity.GenericKV<string, ExcelFile, string>> arg3)
+        void jTableView_OnPrintPreviewHandler(object arg1, string arg2, System.Collections.Generic.List<IxvoLia.Unity.GenericKV<string, ExcelFile, string>> arg3)
         {
             // The tables are split into files under a fresh GUID folder name, so repeated previews
             // do not overwrite each other.
@@ -394,7 +394,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         }
         #endregion
         #region 数据比较设置
-        void jTableView_OnDataCompareSettingHandler(object arg1, Beldevo.Year_2017_Rep.JTableLibUnity.Model.JTableSetting arg2)
+        void jTableView_OnDataCompareSettingHandler(object arg1, IxvoLia.JTableLibUnity.Model.JTableSetting arg2)
         {
             var dataCompareConfigrue = new DataCompareConfigrue();
             // When the settings dialog closes, the view reloads the comparer so that new
@@ -413,7 +413,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         }
         #endregion
         #region 基本信息未填写原因
-        void jTableView_OnDataDbReasonHandler(object arg1, Beldevo.Year_2017_Rep.JTableLibUnity.Model.JTableSetting arg2)
+        void jTableView_OnDataDbReasonHandler(object arg1, IxvoLia.JTableLibUnity.Model.JTableSetting arg2)
         {
             // The reason window is an MDI child added to the owner container, not a separate
             // window.
@@ -425,14 +425,14 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         }
         #endregion
         #region 打印
-        void jTableView_OnPrintHandler(object arg1, string name, System.Collections.Generic.List<Unity.GenericKV<string, ExcelFile, string>> arg2)
+        void jTableView_OnPrintHandler(object arg1, string name, System.Collections.Generic.List<IxvoLia.Unity.GenericKV<string, ExcelFile, string>> arg2)
         {
             BaoBiaoPrinterInterface.PrintJTable(Guid.NewGuid().ToString(), arg2);
         }
 
         #endregion
         #region 刷新
-        void jTableView_OnDataClearHandler(object arg1, Beldevo.Year_2017_Rep.JTableLibUnity.Model.JTableSetting setting)
+        void jTableView_OnDataClearHandler(object arg1, IxvoLia.JTableLibUnity.Model.JTableSetting setting)
         {
             // Clearing rebuilds the whole view, then reloads it with the same setting and the data
             // source already in the context.
@@ -476,14 +476,14 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         }
 
 
-        void vaildInfo_OnSelectedItemChangedHandler(object arg1, Model.ModelValidtip arg2)
+        void vaildInfo_OnSelectedItemChangedHandler(object arg1, IxvoLia.Model.ModelValidtip arg2)
         {
             // Selecting a validation item marks the cell in the view, then closes the list that
             // raised the event.
             this.jTableView.Mark(arg2);
             (arg1 as WPF.MDI.MdiChild).Close();
         }
-        public void Mark(Model.ModelValidtip arg2)
+        public void Mark(IxvoLia.Model.ModelValidtip arg2)
         {
             if (arg2 != null && this.jTableView != null)
             {
@@ -623,7 +623,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                     // its name and region when it can be found.
                     if (item.ZXXLB == 2) //已经被合并学校
                     {
-                        if (UserContext.Instance.DataBaseOption != Model.Enums.DataBaseOptions.Web)
+                        if (UserContext.Instance.DataBaseOption != IxvoLia.Model.Enums.DataBaseOptions.Web)
                         {
                             //存为删除状态
                             var dal = DALResolver.Instance.Resolve<DataAccess.Code.IDALCode>();

@@ -4,17 +4,17 @@ using System.Linq;
 using GemBox.Spreadsheet;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using System.Collections;
-using Beldevo.Year_2017_Rep.JTableLibCollection;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.JTableLibUnity.Model;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
+using IxvoLia.JTableLibCollection;
+using IxvoLia.Unity;
+using IxvoLia.Model.Enums;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.JTableLibUnity;
 using System.Data;
-using Beldevo.Year_2017_Rep.JTableLib;
+using IxvoLia.JTableLib;
 using Beldevo.Year_2017_Rep.View.jbdj;
-using Beldevo.Year_2017_Rep.JTableLib.Common;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.JTableLib.Common;
+using IxvoLia.Configuration;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
 
@@ -188,9 +188,9 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
             // These shared context values must be set before AchieveDataState and Achieve run,
             // because the adapter writes into JTableContext.Instance.DataState.
-            Beldevo.Year_2017_Rep.JTableLib.Common.JTableContext.Instance.DataAchieve = myAchieve;
-            Beldevo.Year_2017_Rep.JTableLib.Common.JTableContext.Instance.Year = UserContext.Instance.CurrentYear;
-            Beldevo.Year_2017_Rep.JTableLib.Common.JTableContext.Instance.Setting = setting;
+            IxvoLia.JTableLib.Common.JTableContext.Instance.DataAchieve = myAchieve;
+            IxvoLia.JTableLib.Common.JTableContext.Instance.Year = UserContext.Instance.CurrentYear;
+            IxvoLia.JTableLib.Common.JTableContext.Instance.Setting = setting;
 
             AccountTypeOptions typeOption = AccountTypeOptions.Certain;
             switch (reporter)

@@ -8,12 +8,12 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.Lsgxdm;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using GalaSoft.MvvmLight.Command;
 using log4net;
@@ -21,6 +21,7 @@ using FolderBrowserDialog = System.Windows.Forms.FolderBrowserDialog;
 using DialogResult = System.Windows.Forms.DialogResult;
 using RoutedEventArgs = System.Windows.RoutedEventArgs;
 using ThreadStart = System.Threading.ThreadStart;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 namespace Beldevo.Year_2017_Rep.View.lsgxdm
 {   

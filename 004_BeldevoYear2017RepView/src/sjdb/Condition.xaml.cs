@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.ViewModel;
+using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using WPF.MDI;
 using System;
 using IxvoLia.BusinessRelatedControl;

@@ -1,11 +1,11 @@
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.sjdb;
-using Beldevo.Year_2017_Rep.JTableLib;
-using Beldevo.Year_2017_Rep.Model._2015;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.JTableLib;
+using Beldevo.Model._2015;
+using IxvoLia.Configuration;
 using log4net;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View.Properties;
 using System;
 using System.Collections.Generic;
@@ -20,6 +20,7 @@ using System.Windows.Input;
 using GrapeCity.Windows.SpreadSheet.UI;
 using GrapeCity.Windows.SpreadSheet.Data;
 using System.Windows.Media;
+using Beldevo.Year_2017_Rep.Model._2015;
 
 namespace Beldevo.Year_2017_Rep.View.sjdb
 {
@@ -34,7 +35,7 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
         GcSpreadSheet exportGcSpreadSheet;
         List<ModelDBInfo> modelDBInfoList;
         public ConditionViewModel ConditionViewModel;
-        public Beldevo.Year_2017_Rep.BusinessRelatedControl.ComboBoxSelectLastYearAccount
+        public IxvoLia.BusinessRelatedControl.ComboBoxSelectLastYearAccount
         ComboBoxSelectLastYearAccount;
         int columnCount;
         private int currentRows;
@@ -48,7 +49,7 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
             gcSpreadSheet = spreadSheet;
             StringArgCommandHandler += GaoxiaoDBViewModel_StringArgCommandHandler;
 
-            modelDBInfoList = Beldevo.Year_2017_Rep.JTableLib.JTableSettingHelper.Instance.getModelFGAODBInfoList();
+            modelDBInfoList = IxvoLia.JTableLib.JTableSettingHelper.Instance.getModelFGAODBInfoList();
             // Each model column becomes a this-year/last-year pair, plus four leading columns;
             // with 10 model columns that gives 10 * 2 + 4 = 24 sheet columns. Throws if the info
             // list is empty.

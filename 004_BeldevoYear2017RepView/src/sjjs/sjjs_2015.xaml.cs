@@ -10,12 +10,12 @@ using System.Windows.Documents;
 using Beldevo.Year_2017_Rep.View.xxdm;
 using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Commen;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Configuration;
+using IxvoLia.Model;
+using Beldevo.Model.Commen;
+using IxvoLia.Model.Enums;
 
-using Beldevo.Year_2017_Rep.DataTransService;
+using IxvoLia.DataTransService;
 
 namespace Beldevo.Year_2017_Rep.View.sjjs
 {
@@ -142,7 +142,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                         StringBuilder sbTrue = new StringBuilder();
                         StringBuilder sbFalse = new StringBuilder();
                         sbTrue.Append("\r");
-                        foreach (Beldevo.Year_2017_Rep.DataTransService.DataTransferInfo item in viewmodel.DataTransferInfoList)
+                        foreach (IxvoLia.DataTransService.DataTransferInfo item in viewmodel.DataTransferInfoList)
                         {
                             // A package with an empty ErrorInfo counts as received; any package
                             // with ErrorInfo makes the whole run report failure.

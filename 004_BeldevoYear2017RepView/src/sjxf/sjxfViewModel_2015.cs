@@ -1,9 +1,9 @@
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess.School;
-using Beldevo.Year_2017_Rep.DataTransService;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.DataTransService;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.sjjs;
 using System;
 using System.Collections.Generic;
@@ -301,8 +301,8 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                             int emptyXXCount = 0;
                             foreach (var item in xxdmList)
                             {
-                                var schoolInfo = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.GetModelSchoolInfo(item);
-                                var modelList = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.GetModelRegionInfo(schoolInfo.DQDM);
+                                var schoolInfo = IxvoLia.DataTransService.ArchiveHelpser.GetModelSchoolInfo(item);
+                                var modelList = IxvoLia.DataTransService.ArchiveHelpser.GetModelRegionInfo(schoolInfo.DQDM);
                                 // Schools that fail validation are skipped and counted. The user
                                 // is then asked whether to issue only the ones that passed.
                                 if (!ShangBao_Validate(0, schoolInfo.DQDM, schoolInfo.XXDM))
@@ -340,8 +340,8 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                             List<ModelSchoolInfo> dbSchoos = dalSchool.SelectAllDetailSchools(dqdms, lsgxShortlist, null);
                             foreach (var ms in dbSchoos)
                             {
-                                var schoolInfo = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.GetModelSchoolInfo(ms.XXDM);
-                                var modelList = Beldevo.Year_2017_Rep.DataTransService.ArchiveHelpser.GetModelRegionInfo(schoolInfo.DQDM);
+                                var schoolInfo = IxvoLia.DataTransService.ArchiveHelpser.GetModelSchoolInfo(ms.XXDM);
+                                var modelList = IxvoLia.DataTransService.ArchiveHelpser.GetModelRegionInfo(schoolInfo.DQDM);
                                 if (!ShangBao_Validate(0, schoolInfo.DQDM, schoolInfo.XXDM))
                                 {
                                     // Unlike the explicit-code branch, the first failing school

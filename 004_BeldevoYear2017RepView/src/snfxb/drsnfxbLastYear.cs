@@ -1,8 +1,7 @@
-using Beldevo.Year_2017_Rep;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataTransService;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.DataTransService;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
@@ -194,7 +193,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                 // The mapping workbook is read once per instance from the current year's folder
                 // and reused for every sheet.
                 if(mappingRules == null){
-                    mappingRules = Beldevo.Year_2017_Rep.Unity.GemBoxExcelHelper.ExportToDatatable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                    mappingRules = IxvoLia.Unity.GemBoxExcelHelper.ExportToDatatable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                         string.Format("FileData/{0}/Fxb/setting_fxbdb.xls", UserContext.Instance.CurrentYear)),0);
                 }
 

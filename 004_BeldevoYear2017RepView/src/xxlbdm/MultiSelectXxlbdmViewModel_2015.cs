@@ -6,18 +6,20 @@ using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using Beldevo.Year_2017_Rep.Common;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using log4net;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Model.Enums;
+using IxvoLia.Configuration;
 using Microsoft.Win32;
 using System.Collections.ObjectModel;
 using System.Threading;
 using System.IO;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 
 namespace Beldevo.Year_2017_Rep.View.xxlbdm

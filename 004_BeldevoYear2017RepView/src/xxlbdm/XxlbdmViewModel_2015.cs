@@ -4,15 +4,16 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
+using IxvoLia.Unity;
 using GalaSoft.MvvmLight.Command;
 using log4net;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model.Enums;
 using System.IO;
 using Beldevo.Year_2017_Rep.View.dqdm;
 
@@ -455,7 +456,7 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
             // directory. It pre-fills the dialog when it is non-empty.
             System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
             //获得默认路径
-            string _DefaultPath = Beldevo.Year_2017_Rep.Common.FileHelper.GetTxtFileContent(defalutpath);
+            string _DefaultPath = IxvoLia.Common.FileHelper.GetTxtFileContent(defalutpath);
             if (_DefaultPath.Length > 0)
             {
                 dialog.SelectedPath = _DefaultPath;
@@ -466,7 +467,7 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
             // The remembered folder is updated only when the user confirms with OK.
             if (result == System.Windows.Forms.DialogResult.OK)
             {
-                Beldevo.Year_2017_Rep.Common.FileHelper.SetTxtFileContent(defalutpath, dialog.SelectedPath);
+                IxvoLia.Common.FileHelper.SetTxtFileContent(defalutpath, dialog.SelectedPath);
             }
             else
             {

@@ -1,16 +1,15 @@
 using System;
 using System.Collections.Generic;
 using WPF.MDI;
-using AnnualReport.Year_2017_Rep.SSXML.Config;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.SSXML.Config;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.Common;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Beldevo.Year_2017_Rep.View.bbcx;
-using Beldevo.Year_2017_Rep.Model.Fxb;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 
 
 namespace Beldevo.Year_2017_Rep.View.xzhz
@@ -21,15 +20,15 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
     public partial class xzhzFXBPresent_2015 : MdiChild
     {
         private log4net.ILog log = log4net.LogManager.GetLogger(typeof(xzhzFXBPresent_2015));
-        private Model.ModelFXBInfo _FxbInfo;
-        public Model.ModelFXBInfo FxbInfo
+        private IxvoLia.Model.ModelFXBInfo _FxbInfo;
+        public IxvoLia.Model.ModelFXBInfo FxbInfo
         {
             get { return _FxbInfo; }
             set { _FxbInfo = value; }
         }
 
-        Model.ModelFaxxInfo _FaxxInfo;
-        public Model.ModelFaxxInfo FaxxInfo
+        IxvoLia.Model.ModelFaxxInfo _FaxxInfo;
+        public IxvoLia.Model.ModelFaxxInfo FaxxInfo
         {
             get { return _FaxxInfo; }
             set { _FaxxInfo = value; }

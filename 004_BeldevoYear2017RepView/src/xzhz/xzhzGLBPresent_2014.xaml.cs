@@ -8,20 +8,15 @@ using System.Data;
 using System.Collections.ObjectModel;
 
 using WPF.MDI;
-using AnnualReport.Year_2017_Rep.SSXML.Config;
-using Beldevo.Year_2017_Rep.Configuration;
+using IxvoLia.SSXML.Config;
+using IxvoLia.Configuration;
 using IxvoLia.CustomControl;
 using IxvoLia.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
-using Beldevo.Year_2017_Rep.Model.BusinessRelated;
-using Beldevo.Year_2017_Rep.Model.Role;
-using Beldevo.Year_2017_Rep.Model.ZB;
-using Beldevo.Year_2017_Rep.Model.Module;
-using Beldevo.Year_2017_Rep.DataAccess.ZB;
-using Beldevo.Year_2017_Rep.View.edit;
 using Beldevo.Year_2017_Rep.View.glbcx;
+using DataTableEx = IxvoLia.Common.DataTableEx;
 
 namespace Beldevo.Year_2017_Rep.View.xzhz
 {
@@ -32,22 +27,22 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
     {
         private List<DataTableEx> _GuoLuDataTableExList;
         private DataTable _xzhzBuChongZiLiaoDataTable;
-        private ObservableCollection<Model.ModelGLBIndicator> _GLBIndicators;
-        private Model.ModelGLBInfo _GLBInfo;
-        private Beldevo.Year_2017_Rep.Model.ModelFaxxInfo _FaxxInfo;
+        private ObservableCollection<IxvoLia.Model.ModelGLBIndicator> _GLBIndicators;
+        private IxvoLia.Model.ModelGLBInfo _GLBInfo;
+        private IxvoLia.Model.ModelFaxxInfo _FaxxInfo;
         private string _DQDMS;
         private log4net.ILog log = log4net.LogManager.GetLogger(typeof(xzhzGLBPresent_2015));
-        public ObservableCollection<Model.ModelGLBIndicator> GLBIndicators
+        public ObservableCollection<IxvoLia.Model.ModelGLBIndicator> GLBIndicators
         {
             get { return _GLBIndicators; }
             set { _GLBIndicators = value; }
         }
-        public Model.ModelGLBInfo GLBInfo
+        public IxvoLia.Model.ModelGLBInfo GLBInfo
         {
             get { return _GLBInfo; }
             set { _GLBInfo = value; }
         }
-        public Beldevo.Year_2017_Rep.Model.ModelFaxxInfo FaxxInfo
+        public IxvoLia.Model.ModelFaxxInfo FaxxInfo
         {
             get { return _FaxxInfo; }
             set { _FaxxInfo = value; }
@@ -110,7 +105,7 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
             uc_glbpresent.GLBIndicatorList = GLBIndicators;
             // A clone is changed so the shared GLBInfo keeps its original TableName when "_xzhz"
             // is appended.
-            Beldevo.Year_2017_Rep.Model.ModelGLBInfo gLBInfoClone = _GLBInfo.DeepClone();
+            IxvoLia.Model.ModelGLBInfo gLBInfoClone = _GLBInfo.DeepClone();
             gLBInfoClone.TableName = gLBInfoClone.TableName + "_xzhz";
             uc_glbpresent.SelectedGlbInfo = gLBInfoClone;
 
@@ -173,7 +168,7 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
                 string TableName = _GLBInfo.TableName.ToLower() + "_xzhz";
                 List<DataTableEx> list = new List<DataTableEx>();
                 IDALGlbInfo dalGlbInfo = DALResolver.Instance.Resolve<IDALGlbInfo>();
-                foreach (Model.ModelGLBIndicator indicator in _GLBIndicators)
+                foreach (IxvoLia.Model.ModelGLBIndicator indicator in _GLBIndicators)
                 {
                     if (indicator == null || !indicator.IsChecked)
                     {

@@ -3,30 +3,11 @@ using System.Data;
 using System.Windows;
 using log4net;
 
-using Beldevo.Year_2017_Rep.Common.Utility;
-using Beldevo.Year_2017_Rep.Common.Utility.DataHelper;
-using Beldevo.Year_2017_Rep.BLL.Basic;
-using Beldevo.Year_2017_Rep.Model.Members;
 using IxvoLia.BusinessRelatedControl;
-using Beldevo.Year_2017_Rep.DataAccess.Members;
-using Beldevo.Year_2017_Rep.Model.Basic;
-using Beldevo.Year_2017_Rep.DataAccess.Cell;
-using Beldevo.Year_2017_Rep.Model.Cell;
-using Beldevo.Year_2017_Rep.BLL.Cell;
-using Beldevo.Year_2017_Rep.DataAccess.Basic;
-using Beldevo.Year_2017_Rep.BLL.Uploadfile;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.QueryPage;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.DataAccess;
-using Beldevo.Year_2017_Rep.DataAccess.Conf;
-using Beldevo.Year_2017_Rep.BLL.QuestionMain;
-using Beldevo.Year_2017_Rep.Model.AfterProcess;
-using Beldevo.Year_2017_Rep.BLL.AfterProcess;
-using Beldevo.Year_2017_Rep.DataAccess.ReportData;
-using Beldevo.Year_2017_Rep.BLL.Formula;
-using Beldevo.Year_2017_Rep.BLL.QuestionMain.QueryAll;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {
@@ -35,11 +16,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
     /// </summary>
     public partial class ZBBase
     {
-        /// <summary>
-        /// One logger is shared by every instance, named after the declaring type, so log lines
-        /// from any part of this partial class carry that name.
-        /// </summary>
-        public static log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        // The logger is declared in ZBBase.3.cs (set in its static constructor, named after ZBBase); the second
+        // declaration here is left out.
 
         private string _ZBBH;
         private bool _IsXZHZ;

@@ -1,12 +1,13 @@
 using WPF.MDI;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Model.Account;
+using IxvoLia.Configuration;
+using IxvoLia.Model.Account;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Beldevo.Year_2017_Rep.DataAccess;
 using System.Security;
 using Beldevo.Year_2017_Rep.Common;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.View.ztgl
 {

@@ -6,9 +6,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using GemBox.Spreadsheet;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Model;
+using IxvoLia.Configuration;
+using IxvoLia.Unity;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
 {
@@ -25,10 +25,10 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
         /// <param name="printItems">打印项集合</param>
         /// <param name="tokenHandler">操作信物处理器</param>
         /// <returns>导出Excel后的结果集合</returns>
-        public static List<ExcelSpliter.ExcelAfterSplitItem> ExportExcel(BbdyViewModel_2015 viewModel, string saveFolder, IList printItems,
-            Action<ExcelSpliter.ExcelSpliterToken> tokenHandler)
+        public static List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem> ExportExcel(BbdyViewModel_2015 viewModel, string saveFolder, IList printItems,
+            Action<IxvoLia.ExcelSpliter.ExcelSpliterToken> tokenHandler)
         {
-            var allExcelAfterSplitItems = new List<ExcelSpliter.ExcelAfterSplitItem>(); // 装载全部excel拆分结果
+            var allExcelAfterSplitItems = new List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem>(); // 装载全部excel拆分结果
 
             // printItems must actually be a List<PrintItem<ModelGLBInfo>>; any other list type
             // makes glbItems null and the loop below throws on Count.
@@ -65,72 +65,72 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                 var glbIndicatorList = idalGlb.SelectIndicators(item.TResult.TableName);
 
                 //过录级别
-                Model.Enums.GuoLuJiBie GuoLuJiBie = Model.Enums.GuoLuJiBie.Nothing;
+                IxvoLia.Model.Enums.GuoLuJiBie GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.Nothing;
                 string GuoLuJiBieStr = string.Empty;
                 // An option outside these four leaves the level Nothing and its text empty, so the
                 // file name gets an empty middle part, e.g. "A1__合计".
                 switch (viewModel.GuoLuJiCiOption)
                 {
                     case GuoLuJiCiOption.Sheng:
-                        GuoLuJiBie = Model.Enums.GuoLuJiBie.SHENG;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.SHENG;
                         GuoLuJiBieStr = "省级";
                         break;
                     case GuoLuJiCiOption.Shi:
-                        GuoLuJiBie = Model.Enums.GuoLuJiBie.SHI;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.SHI;
                         GuoLuJiBieStr = "市级";
                         break;
                     case GuoLuJiCiOption.Xian:
-                        GuoLuJiBie = Model.Enums.GuoLuJiBie.XIAN;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.XIAN;
                         GuoLuJiBieStr = "县级";
                         break;
                     case GuoLuJiCiOption.Xiang:
-                        GuoLuJiBie = Model.Enums.GuoLuJiBie.XIANG;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.XIANG;
                         GuoLuJiBieStr = "乡级";
                         break;
                 }
                 //取数类型
-                Model.Enums.QuShuLeiXing quShuLeiXing = Model.Enums.QuShuLeiXing.Nothing;
+                IxvoLia.Model.Enums.QuShuLeiXing quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.Nothing;
                 string trendTypeStr = string.Empty;
                 // Code 3 maps to Nothing with no text, so the name ends with a bare underscore;
                 // any other code does the same.
                 switch (item.TResult.LSJBDM)
                 {
                     case 0:
-                        quShuLeiXing = Model.Enums.QuShuLeiXing.HeJi;
+                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.HeJi;
                         trendTypeStr = "合计";
                         break;
                     case 1:
-                        quShuLeiXing = Model.Enums.QuShuLeiXing.ZhongYang;
+                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.ZhongYang;
                         trendTypeStr = "中央";
                         break;
                     case 2:
-                        quShuLeiXing = Model.Enums.QuShuLeiXing.DiFang;
+                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.DiFang;
                         trendTypeStr = "地方";
                         break;
                     case 3:
-                        quShuLeiXing = Model.Enums.QuShuLeiXing.Nothing;
+                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.Nothing;
                         break;
                 }
                 //计算单位
-                Model.Enums.JiSuanUnit jisuanUnit = Model.Enums.JiSuanUnit.Nothing;
+                IxvoLia.Model.Enums.JiSuanUnit jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.Nothing;
                 // Exact double compares: only MoneyUnit values of exactly 1, 0.001 or 0.0001 pick
                 // a named unit, anything else falls back to YuanLeiJi. For example, 0.001 yields
                 // QianYuan (thousands).
                 if (viewModel.MoneyUnit == 1)
                 {
-                    jisuanUnit = Model.Enums.JiSuanUnit.Yuan;
+                    jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.Yuan;
                 }
                 else if (viewModel.MoneyUnit == 0.001)
                 {
-                    jisuanUnit = Model.Enums.JiSuanUnit.QianYuan;
+                    jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.QianYuan;
                 }
                 else if (viewModel.MoneyUnit == 0.0001)
                 {
-                    jisuanUnit = Model.Enums.JiSuanUnit.WanYuan;
+                    jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.WanYuan;
                 }
                 else
                 {
-                    jisuanUnit = Model.Enums.JiSuanUnit.YuanLeiJi;
+                    jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.YuanLeiJi;
                 }
 
                 // Two layouts: the whole table as one unsplit file in a region folder, or one
@@ -164,7 +164,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         ef.Worksheets.ActiveWorksheet.PrintOptions.FitWorksheetHeightToPages = 1;
 
                         //3.不分表时，直接生成文件
-                        var afterSplitItem = new ExcelSpliter.ExcelAfterSplitItem();
+                        var afterSplitItem = new IxvoLia.ExcelSpliter.ExcelAfterSplitItem();
                         // Used only for the file name here, e.g. ZBBH "A1", 省级, 合计 gives
                         // "<year>_A1_省级_合计.xlsx".
                         afterSplitItem.ChineseName = String.Format("{0}_{1}_{2}", item.TResult.ZBBH, GuoLuJiBieStr, trendTypeStr);
@@ -180,7 +180,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         allExcelAfterSplitItems.Add(afterSplitItem);
 
                         //4.传回表格保存信物
-                        var token = new ExcelSpliter.ExcelSpliterToken();
+                        var token = new IxvoLia.ExcelSpliter.ExcelSpliterToken();
                         token.Item = afterSplitItem;
                         if (tokenHandler != null)
                         {
@@ -263,7 +263,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 ef.Worksheets.ActiveWorksheet.PrintOptions.FitWorksheetHeightToPages = 1;
 
                                 //生成新文档
-                                var afterSplitItem2 = new ExcelSpliter.ExcelAfterSplitItem();
+                                var afterSplitItem2 = new IxvoLia.ExcelSpliter.ExcelAfterSplitItem();
                                 afterSplitItem2.Name = String.Format("{0}{1}", item.TResult.TableNameG.ToString(), item.TResult.LSJBDM);
                                 afterSplitItem2.FileName = String.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, afterSplitItem2.Name);
 
@@ -273,7 +273,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 allExcelAfterSplitItems.Add(afterSplitItem2);
 
                                 //传回表格保存信物
-                                var token = new ExcelSpliter.ExcelSpliterToken();
+                                var token = new IxvoLia.ExcelSpliter.ExcelSpliterToken();
                                 token.Item = afterSplitItem2;
                                 if (tokenHandler != null)
                                 {
@@ -291,11 +291,11 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 continue;
                             }
 
-                            var splitResultExcelAfterSplitItems = (List<ExcelSpliter.ExcelAfterSplitItem>)null;
+                            var splitResultExcelAfterSplitItems = (List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem>)null;
                             // Runs for each page file the splitter writes. Files missing on disk
                             // are skipped without reporting them back, so the caller sees fewer
                             // tokens than pages.
-                            var splitExcelFileHandler = new Action<ExcelSpliter.ExcelSpliterToken>(token =>
+                            var splitExcelFileHandler = new Action<IxvoLia.ExcelSpliter.ExcelSpliterToken>(token =>
                             {
                                 var excelAfterSplitItem = token.Item;
                                 if (!File.Exists(excelAfterSplitItem.FilePath))
@@ -306,7 +306,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 // not add up, so a note saying so goes in column A on the row
                                 // after the last used row. Cancel set by the caller in this
                                 // handler is not checked here.
-                                if (jisuanUnit != Model.Enums.JiSuanUnit.Yuan)
+                                if (jisuanUnit != IxvoLia.Model.Enums.JiSuanUnit.Yuan)
                                 {
                                     var efcustom = ExcelFile.Load(excelAfterSplitItem.FilePath);
                                     // GetUsedCellRange(true) takes cell formatting into account,
@@ -361,13 +361,13 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
         /// <param name="printYeMa">打印页码</param>
         /// <param name="pageNumber">打印页码起始值</param>
         /// <returns>导出Excel后的结果集合</returns>
-        public static List<ExcelSpliter.ExcelAfterSplitItem> ExportExcel(string dqdm, string TableName, string TableNameG,
-            Model.Enums.GuoLuJiBie GuoLuJiBie,
-            Model.Enums.QuShuLeiXing quShuLeiXing,
-            Model.Enums.JiSuanUnit jiSuanUnit,
+        public static List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem> ExportExcel(string dqdm, string TableName, string TableNameG,
+            IxvoLia.Model.Enums.GuoLuJiBie GuoLuJiBie,
+            IxvoLia.Model.Enums.QuShuLeiXing quShuLeiXing,
+            IxvoLia.Model.Enums.JiSuanUnit jiSuanUnit,
             ObservableCollection<ModelGLBIndicator> glbIndicatorList,
             string saveFolder,
-            Action<ExcelSpliter.ExcelSpliterToken> tokenHandler, bool PrintYeMa,
+            Action<IxvoLia.ExcelSpliter.ExcelSpliterToken> tokenHandler, bool PrintYeMa,
             int pageNumber = 1,
             bool PrintDatetime = false)
         {
@@ -376,7 +376,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
             {
                 printDateTime = DateTime.Now;
             }
-            var allExcelAfterSplitItems = new List<ExcelSpliter.ExcelAfterSplitItem>(); // 装载全部excel拆分结果
+            var allExcelAfterSplitItems = new List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem>(); // 装载全部excel拆分结果
 
             // specItem is looked up but not used below. Find here is an extension on the
             // collection.
@@ -429,7 +429,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     ef.Worksheets.ActiveWorksheet.PrintOptions.FitWorksheetHeightToPages = 1;
 
                     //生成新文档
-                    var afterSplitItem = new ExcelSpliter.ExcelAfterSplitItem();
+                    var afterSplitItem = new IxvoLia.ExcelSpliter.ExcelAfterSplitItem();
                     // Unlike the first overload, file names here use the indicator number, not
                     // LSJBDM. For example, "gb1" and xuhao 5 give "gb15".
                     afterSplitItem.Name = String.Format("{0}{1}", TableNameG, temp.xuhao);
@@ -440,7 +440,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     allExcelAfterSplitItems.Add(afterSplitItem);
 
                     //传回表格保存信物
-                    var token = new ExcelSpliter.ExcelSpliterToken();
+                    var token = new IxvoLia.ExcelSpliter.ExcelSpliterToken();
                     token.Item = afterSplitItem;
                     if (tokenHandler != null)
                     {
@@ -454,15 +454,15 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     continue;
                 }
 
-                var splitResultExcelAfterSplitItems = (List<ExcelSpliter.ExcelAfterSplitItem>)null;
-                var splitExcelFileHandler = new Action<ExcelSpliter.ExcelSpliterToken>(token =>
+                var splitResultExcelAfterSplitItems = (List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem>)null;
+                var splitExcelFileHandler = new Action<IxvoLia.ExcelSpliter.ExcelSpliterToken>(token =>
                 {
                     var excelAfterSplitItem = token.Item;
                     if (!File.Exists(excelAfterSplitItem.FilePath))
                     {
                         return;
                     }
-                    if (jiSuanUnit != Model.Enums.JiSuanUnit.Yuan)
+                    if (jiSuanUnit != IxvoLia.Model.Enums.JiSuanUnit.Yuan)
                     {
                         var efcustom = ExcelFile.Load(excelAfterSplitItem.FilePath);
                         efcustom.Worksheets.ActiveWorksheet.Cells[efcustom.Worksheets.ActiveWorksheet.GetUsedCellRange(true).LastRowIndex + 1, 0].Value = "本表数据不平，是由于四舍五入造成的。";

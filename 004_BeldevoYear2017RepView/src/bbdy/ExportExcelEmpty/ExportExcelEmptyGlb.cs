@@ -1,14 +1,12 @@
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.Configuration.LRCollection;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Model;
-using Beldevo.Year_2017_Rep.Lib;
-using Beldevo.Year_2017_Rep.Model.Enums;
-using Beldevo.Year_2017_Rep.Unity;
+using IxvoLia.Configuration;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.ExcelSpliter.Model;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
 using Beldevo.Year_2017_Rep.View;
 using GemBox.Spreadsheet;
 using Beldevo.Year_2017_Rep.View.glbcx;
-using Beldevo.Year_2017_Rep.Model;
+using IxvoLia.Model;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -36,7 +34,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
 
             // An `as` cast: a list of any other element type gives null, and items.Count then
             // throws.
-            List<PrintItem<Beldevo.Year_2017_Rep.Model.ModelGLBInfo>> items = printItems as List<PrintItem<Beldevo.Year_2017_Rep.Model.ModelGLBInfo>>;
+            List<PrintItem<IxvoLia.Model.ModelGLBInfo>> items = printItems as List<PrintItem<IxvoLia.Model.ModelGLBInfo>>;
 
             int pageNumber = 1;
             DateTime? datetime = null;

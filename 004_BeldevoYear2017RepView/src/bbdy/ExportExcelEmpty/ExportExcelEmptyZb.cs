@@ -1,12 +1,10 @@
-using Beldevo.Year_2017_Rep.Configuration;
-using Beldevo.Year_2017_Rep.DataAccess.Jtable;
-using Beldevo.Year_2017_Rep.ExcelSpliter;
-using Beldevo.Year_2017_Rep.ExcelSpliter.Model;
-using Beldevo.Year_2017_Rep.FtpService;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Unity;
-using Beldevo.Year_2017_Rep.View.cscj.bb;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Configuration;
+using IxvoLia.ExcelSpliter;
+using IxvoLia.ExcelSpliter.Model;
+using IxvoLia.FtpService;
+using IxvoLia.Model;
+using IxvoLia.Unity;
+using IxvoLia.Model.Enums;
 using GemBox.Spreadsheet;
 using log4net;
 using System;
@@ -17,10 +15,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.View.jblr;
-using Beldevo.Year_2017_Rep.JTableLibUnity;
-using Beldevo.Year_2017_Rep.JTableLibCollection.Model;
+using IxvoLia.JTableLibUnity;
 using System.Windows.Threading;
-using Beldevo.Year_2017_Rep.Formula;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
 {
@@ -57,7 +53,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                 }
                 // Runs once per split file; it rewrites the title and the form number in that
                 // file, then passes the token to the caller's handler.
-                Action<Beldevo.Year_2017_Rep.ExcelSpliter.ExcelSpliterToken> tokenHandlerReplaceBiaoTiAndBiaoHao = token =>
+                Action<IxvoLia.ExcelSpliter.ExcelSpliterToken> tokenHandlerReplaceBiaoTiAndBiaoHao = token =>
                 {
                     var afterItem = token.Item;
                     // Display name is the form number, plus the level name in parentheses when

@@ -1,8 +1,7 @@
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
-using Beldevo.Year_2017_Rep.DataAccess.JTableValidTip;
 using Beldevo.Year_2017_Rep.FormulaService;
-using Beldevo.Year_2017_Rep.Model;
-using Beldevo.Year_2017_Rep.Model.Enums;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.jblr;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -23,7 +22,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
         /// Returns true when there is nothing to check or every check passes; false also marks the
         /// unit's data state.
         /// </summary>
-        public static bool Vaildate(Formula.ValidTipService.JTableValidate validate, string dwdm, string CodeDBName, string DataDBName)
+        public static bool Vaildate(IxvoLia.Formula.ValidTipService.JTableValidate validate, string dwdm, string CodeDBName, string DataDBName)
         {
             var dataState = DataAccess.DALResolver.Instance.Resolve<IDALJTableDataState>();
             var dSManager = new JTableVaildateDataManager();
