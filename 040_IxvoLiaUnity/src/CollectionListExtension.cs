@@ -64,6 +64,23 @@ namespace IxvoLia.Unity
             return new ObservableCollection<T>(collection.FindAll(match));
         }
 
+        /// <summary>
+        /// Removes every item that matches, in place; returns how many were removed.
+        /// </summary>
+        public static int Remove<T>(this Collection<T> collection, Predicate<T> match)
+        {
+            int removed = 0;
+            for (int i = collection.Count - 1; i >= 0; i--)
+            {
+                if (match(collection[i]))
+                {
+                    collection.RemoveAt(i);
+                    removed++;
+                }
+            }
+            return removed;
+        }
+
         public static void ForEach<T>(this Collection<T> collection, Action<T> action)
         {
             foreach (T item in collection)

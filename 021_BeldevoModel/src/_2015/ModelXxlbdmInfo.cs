@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data.Common;
 
 namespace Beldevo.Model._2015
@@ -7,7 +8,7 @@ namespace Beldevo.Model._2015
     /// Model表xxlbdminfo的实体类: a school category code and its name.
     /// </summary>
     [Serializable]
-    public class ModelXxlbdmInfo
+    public class ModelXxlbdmInfo : INotifyPropertyChanged
     {
         public ModelXxlbdmInfo()
         {
@@ -46,5 +47,25 @@ namespace Beldevo.Model._2015
         /// 学校类别名称
         /// </summary>
         public string XXLBMC { get; set; }
+
+        private bool _IsChecked;
+        /// <summary>
+        /// 选择（多选列表的勾选）
+        /// </summary>
+        public bool IsChecked
+        {
+            get { return _IsChecked; }
+            set
+            {
+                _IsChecked = value;
+                if (PropertyChanged != null)
+                {
+                    PropertyChanged(this, new PropertyChangedEventArgs("IsChecked"));
+                }
+            }
+        }
+
+        [field: NonSerialized]
+        public event PropertyChangedEventHandler PropertyChanged;
     }
 }

@@ -172,7 +172,7 @@ namespace Beldevo.Module2015.AffiliationCode
                     {
                         return;
                     }
-                    Beldevo.Unity.GemBoxExcelHelper.ExportToMergedExcel(dt, string.Empty, (List<string[]>)null);
+                    IxvoLia.Unity.GemBoxExcelHelper.ExportToMergedExcel(dt, string.Empty, (List<string[]>)null);
                     MessageBox.Show("导出完成！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
                 catch (Exception err)

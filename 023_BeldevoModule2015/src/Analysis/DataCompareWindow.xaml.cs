@@ -130,7 +130,7 @@ namespace Beldevo.Module2015.Analysis
                 // is preselected.
                 jblr.ModelCompareSetting setting = viewModel.CompareSettings.Find(itor => itor.CurrentAccountID == UserContext.Instance.Account.AccountID);
                 viewModel.Accounts = new System.Collections.ObjectModel.ObservableCollection<GenericKV<int, string, string>>();
-                var dt = Helpers.MySqlHelper.ExecuteDataTable(jblr.DataCompareHelper.MainDatabase2014, "select  `AccountID`,  `AccountName`,  `DQDM`  from `accountinfo`", null);
+                var dt = MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(jblr.DataCompareHelper.MainDatabase2014, "select  `AccountID`,  `AccountName`,  `DQDM`  from `accountinfo`").Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)

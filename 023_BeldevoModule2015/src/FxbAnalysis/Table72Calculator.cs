@@ -762,7 +762,7 @@ namespace Beldevo.Module2015.FxbAnalysis
 			return result;
 		}
 		/// <summary>
-		/// Same as GetDataLevel, but sums over every code in FXBBase.DQDM_list.
+		/// Same as GetDataLevel, but sums over every code in this.DQDM_list.
 		/// </summary>
 		private bool GetDataLevel_XZHZ(DataRow row)
 		{
@@ -792,8 +792,8 @@ namespace Beldevo.Module2015.FxbAnalysis
 					list.Add("23");
 					list.Add("28");
 					list.Add("29");
-					DataTable dt = fxbDataAccess.SelectDataMulLine(this.var_z4jc_2_var, "xuhao,sum(z12) as z12 ,sum(z13) as z13 ", FXBBase.DQDM_list, list);
-					DataTable dt2 = fxbDataAccess.SelectDataMulLine(this.var_z5_2_var, "xuhao,sum(z19) as z19,sum(z20) as z20", FXBBase.DQDM_list, list);
+					DataTable dt = fxbDataAccess.SelectDataMulLine(this.var_z4jc_2_var, "xuhao,sum(z12) as z12 ,sum(z13) as z13 ", this.DQDM_list, list);
+					DataTable dt2 = fxbDataAccess.SelectDataMulLine(this.var_z5_2_var, "xuhao,sum(z19) as z19,sum(z20) as z20", this.DQDM_list, list);
 					if (this.GetData(dt, dt2, row))
 					{
 						result = true;

@@ -4,6 +4,8 @@ using System.Linq;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Model._2015;
 using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 using System.Windows;
 using IxvoLia.CustomControl;
 using System.Data;

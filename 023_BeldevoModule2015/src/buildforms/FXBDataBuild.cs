@@ -199,7 +199,7 @@ namespace Beldevo.Module2015.buildforms
                         fxb = new Beldevo.Module2015.FxbAnalysis.f1(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif,FXBinforlist[dbname].Fubiao);
                         break;
                     case "f1x1":
-                        fxb = new Beldevo.Module2015.FxbAnalysis.f1x1(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif, FXBinforlist[dbname].Fubiao);
+                        fxb = new Beldevo.Module2015.FxbAnalysis.Table1x1Fxb(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif, FXBinforlist[dbname].Fubiao);
                         break;
                     case "f1x2":
                         fxb = new Beldevo.Module2015.FxbAnalysis.FxbTable1x2(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif, FXBinforlist[dbname].Fubiao);

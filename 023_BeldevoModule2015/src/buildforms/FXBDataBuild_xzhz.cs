@@ -99,7 +99,7 @@ namespace Beldevo.Module2015.buildforms
 
                 // Switches the shared saver to the "_xzhz" variant before any task saves rows
                 // through it.
-                dtsave.Setxzhz();
+                dtsave.SetSummaryMode();
                 //分析数据
                 buildSuccessTableNames = new List<String>();
                 // Both counters are reset here because the progress callback computes NowTaskNum /
@@ -216,7 +216,7 @@ namespace Beldevo.Module2015.buildforms
                             FXBinforlist[dbname].Fubiao);
                         break;
                     case "f1x1":
-                        fxbtask = new f1x1(dqdm, dqmc,
+                        fxbtask = new Table1x1Fxb(dqdm, dqmc,
                             levelnum,
                             FXBinforlist[dbname].Znum,
                             FXBinforlist[dbname].Znumlastyear,

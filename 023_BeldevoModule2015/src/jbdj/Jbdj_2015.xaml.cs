@@ -23,6 +23,8 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using WPF.MDI;
 using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 
 namespace Beldevo.Module2015.jbdj
 {

@@ -433,7 +433,7 @@ namespace Beldevo.Module2015.jbjy
                         
                         ObservableCollection<ModelValidtip
                         > LS = d.SelectDQ(dqdm, SortMemberPath, (SortMemberDirection == ListSortDirection.Ascending), 0, int.MaxValue, jbdms, FormulaID, dwdm, FType, "validtip");
-                        DataTable validtipDt = DataTableIListConverter.ToDataTable(LS);
+                        DataTable validtipDt = CollectionExtension.ToDataTable(LS);
                         GemBoxExcelHelper.ExportToExcel(validtipDt, "校验结果", JBJYListSchoolViewModel.ValidtipColumnNames);
                         this.LoadingVisible = false;
                     };

@@ -295,7 +295,7 @@ namespace Beldevo.Module2015.jbjy
                             // The column list decides both which fields are written and their
                             // order. It must match the key list passed to the export just below,
                             // and its headers come from ValidtipColumnNames.
-                            DataTable dtVaidTip = DataTableIListConverter.ToDataTable<ModelValidtip>(collVaidTip, new String[] { "FType", "FormulaID", "ERRORINFO", "Fresult", "Formula", "JBDM", "ZXXCFXXLB", "GJCF", "TipContent" });
+                            DataTable dtVaidTip = CollectionExtension.ToDataTable<ModelValidtip>(collVaidTip, new String[] { "FType", "FormulaID", "ERRORINFO", "Fresult", "Formula", "JBDM", "ZXXCFXXLB", "GJCF", "TipContent" });
                             if (GemBoxExcelHelper.ExportToExcel(dtVaidTip, "校验结果", ValidtipColumnNames, new String[] { "FType", "FormulaID", "ERRORINFO", "Fresult", "Formula", "JBDM", "ZXXCFXXLB", "GJCF", "TipContent" }))
                             {
                                 MessageBox.Show("导出成功");

@@ -6,6 +6,8 @@ using System.Linq;
 using Beldevo.DataAccess.JTableDataState;
 using Beldevo.Model._2015;
 using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.JTable;
 using Beldevo.DataAccess.Region;

@@ -11,6 +11,8 @@ using Beldevo.Module2015.Region;
 using Beldevo.Module2015.AffiliationCode;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 using IxvoLia.Unity;
 using System.Data;
 using System.IO;

@@ -25,6 +25,8 @@ using Beldevo.Module2015.bbdy;
 using Beldevo.Module2015.jbjy;
 using Beldevo.Model;
 using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 using GemBox.Spreadsheet;
 using Beldevo.Configuration;
 using Beldevo.ExcelSpliter;
@@ -446,9 +448,9 @@ namespace Beldevo.Module2015.jblr
         /// <param name="setting"></param>
         private void Show(int year, JTableSetting setting, IDataAchieve DataAchieve)
         {
-            // This overload only runs when the Redis data store is active, and its data source is
+            // This overload only runs when the Excel data source (MsExcel) is active, and its data source is
             // used as given without a default.
-            if (DALResolver.Instance.DataBaseOption != DataBaseOptions.Redis)
+            if (DALResolver.Instance.DataBaseOption != IxvoLia.Model.Enums.DataBaseOptions.MsExcel)
             {
                 return;
             }

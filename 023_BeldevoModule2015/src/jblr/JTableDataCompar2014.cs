@@ -78,7 +78,7 @@ namespace Beldevo.Module2015.jblr
             items = new List<GenericKV<string, string, string, string>>();
             // The workbook's first sheet maps old table and column names to current ones. Rows
             // with an empty column2015 are dropped, because they give no alias to compare against.
-            DataTable dt = Beldevo.Unity.GemBoxExcelHelper.ExportToDatatable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, compareSettingFile), 0);
+            DataTable dt = IxvoLia.Unity.GemBoxExcelHelper.ExportToDatatable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, compareSettingFile), 0);
             for (var i = 0; i < dt.Rows.Count; i++)
             {
                 var row = dt.Rows[i];
@@ -205,7 +205,7 @@ namespace Beldevo.Module2015.jblr
                         }
                     }
 
-                    currentSettingDS = MySqlHelper.ExecuteDataSet(string.Format("Database='{0}';Data Source='localhost';password='PASSWORD_PLACEHOLDER';Port='3406';User Id='root';charset='utf8';pooling=true;max pool size=1000;connection timeout=3600",
+                    currentSettingDS = MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(string.Format("Database='{0}';Data Source='localhost';password='PASSWORD_PLACEHOLDER';Port='3406';User Id='root';charset='utf8';pooling=true;max pool size=1000;connection timeout=3600",
                         CurrentAccountSetting.LastDataBase), sbsql.ToString()
                         , new MySql.Data.MySqlClient.MySqlParameter[] { new MySql.Data.MySqlClient.MySqlParameter("@xxdm", dwdm2014) });
                     if (currentSettingDS != null && currentSettingDS.Tables.Count > 0)

@@ -11,6 +11,8 @@ using IxvoLia.JTableLibUnity.Model;
 using WPF.MDI;
 using Beldevo.Model._2015;
 using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 
 namespace Beldevo.Module2015.jblr
 {

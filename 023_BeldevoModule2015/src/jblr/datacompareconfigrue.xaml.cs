@@ -49,7 +49,7 @@ namespace Beldevo.Module2015.jblr
                 viewModel.Accounts = new System.Collections.ObjectModel.ObservableCollection<GenericKV<int, string, string>>();
                 // Lists accounts from the 2014 database; if that server cannot be reached the
                 // catch below tells the user and closes the window.
-                System.Data.DataTable dtaccounts = MySqlHelper.ExecuteDataTable(DataCompareHelper.MainDatabase2014, "select  `AccountID`,  `AccountName`,  `DQDM`  from `accountinfo`", null);
+                System.Data.DataTable dtaccounts = MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(DataCompareHelper.MainDatabase2014, "select  `AccountID`,  `AccountName`,  `DQDM`  from `accountinfo`").Tables[0];
                 if (dtaccounts!=null && dtaccounts.Rows.Count>0)
                 {
                     for (int i = 0; i < dtaccounts.Rows.Count; i++)

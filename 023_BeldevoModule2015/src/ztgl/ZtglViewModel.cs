@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
+using Beldevo.DataAccess.Account;
 using IxvoLia.Model.Account;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;

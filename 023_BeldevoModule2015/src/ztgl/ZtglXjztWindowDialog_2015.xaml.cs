@@ -1,4 +1,5 @@
 using Beldevo.DataAccess;
+using Beldevo.DataAccess.Account;
 using IxvoLia.Model.Account;
 using Beldevo.Model._2015;
 using Beldevo.Module2015.Region;
@@ -259,7 +260,7 @@ namespace Beldevo.Module2015.ztgl
                 return;
             }
             // The enum is cast to sbyte to fit the model's Type field.
-            copyModelAccountInfo.Type = (sbyte)(_ZtglViewModel.IsDWUser ? AccountType.单位 : AccountType.教育部);
+            copyModelAccountInfo.Type = (sbyte)(_ZtglViewModel.IsDWUser ? Beldevo.Model.Enums.UserTypeEnum.DataCollector : Beldevo.Model.Enums.UserTypeEnum.Department);
             if (_ZtglViewModel.IsDWUser)
             {
                 if (string.IsNullOrEmpty(copyModelAccountInfo.DWDM) || string.IsNullOrEmpty(copyModelAccountInfo.DWMC))

@@ -9,6 +9,7 @@ using Beldevo.Common;
 using Beldevo.Model;
 using IxvoLia.Model.Account;
 using Beldevo.DataAccess;
+using Beldevo.DataAccess.Account;
 using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
 using LogType = Beldevo.Year_2017_Rep.Common.LogType;
 
@@ -63,7 +64,7 @@ namespace Beldevo.Module2015.ztgl
                             var ztDialog = new ZtglXjztWindowDialog_2015();
                             // When the dialog reports a new account, the list is reloaded so the
                             // grid shows it.
-                            ztDialog.OnAccountCreatedHandler += new System.Action<object, Beldevo.Model.Account.ModelAccountInfo>(this.jbdjDialog_OnAccountCreatedHandler);
+                            ztDialog.OnAccountCreatedHandler += new System.Action<object, IxvoLia.Model.Account.ModelAccountInfo>(this.jbdjDialog_OnAccountCreatedHandler);
                             this.Container.Children.Add(ztDialog);
                             break;
                         }
