@@ -113,6 +113,11 @@ namespace DevExpress.Xpf.Grid
                 ExcelExport.Write(this, stream, false, options);
         }
 
+        public void ExportToXls(Stream stream)
+        {
+            ExcelExport.Write(this, stream, false, new XlsExportOptions());
+        }
+
         public void ExportToXlsx(string filePath, XlsxExportOptions options)
         {
             using (var stream = File.Create(filePath))

@@ -449,6 +449,25 @@ namespace GemBox.Spreadsheet
             }
         }
 
+        /// <summary>Copies the range's cells (values, formulas, styles) and the merged areas inside it so that its
+        /// first cell lands on the given absolute row and column.</summary>
+        public void CopyTo(int absoluteRow, int absoluteColumn)
+        {
+            int rowOffset = absoluteRow - FirstRowIndex;
+            int columnOffset = absoluteColumn - FirstColumnIndex;
+            for (int r = FirstRowIndex; r <= LastRowIndex; r++)
+            {
+                for (int c = FirstColumnIndex; c <= LastColumnIndex; c++)
+                {
+                    sheet.Rows[r + rowOffset].GetCell(c + columnOffset).CopyFrom(sheet.Rows[r].GetCell(c));
+                }
+            }
+            foreach (var m in sheet.Merges.FindAll(m => m.FirstRow >= FirstRowIndex && m.LastRow <= LastRowIndex && m.FirstColumn >= FirstColumnIndex && m.LastColumn <= LastColumnIndex))
+            {
+                new CellRange(sheet, m.FirstRow + rowOffset, m.FirstColumn + columnOffset, m.LastRow + rowOffset, m.LastColumn + columnOffset).Merged = true;
+            }
+        }
+
         private bool IsThis(MergedArea m)
         {
             return m.FirstRow == FirstRowIndex && m.FirstColumn == FirstColumnIndex && m.LastRow == LastRowIndex && m.LastColumn == LastColumnIndex;

@@ -79,7 +79,7 @@ namespace Beldevo.Module2015.ReportTables
                 dqdm = UserContext.Instance.Account.DQDM;
             }
             // Double-click applies the region and closes the dialog; OK only applies it here.
-            Action<object, Model.ModelRegionInfo> MouseDoubleClickHandler = ((obj, model) =>
+            Action<object, Model._2015.ModelRegionInfo> MouseDoubleClickHandler = ((obj, model) =>
             {
                 if (model != null)
                 {

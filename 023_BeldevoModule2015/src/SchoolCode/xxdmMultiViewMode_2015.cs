@@ -514,7 +514,7 @@ namespace Beldevo.Module2015.SchoolCode
                         return;
 
                     //导出dt
-                    if (GemBoxExcelHelper.ExportToMergedExcel(dt))
+                    if (GemBoxExcelHelper.ExportToMergedExcel(dt, string.Empty, (System.Collections.Generic.List<string[]>)null))
                     {
                         this.IsLoadingVisible = false;
                         MessageBox.Show("导出完成！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -570,7 +570,7 @@ namespace Beldevo.Module2015.SchoolCode
                 if (dalSchool == null) return;
 
                 //单页数据
-                SchoolSource = dalSchool.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, this.SortMemberPath, strOrder, this.@global);
+                SchoolSource = dalSchool.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, this.SortMemberPath, strOrder, this.@global, string.Empty);
 
                 //判断是第一次加载
                 if (this.FirstLoad)

@@ -629,15 +629,15 @@ namespace Beldevo.Module2015.bbdy
                     {
                         if (CurrentTableType.Item1.HasFlag(TableType.Total))
                         {
-                            ZongBiaoZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.合计) itor.IsSelected = true; });
+                            ZongBiaoZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.HeJi) itor.IsSelected = true; });
                         }
                         if (CurrentTableType.Item1.HasFlag(TableType.ZhongYang))
                         {
-                            ZongBiaoZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.中央) itor.IsSelected = true; });
+                            ZongBiaoZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.ZhongYang) itor.IsSelected = true; });
                         }
                         if (CurrentTableType.Item1.HasFlag(TableType.DiFang))
                         {
-                            ZongBiaoZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.地方) itor.IsSelected = true; });
+                            ZongBiaoZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.DiFang) itor.IsSelected = true; });
                         }
                     }
 
@@ -652,15 +652,15 @@ namespace Beldevo.Module2015.bbdy
                     }
                     if (CurrentTableType.Item2.HasFlag(TableType.Total))
                     {
-                        ZongBiaoFZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.合计) itor.IsSelected = true; });
+                        ZongBiaoFZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.HeJi) itor.IsSelected = true; });
                     }
                     if (CurrentTableType.Item2.HasFlag(TableType.ZhongYang))
                     {
-                        ZongBiaoFZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.中央) itor.IsSelected = true; });
+                        ZongBiaoFZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.ZhongYang) itor.IsSelected = true; });
                     }
                     if (CurrentTableType.Item2.HasFlag(TableType.DiFang))
                     {
-                        ZongBiaoFZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.地方) itor.IsSelected = true; });
+                        ZongBiaoFZBs.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.DiFang) itor.IsSelected = true; });
                     }
                     break;
 
@@ -679,15 +679,15 @@ namespace Beldevo.Module2015.bbdy
                     {
                         if (CurrentTableType.Item1.HasFlag(TableType.Total))
                         {
-                            GuoBo1.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.合计) itor.IsSelected = true; });
+                            GuoBo1.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.HeJi) itor.IsSelected = true; });
                         }
                         if (CurrentTableType.Item1.HasFlag(TableType.ZhongYang))
                         {
-                            GuoBo1.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.中央) itor.IsSelected = true; });
+                            GuoBo1.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.ZhongYang) itor.IsSelected = true; });
                         }
                         if (CurrentTableType.Item1.HasFlag(TableType.DiFang))
                         {
-                            GuoBo1.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.地方) itor.IsSelected = true; });
+                            GuoBo1.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.DiFang) itor.IsSelected = true; });
                         }
                     }
 
@@ -699,15 +699,15 @@ namespace Beldevo.Module2015.bbdy
                     }
                     if (CurrentTableType.Item2.HasFlag(TableType.Total))
                     {
-                        GuoBo2.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.合计) itor.IsSelected = true; });
+                        GuoBo2.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.HeJi) itor.IsSelected = true; });
                     }
                     if (CurrentTableType.Item2.HasFlag(TableType.ZhongYang))
                     {
-                        GuoBo2.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.中央) itor.IsSelected = true; });
+                        GuoBo2.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.ZhongYang) itor.IsSelected = true; });
                     }
                     if (CurrentTableType.Item2.HasFlag(TableType.DiFang))
                     {
-                        GuoBo2.ForEach(itor => { if (itor.TResult.LSJBDM == (int)LSGX.地方) itor.IsSelected = true; });
+                        GuoBo2.ForEach(itor => { if (itor.TResult.LSJBDM == (int)Beldevo.Model.Enums.QuShuLeiXing.DiFang) itor.IsSelected = true; });
                     }
                     break;
                 //分析表

@@ -52,6 +52,11 @@ namespace Beldevo.Module2015.jblr
             set { _OwnerContainer = value; }
         }
 
+        /// <summary>
+        /// 不作为MDI子窗体（嵌在录入树的右侧）时为true：子窗体由 OwnerContainer 打开。
+        /// </summary>
+        public bool NotMdiWindow { get; set; }
+
         public JTableControl()
         {
             InitializeComponent();
@@ -233,7 +238,7 @@ namespace Beldevo.Module2015.jblr
             vaildInfo.OnSelectedItemChangedHandler += vaildInfo_OnSelectedItemChangedHandler;
             vaildInfo.Closing += vaildInfo_Closing;
             // Only validation tips of the current unit are listed in the window that opens.
-            vaildInfo.Load(e.Setting.DWDM,  validmode:"validtip");
+            vaildInfo.Load(e.Setting.DWDM,  table:"validtip");
             if (this.Container != null)
             {
                 OwnerContainer = this.Container;

@@ -381,7 +381,7 @@ namespace Beldevo.Module2015.jblr
             return null;
         }
 
-        private void regionTree_OnItemSelectedHandler(object arg1, ModelRegionInfo arg2)
+        private void regionTree_OnItemSelectedHandler(object arg1, IxvoLia.Model.ModelRegionInfo arg2)
         {
             if (arg2 == null)
             {

@@ -294,7 +294,7 @@ namespace Beldevo.Module2015.ztgl
         /// A school entered by hand sets the region the same way a selection in the dialog does. A
         /// null school leaves the region unchanged.
         /// </summary>
-        private void tbxxdm_OnValueChangedHandler(object arg1, ModelSchoolInfo arg2, string arg3)
+        private void tbxxdm_OnValueChangedHandler(object arg1, IxvoLia.Model.ModelSchoolInfo arg2, string arg3)
         {
             if (arg2 == null)
             {
