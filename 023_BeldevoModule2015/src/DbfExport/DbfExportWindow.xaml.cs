@@ -368,7 +368,7 @@ namespace Beldevo.Module2015.DbfExport
                 // Items that are not ModelRegionInfo are added as null.
                 lstEntities.Add(item as ModelRegionInfo);
             }
-            txtRegionDM.SetInfos(lstEntities);
+            txtRegionDM.SetInfos(lstEntities.ConvertAll(r => new IxvoLia.Model.ModelRegionInfo { DQDM = r.DQDM, DQMC = r.DQMC }));
         }
 
         //卸载事件

@@ -107,7 +107,7 @@ namespace Beldevo.Module2015.PlanDialogs
                     MessageBox.Show("地区代码为空!", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     return;
                 }
-                xzhzGLBPresent_2015 presentWindow = new xzhzGLBPresent_2015();
+                SelectionSummaryCarryOverPresent presentWindow = new SelectionSummaryCarryOverPresent();
                 presentWindow.GLBInfo = arg2;
                 presentWindow.GLBIndicators = arg1;
                 // The result window takes the region code current at OK time, not the one current
@@ -645,7 +645,7 @@ namespace Beldevo.Module2015.PlanDialogs
 
             // Fills the school box first, then derives the region, affiliation and category codes
             // from the same schools.
-            tbxxdm.SetInfos(schoolList);
+            tbxxdm.SetInfos(schoolList.ConvertAll(s => new IxvoLia.Model.ModelSchoolInfo { XXDM = s.XXDM, XXMC = s.XXMC }));
             SetDqdmLsgxdmXxlbdm(schoolList);
         }
 
@@ -764,7 +764,7 @@ namespace Beldevo.Module2015.PlanDialogs
                 // The picker's items are cast; anything that is not a region becomes a null entry.
                 multiDqdms.Add(o as ModelRegionInfo);
             }
-            tbdqdm.SetInfos(multiDqdms);
+            tbdqdm.SetInfos(multiDqdms.ConvertAll(r => new IxvoLia.Model.ModelRegionInfo { DQDM = r.DQDM, DQMC = r.DQMC }));
         }
         /// <summary>
         /// 获取已有的地区代码列表

@@ -205,7 +205,7 @@ namespace Beldevo.Module2015.jblr
                         (obj as MdiChild).Close();
                     };
 
-                    xxlbdmSingle_2015 xxlbdmDialoge_2015 = new xxlbdmSingle_2015();
+                    SchoolCategoryCode.SchoolTypeSingleWindow xxlbdmDialoge_2015 = new SchoolCategoryCode.SchoolTypeSingleWindow();
                     xxlbdmDialoge_2015.BottomCtrlVisible = true;
                     xxlbdmDialoge_2015.IsModal = true;
                     xxlbdmDialoge_2015.OnMouseDoubleClickHandler += okCallback3;
