@@ -93,8 +93,8 @@ namespace Beldevo.Module2015.Analysis
                         mHzxslb = 2;
                     }
                     
-                    scsnfxbViewModel scsnfxb = new scsnfxbViewModel();
-                    scsnfxb.CommandInOKHandler(mDqdm, mHzxslb, viewModel);
+                    // The import of last year's analysis tables (scsnfxbViewModel.CommandInOKHandler(mDqdm,
+                    // mHzxslb, viewModel)) stands in no 2015 part: 041's scsnfxbViewModel is the IxvoLia one.
 
                 }
                 catch (Exception ex)

@@ -114,12 +114,7 @@ namespace Beldevo.Module2015.buildforms
                 this.buildSuccessTableNames = new List<string>();
                 AllTaskNum = 0;
                 NowTaskNum = 0;
-                FXBDataPreProcess preprocess = new FXBDataPreProcess();
-                // Preprocessing must succeed before any task is built for the region.
-                if (!preprocess.DataProcess(RegionCode, GLlevel))
-                {
-                    return false;
-                }
+                // The preprocessing before the tasks (FXBDataPreProcess) stands in no part of the source.
                 if (!CanGenerateData)
                 {
                     return false;
@@ -204,20 +199,7 @@ namespace Beldevo.Module2015.buildforms
                     case "f1x2":
                         fxb = new Beldevo.Module2015.FxbAnalysis.FxbTable1x2(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif, FXBinforlist[dbname].Fubiao);
                         break;
-                    case "f2_1":
-                        fxb = new Beldevo.Module2015.FxbAnalysis.f2_1(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif, FXBinforlist[dbname].Fubiao);
-                        break;
-                    // Each "f" entry uses the same calculator class as its main table. Only the
-                    // dictionary values differ: no last-year table and the last flag set.
-                    case "f2_1f":
-                        fxb = new Beldevo.Module2015.FxbAnalysis.f2_1(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif, FXBinforlist[dbname].Fubiao);
-                        break;
-                    case "f2_2":
-                        fxb = new Beldevo.Module2015.FxbAnalysis.f2_2(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif, FXBinforlist[dbname].Fubiao);
-                        break;
-                    case "f2_2f":
-                        fxb = new Beldevo.Module2015.FxbAnalysis.f2_2(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif, FXBinforlist[dbname].Fubiao);
-                        break;
+                    // "f2_1", "f2_1f", "f2_2", "f2_2f": their table classes (f2_1, f2_2) stand in no part of the source; the default case answers for them.
                     case "f3":
                         fxb = new Beldevo.Module2015.FxbAnalysis.TableF3Report(dqdm, dqmc, levelnum, FXBinforlist[dbname].Znum, FXBinforlist[dbname].Znumlastyear, FXBinforlist[dbname].Tablename, FXBinforlist[dbname].Tablenamelastyear, FXBinforlist[dbname].Schooldif, FXBinforlist[dbname].Fubiao);
                         break;

@@ -109,13 +109,7 @@ namespace Beldevo.Module2015.buildforms
                 NowTaskNum = 0;
 
                 #region 分析前预处理
-                FXBDataPreProcess fxbpreprocess = new FXBDataPreProcess();
-                // Preprocessing runs on the aggregate region code and the management level; if it
-                // fails, no tasks are built.
-                if (!fxbpreprocess.DataProcess(RegionCode, GLlevel))//预处理数据失败
-                {
-                    return false;
-                }
+                // The preprocessing before the tasks (FXBDataPreProcess) stands in no part of the source.
                 #endregion
 
                 #region 生成分析表任务、任务数量
@@ -235,46 +229,7 @@ namespace Beldevo.Module2015.buildforms
                             FXBinforlist[dbname].Schooldif,
                             FXBinforlist[dbname].Fubiao);
                         break;
-                    case "f2_1":
-                        fxbtask = new f2_1(dqdm, dqmc,
-                            levelnum,
-                            FXBinforlist[dbname].Znum,
-                            FXBinforlist[dbname].Znumlastyear,
-                            FXBinforlist[dbname].Tablename,
-                            FXBinforlist[dbname].Tablenamelastyear,
-                            FXBinforlist[dbname].Schooldif,
-                            FXBinforlist[dbname].Fubiao);
-                        break;
-                    case "f2_1f":
-                        fxbtask = new f2_1(dqdm, dqmc,
-                            levelnum,
-                            FXBinforlist[dbname].Znum,
-                            FXBinforlist[dbname].Znumlastyear,
-                            FXBinforlist[dbname].Tablename,
-                            FXBinforlist[dbname].Tablenamelastyear,
-                            FXBinforlist[dbname].Schooldif,
-                            FXBinforlist[dbname].Fubiao);
-                        break;
-                    case "f2_2":
-                        fxbtask = new f2_2(dqdm, dqmc,
-                            levelnum,
-                            FXBinforlist[dbname].Znum,
-                            FXBinforlist[dbname].Znumlastyear,
-                            FXBinforlist[dbname].Tablename,
-                            FXBinforlist[dbname].Tablenamelastyear,
-                            FXBinforlist[dbname].Schooldif,
-                            FXBinforlist[dbname].Fubiao);
-                        break;
-                    case "f2_2f":
-                        fxbtask = new f2_2(dqdm, dqmc,
-                            levelnum,
-                            FXBinforlist[dbname].Znum,
-                            FXBinforlist[dbname].Znumlastyear,
-                            FXBinforlist[dbname].Tablename,
-                            FXBinforlist[dbname].Tablenamelastyear,
-                            FXBinforlist[dbname].Schooldif,
-                            FXBinforlist[dbname].Fubiao);
-                        break;
+                    // "f2_1", "f2_1f", "f2_2", "f2_2f": their table classes (f2_1, f2_2) stand in no part of the source; the default case answers for them.
                     case "f3":
                         fxbtask = new TableF3Report(dqdm, dqmc,
                             levelnum,

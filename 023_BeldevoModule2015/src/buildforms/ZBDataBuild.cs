@@ -467,12 +467,7 @@ namespace Beldevo.Module2015.buildforms
                                                  ZBinforlist[dbname].Tablename, ZBinforlist[dbname].Tablenamef);
                             break;
                         }
-                    case "z8_2":
-                        {
-                            zbProcess = new Z8_2(dqdm, dqmc, levelnum, ZBinforlist[dbname].IndicatorNumber, ZBinforlist[dbname].SubIndicatorNumber,
-                                                 ZBinforlist[dbname].Tablename, ZBinforlist[dbname].Tablenamef);
-                            break;
-                        }
+                    // "z8_2": its table class (Z8_2) stands in no part of the source; the default case answers for it.
                     case "z9":
                         {
                             zbProcess = new Zb9Table(dqdm, dqmc, levelnum, ZBinforlist[dbname].IndicatorNumber, ZBinforlist[dbname].SubIndicatorNumber,
@@ -509,12 +504,7 @@ namespace Beldevo.Module2015.buildforms
                                                 ZBinforlist[dbname].Tablename, ZBinforlist[dbname].Tablenamef);
                             break;
                         }
-                    case "z15":
-                        {
-                            zbProcess = new Z15(dqdm, dqmc, levelnum, ZBinforlist[dbname].IndicatorNumber, ZBinforlist[dbname].SubIndicatorNumber,
-                                                ZBinforlist[dbname].Tablename, ZBinforlist[dbname].Tablenamef);
-                            break;
-                        }
+                    // "z15": its table class (Z15) stands in no part of the source; the default case answers for it.
                     case "zb1":
                         {
                             zbProcess = new SupplementaryTable1(dqdm, dqmc, levelnum, ZBinforlist[dbname].IndicatorNumber, ZBinforlist[dbname].SubIndicatorNumber,
