@@ -88,7 +88,7 @@ namespace Beldevo.JYJF.Simplified
                         MessageBox.Show("请先填写单位数据");
                         return;
                     }
-                    Beldevo.Module2015.sjjs.sjjs_2015 sjjs = new Module2015.sjjs.sjjs_2015();
+                    Beldevo.Module2015.sjjs.DataReceiveForm sjjs = new Module2015.sjjs.DataReceiveForm();
                     sjjs.IsModal = true;
                     sjjs.IsSimplified = true;
                     // Checking may change stored data, so the form is rebuilt when that window
@@ -109,7 +109,7 @@ namespace Beldevo.JYJF.Simplified
                         MessageBox.Show("请先填写单位数据");
                         return;
                     }
-                    Beldevo.Module2015.sjsb.sjsb_2015 page = new Module2015.sjsb.sjsb_2015();
+                    Beldevo.Module2015.DataReport.sjsb_2015 page = new Module2015.DataReport.sjsb_2015();
                     page.IsModal = true;
                     mdiContainer.Children.Add(page);
                     break;
