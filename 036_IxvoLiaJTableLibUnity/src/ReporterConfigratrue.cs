@@ -207,13 +207,18 @@ namespace IxvoLia.JTableLibUnity
         }
 
         /// <summary>
-        /// "select f(a.c1) as c1, f(a.c2) as c2, ... from table a": every data column of the mapping through the
-        /// aggregate <paramref name="aggregate"/> (e.g. "sum"; none when empty), the table under the alias
-        /// <paramref name="alias"/>, for the caller to add joins and conditions.
+        /// "select f(a.c1) as c1, f(a.c2) as c2, ... from table a": the unit and region codes and every data column
+        /// of the mapping, the table under the alias <paramref name="alias"/>, for the caller to add joins and
+        /// conditions. With an aggregate (e.g. "sum") the numeric columns go through it and the codes and text
+        /// columns (char, varchar, datetime) through max; without one every column is read as it stands.
         /// </summary>
         public static string CreateSelectSql(ModelJTableMapping mapping, string aggregate, string alias)
         {
             List<string> columns = new List<string>();
+            foreach (string code in new[] { "dwdm", "dqdm" })
+            {
+                columns.Add(string.IsNullOrEmpty(aggregate) ? string.Format("{0}.{1} as {1}", alias, code) : string.Format("max({0}.{1}) as {1}", alias, code));
+            }
             foreach (ModelJTableMappingItem item in mapping.Items.Where(HasDataColumn))
             {
                 string column = item.DataColumnName.ToLower();
@@ -221,9 +226,11 @@ namespace IxvoLia.JTableLibUnity
                 {
                     continue;
                 }
+                string type = (item.DBType ?? string.Empty).ToLower();
+                bool text = type.StartsWith("char") || type.StartsWith("varchar") || type.StartsWith("datetime") || type.StartsWith("string");
                 columns.Add(string.IsNullOrEmpty(aggregate)
                     ? string.Format("{0}.{1} as {1}", alias, item.DataColumnName)
-                    : string.Format("{0}({1}.{2}) as {2}", aggregate, alias, item.DataColumnName));
+                    : string.Format("{0}({1}.{2}) as {2}", text ? "max" : aggregate, alias, item.DataColumnName));
             }
             return string.Format("select {0} from {1} {2}", string.Join(",", columns), mapping.DataTableName, alias);
         }

@@ -50,8 +50,10 @@ namespace Beldevo.DataAccess.sjcs
         /// <returns></returns>
         protected override string RunSqlDbName()
         {
-            // Only the temporary database file name is returned; it is resolved by the base class.
-            return "RunSql_sjcsTemp.db3";
+            // The SQLite data file holds no second (temporary) database to prefix the tables with: the
+            // package's statements run on the data file's own tables, which CreateTempDatabaseOrClearData
+            // has emptied.
+            return string.Empty;
         }
     }
 }

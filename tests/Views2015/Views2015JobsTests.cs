@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using AnnualReport.Tests.BeldevoBase;
+using Beldevo.Configuration;
+using Beldevo.DataAccess;
+using Beldevo.DataAccess.Region;
+using Beldevo.DataAccess.School;
+using Beldevo.DataTransService;
+using Beldevo.Model.Commen;
+using Beldevo.Model.Enums;
+using Beldevo.Model._2015;
+using Beldevo.Module2015.DataReport;
+using Beldevo.Module2015.Indicators;
+using Beldevo.Module2015.jbdj;
+using Beldevo.Module2015.jbjy.JTableVaildater;
+using Beldevo.Module2015.sjjs;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Model.Account;
+using IxvoLia.Unity;
+using Xunit;
+
+namespace AnnualReport.Tests.Views2015
+{
+    /// <summary>
+    /// The logic under the 2015 views (Beldevo.Module2015, 023) as the simplified client joins it: its
+    /// data.db3 (SQLite through Beldevo.DataAccess, the shipped schema) with a city (320100), a county
+    /// (320102) and a school of the county, each with a data state.
+    /// </summary>
+    [Collection(BeldevoDataLayerCollection.Name)]
+    public class Views2015JobsTests : IDisposable
+    {
+        private readonly SimplifiedAppStart app = new SimplifiedAppStart();
+        private readonly Func<ModelAccountInfo, ModelRegionInfo> regionHandler = a => DALResolver.Instance.Resolve<IDALRegion>().Select(a.DQDM, false, "regioninfo", "");
+        private readonly Func<ModelAccountInfo, ModelSchoolInfo> schoolHandler = a => DALResolver.Instance.Resolve<IDALSchool>().Select(a.DWDM, false, "", "schoolinfo");
+        private readonly List<string> written = new List<string>();
+
+        public Views2015JobsTests()
+        {
+            app.CreateDataDb3();
+            var regions = DALResolver.Instance.Resolve<IDALRegion>();
+            regions.Insert(null, new ModelRegionInfo { DQDM = "320100", DQMC = "南京市", DQMCSZM = "NJS", levelNum = 1, Ver = 3, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "regioninfo", "");
+            regions.Insert(null, new ModelRegionInfo { DQDM = "320102", DQMC = "玄武区", DQMCSZM = "XWQ", levelNum = 2, Ver = 3, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "regioninfo", "");
+            DALResolver.Instance.Resolve<IDALSchool>().Insert(null, new ModelSchoolInfo { XXDM = "3201020001", XXMC = "玄武小学", XXMCSZM = "XW", DQDM = "320102", LSGXDM = 50, XXLBDM = 211, CXFLDM = 121, JGS = 1, ZXXXXDM = "3201020001", Ver = 7, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "schoolinfo", "");
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode) values " +
+                "('320100', 1, '320100', 1, 1, 0), ('320102', 1, '320102', 1, 1, 0), ('3201020001', 0, '320102', 1, 1, 0);" +
+                "insert into lsgxdminfo values (50, '县级教育部门'); insert into xxlbdminfo values (211, '小学'); insert into cxfldminfo values (121, '镇中心区');");
+            UserContext.Instance.OnAccountGetRegionInfoHandler += regionHandler;
+            UserContext.Instance.OnAccountGetSchoolInfoHandler += schoolHandler;
+            // The school logged in: UserContext holds its school and region as the login sets them.
+            UserContext.Instance.Account = new ModelAccountInfo { Type = 0, DQDM = "320102", DWDM = "3201020001" };
+            UserContext.Instance.SetCurrentYear(2015);
+        }
+
+        public void Dispose()
+        {
+            UserContext.Instance.OnAccountGetRegionInfoHandler -= regionHandler;
+            UserContext.Instance.OnAccountGetSchoolInfoHandler -= schoolHandler;
+            UserContext.Instance.Account = null;
+            foreach (string file in written)
+            {
+                File.Delete(file);
+            }
+            foreach (string folder in new[] { "ziptemp", "ziptemp1" })
+            {
+                ArchiveHelpser.ClearFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder));
+            }
+            app.Dispose();
+        }
+
+        private void CreateReportTables()
+        {
+            foreach (string table in CommenTableName.allTable.Except(CommenTableName.otherTable))
+            {
+                SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("CREATE TABLE {0} (RecordID integer primary key, dwdm varchar(20), dqdm varchar(9), v_num int);", table));
+            }
+        }
+
+        /// <summary>
+        /// 基表校验 (jbjy, and sjsb before it packs): the unit the check takes (JTableVaildateDataManager, as
+        /// JTableVaildateHelper.Vaildate calls it) and the tables it checks by the unit's kind: a county its j3
+        /// and jb, a city its j4, a school of category 211 the j2 series; then the county's own rows.
+        /// </summary>
+        [Fact]
+        public void TheCheckTakesTheTablesOfTheUnitsLevel()
+        {
+            CreateReportTables();
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into j3 (dwdm, dqdm, v_num) values ('320102', '320102', 5), ('320100', '320100', 9);");
+            var manager = new JTableVaildateDataManager();
+
+            JTableProcessData county = manager.Get("320102", "", "");
+            Assert.Equal(new[] { "j3", "jb" }, county.DataTableNames);
+            Assert.Equal(new[] { "j4" }, manager.Get("320100", "", "").DataTableNames);
+            Assert.Equal("j2_1", manager.Get("3201020001", "", "").DataTableNames[0]);
+            Assert.Null(manager.Get("320103", "", ""));
+
+            DataSet data = manager.Get(county);
+            Assert.Equal(5, Convert.ToInt32(Assert.Single(data.Tables["j3"].Rows.Cast<DataRow>())["v_num"]));
+            Assert.Empty(data.Tables["jb"].Rows);
+        }
+
+        /// <summary>
+        /// 数据上报 (sjsb_2015's "shangbao", DataReportViewModel) for the school account without the check:
+        /// the package is written to the chosen folder under the school's name and the receiving side
+        /// accepts it.
+        /// </summary>
+        [Fact]
+        public void TheSchoolsReportIsPackedForUpload()
+        {
+            string zip = Upload();
+
+            Assert.StartsWith("320102_3201020001_玄武小学_7_未校验_2015_", Path.GetFileName(zip));
+            DataTransferInfo received = Assert.Single(ZipFileModel.VerifySBZip(new[] { zip }, "320102"));
+            Assert.Null(received.ErrorInfo);
+            Assert.Equal("3201020001", received.XXDM);
+        }
+
+        /// <summary>
+        /// 数据接收 (DataReceiveForm's "jieshou", BaseViewModel2015): a school's package, checked as the form
+        /// checks it (ZipFileModel.VerifySBZip), is unpacked into the database over the unit's old rows.
+        /// </summary>
+        [Fact]
+        public void AReceivedPackageReplacesTheUnitsRows()
+        {
+            string zip = Upload();
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("update j2_1 set v_num = 1;");
+
+            var receive = new BaseViewModel2015();
+            receive.FileNames = new[] { zip };
+            receive.DataTransferInfoList = ZipFileModel.VerifySBZip(receive.FileNames, UserContext.Instance.Account.DQDM);
+            receive.ResetTask();
+            Assert.Null(receive.DoUnzip(receive.FileNames).Result);
+
+            Assert.Null(receive.DataTransferInfoList[0].ErrorInfo);
+            Assert.Equal(12, Convert.ToInt32(SqlHelper.DataBaseHelper.GetDataTable("select v_num from j2_1 where dwdm = '3201020001'").Rows[0][0]));
+            Assert.Single(receive.MessageModel.SuccessDataTransferInfo);
+        }
+
+        private string Upload()
+        {
+            CreateReportTables();
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into j2_1 (dwdm, dqdm, v_num) values ('3201020001', '320102', 12);");
+            var report = new DataReportViewModel();
+            report.IsValidate = false;
+            report.CunChuLuJing = Path.Combine(app.Folder, "upload");
+            report.ResetTask();
+            Assert.Null(report.AsyncStartZip().Result);
+            return Directory.GetFiles(report.CunChuLuJing, "*.zip").Single();
+        }
+
+        private static ModelJTableMappingItem Item(string column, ReadWriteOptions option, string dbType, string orgPos = null)
+        {
+            return new ModelJTableMappingItem { DataColumnName = column, OrgPos = orgPos, DBType = dbType, DataOption = option };
+        }
+
+        private string WriteMapping(string folder, ModelJTableMapping mapping)
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder, "2015", mapping.Sign + ".xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, mapping.ObjectToXml());
+            written.Add(path);
+            return path;
+        }
+
+        private static ModelJTableMapping J1_1Mapping()
+        {
+            var mapping = new ModelJTableMapping { Sign = "j1_1", DataTableName = "j1_1", Items = new List<ModelJTableMappingItem>() };
+            foreach (string column in new[] { "lsgxdm", "xxlbdm", "cxfldm", "zxxcfxxlb", "gjcf", "reserved", "zxxcfmode", "sourcelsgxdm" })
+            {
+                mapping.Items.Add(Item(column, ReadWriteOptions.UNVisiable, "smallint"));
+            }
+            foreach (string column in new[] { "zxxcfextend", "sourcedqdm", "tbr", "fzr", "lxfs", "tbrq" })
+            {
+                mapping.Items.Add(Item(column, ReadWriteOptions.UNVisiable, "varchar(50)"));
+            }
+            mapping.Items.Add(Item("j_sl_jgs", ReadWriteOptions.ReadWrite, "bigint", "007,003"));
+            mapping.Items.Add(Item("j_sl_zrs", ReadWriteOptions.UNVisiable, "bigint"));
+            mapping.Items.Add(Item("j_bz", ReadWriteOptions.UIReadOnly, "varchar(50)", "008,003"));
+            return mapping;
+        }
+
+        /// <summary>
+        /// 基表叠加 (jbdj, printed by bbdy's ExportExcelDj): the report tables of the chosen region summed over
+        /// its units that have a data state, in a table created from the year's mapping as buildforms creates
+        /// them, and labelled with the chosen codes.
+        /// </summary>
+        [Fact]
+        public void TheOverlayAddsUpTheRegionsUnits()
+        {
+            ModelJTableMapping mapping = J1_1Mapping();
+            WriteMapping("JTable", mapping);
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(ReporterConfigratrue.CreateDataTableSql(mapping, false));
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode) values ('3201020002', 0, '320102', 1, 1, 0), ('3202000001', 0, '320200', 1, 1, 0);" +
+                "insert into j1_1 (DWDM, DQDM, lsgxdm, xxlbdm, zxxcfxxlb, j_sl_jgs, j_sl_zrs, tbr) values ('3201020001', '320102', 50, 211, 0, 3, 100, '张三'), ('3201020002', '320102', 50, 211, 0, 4, 50, '李四'), " +
+                "('3201020003', '320102', 50, 211, 0, 30, 1, null), ('3202000001', '320200', 50, 211, 0, 40, 1, null);");
+            var reporter = new ModelReporter();
+            reporter.Tables = new List<ModelReporterItem> { new ModelReporterItem { Sign = "j1_1", DataTableName = "j1_1" } };
+
+            var overlay = new JBDJJTableDataAchieve(UserTypeDetailEnum.其它, reporter, new[] { "3201" }, new[] { "南京市" }, null, null, null, null, null, null, false);
+            DataRow sum = Assert.Single(overlay.Achieve(new[] { "j1_1" }, "3201").Tables["j1_1"].Rows.Cast<DataRow>());
+
+            Assert.Equal(7, Convert.ToInt64(sum["j_sl_jgs"]));
+            Assert.Equal(150, Convert.ToInt64(sum["j_sl_zrs"]));
+            Assert.Equal("3201", sum["dqdm"]);
+            Assert.Equal(string.Empty, sum["dwdm"]);
+            Assert.Equal(string.Empty, sum["tbr"]);
+            Assert.False(sum.Table.Columns.Contains("j_bz"));
+        }
+
+        /// <summary>
+        /// 综表生成 (buildforms' ZBDataBuild, on the indicator tables): the names the indicator formulas read
+        /// the report data by, from the year's mappings: a data cell by its table and position, a hidden column
+        /// by its name; a UI-only item has none.
+        /// </summary>
+        [Fact]
+        public void TheIndicatorVariablesNameTheReportColumns()
+        {
+            WriteMapping("jtable", J1_1Mapping());
+
+            Assert.True(DJBDataColumnMapping.GetDJBDataColumnName());
+
+            Assert.Equal("j_sl_jgs", DJBDataColumnMapping.VariableToDataColumnNameDic["var_j1_1_7_3_var"]);
+            Assert.Equal("j_sl_zrs", DJBDataColumnMapping.VariableToDataColumnNameDic["var_j1_1_j_sl_zrs_var"]);
+            Assert.DoesNotContain("j_bz", DJBDataColumnMapping.VariableToDataColumnNameDic.Values);
+        }
+    }
+}
