@@ -453,9 +453,9 @@ namespace Beldevo.Module2015.jblr
         /// <param name="setting"></param>
         private void Show(int year, JTableSetting setting, IDataAchieve DataAchieve)
         {
-            // This overload only runs when the Excel data source (MsExcel) is active, and its data source is
+            // This overload only runs when the Redis data store is active, and its data source is
             // used as given without a default.
-            if (DALResolver.Instance.DataBaseOption != IxvoLia.Model.Enums.DataBaseOptions.MsExcel)
+            if (DALResolver.Instance.DataBaseOption != IxvoLia.Model.Enums.DataBaseOptions.Redis)
             {
                 return;
             }

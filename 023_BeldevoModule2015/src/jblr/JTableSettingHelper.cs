@@ -60,9 +60,9 @@ namespace Beldevo.Module2015.jblr
             else
             {
                 #region 任务表无此datatable,故在学校管理下择返回已有学校
-                // School checks and autofill are skipped for the Excel data source (MsExcel), so there
+                // School checks and autofill are skipped for the JYKConnection database, so there
                 // the unit name and codes stay as given.
-                if (DALResolver.Instance.DataBaseOption != IxvoLia.Model.Enums.DataBaseOptions.MsExcel)
+                if (DALResolver.Instance.DataBaseOption != IxvoLia.Model.Enums.DataBaseOptions.JYKConnection)
                 {
                     IDALSchool schoolDal = DALResolver.Instance.Resolve<IDALSchool>();
                     ModelSchoolInfo school = schoolDal.SelectDetail(setting.DWDM);

@@ -26,10 +26,12 @@ namespace IxvoLia.Model.Enums
         Sqlite = 3,
         SqlServer = 2,
         MsExcel = 4,
-        // The engines the 2018 edition (002) names besides these; DALResolver binds none of them.
+        // The engines the 2018 edition (002) and the 2015 views (023) name besides these; DALResolver binds none of them.
         Access = 5,
         Sql2000 = 6,
         Oracle = 7,
+        Redis = 8,
+        JYKConnection = 9,
     }
     /// <summary>
     /// 复杂区位类型
