@@ -64,22 +64,28 @@ namespace IxvoLia.Unity
             return new ObservableCollection<T>(collection.FindAll(match));
         }
 
+        /// <summary>
+        /// Removes every item that matches, in place; returns how many were removed.
+        /// </summary>
+        public static int Remove<T>(this Collection<T> collection, Predicate<T> match)
+        {
+            int removed = 0;
+            for (int i = collection.Count - 1; i >= 0; i--)
+            {
+                if (match(collection[i]))
+                {
+                    collection.RemoveAt(i);
+                    removed++;
+                }
+            }
+            return removed;
+        }
+
         public static void ForEach<T>(this Collection<T> collection, Action<T> action)
         {
             foreach (T item in collection)
             {
                 action(item);
-            }
-        }
-
-        /// <summary>
-        /// Removes every item that matches (the school-category views drop the filtered codes from the loaded list).
-        /// </summary>
-        public static void Remove<T>(this Collection<T> collection, Predicate<T> match)
-        {
-            foreach (T item in collection.FindAll(match))
-            {
-                collection.Remove(item);
             }
         }
     }

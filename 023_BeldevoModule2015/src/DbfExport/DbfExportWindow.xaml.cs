@@ -31,6 +31,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using WPF.MDI;
+using FileHelper = IxvoLia.Common.FileHelper;
 
 namespace Beldevo.Module2015.DbfExport
 {
@@ -367,7 +368,7 @@ namespace Beldevo.Module2015.DbfExport
                 // Items that are not ModelRegionInfo are added as null.
                 lstEntities.Add(item as ModelRegionInfo);
             }
-            txtRegionDM.SetInfos(lstEntities);
+            txtRegionDM.SetInfos(lstEntities.ConvertAll(r => new IxvoLia.Model.ModelRegionInfo { DQDM = r.DQDM, DQMC = r.DQMC }));
         }
 
         //卸载事件
@@ -1113,13 +1114,13 @@ namespace Beldevo.Module2015.DbfExport
             {
                 // Mappings are looked up by the current year and the sub-table code. A single
                 // missing mapping aborts the whole batch with null.
-                ModelJTableMapping mapping = JTableLibUnity.ReporterConfigratrue.GetMapping(UserContext.Instance.CurrentYear, tablename[i].ToString());
+                ModelJTableMapping mapping = IxvoLia.JTableLibUnity.ReporterConfigratrue.GetMapping(UserContext.Instance.CurrentYear, tablename[i].ToString());
                 if (mapping == null)
                 {
                     lstDBFTableNames = lstTableNames;
                     return null;
                 }
-                List<GenericKV<string, string>> lstKVSql = JTableLibUnity.ReporterConfigratrue.CreateDBFSelectSql(mapping);
+                List<GenericKV<string, string>> lstKVSql = IxvoLia.JTableLibUnity.ReporterConfigratrue.CreateDBFSelectSql(mapping);
                 foreach (GenericKV<string, string> item in lstKVSql)
                 {
                     lstTableNames.Add(item.Key1);

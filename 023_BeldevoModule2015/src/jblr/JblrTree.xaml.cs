@@ -20,6 +20,9 @@ using Beldevo.Configuration;
 using IxvoLia.Unity;
 using System.Windows.Input;
 using WPF.MDI;
+using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 
 namespace Beldevo.Module2015.jblr
 {
@@ -276,7 +279,7 @@ namespace Beldevo.Module2015.jblr
                             {
                                 List<ModelRegionInfo> regionInfoCollect = new List<ModelRegionInfo>();
                                 RegionAdministrationOptions ro = ReporterHelper.RegionOption(xxRegionModel.DQDM);
-                                if (ro == RegionAdministrationOptions.HaiNan)
+                                if (ro == RegionAdministrationOptions.None)
                                 {
                                     // For HaiNan the first two characters of the code are looked
                                     // up at level 0, and the school's own region is added ahead of
@@ -378,7 +381,7 @@ namespace Beldevo.Module2015.jblr
             return null;
         }
 
-        private void regionTree_OnItemSelectedHandler(object arg1, ModelRegionInfo arg2)
+        private void regionTree_OnItemSelectedHandler(object arg1, IxvoLia.Model.ModelRegionInfo arg2)
         {
             if (arg2 == null)
             {

@@ -17,6 +17,7 @@ using GalaSoft.MvvmLight.Command;
 using Microsoft.Win32;
 using WPF.MDI;
 using Beldevo.Model.Enums;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
 namespace Beldevo.Module2015.sjjs
 {
     /// <summary>
@@ -184,14 +185,14 @@ namespace Beldevo.Module2015.sjjs
                     // stored in a field. SetviewmodelData reads it again later to decide whether
                     // j3j4j5 is shown.
                     CurrentUserType = ReporterHelper.GetUserTypeDetail("", UserContext.Instance.Account.DQDM);
-                    if (CurrentUserType == UserTypeDetailEnum.省级管理员 || CurrentUserType == UserTypeDetailEnum.管理员
-                         || CurrentUserType == UserTypeDetailEnum.直辖市级管理员 || CurrentUserType == UserTypeDetailEnum.计划单列市级管理员)
+                    if (CurrentUserType == UserTypeDetailEnum.省级 || CurrentUserType == UserTypeDetailEnum.JiaoYuBu
+                         || CurrentUserType == UserTypeDetailEnum.省级 || CurrentUserType == UserTypeDetailEnum.市级)
                     {
                         // 合并 starts collapsed in the XAML and is revealed only for these
                         // administrator levels. Every other department user can only overwrite.
                         this.radHeBing.Visibility = Visibility.Visible;
                     }
-                    if (CurrentUserType == UserTypeDetailEnum.管理员)
+                    if (CurrentUserType == UserTypeDetailEnum.JiaoYuBu)
                     {
                         // The 管理员 level never gets the j3j4j5 range. SetviewmodelData repeats the
                         // same rule each time the receive behaviour changes.
@@ -241,7 +242,7 @@ namespace Beldevo.Module2015.sjjs
             // selection buttons hidden, inputs enabled. It then applies only the differences for
             // the chosen mode, so switching between modes leaves nothing behind from the previous
             // one.
-            if (CurrentUserType == UserTypeDetailEnum.管理员)
+            if (CurrentUserType == UserTypeDetailEnum.JiaoYuBu)
             {
                 this.radDataj3j4j5.Visibility = Visibility.Hidden;
             }
@@ -269,7 +270,7 @@ namespace Beldevo.Module2015.sjjs
 
                 this.lblReginNameValue.IsEnabled = false;
                 this.lblReginCodeValue.IsEnabled = false;
-                this.viewmodel.TransferType = TransferTypeEnum.ZhuJi;
+                this.viewmodel.TransferType = TransferTypeEnum.逐级接收;
                 this.txtTip.Text = "数据接收时，只接收对应地区的报表数据。";
                 this.viewmodel.ImportDQDM = UserContext.Instance.Account.DQDM;
                 this.viewmodel.ImportDQMC = this.lblReginNameValue.Text = UserContext.Instance.Account.DQMC;
@@ -285,7 +286,7 @@ namespace Beldevo.Module2015.sjjs
                 this.btnReginCode.Visibility = Visibility.Visible;
                 // School mode always hides j3j4j5, whatever the user type.
                 this.radDataj3j4j5.Visibility = Visibility.Hidden;
-                this.viewmodel.TransferType = TransferTypeEnum.School;
+                this.viewmodel.TransferType = TransferTypeEnum.指定学校;
                 this.txtTip.Text = "数据接收时，只接收指定学校的报表数据。";
             }
             else if (radRegion.IsChecked == true)
@@ -293,7 +294,7 @@ namespace Beldevo.Module2015.sjjs
                 // Region mode keeps whatever region is already in the viewmodel. The user changes
                 // it through the selection dialog.
                 this.btnReginCode.Visibility = Visibility.Visible;
-                this.viewmodel.TransferType = TransferTypeEnum.Region;
+                this.viewmodel.TransferType = TransferTypeEnum.指定地区;
                 this.txtTip.Text = "数据接收时，只接收指定地区的报表数据。";
             }
         }
@@ -306,11 +307,11 @@ namespace Beldevo.Module2015.sjjs
         {
             if (this.radFuGai.IsChecked == true)
             {
-                this.viewmodel.TransferMethod = TransferMethodEnum.FuGai;
+                this.viewmodel.TransferMethod = TransferMethodEnum.覆盖;
             }
             else if (this.radHeBing.IsChecked == true)
             {
-                this.viewmodel.TransferMethod = TransferMethodEnum.HeBing;
+                this.viewmodel.TransferMethod = TransferMethodEnum.合并;
             }
         }
 
@@ -318,11 +319,11 @@ namespace Beldevo.Module2015.sjjs
         {
             if (this.radDataAll.IsChecked == true)
             {
-                this.viewmodel.TransferRange = TransferRangeEnum.AllData;
+                this.viewmodel.TransferRange = TransferRangeEnum.全部代码信息及数据;
             }
             else if (this.radDataj3j4j5.IsChecked == true)
             {
-                this.viewmodel.TransferRange = TransferRangeEnum.j3j4;
+                this.viewmodel.TransferRange = TransferRangeEnum.仅基3基4基5;
             }
         }
         
