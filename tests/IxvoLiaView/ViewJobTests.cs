@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using IxvoLia.View.dqdm;
 using IxvoLia.View.jbdj;
+using IxvoLia.View.jbjy.JTableVaildater;
 using Xunit;
 
 namespace AnnualReport.Tests.IxvoLiaView
@@ -68,6 +69,30 @@ namespace AnnualReport.Tests.IxvoLiaView
             Assert.Equal(new[] { "211", "", "311" }, stored);
             Assert.Equal("211,,311", jbdjExporter.Join(stored));
             Assert.Equal(string.Empty, jbdjExporter.Join(null));
+        }
+
+        /// <summary>
+        /// Data checking (JTableVaildateDataManager's units): the base tables a unit is validated against:
+        /// a school's by its category (1xx the j1 tables, others j2), a township region's (its code is its unit
+        /// code) j3 with jb.
+        /// </summary>
+        [Fact]
+        public void AUnitIsValidatedAgainstTheTablesOfItsKind()
+        {
+            var rows = new DataTable();
+            foreach (string column in new[] { "cxfldm", "DQDM", "DQMC", "DWDM", "DWMC", "LSGXDM", "XXLBDM", "ZXXCFMode" })
+            {
+                rows.Columns.Add(column, typeof(string));
+            }
+            rows.Rows.Add("111", "320102003", "某乡", "3201020001", "某大学", "50", "111", "1");
+            rows.Rows.Add("111", "320102003", "某乡", "3201020002", "某小学", "50", "211", "0");
+            rows.Rows.Add("111", "320102003", "某乡", "320102003", "某乡", "50", "0", "0");
+
+            var university = new JTableProcessData(rows.Rows[0]);
+            Assert.Equal("j1_1", university.DataTableNames[0]);
+            Assert.Equal(1, university.ZXXCFMode);
+            Assert.Equal("j2_1", new JTableProcessData(rows.Rows[1]).DataTableNames[0]);
+            Assert.Equal(new[] { "j3", "jb" }, new JTableProcessData(rows.Rows[2]).DataTableNames);
         }
     }
 }

@@ -74,8 +74,7 @@ namespace AnnualReport.Tests.Modules
 
         /// <summary>
         /// nfqh reads ConfigFiles/AssemblyInfos.xml beside the program: one entry per year edition.
-        /// Resolving a year's entry window loads the assemblies listed for it; the editions' windows
-        /// are not built yet, so the load fails as Switch reports it (AggregateException).
+        /// Resolving a year's entry window loads the assemblies listed for it and looks the window up in them.
         /// </summary>
         [Fact]
         public void TheYearListIsReadAndAYearsEntryWindowIsLookedUpInItsAssemblies()
@@ -87,10 +86,10 @@ namespace AnnualReport.Tests.Modules
             Assert.Equal(new[] { "IxvoLia.View" }, years[2016].Assemblies);
 
             MethodInfo getType = typeof(nfqh).GetMethod("GetType", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(int) }, null);
-            var error = Assert.Throws<TargetInvocationException>(() => getType.Invoke(switcher, new object[] { 2016 }));
-            var failed = Assert.IsType<AggregateException>(error.InnerException);
-            Assert.IsType<FileNotFoundException>(failed.InnerException);
-            Assert.Contains("IxvoLia.View", failed.InnerException.Message);
+            // IxvoLia.View (041) is built now and loads; the entry window the list names for it,
+            // IxvoLia.View.MainWindow, stands in no part, so the lookup gives null (Switch: ArgumentException).
+            Assert.Null(getType.Invoke(switcher, new object[] { 2016 }));
+            Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "IxvoLia.View");
         }
 
         /// <summary>
