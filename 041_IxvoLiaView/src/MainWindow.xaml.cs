@@ -1,0 +1,44 @@
+using System;
+using System.Windows;
+using GalaSoft.MvvmLight.Command;
+using WPF.MDI;
+
+namespace IxvoLia.View
+{
+    /// <summary>
+    /// The IxvoLia edition's entry window (ConfigFiles\AssemblyInfos.xml, Year 2016), which nfqh.Switch opens:
+    /// one menu item per top-level view of IxvoLia.View; the views open their own children.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            InitializeComponent();
+            this.StringCommand = new RelayCommand<string>(this.StringCommandExecute);
+            this.DataContext = this;
+        }
+
+        /// <summary>
+        /// Set by nfqh.Switch when this window closes for a year switch.
+        /// </summary>
+        public bool IsSwitchYear { get; set; }
+
+        public RelayCommand<string> StringCommand { get; private set; }
+
+        /// <summary>
+        /// The parameter is the view's type name in this assembly.
+        /// </summary>
+        private void StringCommandExecute(string typeName)
+        {
+            object view = Activator.CreateInstance(Type.GetType(typeName));
+            if (view is Window)
+            {
+                ((Window)view).Show();
+            }
+            else
+            {
+                this.mdiContainer.Children.Add((MdiChild)view);
+            }
+        }
+    }
+}
