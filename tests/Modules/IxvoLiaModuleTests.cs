@@ -87,7 +87,8 @@ namespace AnnualReport.Tests.Modules
 
             MethodInfo getType = typeof(nfqh).GetMethod("GetType", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(int) }, null);
             // IxvoLia.View (041) is built now and loads; the entry window the list names for it,
-            // IxvoLia.View.MainWindow, stands in no part, so the lookup gives null (Switch: ArgumentException).
+            // IxvoLia.View.MainWindow, is a WPF Window, which this host (no Windows Desktop runtime)
+            // cannot load, so the lookup gives null.
             Assert.Null(getType.Invoke(switcher, new object[] { 2016 }));
             Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "IxvoLia.View");
         }
