@@ -67,6 +67,14 @@ namespace IxvoLia.Module.nfsjbgl
             set { currentYear = value; }
         }
 
+        /// <summary>
+        /// The years listed in the config file.
+        /// </summary>
+        public List<int> YearList
+        {
+            get { return new List<int>(YearToInfo.Keys); }
+        }
+
         public void Switch(int year)
         {
             // Only years listed in the config file can be switched to.
@@ -76,6 +84,9 @@ namespace IxvoLia.Module.nfsjbgl
 
             var type = GetType(year);
             if (type != null) {
+                // Read before the new window is made: the first window made becomes MainWindow
+                // itself, so at the program's start there is no old window to close.
+                var oldMainWindow = Application.Current.MainWindow;
                 Window window;
                 try {
                     window = (Window)Activator.CreateInstance(type);
@@ -94,7 +105,11 @@ namespace IxvoLia.Module.nfsjbgl
                     throw new AggregateException(string.Format("创建{0}年程序实例时出现错误", year), ex);
                 }
                 var application = Application.Current;
-                var oldMainWindow = application.MainWindow;
+                if (oldMainWindow == null) {
+                    window.Show();
+                    this.CurrentYear = year;
+                    return;
+                }
                 // The new window becomes MainWindow before the old one closes, so closing the old
                 // main window does not end the application under the default shutdown mode.
                 application.MainWindow = window;
