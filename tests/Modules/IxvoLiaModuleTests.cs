@@ -73,24 +73,49 @@ namespace AnnualReport.Tests.Modules
         }
 
         /// <summary>
-        /// nfqh reads ConfigFiles/AssemblyInfos.xml beside the program: one entry per year edition.
-        /// Resolving a year's entry window loads the assemblies listed for it; the editions' windows
-        /// are not built yet, so the load fails as Switch reports it (AggregateException).
+        /// nfqh reads the ConfigFiles/AssemblyInfos.xml shipped beside the program: every listed
+        /// year names, in an assembly of the build, an entry window (a System.Windows.Window). The
+        /// test host has no WPF runtime, so the type is checked by metadata, following its base
+        /// types by name.
         /// </summary>
         [Fact]
-        public void TheYearListIsReadAndAYearsEntryWindowIsLookedUpInItsAssemblies()
+        public void EveryListedYearNamesAnEntryWindowOfTheBuild()
         {
             nfqh switcher = nfqh.Instance;
             var years = (Dictionary<int, AssemblyInfo>)typeof(nfqh).GetField("YearToInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(switcher);
-            Assert.Equal(new[] { 2015, 2016, 2017 }, years.Keys.OrderBy(y => y));
-            Assert.Equal("IxvoLia.View.MainWindow, IxvoLia.View", years[2016].StartupTypeName);
-            Assert.Equal(new[] { "IxvoLia.View" }, years[2016].Assemblies);
-
-            MethodInfo getType = typeof(nfqh).GetMethod("GetType", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(int) }, null);
-            var error = Assert.Throws<TargetInvocationException>(() => getType.Invoke(switcher, new object[] { 2016 }));
-            var failed = Assert.IsType<AggregateException>(error.InnerException);
-            Assert.IsType<FileNotFoundException>(failed.InnerException);
-            Assert.Contains("IxvoLia.View", failed.InnerException.Message);
+            Assert.Equal(years.Keys.OrderBy(y => y), switcher.YearList.OrderBy(y => y));
+            Assert.NotEmpty(years);
+            foreach (var info in years.Values)
+            {
+                string[] parts = info.StartupTypeName.Split(',');
+                string typeName = parts[0].Trim(), assemblyName = parts[1].Trim();
+                Assert.Contains(assemblyName, info.Assemblies);
+                using (var stream = File.OpenRead(Path.Combine(AppContext.BaseDirectory, assemblyName + ".dll")))
+                using (var pe = new System.Reflection.PortableExecutable.PEReader(stream))
+                {
+                    var md = System.Reflection.Metadata.PEReaderExtensions.GetMetadataReader(pe);
+                    var types = md.TypeDefinitions.Select(h => md.GetTypeDefinition(h)).Where(t => !t.IsNested)
+                        .ToDictionary(t => md.GetString(t.Namespace) + "." + md.GetString(t.Name));
+                    string name = typeName;
+                    while (types.ContainsKey(name))
+                    {
+                        var baseType = types[name].BaseType;
+                        Assert.False(baseType.IsNil, name);
+                        if (baseType.Kind == System.Reflection.Metadata.HandleKind.TypeDefinition)
+                        {
+                            var d = md.GetTypeDefinition((System.Reflection.Metadata.TypeDefinitionHandle)baseType);
+                            name = md.GetString(d.Namespace) + "." + md.GetString(d.Name);
+                        }
+                        else
+                        {
+                            var r = md.GetTypeReference((System.Reflection.Metadata.TypeReferenceHandle)baseType);
+                            name = md.GetString(r.Namespace) + "." + md.GetString(r.Name);
+                            break;
+                        }
+                    }
+                    Assert.Equal("System.Windows.Window", name);
+                }
+            }
         }
 
         /// <summary>
