@@ -5,6 +5,7 @@ using IxvoLia.Model;
 using IxvoLia.View.GuoLuTables;
 using IxvoLia.View.dqdm;
 using System.Windows.Controls;
+using IxvoLia.Configuration;
 
 namespace IxvoLia.View.ReportComparison
 {
@@ -113,7 +114,7 @@ namespace IxvoLia.View.ReportComparison
             string tableName = glbInfo.TableName.ToLower();
             //若是z1f,z1，则层级默认为地市级
             if (tableName == "z1" || tableName == "z1f")
-                _ViewModel.QuShuLeiXing = Model.Enums.QuShuLeiXing.地市级;
+                _ViewModel.QuShuLeiXing = Model.Enums.QuShuLeiXing.DiFang;
         }
 
         private void OnSelectGLIndicator()

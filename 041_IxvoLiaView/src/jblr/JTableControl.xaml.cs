@@ -30,6 +30,7 @@ using System.Windows.Shapes;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
 using WPF.MDI;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 namespace IxvoLia.View.jblr
 {
@@ -476,7 +477,7 @@ namespace IxvoLia.View.jblr
                 var rct = ReporterHelper.RegionOption(dwdm);
                 // Only region codes that are valid, known and not xxzzqh get a setting. Every
                 // other code ends with null and no message.
-                if (rct != RegionAdministrationOptions.Invalid && rct != RegionAdministrationOptions.xxzzqh && rct != RegionAdministrationOptions.Unknow)
+                if (rct != RegionAdministrationOptions.None && rct != RegionAdministrationOptions.xxzzqh && rct != RegionAdministrationOptions.None)
                 {
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     var region = dalRegion.Select(dwdm);

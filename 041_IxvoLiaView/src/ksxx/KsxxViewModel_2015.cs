@@ -41,6 +41,7 @@ using Beldevo.Year_2017_Rep.Common.Validation;
 using XXLBDMValidation = IxvoLia.Common.Validation.XXLBDMValidation;
 using Beldevo.Model._2015;
 using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
+using GemSpreadSheetHelper = Beldevo.Year_2017_Rep.Common.GemSpreadSheetHelper;
 
 namespace IxvoLia.View.ksxx
 {
@@ -1602,12 +1603,12 @@ namespace IxvoLia.View.ksxx
                     continue;
                 }
 
-                if (item.DataOption == ReadWriteOptions.OnlyRead)
+                if (item.DataOption == ReadWriteOptions.ReadOnly)
                 {
                     continue;
                 }
 
-                if (item.IsDataCell && item.DataOption == ReadWriteOptions.Calculate)
+                if (item.IsDataCell && item.DataOption == ReadWriteOptions.Formula)
                 {
                     continue;
                 }
@@ -1764,12 +1765,12 @@ namespace IxvoLia.View.ksxx
                         continue;
                     }
 
-                    if (item.DataOption == ReadWriteOptions.OnlyRead)
+                    if (item.DataOption == ReadWriteOptions.ReadOnly)
                     {
                         continue;
                     }
 
-                    if (item.IsDataCell && item.DataOption == ReadWriteOptions.Calculate)
+                    if (item.IsDataCell && item.DataOption == ReadWriteOptions.Formula)
                     {
                         continue;
                     }

@@ -40,7 +40,7 @@ namespace IxvoLia.View.sjsb
             viewmodel.IsValidate = true;
             radValidYes.IsChecked = true;
             this.DataContext = viewmodel;
-            DefaultPathHelper helper = new DefaultPathHelper(TransferTypeExEnum.上报);
+            DefaultPathHelper helper = new DefaultPathHelper(TransferTypeExEnum.数据上报);
 
             // Starts from the folder last saved by DefaultPathHelper for uploads, and copies it
             // into the view model.
@@ -52,7 +52,7 @@ namespace IxvoLia.View.sjsb
             {
                 // School users get no validate choice, no analysis report, no empty-school button
                 // and no partial-data option.
-                case (sbyte)UserAccountType.School:
+                case (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.School:
                     //学校
                     lblSchoolCode.Visibility = System.Windows.Visibility.Visible;
                     lblSchoolCodeValue.Visibility = System.Windows.Visibility.Visible;
@@ -69,7 +69,7 @@ namespace IxvoLia.View.sjsb
                     lblReginCodeValue.Text = UserContext.Instance.Account.DQDM;
                     lblReginNameValue.Text = UserContext.Instance.Account.DQMC;
                     break;
-                case (sbyte)UserAccountType.Region:
+                case (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.Administration:
                     //地区
                     lblSchoolCode.Visibility = System.Windows.Visibility.Hidden;
                     lblSchoolCodeValue.Visibility = System.Windows.Visibility.Hidden;
@@ -308,7 +308,7 @@ namespace IxvoLia.View.sjsb
         private void btnBrowserCunChuLuJing_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Forms.FolderBrowserDialog fbd = new System.Windows.Forms.FolderBrowserDialog();
-            DefaultPathHelper helper = new DefaultPathHelper(TransferTypeExEnum.上报);
+            DefaultPathHelper helper = new DefaultPathHelper(TransferTypeExEnum.数据上报);
             // The dialog opens on the last saved folder when one exists.
             if (helper.GetDefaultPath().Length > 0)
             {
