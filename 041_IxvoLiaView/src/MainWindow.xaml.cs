@@ -30,15 +30,7 @@ namespace IxvoLia.View
         /// </summary>
         private void StringCommandExecute(string typeName)
         {
-            object view = Activator.CreateInstance(Type.GetType(typeName));
-            if (view is Window)
-            {
-                ((Window)view).Show();
-            }
-            else
-            {
-                this.mdiContainer.Children.Add((MdiChild)view);
-            }
+            this.mdiContainer.Children.Add((MdiChild)Activator.CreateInstance(Type.GetType(typeName)));
         }
     }
 }
