@@ -291,38 +291,38 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 		/// </summary>
 		private bool CreateDataZ(string name, string lsjbdm, int number, string lsgxdm, ref DataTable dt)
 		{
-			Z4JD.Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm111, number), lsjbdm, 4);
+			Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm111, number), lsjbdm, 4);
 			// Row 5's filter includes xxlbdm113, and row 6 counts xxlbdm113 alone, so row 6 is a
 			// part of row 5 and is not added into row 3.
-			Z4JD.Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm112 + ZBBase.or + ZBBase.xxlbdm113, number), lsjbdm, 5);
-			Z4JD.Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm113, number), lsjbdm, 6);
-			Z4JD.Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm12, number), lsjbdm, 7);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm21, string.Empty, number), lsjbdm, 9);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm22, string.Empty, number), lsjbdm, 10);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm22, ZBBase.cxfldmnot11, number), lsjbdm, 11);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm23, string.Empty, number), lsjbdm, 12);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm24, string.Empty, number), lsjbdm, 13);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm411, string.Empty, number), lsjbdm, 16);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm411, ZBBase.cxfldmnot11, number), lsjbdm, 17);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm413 + ZBBase.or + ZBBase.xxlbdm416, string.Empty, number), lsjbdm, 18);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm413 + ZBBase.or + ZBBase.xxlbdm416, ZBBase.cxfldmnot11, number), lsjbdm, 19);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm42, string.Empty, number), lsjbdm, 20);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm61, string.Empty, number), lsjbdm, 22);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm61, ZBBase.cxfldmnot11, number), lsjbdm, 23);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm62, string.Empty, number), lsjbdm, 24);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm71, string.Empty, number), lsjbdm, 26);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm72, string.Empty, number), lsjbdm, 27);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm8, string.Empty, number), lsjbdm, 28);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm8, ZBBase.cxfldmnot11, number), lsjbdm, 29);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm91, string.Empty, number), lsjbdm, 30);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm92, string.Empty, number), lsjbdm, 31);
+			Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm112 + ZBBase.or + ZBBase.xxlbdm113, number), lsjbdm, 5);
+			Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm113, number), lsjbdm, 6);
+			Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm12, number), lsjbdm, 7);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm21, string.Empty, number), lsjbdm, 9);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm22, string.Empty, number), lsjbdm, 10);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm22, ZBBase.cxfldmnot11, number), lsjbdm, 11);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm23, string.Empty, number), lsjbdm, 12);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm24, string.Empty, number), lsjbdm, 13);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm411, string.Empty, number), lsjbdm, 16);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm411, ZBBase.cxfldmnot11, number), lsjbdm, 17);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm413 + ZBBase.or + ZBBase.xxlbdm416, string.Empty, number), lsjbdm, 18);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm413 + ZBBase.or + ZBBase.xxlbdm416, ZBBase.cxfldmnot11, number), lsjbdm, 19);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm42, string.Empty, number), lsjbdm, 20);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm61, string.Empty, number), lsjbdm, 22);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm61, ZBBase.cxfldmnot11, number), lsjbdm, 23);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm62, string.Empty, number), lsjbdm, 24);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm71, string.Empty, number), lsjbdm, 26);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm72, string.Empty, number), lsjbdm, 27);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm8, string.Empty, number), lsjbdm, 28);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm8, ZBBase.cxfldmnot11, number), lsjbdm, 29);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm91, string.Empty, number), lsjbdm, 30);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm92, string.Empty, number), lsjbdm, 31);
 			if (name == "z4jd_1_2")
 			{
-				Z4JD.Addrow(ref dt, this.CreateDataQita(name, lsgxdm, ZBBase.xxlbdm931 + ZBBase.or + ZBBase.xxlbdm932 + ZBBase.or + ZBBase.xxlbdm933 + ZBBase.or + ZBBase.xxlbdm934 + ZBBase.or + ZBBase.xxlbdm941, lsjbdm, number), lsjbdm, 32);
+				Addrow(ref dt, this.CreateDataQita(name, lsgxdm, ZBBase.xxlbdm931 + ZBBase.or + ZBBase.xxlbdm932 + ZBBase.or + ZBBase.xxlbdm933 + ZBBase.or + ZBBase.xxlbdm934 + ZBBase.or + ZBBase.xxlbdm941, lsjbdm, number), lsjbdm, 32);
 			}
 			else
 			{
-				Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm931 + ZBBase.or + ZBBase.xxlbdm932 + ZBBase.or + ZBBase.xxlbdm933 + ZBBase.or + ZBBase.xxlbdm934 + ZBBase.or + ZBBase.xxlbdm941, string.Empty, number), lsjbdm, 32);
+				Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm931 + ZBBase.or + ZBBase.xxlbdm932 + ZBBase.or + ZBBase.xxlbdm933 + ZBBase.or + ZBBase.xxlbdm934 + ZBBase.or + ZBBase.xxlbdm941, string.Empty, number), lsjbdm, 32);
 			}
 			// The roll-ups must run child-first. Row 3 must exist before row 2 uses it, and row 15
 			// before row 14. All of them must finish before row 1, which sums rows 2, 8, 14, 21,
@@ -330,33 +330,33 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 			List<int> rownum = new List<int>();
 			rownum.Add(4);
 			rownum.Add(5);
-			Z4JD.AddByrow(ref dt, 3, lsjbdm, rownum);
+			AddByrow(ref dt, 3, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(16);
 			rownum.Add(18);
-			Z4JD.AddByrow(ref dt, 15, lsjbdm, rownum);
+			AddByrow(ref dt, 15, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(3);
 			rownum.Add(7);
-			Z4JD.AddByrow(ref dt, 2, lsjbdm, rownum);
+			AddByrow(ref dt, 2, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(9);
 			rownum.Add(10);
 			rownum.Add(12);
 			rownum.Add(13);
-			Z4JD.AddByrow(ref dt, 8, lsjbdm, rownum);
+			AddByrow(ref dt, 8, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(15);
 			rownum.Add(20);
-			Z4JD.AddByrow(ref dt, 14, lsjbdm, rownum);
+			AddByrow(ref dt, 14, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(22);
 			rownum.Add(24);
-			Z4JD.AddByrow(ref dt, 21, lsjbdm, rownum);
+			AddByrow(ref dt, 21, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(26);
 			rownum.Add(27);
-			Z4JD.AddByrow(ref dt, 25, lsjbdm, rownum);
+			AddByrow(ref dt, 25, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(2);
 			rownum.Add(8);
@@ -367,7 +367,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 			rownum.Add(30);
 			rownum.Add(31);
 			rownum.Add(32);
-			Z4JD.AddByrow(ref dt, 1, lsjbdm, rownum);
+			AddByrow(ref dt, 1, lsjbdm, rownum);
 			rownum.Clear();
 			rownum = null;
 			return true;
@@ -380,27 +380,27 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 		/// </summary>
 		private bool CreateDataZF(string name, string lsjbdm, int number, string lsgxdm, ref DataTable dt)
 		{
-			Z4JD.Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm111, number), lsjbdm, 4);
-			Z4JD.Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm112 + ZBBase.or + ZBBase.xxlbdm113, number), lsjbdm, 5);
-			Z4JD.Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm113, number), lsjbdm, 6);
-			Z4JD.Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm12, number), lsjbdm, 7);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm21, string.Empty, number), lsjbdm, 10);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm22, string.Empty, number), lsjbdm, 11);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm22, ZBBase.cxfldmnot11, number), lsjbdm, 12);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm23, string.Empty, number), lsjbdm, 13);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm24, string.Empty, number), lsjbdm, 14);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm411, string.Empty, number), lsjbdm, 15);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm411, ZBBase.cxfldmnot11, number), lsjbdm, 16);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm413 + ZBBase.or + ZBBase.xxlbdm416, string.Empty, number), lsjbdm, 19);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm413 + ZBBase.or + ZBBase.xxlbdm416, ZBBase.cxfldmnot11, number), lsjbdm, 20);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm61, string.Empty, number), lsjbdm, 21);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm61, ZBBase.cxfldmnot11, number), lsjbdm, 22);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm7, string.Empty, number), lsjbdm, 23);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm8, string.Empty, number), lsjbdm, 24);
-			Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm8, ZBBase.cxfldmnot11, number), lsjbdm, 25);
+			Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm111, number), lsjbdm, 4);
+			Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm112 + ZBBase.or + ZBBase.xxlbdm113, number), lsjbdm, 5);
+			Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm113, number), lsjbdm, 6);
+			Addrow(ref dt, this.CreateDataGaoXiaobylsgxdm_xxlbdm(name, lsgxdm, ZBBase.xxlbdm12, number), lsjbdm, 7);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm21, string.Empty, number), lsjbdm, 10);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm22, string.Empty, number), lsjbdm, 11);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm22, ZBBase.cxfldmnot11, number), lsjbdm, 12);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm23, string.Empty, number), lsjbdm, 13);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm24, string.Empty, number), lsjbdm, 14);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm411, string.Empty, number), lsjbdm, 15);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm411, ZBBase.cxfldmnot11, number), lsjbdm, 16);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm413 + ZBBase.or + ZBBase.xxlbdm416, string.Empty, number), lsjbdm, 19);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm413 + ZBBase.or + ZBBase.xxlbdm416, ZBBase.cxfldmnot11, number), lsjbdm, 20);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm61, string.Empty, number), lsjbdm, 21);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm61, ZBBase.cxfldmnot11, number), lsjbdm, 22);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm7, string.Empty, number), lsjbdm, 23);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm8, string.Empty, number), lsjbdm, 24);
+			Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, ZBBase.xxlbdm8, ZBBase.cxfldmnot11, number), lsjbdm, 25);
 			if (name == "z4jd_1_2f")
 			{
-				Z4JD.Addrow(ref dt, this.CreateDataQita(name, lsgxdm, string.Concat(new string[]
+				Addrow(ref dt, this.CreateDataQita(name, lsgxdm, string.Concat(new string[]
 				{
 					ZBBase.xxlbdm42,
 					ZBBase.or,
@@ -423,7 +423,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 			}
 			else
 			{
-				Z4JD.Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, string.Concat(new string[]
+				Addrow(ref dt, this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, string.Concat(new string[]
 				{
 					ZBBase.xxlbdm42,
 					ZBBase.or,
@@ -450,37 +450,37 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 			List<int> rownum = new List<int>();
 			rownum.Add(4);
 			rownum.Add(5);
-			Z4JD.AddByrow(ref dt, 3, lsjbdm, rownum);
+			AddByrow(ref dt, 3, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(10);
 			rownum.Add(11);
 			rownum.Add(13);
 			rownum.Add(14);
-			Z4JD.AddByrow(ref dt, 9, lsjbdm, rownum);
+			AddByrow(ref dt, 9, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(3);
 			rownum.Add(7);
-			Z4JD.AddByrow(ref dt, 2, lsjbdm, rownum);
+			AddByrow(ref dt, 2, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(9);
 			rownum.Add(15);
-			Z4JD.AddByrow(ref dt, 8, lsjbdm, rownum);
+			AddByrow(ref dt, 8, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(19);
 			rownum.Add(21);
 			rownum.Add(23);
-			Z4JD.AddByrow(ref dt, 17, lsjbdm, rownum);
+			AddByrow(ref dt, 17, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(20);
 			rownum.Add(22);
-			Z4JD.AddByrow(ref dt, 18, lsjbdm, rownum);
+			AddByrow(ref dt, 18, lsjbdm, rownum);
 			rownum.Clear();
 			rownum.Add(2);
 			rownum.Add(8);
 			rownum.Add(17);
 			rownum.Add(24);
 			rownum.Add(26);
-			Z4JD.AddByrow(ref dt, 1, lsjbdm, rownum);
+			AddByrow(ref dt, 1, lsjbdm, rownum);
 			rownum.Clear();
 			rownum = null;
 			return true;
@@ -500,13 +500,13 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 			if (base.DJDataTable[this.j1_3djname] != null)
 			{
 				DataRow[] rows = base.DJDataTable[this.j1_3djname].Select(text);
-				datarow = Z4JD.SumDataRow(rows);
+				datarow = SumDataRow(rows);
 			}
 			DataRow datarow2 = null;
 			if (base.DJDataTable[this.j1_3f2dj_z4name] != null)
 			{
 				DataRow[] rows2 = base.DJDataTable[this.j1_3f2dj_z4name].Select(text);
-				datarow2 = Z4JD.SumDataRow(rows2);
+				datarow2 = SumDataRow(rows2);
 			}
 			if (datarow == null && datarow2 == null)
 			{
@@ -516,42 +516,42 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 			// matched no schools adds nothing, because it is null and GetRowData is handed the
 			// null row for it.
 			array[3] =
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_3_6_var) + 
-                Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_3_5_var);
+                GetRowData(datarow, ZBBase.var_j1_3_3_6_var) + 
+                GetRowData(datarow2, ZBBase.var_j1_3f2_3_5_var);
 			array[4] =
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_12_6_var) + 
-                Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_12_5_var);
+                GetRowData(datarow, ZBBase.var_j1_3_12_6_var) + 
+                GetRowData(datarow2, ZBBase.var_j1_3f2_12_5_var);
 			// Row 5 subtracts one column from another on each side before adding the two sides.
 			// The same subtracted column appears again in array[21], so changing it changes both
 			// the total row and the matching row of the second group.
 			array[5] = 
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_32_6_var) - 
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_64_6_var) + 
-				(Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_32_5_var) - 
-                Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_64_5_var));
+                GetRowData(datarow, ZBBase.var_j1_3_32_6_var) - 
+                GetRowData(datarow, ZBBase.var_j1_3_64_6_var) + 
+				(GetRowData(datarow2, ZBBase.var_j1_3f2_32_5_var) - 
+                GetRowData(datarow2, ZBBase.var_j1_3f2_64_5_var));
 			array[7] =
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_67_6_var) + 
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_68_6_var) + 
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_70_6_var) + 
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_71_6_var) + 
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_72_6_var) + 
-                Z4JD.GetRowData(datarow, ZBBase.var_j1_3_73_6_var) + 
-				(Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_67_5_var) + 
-                Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_68_5_var) + 
-                Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_70_5_var) + 
-                Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_71_5_var) + 
-                Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_72_5_var) + 
-                Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_73_5_var));
-			array[8] = Z4JD.GetRowData(datarow, ZBBase.var_j1_3_66_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j1_3_69_6_var) + (Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_66_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_69_5_var));
+                GetRowData(datarow, ZBBase.var_j1_3_67_6_var) + 
+                GetRowData(datarow, ZBBase.var_j1_3_68_6_var) + 
+                GetRowData(datarow, ZBBase.var_j1_3_70_6_var) + 
+                GetRowData(datarow, ZBBase.var_j1_3_71_6_var) + 
+                GetRowData(datarow, ZBBase.var_j1_3_72_6_var) + 
+                GetRowData(datarow, ZBBase.var_j1_3_73_6_var) + 
+				(GetRowData(datarow2, ZBBase.var_j1_3f2_67_5_var) + 
+                GetRowData(datarow2, ZBBase.var_j1_3f2_68_5_var) + 
+                GetRowData(datarow2, ZBBase.var_j1_3f2_70_5_var) + 
+                GetRowData(datarow2, ZBBase.var_j1_3f2_71_5_var) + 
+                GetRowData(datarow2, ZBBase.var_j1_3f2_72_5_var) + 
+                GetRowData(datarow2, ZBBase.var_j1_3f2_73_5_var));
+			array[8] = GetRowData(datarow, ZBBase.var_j1_3_66_6_var) + GetRowData(datarow, ZBBase.var_j1_3_69_6_var) + (GetRowData(datarow2, ZBBase.var_j1_3f2_66_5_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_69_5_var));
 			array[9] = 0.0;
-			array[19] = Z4JD.GetRowData(datarow, ZBBase.var_j1_3_82_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_79_5_var);
-			array[20] = Z4JD.GetRowData(datarow, ZBBase.var_j1_3_83_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_80_5_var);
-			array[21] = Z4JD.GetRowData(datarow, ZBBase.var_j1_3_84_6_var) - Z4JD.GetRowData(datarow, ZBBase.var_j1_3_64_6_var) + (Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_81_5_var) - Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_64_5_var));
-			array[23] = Z4JD.GetRowData(datarow, ZBBase.var_j1_3_87_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j1_3_88_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j1_3_90_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j1_3_91_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j1_3_92_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j1_3_93_6_var) + (Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_84_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_85_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_87_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_88_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_89_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_90_5_var));
-			array[24] = Z4JD.GetRowData(datarow, ZBBase.var_j1_3_86_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j1_3_89_6_var) + (Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_83_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_86_5_var));
+			array[19] = GetRowData(datarow, ZBBase.var_j1_3_82_6_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_79_5_var);
+			array[20] = GetRowData(datarow, ZBBase.var_j1_3_83_6_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_80_5_var);
+			array[21] = GetRowData(datarow, ZBBase.var_j1_3_84_6_var) - GetRowData(datarow, ZBBase.var_j1_3_64_6_var) + (GetRowData(datarow2, ZBBase.var_j1_3f2_81_5_var) - GetRowData(datarow2, ZBBase.var_j1_3f2_64_5_var));
+			array[23] = GetRowData(datarow, ZBBase.var_j1_3_87_6_var) + GetRowData(datarow, ZBBase.var_j1_3_88_6_var) + GetRowData(datarow, ZBBase.var_j1_3_90_6_var) + GetRowData(datarow, ZBBase.var_j1_3_91_6_var) + GetRowData(datarow, ZBBase.var_j1_3_92_6_var) + GetRowData(datarow, ZBBase.var_j1_3_93_6_var) + (GetRowData(datarow2, ZBBase.var_j1_3f2_84_5_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_85_5_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_87_5_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_88_5_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_89_5_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_90_5_var));
+			array[24] = GetRowData(datarow, ZBBase.var_j1_3_86_6_var) + GetRowData(datarow, ZBBase.var_j1_3_89_6_var) + (GetRowData(datarow2, ZBBase.var_j1_3f2_83_5_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_86_5_var));
 			array[25] = 0.0;
-			array[26] = Z4JD.GetRowData(datarow, ZBBase.var_j1_3_79_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_76_5_var);
-			array[27] = Z4JD.GetRowData(datarow, ZBBase.var_j1_3_80_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j1_3f2_77_5_var);
+			array[26] = GetRowData(datarow, ZBBase.var_j1_3_79_6_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_76_5_var);
+			array[27] = GetRowData(datarow, ZBBase.var_j1_3_80_6_var) + GetRowData(datarow2, ZBBase.var_j1_3f2_77_5_var);
 			// The subtotals must be computed after all leaf cells above are filled. Row 6 is 7+8
 			// and row 22 is 23+24, and these feed rows 2 and 18 on the next lines. Moving these
 			// lines earlier would sum zeros.
@@ -607,37 +607,37 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 			if (base.DJDataTable[this.j2_3djname] != null)
 			{
 				DataRow[] rows = base.DJDataTable[this.j2_3djname].Select(text);
-				datarow = Z4JD.SumDataRow(rows);
+				datarow = SumDataRow(rows);
 			}
 			DataRow datarow2 = null;
 			if (base.DJDataTable[this.j2_3fdj_z4name] != null)
 			{
 				DataRow[] rows2 = base.DJDataTable[this.j2_3fdj_z4name].Select(text);
-				datarow2 = Z4JD.SumDataRow(rows2);
+				datarow2 = SumDataRow(rows2);
 			}
 			if (datarow == null && datarow2 == null)
 			{
 				return array;
 			}
-			array[3] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_3_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_3_5_var);
-			array[4] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_12_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_12_5_var);
+			array[3] = GetRowData(datarow, ZBBase.var_j2_3_3_6_var) + GetRowData(datarow2, ZBBase.var_j2_3f_3_5_var);
+			array[4] = GetRowData(datarow, ZBBase.var_j2_3_12_6_var) + GetRowData(datarow2, ZBBase.var_j2_3f_12_5_var);
 			// This mirrors the higher-education formula with the second pair of detail tables. The
 			// column numbers differ, but the row layout of the result is identical, so the two can
 			// feed the same Addrow row numbers.
-			array[5] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_32_6_var) - Z4JD.GetRowData(datarow, ZBBase.var_j2_3_70_6_var) + (Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_32_5_var) - Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_70_5_var));
-			array[7] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_73_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_74_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_76_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_77_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_78_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_79_6_var) + (Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_73_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_74_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_76_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_77_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_78_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_79_5_var));
-			array[8] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_72_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_75_6_var) + (Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_72_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_75_5_var));
+			array[5] = GetRowData(datarow, ZBBase.var_j2_3_32_6_var) - GetRowData(datarow, ZBBase.var_j2_3_70_6_var) + (GetRowData(datarow2, ZBBase.var_j2_3f_32_5_var) - GetRowData(datarow2, ZBBase.var_j2_3f_70_5_var));
+			array[7] = GetRowData(datarow, ZBBase.var_j2_3_73_6_var) + GetRowData(datarow, ZBBase.var_j2_3_74_6_var) + GetRowData(datarow, ZBBase.var_j2_3_76_6_var) + GetRowData(datarow, ZBBase.var_j2_3_77_6_var) + GetRowData(datarow, ZBBase.var_j2_3_78_6_var) + GetRowData(datarow, ZBBase.var_j2_3_79_6_var) + (GetRowData(datarow2, ZBBase.var_j2_3f_73_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_74_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_76_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_77_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_78_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_79_5_var));
+			array[8] = GetRowData(datarow, ZBBase.var_j2_3_72_6_var) + GetRowData(datarow, ZBBase.var_j2_3_75_6_var) + (GetRowData(datarow2, ZBBase.var_j2_3f_72_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_75_5_var));
 			array[9] = 0.0;
-			array[19] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_88_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_85_5_var);
-			array[20] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_89_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_86_5_var);
-			array[21] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_90_6_var) - Z4JD.GetRowData(datarow, ZBBase.var_j2_3_70_6_var) + (Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_87_5_var) - Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_70_5_var));
-			array[23] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_93_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_94_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_96_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_97_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_98_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_99_6_var) + (Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_90_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_91_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_93_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_94_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_95_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_96_5_var));
+			array[19] = GetRowData(datarow, ZBBase.var_j2_3_88_6_var) + GetRowData(datarow2, ZBBase.var_j2_3f_85_5_var);
+			array[20] = GetRowData(datarow, ZBBase.var_j2_3_89_6_var) + GetRowData(datarow2, ZBBase.var_j2_3f_86_5_var);
+			array[21] = GetRowData(datarow, ZBBase.var_j2_3_90_6_var) - GetRowData(datarow, ZBBase.var_j2_3_70_6_var) + (GetRowData(datarow2, ZBBase.var_j2_3f_87_5_var) - GetRowData(datarow2, ZBBase.var_j2_3f_70_5_var));
+			array[23] = GetRowData(datarow, ZBBase.var_j2_3_93_6_var) + GetRowData(datarow, ZBBase.var_j2_3_94_6_var) + GetRowData(datarow, ZBBase.var_j2_3_96_6_var) + GetRowData(datarow, ZBBase.var_j2_3_97_6_var) + GetRowData(datarow, ZBBase.var_j2_3_98_6_var) + GetRowData(datarow, ZBBase.var_j2_3_99_6_var) + (GetRowData(datarow2, ZBBase.var_j2_3f_90_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_91_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_93_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_94_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_95_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_96_5_var));
 			// The supplementary-side terms here are not parenthesised like the neighbouring lines.
 			// With plain addition the result is the same.
-			array[24] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_92_6_var) + Z4JD.GetRowData(datarow, ZBBase.var_j2_3_95_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_89_5_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_92_5_var);
+			array[24] = GetRowData(datarow, ZBBase.var_j2_3_92_6_var) + GetRowData(datarow, ZBBase.var_j2_3_95_6_var) + GetRowData(datarow2, ZBBase.var_j2_3f_89_5_var) + GetRowData(datarow2, ZBBase.var_j2_3f_92_5_var);
 			array[25] = 0.0;
-			array[26] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_85_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_82_5_var);
-			array[27] = Z4JD.GetRowData(datarow, ZBBase.var_j2_3_86_6_var) + Z4JD.GetRowData(datarow2, ZBBase.var_j2_3f_83_5_var);
+			array[26] = GetRowData(datarow, ZBBase.var_j2_3_85_6_var) + GetRowData(datarow2, ZBBase.var_j2_3f_82_5_var);
+			array[27] = GetRowData(datarow, ZBBase.var_j2_3_86_6_var) + GetRowData(datarow2, ZBBase.var_j2_3f_83_5_var);
 			array[6] = array[7] + array[8];
 			array[22] = array[23] + array[24];
 			array[2] = array[3] + array[4] + array[5] + array[6] + array[9];

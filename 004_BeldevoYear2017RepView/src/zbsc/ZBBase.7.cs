@@ -48,7 +48,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // tables adds the amounts a second time, so 120 would become 140. The four
                         // calls are evaluated left to right, and each one is a separate call on
                         // Conn.
-                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69sr) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69sr) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
 
                         // z69 is read back after the write, so the value summed below already
                         // includes the adjustment. Every column read here, Z50 included, must hold
@@ -132,7 +132,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // This is the same adjustment as for the $1 sheet, with the four amounts
                         // fetched for "22". Example: stored 100 with amounts 20, 5, 8 and 3 gives
                         // 120.
-                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69sr) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69sr) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
 
                         var z69 = double.Parse(dt1_1_2.Rows[i]["z69"].ToString());
                         var z03 = double.Parse(dt1_1_2.Rows[i]["Z03"].ToString());
@@ -198,7 +198,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         z69CB = dt1_1_2.Rows[i]["z69"].ToString();
                         // The f sheet with $1 uses "12", matching the non-f $1 sheet, so both
                         // sheets of the pair receive the same four fetched amounts.
-                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69CB) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69CB) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
 
                         var z69 = double.Parse(dt1_1_2.Rows[i]["z69"].ToString());
                         var z03 = double.Parse(dt1_1_2.Rows[i]["Z03"].ToString());
@@ -261,7 +261,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         z69CB = dt1_1_2.Rows[i]["z69"].ToString();
                         // Example: stored 100 with amounts 20, 5, 8 and 3 for "22" gives 100 + 20
                         // - 5 + 8 - 3 = 120.
-                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69CB) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69CB) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
 
                         var z69 = double.Parse(dt1_1_2.Rows[i]["z69"].ToString());
                         var z03 = double.Parse(dt1_1_2.Rows[i]["Z03"].ToString());
@@ -346,7 +346,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // The adjustment uses two terms only. Example: stored 100 with jb1_3 = 8
                         // and jb1_4 = 3 gives 100 + 8 - 3 = 105. The amounts are added to the
                         // stored value, so a second run would give 110.
-                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69sr) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69sr) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
 
                         // This reads back the adjusted z69. Every column read must parse as a
                         // double; otherwise the exception leaves this sheet partly updated and
@@ -414,7 +414,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string z69sr = string.Empty;
                         z69sr = dt1_1_2.Rows[i]["z69"].ToString();
                         // Example: stored 100 with "22" amounts jb1_3 = 8 and jb1_4 = 3 gives 105.
-                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69sr) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69sr) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
 
                         var z69 = double.Parse(dt1_1_2.Rows[i]["z69"].ToString());
                         var z03 = double.Parse(dt1_1_2.Rows[i]["Z03"].ToString());
@@ -477,7 +477,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         z69CB = dt1_1_2.Rows[i]["z69"].ToString();
                         // This uses the same two-term adjustment with "12". Example: stored 100
                         // with 8 and 3 gives 105.
-                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69CB) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69CB) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
 
                         var z69 = double.Parse(dt1_1_2.Rows[i]["z69"].ToString());
                         var z03 = double.Parse(dt1_1_2.Rows[i]["Z03"].ToString());
@@ -539,7 +539,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         z69CB = dt1_1_2.Rows[i]["z69"].ToString();
                         // This is the two-term adjustment with "22". Example: stored 100 with 8
                         // and 3 gives 105.
-                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69CB) + ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                        dt1_1_2.Rows[i]["z69"] = double.Parse(z69CB) + dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
 
                         var z69 = double.Parse(dt1_1_2.Rows[i]["z69"].ToString());
                         var z03 = double.Parse(dt1_1_2.Rows[i]["Z03"].ToString());

@@ -41,7 +41,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // amount. For example, 100 + 20 - 5 gives 115. double.Parse throws on an
                         // empty cell, and DBNull also prints as empty, so the row must already
                         // hold a number here.
-                        dataTable.Rows[i]["z69"] = double.Parse(Z69) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "12", this.Conn) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "12", this.Conn);
+                        dataTable.Rows[i]["z69"] = double.Parse(Z69) + this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "12", this.Conn) - this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "12", this.Conn);
                         // z69 is read back after the write so that the subtotal below uses the
                         // adjusted figure. Reading it before the write would leave Z33, Z02 and
                         // Z01 out of step with z69. The lookup matches "z69" whatever the case of
@@ -120,7 +120,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         Z = dataTable.Rows[j]["z69"].ToString();
                         // The adjustment is the same as on the first sheet but with code "22".
                         // Each sheet makes its own two SelectJB calls against this.Conn.
-                        dataTable.Rows[j]["z69"] = double.Parse(Z) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "22", this.Conn) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "22", this.Conn);
+                        dataTable.Rows[j]["z69"] = double.Parse(Z) + this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "22", this.Conn) - this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "22", this.Conn);
                         // z69 is read back after the write so that Z33 includes the adjusted
                         // value.
                         double Z2 = double.Parse(dataTable.Rows[j]["z69"].ToString());
@@ -182,7 +182,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string Z = string.Empty;
                         Z = dataTable.Rows[k]["z69"].ToString();
                         // f$1 pairs with code "12", the same as z4c_1_2$1.
-                        dataTable.Rows[k]["z69"] = double.Parse(Z) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "12", this.Conn) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "12", this.Conn);
+                        dataTable.Rows[k]["z69"] = double.Parse(Z) + this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "12", this.Conn) - this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "12", this.Conn);
                         // z69 is read back after the adjustment so the totals below include it.
                         double Z2 = double.Parse(dataTable.Rows[k]["z69"].ToString());
                         double Z3 = double.Parse(dataTable.Rows[k]["Z03"].ToString());
@@ -240,7 +240,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string Z = string.Empty;
                         Z = dataTable.Rows[l]["z69"].ToString();
                         // The adjustment uses code "22" to match the $2 sheet.
-                        dataTable.Rows[l]["z69"] = double.Parse(Z) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "22", this.Conn) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "22", this.Conn);
+                        dataTable.Rows[l]["z69"] = double.Parse(Z) + this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "22", this.Conn) - this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "22", this.Conn);
                         double Z2 = double.Parse(dataTable.Rows[l]["z69"].ToString());
                         double Z3 = double.Parse(dataTable.Rows[l]["Z03"].ToString());
                         double Z4 = double.Parse(dataTable.Rows[l]["Z12"].ToString());
@@ -315,7 +315,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         Z69 = dataTable.Rows[i]["z69"].ToString();
                         // The new z69 is the old z69 plus the jb1_3_1 amount minus the jb1_4_1
                         // amount under code "12". An empty z69 cell throws here.
-                        dataTable.Rows[i]["z69"] = double.Parse(Z69) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "12", this.Conn) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "12", this.Conn);
+                        dataTable.Rows[i]["z69"] = double.Parse(Z69) + this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "12", this.Conn) - this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "12", this.Conn);
                         // z69 is read back so that the subtotal uses the adjusted value.
                         double Z = double.Parse(dataTable.Rows[i]["z69"].ToString());
                         double Z7 = double.Parse(dataTable.Rows[i]["Z03"].ToString());
@@ -375,7 +375,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string Z = string.Empty;
                         Z = dataTable.Rows[j]["z69"].ToString();
                         // The second plain sheet uses code "22".
-                        dataTable.Rows[j]["z69"] = double.Parse(Z) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "22", this.Conn) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "22", this.Conn);
+                        dataTable.Rows[j]["z69"] = double.Parse(Z) + this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "22", this.Conn) - this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "22", this.Conn);
                         double Z2 = double.Parse(dataTable.Rows[j]["z69"].ToString());
                         double Z3 = double.Parse(dataTable.Rows[j]["Z03"].ToString());
                         double Z4 = double.Parse(dataTable.Rows[j]["Z12"].ToString());
@@ -432,7 +432,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string Z = string.Empty;
                         Z = dataTable.Rows[k]["z69"].ToString();
                         // f$1 uses code "12".
-                        dataTable.Rows[k]["z69"] = double.Parse(Z) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "12", this.Conn) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "12", this.Conn);
+                        dataTable.Rows[k]["z69"] = double.Parse(Z) + this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "12", this.Conn) - this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "12", this.Conn);
                         double Z2 = double.Parse(dataTable.Rows[k]["z69"].ToString());
                         double Z3 = double.Parse(dataTable.Rows[k]["Z03"].ToString());
                         double Z4 = double.Parse(dataTable.Rows[k]["Z12"].ToString());
@@ -486,7 +486,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string Z = string.Empty;
                         Z = dataTable.Rows[l]["z69"].ToString();
                         // f$2 uses code "22".
-                        dataTable.Rows[l]["z69"] = double.Parse(Z) + this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "22", this.Conn) - this.ZbDataAccess.SelectJB(this.RegionCode, this.GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "22", this.Conn);
+                        dataTable.Rows[l]["z69"] = double.Parse(Z) + this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_3_1_var), "22", this.Conn) - this.dalzb.SelectJB(this.DQDM, GetDataColumnNameByVariable(ZBBase.var_jb1_4_1_var), "22", this.Conn);
                         double Z2 = double.Parse(dataTable.Rows[l]["z69"].ToString());
                         double Z3 = double.Parse(dataTable.Rows[l]["Z03"].ToString());
                         double Z4 = double.Parse(dataTable.Rows[l]["Z12"].ToString());

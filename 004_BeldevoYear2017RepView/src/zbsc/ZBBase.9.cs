@@ -54,8 +54,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // - 3 = 120. double.Parse follows the current culture. A DBNull cell
                         // prints as an empty string, and parsing it throws FormatException.
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) +
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         // z05 is read back from the row after the write. This makes Z02 and Z13
                         // below use the adjusted figure and not the original text read above.
@@ -118,8 +118,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // The four lookups are sent again with "22", so this table makes four more
                         // queries.
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) +
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -166,8 +166,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // The f$1 table goes back to level code "12", with the same add, subtract,
                         // add, subtract pattern as the $1 table.
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) +
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -210,8 +210,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // This is the fourth set of four queries in this method, so one call makes
                         // sixteen SelectJB round trips in total.
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) +
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -271,8 +271,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // Uses the four-lookup adjustment with level code "12". Example: z05 = 100
                         // with lookups 20, 5, 8 and 3 gives 120.
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) +
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         // z05 is re-read after the write so the totals below use the adjusted
                         // figure.
@@ -320,8 +320,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string z05 = string.Empty;
                         z05 = dt.Rows[i]["z05"].ToString();
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) +
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -361,8 +361,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string z05 = string.Empty;
                         z05 = dt.Rows[i]["z05"].ToString();
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "12", Conn) +
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -402,8 +402,8 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string z05 = string.Empty;
                         z05 = dt.Rows[i]["z05"].ToString();
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_1_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_2_1_var), "22", Conn) +
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -462,7 +462,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // lookups return the same amount, z05 is unchanged, but the dependent
                         // totals are still written back.
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         // Read back after the write so Z02 and Z13 use the adjusted figure.
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
@@ -509,7 +509,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string z05 = string.Empty;
                         z05 = dt.Rows[i]["z05"].ToString();
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -551,7 +551,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         z05 = dt.Rows[i]["z05"].ToString();
                         // Level code "12", two lookups.
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -591,7 +591,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string z05 = string.Empty;
                         z05 = dt.Rows[i]["z05"].ToString();
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -647,7 +647,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         // Example: z05 = 60 with lookups 10 and 4 gives 66. With Z03 = 20, Z04 =
                         // 10, Z06 = 3 and Z09 = 1, Z02 = 100.
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
                         // Every parsed cell must hold a number. Otherwise the method stops with
                         // z05 already changed.
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
@@ -692,7 +692,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string z05 = string.Empty;
                         z05 = dt.Rows[i]["z05"].ToString();
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -731,7 +731,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string z05 = string.Empty;
                         z05 = dt.Rows[i]["z05"].ToString();
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "12", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "12", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());
@@ -770,7 +770,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         string z05 = string.Empty;
                         z05 = dt.Rows[i]["z05"].ToString();
                         dt.Rows[i]["z05"] = double.Parse(z05) +
-                                            ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - ZbDataAccess.SelectJB(RegionCode, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
+                                            dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_3_1_var), "22", Conn) - dalzb.SelectJB(DQDM, GetDataColumnNameByVariable(var_jb1_4_1_var), "22", Conn);
                         double n_z05, n_Z03, n_Z04, n_Z06, n_Z09, n_Z18, n_Z26, n_Z21, n_Z02, n_Z10, n_Z13, n_Z01;
                         n_z05 = double.Parse(dt.Rows[i]["z05"].ToString());
                         n_Z03 = double.Parse(dt.Rows[i]["Z03"].ToString());

@@ -81,7 +81,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     excelResult.FilePath = Path.Combine(saveFolder, excelResult.FileName);
                     // Passing -1 switches page numbering off; otherwise numbering runs on from the
                     // previous file, e.g. file 3 shows page 3.
-                    ExcelSpliter.ExcelSpliter.AddFooterHeader(book.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, dt);
+                    IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(book.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, dt);
                     book.Save(excelResult.FilePath, SaveOptions.XlsxDefault);
                     pageNumber++;
                     excelResults.Add(excelResult);
@@ -121,7 +121,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                             excelResult.Name = excelfile.Key1;
                             excelResult.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, excelResult.Name);
                             excelResult.FilePath = Path.Combine(saveFolder, excelResult.FileName);
-                            ExcelSpliter.ExcelSpliter.AddFooterHeader(mid.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, dt);//页头页尾处理
+                            IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(mid.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, dt);//页头页尾处理
                             mid.Save(excelResult.FilePath, SaveOptions.XlsxDefault);
                             pageNumber++;
                             excelResults.Add(excelResult);
@@ -142,7 +142,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                             continue;
                         }
 
-                        var needItems = ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, splitItem, mid, viewModel.PrintYeMa ? pageNumber : -1, dt, tokenHandler);//页头页尾处理
+                        var needItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, splitItem, mid, viewModel.PrintYeMa ? pageNumber : -1, dt, tokenHandler);//页头页尾处理
                         // The split produces one file per part, and each part takes one page
                         // number, e.g. page 4 split into 3 parts makes the next file page 7.
                         pageNumber += needItems.Count;
@@ -187,7 +187,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     excelResult.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, excelResult.Name);
                     excelResult.FilePath = Path.Combine(saveFolder, excelResult.FileName);
 
-                    ExcelSpliter.ExcelSpliter.AddFooterHeader(mid.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, dt);//页头页尾处理
+                    IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(mid.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, dt);//页头页尾处理
                     mid.Save(excelResult.FilePath, SaveOptions.XlsxDefault);
                     pageNumber++;
                     excelResults.Add(excelResult);
@@ -208,7 +208,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     continue;
                 }
 
-                var needItems = ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, splitItem, mid, PrintYeMa ? pageNumber : -1, dt, tokenHandler);//页头页尾处理
+                var needItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, splitItem, mid, PrintYeMa ? pageNumber : -1, dt, tokenHandler);//页头页尾处理
                 pageNumber += needItems.Count;
                 excelResults.AddRange(needItems);
             }

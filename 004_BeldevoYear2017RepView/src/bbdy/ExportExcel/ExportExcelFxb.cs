@@ -112,7 +112,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         // The per-table file goes to the temp folder, not saveFolder. It only
                         // feeds the merge below.
                         eai.FilePath = Path.Combine(Path.GetTempPath(), eai.FileName);
-                        ExcelSpliter.ExcelSpliter.AddFooterHeader(excelObj.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDatetime);
+                        IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excelObj.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDatetime);
                         excelObj.Save(eai.FilePath, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
                         exportItems.Add(eai);
                         ExcelSpliterToken token = new ExcelSpliterToken();
@@ -196,7 +196,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     // Looks up a split configuration by the table's base name, ignoring case. A
                     // match sends the sheet through ExcelSpliter.Split instead of being saved as
                     // one page.
-                    ExcelSpliter.Model.ModelSpliterItem cinfo = SpliterConfig.Items.Find(itor => itor.Names.Contains(item.TResult.TableName, StringComparer.OrdinalIgnoreCase));
+                    IxvoLia.ExcelSpliter.Model.ModelSpliterItem cinfo = SpliterConfig.Items.Find(itor => itor.Names.Contains(item.TResult.TableName, StringComparer.OrdinalIgnoreCase));
                     bool isEmptySheet = false;
 
 
@@ -255,7 +255,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         // Page number -1 passes the no-page-number setting to AddFooterHeader.
                         // This branch does not advance pageNumber, so the next table reuses the
                         // same number.
-                        ExcelSpliter.ExcelSpliter.AddFooterHeader(excelObj.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDatetime);
+                        IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excelObj.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDatetime);
                         excelObj.Save(eai.FilePath, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
                         results.Add(eai);
                         //token拦截
@@ -272,7 +272,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     }
                     else
                     {
-                        List<ExcelAfterSplitItem> splitItems = ExcelSpliter.ExcelSpliter.Split(saveFolder, item.TResult.TableNameEX, cinfo, excelObj, viewModel.PrintYeMa ? pageNumber : -1, printDatetime, tokenHandler);
+                        List<ExcelAfterSplitItem> splitItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, item.TResult.TableNameEX, cinfo, excelObj, viewModel.PrintYeMa ? pageNumber : -1, printDatetime, tokenHandler);
                         // One configured table can yield several files. Example: starting at page
                         // 3, a split into 4 files moves the next table to page 7.
                         pageNumber += splitItems.Count;
@@ -299,7 +299,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
             // A "_xzhz" suffix marks the preview-print variant. The base name is used for the
             // split lookup and for the FXB record match.
             string newTableName = TableName.Replace("_xzhz", "");
-            ExcelSpliter.Model.ModelSpliterItem cinfo = SpliterConfig.Items.Find(itor => itor.Names.Contains(newTableName, StringComparer.OrdinalIgnoreCase));
+            IxvoLia.ExcelSpliter.Model.ModelSpliterItem cinfo = SpliterConfig.Items.Find(itor => itor.Names.Contains(newTableName, StringComparer.OrdinalIgnoreCase));
             bool isEmptySheet = false;
             GemBox.Spreadsheet.ExcelFile excelObj = null;
 
@@ -363,7 +363,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                 eai.Name = TableNameEX;
                 eai.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, eai.Name);
                 eai.FilePath = Path.Combine(saveFolder, eai.FileName);
-                ExcelSpliter.ExcelSpliter.AddFooterHeader(excelObj.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, printDatetime);
+                IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excelObj.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, printDatetime);
                 excelObj.Save(eai.FilePath, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
                 results.Add(eai);
                 //token拦截
@@ -380,7 +380,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
             }
             else
             {
-                List<ExcelAfterSplitItem> splitItems = ExcelSpliter.ExcelSpliter.Split(saveFolder, TableNameEX, cinfo, excelObj, PrintYeMa ? pageNumber : -1, printDatetime, tokenHandler);
+                List<ExcelAfterSplitItem> splitItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, TableNameEX, cinfo, excelObj, PrintYeMa ? pageNumber : -1, printDatetime, tokenHandler);
                 pageNumber += splitItems.Count;
                 results.AddRange(splitItems);
             }

@@ -173,7 +173,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         afterSplitItem.FilePath = Path.Combine(unitCodeFolder, afterSplitItem.FileName);
                         // A page number of -1 means page numbers are not printed; pageNumber is
                         // not advanced on this path, so every table here carries the same number.
-                        ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDateTime);
+                        IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDateTime);
                         // Saving overwrites an existing file of the same name, so two items with
                         // the same ZBBH, level and type keep only the last.
                         ef.Save(afterSplitItem.FilePath, SaveOptions.XlsxDefault);
@@ -242,7 +242,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         if (tempPrintEmptyTable || (!isEmptySheet))
                         {
                             //3.分拆分析内容并导出Excel
-                            ExcelSpliter.Model.ModelSpliterItem spliterItem = null;
+                            IxvoLia.ExcelSpliter.Model.ModelSpliterItem spliterItem = null;
                             // Indicator 0 is the supplementary material ("bczl") table and uses
                             // its own split layout; all others are looked up by table name,
                             // ignoring case.
@@ -268,7 +268,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 afterSplitItem2.FileName = String.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, afterSplitItem2.Name);
 
                                 afterSplitItem2.FilePath = Path.Combine(exportTableFolder, afterSplitItem2.FileName);
-                                ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDateTime);
+                                IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDateTime);
                                 ef.Save(afterSplitItem2.FilePath,SaveOptions.XlsxDefault);
                                 allExcelAfterSplitItems.Add(afterSplitItem2);
 
@@ -322,7 +322,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
 
                             if (temp.xuhao != 0)
                             {
-                                splitResultExcelAfterSplitItems = ExcelSpliter.ExcelSpliter.Split(exportTableFolder,
+                                splitResultExcelAfterSplitItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(exportTableFolder,
                                     String.Format("{0}{1}", item.TResult.TableNameG.ToString(), item.TResult.LSJBDM),
                                     spliterItem, ef, viewModel.PrintYeMa ? pageNumber : -1, printDateTime, splitExcelFileHandler);
                             }
@@ -330,7 +330,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                             {
                                 // The "bczl" suffix keeps the supplementary table's files apart
                                 // from ordinary ones named by TableNameG and LSJBDM.
-                                splitResultExcelAfterSplitItems = ExcelSpliter.ExcelSpliter.Split(exportTableFolder,
+                                splitResultExcelAfterSplitItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(exportTableFolder,
                                     String.Format("{0}{1}bczl", item.TResult.TableNameG.ToString(), item.TResult.LSJBDM),
                                     spliterItem, ef, viewModel.PrintYeMa ? pageNumber : -1, printDateTime, splitExcelFileHandler);
                             }
@@ -408,7 +408,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                 }));
 
                 //3.分拆分析内容并导出Excel
-                ExcelSpliter.Model.ModelSpliterItem spliterItem = null;
+                IxvoLia.ExcelSpliter.Model.ModelSpliterItem spliterItem = null;
                 if (temp.xuhao != 0)
                 {
                     // A "_xzhz" suffix is dropped so summary tables share the split layout of
@@ -435,7 +435,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     afterSplitItem.Name = String.Format("{0}{1}", TableNameG, temp.xuhao);
                     afterSplitItem.FileName = String.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, afterSplitItem.Name);
                     afterSplitItem.FilePath = Path.Combine(exportTableFolder, afterSplitItem.FileName);
-                    ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, printDateTime);
+                    IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, printDateTime);
                     ef.Save(afterSplitItem.FilePath, SaveOptions.XlsxDefault);
                     allExcelAfterSplitItems.Add(afterSplitItem);
 
@@ -476,14 +476,14 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
 
                 if (temp.xuhao != 0)
                 {
-                    splitResultExcelAfterSplitItems = ExcelSpliter.ExcelSpliter.Split(exportTableFolder,
+                    splitResultExcelAfterSplitItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(exportTableFolder,
                         String.Format("{0}{1}", TableNameG, temp.xuhao),
                     spliterItem, ef, PrintYeMa ? pageNumber : -1, printDateTime, splitExcelFileHandler);
 
                 }
                 else
                 {
-                    splitResultExcelAfterSplitItems = ExcelSpliter.ExcelSpliter.Split(exportTableFolder,
+                    splitResultExcelAfterSplitItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(exportTableFolder,
                         String.Format("{0}{1}bczl", TableNameG, temp.xuhao),
                     spliterItem, ef, PrintYeMa ? pageNumber : -1, printDateTime, splitExcelFileHandler);
                 }

@@ -188,7 +188,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
 
                     // Footer and header go only on the active worksheet of the combined workbook.
                     // -1 turns page numbering off.
-                    ExcelSpliter.ExcelSpliter.AddFooterHeader(ecells.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageIndex : -1, dtPrint);
+                    IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ecells.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageIndex : -1, dtPrint);
 
                     ecells.Save(singleItem.FilePath, SaveOptions.XlsxDefault);
 
@@ -264,7 +264,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                             singleItem.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, singleItem.Name);
                             singleItem.FilePath = Path.Combine(saveFolder, singleItem.FileName);
 
-                            ExcelSpliter.ExcelSpliter.AddFooterHeader(excel.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageIndex : -1, dtPrint);
+                            IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excel.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageIndex : -1, dtPrint);
 
                             excel.Save(singleItem.FilePath, SaveOptions.XlsxDefault);
 
@@ -286,7 +286,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         }
 
                         string groupName = excelfile.Key1;
-                        List<ExcelAfterSplitItem> afterSplitItems = ExcelSpliter.ExcelSpliter.SplitJBPrint(kv.Key, saveFolder, groupName, splitterItem, excel, viewModel.PrintYeMa ? pageIndex : -1, dtPrint, tokenHandler);
+                        List<ExcelAfterSplitItem> afterSplitItems = IxvoLia.ExcelSpliter.ExcelSpliter.SplitJBPrint(kv.Key, saveFolder, groupName, splitterItem, excel, viewModel.PrintYeMa ? pageIndex : -1, dtPrint, tokenHandler);
                         // Page numbers move ahead by one for each file the split produced, e.g. a
                         // split into 3 files starting at page 4 leaves pageIndex at 7.
                         pageIndex += afterSplitItems.Count;

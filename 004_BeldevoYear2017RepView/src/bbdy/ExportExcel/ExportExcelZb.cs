@@ -102,7 +102,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
 
                             // Passes -1 instead of a page number when page numbering is turned
                             // off.
-                            ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? number : -1, pageTime);
+                            IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? number : -1, pageTime);
                             ef.Save(itemSheet.FilePath, SaveOptions.XlsDefault);
                             itemSheets.Add(itemSheet);
                             var sp = new ExcelSpliterToken();
@@ -218,7 +218,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 itemSheet.Name = string.Format("{0}_{1}", item.TResult.TableName, item.TResult.LSJBDM);
                                 itemSheet.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, itemSheet.Name);
                                 itemSheet.FilePath = Path.Combine(saveFolder, itemSheet.FileName);
-                                ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? number : -1, pageTime);
+                                IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? number : -1, pageTime);
                                 ef.Save(itemSheet.FilePath, SaveOptions.XlsxDefault);
                                 ret.Add(itemSheet);
                                 var sp = new ExcelSpliterToken();
@@ -316,7 +316,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                         }
                                     });
                                 }
-                                var ret1 = ExcelSpliter.ExcelSpliter.Split(
+                                var ret1 = IxvoLia.ExcelSpliter.ExcelSpliter.Split(
                                     saveFolder,
                                     string.Format("{0}_{1}", item.TResult.TableName, item.TResult.LSJBDM),
                                     splitItem,
@@ -383,7 +383,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                 itemSheet.Name = string.Format("{0}_{1}", TableName, LSJBDM);
                 itemSheet.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, itemSheet.Name);
                 itemSheet.FilePath = Path.Combine(saveFolder, itemSheet.FileName);
-                ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, pageTime);
+                IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, pageTime);
                 ef.Save(itemSheet.FilePath, SaveOptions.XlsxDefault);
                 ret.Add(itemSheet);
                 var sp = new ExcelSpliterToken();
@@ -423,7 +423,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
 
                 });
 
-                var ret1 = ExcelSpliter.ExcelSpliter.Split(
+                var ret1 = IxvoLia.ExcelSpliter.ExcelSpliter.Split(
                    saveFolder,
                    string.Format("{0}_{1}", TableName, LSJBDM),
                    splitItem,

@@ -100,7 +100,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                     };
 
                     var excelFileTemp = new List<ExcelAfterSplitItem>();
-                    excelFileTemp = ExcelSpliter.ExcelSpliter.SplitEmpty(UserContext.Instance.TemporaryFolder,
+                    excelFileTemp = IxvoLia.ExcelSpliter.ExcelSpliter.SplitEmpty(UserContext.Instance.TemporaryFolder,
                         item.TResult.TableNameEX, mSpliterItem, -1, printTime, tmphandler);
 
                     foreach (ExcelAfterSplitItem spliter in excelFileTemp)
@@ -198,7 +198,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                 saveItem.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, saveItem.Name);
                 saveItem.FilePath = Path.Combine(saveFolder, saveItem.FileName);
                 // A page number of -1 suppresses page numbering in the footer.
-                ExcelSpliter.ExcelSpliter.AddFooterHeader(excelfiletemp.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, printTime);
+                IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excelfiletemp.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, printTime);
                 excelfiletemp.Save(saveItem.FilePath, SaveOptions.XlsxDefault);
                 spliterItemList.Add(saveItem);
 
@@ -217,7 +217,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
             }
             else
             {
-                List<ExcelAfterSplitItem> mSpliterItemList = ExcelSpliter.ExcelSpliter.Split(saveFolder, TableNameEX, mSpliterItem, excelfiletemp, PrintYeMa ? pageNumber : -1, printTime, tokenHandler);
+                List<ExcelAfterSplitItem> mSpliterItemList = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, TableNameEX, mSpliterItem, excelfiletemp, PrintYeMa ? pageNumber : -1, printTime, tokenHandler);
                 // pageNumber is a by-value parameter, so this increment is not seen by the caller.
                 pageNumber += mSpliterItemList.Count;
                 spliterItemList.AddRange(mSpliterItemList);

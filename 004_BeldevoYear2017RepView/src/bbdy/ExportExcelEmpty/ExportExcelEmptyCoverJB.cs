@@ -52,7 +52,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
 
                     // A page number of -1 and a null datetime are passed, so blank forms carry no
                     // page number or date in the footer.
-                    var spliter = ExcelSpliter.ExcelSpliter.SplitEmpty(normalSaveFolder, item.TResult, model, -1, datetime, tokenHandler);
+                    var spliter = IxvoLia.ExcelSpliter.ExcelSpliter.SplitEmpty(normalSaveFolder, item.TResult, model, -1, datetime, tokenHandler);
                     pageNumber += spliter.Count;
                     result.AddRange(spliter);
 
@@ -141,7 +141,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                     splitItem.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, splitItem.Name);
                     splitItem.FilePath = Path.Combine(saveFolder, splitItem.FileName);
 
-                    ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, datetime);
+                    IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, datetime);
                     ef.Save(splitItem.FilePath, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
                     pageNumber++;
                     result.Add(splitItem);
@@ -161,7 +161,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                     continue;
                 }
 
-                var spliter = ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, model, ef, PrintYeMa ? pageNumber : -1, datetime, tokenHandler);
+                var spliter = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, model, ef, PrintYeMa ? pageNumber : -1, datetime, tokenHandler);
                 pageNumber += spliter.Count;
                 result.AddRange(spliter);
             }

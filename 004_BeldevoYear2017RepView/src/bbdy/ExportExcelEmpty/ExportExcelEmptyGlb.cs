@@ -108,7 +108,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                     tokenHandler(token);
                 };
 
-                List<ExcelAfterSplitItem> splieter = ExcelSpliter.ExcelSpliter.SplitEmpty(UserContext.Instance.TemporaryFolder
+                List<ExcelAfterSplitItem> splieter = IxvoLia.ExcelSpliter.ExcelSpliter.SplitEmpty(UserContext.Instance.TemporaryFolder
                                 , string.Format("{0}{1}", item.TResult.TableNameG, item.TResult.LSJBDM), spliter, -1, datetime, handler);
                 foreach (var one in splieter)
                 {
@@ -224,7 +224,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                     // Passing -1 suppresses the page number when PrintYeMa is false. In this
                     // branch pageNumber is not advanced, so following indicators reuse the same
                     // number.
-                    ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet,PrintYeMa ? pageNumber : -1, datetime);
+                    IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet,PrintYeMa ? pageNumber : -1, datetime);
 
                     ef.Save(one.FilePath, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
                     result.Add(one);
@@ -245,7 +245,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                 }
                 else
                 {
-                    var subFileCol = ExcelSpliter.ExcelSpliter.Split(destDir, string.Format("{0}{1}", TableNameG, indicatorItem.xuhao), spliter, ef, PrintYeMa ? pageNumber : -1, datetime, tokenHandler);
+                    var subFileCol = IxvoLia.ExcelSpliter.ExcelSpliter.Split(destDir, string.Format("{0}{1}", TableNameG, indicatorItem.xuhao), spliter, ef, PrintYeMa ? pageNumber : -1, datetime, tokenHandler);
                     // The split pages advance the start number, so the next indicator continues
                     // the page numbering.
                     pageNumber += subFileCol.Count;

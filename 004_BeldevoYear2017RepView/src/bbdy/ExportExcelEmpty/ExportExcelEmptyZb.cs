@@ -46,7 +46,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                 PrintItem<ModelZBInfo> item = printItemsZb[i];
                 // Tables are matched to splitter configuration by name, ignoring case; a table
                 // with no configured entry is skipped and adds no sheet to the combined file.
-                ExcelSpliter.Model.ModelSpliterItem spliterItem = SpliterConfig.Items.Find(itor => itor.Names.Contains(item.TResult.TableName, StringComparer.OrdinalIgnoreCase));
+                IxvoLia.ExcelSpliter.Model.ModelSpliterItem spliterItem = SpliterConfig.Items.Find(itor => itor.Names.Contains(item.TResult.TableName, StringComparer.OrdinalIgnoreCase));
                 if (spliterItem == null)
                 {
                     continue;
@@ -109,7 +109,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                 };
                 // Page number -1 and a null date mean no page numbers and no date in the blank
                 // forms.
-                List<ExcelAfterSplitItem> afterSplitItems = ExcelSpliter.ExcelSpliter.SplitEmpty(UserContext.Instance.TemporaryFolder, string.Format("{0}_{1}", item.TResult.TableName, item.TResult.LSJBDM),
+                List<ExcelAfterSplitItem> afterSplitItems = IxvoLia.ExcelSpliter.ExcelSpliter.SplitEmpty(UserContext.Instance.TemporaryFolder, string.Format("{0}_{1}", item.TResult.TableName, item.TResult.LSJBDM),
                     spliterItem, -1, xayDatetime, tokenHandlerReplaceBiaoTiAndBiaoHao);
                 foreach (var spliter in afterSplitItems)
                 {
@@ -170,7 +170,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                 xayDatetime = DateTime.Now;
             }
             List<ExcelAfterSplitItem> result = new List<ExcelAfterSplitItem>();
-            ExcelSpliter.Model.ModelSpliterItem spliterItem = SpliterConfig.Items.Find(itor => itor.Names.Contains(TableName, StringComparer.OrdinalIgnoreCase));
+            IxvoLia.ExcelSpliter.Model.ModelSpliterItem spliterItem = SpliterConfig.Items.Find(itor => itor.Names.Contains(TableName, StringComparer.OrdinalIgnoreCase));
             bool isEmptySheet = false;
             ExcelFile excel = null;
 
@@ -216,7 +216,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                 excelAfterSplitItem.FilePath = System.IO.Path.Combine(saveFolder, excelAfterSplitItem.FileName);
 
                 // -1 turns off page numbering when page numbers are not wanted.
-                ExcelSpliter.ExcelSpliter.AddFooterHeader(excel.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber :
+                IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excel.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber :
                 -1, xayDatetime);
                 excel.Save(excelAfterSplitItem.FilePath, SaveOptions.XlsxDefault);
                 result.Add(excelAfterSplitItem);
@@ -236,7 +236,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
             }
             else
             {
-                List<ExcelAfterSplitItem> afterSplitItems = ExcelSpliter.ExcelSpliter.Split(saveFolder, string.Format("{0}_{1}", TableName,LSJBDM), spliterItem, excel, PrintYeMa ? pageNumber : -1, xayDatetime, tokenHandler);
+                List<ExcelAfterSplitItem> afterSplitItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, string.Format("{0}_{1}", TableName,LSJBDM), spliterItem, excel, PrintYeMa ? pageNumber : -1, xayDatetime, tokenHandler);
                 // pageNumber is a by-value parameter, so this count does not reach the caller.
                 pageNumber += afterSplitItems.Count;
                 result.AddRange(afterSplitItems);
