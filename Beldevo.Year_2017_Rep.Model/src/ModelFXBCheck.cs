@@ -6,7 +6,7 @@ namespace Beldevo.Year_2017_Rep.Model
     /// <summary>
     /// 分析表校验提示（fxbvalidtip 的一行）
     /// </summary>
-    public class ModelFXBCheck
+    public partial class ModelFXBCheck
     {
         public ModelFXBCheck()
         {
@@ -31,7 +31,7 @@ namespace Beldevo.Year_2017_Rep.Model
                     case "lastnum": LastNum = Convert.ToDouble(value); break;
                     case "currentnum": CurrentNum = Convert.ToDouble(value); break;
                     case "zengjian": ZENGJIAN = Convert.ToDouble(value); break;
-                    case "changtype": ChangType = new ChangeType(Convert.ToInt32(value)); break;
+                    case "changtype": ChangType = ChangeType.GetModelById(Convert.ToInt32(value)) ?? new ChangeType(Convert.ToInt32(value)); break;
                     case "changreason": ChangReason = Convert.ToString(value); break;
                     case "changexplain": ChangExlain = Convert.ToString(value); break;
                     case "xuhao": XuHao = Convert.ToString(value); break;

@@ -6,7 +6,7 @@ namespace Beldevo.Year_2017_Rep.Model
     /// <summary>
     /// 基表原因统计的一行：jblrdbvalidtip 的列，加上学校、地区和代码的名称
     /// </summary>
-    public class ModelJbyytj : jblrdbvalidtip
+    public partial class ModelJbyytj : jblrdbvalidtip
     {
         public ModelJbyytj()
         {
