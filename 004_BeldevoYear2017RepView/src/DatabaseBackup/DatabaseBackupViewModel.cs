@@ -32,7 +32,7 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
         {
             _SavedFilePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
 
-            string backSuffix = (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.SqlMySQL ? ".sql" : ".bak");
+            string backSuffix = (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.MySql ? ".sql" : ".bak");
 
             if (CheckedCurrentAccount)
             {
@@ -172,7 +172,7 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
         {
             SaveFileDialog fileDlg = new SaveFileDialog();
 
-            if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.SqlMySQL)
+            if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.MySql)
             {
                 fileDlg.Filter = "MySql File (*.sql)|*.sql";
                 fileDlg.FilterIndex = 0;
@@ -257,7 +257,7 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
 
                     IsLoadingVisible = true;
 
-                    if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.SqlMySQL)
+                    if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.MySql)
                     {
                         _ProcessBackup = new Process();
                         _ProcessBackup.StartInfo.FileName = "cmd.exe";
@@ -505,7 +505,7 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
             {
                 _IsBackUpCanceled = true;
             
-                if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.SqlMySQL)
+                if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.MySql)
                 {
                     string command = Environment.Is64BitOperatingSystem ? "mysqldump_64" : "mysqldump";
                     Process[] processes = Process.GetProcessesByName(command);

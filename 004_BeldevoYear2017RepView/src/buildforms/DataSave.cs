@@ -45,7 +45,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
         }
         #endregion
 
-        public IxvoLia.Model.Enums.DataBaseOptions DBOption = IxvoLia.Model.Enums.DataBaseOptions.SQLSERVER;
+        public IxvoLia.Model.Enums.DataBaseOptions DBOption = IxvoLia.Model.Enums.DataBaseOptions.SqlServer;
         
         public DataSave()
         {

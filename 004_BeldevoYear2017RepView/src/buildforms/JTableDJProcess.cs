@@ -31,10 +31,10 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                 {
                     switch (UserContext.Instance.DataBaseOption)
                     {
-                        case DataBaseOptions.MYSQL:
+                        case DataBaseOptions.MySql:
                             _Instance = new MySqlJTableDJProcess();
                             break;
-                        case DataBaseOptions.SQLSERVER:
+                        case DataBaseOptions.SqlServer:
                             _Instance = new SqlServerJTableDJProcess();
                             break;
                     }
@@ -47,7 +47,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
         {
             // The base class reports MySQL. A subclass that does not override DBOption will
             // therefore be recreated on each access while SQL Server is selected.
-            get { return DataBaseOptions.MYSQL; }
+            get { return DataBaseOptions.MySql; }
         }
 
 

@@ -32,7 +32,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
         /// <summary>
         /// 计算单位
         /// </summary>
-        public static JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.yuan;
+        public static JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.Yuan;
         /// <summary>
         /// Multiplier from yuan to thousands of yuan. For example, 1,234,567 yuan becomes
         /// 1,234.567, which is 1,235 when rounded to an integer or 1,234.57 with two decimals.
@@ -1333,7 +1333,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                     double value = Convert.ToDouble(row[columnName]);
                     switch (JiSuanUnit_GuoLuBiaoQuery)
                     {
-                        case JiSuanUnit.yuan:
+                        case JiSuanUnit.Yuan:
                             if (!IsRetainTwoDecimal)
                             {
                                 // Rounding uses MidpointRounding.AwayFromZero, so 2.5 becomes 3
@@ -1345,7 +1345,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                                 cell.Value = Math.Round(value, 2, MidpointRounding.AwayFromZero);
                             }
                             break;
-                        case JiSuanUnit.qianyuan:
+                        case JiSuanUnit.QianYuan:
                             if (!IsRetainTwoDecimal)
                             {
                                 cell.Value = Convert.ToInt64(Math.Round(Convert.ToDouble(value) * qianyuan, MidpointRounding.AwayFromZero));
@@ -1356,7 +1356,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                             }
 
                             break;
-                        case JiSuanUnit.wanyuan:
+                        case JiSuanUnit.WanYuan:
                             if (!IsRetainTwoDecimal)
                             {
                                 cell.Value = Convert.ToInt64(Math.Round(value * wanyuan, MidpointRounding.AwayFromZero));
@@ -1366,7 +1366,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                                 cell.Value = Math.Round(value * wanyuan, 2, MidpointRounding.AwayFromZero);
                             }
                             break;
-                        case JiSuanUnit.yiyuan:
+                        case JiSuanUnit.YiYuan:
                             // Hundred-million values always keep two decimals, whatever
                             // IsRetainTwoDecimal says.
                             cell.Value = Math.Round(value * yiyuan, 2, MidpointRounding.AwayFromZero);
@@ -1374,7 +1374,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                             break;
                         // With NoneUnit the value is not written at all, so the cell keeps only
                         // its format and border.
-                        case JiSuanUnit.NoneUnit:
+                        case JiSuanUnit.None:
                             break;
                         default:
                             break;
@@ -1424,18 +1424,18 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
             string unit = string.Empty;
             switch (JiSuanUnit_GuoLuBiaoQuery)
             {
-                case JiSuanUnit.qianyuan:
+                case JiSuanUnit.QianYuan:
                     unit = "千";
                     break;
-                case JiSuanUnit.wanyuan:
+                case JiSuanUnit.WanYuan:
                     unit = "万";
                     break;
-                case JiSuanUnit.yiyuan:
+                case JiSuanUnit.YiYuan:
                     unit = "亿";
                     break;
-                case JiSuanUnit.NoneUnit:
+                case JiSuanUnit.None:
                     break;
-                case JiSuanUnit.yuan:
+                case JiSuanUnit.Yuan:
                 default:
                     break;
             }
@@ -1583,9 +1583,9 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                                     // cell empty.
                                     switch (JiSuanUnit_GuoLuBiaoQuery)
                                     {
-                                        case JiSuanUnit.NoneUnit:
+                                        case JiSuanUnit.None:
                                             break;
-                                        case JiSuanUnit.yuan:
+                                        case JiSuanUnit.Yuan:
                                             if (IsRetainTwoDecimal == true)
                                             {
                                                 cell4.Value = Math.Round(doubleValue, 2, MidpointRounding.AwayFromZero);
@@ -1595,7 +1595,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                                                 cell4.Value = (long)Math.Round(doubleValue, MidpointRounding.AwayFromZero);
                                             }
                                             break;
-                                        case JiSuanUnit.qianyuan:
+                                        case JiSuanUnit.QianYuan:
                                             if (IsRetainTwoDecimal == true)
                                             {
                                                 cell4.Value = Math.Round(doubleValue * qianyuan, 2, MidpointRounding.AwayFromZero);
@@ -1605,7 +1605,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                                                 cell4.Value = (long)Math.Round(doubleValue * qianyuan, MidpointRounding.AwayFromZero);
                                             }
                                             break;
-                                        case JiSuanUnit.wanyuan:
+                                        case JiSuanUnit.WanYuan:
                                             if (IsRetainTwoDecimal == true)
                                             {
                                                 cell4.Value = Math.Round(doubleValue * wanyuan, 2, MidpointRounding.AwayFromZero);
@@ -1615,7 +1615,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                                                 cell4.Value = (long)Math.Round(doubleValue * wanyuan, MidpointRounding.AwayFromZero);
                                             }
                                             break;
-                                        case JiSuanUnit.yiyuan:
+                                        case JiSuanUnit.YiYuan:
                                             cell4.Value = Math.Round(doubleValue * yiyuan, 2, MidpointRounding.AwayFromZero);
                                             cell4.Style.NumberFormat = "#,##0.00";
                                             break;

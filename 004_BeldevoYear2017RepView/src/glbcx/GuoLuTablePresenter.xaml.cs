@@ -218,20 +218,20 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                 case "元":
                     // The helper's unit drives the preview, and the local copy drives printing, so
                     // both are set together.
-                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.JiSuanUnit_Yuan;
-                    this.jiSuanUnit = JiSuanUnit.JiSuanUnit_Yuan;
+                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.Yuan;
+                    this.jiSuanUnit = JiSuanUnit.Yuan;
                     break;
                 case "千元":
-                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.JiSuanUnit_QianYuan;
-                    this.jiSuanUnit = JiSuanUnit.JiSuanUnit_QianYuan;
+                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.QianYuan;
+                    this.jiSuanUnit = JiSuanUnit.QianYuan;
                     break;
                 case "万元":
-                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.JiSuanUnit_WanYuan;
-                    this.jiSuanUnit = JiSuanUnit.JiSuanUnit_WanYuan;
+                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.WanYuan;
+                    this.jiSuanUnit = JiSuanUnit.WanYuan;
                     break;
                 case "亿元":
-                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.JiSuanUnit_YiYuan;
-                    this.jiSuanUnit = JiSuanUnit.JiSuanUnit_YiYuan;
+                    GuoLuTableGenerateHelper.JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.YiYuan;
+                    this.jiSuanUnit = JiSuanUnit.YiYuan;
                     break;
             }
 

@@ -259,7 +259,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
                     {
                         // Stale state and validation data for the merged school are removed only
                         // on a non-SQLite database.
-                        if (UserContext.Instance.DataBaseOption != DataBaseOptions.DataBaseSqlite)
+                        if (UserContext.Instance.DataBaseOption != DataBaseOptions.Sqlite)
                         {
                             IDALCode status = DALResolver.Instance.Resolve<IDALCode>();
                             status.DeleteSchoolData_DataState_VaildTip(school.XXDM, SqlHelper.DBDataName);

@@ -168,7 +168,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                             trans.Commit();
                             // Runs only after commit, outside the transaction, so a failure here
                             // cannot undo the saved data; it is skipped for Access.
-                            if (SqlHelper.DataBaseHelper.Manager.DataBaseOption != DataBaseOptions.ACCESS)
+                            if (SqlHelper.DataBaseHelper.Manager.DataBaseOption != DataBaseOptions.Access)
                             {
                                 dalJTable.AddCalculate1(DataState.DWDM);
                             }

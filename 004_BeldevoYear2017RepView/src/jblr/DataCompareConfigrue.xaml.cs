@@ -64,7 +64,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             #endregion
             // SQLite mode picks a last-year zip package from disk. Any other database option picks
             // an account from the combo box instead.
-            if (Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.SQLite)
+            if (Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.Sqlite)
             {
                 //修改按本单位保存上年账套信息
                 if (JTableDataCompar2014.Instance.comparSetting != null &&
@@ -95,7 +95,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
         private void submit_Click(object sender, RoutedEventArgs e)
         {
-            if (Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption==IxvoLia.Model.Enums.DataBaseOptions.SQLite)
+            if (Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption==IxvoLia.Model.Enums.DataBaseOptions.Sqlite)
             {
                 if (cbxNODb.IsChecked==true && cbxNODb.IsChecked != null)
                 {

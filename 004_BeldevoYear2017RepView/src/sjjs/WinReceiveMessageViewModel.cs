@@ -276,7 +276,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                             
                            int isGlobal = dataTrans.IsSchoolUser ? 0 : 1;
 
-                           if (IxvoLia.Configuration.UserContext.Instance.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.Sql_Server)
+                           if (IxvoLia.Configuration.UserContext.Instance.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.SqlServer)
                            {
                                // On SQL Server the import uses the signed-in account's type and
                                // the shared database name, not the values of this package.
