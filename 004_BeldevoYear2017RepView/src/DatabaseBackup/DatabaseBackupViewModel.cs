@@ -17,6 +17,7 @@ using SqlCommand = System.Data.SqlClient.SqlCommand;
 using MessageBox = System.Windows.MessageBox;
 using Application = System.Windows.Application;
 using System.Threading;
+using Beldevo.Year_2017_Rep.DataAccess.Account;
 
 namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
 {

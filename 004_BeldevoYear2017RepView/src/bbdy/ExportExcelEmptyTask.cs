@@ -16,6 +16,7 @@ using IxvoLia.ExcelSpliter;
 using System.Threading;
 using GalaSoft.MvvmLight.Command;
 using Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy
 {

@@ -14,6 +14,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Resources;
 using IxvoLia.DataTransService;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy
 {

@@ -6,6 +6,7 @@ using IxvoLia.Configuration;
 using System.Collections;
 using IxvoLia.ExcelSpliter;
 using IxvoLia.Model;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy
 {

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Data;
 using IxvoLia.Model;
 using System.Globalization;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy
 {

@@ -36,6 +36,7 @@ using Beldevo.Year_2017_Rep.View.xxdm;
 using Beldevo.Year_2017_Rep.View.xxlbdm;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 
 
 #endregion

@@ -16,6 +16,7 @@ using log4net;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.DataAccess.ValidTip;
 using Beldevo.Year_2017_Rep.IDAL;
+using Beldevo.Year_2017_Rep.DataAccess.Account;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

@@ -10,6 +10,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

@@ -21,6 +21,7 @@ using IxvoLia.Model.Enums;
 using log4net;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.JTableLib;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

@@ -13,6 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using Beldevo.Year_2017_Rep.DataAccess.Account;
 namespace Beldevo.Year_2017_Rep.View.sjhy
 {
     public partial class sjhy_2015 :WPF.MDI.MdiChild

@@ -17,6 +17,7 @@ using GalaSoft.MvvmLight.Command;
 using MessageBox = System.Windows.MessageBox;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using Beldevo.Year_2017_Rep.DataAccess.Account;
 
 
 namespace Beldevo.Year_2017_Rep.View.sjjs

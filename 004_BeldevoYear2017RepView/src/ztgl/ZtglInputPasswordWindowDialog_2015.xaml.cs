@@ -8,6 +8,7 @@ using IxvoLia.Configuration;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.DataAccess;
 using IxvoLia.Unity;
+using Beldevo.Year_2017_Rep.DataAccess.Account;
 
 namespace Beldevo.Year_2017_Rep.View.ztgl
 {

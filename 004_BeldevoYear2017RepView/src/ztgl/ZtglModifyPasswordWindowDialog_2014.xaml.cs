@@ -8,6 +8,7 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using System.Security;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Unity;
+using Beldevo.Year_2017_Rep.DataAccess.Account;
 
 namespace Beldevo.Year_2017_Rep.View.ztgl
 {

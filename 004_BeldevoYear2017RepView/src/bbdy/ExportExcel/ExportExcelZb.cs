@@ -11,6 +11,7 @@ using System.Windows;
 using GemBox.Spreadsheet;
 using IxvoLia.Model;
 using GrapeCity.Windows.SpreadSheet;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
 {

@@ -17,6 +17,7 @@ using System.Windows.Controls;
 using Beldevo.Year_2017_Rep.View.jblr;
 using IxvoLia.JTableLibUnity;
 using System.Windows.Threading;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
 {
