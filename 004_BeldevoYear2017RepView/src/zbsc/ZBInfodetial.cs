@@ -12,7 +12,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
         /// <summary>
         /// This overload never sets Addtablename, so it stays null.
         /// </summary>
-        public ZBInfodetial(string tablenamedetial,string lsjbdm,string lsgxdm,bool buildway)
+        public ZBInfodetial(string tablenamedetial,string lsjbdm,string lsgxdm,bool buildway = true)
         {
             this.Tablenamedetial = tablenamedetial;
             this.Lsjbdm = lsjbdm;

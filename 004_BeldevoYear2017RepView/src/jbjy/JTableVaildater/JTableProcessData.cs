@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
@@ -22,6 +23,16 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
         private int _ZXXCFMode;
         private string[] _DataTableNames;
         private int _CurrentNum;
+
+        /// <summary>
+        /// 该单位在各基表中的数据行（表名 → 行）
+        /// </summary>
+        public Dictionary<string, List<DataRow>> JTableDataRows { get; set; }
+
+        /// <summary>
+        /// 至少有一个基表有该单位的行
+        /// </summary>
+        public bool JTableDataRowsHasdate { get; set; }
 
         public JTableSetting Setting
         {

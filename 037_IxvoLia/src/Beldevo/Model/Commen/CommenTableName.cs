@@ -100,6 +100,16 @@ namespace Beldevo.Model.Commen
         /// </summary>
         public static Dictionary<string, List<System.Data.DataRow>> ValidateJTablDataRows = J1.Concat(J2).ToDictionary(t => t, t => new List<System.Data.DataRow>());
 
+        /// <summary>
+        /// 基表校验按单位取数的表（同 ValidateJTablDataRows 的表），每表一个待填的数据表位置（Year_2017_Rep）
+        /// </summary>
+        public static Dictionary<string, System.Data.DataTable> ValidateJTablDataTable = J1.Concat(J2).ToDictionary(t => t, t => (System.Data.DataTable)null);
+
+        /// <summary>
+        /// 基表校验按单位取数的表，每表一个从0起的行游标（Year_2017_Rep）
+        /// </summary>
+        public static Dictionary<string, int> ValidateJTablDataTableIndex = J1.Concat(J2).ToDictionary(t => t, t => 0);
+
 
         /// <summary>
         /// 2018年及以前的基1表名称（Year_2020_Rep 导入往年数据时用）
