@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data.Common;
 
 namespace Beldevo.Model._2015
@@ -7,8 +8,11 @@ namespace Beldevo.Model._2015
     /// Model表xxlbdminfo的实体类: a school category code and its name.
     /// </summary>
     [Serializable]
-    public class ModelXxlbdmInfo
+    public class ModelXxlbdmInfo : INotifyPropertyChanged
     {
+        [field: NonSerialized]
+        public event PropertyChangedEventHandler PropertyChanged;
+
         public ModelXxlbdmInfo()
         {
         }
@@ -46,5 +50,20 @@ namespace Beldevo.Model._2015
         /// 学校类别名称
         /// </summary>
         public string XXLBMC { get; set; }
+
+        private bool _IsChecked;
+        /// <summary>
+        /// 在多选列表中被勾选（不存库）
+        /// </summary>
+        public bool IsChecked
+        {
+            get { return _IsChecked; }
+            set
+            {
+                _IsChecked = value;
+                if (PropertyChanged != null)
+                    PropertyChanged(this, new PropertyChangedEventArgs("IsChecked"));
+            }
+        }
     }
 }

@@ -40,6 +40,16 @@ namespace IxvoLia.Model
         /// </summary>
         private string _CXFLMC = string.Empty;
 
+        private bool _IsChecked;
+        /// <summary>
+        /// Checked in a multi-select list (not stored).
+        /// </summary>
+        public bool IsChecked
+        {
+            get { return _IsChecked; }
+            set { _IsChecked = value; Notify("IsChecked"); }
+        }
+
         #endregion
 
         #region Constructor of Object
