@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Linq.Expressions;
 
 namespace Beldevo.Year_2017_Rep.View
 {
@@ -29,6 +31,22 @@ namespace Beldevo.Year_2017_Rep.View
             {
                 this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
+        }
+
+        /// <summary>
+        /// 通知数据变化（属性由表达式给出，如 () => DQDM）
+        /// </summary>
+        public void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
+        {
+            RaisePropertyChanged(PropertyName(propertyExpression));
+        }
+
+        /// <summary>
+        /// 表达式所读属性的名称，如 () => DQDM 得 "DQDM"
+        /// </summary>
+        public string PropertyName<T>(Expression<Func<T>> propertyExpression)
+        {
+            return ((MemberExpression)propertyExpression.Body).Member.Name;
         }
     }
 }

@@ -39,9 +39,9 @@ namespace Beldevo.Year_2017_Rep.Model
         /// <summary>没有下级的节点</summary>
         public bool IsLeafNode { get; set; }
 
-        private int _TotalCount;
+        private long _TotalCount;
         /// <summary>节点下的记录数</summary>
-        public int TotalCount
+        public long TotalCount
         {
             get { return _TotalCount; }
             set { _TotalCount = value; Notify("TotalCount"); }
