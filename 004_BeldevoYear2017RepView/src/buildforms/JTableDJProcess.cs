@@ -351,12 +351,12 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
         /// <summary>
         /// The n parameter is not read.
         /// </summary>
-        protected string buildsql1(string tablename, int n)
+        protected string buildsql1(string tablename, int n = 0)
         {
             return GetColumns(tablename, string.Empty);
         }
 
-        protected string buildsql2(string tablename, int n)
+        protected string buildsql2(string tablename, int n = 0)
         {
             return GetColumns(tablename, "sum");
         }

@@ -21,7 +21,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
         /// </summary>
         public override DataBaseOptions DBOption
         {
-            get { return DataBaseOptions.Year_2017_Rep; }
+            get { return DataBaseOptions.SqlServer; }
         }
 
         /// <summary>

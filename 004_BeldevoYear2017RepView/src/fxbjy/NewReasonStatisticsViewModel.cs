@@ -1997,7 +1997,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
 
             // The page size passed here is 1000000000, so every matching row from startRow onward
             // comes back in one call; ZBPageIndex only moves the starting offset.
-            ZBItemsSource = myReasonCheck.GetZBReasonStatistics(out totalCount, startRow, 1000000000, node.Region.DQDM, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, ZBChangTypeSelectedValue, this.ZBChangeReasonText, false, lowZengJian: minZengJian, highZengJian: maxZengJian);
+            ZBItemsSource = myReasonCheck.GetZBReasonStatistics(ref totalCount, startRow, 1000000000, node.Region.DQDM, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, ZBChangTypeSelectedValue, this.ZBChangeReasonText, false, lowZengJian: minZengJian, highZengJian: maxZengJian);
             ZBItemsSourceCount = totalCount;
             return ZBItemsSource;
         }
@@ -2022,7 +2022,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             // GetResultNodeStatisticByIndex passes false; only totalCount is used by the caller.
             // ZBItemsSource is still overwritten as a side effect, so any count query replaces the
             // rows the grid is bound to.
-            ZBItemsSource = myReasonCheck.GetZBReasonStatistics(out totalCount, startRow, 1000000000, node.Region.DQDM, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, ZBChangTypeSelectedValue, this.ZBChangeReasonText, true, lowZengJian: minZengJian, highZengJian: maxZengJian);
+            ZBItemsSource = myReasonCheck.GetZBReasonStatistics(ref totalCount, startRow, 1000000000, node.Region.DQDM, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, ZBChangTypeSelectedValue, this.ZBChangeReasonText, true, lowZengJian: minZengJian, highZengJian: maxZengJian);
 
             zbCount = totalCount;
             return totalCount;
@@ -2236,7 +2236,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             // The page size here is 100000, unlike the indicator-side query. The query uses
             // node.Region.DQDM; the dqDm computed above from SearchedRegionItem or DQDqdm is not
             // passed.
-            DQItemsSource = myReasonCheck.GetReasonStatistics(out totalCount, startRow, 100000, node.Region.DQDM, DQFXBSelectedText, dqZb, this._DQChangeTypeSelectedValue, this.DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, false, minZengJian, maxZengJian, ZXBCategory);
+            DQItemsSource = myReasonCheck.GetReasonStatistics(ref totalCount, startRow, 100000, node.Region.DQDM, DQFXBSelectedText, dqZb, this._DQChangeTypeSelectedValue, this.DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, false, minZengJian, maxZengJian, ZXBCategory);
 
             return DQItemsSource;
         }
@@ -2322,7 +2322,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             // This call passes true as the flag after the reason, where
             // GetResultNodeStatisticByDqdm passes false. DQItemsSource is overwritten each time a
             // node's count is computed, so building child nodes replaces the bound result rows.
-            DQItemsSource = myReasonCheck.GetReasonStatistics(out totalCount, startRow, 100000, node.Region.DQDM, DQFXBSelectedText, dqZb, this._DQChangeTypeSelectedValue, this.DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, true, minZengJian, maxZengJian, ZXBCategory);
+            DQItemsSource = myReasonCheck.GetReasonStatistics(ref totalCount, startRow, 100000, node.Region.DQDM, DQFXBSelectedText, dqZb, this._DQChangeTypeSelectedValue, this.DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, true, minZengJian, maxZengJian, ZXBCategory);
             dqCount = totalCount;
             return totalCount;
         }

@@ -155,7 +155,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         {
                             ef = View.glbcx.GuoLuTableGenerateHelper.GenerateGuoLuBiaoSpreadSheet(viewModel.Dqdm, item.TResult.TableName, glbIndicatorList, GuoLuJiBie
                             , quShuLeiXing
-                            , jisuanUnit, out isEmptySheet, viewModel.IsRetainTwoDecimalChecked);
+                            , jisuanUnit, ref isEmptySheet, viewModel.IsRetainTwoDecimalChecked);
                         }));
 
                         //教财过录表每张表格单独一页
@@ -235,7 +235,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         {
                             ef = View.glbcx.GuoLuTableGenerateHelper.GenerateGuoLuBiaoSpreadSheet(viewModel.Dqdm, item.TResult.TableName, glb, GuoLuJiBie
                             , quShuLeiXing
-                            , jisuanUnit, out isEmptySheet, viewModel.IsRetainTwoDecimalChecked);
+                            , jisuanUnit, ref isEmptySheet, viewModel.IsRetainTwoDecimalChecked);
                         }));
 
                         //因为没有权限时IsPrint可能为false，所以用tempPrintEmptyTable判断
@@ -404,7 +404,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                 {
                     ef = View.glbcx.GuoLuTableGenerateHelper.GenerateGuoLuBiaoSpreadSheet(dqdm, TableName, glb, GuoLuJiBie
                     , quShuLeiXing
-                    , jiSuanUnit, out isEmptySheet, false);
+                    , jiSuanUnit, ref isEmptySheet, false);
                 }));
 
                 //3.分拆分析内容并导出Excel
