@@ -33,7 +33,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                 {
                     for (int j = 0; j < lstMatching[i].Items.Count; j++)
                     {
-                        if (lstMatching[i].Items[j].IsDataCell == true && lstMatching[i].Items[j].DataOption != ReadWriteOptions.write)
+                        if (lstMatching[i].Items[j].IsDataCell == true && lstMatching[i].Items[j].DataOption != ReadWriteOptions.ReadWrite)
                         {
                             string dbColumnName = lstMatching[i].Items[j].DataColumnName;
                             string arrPos = lstMatching[i].Items[j].OrgPos;
@@ -66,7 +66,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                             // returns false.
                             VariableToDataColumnNameDic.Add(RCString, dbColumnName);
                         }
-                        else if (lstMatching[i].Items[j].DataOption == ReadWriteOptions.write)
+                        else if (lstMatching[i].Items[j].DataOption == ReadWriteOptions.ReadWrite)
                         {//只写的，没有行列，保存的时候是和正文名称匹配
                             string dbColumnName = lstMatching[i].Items[j].DataColumnName;
                             // Write-only items have no position, so the key is built from the

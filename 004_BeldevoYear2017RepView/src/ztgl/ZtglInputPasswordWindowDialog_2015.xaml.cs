@@ -60,7 +60,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
         {
             // Every type other than InputSetPassword is shown as password entry, but btnOK_Click
             // only acts on the two known types.
-            if (this.PasswordType == PasswordTypeOptions.InputSetPassword)
+            if (this.PasswordType == PasswordTypeOptions.SetPassword)
             {
                 this.Title = "设置密码";
                 btnCancel.Content = "退出";
@@ -97,7 +97,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
             }
             bool success = false;
             bool passwordSame = false;
-            if (this.PasswordType == PasswordTypeOptions.InputSetPassword)//设置密码
+            if (this.PasswordType == PasswordTypeOptions.SetPassword)//设置密码
             {
                 string password = SecureStringHelper.SecureStringToString(this.PasswordCtrl.SecurePassWord);
                 // The confirmation field is read only in set mode, because it is shown only in
@@ -141,7 +141,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                     MessageBox.Show("密码设置失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
             }
-            else if (this.PasswordType == PasswordTypeOptions.InputNormalPassword)//输入密码
+            else if (this.PasswordType == PasswordTypeOptions.InputPassword)//输入密码
             {
                 string password = SecureStringHelper.SecureStringToString(this.PasswordCtrl.SecurePassWord);
                 string accountPassword = SecureStringHelper.SecureStringToString(account.Password);
@@ -181,7 +181,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            if (this.PasswordType == PasswordTypeOptions.InputSetPassword)
+            if (this.PasswordType == PasswordTypeOptions.SetPassword)
             {
                 if (UserContext.Instance == null)
                 {
@@ -196,7 +196,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                
 
             }
-            else if (this.PasswordType == PasswordTypeOptions.InputNormalPassword)
+            else if (this.PasswordType == PasswordTypeOptions.InputPassword)
             { //取消
                 _CanClose = true;
                 this.Close();

@@ -65,31 +65,31 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                 var glbIndicatorList = idalGlb.SelectIndicators(item.TResult.TableName);
 
                 //过录级别
-                IxvoLia.Model.Enums.GuoLuJiBie GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.Nothing;
+                IxvoLia.Model.Enums.GuoLuJiBie GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.None;
                 string GuoLuJiBieStr = string.Empty;
                 // An option outside these four leaves the level Nothing and its text empty, so the
                 // file name gets an empty middle part, e.g. "A1__合计".
                 switch (viewModel.GuoLuJiCiOption)
                 {
                     case GuoLuJiCiOption.Sheng:
-                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.SHENG;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.Sheng;
                         GuoLuJiBieStr = "省级";
                         break;
                     case GuoLuJiCiOption.Shi:
-                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.SHI;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.Shi;
                         GuoLuJiBieStr = "市级";
                         break;
                     case GuoLuJiCiOption.Xian:
-                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.XIAN;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.Xian;
                         GuoLuJiBieStr = "县级";
                         break;
                     case GuoLuJiCiOption.Xiang:
-                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.XIANG;
+                        GuoLuJiBie = IxvoLia.Model.Enums.GuoLuJiBie.Xiang;
                         GuoLuJiBieStr = "乡级";
                         break;
                 }
                 //取数类型
-                IxvoLia.Model.Enums.QuShuLeiXing quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.Nothing;
+                IxvoLia.Model.Enums.QuShuLeiXing quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.None;
                 string trendTypeStr = string.Empty;
                 // Code 3 maps to Nothing with no text, so the name ends with a bare underscore;
                 // any other code does the same.
@@ -108,7 +108,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         trendTypeStr = "地方";
                         break;
                     case 3:
-                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.Nothing;
+                        quShuLeiXing = IxvoLia.Model.Enums.QuShuLeiXing.None;
                         break;
                 }
                 //计算单位
