@@ -708,7 +708,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             var reporters = new List<ReporterSetting>();
             foreach (var setting in settings)
             {
-                var type = Reporters.none;
+                var type = Reporters.None;
                 // A category code that starts with "1" selects the gz report layout. Every other
                 // code selects xx.
                 if (setting.XXLBDM.ToString().StartsWith("1"))
@@ -735,7 +735,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
         /// </summary>
         private void CreateReporterJTables(ReporterSetting reporter)
         {
-            var type = Reporters.none;
+            var type = Reporters.None;
             if (reporter.Setting.XXLBDM.ToString().StartsWith("1"))
             {
                 type = Reporters.gz;

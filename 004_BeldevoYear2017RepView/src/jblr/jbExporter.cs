@@ -61,10 +61,10 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             setting.LSGXMC = lsgxmcs[0];
             setting.XXLBMC = xxldmcs[0];
 
-            Reporters reportStyle = Reporters.none;
+            Reporters reportStyle = Reporters.None;
 
             // Only the two teaching-plan user types select a report. Any other type leaves
-            // Reporters.none in place, and the report read and table lookups below then run with
+            // Reporters.None in place, and the report read and table lookups below then run with
             // that value.
             switch (userType)
             {
