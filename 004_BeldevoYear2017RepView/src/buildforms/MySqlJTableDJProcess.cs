@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Beldevo.Year_2017_Rep.DataAccess;
 
 namespace Beldevo.Year_2017_Rep.View.buildforms
 {

@@ -5,6 +5,8 @@ using System.Data.OleDb;
 using System.IO;
 using System.Text;
 using System.Windows;
+using Beldevo.Year_2017_Rep.DataAccess;
+using Beldevo.Year_2017_Rep.DataAccess.JTable;
 namespace Beldevo.Year_2017_Rep.View.dqdm
 {
 

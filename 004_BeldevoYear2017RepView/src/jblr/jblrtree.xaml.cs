@@ -22,6 +22,7 @@ using log4net;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.JTableLib;
 using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
+using Beldevo.Year_2017_Rep.DataAccess;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

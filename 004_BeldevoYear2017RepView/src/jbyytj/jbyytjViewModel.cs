@@ -838,11 +838,11 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                 {
                     DataRow row = dataTable.Rows[j];
                     GenericKV<string, string, string, string, string> genericKV = new GenericKV<string, string, string, string, string>();
-                    genericKV.Key1 = Unity.DataTableExtension.Get<string>(row, "table2017");
-                    genericKV.Key2 = Unity.DataTableExtension.Get<string>(row, "name");
-                    genericKV.Key3 = Unity.DataTableExtension.Get<string>(row, "column2017");
-                    genericKV.Key4 = Unity.DataTableExtension.Get<string>(row, "reason_type");
-                    genericKV.Key5 = Unity.DataTableExtension.Get<string>(row, "reason");
+                    genericKV.Key1 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "table2017");
+                    genericKV.Key2 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "name");
+                    genericKV.Key3 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "column2017");
+                    genericKV.Key4 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "reason_type");
+                    genericKV.Key5 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "reason");
                     this._ConfigItemsList.Add(genericKV);
                 }
             }
@@ -2089,7 +2089,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                 }
                 this.Container.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    var msccJTableStatisticByDqdm = Unity.FindParent.GetChildObject<IxvoLia.CustomControl.MultiSelectComboBox>(Container, "cmbJTableStatisticByDqdm");
+                    var msccJTableStatisticByDqdm = IxvoLia.Unity.FindParent.GetChildObject<IxvoLia.CustomControl.MultiSelectComboBox>(Container, "cmbJTableStatisticByDqdm");
                     if (msccJTableStatisticByDqdm != null)
                     {
                         msccJTableStatisticByDqdm.ItemsSource = JTableStatisticByDqdmItems;
@@ -3395,7 +3395,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             {
                 list.Add(new ModelJbyytj { Region = AllValue[i], JBDM = AllValue[i].DQMC, IsLeafNode = false });
             }
-            Unity.ObservableCollectionExtension.ForEach<ModelJbyytj>(list, item =>
+            IxvoLia.Unity.ObservableCollectionExtension.ForEach<ModelJbyytj>(list, item =>
             {
                 long totalCount = GetTotalCountStatisticByDqdm(item);
                 item.TotalCount = totalCount;
