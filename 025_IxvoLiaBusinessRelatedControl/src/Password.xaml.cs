@@ -1,3 +1,4 @@
+using System.Security;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -24,6 +25,14 @@ namespace IxvoLia.BusinessRelatedControl
         public string PassWord
         {
             get { return passwordBox1.Password; }
+        }
+
+        /// <summary>
+        /// 密码（SecureString，不在内存中留明文）
+        /// </summary>
+        public SecureString SecurePassWord
+        {
+            get { return passwordBox1.SecurePassword; }
         }
 
         /// <summary>

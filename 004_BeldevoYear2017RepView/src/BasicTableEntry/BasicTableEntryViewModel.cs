@@ -1322,7 +1322,7 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                     {
                         // These property names choose the DataTable columns and their order. Each
                         // one needs a matching header entry in RegionColumns.
-                        var dataTable = DataTableIListConverter.ToDataTable(tmpData, new[] { "AreaCode", "AreaName", "XingZheng", "JingJi", "BianJing", "ShaoXiao",
+                        var dataTable = IxvoLia.Unity.CollectionExtension.ToDataTable(tmpData, new[] { "AreaCode", "AreaName", "XingZheng", "JingJi", "BianJing", "ShaoXiao",
                             "GeMing", "LianPian", "Status" });
                         
                         GemBoxExcelHelper.ExportToExcelMultiSheet(dataTable, "基表录入状态", RegionColumns);
@@ -1364,7 +1364,7 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                     {
                         // These property names choose the DataTable columns and their order. Each
                         // one needs a matching header entry in SchoolColumns.
-                        var dataTable = DataTableIListConverter.ToDataTable(tmpData, new[] { "AreaCode", "AreaName", "SchoolCode", "SchoolName", "SchoolType",
+                        var dataTable = IxvoLia.Unity.CollectionExtension.ToDataTable(tmpData, new[] { "AreaCode", "AreaName", "SchoolCode", "SchoolName", "SchoolType",
             "LSGXDM", "LSGXMC", "Status", "NullsDesc", "UsingStatus" });
 
                         GemBoxExcelHelper.ExportToExcelMultiSheet(dataTable, "基表录入状态", SchoolColumns);

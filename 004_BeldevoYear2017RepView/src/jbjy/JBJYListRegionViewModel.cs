@@ -653,7 +653,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                             FType);
 
                         //转成Table
-                        DataTable ExportTable = DataTableIListConverter.ToDataTable(data);
+                        DataTable ExportTable = IxvoLia.Unity.CollectionExtension.ToDataTable(data);
 
                         GemBoxExcelHelper.ExportToExcel(ExportTable, "校验结果", JBJYListSchoolViewModel.ValidtipColumnNames);
                         // Set from the worker thread; if the export throws, the loading indicator

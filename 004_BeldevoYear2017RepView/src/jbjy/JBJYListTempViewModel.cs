@@ -185,7 +185,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                     Action action = () =>
                     {
                         //导出今天校验指标
-                        DataTable modelValidtips = DataTableIListConverter.ToDataTable<ModelValidtip>(FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList);
+                        DataTable modelValidtips = IxvoLia.Unity.CollectionExtension.ToDataTable<ModelValidtip>(FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList);
                         modelValidtips.ExportToExcel("校验结果", JBJYListSchoolViewModel.ValidtipColumnNames);
 
                         LoadingVisible = false;
