@@ -312,7 +312,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             // The tables are split into files under a fresh GUID folder name, so repeated previews
             // do not overwrite each other.
             var filePaths = BaoBiaoPrinterInterface.JTableSpliterFiles(
-                    Year_2017_Rep.Configuration.UserContext.Instance.CurrentYear,
+                    IxvoLia.Configuration.UserContext.Instance.CurrentYear,
                     Guid.NewGuid().ToString(),
                     arg3);
 

@@ -16,6 +16,7 @@ using IxvoLia.ExcelSpliter;
 using GalaSoft.MvvmLight.Command;
 using IxvoLia.Unity;
 using IxvoLia.Model;
+using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.IDAL;
 using IxvoLia.JTableLib;

@@ -34,7 +34,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             viewModel = new JblrViewModel_2015();
             // The account's region code becomes the default region for the pickers.
             viewModel.DefaultDQDM = UserContext.Instance.Account.DQDM;
-            viewModel.DWSetting = new JTableLibUnity.Model.JTableSetting();
+            viewModel.DWSetting = new IxvoLia.JTableLibUnity.Model.JTableSetting();
 
             this.DataContext = viewModel;
 
@@ -226,7 +226,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                     break;
                 case "Ok":
                     {
-                        JTableLibUnity.Model.JTableSetting setting = (JTableLibUnity.Model.JTableSetting)viewModel.DWSetting.Clone();
+                        IxvoLia.JTableLibUnity.Model.JTableSetting setting = (IxvoLia.JTableLibUnity.Model.JTableSetting)viewModel.DWSetting.Clone();
                         // Confirming with no school, affiliation or category means the whole
                         // region is the unit. Only the clone gets the region code as DWDM, so the
                         // live DWSetting and the picker fields stay unchanged.
