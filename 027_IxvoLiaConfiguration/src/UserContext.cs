@@ -145,6 +145,15 @@ namespace IxvoLia.Configuration
         #endregion
         #region 年份
         /// <summary>
+        /// The settings folder of the current year (JTable/{year}/ beside the program, as in Beldevo.Configuration);
+        /// the 2017 views read their setting workbooks (jsdr, Z tables) from it.
+        /// </summary>
+        public string CurrentYearConfigPath
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JTable", CurrentYear.ToString()); }
+        }
+
+        /// <summary>
         /// 访问年份。如果需要设置访问年份，参考代码如下：
         ///             UserContext.Instance.SetCurrentYear(2010);
         /// </summary>
