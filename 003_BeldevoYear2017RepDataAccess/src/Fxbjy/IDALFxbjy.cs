@@ -37,5 +37,11 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         bool isShangBao();
         DataTable GetDataTableForExport();
         bool lastYearHasData();
+        int GetCount(string dqdm = null, String FXBDM = null, ChangeType changType = null, int? isExplain = null, bool isJY = false, string dqmc = null, string fxbzb = null, string changReason = null, bool isBianDong = false);
+        DataTable GetDataTable(bool isJY = false, bool isBianDong = false, string dqdm = null, String FXBDM = null, ChangeType changType = null, int? isExplain = null, string dqmc = null, string fxbzb = null, string changReason = null);
+        ObservableCollection<ModelFxbGroupBy> GetGroupByData(string dqdm = null, String FXBDM = null, ChangeType changType = null, int? isExplain = null, int? categoryId = null, bool isJY = false, bool isBianDong = false);
+        ObservableCollection<ModelFXBCheck> GetPageData(int limitIndex, int limitLength, string dqdm = null, String FXBDM = null, ChangeType changType = null, int? isExplain = null, bool isJY = false, string dqmc = null, string fxbzb = null, string changReason = null, bool isBianDong = false);
+        ModelFXBCheck GetSingleModel(string dqdm, string xuhao, string fxbdm,int lsjbdm);
+        DataTable SelectDataByZhiBiao(string lastColumnName, string currentColumnName, string CurrentZhiBiao, string TableDBName, bool ShengJ, bool ShiJ, bool XianJ, string DQDM, int levelnum, int FxbSelectNum, string FromValue, string ToValue, ChangeType ChangeTypeModel);
     }
 }

@@ -15,5 +15,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTableDataState
         ObservableCollection<ModelJTableDataState> Select(string dwdm);
         bool AddOrUpdate(DbTransaction trans, ModelJTableDataState item);
         bool Delete(DbTransaction trans, string dwdm, string dataDBName = "");
+        bool UpdateVaildInfo(string dwdm, short State, short DataValid, string dataDBName = "");
+        bool UpdateVaildInfo(string[] dwdms, short State, short DataValid, string dataDBName = "");
     }
 }
