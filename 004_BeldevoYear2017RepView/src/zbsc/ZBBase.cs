@@ -2847,16 +2847,16 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 
         /// <summary>
         /// Created when each instance is built, so every instance gets its own data-access object
-        /// from the factory.
+        /// from DALResolver (MemberFactory stands nowhere).
         /// </summary>
-        protected Beldevo.Year_2017_Rep.DataAccess.Zbinfor.IDALZb dalzb = Beldevo.Year_2017_Rep.DataAccess.Factory.MemberFactory.GetZb();
+        protected Beldevo.Year_2017_Rep.DataAccess.Zbinfor.IDALZb dalzb = DALResolver.Instance.Resolve<Beldevo.Year_2017_Rep.DataAccess.Zbinfor.IDALZb>();
         #endregion
 
         #region 数据库链接
         /// <summary>
         /// Each instance opens its own connection object.
         /// </summary>
-        private ConnectionBase _Conn = new ConnectionBase();
+        private ConnectionBase _Conn = new ConnectionBase(ConnectionManager.Instance.DataBaseOption);
         #endregion
     }
 }
