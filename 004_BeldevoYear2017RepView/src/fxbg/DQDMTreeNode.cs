@@ -7,10 +7,10 @@ namespace Beldevo.Year_2017_Rep.View.fxbg
     public class DQDMTreeNode : INotifyPropertyChanged
     {
         private string _RegionCode;
-        public string RegionCode 
+        public string DQDM 
         {
             get { return _RegionCode; }
-            set { _RegionCode = value; Notify("RegionCode"); } 
+            set { _RegionCode = value; Notify("DQDM"); } 
         }
         private ModelRegionInfo _Region;
         public ModelRegionInfo Region 
