@@ -32,7 +32,7 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
         /// <summary>
         /// 学校类型过滤条件
         /// </summary>
-        private SchoolTypeOptions _XXLBFilter = SchoolTypeOptions.All;
+        private SchoolTypeOptions _XXLBFilter = SchoolTypeOptions.None;
 
         /// <summary>
         /// 学校类型过滤条件
