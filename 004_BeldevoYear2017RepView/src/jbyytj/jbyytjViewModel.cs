@@ -3395,7 +3395,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             {
                 list.Add(new ModelJbyytj { Region = AllValue[i], JBDM = AllValue[i].DQMC, IsLeafNode = false });
             }
-            IxvoLia.Unity.ObservableCollectionExtension.ForEach<ModelJbyytj>(list, item =>
+            IxvoLia.Unity.CollectionListExtension.ForEach<ModelJbyytj>(list, item =>
             {
                 long totalCount = GetTotalCountStatisticByDqdm(item);
                 item.TotalCount = totalCount;

@@ -187,13 +187,13 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
                 switch (this.XXLBFilter)
                 {
                     case SchoolTypeOptions.DeployableProject://可填报项目学校
-                        this.XxlbdmInfoCollection = ObservableCollectionExtension.FindObservableAll<ModelXxlbdmInfo>(xxlb_collection,
+                        this.XxlbdmInfoCollection = CollectionListExtension.FindObservableAll<ModelXxlbdmInfo>(xxlb_collection,
                             item => { return filters.Contains(item.XXLBDM.ToString()); });
                         break;
                     case SchoolTypeOptions.UnDeployableProject://不可填报
                         // This removes the items from the collection that Select returned, then
                         // assigns that same collection.
-                        ObservableCollectionExtension.Remove<ModelXxlbdmInfo>(xxlb_collection,
+                        CollectionListExtension.Remove<ModelXxlbdmInfo>(xxlb_collection,
                             item => { return filters.Contains(item.XXLBDM.ToString()); });
                         this.XxlbdmInfoCollection = xxlb_collection;
                         break;

@@ -10,9 +10,6 @@ namespace Beldevo.Model._2015
     [Serializable]
     public class ModelXxlbdmInfo : INotifyPropertyChanged
     {
-        [field: NonSerialized]
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public ModelXxlbdmInfo()
         {
         }
@@ -53,7 +50,7 @@ namespace Beldevo.Model._2015
 
         private bool _IsChecked;
         /// <summary>
-        /// 在多选列表中被勾选（不存库）
+        /// 选择（多选列表的勾选）
         /// </summary>
         public bool IsChecked
         {
@@ -62,8 +59,13 @@ namespace Beldevo.Model._2015
             {
                 _IsChecked = value;
                 if (PropertyChanged != null)
+                {
                     PropertyChanged(this, new PropertyChangedEventArgs("IsChecked"));
+                }
             }
         }
+
+        [field: NonSerialized]
+        public event PropertyChangedEventHandler PropertyChanged;
     }
 }

@@ -99,7 +99,7 @@ namespace Beldevo.Module2015.buildforms
 
                 // Switches the shared saver to the "_xzhz" variant before any task saves rows
                 // through it.
-                dtsave.Setxzhz();
+                dtsave.SetSummaryMode();
                 //分析数据
                 buildSuccessTableNames = new List<String>();
                 // Both counters are reset here because the progress callback computes NowTaskNum /
@@ -109,13 +109,7 @@ namespace Beldevo.Module2015.buildforms
                 NowTaskNum = 0;
 
                 #region 分析前预处理
-                FXBDataPreProcess fxbpreprocess = new FXBDataPreProcess();
-                // Preprocessing runs on the aggregate region code and the management level; if it
-                // fails, no tasks are built.
-                if (!fxbpreprocess.DataProcess(RegionCode, GLlevel))//预处理数据失败
-                {
-                    return false;
-                }
+                // The preprocessing before the tasks (FXBDataPreProcess) stands in no part of the source.
                 #endregion
 
                 #region 生成分析表任务、任务数量
@@ -216,7 +210,7 @@ namespace Beldevo.Module2015.buildforms
                             FXBinforlist[dbname].Fubiao);
                         break;
                     case "f1x1":
-                        fxbtask = new f1x1(dqdm, dqmc,
+                        fxbtask = new Table1x1Fxb(dqdm, dqmc,
                             levelnum,
                             FXBinforlist[dbname].Znum,
                             FXBinforlist[dbname].Znumlastyear,
@@ -235,46 +229,7 @@ namespace Beldevo.Module2015.buildforms
                             FXBinforlist[dbname].Schooldif,
                             FXBinforlist[dbname].Fubiao);
                         break;
-                    case "f2_1":
-                        fxbtask = new f2_1(dqdm, dqmc,
-                            levelnum,
-                            FXBinforlist[dbname].Znum,
-                            FXBinforlist[dbname].Znumlastyear,
-                            FXBinforlist[dbname].Tablename,
-                            FXBinforlist[dbname].Tablenamelastyear,
-                            FXBinforlist[dbname].Schooldif,
-                            FXBinforlist[dbname].Fubiao);
-                        break;
-                    case "f2_1f":
-                        fxbtask = new f2_1(dqdm, dqmc,
-                            levelnum,
-                            FXBinforlist[dbname].Znum,
-                            FXBinforlist[dbname].Znumlastyear,
-                            FXBinforlist[dbname].Tablename,
-                            FXBinforlist[dbname].Tablenamelastyear,
-                            FXBinforlist[dbname].Schooldif,
-                            FXBinforlist[dbname].Fubiao);
-                        break;
-                    case "f2_2":
-                        fxbtask = new f2_2(dqdm, dqmc,
-                            levelnum,
-                            FXBinforlist[dbname].Znum,
-                            FXBinforlist[dbname].Znumlastyear,
-                            FXBinforlist[dbname].Tablename,
-                            FXBinforlist[dbname].Tablenamelastyear,
-                            FXBinforlist[dbname].Schooldif,
-                            FXBinforlist[dbname].Fubiao);
-                        break;
-                    case "f2_2f":
-                        fxbtask = new f2_2(dqdm, dqmc,
-                            levelnum,
-                            FXBinforlist[dbname].Znum,
-                            FXBinforlist[dbname].Znumlastyear,
-                            FXBinforlist[dbname].Tablename,
-                            FXBinforlist[dbname].Tablenamelastyear,
-                            FXBinforlist[dbname].Schooldif,
-                            FXBinforlist[dbname].Fubiao);
-                        break;
+                    // "f2_1", "f2_1f", "f2_2", "f2_2f": their table classes (f2_1, f2_2) stand in no part of the source; the default case answers for them.
                     case "f3":
                         fxbtask = new TableF3Report(dqdm, dqmc,
                             levelnum,

@@ -15,6 +15,7 @@ using Beldevo.Model._2015;
 using IxvoLia.JTableLibUnity;
 using IxvoLia.Unity;
 using Beldevo.Common;
+using ReporterHelper = Beldevo.Common.ReporterHelper;
 using Beldevo.Model.Enums;
 using Beldevo.DataAccess.School;
 using Beldevo.DataAccess;
@@ -24,6 +25,8 @@ using Beldevo.Module2015.bbdy;
 using Beldevo.Module2015.jbjy;
 using Beldevo.Model;
 using IxvoLia.Model;
+using ModelRegionInfo = Beldevo.Model._2015.ModelRegionInfo;
+using ModelSchoolInfo = Beldevo.Model._2015.ModelSchoolInfo;
 using GemBox.Spreadsheet;
 using Beldevo.Configuration;
 using Beldevo.ExcelSpliter;
@@ -48,6 +51,11 @@ namespace Beldevo.Module2015.jblr
             get { return _OwnerContainer; }
             set { _OwnerContainer = value; }
         }
+
+        /// <summary>
+        /// 不作为MDI子窗体（嵌在录入树的右侧）时为true：子窗体由 OwnerContainer 打开。
+        /// </summary>
+        public bool NotMdiWindow { get; set; }
 
         public JTableControl()
         {
@@ -230,7 +238,7 @@ namespace Beldevo.Module2015.jblr
             vaildInfo.OnSelectedItemChangedHandler += vaildInfo_OnSelectedItemChangedHandler;
             vaildInfo.Closing += vaildInfo_Closing;
             // Only validation tips of the current unit are listed in the window that opens.
-            vaildInfo.Load(e.Setting.DWDM,  validmode:"validtip");
+            vaildInfo.Load(e.Setting.DWDM,  table:"validtip");
             if (this.Container != null)
             {
                 OwnerContainer = this.Container;
@@ -364,7 +372,7 @@ namespace Beldevo.Module2015.jblr
                 var regionOption = ReporterHelper.RegionOption(dwdm);
                 // Counties, provinces and unrecognised codes (-1) get no region window. Only the
                 // other region levels are opened.
-                if (regionOption != RegionAdministrationOptions.County && regionOption != RegionAdministrationOptions.Province && (int)regionOption != -1)
+                if (regionOption != RegionAdministrationOptions.Xian && regionOption != RegionAdministrationOptions.Sheng && (int)regionOption != -1)
                 {
                     IDALRegion dALRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     ModelRegionInfo region = dALRegion.Select(dwdm, false);
@@ -447,7 +455,7 @@ namespace Beldevo.Module2015.jblr
         {
             // This overload only runs when the Redis data store is active, and its data source is
             // used as given without a default.
-            if (DALResolver.Instance.DataBaseOption != DataBaseOptions.Redis)
+            if (DALResolver.Instance.DataBaseOption != IxvoLia.Model.Enums.DataBaseOptions.Redis)
             {
                 return;
             }

@@ -9,6 +9,9 @@ using Beldevo.Common;
 using Beldevo.Model;
 using IxvoLia.Model.Account;
 using Beldevo.DataAccess;
+using Beldevo.DataAccess.Account;
+using LogHelper = Beldevo.Year_2017_Rep.Common.LogHelper;
+using LogType = Beldevo.Year_2017_Rep.Common.LogType;
 
 namespace Beldevo.Module2015.ztgl
 {
@@ -61,7 +64,7 @@ namespace Beldevo.Module2015.ztgl
                             var ztDialog = new ZtglXjztWindowDialog_2015();
                             // When the dialog reports a new account, the list is reloaded so the
                             // grid shows it.
-                            ztDialog.OnAccountCreatedHandler += new System.Action<object, Beldevo.Model.Account.ModelAccountInfo>(this.jbdjDialog_OnAccountCreatedHandler);
+                            ztDialog.OnAccountCreatedHandler += new System.Action<object, IxvoLia.Model.Account.ModelAccountInfo>(this.jbdjDialog_OnAccountCreatedHandler);
                             this.Container.Children.Add(ztDialog);
                             break;
                         }
@@ -70,7 +73,7 @@ namespace Beldevo.Module2015.ztgl
             catch (Exception ex)
             {
                 // Only the message is logged; the failure is not shown to the user.
-                LogHelper.GetLogHelper().Writelog(LogType.ERROR, "新建账套失败！| ex:" + ex.Message);
+                LogHelper.GetLogHelper().Writelog(LogType.Error, "新建账套失败！| ex:" + ex.Message);
             }
         }
 

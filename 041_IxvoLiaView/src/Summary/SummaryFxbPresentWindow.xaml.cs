@@ -8,6 +8,7 @@ using IxvoLia.Common;
 using IxvoLia.View.bbcx;
 using IxvoLia.DataAccess;
 using log4net;
+using FxbHelper = Beldevo.Year_2017_Rep.Common.FxbHelper;
 
 namespace IxvoLia.View.Summary
 {
@@ -77,7 +78,7 @@ namespace IxvoLia.View.Summary
                 // This changes the caller's list. Passing the same list twice adds "00" twice.
                 dqdms.Add("00");
                 models.DQDMS_xzhz = dqdms;
-                uc_fxbPresent.LoadFXB(biaoti2, TableName2, TableType, TableIsDefine, TableIsSum, TableIsProvince, "", false, false);
+                uc_fxbPresent.LoadFXB(biaoti2, TableName2, TableType, TableIsDefine, TableIsSum, TableIsProvince, "", false);
             }
             catch (Exception ex)
             {

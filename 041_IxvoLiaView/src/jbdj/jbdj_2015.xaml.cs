@@ -34,6 +34,8 @@ using GemBox.Spreadsheet;
 
 using System.Threading.Tasks;
 using Beldevo.Model._2015;
+using ModelSchoolInfo = IxvoLia.Model.ModelSchoolInfo;
+using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 
 namespace IxvoLia.View.jbdj
 {
@@ -214,7 +216,7 @@ namespace IxvoLia.View.jbdj
                             (obj as MdiChild).Close();
                         };
                     // The type dialog is filtered by series, and series 2 shows all types.
-                    var xxlbFilter = SchoolTypeOptions.ALL;
+                    var xxlbFilter = SchoolTypeOptions.All;
                     switch (this.viewModel.SelectedJTableName)
                     {
                         case 0:
