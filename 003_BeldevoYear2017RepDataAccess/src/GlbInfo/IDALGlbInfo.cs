@@ -25,5 +25,6 @@ namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
         ObservableCollection<ModelGLBInfo> SelectGlbHeJiZhuBiao();
         ModelGLBInfo GetGlbInfo(string tablename);
         DataTable GetTableGLBInfo();
+        DataTable SelectDataTableByDataBaseName(string dataBaseName, string tableName, string dqdm, int rowNum, int levelNum, int lsjbdm);
     }
 }
