@@ -16,6 +16,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTable
     public interface IDALJTable
     {
         DataSet Select(string[] dataTableNames, string dwdm);
+        DataTable SelectTableInfoWhereDWDM(string database, string tableName, string dwdm);
         DataSet SelectJTableDataByDwdmlist(string dwdmlist);
         bool Delete(DbTransaction trans, string[] dataTableNames, string dwdm);
         bool Add(DbTransaction trans, DataSet ds);

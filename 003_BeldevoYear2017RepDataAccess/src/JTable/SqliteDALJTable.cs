@@ -645,6 +645,22 @@ AND d.zxxcfxxlb = '61'
             return value == null ? value : value.Replace("'", "''");
         }
 
+        /// <summary>
+        /// The unit's rows of a table in another database, as MySqlDALJTable reads them; on SQLite the database is an
+        /// attached one (pragma database_list); null when it is not attached.
+        /// </summary>
+        public DataTable SelectTableInfoWhereDWDM(string database, string tableName, string dwdm)
+        {
+            DataTable databases = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, "SELECT name FROM pragma_database_list WHERE name=@name", new SQLiteParameter("@name", database));
+            if (databases.Rows.Count == 0)
+            {
+                return null;
+            }
+            DataTable table = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, string.Format("SELECT * FROM \"{0}\".\"{1}\" WHERE DWDM=@dwdm", database.Replace("\"", "\"\""), tableName.Replace("\"", "\"\"")), new SQLiteParameter("@dwdm", dwdm));
+            table.TableName = tableName;
+            return table;
+        }
+
 
 
 
