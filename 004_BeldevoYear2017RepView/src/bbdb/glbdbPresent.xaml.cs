@@ -213,7 +213,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
                 this._QuShuLeiXing = quShuLeiXing;
                 IxvoLia.Common.DataTableEx dataEx = null;
                 string tableName = SelectedGlbInfo.TableName.ToLower();
-                List<IxvoLia.Common.DataTableEx> dataExs = new List<Common.DataTableEx>();
+                List<IxvoLia.Common.DataTableEx> dataExs = new List<IxvoLia.Common.DataTableEx>();
                 List<GenericKV<string, string, string, string, string>> procTableMapIndexList = GuoLuTableGenerateHelper.GetGuoLuBiaoDuiBiSetting();
                 // Strips table-name suffixes such as "_1" or "_2_3" (an underscore, one digit,
                 // then optionally another underscore and digit) so every variant of a table maps

@@ -918,7 +918,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
             System.Collections.ObjectModel.ObservableCollection<IxvoLia.Model.ModelGLBIndicator> glbIndicatorList,
             GuoLuJiBie guoLuJiCi, QuShuLeiXing quShuLeiXing, JiSuanUnit danWei, ref bool IsEmptySheet, bool isRetainTwoDecimal = false)
         {
-            List<IxvoLia.Common.DataTableEx> dataTableList = new List<Common.DataTableEx>();
+            List<IxvoLia.Common.DataTableEx> dataTableList = new List<IxvoLia.Common.DataTableEx>();
 
             // Sets the shared unit and decimal mode that GeneretaData and GenerateBuChongZiLiao
             // read later. These stay in effect for later calls that do not set them.

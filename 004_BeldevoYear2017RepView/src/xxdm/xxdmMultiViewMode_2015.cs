@@ -14,6 +14,7 @@ using System.Windows.Controls;
 using IxvoLia.Unity;
 using IxvoLia.CustomControl;
 using IxvoLia.Model.Enums;
+using SchoolTypeOptions = Beldevo.Year_2017_Rep.Model.Enums.SchoolTypeOptions;
 
 namespace Beldevo.Year_2017_Rep.View.xxdm
 {

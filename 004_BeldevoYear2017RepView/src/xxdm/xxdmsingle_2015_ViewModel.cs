@@ -738,13 +738,13 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
                     // reset on this path.
                     return;
                 }
-                SchoolSource = schoolser.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, RowIndex, PageSize, this.SortMemberPath, strOrder, this.IsGlobal, this.SearchedDQDMOrDQMC, SchoolTypeOptions.All);
+                SchoolSource = schoolser.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, RowIndex, PageSize, this.SortMemberPath, strOrder, this.IsGlobal, this.SearchedDQDMOrDQMC, Beldevo.Year_2017_Rep.Model.Enums.SchoolTypeOptions.None);
                 // The total is counted only on the first load after a new search, a Load call or a
                 // Reload. Paging and sorting reuse the stored count, so a filter change must set
                 // FirstLoad back to true or the page count goes stale.
                 if (FirstLoad)
                 {
-                    int total = schoolser.Count(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms,this.IsGlobal,this.SearchedDQDMOrDQMC, SchoolTypeOptions.All);
+                    int total = schoolser.Count(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms,this.IsGlobal,this.SearchedDQDMOrDQMC, Beldevo.Year_2017_Rep.Model.Enums.SchoolTypeOptions.None);
                     SchoolSourceCount = total;
                     FirstLoad = false;
                 }
