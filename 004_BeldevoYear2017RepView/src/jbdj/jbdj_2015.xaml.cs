@@ -262,10 +262,10 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                         switch (viewModel.SelectedJTableName)
                         {
                             case 0:
-                                xxlbfilter = SchoolTypeOptions.高校;
+                                xxlbfilter = SchoolTypeOptions.GaoXiao;
                                 break;
                             case 1:
-                                xxlbfilter = SchoolTypeOptions.非高校;
+                                xxlbfilter = SchoolTypeOptions.FeiGaoXiao;
                                 break;
                             default:
                                 break;
