@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Beldevo.Year_2017_Rep.DataAccess;
 
 namespace Beldevo.Year_2017_Rep.View.buildforms
 {
@@ -21,7 +22,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
         /// </summary>
         public override DataBaseOptions DBOption
         {
-            get { return DataBaseOptions.Year_2017_Rep; }
+            get { return DataBaseOptions.SqlServer; }
         }
 
         /// <summary>

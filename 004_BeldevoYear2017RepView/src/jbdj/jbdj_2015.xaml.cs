@@ -36,6 +36,7 @@ using Beldevo.Year_2017_Rep.View.xxdm;
 using Beldevo.Year_2017_Rep.View.xxlbdm;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
+using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 
 
 #endregion
@@ -261,10 +262,10 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                         switch (viewModel.SelectedJTableName)
                         {
                             case 0:
-                                xxlbfilter = SchoolTypeOptions.高校;
+                                xxlbfilter = SchoolTypeOptions.GaoXiao;
                                 break;
                             case 1:
-                                xxlbfilter = SchoolTypeOptions.非高校;
+                                xxlbfilter = SchoolTypeOptions.FeiGaoXiao;
                                 break;
                             default:
                                 break;
