@@ -130,7 +130,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             {
                 this.tableName = DBName;
                 this.currentZhibiao = zhibiao;
-                ViewModel.Init(DBName);
+                ViewModel.Init(DBName, zhibiao);
 
                 ViewModel.IsLoadingFXBVisible = true;
 

@@ -838,11 +838,11 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                 {
                     DataRow row = dataTable.Rows[j];
                     GenericKV<string, string, string, string, string> genericKV = new GenericKV<string, string, string, string, string>();
-                    genericKV.Key1 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "table2017");
-                    genericKV.Key2 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "name");
-                    genericKV.Key3 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "column2017");
-                    genericKV.Key4 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "reason_type");
-                    genericKV.Key5 = IxvoLia.Unity.DataTableExtension.Get<string>(row, "reason");
+                    genericKV.Key1 = IxvoLia.Unity.DataRowExtension.Get<string>(row, "table2017");
+                    genericKV.Key2 = IxvoLia.Unity.DataRowExtension.Get<string>(row, "name");
+                    genericKV.Key3 = IxvoLia.Unity.DataRowExtension.Get<string>(row, "column2017");
+                    genericKV.Key4 = IxvoLia.Unity.DataRowExtension.Get<string>(row, "reason_type");
+                    genericKV.Key5 = IxvoLia.Unity.DataRowExtension.Get<string>(row, "reason");
                     this._ConfigItemsList.Add(genericKV);
                 }
             }

@@ -127,7 +127,7 @@ namespace Beldevo.Year_2017_Rep.View.jytsxxsm
                         dqdm.BottomCtrlVisible = true;
                         dqdm.OnOKHandler -= OnDqdmDialogOKHandler;
                         dqdm.OnOKHandler += OnDqdmDialogOKHandler;
-                        dqdm.LoadData(defaultDQDM);
+                        dqdm.LoadData(defaultDQDM, false);
                         this.Container.Children.Add(dqdm);
                         break;
                     case "Search":

@@ -211,7 +211,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
             }
             else
             {
-                j1_2f1table_nodj = dalzb.SelectData_bydwdm(DQDM, ZBBase.xxlbdm11, Lsgxdm, j1_2f1_name, var, Conn);
+                j1_2f1table_nodj = dalzb.SelectData_bydwdm(DQDM, ZBBase.xxlbdm11, Lsgxdm, j1_2f1_name, var, Conn, XZQH, SXMZ, GMLQ, BJSX, JJSX, LPTK, DQBS);
             }
             //本级
             int xuhao = 1;
@@ -234,7 +234,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                     // 获得追加项 中债务还本支出数据
                     j1_2f1table_nodjlike1 = dalzb.SelectZ14Data_bydwdm(
                         DQDM, ZBBase.xxlbdm11, Lsgxdm, ZBBase.lsgxdmlike1,
-                        j1_2f1_name, var, Conn);
+                        j1_2f1_name, var, Conn, XZQH, SXMZ, GMLQ, BJSX, JJSX, LPTK, DQBS);
                 }
                 // One output row is built for each source row, in source order.
                 for (int i = 0; i < j1_2f1table_nodj.Rows.Count; i++)
