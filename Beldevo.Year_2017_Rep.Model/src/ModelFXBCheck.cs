@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.Common;
 
 namespace Beldevo.Year_2017_Rep.Model
@@ -20,29 +21,45 @@ namespace Beldevo.Year_2017_Rep.Model
             for (int i = 0; i < reader.FieldCount; i++)
             {
                 if (reader.IsDBNull(i)) continue;
-                object value = reader.GetValue(i);
-                switch (reader.GetName(i).ToLower())
-                {
-                    case "recordid": ID = Convert.ToInt64(value); break;
-                    case "fxbdm": FXBDM = Convert.ToString(value); break;
-                    case "fxbzb": FXBZB = Convert.ToString(value); break;
-                    case "dqdm": DQDM = Convert.ToString(value); break;
-                    case "dqmc": DQMC = Convert.ToString(value); break;
-                    case "lastnum": LastNum = Convert.ToDouble(value); break;
-                    case "currentnum": CurrentNum = Convert.ToDouble(value); break;
-                    case "zengjian": ZENGJIAN = Convert.ToDouble(value); break;
-                    case "changtype": ChangType = ChangeType.GetModelById(Convert.ToInt32(value)) ?? new ChangeType(Convert.ToInt32(value)); break;
-                    case "changreason": ChangReason = Convert.ToString(value); break;
-                    case "changexplain": ChangExlain = Convert.ToString(value); break;
-                    case "xuhao": XuHao = Convert.ToString(value); break;
-                    case "lsjbdm": Lsjbdm = Convert.ToInt32(value); break;
-                    case "fxbname": FXBName = Convert.ToString(value); break;
-                    case "tablenameex": TableNameEx = Convert.ToString(value); break;
-                    case "isvalid": IsValid = Convert.ToInt32(value); break;
-                    case "tjzj": TJZJ = Convert.ToInt32(value); break;
-                    case "isexplain": IsExplain = Convert.ToInt32(value); break;
-                    case "sort": Sort = Convert.ToInt32(value); break;
-                }
+                Set(reader.GetName(i), reader.GetValue(i));
+            }
+        }
+
+        /// <summary>
+        /// 从 fxbvalidtip 的一行 DataRow 读取，与 DataReader 同样的列
+        /// </summary>
+        public ModelFXBCheck(DataRow row)
+        {
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                if (row.IsNull(column)) continue;
+                Set(column.ColumnName, row[column]);
+            }
+        }
+
+        private void Set(string name, object value)
+        {
+            switch (name.ToLower())
+            {
+                case "recordid": ID = Convert.ToInt64(value); break;
+                case "fxbdm": FXBDM = Convert.ToString(value); break;
+                case "fxbzb": FXBZB = Convert.ToString(value); break;
+                case "dqdm": DQDM = Convert.ToString(value); break;
+                case "dqmc": DQMC = Convert.ToString(value); break;
+                case "lastnum": LastNum = Convert.ToDouble(value); break;
+                case "currentnum": CurrentNum = Convert.ToDouble(value); break;
+                case "zengjian": ZENGJIAN = Convert.ToDouble(value); break;
+                case "changtype": ChangType = ChangeType.GetModelById(Convert.ToInt32(value)) ?? new ChangeType(Convert.ToInt32(value)); break;
+                case "changreason": ChangReason = Convert.ToString(value); break;
+                case "changexplain": ChangExlain = Convert.ToString(value); break;
+                case "xuhao": XuHao = Convert.ToString(value); break;
+                case "lsjbdm": Lsjbdm = Convert.ToInt32(value); break;
+                case "fxbname": FXBName = Convert.ToString(value); break;
+                case "tablenameex": TableNameEx = Convert.ToString(value); break;
+                case "isvalid": IsValid = Convert.ToInt32(value); break;
+                case "tjzj": TJZJ = Convert.ToInt32(value); break;
+                case "isexplain": IsExplain = Convert.ToInt32(value); break;
+                case "sort": Sort = Convert.ToString(value); break;
             }
         }
 
@@ -77,7 +94,7 @@ namespace Beldevo.Year_2017_Rep.Model
         public int TJZJ { get; set; }
         /// <summary>0：未说明</summary>
         public int IsExplain { get; set; }
-        public int Sort { get; set; }
+        public string Sort { get; set; }
         /// <summary>列表中的行号（从1起，不存库）</summary>
         public long LieBiao { get; set; }
     }

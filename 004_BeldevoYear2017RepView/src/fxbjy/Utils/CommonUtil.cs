@@ -372,7 +372,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy.Utils
                                                         {
                                                             // The insert only happens after a successful delete,
                                                             // so a failed delete leaves the old record in place.
-                                                            result = iDalFxbjy.Insert(kv);
+                                                            result = iDalFxbjy.Insert(kv) > 0;
                                                         }
                                                         return kv;
                                                     }
@@ -622,7 +622,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy.Utils
                                                         var result = iDalFxbjy.Delete(checkmodel.ID);
                                                         if (result)
                                                         {
-                                                            result = iDalFxbjy.Insert(kv);
+                                                            result = iDalFxbjy.Insert(kv) > 0;
                                                         }
                                                     }
                                                     else if ((checkmodel.ZENGJIAN != kv.ZENGJIAN) || (checkmodel.LastNum != kv.LastNum) || (checkmodel.CurrentNum != kv.CurrentNum))
