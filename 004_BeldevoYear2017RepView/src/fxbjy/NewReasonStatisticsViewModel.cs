@@ -1566,7 +1566,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                 double? maxZengJian = null;
                 OutZengJianValueStatisticByIndex(out minZengJian, out maxZengJian, true);
                 IDALFxbjy myReasonCheck = DALResolver.Instance.Resolve<IDALFxbjy>();
-                DataTable table = myReasonCheck.GetZBReasonStatisticsDataTable(ZBDqdm, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, this.ZBChangTypeSelectedValue, this.ZBChangeReasonText, lowZengJian: minZengJian, highZengJian: maxZengJian);
+                DataTable table = myReasonCheck.GetZBReasonStatisticsDataTable(ZBDqdm, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, this.ZBChangTypeSelectedValue, this.ZBChangeReasonText, minZengJian: minZengJian, maxZengJian: maxZengJian);
 
                 //如果datatable中没有数据 则返回
                 if (table.Rows.Count <= 0)
@@ -1672,7 +1672,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
 
                 string dqZb = getDQZB();
 
-                DataTable table = myReasonCheck.GetReasonStatisticsDataTable(dqDm, DQFXBSelectedText, dqZb, _DQChangeTypeSelectedValue, DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, lowZengJian: minZengJian, highZengJian: maxZengJian, ZXBCategory: ZXBCategory);
+                DataTable table = myReasonCheck.GetReasonStatisticsDataTable(dqDm, DQFXBSelectedText, dqZb, _DQChangeTypeSelectedValue, DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, minZengJian: minZengJian, maxZengJian: maxZengJian, ZXBCategory: ZXBCategory);
 
                 //如果datatable中没有数据 则返回
                 if (table.Rows.Count <= 0)
@@ -1997,7 +1997,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
 
             // The page size passed here is 1000000000, so every matching row from startRow onward
             // comes back in one call; ZBPageIndex only moves the starting offset.
-            ZBItemsSource = myReasonCheck.GetZBReasonStatistics(ref totalCount, startRow, 1000000000, node.Region.DQDM, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, ZBChangTypeSelectedValue, this.ZBChangeReasonText, false, lowZengJian: minZengJian, highZengJian: maxZengJian);
+            ZBItemsSource = myReasonCheck.GetZBReasonStatistics(ref totalCount, startRow, 1000000000, node.Region.DQDM, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, ZBChangTypeSelectedValue, this.ZBChangeReasonText, false, minZengJian: minZengJian, maxZengJian: maxZengJian);
             ZBItemsSourceCount = totalCount;
             return ZBItemsSource;
         }
@@ -2022,7 +2022,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             // GetResultNodeStatisticByIndex passes false; only totalCount is used by the caller.
             // ZBItemsSource is still overwritten as a side effect, so any count query replaces the
             // rows the grid is bound to.
-            ZBItemsSource = myReasonCheck.GetZBReasonStatistics(ref totalCount, startRow, 1000000000, node.Region.DQDM, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, ZBChangTypeSelectedValue, this.ZBChangeReasonText, true, lowZengJian: minZengJian, highZengJian: maxZengJian);
+            ZBItemsSource = myReasonCheck.GetZBReasonStatistics(ref totalCount, startRow, 1000000000, node.Region.DQDM, ShengjiCheck, ShijiCheck, XianjiCheck, SearchedZhiBiao.Name, SearchedZhiBiao.DisplayName, ZBChangTypeSelectedValue, this.ZBChangeReasonText, true, minZengJian: minZengJian, maxZengJian: maxZengJian);
 
             zbCount = totalCount;
             return totalCount;

@@ -57,7 +57,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             {
                 return new List<ModelCompareSetting>();
             }
-            return XmlSerializerHelper.XmlToObject<List<ModelCompareSetting>>(File.ReadAllText(configFullName), null);
+            return XmlSerializerHelper.XmlToObject<List<ModelCompareSetting>>(File.ReadAllText(configFullName));
         }
 
         /// <summary>
