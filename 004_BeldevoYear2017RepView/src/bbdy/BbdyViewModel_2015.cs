@@ -19,6 +19,7 @@ using IxvoLia.Model.Enums;
 using IxvoLia.Unity;
 using System.Data;
 using Beldevo.Year_2017_Rep.Common;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Threading;
+using WindowsInfo = IxvoLia.Common.WindowsInfo;
 
 namespace Beldevo.Year_2017_Rep.View.buildforms
 {

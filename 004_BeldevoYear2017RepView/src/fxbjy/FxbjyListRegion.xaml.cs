@@ -6,6 +6,7 @@ using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Configuration;
 using IxvoLia.JTableLibUnity;
 using WPF.MDI;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 namespace Beldevo.Year_2017_Rep.View.fxbjy
 {

@@ -19,6 +19,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
     using IxvoLia.CustomControl;
     using Beldevo.Year_2017_Rep.View.fxbjy.Utils;
     using Beldevo.Year_2017_Rep.View.jblr;
+    using ReporterHelper = IxvoLia.Common.ReporterHelper;
+    using Beldevo.Year_2017_Rep.Model;
 
     public partial class NewReasonStatistics
     {

@@ -31,6 +31,7 @@ using Beldevo.Year_2017_Rep.DataAccess.Region;
 using IxvoLia.Model.Enums;
 using IxvoLia.JTableLib.Common;
 using IxvoLia.Unity;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 
 namespace Beldevo.Year_2017_Rep.View.jbcx

@@ -6,6 +6,7 @@ using Beldevo.Model;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.Common;
 using GalaSoft.MvvmLight.Command;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 namespace Beldevo.Year_2017_Rep.View.jbjy
 {
     /// <summary>

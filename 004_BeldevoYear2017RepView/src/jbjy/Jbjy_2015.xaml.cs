@@ -22,6 +22,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using WPF.MDI;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy
 {

@@ -23,6 +23,7 @@ using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.JTableLib;
 using ModelXxlbdmInfo = Beldevo.Model._2015.ModelXxlbdmInfo;
 using Beldevo.Year_2017_Rep.DataAccess;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {

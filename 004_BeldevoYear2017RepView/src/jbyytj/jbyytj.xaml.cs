@@ -6,6 +6,7 @@ using System.Windows.Input;
 using IxvoLia.Unity;
 using IxvoLia.Model;
 using IxvoLia.Configuration;
+using Beldevo.Year_2017_Rep.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jbyytj
 {

@@ -2416,7 +2416,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                     if (RootModel.levelNum != xxRegionModel.levelNum)
                     {
                         List<ModelRegionInfo> regionInfos = new List<ModelRegionInfo>();
-                        RegionAdministrationOptions regionOption = Beldevo.Year_2017_Rep.Common.ReporterHelper.RegionOption(xxRegionModel.DQDM);
+                        RegionAdministrationOptions regionOption = IxvoLia.Common.ReporterHelper.RegionOption(xxRegionModel.DQDM);
                         // For this region option the ancestor is the level-0 entry for the first
                         // two characters of the code, added after the school's own region.
                         if (regionOption == RegionAdministrationOptions.深圳)

@@ -25,6 +25,7 @@ using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Module;
 using System.IO;
 using Aspose.Cells;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 namespace Beldevo.Year_2017_Rep.View.jytsxxsm
 {

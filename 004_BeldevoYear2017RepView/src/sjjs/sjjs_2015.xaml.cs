@@ -16,6 +16,7 @@ using Beldevo.Model.Commen;
 using IxvoLia.Model.Enums;
 
 using IxvoLia.DataTransService;
+using ReporterHelper = IxvoLia.Common.ReporterHelper;
 
 namespace Beldevo.Year_2017_Rep.View.sjjs
 {

@@ -16,6 +16,7 @@ using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model;
 using Beldevo.Model.Commen;
 using Beldevo.Year_2017_Rep.View.jblr;
+using WindowsInfo = IxvoLia.Common.WindowsInfo;
 
 namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
 {
