@@ -331,12 +331,12 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
             }
             // Range PartData requires packages flagged "1", and AllData requires packages flagged
             // "0".
-            if (TransferRange == TransferRangeEnum.PartData && zfm.Isj3j4j5 == "0")
+            if (TransferRange == TransferRangeEnum.仅基3基4基5 && zfm.Isj3j4j5 == "0")
             {
                 error = "文件不是基3、基4和基5数据包！";
                 return false;
             }
-            if (TransferRange == TransferRangeEnum.AllData && zfm.Isj3j4j5 == "1")
+            if (TransferRange == TransferRangeEnum.全部代码信息及数据 && zfm.Isj3j4j5 == "1")
             {
                 error = "文件不是全部代码信息及数据包！";
                 return false;

@@ -393,7 +393,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                 this.lblSchoolNameValue.IsEnabled = false;
                 this.lblReginNameValue.IsEnabled = false;
                 this.lblReginCodeValue.IsEnabled = false;
-                this.viewmodel.TransferType = TransferTypeEnum.Master;
+                this.viewmodel.TransferType = TransferTypeEnum.逐级接收;
                 this.txtTip.Text = "数据接收时，只接收对应地区的报表数据。";
                 // On ConFigDB2 the Import* fields are left as they are; otherwise they are reset
                 // to the logged-in account.
@@ -418,14 +418,14 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                 // Basic-data-only is hidden at school level, whatever the account type.
                 this.radDataj3j4j5.Visibility = System.Windows.Visibility.Hidden;
 
-                this.viewmodel.TransferType = TransferTypeEnum.School;
+                this.viewmodel.TransferType = TransferTypeEnum.指定学校;
                 this.txtTip.Text = "数据接收时，只接收指定学校的报表数据。";
                 #endregion
             }
             else if ((bool)radRegion.IsChecked)
             {
                 this.btnReginCode.Visibility = Visibility.Visible;
-                this.viewmodel.TransferType = TransferTypeEnum.Region;
+                this.viewmodel.TransferType = TransferTypeEnum.指定地区;
                 this.txtTip.Text = "数据接收时，只接收指定地区的报表数据。";
             }
 
@@ -437,11 +437,11 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
         {
             if ((bool)radFuGai.IsChecked)
             {
-                this.viewmodel.TransferMethod = TransferMethodEnum.Normal;
+                this.viewmodel.TransferMethod = TransferMethodEnum.覆盖;
             }
             else if ((bool)radHeBing.IsChecked)
             {
-                this.viewmodel.TransferMethod = TransferMethodEnum.Merge;
+                this.viewmodel.TransferMethod = TransferMethodEnum.合并;
             }
         }
         /// <summary>
@@ -452,11 +452,11 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
         {
             if ((bool)radDataAll.IsChecked)
             {
-                this.viewmodel.TransferRange = TransferRangeEnum.Normal;
+                this.viewmodel.TransferRange = TransferRangeEnum.全部代码信息及数据;
             }
             else if ((bool)radDataj3j4j5.IsChecked)
             {
-                this.viewmodel.TransferRange = TransferRangeEnum.OnlyJ3J4J5;
+                this.viewmodel.TransferRange = TransferRangeEnum.仅基3基4基5;
             }
         }
         private void btnQuXiao_Click(object sender, RoutedEventArgs e)
