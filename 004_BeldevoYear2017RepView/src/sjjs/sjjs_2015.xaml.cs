@@ -330,9 +330,9 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                     // Merge mode is offered only to the listed region types. Province accounts
                     // also lose the basic-data-only range.
                     CurrentUserType = ReporterHelper.GetUserTypeDetail("", UserContext.Instance.Account.DQDM); //获取地区类型：省级，市级，区县级
-                    if (CurrentUserType == UserTypeDetailEnum.Diqu_Shen || CurrentUserType == UserTypeDetailEnum.Diqu_Shi || CurrentUserType == UserTypeDetailEnum.Diqu_Qu_Pro || CurrentUserType == UserTypeDetailEnum.Diqu_Qu_NotPro)
+                    if (CurrentUserType == UserTypeDetailEnum.省级 || CurrentUserType == UserTypeDetailEnum.市级 || CurrentUserType == UserTypeDetailEnum.县级 || CurrentUserType == UserTypeDetailEnum.县级)
                     { this.radHeBing.Visibility = System.Windows.Visibility.Visible; }
-                    if (CurrentUserType == UserTypeDetailEnum.Diqu_Shen)
+                    if (CurrentUserType == UserTypeDetailEnum.省级)
                     { this.radDataj3j4j5.Visibility = System.Windows.Visibility.Hidden; }
                     #endregion
 
@@ -369,7 +369,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
         {
             // Province-level accounts never get the basic-data-only range; any other type gets it
             // back on each switch.
-            if (CurrentUserType == UserTypeDetailEnum.Diqu_Shen)
+            if (CurrentUserType == UserTypeDetailEnum.省级)
             { this.radDataj3j4j5.Visibility = System.Windows.Visibility.Hidden; }
             else
             {  this.radDataj3j4j5.Visibility = System.Windows.Visibility.Visible; }
