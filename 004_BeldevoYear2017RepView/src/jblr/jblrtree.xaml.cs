@@ -396,10 +396,10 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                                 RegionAdministrationOptions option = ReporterHelper.RegionOption(xxRegionModel.DQDM);
                                 // For a school-level region code, the province is found from the
                                 // first 2 characters and added along with the school's own region.
-                                if (option == RegionAdministrationOptions.校级)
+                                if (option == RegionAdministrationOptions.Xiang)
                                 {
                                     var regionDQDM = xxRegionModel.DQDM.Substring(0, 2);
-                                    var pRegions = iregion.SelectEqual(regionDQDM, (int)RegionAdministrationOptions.省级);
+                                    var pRegions = iregion.SelectEqual(regionDQDM, (int)RegionAdministrationOptions.Sheng);
                                     wantExpandRegions.Add(xxRegionModel);
                                     wantExpandRegions.AddRange(pRegions);
                                 }
@@ -410,7 +410,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                                     // the deepest level up and stops at levels above the root's
                                     // level. For example, with a county root the 9 and 6 prefixes
                                     // are looked up, and the loop stops at 4.
-                                    int[,] options = new int[,] { { 2, (int)RegionAdministrationOptions.省级 }, { 4, (int)RegionAdministrationOptions.市级 }, { 6, (int)RegionAdministrationOptions.区县级 }, { 9, (int)RegionAdministrationOptions.校级 } };
+                                    int[,] options = new int[,] { { 2, (int)RegionAdministrationOptions.Sheng }, { 4, (int)RegionAdministrationOptions.Shi }, { 6, (int)RegionAdministrationOptions.Xian }, { 9, (int)RegionAdministrationOptions.Xiang } };
                                     string countyDQDM = xxRegionModel.DQDM;
                                     for (int i = options.GetLength(0) - 1; i >= 0; i--)
                                     {
