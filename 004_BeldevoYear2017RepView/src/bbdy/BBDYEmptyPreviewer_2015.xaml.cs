@@ -8,6 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Shapes;
 using System.IO;
 using System.Windows.Input;
+using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
 namespace Beldevo.Year_2017_Rep.View.bbdy
 {
