@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
+using Beldevo.Year_2017_Rep.DataAccess.Account;
 
 namespace Beldevo.Year_2017_Rep.View.ztgl
 {

@@ -11,6 +11,7 @@ using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.View.xxdm;
 using WPF.MDI;
 using Beldevo.Year_2017_Rep.DataAccess.Account;
+using CommentConfig = Beldevo.Model.CommentConfig;
 
 namespace Beldevo.Year_2017_Rep.View.ztgl
 {
