@@ -133,6 +133,10 @@ namespace IxvoLia.DataTransService
             }
         }
         public string ErrorInfo { get; set; }
+        /// <summary>
+        /// 序号（接收结果的成功或失败列表中的位置，从1起）
+        /// </summary>
+        public int Index { get; set; }
         public string Isj3j4j5 { get; set; }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -1442,6 +1442,41 @@ namespace IxvoLia.FtpService
                 MessageBox.Show(e.Message, "删除错误");
             }
         }
+        /// <summary>
+        /// 上报(true)或下发(false)数据包在服务器上的根目录，后接给定的相对路径
+        /// </summary>
+        private static string RootPath(bool isUpReported, string path, string separator)
+        {
+            return (isUpReported ? "数据上报" : "数据下发") + separator + path;
+        }
+        /// <summary>
+        /// 文件断点下载（isUpReported：在数据上报目录(true)或数据下发目录(false)下）
+        /// </summary>
+        public bool FtpBrokenDownload(string remoteFileName, string localFileName, bool ifCredential, long size, Action<long, long> updateProgress, bool isUpReported)
+        {
+            return FtpBrokenDownload(RootPath(isUpReported, remoteFileName, "/"), localFileName, ifCredential, size, updateProgress);
+        }
+        /// <summary>
+        /// 断点续上传（isUpReported：到数据上报目录(true)或数据下发目录(false)下）
+        /// </summary>
+        public bool FtpUploadBroken(string localFullPath, string remoteFilepath, Action<long, long> updateProgress, bool isUpReported)
+        {
+            return FtpUploadBroken(localFullPath, RootPath(isUpReported, remoteFilepath, "\\"), updateProgress);
+        }
+        /// <summary>
+        /// 创建多级目录，并且判断是否存在（isUpReported：在数据上报目录(true)或数据下发目录(false)下）
+        /// </summary>
+        public bool CreateAndCheckDirectory(string filePath, bool isUpReported)
+        {
+            return CreateAndCheckDirectory(RootPath(isUpReported, filePath, "\\"));
+        }
+        /// <summary>
+        /// 删除文件（isUpReported：数据上报目录(true)或数据下发目录(false)下的文件）
+        /// </summary>
+        public void DeleteFileName(string filename, bool isUpReported)
+        {
+            DeleteFileName(RootPath(isUpReported, filename, "/"));
+        }
         static object StateConnet = new object();
 
         private delegate void Action();

@@ -9,7 +9,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Code
     /// SQL Server form of SqliteDALCode's statements (T-SQL UPDATE ... FROM for the multi-table
     /// updates); databaseName, when given, prefixes the tables as databaseName.dbo.
     /// </summary>
-    public class SqlServerDALCode : IDALCode
+    public partial class SqlServerDALCode : IDALCode
     {
         public int Update_j_sl_nmltxry(DbTransaction trans = null, string databaseName = "")
         {

@@ -37,5 +37,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTable
         DataTable GetAllDWDMBydqdm(string dqdm, string tableName, string[] lsgxdms, string[] xxlbdms, string[] xxdms);
         DataSet GetDifferentSchool(string dwdm, string[] dataTableNames);
         DataSet GetJTableMapping(string[] dqdms, string[] xxdms, short[] xxlbdms, short[] lsgxdms, short zxxcflb, bool wanzhongleiContains, ModelJTableMapping[] mappings);
+        void AddCalculate1(string dwdm);
+        bool SyncData();
+        DataSet GetJTableByMapping(string[] dqdms, string[] xxdms, short[] xxlbdms, short[] lsgxdms, bool wanzhongleiContains, ModelJTableMapping[] mappings);
+        DataTable GetDBFTableAndReader(string dqdm, string dbfTableName, ModelJTableMapping mapping, out DbDataReader dr, out int count);
+        int GetColumnLength(string mappingtableName, string mappingcolumnName);
     }
 }

@@ -249,7 +249,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
 
         private static ILog log = LogManager.GetLogger(typeof(MySqlDALJTable));
         //所有j12相关表
-        private static string[] j12TableNames = new string[]{ "j1_1", "j1_2", "j1_2f1", "j1_2f2", "j1_3",
+        protected static string[] j12TableNames = new string[]{ "j1_1", "j1_2", "j1_2f1", "j1_2f2", "j1_3",
                     "j1_3f1", "j1_3f2", "j1_4", "j2_1", "j2_2", "j2_2f", "j2_3", "j2_3f", "j2_4"};
 
         private static string EscapeValue(string value)

@@ -13,7 +13,7 @@ using System.Text;
 using System.Data.SQLite;
 namespace Beldevo.Year_2017_Rep.DataAccess.JTable
 {
-    public class SqliteDALJTable : IDALJTable
+    public partial class SqliteDALJTable : IDALJTable
     {
         /// <summary>
         /// 查询数据表，二合一数据库

@@ -64,7 +64,7 @@ namespace Beldevo.Year_2017_Rep.View.Summary
         private void btnUpdate_Click(object sender, RoutedEventArgs e)
         {
             routedEventArgsUpdateFAMC = e;
-            SummaryEditDialog fangAnWindow = new SummaryEditDialog();
+            xzhz.xzhzBCFAWindowDialog_2015 fangAnWindow = new xzhz.xzhzBCFAWindowDialog_2015();
             fangAnWindow.IsModal = true;
             fangAnWindow.Resizable = false;
             fangAnWindow.OnOkHandler -= fangAnWindow_OnOkHandler;

@@ -1116,7 +1116,7 @@ namespace Beldevo.Year_2017_Rep.View.csjl
                 LoadingContent = "正在连接服务器，请等候...";
                 // The loading text is shown while the connection check runs and hidden straight
                 // after it. A failed check returns without a message; only an exception shows one.
-                Boolean netBool = ftpService.CheckNetWorkIsConnect();
+                Boolean netBool = ftpService.CheckNetWorkConnect();
                 IsLoadingVisible = false;
                 if (!netBool)
                 {

@@ -51,12 +51,12 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                 {
                     if (obj.IsCanceled)
                     {
-                        MessageBox.Show(App.Current.MainWindow, "取消数据接收任务成功！", "提示");
+                        MessageBox.Show(Application.Current.MainWindow, "取消数据接收任务成功！", "提示");
                         return;
                     }
                     else if (obj.IsFaulted)
                     {
-                        MessageBox.Show(App.Current.MainWindow, "执行数据接收失败，结束任务！", "提示");
+                        MessageBox.Show(Application.Current.MainWindow, "执行数据接收失败，结束任务！", "提示");
                         // A faulted task wraps its errors in an AggregateException; each inner
                         // exception is logged separately.
                         foreach (var ex in obj.Exception.InnerExceptions)
@@ -82,7 +82,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
             {
                 if (viewModel.FalseDataTransferInfo[0].Year != UserContext.Instance.CurrentYear.ToString())
                 {
-                    MessageBoxResult RstMessageShow = MessageBox.Show(App.Current.MainWindow, "执行数据接收完成，是否切换年份数据表？", "提示", MessageBoxButton.YesNo);
+                    MessageBoxResult RstMessageShow = MessageBox.Show(Application.Current.MainWindow, "执行数据接收完成，是否切换年份数据表？", "提示", MessageBoxButton.YesNo);
                     if (RstMessageShow == MessageBoxResult.Yes)
                     {
                         Nfsjbgl_2015 frmYearChange = new Nfsjbgl_2015();
@@ -99,18 +99,18 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                     // The window is closed before the success message, so the message stays up
                     // after this child is gone.
                     this.Close();
-                    MessageBox.Show(App.Current.MainWindow, "接收任务成功！");
+                    MessageBox.Show(Application.Current.MainWindow, "接收任务成功！");
                 }
                 else
                 {
-                    MessageBox.Show(App.Current.MainWindow, "执行数据接收失败，结束任务！", "提示");
+                    MessageBox.Show(Application.Current.MainWindow, "执行数据接收失败，结束任务！", "提示");
                 }
             }
             else
             {
                 // For non-simplified receiving, the user may switch account afterwards, opened as
                 // a modal child in the same container.
-                MessageBoxResult RstMessageShow = MessageBox.Show(App.Current.MainWindow, "执行数据接收完成，是否切换账号？", "提示", MessageBoxButton.YesNo);
+                MessageBoxResult RstMessageShow = MessageBox.Show(Application.Current.MainWindow, "执行数据接收完成，是否切换账号？", "提示", MessageBoxButton.YesNo);
                 if (RstMessageShow == MessageBoxResult.Yes)
                 {
                     Ztgl_2015 frmUserAccount = new Ztgl_2015();

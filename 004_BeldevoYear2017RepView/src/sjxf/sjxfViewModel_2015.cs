@@ -5,6 +5,7 @@ using IxvoLia.DataTransService;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.sjjs;
+using Beldevo.Year_2017_Rep.View.sjsb;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -121,7 +121,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                             {
                                 viewmodel.ShowLoading = true;
                                 viewmodel.LoadingContent = "数据下发至服务器...";
-                                if (ftpService.CheckNetWorkIsConnect())
+                                if (ftpService.CheckNetWorkConnect())
                                 {
                                     // The radio buttons can only be read on the UI thread, so the
                                     // branch choice is made inside this Invoke.

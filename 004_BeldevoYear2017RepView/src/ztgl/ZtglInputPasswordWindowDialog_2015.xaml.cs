@@ -124,13 +124,13 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                     return;
                 }
                 // The secure string from the control is passed to the data layer, and on success
-                // the same instance is kept on the account, so later password checks compare
-                // against it.
+                // its text is kept on the account (the account model holds a string), so later
+                // password checks compare against it.
                 success = accountBLL.UpdateZTPassword(this.PasswordCtrl.SecurePassWord, account.AccountID);
                 if (success)
                 {
                     //memorize the password
-                    account.Password = this.PasswordCtrl.SecurePassWord;
+                    account.Password = SecureStringHelper.SecureStringToString(this.PasswordCtrl.SecurePassWord);
 
                     MessageBox.Show("密码设置成功！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     _CanClose = true;
@@ -144,7 +144,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
             else if (this.PasswordType == PasswordTypeOptions.InputPassword)//输入密码
             {
                 string password = SecureStringHelper.SecureStringToString(this.PasswordCtrl.SecurePassWord);
-                string accountPassword = SecureStringHelper.SecureStringToString(account.Password);
+                string accountPassword = new string(account.Password.AsSpan());
                 success = (password == accountPassword);
 
                 SecureStringHelper.ResetStringMemory(password);

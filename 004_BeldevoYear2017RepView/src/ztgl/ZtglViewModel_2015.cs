@@ -380,7 +380,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                             // user context does not keep pointing at a removed set.
                             if (isCurrent)
                             {
-                                Beldevo.Configuration.UserContext.Instance.Login();
+                                UserContext.Instance.Login();
                             }
                             // Cleared last because every step above still reads the selection.
                             SelectedZhangTao = null;
@@ -417,9 +417,17 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
             }
             // Switches the active set to the selection, then clears the selection so the same
             // command needs a fresh choice.
-            Beldevo.Configuration.UserContext.Instance.SwitchAccount(SelectedZhangTao);
+            UserContext.Instance.SwitchAccount(SelectedZhangTao);
             System.Windows.MessageBox.Show("切换账套成功！", "提示", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
             SelectedZhangTao = null;
+        }
+
+        /// <summary>
+        /// Switches to the given account: the new-account dialog passes the account it has just created.
+        /// </summary>
+        public void AssignZhangTaoExecute(ModelAccountInfo accountinfo)
+        {
+            UserContext.Instance.SwitchAccount(accountinfo);
         }
 
 

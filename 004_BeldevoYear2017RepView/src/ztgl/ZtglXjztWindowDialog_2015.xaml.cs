@@ -282,7 +282,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
 
             cloned.UpdateTime = DateTime.Now;
              if (CommentConfig.IsAddPasswordToAccount)
-                cloned.Password = this.PasswordCtrl.SecurePassWord;
+                cloned.Password = IxvoLia.Unity.SecureStringHelper.SecureStringToString(this.PasswordCtrl.SecurePassWord);
             // The id returned by Insert is copied back so handlers and AssignZhangTaoExecute see
             // the saved record.
             int id = accountDal.Insert(cloned);
