@@ -142,6 +142,10 @@ namespace IxvoLia.JTableLib {
         #region event
         public event EventHandler<GJCFEventArgs> OnCreatingGJCFHandler;
 
+        public event EventHandler<GJCFEventArgs> OnEditingGJCFHandler;
+
+        public event Action<object, JTableSetting> OnDataDbReasonHandler;
+
         public event Action<object, string, List<GenericKV<string, ExcelFile, string>>> OnPrintHandler;
 
         public event Action<object, string, List<GenericKV<string, ExcelFile, string>>> OnPrintPreviewHandler;
@@ -407,7 +411,7 @@ namespace IxvoLia.JTableLib {
         /// <param name="sourcedqmc"></param>
         /// <param name="sourcelsgxdm"></param>
         /// <param name="sourcelsgxmc"></param>
-        public void GreateGJCFGroup(short zxxcfxxlb, string sourcedqdm, string sourcedqmc, short sourcelsgxdm, string sourcelsgxmc) {
+        public void GreateGJCFGroup(short zxxcfxxlb, string sourcedqdm, string sourcedqmc, short sourcelsgxdm, string sourcelsgxmc, string bzsm = null) {
             //自动选择
             if (JTableContext.Instance.DataState.ZXXCFMode == 0 || JTableContext.Instance.DataState.ZXXCFMode == 1) {
                 // In modes 0 and 1, only the first spliter whose category is 0 or the unit's
@@ -434,7 +438,7 @@ namespace IxvoLia.JTableLib {
                 for (int i = 0; i < items.Count; i++) {
                     if (items[i] is JTableSpliter) {
                         var spliter = items[i] as JTableSpliter;
-                        spliter.CreateGJCF(sourcedqdm, sourcedqmc, sourcelsgxdm, sourcelsgxmc, (short)zxxcfxxlbx);
+                        spliter.CreateGJCF(sourcedqdm, sourcedqmc, sourcelsgxdm, sourcelsgxmc, (short)zxxcfxxlbx, bzsm);
                     }
                 }
 
@@ -476,7 +480,7 @@ namespace IxvoLia.JTableLib {
                     for (int i = 0; i < items.Count; i++) {
                         if (items[i] is JTableSpliter) {
                             if ((items[i] as JTableSpliter).Setting.zxxcfxxlb == JTableContext.Instance.Setting.XXLBDM) {
-                                (items[i] as JTableSpliter).CreateGJCF(sourcedqdm, sourcedqmc, sourcelsgxdm, sourcelsgxmc, (short)zxxcfxxlbx);
+                                (items[i] as JTableSpliter).CreateGJCF(sourcedqdm, sourcedqmc, sourcelsgxdm, sourcelsgxmc, (short)zxxcfxxlbx, bzsm);
                             }
                         }
                     }
@@ -486,11 +490,41 @@ namespace IxvoLia.JTableLib {
                     if (items[i] is JTableSpliter) {
                         var spliter = items[i] as JTableSpliter;
                         if (spliter.Setting.zxxcfxxlb == zxxcfxxlb) {
-                            spliter.CreateGJCF(sourcedqdm, sourcedqmc, sourcelsgxdm, sourcelsgxmc, (short)zxxcfxxlbx);
+                            spliter.CreateGJCF(sourcedqdm, sourcedqmc, sourcelsgxdm, sourcelsgxmc, (short)zxxcfxxlbx, bzsm);
                         }
                     }
                 }
                 #endregion
+            }
+            RenderJTableTree();
+        }
+
+        /// <summary>
+        /// 修改非同级拆分分组：当前选中拆分表的资金来源地区、隶属关系及备注说明，改在同一分组的各个拆分表上
+        /// </summary>
+        public void EditGJCFGroup(short zxxcfxxlb, string sourcedqdm, string sourcedqmc, short sourcelsgxdm, string sourcelsgxmc, string bzsm) {
+            var selected = viewModel.SelectedSettingItem;
+            if (selected == null) {
+                return;
+            }
+            string oldsourcedqdm = selected.SourceDQDM;
+            short oldsourcelsgxdm = selected.SourceLSGXDM;
+            var items = viewModel.JTables();
+            // A new source pair must not be one another group of the category already has.
+            if (string.Compare(oldsourcedqdm, sourcedqdm, true) != 0 || oldsourcelsgxdm != sourcelsgxdm) {
+                for (int i = 0; i < items.Count; i++) {
+                    var spliter = items[i] as JTableSpliter;
+                    if (spliter != null && spliter.Setting.zxxcfxxlb == zxxcfxxlb && spliter.Settings.Exists(item => item.SourceDQDM == sourcedqdm && item.SourceLSGXDM == sourcelsgxdm)) {
+                        MessageBox.Show(string.Format("已经存在地区【{0}-{1}】，隶属关系【{2}-{3}】的非同级拆分", sourcedqdm, sourcedqmc, sourcelsgxdm, sourcelsgxmc));
+                        return;
+                    }
+                }
+            }
+            for (int i = 0; i < items.Count; i++) {
+                var spliter = items[i] as JTableSpliter;
+                if (spliter != null) {
+                    spliter.EditGJCF(oldsourcedqdm, oldsourcelsgxdm, sourcedqdm, sourcedqmc, sourcelsgxdm, sourcelsgxmc, bzsm);
+                }
             }
             RenderJTableTree();
         }
@@ -530,7 +564,8 @@ namespace IxvoLia.JTableLib {
                 var data = viewModel.AchieveItems(tables, jtable.Setting);
                 jtable.ShowData(data);
             }
-            viewModel.SelectedSettingItem = viewModel.Items[0];
+            // The table last asked for (e.g. from the entry tree) is shown first when this unit has it.
+            viewModel.SelectedSettingItem = viewModel.Items.FirstOrDefault(item => string.Compare(item.Sign, JTableContext.Instance.LastSelectedTableName, true) == 0) ?? viewModel.Items[0];
             CheckRepeat(dataset);
             RenderJTableTree();
         }
@@ -946,6 +981,19 @@ namespace IxvoLia.JTableLib {
                 case "comparesetting":
                     if (this.OnDataCompareSettingHandler != null) {
                         this.OnDataCompareSettingHandler(this, JTableContext.Instance.Setting);
+                    }
+                    break;
+                case "editgjcf":
+                    // Only a non-same-level split table (one with a source region) can be edited.
+                    if (this.OnEditingGJCFHandler != null && viewModel.SelectedSettingItem != null && !string.IsNullOrEmpty(viewModel.SelectedSettingItem.SourceDQDM)) {
+                        var gjcfArgs = new GJCFEventArgs();
+                        gjcfArgs.Setting = viewModel.SelectedSettingItem;
+                        this.OnEditingGJCFHandler(this, gjcfArgs);
+                    }
+                    break;
+                case "dbreason":
+                    if (this.OnDataDbReasonHandler != null) {
+                        this.OnDataDbReasonHandler(this, JTableContext.Instance.Setting);
                     }
                     break;
                 case "jsdr":
@@ -1594,7 +1642,7 @@ namespace IxvoLia.JTableLib {
         /// <summary>
         /// At most one prompt appears, for the first dirty table found.
         /// </summary>
-        private void CheckDirty() {
+        public void CheckDirty() {
             foreach (var item in viewModel.JTables()) {
                 if (item is JTable) {
                     if ((item as JTable).IsDirty) {

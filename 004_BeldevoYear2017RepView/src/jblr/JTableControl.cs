@@ -495,7 +495,8 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         {
             if (jblrdbvalidtip != null && this.jTableView != null)
             {
-                this.jTableView.ShowDataChangeInfo(jblrdbvalidtip);
+                // The entry's table is shown and its indicator cell marked, as a check tip is.
+                this.jTableView.Mark(new IxvoLia.Model.ModelValidtip { CELLField = jblrdbvalidtip.JBDM + "." + jblrdbvalidtip.ZBDM });
             }
         }
         #endregion
@@ -510,10 +511,10 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             var currentTemplateSetting = this.jTableView.viewModel.SelectedJTable.Setting;
             var dq = currentTemplateSetting.SourceDQDM;
             gcjfView.IsModal = true;
-            gcjfView.Init(e.Setting, ((JTableSetting)e.Setting).DQDM, ((JTableSetting)e.Setting).LSGXDM, (this.jTableView.viewModel.SelectedJTable.Setting as JTableSetting).SourceDQDM,
-                (this.jTableView.viewModel.SelectedJTable.Setting as JTableSetting).SourceDQMC,
-                (this.jTableView.viewModel.SelectedJTable.Setting as JTableSetting).SourceLSGXDM,
-                (this.jTableView.viewModel.SelectedJTable.Setting as JTableSetting).SourceLSGXMC, (this.jTableView.viewModel.SelectedJTable.Setting as JTableSetting).BZSM);
+            gcjfView.Init(e.Setting, ((JTableSetting)e.Setting).DQDM, ((JTableSetting)e.Setting).LSGXDM, (this.jTableView.viewModel.SelectedJTable.Setting as JTableSettingItem).SourceDQDM,
+                (this.jTableView.viewModel.SelectedJTable.Setting as JTableSettingItem).SourceDQMC,
+                (this.jTableView.viewModel.SelectedJTable.Setting as JTableSettingItem).SourceLSGXDM,
+                (this.jTableView.viewModel.SelectedJTable.Setting as JTableSettingItem).SourceLSGXMC, (this.jTableView.viewModel.SelectedJTable.Setting as JTableSettingItem).BZSM);
 
             gcjfView.OnGJCFSelectedHandler += gcjfView_OnGJCFSelectedHandler1;
             if (this.Container != null)
@@ -533,7 +534,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         {
             var gcjfView = new GJCFSelectWindow();
             gcjfView.IsModal = true;
-            gcjfView.Init(e.Setting, ((JTableSetting)e.Setting).DQDM, ((JTableSetting)e.Setting).LSGXDM, e.Setting.SourceDQDM, e.Setting.SourceDQMC, e.Setting.SourceLSGXDM, e.Setting.SourceLSGXMC);
+            gcjfView.Init(e.Setting, ((JTableSetting)e.Setting).DQDM, ((JTableSetting)e.Setting).LSGXDM, e.Setting.SourceDQDM, e.Setting.SourceDQMC, e.Setting.SourceLSGXDM, e.Setting.SourceLSGXMC, e.Setting.BZSM);
 
             gcjfView.OnGJCFSelectedHandler += gcjfView_OnGJCFSelectedHandler;
             if (this.Container != null)

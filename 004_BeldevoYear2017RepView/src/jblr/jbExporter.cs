@@ -126,7 +126,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             // The wanzhongleiContains parameter is not passed on; false is always sent.
             jtableview = GetWorkBookJB(printItems, reportStyle, userType, dqbb, setting, dqdm.Split(','), dqmc.Split(','),
                 xxdms, xxmcs, lsgxdms, lsgxmcs, xxlbdms, xxldmcs, zxxcflb, false);
-            return jtableview.ExportExcelEachJB();
+            return jtableview.ExportExcelEach();
         }
 
         public static JTableView GetWorkBookJB(
@@ -151,7 +151,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
             DataSet set = GetDataSet(printItems, repoter, userType, reporterConfig, setting, dqdms, dqmcs, xxdms, xxmcs, lsgxdms, lsgxmcs, xxlbdms, xxldmcs, zxxcflb, wanzhongleiContains);
 
-            jtableview.JBShow(setting, set);
+            jtableview.JBDJShow(setting, set);
 
             return jtableview;
         }

@@ -569,6 +569,10 @@ namespace IxvoLia.JTableLib.Common
                                 reDataRow["sourcelsgxdm"] = Setting.SourceLSGXDM;
                                 break;
 
+                            case "bzsm":
+                                reDataRow["bzsm"] = Setting.BZSM;
+                                break;
+
                             case "tbr":
                                 reDataRow["tbr"] = JTableContext.Instance.DataState.TBR;
                                 break;

@@ -30,6 +30,11 @@ namespace IxvoLia.JTableLib.Common
         }
 
         /// <summary>
+        /// 打开单位时要先显示的基表（表标识 Sign）
+        /// </summary>
+        public string LastSelectedTableName { get; set; }
+
+        /// <summary>
         /// 设置、获取年份
         /// </summary>
         private int _Year;

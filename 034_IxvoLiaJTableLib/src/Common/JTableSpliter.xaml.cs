@@ -100,10 +100,30 @@ namespace IxvoLia.JTableLib.Common
         /// <summary>
         /// 创建GJCF
         /// </summary>
-        public void CreateGJCF(string sourcedqdm, string sourcedqmc, Int16 sourcelsgxdm, string sourcelsgxmc, Int16 gjcf)
+        public void CreateGJCF(string sourcedqdm, string sourcedqmc, Int16 sourcelsgxdm, string sourcelsgxmc, Int16 gjcf, string bzsm = null)
         {
             JTable childJTable = CreateGJCFTable(sourcedqdm, sourcedqmc, sourcelsgxdm, sourcelsgxmc, gjcf);
+            childJTable.Setting.BZSM = bzsm;
             childJTable.ShowData();
+        }
+
+        /// <summary>
+        /// 修改GJCF：原资金来源地区/部门的拆分表改为新的来源及备注说明
+        /// </summary>
+        public void EditGJCF(string oldsourcedqdm, Int16 oldsourcelsgxdm, string sourcedqdm, string sourcedqmc, Int16 sourcelsgxdm, string sourcelsgxmc, string bzsm)
+        {
+            foreach (var item in viewModel.JTables())
+            {
+                var setting = (item as IJTableBase).Setting;
+                if (string.Compare(setting.SourceDQDM, oldsourcedqdm, true) == 0 && setting.SourceLSGXDM == oldsourcelsgxdm)
+                {
+                    setting.SourceDQDM = sourcedqdm;
+                    setting.SourceDQMC = sourcedqmc;
+                    setting.SourceLSGXDM = sourcelsgxdm;
+                    setting.SourceLSGXMC = sourcelsgxmc;
+                    setting.BZSM = bzsm;
+                }
+            }
         }
 
         public void DelelteGJCF(string sourcedqdm, Int16 sourcelsgxdm)

@@ -245,6 +245,57 @@ namespace IxvoLia.JTableLibUnity.Model
             }
         }
 
+        private string _PHX;
+        /// <summary>
+        /// 学校的片区（学校信息 PHX）
+        /// </summary>
+        public string PHX
+        {
+            get
+            {
+                return this._PHX;
+            }
+            set
+            {
+                this._PHX = value;
+                base.Notify("PHX");
+            }
+        }
+
+        private string _MZXX;
+        /// <summary>
+        /// 学校的民族学校标识（学校信息 MZXX）
+        /// </summary>
+        public string MZXX
+        {
+            get
+            {
+                return this._MZXX;
+            }
+            set
+            {
+                this._MZXX = value;
+                base.Notify("MZXX");
+            }
+        }
+
+        private int _State;
+        /// <summary>
+        /// 单位的数据状态（jtable_data_state.State）
+        /// </summary>
+        public int State
+        {
+            get
+            {
+                return this._State;
+            }
+            set
+            {
+                this._State = value;
+                base.Notify("State");
+            }
+        }
+
         /// <summary>
         /// 1 when the region code equals the unit code, including when both are null, otherwise 0.
         /// </summary>

@@ -57,6 +57,7 @@ namespace IxvoLia.JTableLibUnity.Model
             setting.SourceDQMC = this.SourceDQMC;
             setting.SourceLSGXDM = this.SourceLSGXDM;
             setting.SourceLSGXMC = this.SourceLSGXMC;
+            setting.BZSM = this.BZSM;
             setting.XXLB = this.XXLB;
             setting.zxxcfxxlb = this.zxxcfxxlb;
         }
@@ -214,6 +215,23 @@ namespace IxvoLia.JTableLibUnity.Model
             {
                 this._SourceDQDM = value;
                 base.Notify("SourceDQDM");
+            }
+        }
+
+        private string _BZSM;
+        /// <summary>
+        /// 非同级拆分的备注说明
+        /// </summary>
+        public string BZSM
+        {
+            get
+            {
+                return this._BZSM;
+            }
+            set
+            {
+                this._BZSM = value;
+                base.Notify("BZSM");
             }
         }
 

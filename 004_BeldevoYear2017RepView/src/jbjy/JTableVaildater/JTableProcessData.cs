@@ -81,6 +81,11 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
             this.Setting.LSGXDM = Convert.ToInt16(row["LSGXDM"]);
             this.Setting.XXLBDM = Convert.ToInt16(row["XXLBDM"]);
             this.ZXXCFMode = Convert.ToInt32(row["ZXXCFMode"]);
+            // The state of the unit's data (jtable_data_state.State) decides whether a passing unit is marked checked.
+            if (row.Table.Columns.Contains("State"))
+            {
+                this.Setting.State = Convert.ToInt32(row["State"]);
+            }
 
             switch (this.Setting.DWOption)
             {

@@ -261,6 +261,19 @@ namespace Beldevo.Model
         /// <summary>在集团拆分报表引用时候，下发到下级的时候</summary>
         public string JTableGjcfName { get; set; }
 
+        private bool _CanRun = true;
+        /// <summary>本次校验是否运行该公式（校验界面按全部/系统/自定义/所选公式设置）</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool CanRun { get { return _CanRun; } set { _CanRun = value; Notify("CanRun"); } }
+        private bool _Check;
+        /// <summary>在公式选择列表中勾选</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool Check { get { return _Check; } set { _Check = value; Notify("Check"); } }
+        private int _NotPassCount;
+        /// <summary>本次校验未通过的次数</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int NotPassCount { get { return _NotPassCount; } set { _NotPassCount = value; Notify("NotPassCount"); } }
+
         /// <summary>  缓存字符串ID 用于拆分时候的处理</summary>
         public string ModelFormulaItemStrID
         {

@@ -208,6 +208,28 @@ namespace IxvoLia.Formula.Service
             return _jTableValidateDic[key];
         }
 
+        /// <summary>
+        /// The ids of the formulas the check runs (CanRun), quoted and comma-separated for a SQL
+        /// "FormulaID in (...)" filter; only those of table jbdm when one is given. Empty when none runs.
+        /// </summary>
+        public string GetRunIdS(string jbdm = null)
+        {
+            return string.Join(",", (from f in this.ModelFormulaItemCollection
+                                     where f.CanRun && (jbdm == null || f.JBDM == jbdm)
+                                     select "'" + f.FormulaID + "'"));
+        }
+
+        /// <summary>
+        /// Every formula runs again (after a check of selected formulas only).
+        /// </summary>
+        public void SetAllCanRun()
+        {
+            foreach (ModelFormulaItem item in this.ModelFormulaItemCollection)
+            {
+                item.CanRun = true;
+            }
+        }
+
         internal void OutPut(string filename)
         {
             this._formulaDal.SaveFormulas(this.ModelFormulaItemCollection, filename);

@@ -180,6 +180,8 @@ namespace IxvoLia.Formula.ValidTipService
             }
             foreach (ModelFormulaItem Mitem in mulList)
             {
+                // Formulas the check screen switched off (CanRun) are not run.
+                if (!Mitem.CanRun) continue;
                 foreach (DataSet ds in dss)
                 {
                     // RunType 3 uses only the gjcf value from the first row of its table and skips
@@ -395,6 +397,63 @@ namespace IxvoLia.Formula.ValidTipService
                 Loger.Debug(ex);
                 throw;
             }
+        }
+
+        /// <summary>
+        ///     验证行集合（表名 → 该表的行），如集中校验取出的一个单位的数据
+        /// </summary>
+        public bool ValidateAndSaveModelValidtipList(Dictionary<string, List<DataRow>> dataRows, JTableSetting tableSetting, int split)
+        {
+            return ValidateAndSaveModelValidtipList(ToDataSet(dataRows), tableSetting, split);
+        }
+
+        /// <summary>
+        ///     带上年数据验证：上年的表（基表对比设置取出）并入数据集，引用它们的公式一并运行
+        /// </summary>
+        public bool ValidateAndSaveModelValidtipList(DataSet dataSet, DataSet lastDataSet, JTableSetting tableSetting, int split)
+        {
+            foreach (DataTable table in lastDataSet.Tables)
+            {
+                if (!dataSet.Tables.Contains(table.TableName))
+                {
+                    dataSet.Tables.Add(table.Copy());
+                }
+            }
+            return ValidateAndSaveModelValidtipList(dataSet, tableSetting, split);
+        }
+
+        /// <summary>
+        ///     临时校验：不写验证提示表，未通过的提示加入 ValidateTempCheckDatas
+        /// </summary>
+        public void ValidateTempCheck(Dictionary<string, List<DataRow>> dataRows, JTableSetting tableSetting, int split)
+        {
+            Validate(ToDataSet(dataRows), tableSetting, split);
+            List<ModelValidtip> tips = Beldevo.Year_2017_Rep.FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList;
+            // Several check tasks add to the shared list at once.
+            lock (tips)
+            {
+                tips.AddRange(_validTip.Where(t => !t.Check));
+            }
+        }
+
+        private static DataSet ToDataSet(Dictionary<string, List<DataRow>> dataRows)
+        {
+            DataSet ds = new DataSet();
+            foreach (KeyValuePair<string, List<DataRow>> item in dataRows)
+            {
+                if (item.Value == null || item.Value.Count == 0)
+                {
+                    continue;
+                }
+                DataTable dt = item.Value[0].Table.Clone();
+                dt.TableName = item.Key;
+                foreach (DataRow row in item.Value)
+                {
+                    dt.ImportRow(row);
+                }
+                ds.Tables.Add(dt);
+            }
+            return ds;
         }
 
         /// <summary>
