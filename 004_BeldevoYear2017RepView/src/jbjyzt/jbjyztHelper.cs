@@ -30,11 +30,12 @@ namespace Beldevo.Year_2017_Rep.View.jbjyzt
             if (t > 0)
             {
                 result = true;
-                 jbjyzt_2015 w = new jbjyzt_2015();
+                 // The 2017 edition's window of unverified data (the 2015 jbjyzt_2015).
+                 UnverifiedData.UnverifiedDataWindow w = new UnverifiedData.UnverifiedDataWindow();
                 // The window opens modally inside the given MDI container with the region code set
                 // before it is added.
                 w.IsModal = true;
-                w.DQDM = DQDM;
+                w.RegionCode = DQDM;
                 pMdiContainer.Children.Add(w);
             }
             return result;

@@ -20,6 +20,7 @@ using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.IDAL;
 using IxvoLia.JTableLib;
+using Beldevo.Year_2017_Rep.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {
