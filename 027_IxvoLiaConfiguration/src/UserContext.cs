@@ -15,6 +15,15 @@ namespace IxvoLia.Configuration
     /// </summary>
     public class UserContext : INotifyPropertyChanged
     {
+        /// <summary>
+        /// The account kinds Account.Type holds (an sbyte, so constants of it): SchAdmin is the school
+        /// account, 0 (AccountTypeOptions.School), the one that carries its unit's DWDM and DWMC.
+        /// </summary>
+        public static class UserType
+        {
+            public const sbyte SchAdmin = 0;
+        }
+
         #region 属性定义
 
         private ConfigReader _AppSetting;

@@ -71,7 +71,12 @@ namespace IxvoLia.JTableLibUnity
 		GJKYJF_SY, GJKYJF_YS,
 		// The reporter signs 041's base-table views set.
 		TEST1 = 101, TEST2 = 102, TEST3 = 103, JShareJBDJ = 104, CompanyJBDJ = 105,
-		Original_School = 106, Original_Kindergarten = 107
+		Original_School = 106, Original_Kindergarten = 107,
+		// The reporter signs the 2017 views (004) set besides these: the unit registration (JBDJ,
+		// LegalController, UnitReporter), the Beijing/Hubei reports and teaching plans, the school
+		// collections' two layouts (gz, xx) and the cross-series sum.
+		JBDJ = 108, LegalController = 109, UnitReporter = 110, bbdj_bjbs = 111, bbdj_hbbs = 112,
+		jb_bjjh = 113, jb_hbjh = 114, gz = 115, xx = 116, 总校统计报表 = 117
 	}
 
 	/// <summary>

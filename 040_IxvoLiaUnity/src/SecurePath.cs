@@ -29,5 +29,13 @@ namespace IxvoLia.Unity
             }
             File.Delete(filePath);
         }
+
+        /// <summary>
+        /// Creates the folder (and any missing parents) the program writes its files to.
+        /// </summary>
+        public static void SecureCreateDirectory(string path)
+        {
+            Directory.CreateDirectory(path);
+        }
     }
 }

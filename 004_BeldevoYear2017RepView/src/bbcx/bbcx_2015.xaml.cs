@@ -78,7 +78,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             // keep the current one. SelectedGLBInfo and its TableName must not be null here.
             if (GuoLuBiaoPanel.ViewModel.SelectedGLBInfo.TableName.ToLower() == "z1" || GuoLuBiaoPanel.ViewModel.SelectedGLBInfo.TableName.ToLower() == "z1f")
             {
-                GuoLuBiaoPanel.ViewModel.QuShuLeiXing = QuShuLeiXing.全区域;
+                GuoLuBiaoPanel.ViewModel.QuShuLeiXing = QuShuLeiXing.HeJi;
             }
         }
         #endregion

@@ -10,6 +10,7 @@ using System.Windows.Documents;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Unity;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;

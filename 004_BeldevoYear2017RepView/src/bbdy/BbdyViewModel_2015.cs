@@ -1092,14 +1092,14 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
             var option = ReporterHelper.RegionOption(this.Dqdm);
             switch (option)
             {
-                case RegionAdministrationOptions.国家统计局:
-                case RegionAdministrationOptions.省:
+                case RegionAdministrationOptions.JiaoYuBu:
+                case RegionAdministrationOptions.Sheng:
                     this.GuoLuJiCiOption = GuoLuJiCiOption.Sheng;
                     this.ParamEnables[5] = true;
                     this.ParamEnables[6] = true;
                     this.ParamEnables[7] = true;
                     break;
-                case RegionAdministrationOptions.市:
+                case RegionAdministrationOptions.Shi:
                     this.GuoLuJiCiOption = GuoLuJiCiOption.Shi;
                     this.ParamEnables[5] = false;
                     this.ParamEnables[6] = true;
@@ -1113,7 +1113,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                     this.ParamEnables[6] = false;
                     this.ParamEnables[7] = true;
                     break;
-                case RegionAdministrationOptions.区:
+                case RegionAdministrationOptions.Xian:
                 case RegionAdministrationOptions.中央单位:
                     this.ParamEnables[5] = false;
                     this.ParamEnables[6] = false;

@@ -667,9 +667,9 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                 var item = items[i];
                 switch (item.DataOption)
                 {
-                    case ReadWriteOptions.Input:
-                    case ReadWriteOptions.Export:
-                    case ReadWriteOptions.OutAddInput:
+                    case ReadWriteOptions.ReadWrite:
+                    case ReadWriteOptions.ReadOrUpdate:
+                    case ReadWriteOptions.ReadOrWriteFromSum:
                         {
                             //流水号列
                             if (item.DataColumnName.Contains('_') && !FenColumnConfigHelper.IsFenColumn(item.DataColumnName,
@@ -686,7 +686,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                                 break;
                             }
                         }
-                    case ReadWriteOptions.SelfAdd:
+                    case ReadWriteOptions.WriteConstant:
                         {
                             // SelfAdd columns have no source value and are exported as a constant
                             // 0.

@@ -28,7 +28,7 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
         private static readonly double qianyuan = 0.001; //千元
         private static readonly double wanyuan = 0.0001; //万元
         private static readonly double yiyuan = 0.00000001; //亿元
-        public static JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.UN_KNOW;//过录模块查询区数据的累计率特殊处理
+        public static JiSuanUnit JiSuanUnit_GuoLuBiaoQuery = JiSuanUnit.None;//过录模块查询区数据的累计率特殊处理
 
         #region 变量
         /// <summary>

@@ -66,7 +66,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             ViewModel.ZBDqdm = Configuration.UserContext.Instance.Account.DQDM;
 
             //验证分析表配置信息
-            if (!Year_2017_Rep.JTableLibUnity.DataState.Instance.isFxbjyEnabled())
+            if (!IxvoLia.JTableLibUnity.DataState.Instance.isFxbjyEnabled())
             {
                 // The window is closed when the analysis-table check is not enabled, so no
                 // statistics are shown against changed table configuration.

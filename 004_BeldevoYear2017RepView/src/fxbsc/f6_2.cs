@@ -11,6 +11,10 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
 {
     public class f6_2 : FXBBase
     {
+        // The key suffix of a table built for no school kind, as the other analysis tables write it (the saver
+        // names the file by the part before '$').
+        private const string TableName_Expand = "$empty";
+
         public f6_2(string dqdm, string dqmc, int levelnumber, int num, int numlastyear, string tablenamelastyear, string tablename, string schooldif, bool fubiao)
             : base(dqdm, dqmc, levelnumber, num, numlastyear, tablenamelastyear, tablename, schooldif, fubiao)
         {

@@ -1,4 +1,5 @@
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;

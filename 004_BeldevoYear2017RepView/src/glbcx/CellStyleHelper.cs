@@ -15,7 +15,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
         /// </summary>
         public static string GetNumberFormat(JiSuanUnit jisuanUnit)
         {
-            if (jisuanUnit == JiSuanUnit.万元)
+            if (jisuanUnit == JiSuanUnit.WanYuan)
             {
                 return FloatNumberFormat;
             }

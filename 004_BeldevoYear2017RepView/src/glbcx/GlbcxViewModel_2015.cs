@@ -119,7 +119,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
             {
                 // Invalid is ignored, so the property keeps its last valid value and no change is
                 // raised.
-                if (value == GuoLuJiBie.Invalid)
+                if (value == GuoLuJiBie.None)
                     return;
 
                 _guLuJiBie = value;

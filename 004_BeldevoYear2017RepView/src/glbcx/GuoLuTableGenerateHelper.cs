@@ -977,7 +977,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                             // type. For example, for ZhongYang both 地方 and 合计 become 中央.
                             switch (quShuLeiXing)
                             {
-                                case QuShuLeiXing.QuanBu:
+                                case QuShuLeiXing.HeJi:
                                     dataTableEx.Theme2 = modelGlbInfo.biaoti2.Replace("地方", "合计");
                                     dataTableEx.Theme2 = dataTableEx.Theme2.Replace("中央", "合计");
                                     break;

@@ -305,7 +305,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
     {
         public QuShuLeiXingToBool()
         {
-            this.QuShuLeiXing = QuShuLeiXing.ZiYuanQuShu;
+            this.QuShuLeiXing = QuShuLeiXing.None;
         }
 
 
@@ -324,13 +324,13 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            if (value == null) return QuShuLeiXing.ZiYuanQuShu;
+            if (value == null) return QuShuLeiXing.None;
 
             var bValue = (bool)value;
             if (bValue)
                 return this.QuShuLeiXing;
 
-            return QuShuLeiXing.ZiYuanQuShu;
+            return QuShuLeiXing.None;
         }
 
         #endregion

@@ -61,7 +61,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
             // z1 and z1f default the fetch type to the whole province.
             if (tableName == "z1" || tableName == "z1f")
             {
-                _View.QuShuLeiXing = QuShuLeiXing.QuanSheng;
+                _View.QuShuLeiXing = QuShuLeiXing.HeJi;
             }
         }
 

@@ -12,6 +12,7 @@ using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.JTableLib;
 using IxvoLia.JTableLib.Common;
 using IxvoLia.Model.Enums;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.Configuration;
 using IxvoLia.Unity;
 using GemBox.Spreadsheet;
@@ -33,7 +34,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
 
             // Any role other than legal unit or filling unit leaves the reporter as UnDefine, and
             // its report settings are still read for that value.
-            Reporters reporter = Reporters.UnDefine;
+            Reporters reporter = Reporters.None;
             if (userType == UserTypeDetailEnum.法人单位)
             {
                 reporter = Reporters.LegalController;

@@ -324,10 +324,10 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                                             return;
                                         }
                                     }
-                                    repoter = Reporters.高校统计报表;
+                                    repoter = Reporters.Gaoxiao;
                                     break;
                                 case 1:
-                                    userType = UserTypeDetailEnum.小学校;
+                                    userType = UserTypeDetailEnum.非高校;
                                     if (String.IsNullOrEmpty(viewModel.XXLBDMS))
                                     {
                                         viewModel.XXLBDMS = "211,212,22,23,24,411,412,413,414,415,416,421,422,61,62,711,712,713,714,8,91,92,931,932,933,934,941";
@@ -342,7 +342,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                                             return;
                                         }
                                     }
-                                    repoter = Reporters.小学校统计报表;
+                                    repoter = Reporters.FeiGaoxiao;
                                     break;
                                 case 2:
                                     userType = UserTypeDetailEnum.总校;
@@ -463,11 +463,11 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                                         // other report. The selected series does not decide this.
                                         if ((itor.XXLBDM).ToString().StartsWith("1"))
                                         {
-                                            tempReporter = Reporters.高校统计报表;
+                                            tempReporter = Reporters.Gaoxiao;
                                         }
                                         else
                                         {
-                                            tempReporter = Reporters.小学校统计报表;
+                                            tempReporter = Reporters.FeiGaoxiao;
                                         }
                                         var tempReportConfig = ReporterConfigratrue.ReadReport(
                                             UserContext.Instance.CurrentYear, tempReporter);

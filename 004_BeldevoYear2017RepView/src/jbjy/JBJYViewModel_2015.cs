@@ -201,7 +201,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
             switch (opt)
             {
                 case RegionAdministrationOptions.No:
-                case RegionAdministrationOptions.Invalid_Or_Provence:
+                case RegionAdministrationOptions.Sheng:
                     VaildateRange = new List<string> { "j1", "j2", "j3", "j4", "j5", "jb" };
                     VaildateRangeEnable = new bool[]{
                         true,
@@ -224,7 +224,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                         true
                     };
                     break;
-                case RegionAdministrationOptions.City:
+                case RegionAdministrationOptions.Shi:
                     VaildateRange = new List<string> { "j1", "j2", "j3", "j4", "jb"};
                     VaildateRangeEnable = new bool[]{
                         true,
@@ -235,7 +235,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                         true
                     };
                     break;
-                case RegionAdministrationOptions.County:
+                case RegionAdministrationOptions.Xian:
                     VaildateRange = new List<string> { "j1", "j2", "j3", "jb" };
                     VaildateRangeEnable = new bool[]{
                         true,
@@ -246,7 +246,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                         true
                     };
                     break;
-                case RegionAdministrationOptions.Municipality:
+                case RegionAdministrationOptions.直辖市:
                 case RegionAdministrationOptions.Special_Provence:
                     // The only case that drops jb. It also disables the jb box.
                     VaildateRange = new List<string> { "j1", "j2" };

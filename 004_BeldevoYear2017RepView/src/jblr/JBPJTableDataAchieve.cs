@@ -23,7 +23,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
     {
         private ILog log = LogManager.GetLogger(typeof(JBDJJTableDataAchieve));
 
-        private UserTypeDetailEnum userType = UserTypeDetailEnum.待确定;
+        private UserTypeDetailEnum userType = UserTypeDetailEnum.Unknow;
 
         //打印对象生成条件
         private ModelReporter reporterConfig;

@@ -37,6 +37,10 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             get { return _School; }
             set { _School = value; }
         }
+        /// <summary>
+        /// The school's SYQK (使用情况) the tree names it by: 1 in use, else its UsingStatus is shown.
+        /// </summary>
+        public sbyte SYQK { get; set; }
         public int ChildrenCount
         {
             get { return _ChildrenCount; }

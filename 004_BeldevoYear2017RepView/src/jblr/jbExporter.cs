@@ -7,6 +7,7 @@ using System.Collections;
 using IxvoLia.JTableLibCollection;
 using IxvoLia.Unity;
 using IxvoLia.Model.Enums;
+using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.JTableLibUnity;
 using System.Data;

@@ -196,7 +196,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                             new string[] { viewModel.DQDM }, key, string.Empty,
                              lsgx,
                             xxlb,
-                            null, 0, Int32.MaxValue, string.Empty, string.Empty, false, string.Empty, SchoolTypeOptions.OnLine);
+                            null, 0, Int32.MaxValue, string.Empty, string.Empty, false, string.Empty, Beldevo.Year_2017_Rep.Model.Enums.SchoolTypeOptions.OnLine);
                         viewModel.SearchedSchools = schools;
                         // Results are shown as a layer over the tree; it stays visible until it is
                         // closed, a result is double-clicked, or the search text is cleared.

@@ -117,11 +117,11 @@ namespace Beldevo.Year_2017_Rep.View.ksxx
                     // report name contains "基1" or "基2". Any other report gets no filter.
                     if (_ViewModel.ReportName.Contains("基1"))
                     {
-                        ctrlXXLBDM.XXLBFilter = SchoolTypeOptions.SchoolType1;
+                        ctrlXXLBDM.XXLBFilter = SchoolTypeOptions.GaoXiao;
                     }
                     else if (_ViewModel.ReportName.Contains("基2"))
                     {
-                        ctrlXXLBDM.XXLBFilter = SchoolTypeOptions.SchoolType2;
+                        ctrlXXLBDM.XXLBFilter = SchoolTypeOptions.FeiGaoXiao;
                     }
                     ctrlXXLBDM.OnOKHandler += OnOkXxlbdmHandler;
                     ctrlXXLBDM.LoadXxlbdmData();
@@ -143,11 +143,11 @@ namespace Beldevo.Year_2017_Rep.View.ksxx
                     {
                         if (_ViewModel.ReportName.Contains("基1"))
                         {
-                            (ctrlSchoolInfoMulti.DataContext as xxdmMultiViewMode_2015).SchoolTypeOptions = SchoolTypeOptions.SchoolType1;
+                            (ctrlSchoolInfoMulti.DataContext as xxdmMultiViewMode_2015).SchoolTypeOptions = Beldevo.Year_2017_Rep.Model.Enums.SchoolTypeOptions.XXLBC1;
                         }
                         else if (_ViewModel.ReportName.Contains("基2"))
                         {
-                            (ctrlSchoolInfoMulti.DataContext as xxdmMultiViewMode_2015).SchoolTypeOptions = SchoolTypeOptions.SchoolType2;
+                            (ctrlSchoolInfoMulti.DataContext as xxdmMultiViewMode_2015).SchoolTypeOptions = Beldevo.Year_2017_Rep.Model.Enums.SchoolTypeOptions.XXLBNotC1;
                         }
                     }
                    

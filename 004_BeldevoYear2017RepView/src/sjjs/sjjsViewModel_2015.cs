@@ -32,7 +32,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
         //数据传输范围
        public TransferRangeEnum TransferRange;
         //数据传输方式
-        public TransferMethodEnum TransferMethod = TransferMethodEnum.File;
+        public TransferMethodEnum TransferMethod = TransferMethodEnum.LocAl;
 
         public string ImportXXDM
         {

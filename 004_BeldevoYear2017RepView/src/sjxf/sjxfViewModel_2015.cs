@@ -173,7 +173,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
             // A school issue needs either explicit school codes or affiliation codes. DQDMS alone
             // is not enough, because AsyncStartZip only builds a school list from XXDMS or
             // LSGXDMS.
-            if (TransferType == TransferTypeEnum.学校 && string.IsNullOrEmpty(XXDMS) && string.IsNullOrEmpty(LSGXDMS))
+            if (TransferType == TransferTypeEnum.指定学校 && string.IsNullOrEmpty(XXDMS) && string.IsNullOrEmpty(LSGXDMS))
             {
                 var msg = "请选择要下发的学校！";
                 MessageBox.Show(msg);
@@ -185,7 +185,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
             {
                 CunChuLuJing = Path.Combine(CunChuLuJing, "XiaFaData");
             }
-            if (TransferType != TransferTypeEnum.学校 && !ValidateFXB())
+            if (TransferType != TransferTypeEnum.指定学校 && !ValidateFXB())
             {
                 return;
             }
@@ -248,7 +248,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                 List<DataTransferInfo> cadlist = new List<DataTransferInfo>();
                 try
                 {
-                    if (TransferType == TransferTypeEnum.行政机构)
+                    if (TransferType == TransferTypeEnum.逐级接收)
                     {
                         // The return value is ignored here. The outcome is read later through
                         // ValidateOk.
@@ -272,7 +272,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                             }
                         }
                     }
-                    else if (TransferType == TransferTypeEnum.行政区划 && !string.IsNullOrEmpty(DQDMS))
+                    else if (TransferType == TransferTypeEnum.指定地区 && !string.IsNullOrEmpty(DQDMS))
                     {
                         string[] dqdmList = DQDMS.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
                         foreach (var item in dqdmList)

@@ -8,6 +8,7 @@ using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.View.xxdm;
 using IxvoLia.BusinessRelatedControl;
 using Beldevo.Model.Commen;
+using CommentConfig = Beldevo.Model.CommentConfig;
 using Beldevo.Year_2017_Rep.Common;
 using Beldevo.Year_2017_Rep.View.jblr;
 using System.Threading.Tasks;
@@ -93,7 +94,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                         if (DataTransferViewModeBase.NODataMsg == viewmodel.ValidateMsg)
                         {
                             string strMessge;
-                            if (viewmodel.TransferType == Model.Enums.TransferTypeEnum.School)
+                            if (viewmodel.TransferType == IxvoLia.Model.Enums.TransferTypeEnum.指定学校)
                                 strMessge = "请填报完数据并且保存后进行数据传输！填写了空数据说明的学校，不允许下发！";
                             else
                                 strMessge = "请填报完数据并且保存后进行数据传输！";
@@ -380,7 +381,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                 tbdqdm.IsEnabled = false;
                 viewmodel.ImportDQDM = UserContext.Instance.Account.DQDM;
                 viewmodel.ImportDQMC = UserContext.Instance.Account.DQMC;
-                viewmodel.TransferType = Model.Enums.TransferTypeEnum.All;
+                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.逐级接收;
                 txtTip.Text = "数据下发时，下发所有地区的报表数据。";
                 return;
             }
@@ -398,7 +399,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                 lbllsgxmc.Visibility = Visibility.Visible;
                 tbxlsgxmc.Visibility = Visibility.Visible;
 
-                viewmodel.TransferType = Model.Enums.TransferTypeEnum.School;
+                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.指定学校;
                 //将学校代码置为空
                 viewmodel.ImportXXDM = "";
                 txtTip.Text = "数据下发时，只下发指定学校的报表数据。";
@@ -410,7 +411,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                 cbxfxbLastyear.Visibility = Visibility.Visible;
 
                 btnReginCode.Visibility = Visibility.Visible;
-                viewmodel.TransferType = Model.Enums.TransferTypeEnum.Region;
+                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.指定地区;
                 txtTip.Text = "数据下发时，只下发指定地区的报表数据。";
                 return;
             }
@@ -421,7 +422,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
         private void radDataAll_Checked(object sender, RoutedEventArgs e)
         {
             if (radDataAll.IsChecked == true)
-                viewmodel.TransferRange = Model.Enums.TransferRangeEnum.All;
+                viewmodel.TransferRange = IxvoLia.Model.Enums.TransferRangeEnum.全部代码信息及数据;
         }
 
         private void btnQuXiao_Click(object sender, RoutedEventArgs e)
@@ -432,7 +433,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
         private void btnBrowserShuJuWenJian_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
-            DefaultPathHelper pathHelper = new DefaultPathHelper(Beldevo.Year_2017_Rep.Common.TransferTypeExEnum.Export);
+            IxvoLia.Common.DefaultPathHelper pathHelper = new IxvoLia.Common.DefaultPathHelper(IxvoLia.Common.TransferTypeExEnum.数据导出);
             // The saved default folder is only preselected when one exists.
             if (pathHelper.GetDefaultPath().Length > 0)
             {

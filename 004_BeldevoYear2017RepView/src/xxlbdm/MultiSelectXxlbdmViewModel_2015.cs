@@ -189,12 +189,12 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
                 // Any other option, including All, shows the full list unfiltered.
                 switch (XXLBFilter)
                 {
-                    case SchoolTypeOptions.CommonData:
+                    case SchoolTypeOptions.GaoXiao:
                         // CommonData keeps only codes whose text form is one of the filters;
                         // matching is by exact string, so "12" matches code 12 but not 121.
                         XxlbdmInfoCollection = list.FindObservableAll(item => filters.Contains(item.XXLBDM.ToString()));
                         break;
-                    case SchoolTypeOptions.EducationalInstitution:
+                    case SchoolTypeOptions.FeiGaoXiao:
                        // EducationalInstitution drops the same codes from the loaded list in
                        // place, so the collection holds everything except the filter codes.
                        list.Remove(item => filters.Contains(item.XXLBDM.ToString()));

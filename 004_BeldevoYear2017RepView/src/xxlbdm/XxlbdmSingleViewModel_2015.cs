@@ -107,10 +107,10 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
                 {
                     // This case keeps only the codes in the list; the next case removes them from
                     // the full set, so the two cases are complements.
-                    case SchoolTypeOptions.普通小学: XxlbdmInfoCollection = result.FindObservableAll(item => filters.Contains(item.XXLBDM.ToString())); break;
+                    case SchoolTypeOptions.GaoXiao: XxlbdmInfoCollection = result.FindObservableAll(item => filters.Contains(item.XXLBDM.ToString())); break;
                     // This removes entries from the list returned by Select before assigning it,
                     // so the collection shown is that same trimmed instance.
-                    case SchoolTypeOptions.幼儿园: result.Remove(item => filters.Contains(item.XXLBDM.ToString())); XxlbdmInfoCollection = result; break;
+                    case SchoolTypeOptions.FeiGaoXiao: result.Remove(item => filters.Contains(item.XXLBDM.ToString())); XxlbdmInfoCollection = result; break;
                     default: XxlbdmInfoCollection = result; break;
                 }
             }

@@ -186,11 +186,11 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
                 ////【加载】时对学校类别进行过滤
                 switch (this.XXLBFilter)
                 {
-                    case SchoolTypeOptions.DeployableProject://可填报项目学校
+                    case SchoolTypeOptions.GaoXiao://可填报项目学校
                         this.XxlbdmInfoCollection = CollectionListExtension.FindObservableAll<ModelXxlbdmInfo>(xxlb_collection,
                             item => { return filters.Contains(item.XXLBDM.ToString()); });
                         break;
-                    case SchoolTypeOptions.UnDeployableProject://不可填报
+                    case SchoolTypeOptions.FeiGaoXiao://不可填报
                         // This removes the items from the collection that Select returned, then
                         // assigns that same collection.
                         CollectionListExtension.Remove<ModelXxlbdmInfo>(xxlb_collection,

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using IxvoLia.BusinessRelatedControl;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 
 namespace Beldevo.Year_2017_Rep.View.zbsc
 {

@@ -31,5 +31,10 @@ namespace Beldevo.Year_2017_Rep.Model.Enums
         NotInstitute = XXLBNotC1,
         Primary = XXLBNotC1,
         NoPrimarySchool = XXLBNotC1,
+        /// <summary>
+        /// 在线学校：the entry tree's school search asks for these; the engines filter by category only, so it
+        /// selects like 全部.
+        /// </summary>
+        OnLine = 9,
     }
 }

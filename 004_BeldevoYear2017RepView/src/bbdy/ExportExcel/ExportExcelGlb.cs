@@ -112,7 +112,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         break;
                 }
                 //计算单位
-                IxvoLia.Model.Enums.JiSuanUnit jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.Nothing;
+                IxvoLia.Model.Enums.JiSuanUnit jisuanUnit = IxvoLia.Model.Enums.JiSuanUnit.None;
                 // Exact double compares: only MoneyUnit values of exactly 1, 0.001 or 0.0001 pick
                 // a named unit, anything else falls back to YuanLeiJi. For example, 0.001 yields
                 // QianYuan (thousands).

@@ -2,6 +2,7 @@ using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
 using Beldevo.Year_2017_Rep.FormulaService;
 using IxvoLia.Model;
 using IxvoLia.Model.Enums;
+using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.View.jblr;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -14,6 +14,7 @@ using Beldevo.Year_2017_Rep.FormulaService;
 using IxvoLia.JTableLib;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model;
+using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Model.Commen;
 using Beldevo.Year_2017_Rep.View.jblr;
 using WindowsInfo = IxvoLia.Common.WindowsInfo;

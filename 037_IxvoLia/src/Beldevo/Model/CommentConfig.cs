@@ -152,6 +152,18 @@ namespace Beldevo.Model
         }
 
         /// <summary>
+        /// 网络上报：the transfer screens offer sending packages to the server only when the setting is exactly
+        /// "true" (off by default, the row stays closed).
+        /// </summary>
+        public static bool NetworkReport
+        {
+            get
+            {
+                return System.Configuration.ConfigurationManager.AppSettings["NetworkReport"] == "true";
+            }
+        }
+
+        /// <summary>
         /// 是否把密码添加到账户名后面
         /// </summary>
         public static bool IsAddPasswordToAccount

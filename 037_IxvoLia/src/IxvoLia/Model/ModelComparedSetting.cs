@@ -58,6 +58,17 @@ namespace IxvoLia.Model
             set { _LastConnectionString = value; Notify("LastConnectionString"); }
         }
 
+        private string _LastDataFile;
+        /// <summary>
+        /// 上年数据文件：the last-year package file chosen on SQLite (the path the compare settings window shows).
+        /// </summary>
+        [XmlAttribute("LastDataFile")]
+        public string LastDataFile
+        {
+            get { return _LastDataFile; }
+            set { _LastDataFile = value; Notify("LastDataFile"); }
+        }
+
         /// <summary>
         /// Raised on every set, even when the value does not change.
         /// </summary>

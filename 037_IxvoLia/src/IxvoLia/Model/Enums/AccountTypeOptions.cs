@@ -19,7 +19,14 @@ namespace IxvoLia.Model.Enums
         /// The account kinds the base-table export (041 jbdjExporter) sets from the reporter sign.
         /// </summary>
         Contribution = 7,
-        Shareholder = 8
+        Shareholder = 8,
+        /// <summary>
+        /// The account kinds the 2017 base-table exports (004 jbdjExporter, jbExporter) set: DwDj for the
+        /// unit registration, DaoBan for the Beijing/Hubei report and plan signs, Certain for the others.
+        /// </summary>
+        DwDj = 9,
+        Certain = 10,
+        DaoBan = 11
     }
     /// <summary>
     /// Members are declared out of numeric order. The numbers are the stored meaning, so keep each
@@ -40,7 +47,11 @@ namespace IxvoLia.Model.Enums
         // The options 041's views test for besides these.
         OleDb = 10,
         SqliteInMemory = 11,
-        Edu = 12
+        Edu = 12,
+        // The options the 2017 views (004) test for besides these.
+        Web = 13,
+        ConFigDB2 = 14,
+        LastYear = 15
     }
     /// <summary>
     /// 复杂区位类型
@@ -63,7 +74,11 @@ namespace IxvoLia.Model.Enums
         WanYuan = 2,
         YiYuan = 3,
         None = 4,
-        万亿元 = 5
+        万亿元 = 5,
+        // The units the 2017 views (004) name besides these: the fallback of the summary export
+        // (YuanLeiJi) and the starting unit of the transcript table's print (JiSuanUnit_YuanCe).
+        YuanLeiJi = 6,
+        JiSuanUnit_YuanCe = 7
     }
     public enum PasswordTypeOptions
     {
@@ -78,7 +93,11 @@ namespace IxvoLia.Model.Enums
         /// <summary>
         /// Backed by short, so a cast from a 32-bit column needs an explicit conversion.
         /// </summary>
-        HeJi = 0, ZhongYang = 1, DiFang = 2, None = 3
+        HeJi = 0, ZhongYang = 1, DiFang = 2, None = 3,
+        /// <summary>
+        /// The starting fetch type of the 2017 transcript comparison (004 glbdbViewModel).
+        /// </summary>
+        法定优先 = 4
     }
     /// <summary>
     /// 管辖级别
@@ -104,7 +123,13 @@ namespace IxvoLia.Model.Enums
         Special_Provence = 101, Special = 102, Office = 103, Office_Independent = 104, Special_Independent = 105,
         School = 106, Village = 107, RegionSub = 108, RegionCountry = 109, 学校 = 110,
         国家级部署校验任务区 = 111, 省部署校验任务区 = 112, 地市部署校验任务区 = 113, 区县部署校验任务区 = 114,
-        xxzzqh = 115, OverSeas = 116, 直辖市 = 117, 地级市 = 118
+        xxzzqh = 115, OverSeas = 116, 直辖市 = 117, 地级市 = 118,
+        /// <summary>
+        /// The region kinds the 2017 views (004) tell apart besides these (check ranges, print levels,
+        /// the region trees and the base-table template).
+        /// </summary>
+        No = 119, Municipality_Invalid = 120, Special_Invalid = 121, OtherNo = 122, OtherNone = 123,
+        Level1 = 124, Level2 = 125, 州盟 = 126, 特别行政区 = 127, 直辖下级 = 128, 中央单位 = 129, 深圳 = 130
     }
     public enum SchoolTypeOptions
     {
@@ -173,6 +198,12 @@ namespace IxvoLia.Model.Enums
         /// The user types 041's views tell apart besides these.
         /// </summary>
         cityEdu = 15, xiaai = 16, vocEdu = 17, provForeignEdu = 18, ProvinceSchool = 19, DataAnalysis = 20,
-        D0 = 21, D1 = 22, D8 = 23, J1 = 24, J2 = 25, JShare = 26, Company = 27, Unknow = 28, None = 29
+        D0 = 21, D1 = 22, D8 = 23, J1 = 24, J2 = 25, JShare = 26, Company = 27, Unknow = 28, None = 29,
+        /// <summary>
+        /// The user types the 2017 views (004) tell apart besides these (exports, base-table
+        /// registration, teaching plans, data transfer).
+        /// </summary>
+        小学 = 30, 总校 = 31, 法人单位 = 32, 填报单位 = 33, xxghy = 34, All_Select = 35, School_Select = 36,
+        Hospital_Select = 37, 教学计划_北京 = 38, 教学计划_湖北 = 39
     }
 }
