@@ -183,6 +183,18 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
         protected static readonly string cxfldmnot11 = "10";
 
         /// <summary>
+        /// The names, lsjbdm codes (1 公办, 2 民办) and region-code tails the z4j tables test, as the sibling
+        /// tables (z4ja, z4jb, z4a…) write them out.
+        /// </summary>
+        protected static readonly string table_z4j_1_2 = "z4j_1_2";
+        protected static readonly string table_z4j_1_2f = "z4j_1_2f";
+        protected static readonly string lsjbdm1 = "1";
+        protected static readonly string lsjbdm2 = "2";
+        protected static readonly string dqdm0000 = "0000";
+        protected static readonly string dqdm00000 = "00000";
+        protected static readonly string dqdm0000000 = "0000000";
+
+        /// <summary>
         /// 高职院校
         /// </summary>
         //院校培养形式  
