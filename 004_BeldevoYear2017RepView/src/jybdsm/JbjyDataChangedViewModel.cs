@@ -602,7 +602,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
             var isExist = DALResolver.Instance.Resolve<IDALSchool>();
             if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.LastYear)
             {
-                if (string.IsNullOrEmpty(Configuration.UserContext.Instance.ComparSetting.LastConnectionString))
+                if (string.IsNullOrEmpty(IxvoLia.Configuration.UserContext.Instance.ComparSetting.LastConnectionString))
                 {
                     check = false;
                 }
@@ -764,7 +764,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
             // The settings sheet is read once, in the constructor. The reason lists are built from
             // it and not from the database.
             returnList = new List<IxvoLia.Unity.GenericKV<string, string, string, string, string>>();
-            var addFilePath = Path.Combine(Configuration.UserContext.Instance.CurrentYearConfigPath, "Formula");
+            var addFilePath = Path.Combine(IxvoLia.Configuration.UserContext.Instance.CurrentYearConfigPath, "Formula");
             var addFileName = "setting_jbdbreason.xlsx";
             string filePath = Path.Combine(addFilePath, addFileName);
             System.Data.DataTable dt = GemBoxExcelHelper.ExportToDatatable(filePath, 0);

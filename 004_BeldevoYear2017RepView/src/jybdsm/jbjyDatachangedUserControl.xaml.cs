@@ -73,7 +73,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
             InitializeComponent();
             this.ViewModel = new JbjyDataChangedViewModel();
             this.DataContext = ViewModel;
-            this.ViewModel.DefaulfDqdm = Configuration.UserContext.Instance.Account.DQDM;
+            this.ViewModel.DefaulfDqdm = IxvoLia.Configuration.UserContext.Instance.Account.DQDM;
             // Detaching first keeps a handler from being attached twice.
             ViewModel.StringArgCommandHandler -= ViewModel_StringArgCommandHandler;
             ViewModel.StringArgCommandHandler += ViewModel_StringArgCommandHandler;

@@ -40,7 +40,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
         /// <summary>
         /// 本单位在上年账套中与本年表对应的各表；设置中没有对应上年表时为 null
         /// </summary>
-        public DataSet GetLastSql(string tableName, string dwdm, string xxlbdm, ModelComparedSetting comparSetting)
+        public DataSet GetLastSql(string tableName, string dwdm, short xxlbdm, ModelComparedSetting comparSetting)
         {
             var settings = GemBoxExcelHelper.ExportToDatatable(settingFile, 0);
             var jTableDao = DALResolver.Instance.Resolve<IDALJTable>();
