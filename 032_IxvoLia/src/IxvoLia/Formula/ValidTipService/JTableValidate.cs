@@ -427,7 +427,13 @@ namespace IxvoLia.Formula.ValidTipService
         /// </summary>
         public void ValidateTempCheck(Dictionary<string, List<DataRow>> dataRows, JTableSetting tableSetting, int split)
         {
-            Validate(ToDataSet(dataRows), tableSetting, split);
+            DataSet dataSet = ToDataSet(dataRows);
+            // Validate keeps the previous unit's tips when given no table, so a unit without rows adds none.
+            if (dataSet.Tables.Count == 0)
+            {
+                return;
+            }
+            Validate(dataSet, tableSetting, split);
             List<ModelValidtip> tips = Beldevo.Year_2017_Rep.FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList;
             // Several check tasks add to the shared list at once.
             lock (tips)
