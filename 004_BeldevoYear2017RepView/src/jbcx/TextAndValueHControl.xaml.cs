@@ -2,6 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
+// Written for 004 from the 041 twin (IxvoLia.View.jbcx.TextAndValueHControl): the label/value pairs of the
+// base-table comparison window (JBDBTemplate).
 namespace Beldevo.Year_2017_Rep.View.jbcx
 {
     /// <summary>

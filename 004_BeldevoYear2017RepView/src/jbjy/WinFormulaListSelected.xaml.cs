@@ -2,6 +2,8 @@ using System.Windows;
 using Beldevo.Model;
 using IxvoLia.Formula.Service;
 
+// Written for 004 from its caller (Jbjy_2015's partial check): the formulas of the queue with a tick each; the
+// ticked ones run (CanRun), through the normal or the temporary check.
 namespace Beldevo.Year_2017_Rep.View.jbjy
 {
     /// <summary>
