@@ -503,7 +503,8 @@ namespace IxvoLia.JTableLib {
         /// 修改非同级拆分分组：当前选中拆分表的资金来源地区、隶属关系及备注说明，改在同一分组的各个拆分表上
         /// </summary>
         public void EditGJCFGroup(short zxxcfxxlb, string sourcedqdm, string sourcedqmc, short sourcelsgxdm, string sourcelsgxmc, string bzsm) {
-            var selected = viewModel.SelectedSettingItem;
+            // The table shown (a split table of the group), as the editing event gave it.
+            var selected = viewModel.SelectedSettingItem2;
             if (selected == null) {
                 return;
             }
@@ -985,9 +986,9 @@ namespace IxvoLia.JTableLib {
                     break;
                 case "editgjcf":
                     // Only a non-same-level split table (one with a source region) can be edited.
-                    if (this.OnEditingGJCFHandler != null && viewModel.SelectedSettingItem != null && !string.IsNullOrEmpty(viewModel.SelectedSettingItem.SourceDQDM)) {
+                    if (this.OnEditingGJCFHandler != null && viewModel.SelectedSettingItem2 != null && !string.IsNullOrEmpty(viewModel.SelectedSettingItem2.SourceDQDM)) {
                         var gjcfArgs = new GJCFEventArgs();
-                        gjcfArgs.Setting = viewModel.SelectedSettingItem;
+                        gjcfArgs.Setting = viewModel.SelectedSettingItem2;
                         this.OnEditingGJCFHandler(this, gjcfArgs);
                     }
                     break;
