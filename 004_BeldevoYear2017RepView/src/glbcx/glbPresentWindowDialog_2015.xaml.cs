@@ -223,7 +223,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
 
                     //追加过录表标题显示查询条件
                     uc_glbpresent.QuShuLeiXing = this._QuShuLeiXing;
-                    uc_glbpresent.GuoLuJiBie = this._GuoLuJiCi;
+                    uc_glbpresent.TransferLevel = this._GuoLuJiCi;
 
                 }
                 catch (System.Exception ex)
