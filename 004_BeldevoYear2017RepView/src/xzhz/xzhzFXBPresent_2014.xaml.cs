@@ -106,7 +106,7 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
                         break;
                 }
 
-                Beldevo.Year_2017_Rep.View.bbcx.FenXiBiaoPresentViewModel fxbPresentViewModel = this.uc_fxbPresent.DataContext as FenXiBiaoPresentViewModel;
+                Beldevo.Year_2017_Rep.View.bbcx.fxbPresentViewModel_2015 fxbPresentViewModel = this.uc_fxbPresent.DataContext as fxbPresentViewModel_2015;
                 if (fxbPresentViewModel == null)
                 {
                     return;
