@@ -53,6 +53,16 @@ namespace IxvoLia.ExcelSpliter
            return Split(saveFolder, sign, configItem, ef.Worksheets[0],totalPageNumber,printTime,tokenHandler);
         }
         /// <summary>
+        /// Splits one unit's workbook of the base-table print as Split does; the files carry the
+        /// unit code, so the units of one table do not overwrite each other. Name stays the sign.
+        /// </summary>
+        public static List<ExcelAfterSplitItem> SplitJBPrint(string dwdm, string saveFolder, string sign, ModelSpliterItem configItem, ExcelFile ef, int totalPageNumber = -1, DateTime? printTime = null, Action<ExcelSpliterToken> tokenHandler = null)
+        {
+            List<ExcelAfterSplitItem> items = Split(saveFolder, string.Format("{0}_{1}", sign, dwdm), configItem, ef, totalPageNumber, printTime, tokenHandler);
+            items.ForEach(item => item.Name = sign);
+            return items;
+        }
+        /// <summary>
         /// Writes each target template unchanged apart from print layout and footer, with no data
         /// copied, one file per target.
         /// </summary>

@@ -664,6 +664,111 @@ AND d.zxxcfxxlb = '61'
 
 
 
+        /// <summary>
+        /// The summed rows of each mapped table for the chosen regions, units, categories and affiliations: the
+        /// MySqlDALJTable query, which SQLite reads as it stands (values escaped for SQLite).
+        /// </summary>
+        public DataSet GetJTableByMapping(string[] dqdms, string[] xxdms, short[] xxlbdms, short[] lsgxdms, bool wanzhongleiContains, ModelJTableMapping[] mappings)
+        {
+            //MySQL中的表名和列名是大小敏感的，ModelJTableMapping里已经都改成全小写了
+            string tbPrefix = "j.";
+            string aggregate = "sum";
+            StringBuilder strSql = new StringBuilder();
+            foreach (var item in mappings)
+            {
+                var items = item.Items;
+                StringBuilder columns = new StringBuilder();
+                for (int i = 0; i < items.Count; i++)
+                {
+                    ModelJTableMappingItem mappingItem = items[i];
+                    if (mappingItem.IsDataCell)
+                    {
+                        columns.AppendFormat("{2}({1}{0}) as {0},", mappingItem.DataColumnName, tbPrefix, aggregate);
+                    }
+                    else
+                    {
+                        if (mappingItem.DataOption != ReadWriteOptions.Disable && mappingItem.DataOption != ReadWriteOptions.UIReadOnly)
+                        {
+                            columns.AppendFormat("max({1}{0}) as {0},", mappingItem.DataColumnName, tbPrefix);
+                        }
+                    }
+                }
+                columns.Length -= 1;
+                strSql.Append("select ");
+                strSql.Append(columns.ToString());
+                strSql.AppendFormat(" from {0} {1} ", item.DataTableName, tbPrefix.Trim('.'));
+                strSql.Append(" join jtable_data_state s on j.dwdm=s.dwdm ");
+                List<string> condition = new List<string>();
+                if (dqdms != null && dqdms.Length > 0 && dqdms != null && dqdms.Length > 0 && !dqdms.Contains("00"))
+                {
+                    List<string> tempDqdm = new List<string>();
+                    foreach (var dqdm in dqdms)
+                    {
+                        tempDqdm.Add(string.Format(" ({1}dqdm like '{0}%') ", EscapeLiteral(dqdm), tbPrefix));
+                    }
+                    condition.Add(string.Format(" ({0}) ", string.Join(" or ", tempDqdm)));
+                }
+                if (xxdms != null && xxdms.Length > 0)
+                {
+                    List<string> tempxxdm = new List<string>();
+                    foreach (var xxdm in xxdms)
+                    {
+                        tempxxdm.Add(string.Format(" ({1}dwdm = '{0}') ", EscapeLiteral(xxdm), tbPrefix));
+                    }
+                    condition.Add(string.Format(" ({0}) ", string.Join(" or ", tempxxdm)));
+                }
+                if (lsgxdms != null && lsgxdms.Length > 0)
+                {
+                    condition.Add(string.Format(" {1}lsgxdm in ({0})", string.Join(",", lsgxdms), tbPrefix));
+                }
+                if (xxlbdms != null && xxlbdms.Length > 0)
+                {
+                    List<string> tempList = new List<string>();
+                    foreach (var xxlbdm in xxlbdms)
+                    {
+                        switch (xxlbdm)
+                        {
+                            case 411:
+                            case 413:
+                            case 61:
+                                if (wanzhongleiContains)
+                                {
+                                    tempList.Add(string.Format(" ({0}xxlbdm={1} or {0}zxxcfxxlb={1} )", tbPrefix, xxlbdm));
+                                }
+                                else
+                                {
+                                    tempList.Add(string.Format(" ({0}xxlbdm={1} )", tbPrefix, xxlbdm));
+                                }
+                                break;
+                            default:
+                                //中职RB中只有WZZCZ 和 WZWCZ 是有本部和非本部的
+                                //初级中学_非本部(DB) 是 初级中学（RB）
+                                //高级中学_非本部(DB) 是 高级中学（RB） 
+                                //RB的zxxcfxxlb=0 表示本部，非0表示普通中学
+                                tempList.Add(string.Format(" ({0}xxlbdm={1} and (zxxcfxxlb=0 or ( zxxcfxxlb>0 and zxxcfxxlb=xxlbdm)) )", tbPrefix, xxlbdm));
+                                break;
+                        }
+                    }
+                    condition.Add(string.Format("({0})", string.Join(" or ", tempList)));
+                }
+                else
+                {
+                    condition.Add(" (zxxcfxxlb=0 or ( zxxcfxxlb>0 and zxxcfxxlb=xxlbdm)) ");
+                }
+                if (condition.Count > 0)
+                {
+                    strSql.AppendFormat(" where {0}", string.Join(" and ", condition));
+                }
+                strSql.Append(";");
+            }
+            var ds = SqlHelper.DataBaseHelper.GetDataSet(strSql.ToString());
+            for (int i = 0; i < ds.Tables.Count; i++)
+            {
+                ds.Tables[i].TableName = mappings[i].DataTableName;
+            }
+            return ds;
+        }
+
         public DataSet GetJTableMapping(string[] dqdms, string[] xxdms, short[] xxlbdms, short[] lsgxdms, short zxxcflb, bool wanzhongleiContains, ModelJTableMapping[] mappings)
         {
             return null;
