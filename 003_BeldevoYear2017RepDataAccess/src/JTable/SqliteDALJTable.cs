@@ -666,7 +666,7 @@ AND d.zxxcfxxlb = '61'
 
         /// <summary>
         /// The summed rows of each mapped table for the chosen regions, units, categories and affiliations: the
-        /// MySqlDALJTable query, which SQLite reads as it stands (values escaped for SQLite).
+        /// MySqlDALJTable query, which SQLite reads as it stands; region and unit codes go as parameters.
         /// </summary>
         public DataSet GetJTableByMapping(string[] dqdms, string[] xxdms, short[] xxlbdms, short[] lsgxdms, bool wanzhongleiContains, ModelJTableMapping[] mappings)
         {
@@ -674,6 +674,7 @@ AND d.zxxcfxxlb = '61'
             string tbPrefix = "j.";
             string aggregate = "sum";
             StringBuilder strSql = new StringBuilder();
+            List<SQLiteParameter> parameters = new List<SQLiteParameter>();
             foreach (var item in mappings)
             {
                 var items = item.Items;
@@ -702,18 +703,20 @@ AND d.zxxcfxxlb = '61'
                 if (dqdms != null && dqdms.Length > 0 && dqdms != null && dqdms.Length > 0 && !dqdms.Contains("00"))
                 {
                     List<string> tempDqdm = new List<string>();
-                    foreach (var dqdm in dqdms)
+                    for (int k = 0; k < dqdms.Length; k++)
                     {
-                        tempDqdm.Add(string.Format(" ({1}dqdm like '{0}%') ", EscapeLiteral(dqdm), tbPrefix));
+                        tempDqdm.Add(string.Format(" ({1}dqdm like @dqdm{0} || '%') ", k, tbPrefix));
+                        if (parameters.Find(p => p.ParameterName == "@dqdm" + k) == null) parameters.Add(new SQLiteParameter("@dqdm" + k, dqdms[k]));
                     }
                     condition.Add(string.Format(" ({0}) ", string.Join(" or ", tempDqdm)));
                 }
                 if (xxdms != null && xxdms.Length > 0)
                 {
                     List<string> tempxxdm = new List<string>();
-                    foreach (var xxdm in xxdms)
+                    for (int k = 0; k < xxdms.Length; k++)
                     {
-                        tempxxdm.Add(string.Format(" ({1}dwdm = '{0}') ", EscapeLiteral(xxdm), tbPrefix));
+                        tempxxdm.Add(string.Format(" ({1}dwdm = @xxdm{0}) ", k, tbPrefix));
+                        if (parameters.Find(p => p.ParameterName == "@xxdm" + k) == null) parameters.Add(new SQLiteParameter("@xxdm" + k, xxdms[k]));
                     }
                     condition.Add(string.Format(" ({0}) ", string.Join(" or ", tempxxdm)));
                 }
@@ -761,7 +764,7 @@ AND d.zxxcfxxlb = '61'
                 }
                 strSql.Append(";");
             }
-            var ds = SqlHelper.DataBaseHelper.GetDataSet(strSql.ToString());
+            var ds = SqlHelper.DataBaseHelper.GetDataSet(CommandType.Text, strSql.ToString(), parameters.ToArray());
             for (int i = 0; i < ds.Tables.Count; i++)
             {
                 ds.Tables[i].TableName = mappings[i].DataTableName;
