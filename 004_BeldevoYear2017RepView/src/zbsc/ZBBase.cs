@@ -259,17 +259,6 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
         protected static readonly string jb1_12 = "1";
         protected static readonly string jb1_22 = "2";
 
-        //综表4J的两张表名（z4j_1_2、z4j_1_2f）
-        protected static readonly string table_z4j_1_2 = "z4j_1_2";
-        protected static readonly string table_z4j_1_2f = "z4j_1_2f";
-        //拨款性质：1:基建拨款;2:事业拨款
-        protected static readonly string lsjbdm1 = "1";
-        protected static readonly string lsjbdm2 = "2";
-        //地区代码的补零部分
-        protected static readonly string dqdm0000 = "0000";
-        protected static readonly string dqdm00000 = "00000";
-        protected static readonly string dqdm0000000 = "0000000";
-
         //学院和非学院
         protected static readonly string j1_2_11_12_21_22 = "11', '12', '21', '22";
         /// <summary>
