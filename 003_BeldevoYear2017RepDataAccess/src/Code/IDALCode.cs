@@ -14,6 +14,5 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Code
     public interface IDALCode
     {
         int Update_j_sl_nmltxry(DbTransaction trans = null, string databaseName = "");
-        DataTable GetCodeTable(string TableCode, string DQDM);
     }
 }

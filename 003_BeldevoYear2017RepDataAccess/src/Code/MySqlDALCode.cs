@@ -1,6 +1,3 @@
-using System.Data.Common;
-using MySql.Data.MySqlClient;
-
 namespace Beldevo.Year_2017_Rep.DataAccess.Code
 {
     /// <summary>
@@ -9,9 +6,5 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Code
     /// </summary>
     public class MySqlDALCode : SqliteDALCode
     {
-        protected override DbParameter CreateParameter(string name, object value)
-        {
-            return new MySqlParameter(name, value);
-        }
     }
 }

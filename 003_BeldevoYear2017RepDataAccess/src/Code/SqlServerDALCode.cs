@@ -1,7 +1,5 @@
 using System.Data;
-using System.Collections.Generic;
 using System.Data.Common;
-using System.Data.SqlClient;
 using System.Text;
 using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
@@ -39,23 +37,6 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Code
                 return DataBaseHelper.ExecuteNonQuery(CommandType.Text, sb.ToString());
             }
             return DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sb.ToString());
-        }
-
-        /// <summary>
-        /// The code table that TableCode names, as SqliteDALCode reads it; the main tables as DBMainName.dbo.
-        /// </summary>
-        public DataTable GetCodeTable(string TableCode, string DQDM)
-        {
-            string where = DQDM == "00" ? "" : " where dqdm like @dqdm";
-            Dictionary<string, string> queries = new Dictionary<string, string>
-            {
-                { "XXDM", "select * from schoolinfo" + where + (DQDM == "00" ? "" : " order by DQDM ASC") },
-                { "DQDM", "select * from regioninfo" + where },
-                { "LSGXDM", "select * from " + SqlHelper.DBMainName + ".dbo.lsgxdminfo" },
-                { "XXLBDM", "select * from " + SqlHelper.DBMainName + ".dbo.xxlbdminfo order by substring(CONVERT(NVARCHAR,XXLBDM),1,1)" },
-                { "DMPPGXB", "select * from " + SqlHelper.DBMainName + ".dbo.codematching" }
-            };
-            return DataBaseHelper.GetDataTable(CommandType.Text, queries[TableCode], new SqlParameter("@dqdm", DQDM + "%"));
         }
     }
 }

@@ -1,7 +1,5 @@
 using System.Data;
-using System.Collections.Generic;
 using System.Data.Common;
-using System.Data.SQLite;
 using System.Text;
 using Beldevo.Year_2017_Rep.Common;
 using IxvoLia.Model;
@@ -43,33 +41,5 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Code
         }
 
         #endregion // 执行SQL语句
-
-        #region 代码表
-        /// <summary>
-        /// The code table that TableCode names (XXDM, DQDM, LSGXDM, XXLBDM, DMPPGXB), as the code screens export it;
-        /// schools and regions only under DQDM ("00": all). Another code throws.
-        /// </summary>
-        public DataTable GetCodeTable(string TableCode, string DQDM)
-        {
-            string where = DQDM == "00" ? "" : " where dqdm like @dqdm";
-            Dictionary<string, string> queries = new Dictionary<string, string>
-            {
-                { "XXDM", "select * from schoolinfo" + where + (DQDM == "00" ? "" : " order by DQDM ASC") },
-                { "DQDM", "select * from regioninfo" + where },
-                { "LSGXDM", "select * from " + SqlHelper.DBMainName + ".lsgxdminfo" },
-                { "XXLBDM", "select * from " + SqlHelper.DBMainName + ".xxlbdminfo order by substring(xxlbdm,1)" },
-                { "DMPPGXB", "select * from " + SqlHelper.DBMainName + ".codematching" }
-            };
-            return DataBaseHelper.GetDataTable(CommandType.Text, queries[TableCode], CreateParameter("@dqdm", DQDM + "%"));
-        }
-
-        /// <summary>
-        /// A parameter of this engine (the MySql binding makes its own).
-        /// </summary>
-        protected virtual DbParameter CreateParameter(string name, object value)
-        {
-            return new SQLiteParameter(name, value);
-        }
-        #endregion // 代码表
     }
 }

@@ -37,6 +37,5 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTable
         DataTable GetAllDWDMBydqdm(string dqdm, string tableName, string[] lsgxdms, string[] xxlbdms, string[] xxdms);
         DataSet GetDifferentSchool(string dwdm, string[] dataTableNames);
         DataSet GetJTableMapping(string[] dqdms, string[] xxdms, short[] xxlbdms, short[] lsgxdms, short zxxcflb, bool wanzhongleiContains, ModelJTableMapping[] mappings);
-        DataSet GetJTableByMapping(string[] dqdms, string[] xxdms, short[] xxlbdms, short[] lsgxdms, bool wanzhongleiContains, ModelJTableMapping[] mappings);
     }
 }
