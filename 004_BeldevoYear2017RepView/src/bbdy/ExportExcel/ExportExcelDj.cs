@@ -57,7 +57,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                 List<GenericKV<string, ExcelFile, string>> excelfiles = null;
                 // The workbooks are built on the UI thread, so this method may run on a worker
                 // thread.
-                App.Current.Dispatcher.Invoke(new Action(() =>
+                System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
                     excelfiles = Beldevo.Year_2017_Rep.View.jbdj.jbdjExporter.GetWorkBook(viewModel.Dqdm, viewModel.Dqmc, utd);
                 }));
