@@ -36,6 +36,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
         DataTable SelectTableNameDeTail();
         DataTable GetTableFXBInfo();
         bool UpdateLastyear(string tablename, string sql, string dqdm, string schooldif, string lsjbdm);
+        bool InsertLastyear(string lastyearDbName, DataTable currentSettingDT, Dictionary<string, string> schooldifDbDictionary);
         bool DataPreProcess_CreateDB(List<FXBneedZB> FXBneedZB_list);
         DataTable SelectDataMulLine(string tablename, string sql, string dqdm, List<string> xuhao, int lsjbdm);
         DataTable SelectDataLine(string tablename, string sql, string dqdm, List<string> xuhao, int lsjbdm);

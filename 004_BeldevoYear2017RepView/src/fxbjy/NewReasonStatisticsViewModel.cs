@@ -1672,7 +1672,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
 
                 string dqZb = getDQZB();
 
-                DataTable table = myReasonCheck.GetReasonStatisticsDataTable(dqDm, DQFXBSelectedText, dqZb, _DQChangeTypeSelectedValue, DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, minZengJian: minZengJian, maxZengJian: maxZengJian, ZXBCategory: ZXBCategory);
+                DataTable table = myReasonCheck.GetReasonStatisticsDataTable(dqDm, DQFXBSelectedText, dqZb, _DQChangeTypeSelectedValue, DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, minZengJian: minZengJian, maxZengJian: maxZengJian, isValidate: ZXBCategory);
 
                 //如果datatable中没有数据 则返回
                 if (table.Rows.Count <= 0)
