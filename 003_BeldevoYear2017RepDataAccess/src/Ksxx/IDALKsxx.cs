@@ -12,6 +12,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Ksxx
     /// </summary>
     public interface IDALKsxx
     {
+        DataTable SelectXueXiao(string tableName, string dqdm, string[] cxfldmArray, string[] lsgxdmArray, string[] xxlbdmArray, string[] dwjwArray, string[] xxdmsArray, short[] gxsxArray, string mzxx, string phx, string[] xxbsArray, string xzqh, string sxmz, string gmlq, string bjsx, string jjsx, string lptk, string dqbs, string[] jtableColumns, string[] zhlgArray);
+        DataTable SelectZXXCF(string tableName, string dqdm, string[] cxfldmArray, string[] lsgxdmArray, string[] xxlbdmArray, string[] dwjwArray, string[] xxdmArray, short[] gxsxArray, string mzxx, string phx, string[] xxbsArray, string xzqh, string sxmz, string gmlq, string bjsx, string jjsx, string lptk, string dqbs, string[] zhlgArray, bool IsChaiFenQian = false);
         DataTable SelectFeiXueXiao(string tableName, string dqdm, string xzqh, string sxmz, string gmlq, string bjsx, string jjsx, string lptk, string dqbs);
     }
 }
