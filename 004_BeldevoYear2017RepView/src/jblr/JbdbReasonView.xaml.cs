@@ -20,6 +20,7 @@ using IxvoLia.Configuration;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.IDAL;
 using IxvoLia.JTableLib;
+using Beldevo.Year_2017_Rep.Model;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {
@@ -166,7 +167,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
                        
 
-                            List<GenericKV<string, string, string, string, string, string, string, string, string>> YYlist = JTableSettingHelper.Instance.getYYColumnList(tablename);
+                            List<GenericKV<string, string, string, string, string, string, string, string, string>> YYlist = IxvoLia.JTableLib.JTableSettingHelper.Instance.getYYColumnList(tablename);
                             Ijblrdbvalidtip dbtip = DALResolver.Instance.Resolve<Ijblrdbvalidtip>() as Ijblrdbvalidtip;
                             foreach (GenericKV<string, string, string, string, string, string, string, string, string> column in YYlist)
                             {
