@@ -23,7 +23,6 @@ using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
-using JTableSettingHelper = IxvoLia.JTableLib.JTableSettingHelper;
 
 namespace Beldevo.Year_2017_Rep.View.fxbjy
 {
