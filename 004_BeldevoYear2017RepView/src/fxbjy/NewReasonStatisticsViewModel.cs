@@ -16,13 +16,13 @@ using IxvoLia.Configuration;
 using IxvoLia.ExcelSpliter;
 using Beldevo.Year_2017_Rep.View.jblr;
 using IxvoLia.JTableLib;
+using JTableSettingHelper = IxvoLia.JTableLib.JTableSettingHelper;
 using WPF.MDI;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
-using JTableSettingHelper = IxvoLia.JTableLib.JTableSettingHelper;
 
 namespace Beldevo.Year_2017_Rep.View.fxbjy
 {
@@ -1673,7 +1673,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
 
                 string dqZb = getDQZB();
 
-                DataTable table = myReasonCheck.GetReasonStatisticsDataTable(dqDm, DQFXBSelectedText, dqZb, _DQChangeTypeSelectedValue, DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, minZengJian: minZengJian, maxZengJian: maxZengJian, ZXBCategory: ZXBCategory);
+                DataTable table = myReasonCheck.GetReasonStatisticsDataTable(dqDm, DQFXBSelectedText, dqZb, _DQChangeTypeSelectedValue, DQChangReasonSelectedText, DQShengjiCheck, DQShijiCheck, DQXianjiCheck, minZengJian: minZengJian, maxZengJian: maxZengJian, isValidate: ZXBCategory);
 
                 //如果datatable中没有数据 则返回
                 if (table.Rows.Count <= 0)
