@@ -730,7 +730,7 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
             {
                 case "Dqdm":
 
-                    RegionSelectWindow dqdm = new RegionSelectWindow()
+                    dqdm_2015 dqdm = new dqdm_2015()
                     {
                         IsModal = true,
                         Width = 1000,

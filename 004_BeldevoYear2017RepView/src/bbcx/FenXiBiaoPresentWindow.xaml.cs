@@ -23,7 +23,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// <summary>
         /// 视图模型
         /// </summary>
-        private FenXiBiaoPresentViewModel ViewModel;
+        private fxbPresentViewModel_2015 ViewModel;
         /// <summary>
         /// 分析表模板信息
         /// </summary>
@@ -60,7 +60,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             InitializeComponent();
             // ViewModel events are relayed outward through the public View* callbacks, each
             // skipped when nobody has assigned it.
-            ViewModel = new FenXiBiaoPresentViewModel();
+            ViewModel = new fxbPresentViewModel_2015();
             ViewModel.LoadCancel += new Action(ViewModel_LoadCancel);
             ViewModel.LoadingFXB += new Action<bool>(ViewModel_LoadingFXB);
             ViewModel.SetFXBProBar += new Action<double,string>(ViewModel_SetFXBProBar);
@@ -99,7 +99,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                 }
 
                 ViewModel.IsAddZhongYangQiTaShouRu=addZhongYangQiTaShouRu;
-                ViewModel.LoadFXB(biaoti2, gcSpreadSheet, schodif,shengj,shij,xianj,dqdm,DBName,ssxmldata,mappingdata,FXBwrite,FXBSelectData,biaoti);
+                ViewModel.LoadFXB(biaoti2, gcSpreadSheet, schodif,shengj,shij,xianj,dqdm,DBName,ssxmldata,mappingdata,FXBwrite);
                 // tableName and showbiaoti are kept only for the window title built in
                 // UserControl_Loaded.
                 tableName = FXBSelectData;

@@ -56,7 +56,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
 
             GuoLuBiaoPanel.Container = this.Container;
             ZongBiaoPanel.uc_zbinfolist.Load();
-            FenXiBiaoPanel.uc_fxbtablelist.Load();
+            FenXiBiaoPanel.uc_fxbtablelist.Load(false);
             
 
             // Opens on the tab last chosen in the quick navigation, using the same indices
@@ -95,19 +95,19 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             fxbValue.Width = 1000;
 
             //显示指标解释
-            if (fxbValue.DataContext is FenXiBiaoPresentViewModel)
+            if (fxbValue.DataContext is fxbPresentViewModel_2015)
             {
-                ((FenXiBiaoPresentViewModel)fxbValue.DataContext).IndexInterpretationVisible = true;
+                ((fxbPresentViewModel_2015)fxbValue.DataContext).IndexInterpretationVisible = true;
             }
 
             fxbValue.FenXiBiaoInfo = this.FenXiBiaoPanel.uc_fxbtablelist.SelectedFenXiBiaoInfo;
 
             this.Container.Children.Add(fxbValue);
-            // The filter panel's DataContext must be a FenXiBiaoQueryInfoViewModel with
+            // The filter panel's DataContext must be a fxbcxInfoViewModel_2015 with
             // SelectedFXBinfor set, or these reads throw.
-            bool bIsInc=(FenXiBiaoPanel.uc_fxbcxinfo.DataContext  as FenXiBiaoQueryInfoViewModel).IsZhongYangQiTaShouRuChecked;
-            string sSelData = (FenXiBiaoPanel.uc_fxbcxinfo.DataContext as FenXiBiaoQueryInfoViewModel).FXBSelectData;
-            string sFenXiBiaoType = (FenXiBiaoPanel.uc_fxbcxinfo.DataContext as FenXiBiaoQueryInfoViewModel).SelectedFXBinfor.BIAOTI2;
+            bool bIsInc=(FenXiBiaoPanel.uc_fxbcxinfo.DataContext  as fxbcxInfoViewModel_2015).IsZhongYangQiTaShouRuChecked;
+            string sSelData = (FenXiBiaoPanel.uc_fxbcxinfo.DataContext as fxbcxInfoViewModel_2015).FXBSelectData;
+            string sFenXiBiaoType = (FenXiBiaoPanel.uc_fxbcxinfo.DataContext as fxbcxInfoViewModel_2015).SelectedFXBinfor.BIAOTI2;
             // LoadFXB takes dqdm after the three level flags, not in the order this handler
             // receives them.
             fxbValue.LoadFXB(biaoti2, DBname, schdif, shengj, shij, xianj, dqdm, false, bIsInc, sSelData, sFenXiBiaoType);
@@ -117,16 +117,16 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         #region ZBInfo
         private void ShowZongBiaoCommandHandler(string dqdm,string lsjb,string DBname,double Moneychange,string dwdm = null)
         {
-            ZongBiaoPresentWindow zbValue = new ZongBiaoPresentWindow();
+            zbPresent_2015 zbValue = new zbPresent_2015();
 
             zbValue.IsModal = true;
             zbValue.Width=1200;
             zbValue.Height=600;
 
             //显示指标解释
-            if (zbValue.DataContext is ZongBiaoPresentViewModel)
+            if (zbValue.DataContext is zbPresentViewModel_2015)
             {
-                ((ZongBiaoPresentViewModel)zbValue.DataContext).IndexInterpretationVisible = true;
+                ((zbPresentViewModel_2015)zbValue.DataContext).IndexInterpretationVisible = true;
             }
 
             zbValue.ZongBiaoInfo = ZongBiaoPanel.uc_zbinfolist.SelectedZongBiaoInfo;
@@ -134,14 +134,14 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             this.Container.Children.Add(zbValue);
 
             // The three options are read from the query panel at call time, so its DataContext
-            // must be a ZongBiaoQueryInfoViewModel.
-            zbValue.Load(dqdm, DBname, lsjb, Moneychange, true, false, (ZongBiaoPanel.uc_zbcxinfo.DataContext as ZongBiaoQueryInfoViewModel).IsZhongYangQiTaShouRuChecked,dwdm,
-                           (ZongBiaoPanel.uc_zbcxinfo.DataContext as ZongBiaoQueryInfoViewModel).IsRetainTwoDecimalChecked, (ZongBiaoPanel.uc_zbcxinfo.DataContext as ZongBiaoQueryInfoViewModel).IsShowIndictorExplainChecked);
+            // must be a zbcxInfoViewModel_2015.
+            zbValue.Load(dqdm, DBname, lsjb, Moneychange, true, false, (ZongBiaoPanel.uc_zbcxinfo.DataContext as zbcxInfoViewModel_2015).IsZhongYangQiTaShouRuChecked,dwdm,
+                           (ZongBiaoPanel.uc_zbcxinfo.DataContext as zbcxInfoViewModel_2015).IsRetainTwoDecimalChecked, (ZongBiaoPanel.uc_zbcxinfo.DataContext as zbcxInfoViewModel_2015).IsShowIndictorExplainChecked);
 
         }
         #endregion
 
-        #region ZongBiaoQueryInfoViewModel
+        #region zbcxInfoViewModel_2015
 
         /// <summary>
         /// 选择地区代码
@@ -168,14 +168,14 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                 (obj as WPF.MDI.MdiChild).Close();
             };
 
-            View.dqdm.RegionSelectWindow dqdmList = new View.dqdm.RegionSelectWindow();
+            View.dqdm.dqdm_2015 dqdmList = new View.dqdm.dqdm_2015();
             dqdmList.IsModal = true;
             dqdmList.Width = 1000;
             dqdmList.Height = 600;
             dqdmList.BottomCtrlVisible = true;
             dqdmList.OnMouseDoubleClickHandler += ModelRegionInfoHandle;
             dqdmList.OnOKHandler += FenXiBiaoPanel.uc_fxbcxinfo.SetDataByRegionInfo;
-            dqdmList.LoadData(strDQDM);
+            dqdmList.LoadData(strDQDM, false);
             this.Container.Children.Add(dqdmList);
         }
 
@@ -196,7 +196,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             };
 
             //多选学校界面
-            View.xxdm.SchoolSelectWindow xxdmSingleList = new View.xxdm.SchoolSelectWindow();
+            View.xxdm.xxdmsingle_2015 xxdmSingleList = new View.xxdm.xxdmsingle_2015();
             string[] dqdms = null;
             if (!string.IsNullOrEmpty(dqdm))
             {
@@ -205,7 +205,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                 dqdms = dqdm.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
             }
 
-            xxdmSingleList.LoadData(dqdms);
+            xxdmSingleList.LoadData(dqdms, false);
             xxdmSingleList.IsModal = true;
             xxdmSingleList.OnMouseDoubleClickHandler += schoolInfoHandle;
             // Double-click and OK both go through the same handler, so either path skips a null
@@ -230,7 +230,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
 
             };
 
-            View.dqdm.RegionSelectWindow dqdmList = new View.dqdm.RegionSelectWindow();
+            View.dqdm.dqdm_2015 dqdmList = new View.dqdm.dqdm_2015();
             dqdmList.IsModal = true;
             dqdmList.Width = 1000;
             dqdmList.Height = 600;
@@ -240,7 +240,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
 
             // Unlike the analysis-table dialog, dqdm is not used here. The list always starts from
             // the user's own region, and Account must not be null.
-            dqdmList.LoadData(UserContext.Instance.Account.DQDM);
+            dqdmList.LoadData(UserContext.Instance.Account.DQDM, false);
             this.Container.Children.Add(dqdmList);
 
         }
@@ -262,7 +262,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
 
             };
 
-            View.dqdm.RegionSelectWindow dqdmList = new View.dqdm.RegionSelectWindow();
+            View.dqdm.dqdm_2015 dqdmList = new View.dqdm.dqdm_2015();
             dqdmList.IsModal = true;
             dqdmList.Width = 1000;
             dqdmList.Height = 600;
@@ -270,7 +270,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             dqdmList.OnMouseDoubleClickHandler += ModelRegionInfoHandle;
             dqdmList.OnOKHandler += OnOKSelectGuoLuBiaoDQDMHandler;
             // The list always starts from the user's own region, so Account must not be null here.
-            dqdmList.LoadData(UserContext.Instance.Account.DQDM);
+            dqdmList.LoadData(UserContext.Instance.Account.DQDM, false);
             this.Container.Children.Add(dqdmList);
         }
 
@@ -303,7 +303,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                 return;
             }
 
-            View.glbcx.GuoLuBiaoIndicatorSelectDialog selectIndicatorWindow = new View.glbcx.GuoLuBiaoIndicatorSelectDialog();
+            View.glbcx.glbSelectIndicatorsWindowDialog_2015 selectIndicatorWindow = new View.glbcx.glbSelectIndicatorsWindowDialog_2015();
             selectIndicatorWindow.GLBInfo = row.DataContext as ModelGLBInfo;
             // ModelGLBInfo is a reference type, so the region is written onto the row's own item
             // and stays on it after the dialog closes.
@@ -315,7 +315,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
 
         private void glbIndicatorWindow_OnOkHandler(ObservableCollection<ModelGLBIndicator> arg1, ModelGLBInfo arg2)
         {
-            View.glbcx.GuoLuBiaoPresentDialog presentGLBWindow = new View.glbcx.GuoLuBiaoPresentDialog();
+            View.glbcx.glbPresentWindowDialog_2015 presentGLBWindow = new View.glbcx.glbPresentWindowDialog_2015();
             presentGLBWindow.IsModal = true;
             presentGLBWindow.GLBInfo = arg2;
             presentGLBWindow.GLBIndicators = arg1;
@@ -383,7 +383,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                         MessageBox.Show(Application.Current.MainWindow, "请选择查看的过录表项！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                         return;
                     }
-                    View.glbcx.GuoLuBiaoIndicatorSelectDialog selectIndicatorWindow = new View.glbcx.GuoLuBiaoIndicatorSelectDialog();
+                    View.glbcx.glbSelectIndicatorsWindowDialog_2015 selectIndicatorWindow = new View.glbcx.glbSelectIndicatorsWindowDialog_2015();
                     selectIndicatorWindow.GLBInfo = GuoLuBiaoPanel.ViewModel.SelectedGLBInfo;
                     // The region is written onto the selected item itself, not onto a copy.
                     selectIndicatorWindow.GLBInfo.DQDM = GuoLuBiaoPanel.ViewModel.DQDM;

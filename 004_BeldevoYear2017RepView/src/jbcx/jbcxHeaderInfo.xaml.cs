@@ -108,7 +108,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
                          this.OnOKSelectGuoLuBiaoDQDMHandler(obj, model); 
                         (obj as MdiChild).Close();
                  });
-            var dqdmCtrl = new dqdm.RegionSelectWindow();
+            var dqdmCtrl = new dqdm.dqdm_2015();
             dqdmCtrl.IsModal = true;
             dqdmCtrl.Width = 1000;
             dqdmCtrl.Height = 600;
@@ -134,7 +134,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
                      }
                      (obj as MdiChild).Close();
                  });
-            var xxdmCtrl = new xxdm.SchoolSelectWindow();
+            var xxdmCtrl = new xxdm.xxdmsingle_2015();
             // Schools are limited by whatever DQDM the last region or school pick set.
             xxdmCtrl.LoadData(ViewModel.DQDM, false);
             xxdmCtrl.IsModal = true;

@@ -165,7 +165,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                         ViewModel.Load(null);
                         break;
                     case "openDqdm":
-                        RegionSelectWindow dialog = new RegionSelectWindow();
+                        dqdm_2015 dialog = new dqdm_2015();
                         dialog.IsModal = true;
                         dialog.Width = 1000;
                         dialog.Height = 600;

@@ -26,7 +26,7 @@ namespace Beldevo.Year_2017_Rep.View.xzhz {
     /// </summary>
     public class ZbForExcel
     {
-        protected static ILog log = LogManager.GetLogger(typeof(XzhzViewModel_2015));
+        protected static ILog log = LogManager.GetLogger("Beldevo.Year_2017_Rep.View.xzhz.XzhzViewModel_2015");
 
         // Public Value
         private DataTable ReadDatatable;
@@ -193,7 +193,7 @@ namespace Beldevo.Year_2017_Rep.View.xzhz {
                 using (StreamReader sr = new StreamReader(ms, Encoding.UTF8))
                 {
                     xmlStr = sr.ReadToEnd();
-                    Mapping = XmlSerializerHelper.XmlToObject<ExcelMapping>(xmlStr, null);
+                    Mapping = XmlSerializerHelper.XmlToObject<ExcelMapping>(xmlStr);
                     if (Mapping != null && Mapping.Mappings != null)
                     {
                         // Both lookups ignore case. On a duplicate key the first mapping entry
