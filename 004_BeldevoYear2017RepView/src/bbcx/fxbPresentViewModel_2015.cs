@@ -72,9 +72,9 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         }
 
         /// <summary>
-        /// 指标解释的提示框
+        /// 指标解释的提示框（首次显示时在界面线程上创建：本模型也用于后台导出）
         /// </summary>
-        private System.Windows.Controls.ToolTip CellToolTip = new System.Windows.Controls.ToolTip() { Background = new SolidColorBrush(Colors.AliceBlue), Placement = System.Windows.Controls.Primitives.PlacementMode.Relative };
+        private System.Windows.Controls.ToolTip CellToolTip;
 
         private ILog log = LogManager.GetLogger(typeof(fxbPresentViewModel_2015));
 
@@ -276,6 +276,10 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// </summary>
         public void ShowToolTip(int row, int column, double x, double y)
         {
+            if (CellToolTip == null)
+            {
+                CellToolTip = new System.Windows.Controls.ToolTip() { Background = new SolidColorBrush(Colors.AliceBlue), Placement = System.Windows.Controls.Primitives.PlacementMode.Relative };
+            }
             CellToolTip.IsOpen = false;
             if (this.SpreadSheet == null || string.IsNullOrEmpty(this.TableDBName))
             {
@@ -298,7 +302,10 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// </summary>
         public void HideCellToolTip()
         {
-            CellToolTip.IsOpen = false;
+            if (CellToolTip != null)
+            {
+                CellToolTip.IsOpen = false;
+            }
         }
 
         /// <summary>

@@ -78,9 +78,9 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         }
 
         /// <summary>
-        /// 指标解释的提示框
+        /// 指标解释的提示框（首次显示时在界面线程上创建：本模型也用于后台导出）
         /// </summary>
-        private System.Windows.Controls.ToolTip CellToolTip = new System.Windows.Controls.ToolTip() { Background = new SolidColorBrush(Colors.AliceBlue), Placement = System.Windows.Controls.Primitives.PlacementMode.Relative };
+        private System.Windows.Controls.ToolTip CellToolTip;
 
         /// <summary>
         /// GC是否为空
@@ -950,6 +950,10 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// </summary>
         public void ShowToolTip(int row, int column, double x, double y)
         {
+            if (CellToolTip == null)
+            {
+                CellToolTip = new System.Windows.Controls.ToolTip() { Background = new SolidColorBrush(Colors.AliceBlue), Placement = System.Windows.Controls.Primitives.PlacementMode.Relative };
+            }
             CellToolTip.IsOpen = false;
             if (this.SpreadSheet == null || string.IsNullOrEmpty(this.TableDBName))
             {
@@ -972,7 +976,10 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
         /// </summary>
         public void HideCellToolTip()
         {
-            CellToolTip.IsOpen = false;
+            if (CellToolTip != null)
+            {
+                CellToolTip.IsOpen = false;
+            }
         }
 
         /// <summary>
