@@ -32,11 +32,11 @@ namespace IxvoLia.Unity
         static int maxColumnCount = 65500;
 
         /// <summary>
-        /// Asks for a path, then writes one .xlsx per 65535-row chunk. It returns false if the
-        /// dialog is cancelled, the old file cannot be deleted, or a save fails. Renaming and
-        /// dropping columns change the caller's table in place.
+        /// Asks for a path (unless saveFileName gives it), then writes one .xlsx per 65535-row chunk. It
+        /// returns false if the dialog is cancelled, the old file cannot be deleted, or a save fails.
+        /// Renaming and dropping columns change the caller's table in place.
         /// </summary>
-        public static bool ExportToExcel(this DataTable table, string headText, List<string[]> columnNames = null, string[] tableKeepedColumnsNames = null)
+        public static bool ExportToExcel(this DataTable table, string headText, List<string[]> columnNames = null, string[] tableKeepedColumnsNames = null, string saveFileName = null)
         {
             // A null or empty keep-list keeps every column; otherwise only names in it survive,
             // compared case-insensitively.
@@ -106,12 +106,12 @@ namespace IxvoLia.Unity
                     tableList[i].ImportRow(table.Rows[j]);
                 }
             }
-            string sFileName = string.Empty;
+            string sFileName = saveFileName;
             SaveFileDialog sfd = new SaveFileDialog();
             sfd.AddExtension = true;
             sfd.Filter = "excel（*.xlsx）|*.xlsx";
             // ShowDialog returns a nullable bool, so cancel and close both leave sFileName empty.
-            if (sfd.ShowDialog() == true)
+            if (string.IsNullOrEmpty(sFileName) && sfd.ShowDialog() == true)
             {
                 sFileName = sfd.FileName;
             }
