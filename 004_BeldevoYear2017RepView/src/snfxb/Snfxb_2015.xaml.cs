@@ -304,7 +304,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                 // Clears the static flag before presenting, so a value left by another caller does
                 // not change how this table is shown.
                 FxbHelper.PresentForXZHZ = false;
-                fxbPresent_2015 childDialog = new fxbPresent_2015
+                FenXiBiaoPresentWindow childDialog = new FenXiBiaoPresentWindow
                 {
                     Height = 600,
                     Width = 1000
