@@ -1,0 +1,36 @@
+using System;
+using System.Windows;
+using GalaSoft.MvvmLight.Command;
+using WPF.MDI;
+
+namespace Beldevo.Year_2017_Rep.View
+{
+    /// <summary>
+    /// The 2017 edition's entry window (ConfigFiles\AssemblyInfos.xml, Year 2017), which nfqh.Switch opens:
+    /// one menu item per top-level view of Beldevo.Year_2017_Rep.View; the views open their own children.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            InitializeComponent();
+            this.StringCommand = new RelayCommand<string>(this.StringCommandExecute);
+            this.DataContext = this;
+        }
+
+        /// <summary>
+        /// Set by nfqh.Switch when this window closes for a year switch.
+        /// </summary>
+        public bool IsSwitchYear { get; set; }
+
+        public RelayCommand<string> StringCommand { get; private set; }
+
+        /// <summary>
+        /// The parameter is the view's type name in this assembly.
+        /// </summary>
+        private void StringCommandExecute(string typeName)
+        {
+            this.mdiContainer.Children.Add((MdiChild)Activator.CreateInstance(Type.GetType(typeName)));
+        }
+    }
+}
