@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Beldevo.Year_2017_Rep.DataAccess;
+using Beldevo.Year_2017_Rep.DataAccess.Code;
+using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
+using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
+using Beldevo.Year_2017_Rep.DataAccess.JTable;
+using Beldevo.Year_2017_Rep.DataAccess.Ksxx;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Model.Enums;
+using Xunit;
+
+namespace AnnualReport.Tests.Year2017DA
+{
+    /// <summary>
+    /// The queries of the 2017 data layer that the 2017 views (004) run: quick info, the
+    /// base-year analysis import, the reason statistics export, the group data entry's totals
+    /// and the code table export, on data made by each test.
+    /// </summary>
+    [Collection(Year2017DataLayerCollection.Name)]
+    public class Year2017ViewQueriesTests
+    {
+        private const string Units =
+            "INSERT INTO regioninfo (DQDM, DQMC, levelNum) VALUES ('320000', '江苏省', 0), ('320100', '南京市', 1), ('320102', '玄武区', 2), ('330100', '杭州市', 1);" +
+            "INSERT INTO schoolinfo (SchoolID, XXDM, XXMC, DQDM, XXLBDM) VALUES (1, '3201000001', '南京小学', '320100', 211), " +
+            "(2, '3201000002', '南京中学', '320100', 311), (3, '320100000A', '南京幼儿园', '320100', 211), (4, '3301000001', '杭州小学', '330100', 211);" +
+            "CREATE TABLE j2_1 (dwdm varchar(11), dqdm varchar(9), xxlbdm smallint, zxxcfxxlb smallint, j_01 bigint, j_name varchar(20));" +
+            "INSERT INTO j2_1 VALUES ('3201000001', '320100', 211, 0, 10, 'a'), ('3201000002', '320100', 311, 311, 20, 'b'), " +
+            "('3201000002', '320100', 311, 321, 30, 'c'), ('320100000A', '320100', 211, 0, 40, 'd'), ('3301000001', '330100', 211, 0, 50, 'e');";
+
+        /// <summary>
+        /// Quick info (ksxx): a split school shows once, with the rows of its own category; the
+        /// unit-code tail "数字" keeps codes that end in a digit.
+        /// </summary>
+        [Fact]
+        public void QuickInfoListsTheSchoolsRowsOfTheirOwnCategory()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run(Units);
+                DataTable rows = DALResolver.Instance.Resolve<IDALKsxx>().SelectXueXiao("j2_1", "32", null, null, null, new[] { "数字" }, null, null,
+                    null, null, null, null, null, null, null, null, null, null, new[] { "dwdm", "j_01" }, null);
+                Assert.Equal(new[] { "3201000001:10:南京小学", "3201000002:20:南京中学" },
+                    rows.Rows.Cast<DataRow>().Select(r => r["dwdm"] + ":" + r["j_01"] + ":" + r["dwmc"]).OrderBy(s => s).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The group entry (jbdj) loads the totals of the units that have a data state: data
+        /// cells summed, other readable cells their largest value, disabled cells left out; a
+        /// split school counts with its own category's rows.
+        /// </summary>
+        [Theory]
+        [InlineData(DataBaseOptions.Sqlite)]
+        [InlineData(DataBaseOptions.MySql)]
+        public void GroupEntryTotalsTheUnitsWithADataState(DataBaseOptions engine)
+        {
+            using (var db = new Year2017Database(engine))
+            {
+                db.Run(Units + "INSERT INTO jtable_data_state (DWDM, DQDM, State) VALUES ('3201000001', '320100', 1), ('3201000002', '320100', 1), ('3301000001', '330100', 1);");
+                var mapping = new ModelJTableMapping { DataTableName = "j2_1", Items = new List<ModelJTableMappingItem>
+                {
+                    new ModelJTableMappingItem { DataColumnName = "j_01", DBType = "bigint", DataOption = ReadWriteOptions.ReadWrite },
+                    new ModelJTableMappingItem { DataColumnName = "j_name", DBType = "varchar(20)", DataOption = ReadWriteOptions.ReadOnly },
+                    new ModelJTableMappingItem { DataColumnName = "dwdm", DBType = "varchar(11)" },
+                } };
+                IDALJTable tables = DALResolver.Instance.Resolve<IDALJTable>();
+
+                DataTable all = tables.GetJTableByMapping(new[] { "32" }, null, null, null, false, new[] { mapping }).Tables["j2_1"];
+                Assert.Equal(new[] { "j_01", "j_name" }, all.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray());
+                Assert.Equal(30L, Convert.ToInt64(all.Rows[0]["j_01"]));
+                Assert.Equal("b", all.Rows[0]["j_name"]);
+
+                DataTable primary = tables.GetJTableByMapping(new[] { "32" }, null, new short[] { 211 }, null, false, new[] { mapping }).Tables["j2_1"];
+                Assert.Equal(10L, Convert.ToInt64(primary.Rows[0]["j_01"]));
+            }
+        }
+
+        /// <summary>
+        /// The base-year analysis import (snfxb) writes last year's rows into this year's copy of
+        /// the table: a region already there is updated, a new one inserted; a blank value is
+        /// stored as missing (-999999).
+        /// </summary>
+        [Fact]
+        public void LastYearsAnalysisRowsAreUpdatedOrInserted()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run("CREATE TABLE f1_sn (dqdm varchar(9), levelnum int, c1 double, c2 double, lsjbdm int);" +
+                       "INSERT INTO f1_sn VALUES ('320100', 1, 1, 1, 1);");
+                var rows = new DataTable();
+                foreach (string column in new[] { "dqdm", "levelnum", "c1", "c2", "lsjbdm" })
+                {
+                    rows.Columns.Add(column, typeof(string));
+                }
+                rows.Rows.Add("320100", "1", "5", "", "1");
+                rows.Rows.Add("320200", "1", "7", "8", "1");
+
+                Assert.True(DALResolver.Instance.Resolve<IDALFxb>().InsertLastyear("f1_sn", rows, new Dictionary<string, string>()));
+                DataTable saved = SqlHelper.DataBaseHelper.GetDataTable("SELECT dqdm, c1, c2 FROM f1_sn ORDER BY dqdm");
+                Assert.Equal(new[] { "320100:5:-999999", "320200:7:8" }, saved.Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1] + ":" + r[2]).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The reason statistics export (fxbjy) takes the screen's filters: region, level, table,
+        /// the listed change types and whether the tip is in force.
+        /// </summary>
+        [Fact]
+        public void ReasonStatisticsExportTakesTheScreensFilters()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run(Units + "CREATE TABLE fxbvalidtip (FXBDM varchar(50), FXBZB varchar(50), DQDM varchar(9), DQMC varchar(100), lastNum double, currentNum double, " +
+                       "ZENGJIAN double, changType int, changReason varchar(500), changExplain varchar(1000), xuhao varchar(50), lsjbdm int, FXBName varchar(100), isValid int);" +
+                       "INSERT INTO fxbvalidtip (FXBDM, FXBZB, DQDM, ZENGJIAN, changType, changReason, FXBName, isValid) VALUES " +
+                       "('f1', 'z1', '320100', 5, 1, '扩招', '学校数', 1), ('f1', 'z2', '320100', -5, 2, '撤并', '学校数', 1), ('f1', 'z3', '320100', 0, 3, '', '学校数', 1), " +
+                       "('f1', 'z1', '320100', 5, 1, '', '学校数', 0), ('f1', 'z1', '320102', 5, 1, '', '学校数', 1), ('f1', 'z1', '330100', 5, 1, '', '学校数', 1), " +
+                       "('f2', 'z1', '320100', 5, 1, '', '学生数', 1);");
+
+                DataTable rows = DALResolver.Instance.Resolve<IDALFxbjy>().GetReasonStatisticsDataTable("32", "学校数", changeType: "1,2", isShi: true, isValidate: 1);
+                Assert.Equal(new[] { "z1", "z2" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["FXBZB"]).OrderBy(s => s).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The code views export a code table (IDALCode.GetCodeTable, then DBF): the schools
+        /// under the user's region ("00": all); a code it does not know is refused.
+        /// </summary>
+        [Fact]
+        public void CodeTablesAreExportedForTheUsersRegion()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run(Units);
+                IDALCode codes = DALResolver.Instance.Resolve<IDALCode>();
+                Assert.Equal(3, codes.GetCodeTable("XXDM", "3201").Rows.Count);
+                Assert.Equal(4, codes.GetCodeTable("XXDM", "00").Rows.Count);
+                Assert.Throws<InvalidOperationException>(() => codes.GetCodeTable("ZBDM", "3201"));
+            }
+        }
+    }
+}
