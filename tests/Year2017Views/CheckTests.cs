@@ -1,0 +1,184 @@
+extern alias ixvolia;
+
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Beldevo.Year_2017_Rep.FormulaService.FormulaService;
+using GemBox.Spreadsheet;
+using IxvoLia.DataAccess;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Model;
+using IxvoLia.Model.Enums;
+using ixvolia::Beldevo.Model;
+using ixvolia::IxvoLia.Formula.Service;
+using ixvolia::IxvoLia.Formula.ValidTipService;
+using AnnualReport.Tests.IxvoLiaDataAccess;
+using Xunit;
+
+namespace AnnualReport.Tests.Year2017Views
+{
+    /// <summary>
+    /// The check (jbjy) of the 2017 views on 032's formula services: the formulas the check
+    /// screen lets run, the temporary check, the check with last year's tables saving its tips
+    /// (028's validtip table on MariaDB). The formula queue, the compiled formulas, the temporary
+    /// tips and 028's data layer are process-wide: these tests run in the non-parallel "IxvoLia
+    /// data layer" collection, after the others.
+    /// </summary>
+    [Collection("IxvoLia data layer")]
+    public class CheckTests : IDisposable
+    {
+        internal static readonly string SettingFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", "2016", "setting.xlsx");
+
+        private static readonly Dictionary<string, string> CheckValues = new Dictionary<string, string>
+        {
+            { "j1_01_01", "1" }, { "j1sn_01_01", "1" }, { "dwdm", "\"1712sdddd34567hddhdddsdsdsd\"" }
+        };
+
+        private readonly JTableFormulaManager manager = new JTableFormulaManager();
+        internal readonly JTableSetting Unit = new JTableSetting { DWDM = "3201000001", DQDM = "320100", XXLBDM = 211 };
+
+        /// <summary>
+        /// The 2017 formulas: "1" j_01 at least 5.00 (fails on 3.00), "2" at least 1.00 (passes),
+        /// "3" not below last year's j_01 (table j1_sn).
+        /// </summary>
+        public CheckTests()
+        {
+            // The score columns and last year's tables are read from jtable/2016/setting.xlsx.
+            Directory.CreateDirectory(Path.GetDirectoryName(SettingFile));
+            var ef = new ExcelFile();
+            var sheet = ef.Worksheets.Add("setting");
+            string[] header = { "table2015", "table2016", "column2016", "notfen" };
+            for (int i = 0; i < header.Length; i++) sheet.Cells[0, i].Value = header[i];
+            sheet.Cells[1, 0].Value = "j1_sn"; sheet.Cells[1, 1].Value = "j1"; sheet.Cells[1, 2].Value = "j_09"; sheet.Cells[1, 3].Value = "1";
+            ef.Save(SettingFile);
+
+            manager.ClearDate();
+            manager.ModelFormulaItemCollection.Add(Formula("1", "j1_01_01>=5", "j1", "j1_01_01"));
+            manager.ModelFormulaItemCollection.Add(Formula("2", "j1_01_01>=1", "j1", "j1_01_01"));
+            manager.ModelFormulaItemCollection.Add(Formula("3", "j1_01_01>=j1sn_01_01", "j1", "j1_01_01", "j1_sn", "j1sn_01_01"));
+            string msg;
+            Assert.True(manager.CompileAllFormulaToDll(out msg, CheckValues), msg);
+            JTableFormulaQueue.Instance.jTableValidateDicClear();
+        }
+
+        public void Dispose()
+        {
+            manager.ClearDate();
+            JTableFormulaQueue.Instance.jTableValidateDicClear();
+            FormulaCSRunManager.Instance.UnLoad();
+            ValidateTempCheckDatas.Instance.ModelModelValidtipList.Clear();
+            foreach (string file in new[] { JTableFormulaQueue.Instance.CsFilename, JTableFormulaQueue.Instance.DllFilename, SettingFile })
+            {
+                if (File.Exists(file)) File.Delete(file);
+            }
+        }
+
+        // A formula as the formula editor saves it: its cells (table, column j_01) and the tables it reads.
+        private static ModelFormulaItem Formula(string id, string formula, params string[] tableCells)
+        {
+            var item = new ModelFormulaItem(2, 2, 1) { FormulaID = id, Formula = formula, RunType = 1, DbTableName = "j1", JBDM = "j1" };
+            for (int i = 0; i < tableCells.Length; i += 2)
+            {
+                if (!item.DbTableNames.Contains(tableCells[i])) item.DbTableNames.Add(tableCells[i]);
+                item.ModelParamMapColumnList.Add(new ModelParamMapColumn { ParamName = tableCells[i + 1], DbTableName = tableCells[i], DbColumnName = "j_01", ParamType = 1 });
+            }
+            return item;
+        }
+
+        internal static DataTable Table(string name, long j01)
+        {
+            var table = new DataTable(name);
+            table.Columns.Add("zxxcfxxlb", typeof(short));
+            table.Columns.Add("j_01", typeof(long));
+            table.Rows.Add((short)0, j01);
+            return table;
+        }
+
+        private static DataSet Tables(params DataTable[] tables)
+        {
+            var ds = new DataSet();
+            foreach (DataTable t in tables) ds.Tables.Add(t);
+            return ds;
+        }
+
+        /// <summary>
+        /// The check screen's formula choice: a formula switched off is neither run nor in the
+        /// run-id filter of the tip queries; after the check every formula runs again.
+        /// </summary>
+        [Fact]
+        public void AFormulaSwitchedOffIsNotRunUntilAllRunAgain()
+        {
+            JTableFormulaQueue.Instance.ModelFormulaItemCollection.First(f => f.FormulaID == "1").CanRun = false;
+            Assert.Equal("'2','3'", JTableFormulaQueue.Instance.GetRunIdS());
+            Assert.Equal("", JTableFormulaQueue.Instance.GetRunIdS("j9"));
+
+            var validate = new JTableValidate();
+            Assert.True(validate.Validate(Tables(Table("j1", 300)), Unit, 1));
+            Assert.Equal(new[] { "2" }, validate.GetModelValidtipList().Select(t => t.FormulaID).ToArray());
+
+            JTableFormulaQueue.Instance.SetAllCanRun();
+            Assert.Equal("'1','2','3'", JTableFormulaQueue.Instance.GetRunIdS());
+        }
+
+        /// <summary>
+        /// The temporary check (sjsb/jbjy) of a unit's rows keeps only the tips that failed; a
+        /// unit without rows adds none (and not the previous unit's again).
+        /// </summary>
+        [Fact]
+        public void TheTemporaryCheckKeepsOnlyFailedTips()
+        {
+            var validate = new JTableValidate();
+            validate.ValidateTempCheck(new Dictionary<string, List<DataRow>> { { "j1", Table("j1", 300).Rows.Cast<DataRow>().ToList() } }, Unit, 1);
+            validate.ValidateTempCheck(new Dictionary<string, List<DataRow>> { { "j1", new List<DataRow>() } }, Unit, 1);
+
+            Assert.Equal(new[] { "1" }, ValidateTempCheckDatas.Instance.ModelModelValidtipList.Select(t => t.FormulaID).ToArray());
+        }
+
+        /// <summary>
+        /// The check with last year's account set: last year's tables join the unit's, the
+        /// formulas that read them run, and the failed tip is saved (the check fails).
+        /// </summary>
+        [Fact]
+        public void LastYearsTablesJoinTheCheckAndItsFailedTipsAreSaved()
+        {
+            string database = "t_y2017views_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            DataLayer.Use(DataBaseOptions.MySql, DataLayer.MySqlServer + "Database=information_schema;");
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("CREATE DATABASE " + database);
+            try
+            {
+                ConnectionManager.Instance.ChangeDataBase(database);
+                SqlHelper.DataBaseHelper.ExecuteNonQuery(DataLayer.Script("data.sql"));
+                JTableFormulaQueue.Instance.ModelFormulaItemCollection.First(f => f.FormulaID == "1").CanRun = false;
+
+                var validate = new JTableValidate();
+                Assert.False(validate.ValidateAndSaveModelValidtipList(Tables(Table("j1", 300)), Tables(Table("j1_sn", 500)), Unit, 1));
+
+                Assert.Equal(new[] { "2", "3" }, validate.GetModelValidtipList().Select(t => t.FormulaID).OrderBy(s => s).ToArray());
+                DataTable saved = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, "SELECT DWDM, FormulaID FROM validtip", null);
+                Assert.Equal(new object[] { "3201000001", "3" }, saved.Rows.Cast<DataRow>().Single().ItemArray);
+            }
+            finally
+            {
+                SqlHelper.DataBaseHelper.ExecuteNonQuery("DROP DATABASE IF EXISTS " + database);
+                ConnectionManager.Instance.Clear();
+                SqlHelper.DataBaseHelper = null;
+            }
+        }
+
+        /// <summary>
+        /// An import marks the base data changed: the analysis-table checks stay closed until
+        /// the analysis tables are built again.
+        /// </summary>
+        [Fact]
+        public void AnImportClosesTheAnalysisChecksUntilTheTablesAreBuilt()
+        {
+            DataState.Instance.jbEdit();
+            Assert.False(DataState.Instance.isFxbjyEnabled());
+            DataState.Instance.fxbProduce();
+            Assert.True(DataState.Instance.isFxbjyEnabled());
+        }
+    }
+}
