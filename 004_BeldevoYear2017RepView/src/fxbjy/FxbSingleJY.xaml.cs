@@ -411,7 +411,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             }
             string DQMC = ViewModel.getDQMC(e.Row);
             fxbjyReason.load(dqdm, zhangbiaoShuxing, ViewModel.SelectedFxbInfoModel.TableName, lsjbdm, hebingshuzhi, 
-                JTableSettingHelper.Instance.getZhibiaoName(ViewModel.SelectedFxbInfoModel.TableName.ToUpper(), zhangbiaoShuxing), DQMC, shangjiShu, benjiShu, ViewModel.SelectedFxbInfoModel.DisplayName,ViewModel.SelectedFxbInfoModel.TableName);
+                jblr.JTableSettingHelper.Instance.getZhibiaoName(ViewModel.SelectedFxbInfoModel.TableName.ToUpper(), zhangbiaoShuxing), DQMC, shangjiShu, benjiShu, ViewModel.SelectedFxbInfoModel.DisplayName,ViewModel.SelectedFxbInfoModel.TableName);
         }
 
         private void fxbjyReason_SaveOk(ModelFXBCheck obj)

@@ -416,7 +416,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                 ViewModel.FxbZhibiaoInfoModelList.Clear();
                 List<FXBInfoModel> fxbZhibiaoList = new List<FXBInfoModel>();
 
-                foreach (GenericKV<string, string, string, string, string, string, string, string, string> fxbzhibiao in JTableSettingHelper.Instance.SettingFXBZHIBIAODBList)
+                foreach (GenericKV<string, string, string, string, string, string, string, string, string> fxbzhibiao in jblr.JTableSettingHelper.Instance.SettingFXBZHIBIAODBList)
                 {
                     if (fxbModel.TableName.ToUpper() == fxbzhibiao.Key1.ToUpper())
                     {

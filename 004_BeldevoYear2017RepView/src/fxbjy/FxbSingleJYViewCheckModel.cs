@@ -894,7 +894,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         /// </summary>
         private void FillFXBSpreadSheet()
         {
-            jyList = IxvoLia.JTableLib.JTableSettingHelper.Instance.getFxbJYInfoList(DQDM);
+            jyList = jblr.JTableSettingHelper.Instance.getFxbJYInfoList(DQDM);
 
             {
                 

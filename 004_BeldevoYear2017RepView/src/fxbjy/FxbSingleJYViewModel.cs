@@ -1230,7 +1230,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             }
             IDALFxb dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
             ObservableCollection<ModelFXBInfo> modelList = dalFxb.Select();
-            foreach (var item in JTableSettingHelper.Instance.getFxbInfoList())
+            foreach (var item in jblr.JTableSettingHelper.Instance.getFxbInfoList())
             {
                 FXBInfoModel fxbModel = new FXBInfoModel();
                 ModelFXBInfo t = modelList.FirstOrDefault(model => model.TableNameEX.Equals(item.Key1.ToUpper()));
@@ -2314,11 +2314,11 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             // load's table name.
             if (TableDBName.ToUpper() == "F5")
             {
-                jyXuhaoList = (IxvoLia.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.SelectedFxbInfoModel.TableName);
+                jyXuhaoList = (jblr.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.SelectedFxbInfoModel.TableName);
             }
             else
             {
-                jyXuhaoList = (IxvoLia.JTableLib.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.TableName);
+                jyXuhaoList = (jblr.JTableSettingHelper.Instance).getFxbJYInfoXhList(this.TableName);
             } 
             #endregion
             IDALFxbjy jy = DALResolver.Instance.Resolve<IDALFxbjy>();

@@ -7,6 +7,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
     using System.Windows.Controls;
     using System.Data;
     using IxvoLia.JTableLib;
+    using JTableSettingHelper = Beldevo.Year_2017_Rep.View.jblr.JTableSettingHelper;
     using System.Collections.ObjectModel;
     using IxvoLia.JTableLibUnity;
     using IxvoLia.Model;

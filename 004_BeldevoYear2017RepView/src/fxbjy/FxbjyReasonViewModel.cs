@@ -2,6 +2,7 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using IxvoLia.JTableLib;
+using JTableSettingHelper = Beldevo.Year_2017_Rep.View.jblr.JTableSettingHelper;
 using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Model;
 using Beldevo.Year_2017_Rep.View.fxbjy.Utils;

@@ -16,7 +16,7 @@ using IxvoLia.Configuration;
 using IxvoLia.ExcelSpliter;
 using Beldevo.Year_2017_Rep.View.jblr;
 using IxvoLia.JTableLib;
-using JTableSettingHelper = IxvoLia.JTableLib.JTableSettingHelper;
+using JTableSettingHelper = Beldevo.Year_2017_Rep.View.jblr.JTableSettingHelper;
 using WPF.MDI;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Region;

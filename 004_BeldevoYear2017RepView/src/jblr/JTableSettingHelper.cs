@@ -8,15 +8,179 @@ using System.Windows;
 using Beldevo.Year_2017_Rep.DataAccess.School;
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
 using System.Xml.Serialization;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using IxvoLia.Unity;
+using Beldevo.Year_2017_Rep.Model._2015;
+using KV = IxvoLia.Unity.GenericKV<string, string, string, string, string, string, string, string, string>;
 
 namespace Beldevo.Year_2017_Rep.View.jblr
 {
     /// <summary>
     /// Validates a reporting unit and, on success, fills the derived name and code fields of the
     /// setting in place; the caller must use the same instance afterwards.
+    /// Instance also holds the settings of the analysis-table (fxb) check, the fxb comparison, the
+    /// reasons and the data comparison (sjdb), read once from named sheets of the settings workbook
+    /// jtable/2016/setting.xlsx under the program folder (first row: column names; rows with an
+    /// empty first column are skipped; a missing sheet gives an empty list):
+    /// - "fxb": table, name (the checked analysis tables: Key1, Key2)
+    /// - "fxbjy": dqdm, table, fxbname, zhibiao, xuhao, range, changetype, reason, cells
+    ///   (Key1 table, Key2 fxbname, Key3 zhibiao, Key5 xuhao e.g. f06, Key6 range e.g. (10,50),
+    ///   Key7 changetype e.g. 增加, Key8 reason, Key9 cells e.g. f2_1_f06,f2_2_f03; dqdm picks the
+    ///   rows of getFxbJYInfoList, 00 the whole country)
+    /// - "fxbdb" and "fxbzhibiaodb": table, fxbname, zhibiao, id, xuhao, level, isjy (Key1 to Key7;
+    ///   id the indicator number e.g. 3.1, level its depth in the indicator tree, isjy 1 or 0)
+    /// - "yy": table, column, row, col (Key1, Key3 data column, Key4 sheet row, Key5 sheet column)
+    /// - "sjdb_gx" and "sjdb_fgx": currentTable, lastTable, currentColumns, lastColumns,
+    ///   displayNames (the last three comma-separated, in the same order)
     /// </summary>
     public class JTableSettingHelper
     {
+        private static JTableSettingHelper _instance;
+
+        public static JTableSettingHelper Instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = new JTableSettingHelper();
+                }
+                return _instance;
+            }
+        }
+
+        List<KV> _fxbInfoList;
+        List<KV> _fxbJYInfoList;
+        ILookup<string, KV> _fxbJYInfoByDqdm;
+        List<KV> _yyColumnList;
+        List<ModelDBInfo> _modelDBInfoList;
+        List<ModelDBInfo> _modelFGAODBInfoList;
+
+        /// <summary>校验分析表的指标</summary>
+        public List<KV> SettingFXBDBList { get; private set; }
+        /// <summary>分析表的全部指标</summary>
+        public List<KV> SettingFXBZHIBIAODBList { get; private set; }
+
+        public JTableSettingHelper()
+        {
+            _fxbInfoList = ReadSheet("fxb", "table", "name").Select(ToKV).ToList();
+            List<string[]> jyRows = ReadSheet("fxbjy", "table", "fxbname", "zhibiao", null, "xuhao", "range", "changetype", "reason", "cells", "dqdm");
+            _fxbJYInfoList = jyRows.Select(ToKV).ToList();
+            _fxbJYInfoByDqdm = jyRows.ToLookup(v => v[9], ToKV);
+            SettingFXBDBList = ReadSheet("fxbdb", "table", "fxbname", "zhibiao", "id", "xuhao", "level", "isjy").Select(ToKV).ToList();
+            SettingFXBZHIBIAODBList = ReadSheet("fxbzhibiaodb", "table", "fxbname", "zhibiao", "id", "xuhao", "level", "isjy").Select(ToKV).ToList();
+            _yyColumnList = ReadSheet("yy", "table", null, "column", "row", "col").Select(ToKV).ToList();
+            _modelDBInfoList = ReadModelDBInfoList("sjdb_gx");
+            _modelFGAODBInfoList = ReadModelDBInfoList("sjdb_fgx");
+        }
+
+        /// <summary>
+        /// The values of the named columns of each row of the sheet (at least nine per row; a null
+        /// name leaves its place empty).
+        /// </summary>
+        private static List<string[]> ReadSheet(string sheetName, params string[] columns)
+        {
+            List<string[]> rows = new List<string[]>();
+            DataTable dt = GemBoxExcelHelper.ExportToDatatable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable/2016/setting.xlsx"), sheetName);
+            if (dt == null)
+            {
+                return rows;
+            }
+            foreach (DataRow item in dt.Rows)
+            {
+                string[] values = new string[Math.Max(9, columns.Length)];
+                for (int i = 0; i < columns.Length; i++)
+                {
+                    if (columns[i] != null)
+                    {
+                        values[i] = Convert.ToString(item[columns[i]]);
+                    }
+                }
+                // Rows without a table are dropped, so blank spreadsheet lines never match a
+                // lookup.
+                if (!string.IsNullOrEmpty(values[0]))
+                {
+                    rows.Add(values);
+                }
+            }
+            return rows;
+        }
+
+        private static KV ToKV(string[] v)
+        {
+            return new KV(v[0], v[1], v[2], v[3], v[4], v[5], v[6], v[7], v[8]);
+        }
+
+        private static List<ModelDBInfo> ReadModelDBInfoList(string sheetName)
+        {
+            return ReadSheet(sheetName, "currentTable", "lastTable", "currentColumns", "lastColumns", "displayNames")
+                .Select(v => new ModelDBInfo
+                {
+                    currentTable = v[0],
+                    lastTable = v[1],
+                    currentColumns = v[2].Split(','),
+                    lastColumns = v[3].Split(','),
+                    displayNames = v[4].Split(',')
+                }).ToList();
+        }
+
+        /// <summary>校验的分析表：Key1 表名，Key2 显示名称</summary>
+        public List<KV> getFxbInfoList()
+        {
+            return _fxbInfoList;
+        }
+
+        /// <summary>校验的分析表，表名与表号为 getFxbInfoList 的两列</summary>
+        public List<IxvoLia.Model.ModelFXBInfo> SelectByIsJYTable()
+        {
+            return _fxbInfoList.Select(kv => new IxvoLia.Model.ModelFXBInfo() { TableName = kv.Key1, FXBBH = kv.Key2 }).ToList();
+        }
+
+        /// <summary>地区（dqdm）的分析表校验设置</summary>
+        public List<KV> getFxbJYInfoList(string dqdm)
+        {
+            return _fxbJYInfoByDqdm[dqdm].ToList();
+        }
+
+        /// <summary>表中校验的列（序号，大写）</summary>
+        public List<string> getFxbJYInfoXhList(string tableName)
+        {
+            return fxbjy.Utils.CommonUtil.getJYXuhaoList(_fxbJYInfoList, tableName);
+        }
+
+        /// <summary>表的这一列是否校验</summary>
+        public bool isJY(string fxbdm, string xuhao)
+        {
+            return fxbjy.Utils.CommonUtil.isJY(_fxbJYInfoList, fxbdm, xuhao);
+        }
+
+        /// <summary>表的这一列的指标名称，未设置时为 null</summary>
+        public string getZhibiaoName(string tableName, string xuhao)
+        {
+            KV kv = _fxbJYInfoList.FirstOrDefault(i => string.Equals(i.Key1, tableName, StringComparison.OrdinalIgnoreCase) && string.Equals(i.Key5, xuhao, StringComparison.OrdinalIgnoreCase));
+            return kv == null ? null : kv.Key3;
+        }
+
+        /// <summary>表中有原因说明的单元格</summary>
+        public List<KV> getYYColumnList(string tableName)
+        {
+            return _yyColumnList.Where(i => string.Equals(i.Key1, tableName, StringComparison.OrdinalIgnoreCase)).ToList();
+        }
+
+        /// <summary>高校上年/本年数据对比的表与列</summary>
+        public List<ModelDBInfo> getModelDBInfoList()
+        {
+            return _modelDBInfoList;
+        }
+
+        /// <summary>非高校上年/本年数据对比的表与列</summary>
+        public List<ModelDBInfo> getModelFGAODBInfoList()
+        {
+            return _modelFGAODBInfoList;
+        }
+
         /// <summary>
         /// 检查填报单位设置值是否合法
         /// </summary>

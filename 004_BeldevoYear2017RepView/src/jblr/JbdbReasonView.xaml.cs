@@ -167,7 +167,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
                        
 
-                            List<GenericKV<string, string, string, string, string, string, string, string, string>> YYlist = IxvoLia.JTableLib.JTableSettingHelper.Instance.getYYColumnList(tablename);
+                            List<GenericKV<string, string, string, string, string, string, string, string, string>> YYlist = JTableSettingHelper.Instance.getYYColumnList(tablename);
                             Ijblrdbvalidtip dbtip = DALResolver.Instance.Resolve<Ijblrdbvalidtip>() as Ijblrdbvalidtip;
                             foreach (GenericKV<string, string, string, string, string, string, string, string, string> column in YYlist)
                             {

@@ -49,7 +49,7 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
             gcSpreadSheet = spreadSheet;
             StringArgCommandHandler += GaoxiaoDBViewModel_StringArgCommandHandler;
 
-            modelDBInfoList = IxvoLia.JTableLib.JTableSettingHelper.Instance.getModelFGAODBInfoList();
+            modelDBInfoList = jblr.JTableSettingHelper.Instance.getModelFGAODBInfoList();
             // Each model column becomes a this-year/last-year pair, plus four leading columns;
             // with 10 model columns that gives 10 * 2 + 4 = 24 sheet columns. Throws if the info
             // list is empty.

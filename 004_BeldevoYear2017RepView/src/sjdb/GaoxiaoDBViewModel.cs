@@ -47,7 +47,7 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
             gcSpreadSheet = spreadSheet;
             this.StringArgCommandHandler += GaoxiaoDBViewModel_StringArgCommandHandler;
 
-            modelDBInfoList = JTableSettingHelper.Instance.getModelDBInfoList();
+            modelDBInfoList = jblr.JTableSettingHelper.Instance.getModelDBInfoList();
             // The sheet has four leading columns followed by one pair of columns per model column,
             // so 10 model columns give 10 * 2 + 4 = 24 columns. Every fill and compare loop below
             // relies on this width.

@@ -3,6 +3,7 @@ using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using IxvoLia.JTableLib;
+using JTableSettingHelper = Beldevo.Year_2017_Rep.View.jblr.JTableSettingHelper;
 using IxvoLia.Model;
 using Beldevo.Year_2017_Rep.Model;
 using IxvoLia.Unity;
