@@ -26,9 +26,10 @@ namespace Beldevo.Year_2017_Rep.View.jblr
     /// empty first column are skipped; a missing sheet gives an empty list):
     /// - "fxb": table, name (the checked analysis tables: Key1, Key2)
     /// - "fxbjy": dqdm, table, fxbname, zhibiao, xuhao, range, changetype, reason, cells
-    ///   (Key1 table, Key2 fxbname, Key3 zhibiao, Key5 xuhao e.g. f06, Key6 range e.g. (10,50),
-    ///   Key7 changetype e.g. 增加, Key8 reason, Key9 cells e.g. f2_1_f06,f2_2_f03; dqdm picks the
-    ///   rows of getFxbJYInfoList, 00 the whole country)
+    ///   (Key1 table in lower case as the check writes it, e.g. f2_1_2_1_x_5_4, Key2 fxbname,
+    ///   Key3 zhibiao, Key5 xuhao e.g. f06, Key6 range e.g. (10,50), Key7 changetype e.g. 增加,
+    ///   Key8 reason, Key9 cells e.g. f2_1_f06,f2_2_f03; dqdm picks the rows of
+    ///   getFxbJYInfoList, 00 the whole country)
     /// - "fxbdb" and "fxbzhibiaodb": table, fxbname, zhibiao, id, xuhao, level, isjy (Key1 to Key7;
     ///   id the indicator number e.g. 3.1, level its depth in the indicator tree, isjy 1 or 0)
     /// - "yy": table, column, row, col (Key1, Key3 data column, Key4 sheet row, Key5 sheet column)
