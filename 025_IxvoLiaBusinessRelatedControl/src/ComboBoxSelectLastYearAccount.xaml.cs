@@ -42,6 +42,11 @@ namespace IxvoLia.BusinessRelatedControl
             private set { _SeletedComparedSetting = value; }
         }
 
+        /// <summary>
+        /// Set when the window that holds the box unloads: the next load reads the last-year accounts again.
+        /// </summary>
+        public bool isRefresh { get; set; }
+
         public static readonly DependencyProperty AccountsProperty = DependencyProperty.Register("Accounts", typeof(ObservableCollection<GenericKV<int, string, string>>), typeof(ComboBoxSelectLastYearAccount), new UIPropertyMetadata(null));
         public static readonly DependencyProperty SelectedAccountProperty = DependencyProperty.Register("SelectedAccount", typeof(GenericKV<int, string, string>), typeof(ComboBoxSelectLastYearAccount), new UIPropertyMetadata(null));
 
@@ -80,10 +85,15 @@ namespace IxvoLia.BusinessRelatedControl
         {
             // More than the prompt item means accounts are already loaded; Loaded can fire again
             // when the control is re-added, so this stops duplicate entries.
-            if(this.Accounts.Count > 1)
+            if(this.Accounts.Count > 1 && !this.isRefresh)
             {
                 return;
             }
+            while (this.Accounts.Count > 1)
+            {
+                this.Accounts.RemoveAt(1);
+            }
+            this.isRefresh = false;
             //离线版无需加载
             if (DataBaseHelper.Manager.DataBaseOption == Model.Enums.DataBaseOptions.Sqlite)
             {
