@@ -51,8 +51,9 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
 
             modelDBInfoList = jblr.JTableSettingHelper.Instance.getModelFGAODBInfoList();
             // Each model column becomes a this-year/last-year pair, plus four leading columns;
-            // with 10 model columns that gives 10 * 2 + 4 = 24 sheet columns.
-            columnCount = modelDBInfoList.Count * 2 + 4;
+            // with 10 model columns that gives 10 * 2 + 4 = 24 sheet columns. Throws if the info
+            // list is empty.
+            columnCount = modelDBInfoList[0].currentColumns.Count() * 2 + 4;
 
             EventCommand = new RelayCommand<EventArgs>(EventCommandExecute);
 

@@ -51,7 +51,7 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
             // The sheet has four leading columns followed by one pair of columns per model column,
             // so 10 model columns give 10 * 2 + 4 = 24 columns. Every fill and compare loop below
             // relies on this width.
-            columnCount = modelDBInfoList.Count * 2 + 4;
+            columnCount = modelDBInfoList[0].currentColumns.Count() * 2 + 4;
 
             this.EventCommand = new RelayCommand<EventArgs>(this.EventCommandExecute);
             exportGcSpreadSheet = new GcSpreadSheet();
