@@ -8,9 +8,12 @@ namespace IxvoLia.FtpService
     /// </summary>
     public static class FTPConfig
     {
+        /// <summary>
+        /// The server's address as a URL (the screens add the folder to it): ftp:// and the "Ftp" setting (host:port).
+        /// </summary>
         public static string ServerUrl
         {
-            get { return ConfigurationManager.AppSettings["Ftp"]; }
+            get { return "ftp://" + ConfigurationManager.AppSettings["Ftp"]; }
         }
 
         public static string UserName
