@@ -50,6 +50,12 @@ namespace AnnualReport.Tests.Year2017DA
             Run(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "year2017.sql")));
         }
 
+        /// <summary>The MySQL database made for the test.</summary>
+        public string Name
+        {
+            get { return db; }
+        }
+
         public int Run(string sql)
         {
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(sql);
