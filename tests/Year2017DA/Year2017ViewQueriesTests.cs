@@ -126,17 +126,16 @@ namespace AnnualReport.Tests.Year2017DA
         }
 
         /// <summary>
-        /// The code views export a code table (IDALCode.GetCodeTable, then DBF): the schools
-        /// under the user's region ("00": all); a code it does not know is refused.
+        /// The code views' export reads a code table whole for a user of region "00" (the region
+        /// filter: Year2017Views CodeExportTests); a code it does not know is refused.
         /// </summary>
         [Fact]
-        public void CodeTablesAreExportedForTheUsersRegion()
+        public void CodeTablesAreReadWholeForAllRegionsAndAnUnknownCodeIsRefused()
         {
             using (var db = new Year2017Database(DataBaseOptions.MySql))
             {
                 db.Run(Units);
                 IDALCode codes = DALResolver.Instance.Resolve<IDALCode>();
-                Assert.Equal(3, codes.GetCodeTable("XXDM", "3201").Rows.Count);
                 Assert.Equal(4, codes.GetCodeTable("XXDM", "00").Rows.Count);
                 Assert.Throws<InvalidOperationException>(() => codes.GetCodeTable("ZBDM", "3201"));
             }

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Text;
+using AnnualReport.Tests.Year2017DA;
+using Beldevo.Year_2017_Rep.DataAccess;
+using Beldevo.Year_2017_Rep.DataAccess.Code;
+using Beldevo.Year_2017_Rep.View;
+using Beldevo.Year_2017_Rep.View.dqdm;
+using Beldevo.Year_2017_Rep.View.jblr;
+using Beldevo.Year_2017_Rep.View.snfxb;
+using GemBox.Spreadsheet;
+using IxvoLia.Configuration;
+using IxvoLia.Model.Enums;
+using IxvoLia.Unity;
+using Xunit;
+
+namespace AnnualReport.Tests.Year2017Views
+{
+    /// <summary>
+    /// Code maintenance of the 2017 views: a code table read through the 2017 data layer and
+    /// written as a dBASE table (xxdm/xxlbdm/dqdm/lsgxdm views' DBF export).
+    /// </summary>
+    [Collection(Year2017DataLayerCollection.Name)]
+    public class CodeExportTests
+    {
+        [Fact]
+        public void TheRegionsSchoolCodesAreExportedAsADbfTable()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "t_y2017views_" + Guid.NewGuid().ToString("N") + ".dbf");
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run("INSERT INTO schoolinfo (SchoolID, XXDM, XXMC, DQDM, XXLBDM) VALUES (1, '3201000001', '南京小学', '320100', 211), " +
+                       "(2, '3201000002', '南京中学', '320100', 311), (3, '3301000001', '杭州小学', '330100', 211);");
+                try
+                {
+                    DataTable codes = DALResolver.Instance.Resolve<IDALCode>().GetCodeTable("XXDM", "3201");
+                    codes.TableName = "学校代码表";
+                    var writer = new WriteDBFfile();
+                    Assert.True(writer.SaveDBFfile(path, codes, writer.GetDataTableColumnNames(codes), codes.TableName));
+
+                    byte[] file = File.ReadAllBytes(path);
+                    Assert.Equal(2, BitConverter.ToInt32(file, 4));
+                    short headerLength = BitConverter.ToInt16(file, 8);
+                    short recordLength = BitConverter.ToInt16(file, 10);
+                    Assert.Equal(33 + codes.Columns.Count * 32, headerLength);
+                    Assert.Equal(headerLength + 2 * recordLength, file.Length);
+                    string records = Encoding.GetEncoding("gb2312").GetString(file, headerLength, file.Length - headerLength);
+                    Assert.Contains("南京中学", records);
+                    Assert.DoesNotContain("杭州", records);
+                }
+                finally
+                {
+                    File.Delete(path);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Rules under the 2017 views' screens, on settings made by the test.
+    /// </summary>
+    public class ViewRulesTests
+    {
+        /// <summary>
+        /// The indicator tables' cell explanations (bbcx, setting_zbjs.xlsx of the year): an
+        /// entry names a cell ("row,column") or a range (with its row and column counts); the
+        /// first entry that covers the cell gives the tooltip; another table or cell has none.
+        /// </summary>
+        [Fact]
+        public void IndicatorCellsAreExplainedByCellOrRange()
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FileData", UserContext.Instance.CurrentYear.ToString(), "IndexInterpretation");
+            Directory.CreateDirectory(folder);
+            var ef = new ExcelFile();
+            var sheet = ef.Worksheets.Add("setting");
+            object[][] rows =
+            {
+                new object[] { "table", "position", "row_num", "column_num", "tooltip" },
+                new object[] { "z1", "5,5", "", "", "单元格" },
+                new object[] { "z1", "3,2", "2", "3", "区域" },
+            };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    sheet.Cells[r, c].Value = rows[r][c];
+            ef.Save(Path.Combine(folder, "setting_zbjs.xlsx"));
+            try
+            {
+                var tooltips = new ZbjsSettingHelper();
+                Assert.Equal("单元格", tooltips.GetTooltip("z1", 5, 5));
+                Assert.Equal("区域", tooltips.GetTooltip("z1", 4, 4));
+                Assert.Null(tooltips.GetTooltip("z1", 5, 2));
+                Assert.Null(tooltips.GetTooltip("z2", 3, 2));
+            }
+            finally
+            {
+                Directory.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FileData"), true);
+            }
+        }
+
+        /// <summary>
+        /// The fund-source departments a split of a school's funds may name (jblr, the rows of
+        /// feitongjilsgx.xlsx): a region inside the school's county counts as the county and takes
+        /// the "same county" row; another region the other row; no settings allow any.
+        /// </summary>
+        [Fact]
+        public void SplitFundSourcesFollowTheSchoolsCounty()
+        {
+            var settings = new List<GenericKV<string, int, string>>
+            {
+                new GenericKV<string, int, string> { Key1 = "411", Key2 = 1, Key3 = "411" },
+                new GenericKV<string, int, string> { Key1 = "411 ", Key2 = 0, Key3 = "211,311" },
+            };
+            string inside = "320102001";
+            Assert.Equal("411", GJCFContainFilter.Filter(settings, "320102", 411, ref inside));
+            Assert.Equal("320102", inside);
+            string other = "320200";
+            Assert.Equal("211,311", GJCFContainFilter.Filter(settings, "320102", 411, ref other));
+            Assert.Equal("320200", other);
+            Assert.Equal(string.Empty, GJCFContainFilter.Filter(null, "320102", 411, ref other));
+        }
+
+        /// <summary>
+        /// The base-year analysis import (snfxb) gives each row its level code from the region
+        /// column: 全国 0, 中央 1, 地方合计/合计 2, any region 3.
+        /// </summary>
+        [Fact]
+        public void AnalysisRowsTakeTheirLevelFromTheRegionName()
+        {
+            Assert.Equal(new[] { "0", "1", "2", "2", "3" },
+                Array.ConvertAll(new[] { "全国", " 中央", "地方合计", "合计", "江苏省" }, drsnfxbCurrentYear.DqmcToLsjbdm));
+        }
+    }
+}
