@@ -78,8 +78,10 @@ namespace IxvoLia.DataAccess
                 {
                     // Manager is assigned here only for the resolved helper; a helper supplied
                     // through the setter keeps whatever Manager it already has.
-                    _DataBaseHelper = DALResolver.Instance.Resolve<IDataBaseHelper>();
-                    _DataBaseHelper.Manager = ConnectionManager.Instance;
+                    // Published only once its Manager is set: the batch check's tasks may read it at once.
+                    IDataBaseHelper helper = DALResolver.Instance.Resolve<IDataBaseHelper>();
+                    helper.Manager = ConnectionManager.Instance;
+                    _DataBaseHelper = helper;
                 }
                 return _DataBaseHelper;
             }
