@@ -42,6 +42,11 @@ namespace IxvoLia.BusinessRelatedControl
             private set { _SeletedComparedSetting = value; }
         }
 
+        /// <summary>
+        /// Set by a screen holding the box when it unloads: the next load reads the accounts again.
+        /// </summary>
+        public bool isRefresh { get; set; }
+
         public static readonly DependencyProperty AccountsProperty = DependencyProperty.Register("Accounts", typeof(ObservableCollection<GenericKV<int, string, string>>), typeof(ComboBoxSelectLastYearAccount), new UIPropertyMetadata(null));
         public static readonly DependencyProperty SelectedAccountProperty = DependencyProperty.Register("SelectedAccount", typeof(GenericKV<int, string, string>), typeof(ComboBoxSelectLastYearAccount), new UIPropertyMetadata(null));
 
@@ -78,6 +83,15 @@ namespace IxvoLia.BusinessRelatedControl
 
         private void LoadAccounts()
         {
+            if (this.isRefresh)
+            {
+                // The prompt item stays; the accounts read before are read again below.
+                while (this.Accounts.Count > 1)
+                {
+                    this.Accounts.RemoveAt(1);
+                }
+                this.isRefresh = false;
+            }
             // More than the prompt item means accounts are already loaded; Loaded can fire again
             // when the control is re-added, so this stops duplicate entries.
             if(this.Accounts.Count > 1)
