@@ -17,14 +17,15 @@ namespace Beldevo.Year_2017_Rep.View.sjbf
     {
         private sjbfViewModel_2015 _viewModel;
         /// <summary>
-        /// The view model is set as DataContext, so bindings resolve against it; the XAML shown
-        /// declares none.
+        /// The view model is set as DataContext, so bindings resolve against it; leaving the window
+        /// cancels a running backup.
         /// </summary>
         public sjbf_2015()
         {
             InitializeComponent();
             _viewModel = new sjbfViewModel_2015();
             this.DataContext = this._viewModel;
+            this.Unloaded += (sender, e) => this._viewModel.CommandOnUnloaded.Execute(null);
         }
         /// <summary>
         /// 窗口加载完成
