@@ -3,6 +3,7 @@ using System.Windows;
 using GalaSoft.MvvmLight.Command;
 using WPF.MDI;
 
+// Written for 004 from the 041 twin (IxvoLia.View.MainWindow): the 2017 entry window.
 namespace Beldevo.Year_2017_Rep.View
 {
     /// <summary>

@@ -24,6 +24,8 @@ using Beldevo.Year_2017_Rep.View.bbdy;
 using Beldevo.Year_2017_Rep.View.buildforms;
 using FxbHelper = Beldevo.Year_2017_Rep.Common.FxbHelper;
 
+// Written for 004 from the 041 twin (IxvoLia.View.bbcx.fxbPresentViewModel_2015): the analysis-table present
+// view model, with the 2017 callers' export options and 指标解释 tooltips.
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {   
     /// <summary>

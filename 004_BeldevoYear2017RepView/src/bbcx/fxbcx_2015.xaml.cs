@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using WPF.MDI;
 using IxvoLia.Model;
 
+// Written for 004 from the 041 twin (IxvoLia.View.bbcx.fxbcx_2015): the report query's analysis-table tab.
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {
     /// <summary>

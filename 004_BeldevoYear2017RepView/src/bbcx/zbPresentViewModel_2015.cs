@@ -20,6 +20,8 @@ using System.Windows;
 using System.Windows.Media;
 using Beldevo.Year_2017_Rep.View.bbdy;
 using log4net;
+// Written for 004 from the 041 twin (IxvoLia.View.bbcx.zbPresentViewModel_2015): the indicator-table present
+// view model, with the 2017 callers' two-decimal option and 指标解释 tooltips.
 namespace Beldevo.Year_2017_Rep.View.bbcx
 {
 
@@ -2112,10 +2114,10 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                                 }
                                 else
                                 {
-                                    // Only the hundred-million unit keeps two decimals. Yuan,
-                                    // thousand and ten-thousand round to whole numbers away from
-                                    // zero. Example: 123456 yuan × 0.0001 = 12.3456, shown as 12;
-                                    // × 0.00000001 = 0.00123456, shown as 0.00.
+                                    // The hundred-million unit, or IsRetainTwoDecimal, keeps two
+                                    // decimals; otherwise yuan, thousand and ten-thousand round to
+                                    // whole numbers away from zero. Example: 123456 yuan × 0.0001
+                                    // = 12.3456, shown as 12; × 0.00000001 = 0.00123456, shown as 0.00.
                                     if (this.MoneyChange == 0.00000001 || this.IsRetainTwoDecimal)
                                     {
                                         cell.Formatter = new GeneralFormatter("#,##0.00");

@@ -12,6 +12,7 @@ using System.Windows.Controls;
 using WPF.MDI;
 using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
+// Written for 004 from the 041 twin (IxvoLia.View.bbdb.zbdbPressent): the indicator-table comparison window.
 namespace Beldevo.Year_2017_Rep.View.bbdb
 {
     /// <summary>

@@ -86,10 +86,6 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         private void btnDelete_Click(object sender, RoutedEventArgs e)
         {
             ModelFXBCheck model = viewModel.SelectedItem;
-            if (model == null || model.ID <= 0)
-            {
-                return;
-            }
             if (DALResolver.Instance.Resolve<IDALFxbjy>().Delete(model.ID))
             {
                 if (DeleteOk != null)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using IxvoLia.Unity;
 
+// Written for 004 from the 023 twin (Beldevo.Module2015.jblr.GJCFContainFilter).
 namespace Beldevo.Year_2017_Rep.View.jblr
 {
     /// <summary>

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using log4net;
 
+// Written for 004 from the 023 twin (Beldevo.Module2015.ksdh.UC_ksdh): the quick-navigation icon list.
 namespace Beldevo.Year_2017_Rep.View.ksdh
 {
     /// <summary>

@@ -44,6 +44,8 @@ using Beldevo.Model._2015;
 using ModelRegionInfo = IxvoLia.Model.ModelRegionInfo;
 using GemSpreadSheetHelper = Beldevo.Year_2017_Rep.Common.GemSpreadSheetHelper;
 
+// Written for 004 from the 041 twin (IxvoLia.View.ksxx.KsxxViewModel_2015): the quick-information screen's view
+// model, with the 2017 filters.
 namespace Beldevo.Year_2017_Rep.View.ksxx
 {
     public class KsxxViewModel_2015 : ViewModelBase
@@ -2048,10 +2050,6 @@ namespace Beldevo.Year_2017_Rep.View.ksxx
 
             XXBSItems = new ObservableCollection<ModelTreeNode>();
             DQBSItems = new ObservableCollection<ModelTreeNode>();
-            if (UserContext.Instance.Account == null)
-            {
-                return;
-            }
             IDALSchool dalSchool = DALResolver.Instance.Resolve<IDALSchool>();
             IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
             if (dalSchool != null && dalRegion != null)

@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using WPF.MDI;
 
+// Written for 004 from the 041 twin (IxvoLia.View.sjsb.sjsb_2015): the data report screen.
 namespace Beldevo.Year_2017_Rep.View.sjsb
 {
     /// <summary>

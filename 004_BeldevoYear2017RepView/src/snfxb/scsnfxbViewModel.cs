@@ -19,6 +19,8 @@ using IxvoLia.Model.Enums;
 using Beldevo.Year_2017_Rep.View.jblr;
 using MySql.Data.MySqlClient;
 
+// Written for 004 from the 041 twin (IxvoLia.View.FxbReport.scsnfxbViewModel): the last-year analysis-table
+// generation, with the 2017 region-code change template.
 namespace Beldevo.Year_2017_Rep.View.snfxb
 {
     /// <summary>

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 
+// Written for 004 from the 041 twin (IxvoLia.View.Summary.xzhzZBPresent_2015): the summary's indicator-table window.
 namespace Beldevo.Year_2017_Rep.View.xzhz
 {
     /// <summary>

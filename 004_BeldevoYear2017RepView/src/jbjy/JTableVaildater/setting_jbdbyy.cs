@@ -54,7 +54,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
                     continue;
                 }
                 var table = jTableDao.SelectTableInfoWhereDWDM(comparSetting.LastDataBase, lastTable, dwdm);
-                if (table != null && table.TableName == lastTable)
+                if (table != null)
                 {
                     lastDataSet = lastDataSet ?? new DataSet();
                     lastDataSet.Tables.Add(table.Copy());
