@@ -75,8 +75,8 @@ namespace IxvoLia.JTableLibUnity
 		// The reporter signs the 2017 views (004) set besides these: the unit registration (JBDJ,
 		// LegalController, UnitReporter), the Beijing/Hubei reports and teaching plans, the school
 		// collections' two layouts (gz, xx) and the cross-series sum.
-		JBDJ = 108, LegalController = 109, UnitReporter = 110, bbdj_bjbs = 111, bbdj_hbbs = 112,
-		jb_bjjh = 113, jb_hbjh = 114, gz = 115, xx = 116, 总校统计报表 = 117
+		JBDJ = 130, LegalController = 131, UnitReporter = 132, bbdj_bjbs = 133, bbdj_hbbs = 134,
+		jb_bjjh = 135, jb_hbjh = 136, gz = 137, xx = 138, 总校统计报表 = 139
 	}
 
 	/// <summary>
