@@ -50,14 +50,13 @@ namespace AnnualReport.Tests.Year2017DA
         /// <summary>
         /// The group entry (jbdj) loads the totals of the units that have a data state: data
         /// cells summed, other readable cells their largest value, disabled cells left out; a
-        /// split school counts with its own category's rows.
+        /// split school counts with its own category's rows (on SQLite through the group
+        /// registration: Year2017Views GroupRegistrationTests).
         /// </summary>
-        [Theory]
-        [InlineData(DataBaseOptions.Sqlite)]
-        [InlineData(DataBaseOptions.MySql)]
-        public void GroupEntryTotalsTheUnitsWithADataState(DataBaseOptions engine)
+        [Fact]
+        public void GroupEntryTotalsTheUnitsWithADataState()
         {
-            using (var db = new Year2017Database(engine))
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
             {
                 db.Run(Units + "INSERT INTO jtable_data_state (DWDM, DQDM, State) VALUES ('3201000001', '320100', 1), ('3201000002', '320100', 1), ('3301000001', '330100', 1);");
                 var mapping = new ModelJTableMapping { DataTableName = "j2_1", Items = new List<ModelJTableMappingItem>

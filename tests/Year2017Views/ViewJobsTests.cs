@@ -2,16 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 using AnnualReport.Tests.Year2017DA;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.View;
 using Beldevo.Year_2017_Rep.View.dqdm;
+using Beldevo.Year_2017_Rep.View.jbdj;
 using Beldevo.Year_2017_Rep.View.jblr;
 using Beldevo.Year_2017_Rep.View.snfxb;
 using GemBox.Spreadsheet;
 using IxvoLia.Configuration;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model.Enums;
 using IxvoLia.Unity;
 using Xunit;
@@ -19,12 +23,15 @@ using Xunit;
 namespace AnnualReport.Tests.Year2017Views
 {
     /// <summary>
-    /// Code maintenance of the 2017 views: a code table read through the 2017 data layer and
-    /// written as a dBASE table (xxdm/xxlbdm/dqdm/lsgxdm views' DBF export).
+    /// Jobs of the 2017 views on the 2017 data layer, with data made by the test.
     /// </summary>
     [Collection(Year2017DataLayerCollection.Name)]
-    public class CodeExportTests
+    public class DataJobsTests
     {
+        /// <summary>
+        /// Code maintenance: a code table read through the 2017 data layer and written as a
+        /// dBASE table (the xxdm/xxlbdm/dqdm/lsgxdm views' DBF export).
+        /// </summary>
         [Fact]
         public void TheRegionsSchoolCodesAreExportedAsADbfTable()
         {
@@ -53,6 +60,74 @@ namespace AnnualReport.Tests.Year2017Views
                 finally
                 {
                     File.Delete(path);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The group registration reads its mappings and settings from the program's JTable folder,
+    /// which other tests write and remove: it runs after the parallel tests.
+    /// </summary>
+    [Collection("IxvoLia data layer")]
+    public class GroupRegistrationTests
+    {
+        /// <summary>
+        /// The group's unit registration (jbdj, JBDJJTableDataAchieve) loads the group's totals of
+        /// each table of the reporter as one group-level row (codes of the selection, zero
+        /// category codes) and adds the values setting_jbdj.xlsx derives from a related table.
+        /// </summary>
+        [Fact]
+        public void TheGroupRegistrationLoadsTotalsAndAddsRelatedValues()
+        {
+            int year = UserContext.Instance.CurrentYear;
+            string mappings = ReporterConfigratrue.GetReprotXMLFolder(year);
+            string settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", year.ToString());
+            string[] stamped = { "dwdm", "dqdm", "gjcf", "zxxcfxxlb", "reserved", "zxxcfmode", "zxxcfextend", "lsgxdm", "xxlbdm", "cxfldm",
+                                 "sourcedqdm", "sourcelsgxdm", "tbr", "fzr", "lxfs", "tbrq" };
+            Directory.CreateDirectory(mappings);
+            Directory.CreateDirectory(settings);
+            foreach (string table in new[] { "j9_1", "j9_2" })
+            {
+                File.WriteAllText(Path.Combine(mappings, table + ".xml"), "<root datatablename=\"" + table + "\"><items>" +
+                    string.Concat(stamped.Select(c => "<item><dbname>" + c + "</dbname><rw>readwrite</rw><dbtype>varchar(20)</dbtype></item>")) +
+                    string.Concat(new[] { "j_01", "j_02" }.Select(c => "<item><dbname>" + c + "</dbname><rw>readwrite</rw><dbtype>bigint</dbtype></item>")) + "</items></root>");
+            }
+            var ef = new ExcelFile();
+            var sheet = ef.Worksheets.Add("setting");
+            string[][] rows = { new[] { "J1table", "J2table", "name", "j1column", "j2column" }, new[] { "j9_1", "j9_2", "合计", "j_01", "j_01+j_02*2" } };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    sheet.Cells[r, c].Value = rows[r][c];
+            ef.Save(Path.Combine(settings, "setting_jbdj.xlsx"));
+
+            using (var db = new Year2017Database(DataBaseOptions.Sqlite))
+            {
+                try
+                {
+                    foreach (string table in new[] { "j9_1", "j9_2" })
+                    {
+                        db.Run("CREATE TABLE " + table + " (" + string.Join(", ", stamped.Select(c => c + " varchar(20)")) + ", j_01 bigint, j_02 bigint);" +
+                               "INSERT INTO " + table + " (dwdm, dqdm, zxxcfxxlb, xxlbdm, j_01, j_02) VALUES ('3201000001', '320100', 0, 211, 10, 1), " +
+                               "('3201000002', '320100', 0, 211, 20, 2), ('3301000001', '330100', 0, 211, 40, 4);");
+                    }
+                    db.Run("INSERT INTO jtable_data_state (DWDM, DQDM, State) VALUES ('3201000001', '320100', 1), ('3201000002', '320100', 1), ('3301000001', '330100', 1);");
+                    var reporter = new ModelReporter { Sign = Reporters.JBDJ, Tables = new List<ModelReporterItem> { new ModelReporterItem { Sign = "j9_1" } } };
+                    var achieve = new JBDJJTableDataAchieve(UserTypeDetailEnum.xxghy, reporter, new[] { "3201" }, new[] { "南京市" }, null, null, null, null, null, null, false);
+
+                    DataTable total = achieve.Achieve(null, null).Tables["j9_1"];
+                    DataRow row = total.Rows.Cast<DataRow>().Single();
+                    // j9_1: 10 + 20; j9_2's j_01 + j_02 * 2: 30 + 3 * 2.
+                    Assert.Equal(66.0, Convert.ToDouble(row["j_01"]));
+                    Assert.Equal("3201", row["dqdm"]);
+                    Assert.Equal("", row["dwdm"]);
+                    Assert.Equal("0", row["xxlbdm"].ToString());
+                }
+                finally
+                {
+                    File.Delete(Path.Combine(mappings, "j9_1.xml"));
+                    File.Delete(Path.Combine(mappings, "j9_2.xml"));
+                    File.Delete(Path.Combine(settings, "setting_jbdj.xlsx"));
                 }
             }
         }
