@@ -8,7 +8,6 @@ using System.Linq;
 using Beldevo.Year_2017_Rep.FormulaService.FormulaService;
 using GemBox.Spreadsheet;
 using IxvoLia.DataAccess;
-using IxvoLia.JTableLibUnity;
 using IxvoLia.JTableLibUnity.Model;
 using IxvoLia.Model;
 using Beldevo.Model.Commen;
@@ -23,16 +22,17 @@ using Xunit;
 namespace AnnualReport.Tests.Year2017Views
 {
     /// <summary>
-    /// The check (jbjy) of the 2017 views on 032's formula services: the formulas the check
-    /// screen lets run, the temporary check, the check with last year's tables saving its tips
-    /// (028's validtip table on MariaDB). The formula queue, the compiled formulas, the temporary
+    /// The check (jbjy) of the 2017 views: 032's formula services (the formulas the check screen
+    /// lets run, the temporary check, the check with last year's tables saving its tips in 028's
+    /// validtip table on MariaDB) and 004's batch and single-unit checks on a 2017 account set
+    /// made by the test. The formula queue, the compiled formulas, the temporary
     /// tips and 028's data layer are process-wide: these tests run in the non-parallel "IxvoLia
     /// data layer" collection, after the others.
     /// </summary>
     [Collection("IxvoLia data layer")]
     public class CheckTests : IDisposable
     {
-        internal static readonly string SettingFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", "2016", "setting.xlsx");
+        private static readonly string SettingFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", "2016", "setting.xlsx");
 
         private static readonly Dictionary<string, string> CheckValues = new Dictionary<string, string>
         {
@@ -40,7 +40,7 @@ namespace AnnualReport.Tests.Year2017Views
         };
 
         private readonly JTableFormulaManager manager = new JTableFormulaManager();
-        internal readonly JTableSetting Unit = new JTableSetting { DWDM = "3201000001", DQDM = "320100", XXLBDM = 211 };
+        private readonly JTableSetting Unit = new JTableSetting { DWDM = "3201000001", DQDM = "320100", XXLBDM = 211 };
 
         /// <summary>
         /// The 2017 formulas: "1" j_01 at least 5.00 (fails on 3.00), "2" at least 1.00 (passes),
@@ -93,7 +93,7 @@ namespace AnnualReport.Tests.Year2017Views
             return item;
         }
 
-        internal static DataTable Table(string name, long j01)
+        private static DataTable Table(string name, long j01)
         {
             var table = new DataTable(name);
             table.Columns.Add("zxxcfxxlb", typeof(short));
@@ -270,19 +270,6 @@ namespace AnnualReport.Tests.Year2017Views
                     CloseTips();
                 }
             }
-        }
-
-        /// <summary>
-        /// An import marks the base data changed: the analysis-table checks stay closed until
-        /// the analysis tables are built again.
-        /// </summary>
-        [Fact]
-        public void AnImportClosesTheAnalysisChecksUntilTheTablesAreBuilt()
-        {
-            DataState.Instance.jbEdit();
-            Assert.False(DataState.Instance.isFxbjyEnabled());
-            DataState.Instance.fxbProduce();
-            Assert.True(DataState.Instance.isFxbjyEnabled());
         }
     }
 }

@@ -197,6 +197,19 @@ namespace AnnualReport.Tests.Year2017Views
         }
 
         /// <summary>
+        /// An import marks the base data changed: the analysis-table checks stay closed until
+        /// the analysis tables are built again.
+        /// </summary>
+        [Fact]
+        public void AnImportClosesTheAnalysisChecksUntilTheTablesAreBuilt()
+        {
+            DataState.Instance.jbEdit();
+            Assert.False(DataState.Instance.isFxbjyEnabled());
+            DataState.Instance.fxbProduce();
+            Assert.True(DataState.Instance.isFxbjyEnabled());
+        }
+
+        /// <summary>
         /// The base-year analysis import (snfxb) gives each row its level code from the region
         /// column: 全国 0, 中央 1, 地方合计/合计 2, any region 3.
         /// </summary>
