@@ -70,8 +70,8 @@ namespace IxvoLia.JTableLibUnity
 		LSGX, XXLB, REGION, BIG5, SMALL20, DF, HGLX, HZTJ, HZTJLSGX, HZTJXXLB, JKMLXXSGW, SUBJECT,
 		GJKYJF_SY, GJKYJF_YS,
 		// The reporter signs 041's base-table views set.
-		TEST1 = 101, TEST2 = 102, TEST3 = 103, JShareJBDJ = 104, CompanyJBDJ = 105,
-		Original_School = 106, Original_Kindergarten = 107,
+		TEST1 = 140, TEST2 = 141, TEST3 = 142, JShareJBDJ = 143, CompanyJBDJ = 144,
+		Original_School = 145, Original_Kindergarten = 146,
 		// The reporter signs the 2017 views (004) set besides these: the unit registration (JBDJ,
 		// LegalController, UnitReporter), the Beijing/Hubei reports and teaching plans, the school
 		// collections' two layouts (gz, xx) and the cross-series sum.
