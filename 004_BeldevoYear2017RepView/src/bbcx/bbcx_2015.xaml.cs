@@ -74,7 +74,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             // new selection.
             GuoLuBiaoPanel.glbInfoCtrl.LinkedGLBInfo = GuoLuBiaoPanel.ViewModel.SelectedGLBInfo;
             GuoLuBiaoPanel.glbInfoCtrl.OnGLBInfoChanged();
-            // Tables z1 and z1f, in any letter case, force the fetch type to 全区域; other tables
+            // Tables z1 and z1f, in any letter case, force the fetch type to HeJi; other tables
             // keep the current one. SelectedGLBInfo and its TableName must not be null here.
             if (GuoLuBiaoPanel.ViewModel.SelectedGLBInfo.TableName.ToLower() == "z1" || GuoLuBiaoPanel.ViewModel.SelectedGLBInfo.TableName.ToLower() == "z1f")
             {

@@ -688,7 +688,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                         }
                     case ReadWriteOptions.WriteConstant:
                         {
-                            // SelfAdd columns have no source value and are exported as a constant
+                            // WriteConstant columns have no source value and are exported as a constant
                             // 0.
                             dict_tab_columns_define[item.DBFDB].Add(string.Format(" 0 as {1} ", item.DataColumnName, item.DBFColumn));
                             break;

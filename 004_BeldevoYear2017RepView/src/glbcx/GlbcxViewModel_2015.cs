@@ -117,7 +117,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
 
             set
             {
-                // Invalid is ignored, so the property keeps its last valid value and no change is
+                // None is ignored, so the property keeps its last valid value and no change is
                 // raised.
                 if (value == GuoLuJiBie.None)
                     return;

@@ -298,7 +298,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
     }
 
     /// <summary>
-    /// Works the same way for the data source setting. ZiYuanQuShu is both the default setting and
+    /// Works the same way for the data source setting. None is both the default setting and
     /// the value written back when the button is unchecked.
     /// </summary>
     public class QuShuLeiXingToBool : IValueConverter

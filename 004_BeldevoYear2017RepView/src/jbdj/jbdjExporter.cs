@@ -32,7 +32,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             setting.DQDM = dqdm;
             setting.DQMC = dqmc;
 
-            // Any role other than legal unit or filling unit leaves the reporter as UnDefine, and
+            // Any role other than legal unit or filling unit leaves the reporter as None, and
             // its report settings are still read for that value.
             Reporters reporter = Reporters.None;
             if (userType == UserTypeDetailEnum.法人单位)

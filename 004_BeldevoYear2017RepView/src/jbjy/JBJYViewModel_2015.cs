@@ -34,7 +34,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         private string _LoadingTip;
         /// <summary>
         /// Starts with all six codes chosen and all enabled, the same state DQDMChanged sets for
-        /// RegionAdministrationOptions.No and Invalid_Or_Provence.
+        /// RegionAdministrationOptions.No and Sheng.
         /// </summary>
         List<string> _VaildateRange = new List<string>() { "j1", "j2", "j3", "j4", "j5", "jb" };
         /// <summary>

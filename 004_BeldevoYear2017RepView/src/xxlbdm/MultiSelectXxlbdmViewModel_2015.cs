@@ -190,12 +190,12 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
                 switch (XXLBFilter)
                 {
                     case SchoolTypeOptions.GaoXiao:
-                        // CommonData keeps only codes whose text form is one of the filters;
+                        // GaoXiao keeps only codes whose text form is one of the filters;
                         // matching is by exact string, so "12" matches code 12 but not 121.
                         XxlbdmInfoCollection = list.FindObservableAll(item => filters.Contains(item.XXLBDM.ToString()));
                         break;
                     case SchoolTypeOptions.FeiGaoXiao:
-                       // EducationalInstitution drops the same codes from the loaded list in
+                       // FeiGaoXiao drops the same codes from the loaded list in
                        // place, so the collection holds everything except the filter codes.
                        list.Remove(item => filters.Contains(item.XXLBDM.ToString()));
                         XxlbdmInfoCollection = list;

@@ -219,7 +219,7 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
             }
         }
         /// <summary>
-        /// The DeployableProject filter keeps only the codes listed here, and UnDeployableProject
+        /// The GaoXiao filter keeps only the codes listed here, and FeiGaoXiao
         /// removes them. Each code is compared as a whole string, so "12" matches only "12" and not
         /// "121".
         /// </summary>

@@ -82,10 +82,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
             this.Setting.XXLBDM = Convert.ToInt16(row["XXLBDM"]);
             this.ZXXCFMode = Convert.ToInt32(row["ZXXCFMode"]);
             // The state of the unit's data (jtable_data_state.State) decides whether a passing unit is marked checked.
-            if (row.Table.Columns.Contains("State"))
-            {
-                this.Setting.State = Convert.ToInt32(row["State"]);
-            }
+            this.Setting.State = Convert.ToInt32(row["State"]);
 
             switch (this.Setting.DWOption)
             {
