@@ -34,7 +34,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         private string _LoadingTip;
         /// <summary>
         /// Starts with all six codes chosen and all enabled, the same state DQDMChanged sets for
-        /// RegionAdministrationOptions.No and Sheng.
+        /// RegionAdministrationOptions.JiaoYuBu and Sheng.
         /// </summary>
         List<string> _VaildateRange = new List<string>() { "j1", "j2", "j3", "j4", "j5", "jb" };
         /// <summary>
@@ -200,7 +200,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
             RegionAdministrationOptions opt = ReporterHelper.RegionOption(dqdm);
             switch (opt)
             {
-                case RegionAdministrationOptions.No:
+                case RegionAdministrationOptions.JiaoYuBu:
                 case RegionAdministrationOptions.Sheng:
                     VaildateRange = new List<string> { "j1", "j2", "j3", "j4", "j5", "jb" };
                     VaildateRangeEnable = new bool[]{

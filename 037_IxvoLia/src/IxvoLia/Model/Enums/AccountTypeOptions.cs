@@ -128,7 +128,7 @@ namespace IxvoLia.Model.Enums
         /// The region kinds the 2017 views (004) tell apart besides these (check ranges, print levels,
         /// the region trees and the base-table template).
         /// </summary>
-        No = 119, Municipality_Invalid = 120, Special_Invalid = 121, OtherNo = 122, OtherNone = 123,
+        Municipality_Invalid = 120, Special_Invalid = 121, OtherNo = 122, OtherNone = 123,
         Level1 = 124, Level2 = 125, 州盟 = 126, 特别行政区 = 127, 直辖下级 = 128, 中央单位 = 129, 深圳 = 130
     }
     public enum SchoolTypeOptions
