@@ -7,7 +7,7 @@ using System.Reflection.PortableExecutable;
 using System.Xml.Linq;
 using Xunit;
 
-namespace AnnualReport.Tests.Year2017View
+namespace AnnualReport.Tests.Year2017Views
 {
     /// <summary>
     /// The 2017 entry window (004's MainWindow) opens a view by the type name its menu item sends:
@@ -21,7 +21,7 @@ namespace AnnualReport.Tests.Year2017View
         public void EveryMenuItemNamesAnMdiChildMadeWithoutArguments()
         {
             XNamespace wpf = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
-            var typeNames = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Year2017View", "MainWindow.xaml"))
+            var typeNames = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Year2017Views", "MainWindow.xaml"))
                 .Descendants(wpf + "MenuItem").Select(m => (string)m.Attribute("CommandParameter")).ToList();
             Assert.Contains("Beldevo.Year_2017_Rep.View.sjsb.sjsb_2015", typeNames);
             Assert.Equal(typeNames.Count, typeNames.Distinct().Count());
