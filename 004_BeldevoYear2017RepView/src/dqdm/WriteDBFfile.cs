@@ -12,6 +12,13 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
 
     public class WriteDBFfile
     {
+        // The gb2312 code page the field names and values are written in is served on .NET 10 only once the
+        // code-page provider is registered (as 041's copy does).
+        static WriteDBFfile()
+        {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+        }
+
         /// <summary>
         /// Sentinel value for "no data". Any cell that parses to exactly this number is written as
         /// blanks.
