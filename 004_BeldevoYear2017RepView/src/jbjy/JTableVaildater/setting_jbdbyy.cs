@@ -16,6 +16,8 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
     {
         private static setting_jbdbyy _Instance;
         private static readonly string settingFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable/2016/setting.xlsx");
+        // Read once, on the first unit checked (the batch check asks for every unit, from parallel tasks).
+        private readonly Lazy<DataTable> settings = new Lazy<DataTable>(() => GemBoxExcelHelper.ExportToDatatable(settingFile, 0));
 
         public static setting_jbdbyy Instance
         {
@@ -42,10 +44,9 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
         /// </summary>
         public DataSet GetLastSql(string tableName, string dwdm, short xxlbdm, ModelComparedSetting comparSetting)
         {
-            var settings = GemBoxExcelHelper.ExportToDatatable(settingFile, 0);
             var jTableDao = DALResolver.Instance.Resolve<IDALJTable>();
             DataSet lastDataSet = null;
-            foreach (DataRow row in settings.Rows)
+            foreach (DataRow row in settings.Value.Rows)
             {
                 var lastTable = row.Get<string>("table2015");
                 if (row.Get<string>("table2016") != tableName || string.IsNullOrEmpty(lastTable)
