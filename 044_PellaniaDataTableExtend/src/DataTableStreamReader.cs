@@ -97,9 +97,9 @@ namespace Pellania.DataTableExtend
                     itemVal = item.Groups[1].Value;
                     if (itemVal.StartsWith("\"") && itemVal.EndsWith("\""))
                     {
-                        // The outer quotes are removed and the quotes the writer doubled are
-                        // undone; escaped line breaks stay as written.
-                        itemVal = itemVal.Substring(1, itemVal.Length - 2).Replace("\"\"", "\"");
+                        // The outer quotes are removed and the quotes the writer doubled and the
+                        // line breaks it escaped are undone.
+                        itemVal = itemVal.Substring(1, itemVal.Length - 2).Replace("\"\"", "\"").Replace("\\\r", "\r").Replace("\\\n", "\n");
                     }
                     rowDatas.Add(itemVal);
                 }
@@ -148,10 +148,11 @@ namespace Pellania.DataTableExtend
                     break;
                 }
 
-                // Indexes are searched across the whole 1024-byte buffer, so bytes left from an
-                // earlier, longer read past readSize can still match.
+                // Indexes are searched across the whole 1024-byte buffer (the '@' from past the
+                // first newline on), so bytes left from an earlier, longer read past readSize can
+                // still match.
                 _newlineIndex = Array.IndexOf<byte>(buf, _newlineByte);
-                _tableSplitIndex = Array.IndexOf<byte>(buf, _tableSplitByte);
+                _tableSplitIndex = Array.IndexOf<byte>(buf, _tableSplitByte, _newlineIndex + 1);
                 if (_newlineIndex >= 0 || _tableSplitIndex >= 0)
                 {
 
@@ -163,6 +164,12 @@ namespace Pellania.DataTableExtend
                         // Seeks back over the bytes read past the newline; the stream must support
                         // seeking.
                         _Stream.Position -= (readSize - _newlineIndex);
+                        // A line break the writer escaped inside a quoted value (an odd count of
+                        // quotes so far) does not end the line.
+                        if (sb.Length > 1 && sb[sb.Length - 2] == '\\' && sb.ToString().Split('"').Length % 2 == 0)
+                        {
+                            continue;
+                        }
                         if (_Stream.Position == _Stream.Length)//读取到末行了
                         {
                             ReadToEnd = true;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
@@ -124,6 +125,28 @@ namespace AnnualReport.Tests.BeldevoBase
                 Assert.True(UnitData.DeleteDataStateVaildTipWithJTable(tables, "3201000001"));
                 Assert.Empty(stateDAL.Select("3201000001"));
                 Assert.Equal(0, tableDAL.Select(tables, "3201000001").Tables[0].Rows.Count);
+            }
+        }
+
+        /// <summary>
+        /// A unit's failed checks saved in data.db3, then listed a page at a time (the LIMIT that
+        /// SqlStringHelper adds on SQLite as on MySQL).
+        /// </summary>
+        [Fact]
+        public void AUnitsTipsAreSavedAndListedByPage()
+        {
+            using (var app = new SimplifiedAppStart())
+            {
+                app.CreateDataDb3();
+                IDALValidTip tipDAL = DALResolver.Instance.Resolve<IDALValidTip>();
+                Assert.False(tipDAL.UpdateModelValidtipList(new List<IxvoLia.Model.ModelValidtip>
+                {
+                    new IxvoLia.Model.ModelValidtip { DWDM = "3201000001", FormulaID = "1", Formula = "j_sl_jgs>0", TipContent = "", Check = false },
+                    new IxvoLia.Model.ModelValidtip { DWDM = "3201000001", FormulaID = "2", Formula = "j_sl_bjs>0", TipContent = "", Check = false },
+                }));
+
+                Assert.Equal("2", Assert.Single(tipDAL.Select("3201000001", "FormulaID", false, 0, 1)).FormulaID);
+                Assert.Equal(2, tipDAL.Select("3201000001", "FormulaID", true, 0, 10).Count);
             }
         }
     }

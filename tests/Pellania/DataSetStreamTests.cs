@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using Pellania.DataTableExtend;
 using Xunit;
 
@@ -45,6 +46,26 @@ namespace AnnualReport.Tests.Pellania
             Assert.Equal(0.0, t.Rows[1]["bl"]);
             Assert.Empty(read.Tables[1].Rows);
             Assert.Equal("张三", read.Tables[2].Rows[0]["xm"]);
+        }
+
+        [Fact]
+        public void ATableWhoseLastRowHoldsAnAtSignEndsBeforeTheNextTable()
+        {
+            var dataSet = new DataSet();
+            DataTable users = dataSet.Tables.Add("users");
+            users.Columns.Add("dm", typeof(string));
+            users.Columns.Add("yx", typeof(string));
+            users.Rows.Add("110101", "a@b.cn");
+            dataSet.Tables.Add("js").Columns.Add("xm", typeof(string));
+            dataSet.Tables["js"].Rows.Add("张三");
+
+            var stream = new MemoryStream();
+            new DataSetStreamWriter().Parse(stream, dataSet);
+            stream.Position = 0;
+            DataSet read = new DataSetStreamReader().Parse(stream);
+
+            Assert.Equal("a@b.cn", Assert.Single(read.Tables["users"].Rows.Cast<DataRow>())["yx"]);
+            Assert.Equal("张三", Assert.Single(read.Tables["js"].Rows.Cast<DataRow>())["xm"]);
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
 using Beldevo.Year_2017_Rep.DataAccess.Lsgxdm;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
 using Beldevo.Year_2017_Rep.DataAccess.School;
+using Beldevo.Year_2017_Rep.DataAccess.ValidTip;
 using Beldevo.Year_2017_Rep.DataAccess.Xxlbdm;
 using Beldevo.Year_2017_Rep.DataAccess.Zbinfor;
 using Beldevo.Year_2017_Rep.IDAL;
@@ -108,6 +109,28 @@ namespace AnnualReport.Tests.Year2017DA
                 Assert.Equal(1, tip.ChangeType);
                 Assert.Equal("扩招", tip.ChangeReason);
                 Assert.Null(tips.GetModel("3201000002", "320100", "j2_1", "j_sl_jgs"));
+            }
+        }
+
+        /// <summary>
+        /// A unit's failed checks saved on SQLite (the validtip table as the 2015 data.db3 has it),
+        /// then listed a page at a time (the LIMIT that SqlStringHelper adds on SQLite as on MySQL).
+        /// </summary>
+        [Fact]
+        public void TipsSavedOnSqliteAreListedByPage()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.Sqlite))
+            {
+                db.Run("CREATE TABLE validtip (DWDM varchar(11) NOT NULL, ZXXCFXXLB smallint, GJCF smallint, Reserved int, FormulaID varchar(50), DWOption smallint, DQDM varchar(9), Formula text, FType int, JBDM varchar(50), TipContent text, Fresult text, DYOption int, ERRORINFO text, CELLField text);");
+                IDALValidTip tips = DALResolver.Instance.Resolve<IDALValidTip>();
+                Assert.False(tips.UpdateModelValidtipList(new System.Collections.Generic.List<ModelValidtip>
+                {
+                    new ModelValidtip { DWDM = "3201000002", FormulaID = "1", Formula = "j_sl_bjs>0", TipContent = "", Check = false },
+                    new ModelValidtip { DWDM = "3201000002", FormulaID = "2", Formula = "j_sl_xss>0", TipContent = "", Check = false },
+                }, new System.Collections.Generic.List<string>()));
+
+                Assert.Equal("2", Assert.Single(tips.Select(null, "3201000002", "FormulaID", false, 0, 1)).FormulaID);
+                Assert.Equal(2, tips.Select(null, "3201000002", "FormulaID", true, 0, 10).Count);
             }
         }
 

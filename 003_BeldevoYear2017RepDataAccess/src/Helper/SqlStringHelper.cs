@@ -16,7 +16,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Helper
         /// </summary>
         public static void BuildPageSql(Int32 pStartIndex, Int32 pCount, string pSortColumn, string pSortOrder, StringBuilder queryString)
         {
-            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySql)
+            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySql || ConnectionManager.Instance.DataBaseOption == DataBaseOptions.Sqlite)
             {
                 BuildMySqlPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
             }

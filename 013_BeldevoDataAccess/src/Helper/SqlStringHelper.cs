@@ -19,7 +19,7 @@ namespace Beldevo.DataAccess.Helper
                 pSortColumn = string.Empty;
                 pSortOrder = string.Empty;
             }
-            if (ConnectionManager.Instance.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.MySql)
+            if (ConnectionManager.Instance.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.MySql || ConnectionManager.Instance.DataBaseOption == IxvoLia.Model.Enums.DataBaseOptions.Sqlite)
             {
                 BuildMySqlPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
                 return;

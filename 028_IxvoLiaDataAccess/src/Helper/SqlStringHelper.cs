@@ -15,8 +15,8 @@ namespace IxvoLia.DataAccess.Helper
         {
             pSortColumn = SafeSortColumn(pSortColumn);
             pSortOrder = SafeSortOrder(pSortOrder);
-            // MsExcel uses the MySQL LIMIT form.
-            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySql || ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MsExcel)
+            // MsExcel and SQLite use the MySQL LIMIT form.
+            if (ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MySql || ConnectionManager.Instance.DataBaseOption == DataBaseOptions.MsExcel || ConnectionManager.Instance.DataBaseOption == DataBaseOptions.Sqlite)
             {
                 BuildMySqlPageSql(pStartIndex, pCount, pSortColumn, pSortOrder, queryString);
             }
