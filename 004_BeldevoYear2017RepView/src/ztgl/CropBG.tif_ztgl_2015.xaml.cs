@@ -105,7 +105,12 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                     else
                     {
                         btnDel.IsEnabled = true;
-                        if (UserContext.Instance.Account != null)
+                        // With no account yet (the start) any selected set can be switched to.
+                        if (UserContext.Instance.Account == null)
+                        {
+                            btnSwitch.IsEnabled = true;
+                        }
+                        else
                         {
                             //判断当前账套是否被用户选中
                             if (UserContext.Instance.Account.Name != this._ZtglViewModel.SelectedZhangTao.Name)

@@ -63,6 +63,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
 
                 ChangeZTCmd = new RelayCommand(() => ChangeZhangTaoExecute());
                 DeleteZTCmd = new RelayCommand(() => DeleteZhangTaoExecute());
+                ModifyZTPasswordCmd = new RelayCommand(() => ModifyZTPasswordExecute());
             }
         }
 
@@ -348,7 +349,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                     {
                         // Deletion is by AccountID. If no DAL resolves, result stays false and the
                         // failure branch runs.
-                        result = dal.DeleteAccountAndDBSAndDataset(SelectedZhangTao.AccountID, UserContext.Instance.Account.AccountID);
+                        result = dal.DeleteAccountAndDBSAndDataset(SelectedZhangTao.AccountID, UserContext.Instance.Account == null ? 0 : UserContext.Instance.Account.AccountID);
                     }
                     if (result)
                     {
@@ -400,6 +401,22 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
             }
         }
 
+
+        private RelayCommand _ModifyZTPasswordCmd;
+        public RelayCommand ModifyZTPasswordCmd
+        {
+            get { return _ModifyZTPasswordCmd; }
+            set { _ModifyZTPasswordCmd = value; }
+        }
+        /// <summary>
+        /// 修改当前账套密码 (as the 2016 twin): needs a current account, the container and passwords on.
+        /// </summary>
+        private void ModifyZTPasswordExecute()
+        {
+            if (UserContext.Instance.Account == null || this.Container == null || !Beldevo.Model.CommentConfig.IsAddPasswordToAccount)
+                return;
+            this.Container.Children.Add(new ZtglModifyPasswordWindowDialog_2015());
+        }
 
         private RelayCommand _ChangeZTCmd;
         public RelayCommand ChangeZTCmd

@@ -108,11 +108,11 @@ namespace Beldevo.Module2015.ztgl
                     else
                     {
                         this.btnDel.IsEnabled = true;
-                        // Switch is enabled only when a current account exists and the selection
+                        // Switch is enabled when no account is set yet (the start) or the selection
                         // is a different account; this branch never disables it, so it stays as a
                         // previous selection left it.
-                        if (UserContext.Instance.Account != null
-                            && UserContext.Instance.Account.Name != _ZtglViewModel.SelectedZhangTao.Name)
+                        if (UserContext.Instance.Account == null
+                            || UserContext.Instance.Account.Name != _ZtglViewModel.SelectedZhangTao.Name)
                         {
                             this.btnSwitch.IsEnabled = true;
                         }

@@ -400,8 +400,8 @@ namespace IxvoLia.View.AccountSets
                        bool success = false;
                        if (dal != null)
                        {
-                           // The current account ID is passed along with the one being deleted.
-                           success = dal.DeleteAccountAndDBSAndDataset(SelectedZhangTao.AccountID, UserContext.Instance.Account.AccountID);
+                           // The current account ID (0 before any switch) is passed along with the one being deleted.
+                           success = dal.DeleteAccountAndDBSAndDataset(SelectedZhangTao.AccountID, UserContext.Instance.Account == null ? 0 : UserContext.Instance.Account.AccountID);
                        }
                        if (success)
                        {
@@ -410,7 +410,7 @@ namespace IxvoLia.View.AccountSets
                                 bool oprlogIn = false;
                                   // Taken before SelectedZhangTao is cleared below, because the
                                   // value is needed after the list changes.
-                                  if (SelectedZhangTao.AccountID == UserContext.Instance.Account.AccountID)
+                                  if (UserContext.Instance.Account != null && SelectedZhangTao.AccountID == UserContext.Instance.Account.AccountID)
                                   {
                                       oprlogIn = true;
                                   }

@@ -109,10 +109,10 @@ namespace IxvoLia.View.AccountSets
                     }
                     btnDel.IsEnabled = true;
 
-                    // Switching is only enabled for a data set other than the current one, matched
-                    // by name. It is never disabled again here, so it stays enabled after moving
-                    // to the current one.
-                    if(UserContext.Instance.Account != null && UserContext.Instance.Account.Name != this._ZtglViewModel.SelectedZhangTao.Name)
+                    // Switching is enabled with no account yet (the start) or for a data set other
+                    // than the current one, matched by name. It is never disabled again here, so it
+                    // stays enabled after moving to the current one.
+                    if(UserContext.Instance.Account == null || UserContext.Instance.Account.Name != this._ZtglViewModel.SelectedZhangTao.Name)
                     {
                         btnSwitch.IsEnabled = true;
                     }

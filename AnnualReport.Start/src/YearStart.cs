@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using IxvoLia.Model.Account;
+using IxvoLia.Model.Enums;
+using IxvoLia.Module.nfsjbgl;
+using MySql.Data.MySqlClient;
+
+namespace AnnualReport.Start
+{
+    /// <summary>
+    /// The steps of App's start that touch no WPF type: the three data layers (013 for 2015, 003 for 2017,
+    /// 028 for 2016 and the parts all years share) set to MySql on the server App.config names, the
+    /// account database made from the shipped account script when it is missing, and the account
+    /// handlers of both UserContexts (012 for 2015, 027 for 2016 and 2017).
+    /// </summary>
+    public class YearStart
+    {
+        private readonly NameValueCollection settings;
+
+        /// <summary>
+        /// Raised when a switched account set has its database of the year opened; with the error when
+        /// its database could not be made.
+        /// </summary>
+        public event Action<Exception> OnAccountSetOpenedHandler;
+
+        public YearStart(NameValueCollection settings)
+        {
+            this.settings = settings;
+        }
+
+        /// <summary>
+        /// A MySQL connection string in the form the views split again (sjbf, sjhy: Database, Data
+        /// Source, Port, User Id, password).
+        /// </summary>
+        public string ConnectionString(string database)
+        {
+            return string.Format("Database='{0}';Data Source='{1}';password='{2}';Port='{3}';User Id='{4}';charset='utf8';pooling=true;",
+                database, settings["MySqlServer"], settings["MySqlPassword"], settings["MySqlPort"], settings["MySqlUser"]);
+        }
+
+        public void Start()
+        {
+            string accountDatabase = IxvoLia.DataAccess.SqlHelper.DBAccountName;
+            MakeAccountDatabase(accountDatabase);
+            string connectionString = ConnectionString(accountDatabase);
+
+            Beldevo.DataAccess.ConnectionManager.Instance.SetDataBaseOption(DataBaseOptions.MySql);
+            Beldevo.DataAccess.DALResolver.Instance.SetDataBaseOption(DataBaseOptions.MySql);
+            Beldevo.DataAccess.ConnectionManager.Instance.SetConnectionString(connectionString);
+            Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.SetDataBaseOption(DataBaseOptions.MySql);
+            Beldevo.Year_2017_Rep.DataAccess.DALResolver.Instance.SetDataBaseOption(DataBaseOptions.MySql);
+            Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.SetConnectionString(connectionString);
+            IxvoLia.DataAccess.ConnectionManager.Instance.SetDataBaseOption(DataBaseOptions.MySql);
+            IxvoLia.DataAccess.DALResolver.Instance.SetDataBaseOption(DataBaseOptions.MySql);
+            IxvoLia.DataAccess.ConnectionManager.Instance.SetConnectionString(connectionString);
+
+            Beldevo.Configuration.UserContext context2015 = Beldevo.Configuration.UserContext.Instance;
+            context2015.SetDataBaseOption(DataBaseOptions.MySql);
+            context2015.OnAccountGetRegionInfoHandler += RegionInfo2015;
+            context2015.OnAccountGetSchoolInfoHandler += SchoolInfo2015;
+            context2015.OnAccountInfoSwitchHandler += Switch2015;
+            IxvoLia.Configuration.UserContext context = IxvoLia.Configuration.UserContext.Instance;
+            context.SetDataBaseOption(DataBaseOptions.MySql);
+            context.OnAccountGetRegionInfoHandler += RegionInfo;
+            context.OnAccountGetSchoolInfoHandler += SchoolInfo;
+            context.OnAccountInfoSwitchHandler += Switch;
+        }
+
+        /// <summary>
+        /// The account database (SqlHelper.DBAccountName) is made from sql/account.sql (028, shipped beside
+        /// the program) when the server has none of that name.
+        /// </summary>
+        private void MakeAccountDatabase(string name)
+        {
+            using (var connection = new MySqlConnection(ConnectionString("information_schema")))
+            {
+                connection.Open();
+                var exists = new MySqlCommand("SELECT COUNT(*) FROM SCHEMATA WHERE SCHEMA_NAME=@name", connection);
+                exists.Parameters.AddWithValue("@name", name);
+                if (Convert.ToInt32(exists.ExecuteScalar()) > 0)
+                {
+                    return;
+                }
+                string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sql", "account.sql"));
+                new MySqlCommand(string.Format("CREATE DATABASE `{0}` DEFAULT CHARACTER SET utf8; USE `{0}`; {1}", name.Replace("`", "``"), script), connection).ExecuteNonQuery();
+            }
+        }
+
+        #region 地区、学校 (as 020's MainWindow answers them, from the account set's database)
+        public Beldevo.Model._2015.ModelRegionInfo RegionInfo2015(ModelAccountInfo account)
+        {
+            return Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Region.IDALRegion>().Select(account.DQDM, false, "regioninfo", "");
+        }
+
+        public Beldevo.Model._2015.ModelSchoolInfo SchoolInfo2015(ModelAccountInfo account)
+        {
+            return Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.School.IDALSchool>().Select(account.DWDM, false, "", "schoolinfo");
+        }
+
+        public IxvoLia.Model.ModelRegionInfo RegionInfo(ModelAccountInfo account)
+        {
+            return IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Region.IDALRegion>().Select(account.DQDM, false, "regioninfo", "");
+        }
+
+        public IxvoLia.Model.ModelSchoolInfo SchoolInfo(ModelAccountInfo account)
+        {
+            return IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.School.IDALSchool>().Select(account.DWDM, false, "", "schoolinfo");
+        }
+        #endregion
+
+        #region 切换账套
+        /// <summary>
+        /// 2015 (012's SwitchAccount): the set's database is made by 022's CreateAccountDatabase.
+        /// </summary>
+        public void Switch2015(ModelAccountInfo account)
+        {
+            var creator = new Beldevo.Module.CreateAccountDatabase();
+            Open(account, creator, (name, year) => creator.Begin(account.Type, name, account.DQDM, account.DWDM, year, DataBaseOptions.MySql), year =>
+            {
+                Beldevo.Configuration.UserContext.Instance.Account = account;
+                Beldevo.Configuration.UserContext.Instance.SetCurrentYear(year);
+            });
+        }
+
+        /// <summary>
+        /// 2016 and 2017 (027's SwitchAccount): the set's database is made by 038's CreateAccountDatabase.
+        /// </summary>
+        public void Switch(ModelAccountInfo account)
+        {
+            var creator = new Beldevo.Year_2018_Rep.Module.CreateAccountDatabase();
+            Open(account, creator, (name, year) => creator.Begin(account.Type, name, account.DQDM, account.DWDM, year, DataBaseOptions.MySql), year =>
+            {
+                IxvoLia.Configuration.UserContext.Instance.Account = account;
+                IxvoLia.Configuration.UserContext.Instance.SetCurrentYear(year);
+            });
+        }
+
+        /// <summary>
+        /// The set's database of the year nfqh opened (accountinfodbs), made when the set has none (as
+        /// Nfsjbgl adds a year), becomes the database of all three layers (ChangeDataBase: DBDataName and
+        /// DBMainName follow it); then the account and the year are set.
+        /// </summary>
+        private void Open(ModelAccountInfo account, BackgroundWorker creator, Action<string, int> begin, Action<int> setAccount)
+        {
+            int year = nfqh.Instance.CurrentYear;
+            var accountdbsDAL = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountdbsDAL>();
+            ModelAccountInfodbs accountdb = accountdbsDAL.Select(account.AccountID).FirstOrDefault(itor => itor.Year == year);
+            if (accountdb != null)
+            {
+                Opened(accountdb.DBName, year, setAccount, null);
+                return;
+            }
+            accountdb = new ModelAccountInfodbs()
+            {
+                AccountID = account.AccountID,
+                DBName = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, account.DQDM, year),
+                Year = year,
+                Selected = 1
+            };
+            creator.RunWorkerCompleted += (s, e) =>
+            {
+                if (e.Error == null)
+                {
+                    accountdbsDAL.InsertOrUpdate(accountdb);
+                }
+                Opened(accountdb.DBName, year, setAccount, e.Error);
+            };
+            begin(accountdb.DBName, year);
+        }
+
+        private void Opened(string database, int year, Action<int> setAccount, Exception error)
+        {
+            if (error == null)
+            {
+                Beldevo.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
+                Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
+                IxvoLia.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
+                setAccount(year);
+            }
+            if (OnAccountSetOpenedHandler != null)
+            {
+                OnAccountSetOpenedHandler(error);
+            }
+        }
+        #endregion
+    }
+}
