@@ -1,0 +1,4 @@
+CREATE TABLE IF NOT EXISTS lsgxdminfo (
+  LSGXDM smallint NOT NULL PRIMARY KEY,
+  LSGXMC varchar(100)
+);

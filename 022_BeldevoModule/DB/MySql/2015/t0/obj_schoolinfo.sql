@@ -1,0 +1,23 @@
+CREATE TABLE IF NOT EXISTS schoolinfo (
+  SchoolID INTEGER PRIMARY KEY,
+  XXDM varchar(11) NOT NULL,
+  XXMC varchar(150),
+  XXMCSZM varchar(150),
+  DQDM varchar(9),
+  DQDMAll varchar(9),
+  LSGXDM smallint,
+  XXLBDM smallint,
+  CXFLDM smallint,
+  JGS smallint,
+  JGSSYTJ smallint,
+  SFZDY tinyint,
+  XXLBDMSFKXG tinyint,
+  GXSXDM tinyint,
+  SYQK tinyint,
+  ZXXXXDM varchar(11),
+  ZXXLB smallint,
+  Ver bigint,
+  Updater varchar(20),
+  UpdateTime datetime,
+  Tel varchar(13)
+);

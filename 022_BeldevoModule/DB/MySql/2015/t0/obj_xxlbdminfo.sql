@@ -1,0 +1,4 @@
+CREATE TABLE IF NOT EXISTS xxlbdminfo (
+  XXLBDM smallint NOT NULL PRIMARY KEY,
+  XXLBMC varchar(100)
+);

@@ -1,0 +1,2 @@
+CREATE TABLE IF NOT EXISTS cxfldminfo (
+  CXFLDM smallint NOT NULL, CXFLMC varchar(100), PRIMARY KEY (CXFLDM));

@@ -1,0 +1,2 @@
+CREATE TABLE IF NOT EXISTS lsgxdminfo (
+  LSGXDM smallint NOT NULL, LSGXMC varchar(100), LSGXXZ varchar(20), PRIMARY KEY (LSGXDM));

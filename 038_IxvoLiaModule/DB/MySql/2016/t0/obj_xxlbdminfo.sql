@@ -1,0 +1,2 @@
+CREATE TABLE IF NOT EXISTS xxlbdminfo (
+  XXLBDM smallint NOT NULL, XXLBMC varchar(100), PRIMARY KEY (XXLBDM));

@@ -1,0 +1,4 @@
+CREATE TABLE IF NOT EXISTS cxfldminfo (
+  CXFLDM smallint NOT NULL PRIMARY KEY,
+  CXFLMC varchar(100)
+);
