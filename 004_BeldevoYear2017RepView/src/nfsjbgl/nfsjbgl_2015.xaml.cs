@@ -1,6 +1,8 @@
 using System;
 using System.Windows;
 using WPF.MDI;
+using IxvoLia.Model.Account;
+using IxvoLia.Module.nfsjbgl;
 
 namespace Beldevo.Year_2017_Rep.View.nfsjbgl
 {
@@ -30,6 +32,9 @@ namespace Beldevo.Year_2017_Rep.View.nfsjbgl
         {
             _viewModel.StringArgCommandHandler -= new System.Action<string>(OnStringArgCommandHandler);
             _viewModel.StringArgCommandHandler += new System.Action<string>(OnStringArgCommandHandler);
+            // The year control's Add and Del buttons come here (its own code handles Switch).
+            ((NfsjbglViewModel)nfsjbgl1.DataContext).StringArgCommandHandler -= OnStringArgCommandHandler;
+            ((NfsjbglViewModel)nfsjbgl1.DataContext).StringArgCommandHandler += OnStringArgCommandHandler;
             this.Title = "年份数据表管理";
         }
 
@@ -40,8 +45,22 @@ namespace Beldevo.Year_2017_Rep.View.nfsjbgl
                 switch (args)
                 {
                     case "Add":
+                        // As 022's twin: the year chosen gets its database through the control's creator.
+                        var dialog = new NfsjbglTjnfsjbWindowDialog();
+                        dialog.OnYearSelectedHandler += nfsjbgl1.jbdjDialog_OnYearSelectedHandler;
+                        dialog.Owner = Application.Current.MainWindow;
+                        dialog.ShowDialog();
                         break;
                     case "Del":
+                        var year = ((NfsjbglViewModel)nfsjbgl1.DataContext).SelectedYear;
+                        if (year.Selected == 1)
+                        {
+                            MessageBox.Show("不能删除正在使用的年份数据库");
+                            break;
+                        }
+                        IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountdbsDAL>().Delete(new ModelAccountInfodbs { AccountID = IxvoLia.Configuration.UserContext.Instance.Account.AccountID, Year = year.Year });
+                        ((NfsjbglViewModel)nfsjbgl1.DataContext).Years.Remove(year);
+                        MessageBox.Show("已删除已选择的年份数据库");
                         break;
                     default:
                         break;
@@ -57,6 +76,7 @@ namespace Beldevo.Year_2017_Rep.View.nfsjbgl
             if (_viewModel == null)
                 return;
             _viewModel.StringArgCommandHandler -= new System.Action<string>(OnStringArgCommandHandler);
+            ((NfsjbglViewModel)nfsjbgl1.DataContext).StringArgCommandHandler -= OnStringArgCommandHandler;
             _viewModel.Unload();
         }
     }

@@ -53,6 +53,8 @@ namespace IxvoLia.Module.nfsjbgl
                 });
             }
             _viewModel.Years = years;
+            // The account's year databases, which the year added is checked against (as 022's twin reads them).
+            _viewModel.AccountDBS = DALResolver.Instance.Resolve<IAccountdbsDAL>().Select(Configuration.UserContext.Instance.Account.AccountID);
             if (years.Count > 0)
             {
                 _viewModel.SelectedYear = years[0];
@@ -91,7 +93,10 @@ namespace IxvoLia.Module.nfsjbgl
             }
         }
 
-        private void jbdjDialog_OnYearSelectedHandler(object arg1, int year)
+        /// <summary>
+        /// The year chosen in NfsjbglTjnfsjbWindowDialog, which the hosting window's Add opens.
+        /// </summary>
+        public void jbdjDialog_OnYearSelectedHandler(object arg1, int year)
         {
             // Only one database per year is allowed; a year that already exists is refused before
             // anything is created.

@@ -1,6 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using IxvoLia.Configuration;
+using IxvoLia.DataAccess;
+using IxvoLia.Model.Account;
+using IxvoLia.Module.nfsjbgl;
 
 namespace IxvoLia.View.DataBackupManage
 {
@@ -45,6 +49,9 @@ namespace IxvoLia.View.DataBackupManage
             // not attach the handler twice and run each command twice.
             _viewModel.StringArgCommandHandler -= OnStringArgCommandHandler;
             _viewModel.StringArgCommandHandler += OnStringArgCommandHandler;
+            // The year control's Add and Del buttons come here (its own code handles Switch).
+            ((NfsjbglViewModel)nfsjbgl1.DataContext).StringArgCommandHandler -= OnStringArgCommandHandler;
+            ((NfsjbglViewModel)nfsjbgl1.DataContext).StringArgCommandHandler += OnStringArgCommandHandler;
 
 
             this.Title = "年份数据表管理";
@@ -56,9 +63,22 @@ namespace IxvoLia.View.DataBackupManage
                 switch (args)
                 {
                     case "Add":
-
+                        // As 022's twin: the year chosen gets its database through the control's creator.
+                        var dialog = new NfsjbglTjnfsjbWindowDialog();
+                        dialog.OnYearSelectedHandler += nfsjbgl1.jbdjDialog_OnYearSelectedHandler;
+                        dialog.Owner = Application.Current.MainWindow;
+                        dialog.ShowDialog();
                         break;
                     case "Del":
+                        var year = ((NfsjbglViewModel)nfsjbgl1.DataContext).SelectedYear;
+                        if (year.Selected == 1)
+                        {
+                            MessageBox.Show("不能删除正在使用的年份数据库");
+                            break;
+                        }
+                        DALResolver.Instance.Resolve<IAccountdbsDAL>().Delete(new ModelAccountInfodbs { AccountID = UserContext.Instance.Account.AccountID, Year = year.Year });
+                        ((NfsjbglViewModel)nfsjbgl1.DataContext).Years.Remove(year);
+                        MessageBox.Show("已删除已选择的年份数据库");
                         break;
                     default:
                         break;
@@ -76,6 +96,7 @@ namespace IxvoLia.View.DataBackupManage
             if (this._viewModel == null)
                 return;
             _viewModel.StringArgCommandHandler -= OnStringArgCommandHandler;
+            ((NfsjbglViewModel)nfsjbgl1.DataContext).StringArgCommandHandler -= OnStringArgCommandHandler;
 
             this._viewModel.Unload();
 
