@@ -105,12 +105,12 @@ namespace Beldevo.Year_2017_Rep.View.sjhy
                     }
                 }
             }
-            // Tries the tool named for the current year first, then falls back to the one in the
-            // Assemblies folder.
+            // Tries the tool named for the current year first, then falls back to the restore
+            // program shipped beside the program (Beldevo.SJKHY).
             string sjkhyExePath = Path.Combine(Environment.CurrentDirectory, $"Beldevo.Year_{UserContext.Instance.CurrentYear}_Rep.SJKHY.exe");
             if (!File.Exists(sjkhyExePath))
             {
-                sjkhyExePath = Path.Combine(Environment.CurrentDirectory, $@"Assemblies\2017\Beldevo.Year_2017_Rep.SJKHY.exe");
+                sjkhyExePath = Path.Combine(Environment.CurrentDirectory, "Beldevo.SJKHY.exe");
             }
             ProcessStartInfo p = new ProcessStartInfo();
             p.FileName = sjkhyExePath;

@@ -102,7 +102,7 @@ namespace IxvoLia.View.sjhy
             }
 
             ProcessStartInfo startInfo = new ProcessStartInfo();
-            startInfo.FileName = "IxvoLia.SJKHY.exe";
+            startInfo.FileName = "Beldevo.SJKHY.exe";
             startInfo.UseShellExecute = false;
             startInfo.RedirectStandardError = true;
             startInfo.RedirectStandardInput = true;
