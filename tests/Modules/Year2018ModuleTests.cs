@@ -37,8 +37,9 @@ namespace AnnualReport.Tests.Modules
             SqlHelper.DBCodeName = codeName;
             ConnectionManager.Instance.Clear();
             SqlHelper.DataBaseHelper = null;
-            if (packageFolder != null && Directory.Exists(packageFolder))
-                Directory.Delete(packageFolder, true);
+            // Only the update package: t0/t1 of the year are the ones shipped beside the program.
+            if (packageFolder != null)
+                File.Delete(Path.Combine(packageFolder, UserContext.Instance.DBVersion + ".zip"));
         }
 
         private string Database(string name, string script)
@@ -68,9 +69,6 @@ namespace AnnualReport.Tests.Modules
             ConnectionManager.Instance.ChangeDataBase(SqlHelper.DBAccountName);
             int year = UserContext.Instance.CurrentYear;
             packageFolder = Path.Combine(AppContext.BaseDirectory, "DB", "MySql", year.ToString());
-            string appvar = "CREATE TABLE appvar (KeyName varchar(50) NOT NULL PRIMARY KEY, Value varchar(500))";
-            CodePackage.Write(Path.Combine(packageFolder, "t0.zip"), "ZIP_PASSWORD_PLACEHOLDER", new Dictionary<string, string> { { "obj_appvar.sql", appvar } }, Encoding.Unicode);
-            CodePackage.Write(Path.Combine(packageFolder, "t1.zip"), "ZIP_PASSWORD_PLACEHOLDER", new Dictionary<string, string> { { "obj_regioninfo.sql", "CREATE TABLE regioninfo (DQDM varchar(9) NOT NULL PRIMARY KEY)" } }, Encoding.Unicode);
             CodePackage.Write(Path.Combine(packageFolder, UserContext.Instance.DBVersion + ".zip"), "PACKAGE_ZIP_PASSWORD", new Dictionary<string, string>
             {
                 { "obj_appvar_note.sql", "\uFEFFALTER TABLE appvar ADD Note varchar(50)\r\nGO\r\n" },
@@ -90,7 +88,7 @@ namespace AnnualReport.Tests.Modules
             while (Convert.ToInt32(Scalar(noteColumn)) == 0 && clock.Elapsed < TimeSpan.FromSeconds(30))
                 Thread.Sleep(200);
             Assert.Equal(1, Convert.ToInt32(Scalar(noteColumn)));
-            Assert.Equal(2L, Convert.ToInt64(Scalar(string.Format("SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA='{0}'", yearDb))));
+            Assert.Equal(11L + 6L, Convert.ToInt64(Scalar(string.Format("SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA='{0}'", yearDb))));
         }
 
         /// <summary>
