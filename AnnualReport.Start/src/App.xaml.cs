@@ -85,6 +85,14 @@ namespace AnnualReport.Start
         /// </summary>
         private void ShowAccountSets()
         {
+            // No codes in the year's code database yet (a first start): the code import window of the
+            // edition first (022's for 2015, 038's for 2016/2017), as a new set's region and school come from it.
+            if (!start.HasCodes(Is2015))
+            {
+                Window codeImport = Is2015 ? (Window)new Beldevo.Module.dmdr2.CodeImportWindow2() : new IxvoLia.Module.dmdr2.CodeImportWindow2(nfqh.Instance.CurrentYear);
+                codeImport.Owner = MainWindow;
+                codeImport.ShowDialog();
+            }
             WPF.MDI.MdiChild accountSets;
             if (Is2015)
                 accountSets = new Beldevo.Module2015.ztgl.Ztgl_2015();

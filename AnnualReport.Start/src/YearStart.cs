@@ -13,8 +13,8 @@ namespace AnnualReport.Start
     /// <summary>
     /// The steps of App's start that touch no WPF type: the three data layers (013 for 2015, 003 for 2017,
     /// 028 for 2016 and the parts all years share) set to MySql on the server App.config names, the
-    /// account database made from the shipped account script when it is missing, and the account
-    /// handlers of both UserContexts (012 for 2015, 027 for 2016 and 2017).
+    /// account database and the code databases made from shipped scripts when they are missing, and the
+    /// account handlers of both UserContexts (012 for 2015, 027 for 2016 and 2017).
     /// </summary>
     public class YearStart
     {
@@ -44,7 +44,9 @@ namespace AnnualReport.Start
         public void Start()
         {
             string accountDatabase = IxvoLia.DataAccess.SqlHelper.DBAccountName;
-            MakeAccountDatabase(accountDatabase);
+            MakeDatabase(accountDatabase, Path.Combine("sql", "account.sql"));
+            MakeDatabase(Beldevo.DataAccess.SqlHelper.DBCodeName, "data.db3.sql", Path.Combine("sql", "code2015.sql"));
+            MakeDatabase(IxvoLia.DataAccess.SqlHelper.DBCodeName, Path.Combine("sql", "data.sql"), Path.Combine("sql", "code2016.sql"));
             string connectionString = ConnectionString(accountDatabase);
 
             Beldevo.DataAccess.ConnectionManager.Instance.SetDataBaseOption(DataBaseOptions.MySql);
@@ -70,10 +72,13 @@ namespace AnnualReport.Start
         }
 
         /// <summary>
-        /// The account database (SqlHelper.DBAccountName) is made from sql/account.sql (028, shipped beside
-        /// the program) when the server has none of that name.
+        /// A database the server has none of is made from scripts shipped beside the program: the account
+        /// database (SqlHelper.DBAccountName) from sql/account.sql (028); the code databases that the region
+        /// and school pickers, CreateAccountDatabase and the code import read (DBCodeName: 013's for 2015,
+        /// 028's for 2016 and 2017) from their layer's tables (013's data.db3.sql, 028's sql/data.sql) and
+        /// sql/code2015.sql, sql/code2016.sql.
         /// </summary>
-        private void MakeAccountDatabase(string name)
+        private void MakeDatabase(string name, params string[] scripts)
         {
             using (var connection = new MySqlConnection(ConnectionString("information_schema")))
             {
@@ -84,9 +89,20 @@ namespace AnnualReport.Start
                 {
                     return;
                 }
-                string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sql", "account.sql"));
+                string script = string.Join(Environment.NewLine, scripts.Select(itor => File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, itor))));
                 new MySqlCommand(string.Format("CREATE DATABASE `{0}` DEFAULT CHARACTER SET utf8; USE `{0}`; {1}", name.Replace("`", "``"), script), connection).ExecuteNonQuery();
             }
+        }
+
+        /// <summary>
+        /// Whether the year's code database holds codes: the root region (appvar rootdqdm) that the code
+        /// import writes last and its window reads (CodeImporter2's Loaded).
+        /// </summary>
+        public bool HasCodes(bool is2015)
+        {
+            if (is2015)
+                return Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Code.IDALCode>().GetAppVar("rootdqdm", Beldevo.DataAccess.SqlHelper.DBCodeName) != null;
+            return IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Code.IDALCode>().GetAppVar("rootdqdm", IxvoLia.DataAccess.SqlHelper.DBCodeName) != null;
         }
 
         #region 地区、学校 (as 020's MainWindow answers them, from the account set's database)

@@ -46,7 +46,7 @@ namespace AnnualReport.Tests.Start
             string id = Guid.NewGuid().ToString("N").Substring(0, 8);
             string accountDb = "t_start_acc_" + id, codeDb = "t_start_code_" + id, yearDb = null;
             string packageFolder = Path.Combine(AppContext.BaseDirectory, "DB", "MySql", Year.ToString());
-            string codeName = IxvoLia.DataAccess.SqlHelper.DBCodeName, dataName = IxvoLia.DataAccess.SqlHelper.DBDataName;
+            string codeName = IxvoLia.DataAccess.SqlHelper.DBCodeName, codeName2015 = Beldevo.DataAccess.SqlHelper.DBCodeName, dataName = IxvoLia.DataAccess.SqlHelper.DBDataName;
             int year = Context.Instance.CurrentYear, nfqhYear = nfqh.Instance.CurrentYear;
             var option = Context.Instance.DataBaseOption;
             var option2015 = Context2015.Instance.DataBaseOption;
@@ -66,7 +66,7 @@ namespace AnnualReport.Tests.Start
                 { "obj_appvar.sql", "CREATE TABLE appvar (KeyName varchar(50) NOT NULL PRIMARY KEY, Value varchar(500))" },
             }, Encoding.Unicode);
             Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = accountDb;
-            IxvoLia.DataAccess.SqlHelper.DBCodeName = codeDb;
+            IxvoLia.DataAccess.SqlHelper.DBCodeName = Beldevo.DataAccess.SqlHelper.DBCodeName = codeDb;
             Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
             Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
             IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
@@ -108,6 +108,7 @@ namespace AnnualReport.Tests.Start
                 nfqh.Instance.CurrentYear = nfqhYear;
                 Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = "jyjf2account";
                 IxvoLia.DataAccess.SqlHelper.DBCodeName = codeName;
+                Beldevo.DataAccess.SqlHelper.DBCodeName = codeName2015;
                 Beldevo.DataAccess.SqlHelper.DBDataName = Beldevo.DataAccess.SqlHelper.DBMainName = dataName;
                 Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBMainName = dataName;
                 IxvoLia.DataAccess.SqlHelper.DBDataName = IxvoLia.DataAccess.SqlHelper.DBMainName = dataName;
@@ -119,6 +120,83 @@ namespace AnnualReport.Tests.Start
                 IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
                 Run(string.Format("DROP DATABASE IF EXISTS `{0}`; DROP DATABASE IF EXISTS `{1}`;", accountDb, codeDb) + (yearDb == null ? "" : string.Format("DROP DATABASE IF EXISTS `{0}`;", yearDb)));
                 Directory.Delete(packageFolder, true);
+            }
+        }
+        /// <summary>
+        /// The first start makes both code databases (013's and 028's DBCodeName) from the shipped scripts,
+        /// with no codes in them yet. A code package's region and school lists, imported as each edition's code
+        /// import window does on an empty code database (CodeImportProcesser2: 022's CodeImportHelper2 for 2015,
+        /// CodeImportHelper with a 2017 window's columns, then the non-statistical regions, the regions no
+        /// school uses dropped, rootdqdm set), fill them: the start then sees codes, and the code lookups answer
+        /// (2015: the import window's; 2016/2017: the new-set dialog's region and school boxes, IsGlobal).
+        /// </summary>
+        [Fact]
+        public void TheFirstStartMakesTheCodeDatabasesACodePackageFills()
+        {
+            string id = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string accountDb = "t_start_acc_" + id, code2015 = "t_start_code15_" + id, code = "t_start_code16_" + id;
+            string codeName = IxvoLia.DataAccess.SqlHelper.DBCodeName, codeName2015 = Beldevo.DataAccess.SqlHelper.DBCodeName;
+            var option = Context.Instance.DataBaseOption;
+            var option2015 = Context2015.Instance.DataBaseOption;
+            var start = new YearStart(new NameValueCollection { { "MySqlServer", "127.0.0.1" }, { "MySqlPort", "3306" }, { "MySqlUser", "annual" }, { "MySqlPassword", "annual" } });
+            // regioninfo.xml and schoolinfo0.xml as 014's and 029's Archive write them into a DQDM_320102_玄武区_V1.zip.
+            string regions = "<regions><region><DQDM>320102</DQDM><DQMC>玄武区</DQMC><levelNum>3</levelNum><Ver>1</Ver></region></regions>";
+            string schools = "<schools><school><XXDM>32010200001</XXDM><XXMC>玄武小学</XXMC><DQDM>320102</DQDM><LSGXDM>10</LSGXDM><XXLBDM>211</XXLBDM></school></schools>";
+            Func<string, Stream> xml = text => new MemoryStream(Encoding.UTF8.GetBytes(text));
+            Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = accountDb;
+            Beldevo.DataAccess.SqlHelper.DBCodeName = code2015;
+            IxvoLia.DataAccess.SqlHelper.DBCodeName = code;
+            Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
+            Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
+            IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
+            try
+            {
+                start.Start();
+                Assert.False(start.HasCodes(true));
+                Assert.False(start.HasCodes(false));
+
+                Assert.True(Beldevo.Module.dmdr2.CodeImportHelper2.InsertRegionToDatabase(Beldevo.JTableLibUnity.CodeXMLReader.ReadRegion(xml(regions)), "regioninfo", code2015));
+                Assert.True(Beldevo.Module.dmdr2.CodeImportHelper2.InsertSchoolToDatabase(Beldevo.JTableLibUnity.CodeXMLReader.ReadSchool(xml(schools)), "schoolinfo", code2015));
+                var codes2015 = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Code.IDALCode>();
+                codes2015.DeleteRegionHasAny(code2015, "schoolinfo", "regioninfo");
+                codes2015.CreateRegionFeiTongJi("320102", code2015, "regioninfo");
+                codes2015.AppVarAddOrUpdate(new Beldevo.Model.ModelAPPVar { KeyName = "rootdqdm", Value = "320102" }, null, code2015);
+                using (var helper = new Beldevo.Year_2018_Rep.Module.CodeImportHelper(code, 2017))
+                {
+                    helper.InsertRegionToDatabase(IxvoLia.JTableLibUnity.CodeXMLReader.ReadRegion(xml(regions)), "regioninfo");
+                    helper.InsertSchoolToDatabase(IxvoLia.JTableLibUnity.CodeXMLReader.ReadSchool(xml(schools)), "schoolinfo");
+                }
+                var codes = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Code.IDALCode>();
+                codes.CreateRegionFeiTongJi("320102", code, "regioninfo");
+                codes.DeleteRegionHasAny(code, "schoolinfo", "regioninfo");
+                codes.AppVarAddOrUpdate(new Beldevo.Model.ModelAPPVar { KeyName = "rootdqdm", Value = "320102" }, databaseName: code);
+
+                Assert.True(start.HasCodes(true));
+                Assert.True(start.HasCodes(false));
+                Assert.Equal("玄武区", Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Region.IDALRegion>().Select("320102", true, "regioninfo").DQMC);
+                Assert.Equal("玄武区", IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Region.IDALRegion>().Select("320102", true, "regioninfo", "").DQMC);
+                Assert.Equal("玄武小学", IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.School.IDALSchool>().Select("32010200001", true).XXMC);
+            }
+            finally
+            {
+                Context.Instance.SetDataBaseOption(option);
+                Context2015.Instance.SetDataBaseOption(option2015);
+                Context.Instance.OnAccountGetRegionInfoHandler -= start.RegionInfo;
+                Context.Instance.OnAccountGetSchoolInfoHandler -= start.SchoolInfo;
+                Context.Instance.OnAccountInfoSwitchHandler -= start.Switch;
+                Context2015.Instance.OnAccountGetRegionInfoHandler -= start.RegionInfo2015;
+                Context2015.Instance.OnAccountGetSchoolInfoHandler -= start.SchoolInfo2015;
+                Context2015.Instance.OnAccountInfoSwitchHandler -= start.Switch2015;
+                Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = "jyjf2account";
+                IxvoLia.DataAccess.SqlHelper.DBCodeName = codeName;
+                Beldevo.DataAccess.SqlHelper.DBCodeName = codeName2015;
+                Beldevo.DataAccess.ConnectionManager.Instance.Clear();
+                Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.Clear();
+                IxvoLia.DataAccess.ConnectionManager.Instance.Clear();
+                Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
+                Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
+                IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
+                Run(string.Format("DROP DATABASE IF EXISTS `{0}`; DROP DATABASE IF EXISTS `{1}`; DROP DATABASE IF EXISTS `{2}`;", accountDb, code2015, code));
             }
         }
     }
