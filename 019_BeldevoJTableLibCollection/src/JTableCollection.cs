@@ -81,6 +81,10 @@ namespace Beldevo.JTableLibCollection
             var tables = modelReporter.Tables;
             switch (modelReporter.Sign)
             {
+                // CheckReporter gives a school the kind of its category (ReporterHelper.SchoolOption): a
+                // higher-education school (Gaoxiao) the 基1 forms of this case, any other (FeiGaoxiao) the 基2
+                // forms of the XXLB case, whose split categories are the 基2 series'.
+                case Reporters.Gaoxiao:
                 case Reporters.LSGX:
                     #region 历史
                     // All three codes being zero marks a regional summary. Its sheets are
@@ -190,6 +194,7 @@ namespace Beldevo.JTableLibCollection
                     }
                     #endregion
                     break;
+                case Reporters.FeiGaoxiao:
                 case Reporters.XXLB:
                     #region 学校类别
                     if (setting.XXLBDM == 0 && setting.LSGXDM == 0 && setting.CXFLDM == 0)
