@@ -24,6 +24,10 @@ namespace IxvoLia.DataTransService
         private static string _ZipTemp1Folder = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "ziptemp1");
         private static string _FXBGFolder = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "FXBG");
         public static string ZipTempFolder { get { return _ZipTempFolder; } }
+        /// <summary>
+        /// The password of the unit-code packages (DQDM_/DWDM_) that ZipAll writes; the 2015 simplified client reads them with it.
+        /// </summary>
+        public const string CodePackagePassword = "123456";
         public Archive()
         {
             // Only ziptemp and FXBG are created here; ziptemp1 is wiped and recreated each time it
@@ -314,7 +318,7 @@ namespace IxvoLia.DataTransService
                 string s = string.Format("DQDM_{0}_{1}_V{2}.zip", dti.DQDM, dti.DQMC, dti.Ver);
                 s = Path.Combine(_ZipTempFolder, s);
                 // The code-list package uses a different fixed password from the data zip.
-                ZipHelper.Zip(_ZipTemp1Folder, s, "123456");
+                ZipHelper.Zip(_ZipTemp1Folder, s, CodePackagePassword);
                 if (dti.IsSchoolUser)
                 {
                     string di = dti.DQDM;

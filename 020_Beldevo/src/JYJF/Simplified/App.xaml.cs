@@ -47,6 +47,7 @@ namespace Beldevo.JYJF.Simplified
             ConnectionManager.Instance.SetDataBaseOption(IxvoLia.Model.Enums.DataBaseOptions.Sqlite);
             DALResolver.Instance.SetDataBaseOption(IxvoLia.Model.Enums.DataBaseOptions.Sqlite);
             ConnectionManager.Instance.SetConnectionString(string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DatabaseName)));
+            PackageHelper.CreateDataDb3(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DatabaseName));
             Application.Current.DispatcherUnhandledException += new DispatcherUnhandledExceptionEventHandler(Current_DispatcherUnhandledException);
             base.OnStartup(e);
         }

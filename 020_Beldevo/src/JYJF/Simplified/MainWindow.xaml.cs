@@ -116,7 +116,7 @@ namespace Beldevo.JYJF.Simplified
                 case "gsbj":
                     // The formula editor is a separate modal window, not an MDI child, so this
                     // call blocks until it closes.
-                    Beldevo.Year_2017_Rep.Formula.MainWindow window = new Beldevo.Year_2017_Rep.Formula.MainWindow();
+                    Beldevo.Formula.View.WinFormulaList window = new Beldevo.Formula.View.WinFormulaList();
                     window.ShowDialog();
                     break;
             }

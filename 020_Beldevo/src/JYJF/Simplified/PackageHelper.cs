@@ -42,7 +42,8 @@ namespace Beldevo.JYJF.Simplified
         /// </summary>
         Regex schoolFileNameRegex = new Regex("^DWDM_([A-Z0-9]{2}|[A-Z0-9]{4}|[A-Z0-9]{6}|[A-Z0-9]{9})_([A-Z0-9]{11})_([\\u4e00-\\u9fa5]+[\\u4e00-\\u9fa5A-Za-z0-9()\\[\\]_（）,，]+)_V(\\d+)$", RegexOptions.IgnoreCase);
 
-        string password = "<package-password>";
+        // The unit-code package (DWDM_...) is the one the 2016 transfer writes (029 Archive.ZipAll), with its password.
+        string password = IxvoLia.DataTransService.Archive.CodePackagePassword;
 
         private string _fileFullPath;
 
@@ -50,6 +51,23 @@ namespace Beldevo.JYJF.Simplified
         {
             get { return _fileFullPath; }
             set { _fileFullPath = value; }
+        }
+
+        /// <summary>
+        /// data.db3, which each unit's database is copied from, made on first start on the App's connection: the
+        /// tables of the shipped data.db3.sql and the entry table of each 2015 table mapping (JTable/2015/j*.xml).
+        /// </summary>
+        public static void CreateDataDb3(string dataFile)
+        {
+            if (File.Exists(dataFile))
+            {
+                return;
+            }
+            DataBaseHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.db3.sql")));
+            foreach (ModelJTableMapping mapping in IxvoLia.JTableLibUnity.ReporterConfigratrue.ReadAllMapping(2015))
+            {
+                DataBaseHelper.ExecuteNonQuery(IxvoLia.JTableLibUnity.ReporterConfigratrue.CreateDataTableSql(mapping, false));
+            }
         }
 
         /// <summary>
@@ -156,7 +174,8 @@ namespace Beldevo.JYJF.Simplified
                             // ignored.
                             switch (info.Key1.ToLower())
                             {
-                                case "schoolinfo.xml":
+                                // The writer numbers its school lists from 0 (ArchiveHelpser.ExportCode).
+                                case "schoolinfo0.xml":
                                     var schoolList = CodeXMLReader.ReadSchool(info.Key2);
                                     schools.AddRange(schoolList);
                                     break;
