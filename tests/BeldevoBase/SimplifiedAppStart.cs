@@ -45,7 +45,8 @@ namespace AnnualReport.Tests.BeldevoBase
         }
 
         /// <summary>
-        /// data.db3 as the program ships it: the tables of the schema that comes with Beldevo.DataAccess.
+        /// data.db3 with the tables of the schema that comes with Beldevo.DataAccess, without the entry tables
+        /// the program adds on first start (PackageHelper.CreateDataDb3): these tests make their own.
         /// </summary>
         public void CreateDataDb3()
         {

@@ -36,7 +36,8 @@ namespace AnnualReport.Tests.Views2015
         private readonly SimplifiedAppStart app = new SimplifiedAppStart();
         private readonly Func<ModelAccountInfo, ModelRegionInfo> regionHandler = a => DALResolver.Instance.Resolve<IDALRegion>().Select(a.DQDM, false, "regioninfo", "");
         private readonly Func<ModelAccountInfo, ModelSchoolInfo> schoolHandler = a => DALResolver.Instance.Resolve<IDALSchool>().Select(a.DWDM, false, "", "schoolinfo");
-        private readonly List<string> written = new List<string>();
+        // The mapping files written, each with the content it had before (the shipped JTable/2015 files), or null.
+        private readonly List<KeyValuePair<string, string>> written = new List<KeyValuePair<string, string>>();
 
         public Views2015JobsTests()
         {
@@ -60,9 +61,16 @@ namespace AnnualReport.Tests.Views2015
             UserContext.Instance.OnAccountGetRegionInfoHandler -= regionHandler;
             UserContext.Instance.OnAccountGetSchoolInfoHandler -= schoolHandler;
             UserContext.Instance.Account = null;
-            foreach (string file in written)
+            foreach (var file in written)
             {
-                File.Delete(file);
+                if (file.Value == null)
+                {
+                    File.Delete(file.Key);
+                }
+                else
+                {
+                    File.WriteAllText(file.Key, file.Value);
+                }
             }
             foreach (string folder in new[] { "ziptemp", "ziptemp1" })
             {
@@ -160,8 +168,8 @@ namespace AnnualReport.Tests.Views2015
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder, "2015", mapping.Sign + ".xml");
             Directory.CreateDirectory(Path.GetDirectoryName(path));
+            written.Add(new KeyValuePair<string, string>(path, File.Exists(path) ? File.ReadAllText(path) : null));
             File.WriteAllText(path, mapping.ObjectToXml());
-            written.Add(path);
             return path;
         }
 

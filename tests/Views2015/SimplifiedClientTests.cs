@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using AnnualReport.Tests.BeldevoBase;
+using Beldevo.DataAccess;
+using Beldevo.DataAccess.School;
+using Beldevo.DataAccess.sjcs;
+using Beldevo.JYJF.Simplified;
+using Beldevo.Model.Commen;
+using ICSharpCode.SharpZipLib.Zip;
+using IxvoLia.DataTransService;
+using IxvoLia.JTableLibUnity;
+using IxvoLia.JTableLibUnity.Model;
+using IxvoLia.Model.Enums;
+using Xunit;
+using I = IxvoLia.DataAccess;
+
+namespace AnnualReport.Tests.Views2015
+{
+    /// <summary>
+    /// The simplified entry client (020) as a new user meets it: data.db3 made on its first start
+    /// (PackageHelper.CreateDataDb3 from App.OnStartup) with the entry tables of the shipped JTable/2015
+    /// mappings, and the unit-code package it opens, written by the 2016 transfer (029). These tests switch
+    /// both editions' data layers, so they run with the IxvoLia ones, after the parallel tests.
+    /// </summary>
+    [Collection("IxvoLia data layer")]
+    public class SimplifiedClientTests
+    {
+        /// <summary>
+        /// The entry tables of data.db3: the form of j2_1 saved and read back through SqliteDataAchieve as the
+        /// form's data table stands (the shipped mapping), read by the upload (GetDataByDQDM) and emptied by
+        /// the receipt (CreateTempDatabaseOrClearData), which fail on a data.db3 without them.
+        /// </summary>
+        [Fact]
+        public void DataDb3IsMadeWithTheEntryTablesTheFormAndTheTransferUse()
+        {
+            using (var app = new SimplifiedAppStart())
+            {
+                PackageHelper.CreateDataDb3(Path.Combine(app.Folder, "data.db3"));
+
+                DataTable form = ReporterConfigratrue.MappingToDatatable(ReporterConfigratrue.GetMapping(2015, "j2_1"));
+                form.Rows.Add(0, "32010000001", "320100", 0, 0, 0, 12L, "张三", "李四", "123", "2015-10-10");
+                var data = new DataSet();
+                data.Tables.Add(form);
+                var achieve = new SqliteDataAchieve();
+                Assert.True(achieve.Save(UnitData.State("32010000001", 1), new[] { "j2_1" }, data));
+                Assert.Equal(12L, achieve.Achieve(new[] { "j2_1" }, "32010000001").Tables[0].Rows[0]["j_sl_jgs"]);
+
+                IDALsjcs transfer = DALResolver.Instance.Resolve<IDALsjcs>();
+                List<DataTable> sent = transfer.GetDataByDQDM("dqdm LIKE '3201%'", false);
+                Assert.Equal(CommenTableName.allTable, sent.Select(t => t.TableName));
+                Assert.Single(sent.Single(t => t.TableName == "j2_1").Rows.Cast<DataRow>());
+                transfer.CreateTempDatabaseOrClearData(1);
+                Assert.Empty(achieve.Achieve(new[] { "j2_1" }, "32010000001").Tables[0].Rows.Cast<DataRow>());
+            }
+        }
+
+        /// <summary>
+        /// 基表录入's package (PackageHelper.CheckFileName, which shows MessageBox and fills a WPF view model, so
+        /// its steps are taken here): a school's DWDM_ package as 029's Archive.ZipAll writes it into the 2016
+        /// upload package, named as PackageHelper accepts it and opened with its password; its school and region
+        /// lists read into the unit's database, a copy of data.db3, where MainWindow finds the unit.
+        /// </summary>
+        [Fact]
+        public void TheUnitCodePackageOfThe2016TransferIsReadIntoTheUnitsDatabase()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "t_simplified_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string package = WriteSchoolPackage(folder);
+
+                var helper = new PackageHelper();
+                Match name = Field<Regex>(helper, "schoolFileNameRegex").Match(Path.GetFileNameWithoutExtension(package));
+                Assert.True(name.Success);
+                Assert.Equal("32010000001", name.Groups[2].Value);
+                Assert.Equal("7", name.Groups[4].Value);
+
+                var entries = new List<KeyValuePair<string, MemoryStream>>();
+                using (var zip = new ZipInputStream(File.OpenRead(package)))
+                {
+                    zip.Password = Field<string>(helper, "password");
+                    ZipEntry entry;
+                    while ((entry = zip.GetNextEntry()) != null)
+                    {
+                        var content = new MemoryStream();
+                        zip.CopyTo(content);
+                        content.Position = 0;
+                        entries.Add(new KeyValuePair<string, MemoryStream>(Path.GetFileName(entry.Name).ToLower(), content));
+                    }
+                }
+
+                using (var app = new SimplifiedAppStart())
+                {
+                    PackageHelper.CreateDataDb3(Path.Combine(app.Folder, "data.db3"));
+                    string unit = Path.Combine(app.Folder, "32010000001.db3");
+                    File.Copy(Path.Combine(app.Folder, "data.db3"), unit);
+                    ConnectionManager.Instance.SetConnectionString(string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", unit));
+
+                    var regions = DALResolver.Instance.Resolve<Beldevo.DataAccess.Region.IDALRegion>();
+                    foreach (var region in entries.Where(e => e.Key == "regioninfo.xml").SelectMany(e => Beldevo.JTableLibUnity.CodeXMLReader.ReadRegion(e.Value)))
+                    {
+                        regions.Insert(null, region, "regioninfo", "");
+                    }
+                    IDALSchool schools = DALResolver.Instance.Resolve<IDALSchool>();
+                    foreach (var school in entries.Where(e => e.Key == "schoolinfo0.xml").SelectMany(e => Beldevo.JTableLibUnity.CodeXMLReader.ReadSchool(e.Value)))
+                    {
+                        schools.Insert(null, school, "schoolinfo", "");
+                    }
+
+                    var read = schools.Select("32010000001", false, "", "schoolinfo");
+                    Assert.Equal("南京一中", read.XXMC);
+                    Assert.Equal(7, read.Ver);
+                    Assert.Equal(211, read.XXLBDM);
+                    Assert.Equal("南京市", regions.Select("320100", false, "regioninfo", "").DQMC);
+                    Assert.Equal(0L, SqlHelper.DataBaseHelper.ExecuteScalar("select count(*) from j2_1"));
+                }
+            }
+            finally
+            {
+                foreach (string temp in new[] { "ziptemp", "ziptemp1", "FXBG" })
+                {
+                    ArchiveHelpser.ClearFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, temp));
+                }
+                I.ConnectionManager.Instance.Clear();
+                I.SqlHelper.DataBaseHelper = null;
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// A school's 2016 data (028 on SQLite) packed by Archive.ZipAll; the DWDM_ package taken out of the
+        /// upload package's ziptemp folder, as a user takes it.
+        /// </summary>
+        private static string WriteSchoolPackage(string folder)
+        {
+            I.ConnectionManager.Instance.SetDataBaseOption(DataBaseOptions.Sqlite);
+            I.DALResolver.Instance.SetDataBaseOption(DataBaseOptions.Sqlite);
+            I.ConnectionManager.Instance.SetConnectionString(string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", Path.Combine(folder, "data2016.db3")));
+            I.SqlHelper.DataBaseHelper = null;
+            I.SqlHelper.DataBaseHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "sql", "data.sql")) +
+                "insert into lsgxdminfo values (10,'省级教育部门',''); insert into xxlbdminfo values (211,'小学'); insert into cxfldminfo values (121,'镇中心区');");
+            I.DALResolver.Instance.Resolve<I.Region.IDALRegion>().Insert(null, new IxvoLia.Model.ModelRegionInfo { DQDM = "320100", DQMC = "南京市", levelNum = 2, Ver = 3, UpdateTime = new DateTime(2016, 9, 1) }, "regioninfo");
+            I.DALResolver.Instance.Resolve<I.School.IDALSchool>().Insert(null, new IxvoLia.Model.ModelSchoolInfo { XXDM = "32010000001", XXMC = "南京一中", DQDM = "320100", DQDMAll = "320100", LSGXDM = 10, XXLBDM = 211, CXFLDM = 121, JGS = 1, ZXXXXDM = "32010000001", Ver = 7, UpdateTime = new DateTime(2016, 9, 1) }, "schoolinfo");
+
+            var school = new DataTransferInfo { CurrentUserType = UserTypeDetailEnum.School, DQDM = "320100", DQMC = "南京市", XXDM = "32010000001", XXMC = "南京一中", XXDMVer = "7" };
+            string upload = new Archive().ZipAll(Path.Combine(folder, "upload.zip"), school);
+            Assert.True(IxvoLia.Common.ZipHelper.UnZip(upload, Path.Combine(folder, "upload")));
+            return Assert.Single(Directory.GetFiles(Path.Combine(folder, "upload", "ziptemp"), "DWDM_*.zip"));
+        }
+
+        private static T Field<T>(PackageHelper helper, string name)
+        {
+            return (T)typeof(PackageHelper).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(helper);
+        }
+    }
+}
