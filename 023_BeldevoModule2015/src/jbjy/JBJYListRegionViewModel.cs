@@ -500,6 +500,7 @@ namespace Beldevo.Module2015.jbjy
             this.dwdm = dwdm;
             this.FType = ftype;
             this.PassTipValidIsShow = PassTipValidIsShow;
+            LoadData();
         }
 
         public DataTable ExportDatatable()

@@ -18,9 +18,13 @@ namespace Beldevo.Module2015.jblr
         /// </summary>
         private static string configFileName = "comparesetting.ini";
         /// <summary>
-        /// 获得数据库的连接字符串
+        /// 获得数据库的连接字符串: the program's current connection (server, user, password from its
+        /// setting), the database named by {0}.
         /// </summary>
-        public const string Conn2014Format = "Database='{0}';Data Source='localhost';password='YOUR_PASSWORD';Port='3406';User Id='root';charset='utf8';pooling=true;max pool size=1000;connection timeout=3600";
+        public static string Conn2014Format
+        {
+            get { return new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(Beldevo.DataAccess.ConnectionManager.Instance.ConnectionString) { Database = "{0}" }.ConnectionString; }
+        }
         private static string _MainDatabase2014;
 
         /// <summary>

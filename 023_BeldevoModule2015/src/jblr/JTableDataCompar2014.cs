@@ -205,7 +205,7 @@ namespace Beldevo.Module2015.jblr
                         }
                     }
 
-                    currentSettingDS = MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(string.Format("Database='{0}';Data Source='localhost';password='PASSWORD_PLACEHOLDER';Port='3406';User Id='root';charset='utf8';pooling=true;max pool size=1000;connection timeout=3600",
+                    currentSettingDS = MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(string.Format(DataCompareHelper.Conn2014Format,
                         CurrentAccountSetting.LastDataBase), sbsql.ToString()
                         , new MySql.Data.MySqlClient.MySqlParameter[] { new MySql.Data.MySqlClient.MySqlParameter("@xxdm", dwdm2014) });
                     if (currentSettingDS != null && currentSettingDS.Tables.Count > 0)
