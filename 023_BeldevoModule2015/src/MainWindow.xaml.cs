@@ -78,6 +78,9 @@ namespace Beldevo.Module2015
                 case "ReportGenerationForm":
                     mdiContainer.Children.Add(new ReportGeneration.ReportGenerationForm());
                     break;
+                case "Bbdy_2015":
+                    mdiContainer.Children.Add(new bbdy.Bbdy_2015());
+                    break;
                 case "sjbf_2015":
                     mdiContainer.Children.Add(new sjbf.sjbf_2015());
                     break;
