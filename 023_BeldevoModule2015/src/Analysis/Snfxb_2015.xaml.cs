@@ -173,6 +173,16 @@ namespace Beldevo.Module2015.Analysis
                     case "Ok":
                         ucFxbcx.FxbInfoControl.ViewModel.OnOkFXB();
                         break;
+                    //导入按钮: last year's analysis workbook, each sheet AnalysisImporter knows, for the import region
+                    case "Import":
+                        AnalysisImporter.strMes = string.Empty;
+                        AnalysisImporter importer = new AnalysisImporter();
+                        foreach (string sheet in importer.SheetNames)
+                        {
+                            importer.ImportSheet(txtInputFile.Text, sheet, _viewModel.Dqdm2);
+                        }
+                        MessageBox.Show(string.IsNullOrEmpty(AnalysisImporter.strMes) ? "导入完成" : AnalysisImporter.strMes, "提示");
+                        break;
                     //生成按钮
                     case "Scsnfxb":
                         ucScsnfxb.ScsnfxbCommand();                      
