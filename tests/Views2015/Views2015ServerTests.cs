@@ -120,13 +120,25 @@ namespace AnnualReport.Tests.Views2015
             string zip = Directory.GetFiles(folder, "*.zip").Single();
             SqlHelper.DataBaseHelper.ExecuteNonQuery("update j2_1 set v_num = 1;");
 
-            // The county receives it (its import goes through the server's temporary database importdatatemp).
+            // The county receives it, through a temporary database on the server (importdatatemp; here one of its own).
             LogIn(1, "320102", string.Empty);
             var receive = new BaseViewModel2015();
             receive.FileNames = new[] { zip };
             receive.DataTransferInfoList = ZipFileModel.VerifySBZip(receive.FileNames, "320102");
             receive.ResetTask();
-            Assert.Null(receive.DoUnzip(receive.FileNames).Result);
+            string tempDb = CommenTableName.TempDb;
+            CommenTableName.TempDb = db + "_import";
+            CommenTableName.TempDbWithPoint = CommenTableName.TempDb + ".";
+            try
+            {
+                Assert.Null(receive.DoUnzip(receive.FileNames).Result);
+            }
+            finally
+            {
+                CommenTableName.TempDb = tempDb;
+                CommenTableName.TempDbWithPoint = tempDb + ".";
+                Run(string.Format("DROP DATABASE IF EXISTS `{0}_import`", db));
+            }
 
             Assert.Null(receive.DataTransferInfoList[0].ErrorInfo);
             Assert.Equal(12, Convert.ToInt32(SqlHelper.DataBaseHelper.GetDataTable("select v_num from j2_1 where dwdm = '3201020001'").Rows[0][0]));
