@@ -33,11 +33,12 @@ namespace AnnualReport.Start
 
         /// <summary>
         /// A MySQL connection string in the form the views split again (sjbf, sjhy: Database, Data
-        /// Source, Port, User Id, password).
+        /// Source, Port, User Id, password; they match keys by substring, the last match winning, so User Id
+        /// comes after Allow User Variables, which the quick-information queries need for @rownum).
         /// </summary>
         public string ConnectionString(string database)
         {
-            return string.Format("Database='{0}';Data Source='{1}';password='{2}';Port='{3}';User Id='{4}';charset='utf8';pooling=true;",
+            return string.Format("Database='{0}';Data Source='{1}';password='{2}';Port='{3}';Allow User Variables=True;User Id='{4}';charset='utf8';pooling=true;",
                 database, settings["MySqlServer"], settings["MySqlPassword"], settings["MySqlPort"], settings["MySqlUser"]);
         }
 
