@@ -26,11 +26,11 @@ namespace AnnualReport.Tests.BeldevoBase
     public class SqliteDataLayerTests
     {
         /// <summary>
-        /// The code tables ship filled in data.db3: one row each.
+        /// A row each of codes the lists shipped in data.db3 do not hold.
         /// </summary>
         private static void AddCodes()
         {
-            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into lsgxdminfo values (50, '县级教育部门'); insert into xxlbdminfo values (211, '小学'); insert into cxfldminfo values (121, '镇中心区');");
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into lsgxdminfo values (50, '县级教育部门'); insert into xxlbdminfo values (311, '小学'); insert into cxfldminfo values (121, '镇中心区');");
         }
 
         private static ModelRegionInfo Region(string dqdm, string dqmc, short levelNum)
@@ -49,7 +49,7 @@ namespace AnnualReport.Tests.BeldevoBase
                 IDALRegion regionDAL = DALResolver.Instance.Resolve<IDALRegion>();
                 IDALSchool schoolDAL = DALResolver.Instance.Resolve<IDALSchool>();
                 Assert.True(regionDAL.Insert(null, Region("320100", "南京市", 1), "regioninfo", ""));
-                var school = new ModelSchoolInfo { XXDM = "3201000001", XXMC = "南京市第一小学", XXMCSZM = "NJSDYXX", DQDM = "320100", LSGXDM = 50, XXLBDM = 211, CXFLDM = 121, JGS = 1, ZXXXXDM = "3201000001", Ver = 7, Updater = "t", UpdateTime = new DateTime(2015, 9, 1, 8, 30, 0) };
+                var school = new ModelSchoolInfo { XXDM = "3201000001", XXMC = "南京市第一小学", XXMCSZM = "NJSDYXX", DQDM = "320100", LSGXDM = 50, XXLBDM = 311, CXFLDM = 121, JGS = 1, ZXXXXDM = "3201000001", Ver = 7, Updater = "t", UpdateTime = new DateTime(2015, 9, 1, 8, 30, 0) };
                 Assert.True(schoolDAL.Insert(null, school, "schoolinfo", ""));
 
                 // The package's version is compared with the stored one.
@@ -71,7 +71,7 @@ namespace AnnualReport.Tests.BeldevoBase
                 Assert.Equal("南京市", regionDAL.Select("320100", false, "regioninfo", "").DQMC);
                 Assert.Equal(1, regionDAL.GetLevelNum("320100"));
                 Assert.Equal("县级教育部门", DALResolver.Instance.Resolve<IDALLsgxdm>().Select(50).LSGXMC);
-                Assert.Equal("小学", DALResolver.Instance.Resolve<IDALXxlbdm>().Select(211).XXLBMC);
+                Assert.Equal("小学", DALResolver.Instance.Resolve<IDALXxlbdm>().Select(311).XXLBMC);
                 Assert.Equal("镇中心区", DALResolver.Instance.Resolve<IDALCxfldm>().Select(121).CXFLMC);
 
                 // A code that is not there: null, as SqliteDataAchieve and PackageHelper expect.

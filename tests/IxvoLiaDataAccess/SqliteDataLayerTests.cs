@@ -33,7 +33,7 @@ namespace AnnualReport.Tests.IxvoLiaDataAccess
             Directory.CreateDirectory(folder);
             DataLayer.Use(DataBaseOptions.Sqlite, string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", Path.Combine(folder, "data.db3")));
             SqlHelper.DataBaseHelper.ExecuteNonQuery(DataLayer.Script("data.sql"));
-            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into lsgxdminfo values (10,'省级教育部门',''); insert into xxlbdminfo values (211,'小学'); insert into cxfldminfo values (121,'镇中心区');");
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into lsgxdminfo values (10,'省级教育部门',''); insert into xxlbdminfo values (219,'小学'); insert into cxfldminfo values (121,'镇中心区');");
         }
 
         public void Dispose()
@@ -48,7 +48,7 @@ namespace AnnualReport.Tests.IxvoLiaDataAccess
             IDALRegion regions = DALResolver.Instance.Resolve<IDALRegion>();
             Assert.True(regions.Insert(null, new ModelRegionInfo { DQDM = "320102", DQMC = "玄武区", levelNum = 3, Ver = 7, UpdateTime = new DateTime(2016, 9, 1) }, "regioninfo"));
             IDALSchool schools = DALResolver.Instance.Resolve<IDALSchool>();
-            Assert.True(schools.Insert(null, new ModelSchoolInfo { XXDM = "32010200001", XXMC = "玄武小学", DQDM = "320102", DQDMAll = "320102", LSGXDM = 10, XXLBDM = 211, CXFLDM = 121, Ver = 3, UpdateTime = DateTime.Now }, "schoolinfo"));
+            Assert.True(schools.Insert(null, new ModelSchoolInfo { XXDM = "32010200001", XXMC = "玄武小学", DQDM = "320102", DQDMAll = "320102", LSGXDM = 10, XXLBDM = 219, CXFLDM = 121, Ver = 3, UpdateTime = DateTime.Now }, "schoolinfo"));
         }
 
         [Fact]
@@ -75,8 +75,8 @@ namespace AnnualReport.Tests.IxvoLiaDataAccess
             Assert.Empty(schools.SelectAllDetailByDQDM("3202"));
 
             Assert.Equal("省级教育部门", DALResolver.Instance.Resolve<IDALLsgxdm>().Select(10).LSGXMC);
-            Assert.Equal(121, DALResolver.Instance.Resolve<IDALCxfldm>().Select().Single().CXFLDM);
-            Assert.Equal("小学", DALResolver.Instance.Resolve<IDALXxlbdm>().Select(211).XXLBMC);
+            Assert.Contains(DALResolver.Instance.Resolve<IDALCxfldm>().Select(), c => c.CXFLDM == 121);
+            Assert.Equal("小学", DALResolver.Instance.Resolve<IDALXxlbdm>().Select(219).XXLBMC);
             Assert.Null(DALResolver.Instance.Resolve<IDALXxlbdm>().Select(311));
         }
 

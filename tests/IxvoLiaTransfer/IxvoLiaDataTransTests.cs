@@ -47,7 +47,7 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
                 "insert into j3 (dwdm, dqdm, v_num) values ('320100', '320100', 5);" +
                 "insert into regionclassificationinfo values ('320100', '南京市', 2, '1');" +
                 "insert into regionfeitongji (DQDM, DQMC, levelNum, Ver) values ('320199', '南京市直属', 2, 1);" +
-                "insert into lsgxdminfo values (10,'省级教育部门',''); insert into xxlbdminfo values (211,'小学'); insert into cxfldminfo values (121,'镇中心区');");
+                "insert into lsgxdminfo values (10,'省级教育部门',''); insert into cxfldminfo values (121,'镇中心区');");
             IDALRegion regions = DALResolver.Instance.Resolve<IDALRegion>();
             regions.Insert(null, new ModelRegionInfo { DQDM = "320100", DQMC = "南京市", levelNum = 2, Ver = 3, UpdateTime = new DateTime(2016, 9, 1) }, "regioninfo");
             regions.Insert(null, new ModelRegionInfo { DQDM = "320102", DQMC = "玄武区", levelNum = 3, Ver = 4, UpdateTime = new DateTime(2016, 9, 1) }, "regioninfo");

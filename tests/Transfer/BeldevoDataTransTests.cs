@@ -37,7 +37,7 @@ namespace AnnualReport.Tests.Transfer
             }
             SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into j1_1 (dwdm, dqdm, v_num, v_txt) values ('3201001011', '320100101', 12, 'it''s'), ('3201000001', '320100', 7, null), ('3202000001', '320200', 99, 'other');" +
                 "insert into j3 (dwdm, dqdm, v_num) values ('320100', '320100', 5);" +
-                "insert into lsgxdminfo values (50, '县级教育部门'); insert into xxlbdminfo values (211, '小学'); insert into cxfldminfo values (121, '镇中心区');");
+                "insert into lsgxdminfo values (50, '县级教育部门'); insert into cxfldminfo values (121, '镇中心区');");
             DALResolver.Instance.Resolve<IDALRegion>().Insert(null, new ModelRegionInfo { DQDM = "320100", DQMC = "南京市", DQMCSZM = "NJS", levelNum = 1, Ver = 3, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "regioninfo", "");
             DALResolver.Instance.Resolve<IDALSchool>().Insert(null, new ModelSchoolInfo { XXDM = "3201000001", XXMC = "南京市第一小学", XXMCSZM = "NJ", DQDM = "320100", LSGXDM = 50, XXLBDM = 211, CXFLDM = 121, JGS = 1, ZXXXXDM = "3201000001", Ver = 7, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "schoolinfo", "");
 

@@ -63,7 +63,8 @@ namespace AnnualReport.Tests.Views2015
         /// 基表录入's package (PackageHelper.CheckFileName, which shows MessageBox and fills a WPF view model, so
         /// its steps are taken here): a school's DWDM_ package as 029's Archive.ZipAll writes it into the 2016
         /// upload package, named as PackageHelper accepts it and opened with its password; its school and region
-        /// lists read into the unit's database, a copy of data.db3, where MainWindow finds the unit.
+        /// lists read into the unit's database, a copy of data.db3, where MainWindow finds the unit and the form's
+        /// check (JTableSettingHelper.CheckSetting, MessageBox) the school with its code names, through data.db3's code lists.
         /// </summary>
         [Fact]
         public void TheUnitCodePackageOfThe2016TransferIsReadIntoTheUnitsDatabase()
@@ -118,6 +119,8 @@ namespace AnnualReport.Tests.Views2015
                     Assert.Equal(211, read.XXLBDM);
                     Assert.Equal("南京市", regions.Select("320100", false, "regioninfo", "").DQMC);
                     Assert.Equal(0L, SqlHelper.DataBaseHelper.ExecuteScalar("select count(*) from j2_1"));
+                    var detail = schools.SelectDetail("32010000001");
+                    Assert.Equal(new[] { "地方", "非高校", "主城区" }, new[] { detail.LSGXMC, detail.XXLBMC, detail.CXFLMC });
                 }
             }
             finally
@@ -142,10 +145,9 @@ namespace AnnualReport.Tests.Views2015
             I.DALResolver.Instance.SetDataBaseOption(DataBaseOptions.Sqlite);
             I.ConnectionManager.Instance.SetConnectionString(string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", Path.Combine(folder, "data2016.db3")));
             I.SqlHelper.DataBaseHelper = null;
-            I.SqlHelper.DataBaseHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "sql", "data.sql")) +
-                "insert into lsgxdminfo values (10,'省级教育部门',''); insert into xxlbdminfo values (211,'小学'); insert into cxfldminfo values (121,'镇中心区');");
+            I.SqlHelper.DataBaseHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "sql", "data.sql")));
             I.DALResolver.Instance.Resolve<I.Region.IDALRegion>().Insert(null, new IxvoLia.Model.ModelRegionInfo { DQDM = "320100", DQMC = "南京市", levelNum = 2, Ver = 3, UpdateTime = new DateTime(2016, 9, 1) }, "regioninfo");
-            I.DALResolver.Instance.Resolve<I.School.IDALSchool>().Insert(null, new IxvoLia.Model.ModelSchoolInfo { XXDM = "32010000001", XXMC = "南京一中", DQDM = "320100", DQDMAll = "320100", LSGXDM = 10, XXLBDM = 211, CXFLDM = 121, JGS = 1, ZXXXXDM = "32010000001", Ver = 7, UpdateTime = new DateTime(2016, 9, 1) }, "schoolinfo");
+            I.DALResolver.Instance.Resolve<I.School.IDALSchool>().Insert(null, new IxvoLia.Model.ModelSchoolInfo { XXDM = "32010000001", XXMC = "南京一中", DQDM = "320100", DQDMAll = "320100", LSGXDM = 21, XXLBDM = 211, CXFLDM = 111, JGS = 1, ZXXXXDM = "32010000001", Ver = 7, UpdateTime = new DateTime(2016, 9, 1) }, "schoolinfo");
 
             var school = new DataTransferInfo { CurrentUserType = UserTypeDetailEnum.School, DQDM = "320100", DQMC = "南京市", XXDM = "32010000001", XXMC = "南京一中", XXDMVer = "7" };
             string upload = new Archive().ZipAll(Path.Combine(folder, "upload.zip"), school);

@@ -48,7 +48,7 @@ namespace AnnualReport.Tests.Views2015
             DALResolver.Instance.Resolve<IDALSchool>().Insert(null, new ModelSchoolInfo { XXDM = "3201020001", XXMC = "玄武小学", XXMCSZM = "XW", DQDM = "320102", LSGXDM = 50, XXLBDM = 211, CXFLDM = 121, JGS = 1, ZXXXXDM = "3201020001", Ver = 7, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "schoolinfo", "");
             SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode) values " +
                 "('320100', 1, '320100', 1, 1, 0), ('320102', 1, '320102', 1, 1, 0), ('3201020001', 0, '320102', 1, 1, 0);" +
-                "insert into lsgxdminfo values (50, '县级教育部门'); insert into xxlbdminfo values (211, '小学'); insert into cxfldminfo values (121, '镇中心区');");
+                "insert into lsgxdminfo values (50, '县级教育部门'); insert into cxfldminfo values (121, '镇中心区');");
             UserContext.Instance.OnAccountGetRegionInfoHandler += regionHandler;
             UserContext.Instance.OnAccountGetSchoolInfoHandler += schoolHandler;
             // The school logged in: UserContext holds its school and region as the login sets them.

@@ -63,7 +63,7 @@ namespace AnnualReport.Tests.Views2015
             SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into regioninfo (DQDM, DQMC, DQMCSZM, levelNum, Ver, Updater, UpdateTime) values ('320100', '南京市', 'NJS', 1, 3, 't', '2015-09-01'), ('320102', '玄武区', 'XWQ', 2, 3, 't', '2015-09-01');" +
                 "insert into schoolinfo (SchoolID, XXDM, XXMC, XXMCSZM, DQDM, LSGXDM, XXLBDM, CXFLDM, JGS, ZXXXXDM, Ver, Updater, UpdateTime) values (1, '3201020001', '玄武小学', 'XW', '320102', 50, 211, 121, 1, '3201020001', 7, 't', '2015-09-01');" +
                 "insert into jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode, UpdateTime) values ('320100', 1, '320100', 1, 1, 0, '2015-09-01'), ('320102', 1, '320102', 1, 1, 0, '2015-09-01'), ('3201020001', 0, '320102', 1, 1, 0, '2015-09-01');" +
-                "insert into lsgxdminfo values (50, '县级教育部门'); insert into xxlbdminfo values (211, '小学'); insert into cxfldminfo values (121, '镇中心区');" +
+                "insert into lsgxdminfo values (50, '县级教育部门'); insert into cxfldminfo values (121, '镇中心区');" +
                 "insert into j2_1 (dwdm, dqdm, v_num) values ('3201020001', '320102', 12); insert into j3 (dwdm, dqdm, v_num) values ('320102', '320102', 5);");
             UserContext.Instance.OnAccountGetRegionInfoHandler += regionHandler;
             UserContext.Instance.OnAccountGetSchoolInfoHandler += schoolHandler;

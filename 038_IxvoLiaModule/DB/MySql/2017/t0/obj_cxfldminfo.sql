@@ -2,3 +2,4 @@ CREATE TABLE IF NOT EXISTS cxfldminfo (
   CXFLDM smallint NOT NULL PRIMARY KEY,
   CXFLMC varchar(100)
 );
+INSERT INTO cxfldminfo VALUES (111,'主城区'),(112,'城乡结合区'),(210,'乡中心区'),(220,'村庄');
