@@ -104,6 +104,11 @@ namespace IxvoLia.JTableLibCollection
             {
                 case Reporters.JB:                   
                 case Reporters.JC:
+                // The kinds the views ask for (CheckReporter, the overlay and batch print): a higher-education school.
+                case Reporters.Gaoxiao:
+                case Reporters.TEST1:
+                case Reporters.TEST3:
+                case Reporters.Original_School:
                     // All three category codes at 0 marks a region-level summary. Such forms are
                     // always read-only. LSGX and XXLB show the bare names without codes.
                     if (setting.XXLBDM == 0 && setting.LSGXDM == 0 && setting.CXFLDM == 0)
@@ -214,6 +219,10 @@ namespace IxvoLia.JTableLibCollection
                     }
                     break;
                 case Reporters.ZXXPT:
+                // Any other school, split by category where its category is combined.
+                case Reporters.FeiGaoxiao:
+                case Reporters.TEST2:
+                case Reporters.Original_Kindergarten:
                     // Same summary rule as above, but here the child sets its own "name-code" LSGX
                     // and XXLB. These overwrite the bare names inherited from the parent.
                     if (setting.XXLBDM == 0 && setting.LSGXDM == 0 && setting.CXFLDM == 0)
@@ -469,6 +478,11 @@ namespace IxvoLia.JTableLibCollection
                 case Reporters.BZJ:
                 case Reporters.DLCG:
                 case Reporters.XZCG:
+                // An education administration: its jb table is split into the central and local parts.
+                case Reporters.JiaoYuBu:
+                case Reporters.Sheng:
+                case Reporters.Shi:
+                case Reporters.Xian:
                     // For these report kinds the "jb" form is replaced by the central and local
                     // versions built by JB. Every other form is added once.
                     for (int i = 0; i < items.Count; i++)

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using GalaSoft.MvvmLight.Command;
+using IxvoLia.Configuration;
 using WPF.MDI;
 
 namespace IxvoLia.View
@@ -16,6 +17,9 @@ namespace IxvoLia.View
             InitializeComponent();
             this.StringCommand = new RelayCommand<string>(this.StringCommandExecute);
             this.DataContext = this;
+            // A view asks for another by its type name (UserContext.ShowModule: the home page's quick navigation).
+            UserContext.Instance.OnShowModuleHandler += this.StringCommandExecute;
+            this.Closed += (s, e) => UserContext.Instance.OnShowModuleHandler -= this.StringCommandExecute;
         }
 
         /// <summary>
