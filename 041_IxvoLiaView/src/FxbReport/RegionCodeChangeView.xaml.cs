@@ -39,6 +39,19 @@ namespace IxvoLia.View.FxbReport
             InitializeComponent();
             viewModel = new DataCompareConfigrueViewModel();
             this.DataContext = viewModel;
+            // As the 2017 twin's host (Snfxb_2015) runs it: with a last-year account set chosen, the button is
+            // disabled until the run has finished.
+            btnScsnfxb.Click += (s, e) =>
+            {
+                if (LastYearDatabaseInfo == null || LastYearDatabaseInfo.LastDataBase == null)
+                {
+                    MessageBox.Show("请选择一个账套！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                    return;
+                }
+                btnScsnfxb.IsEnabled = false;
+                ScsnfxbCommand();
+            };
+            OnScsnfxbFinished += () => btnScsnfxb.IsEnabled = true;
         }
 
         public event Action OnScsnfxbFinished;

@@ -144,12 +144,12 @@ namespace IxvoLia.View.FxbReport
                     #region
 
                     #region 获取当前的数据库名称
-                    // schemaName prefixes every query against last year's database. For MySql it
-                    // is the database name plus ".dbo"; for the other options it is the bare name.
+                    // schemaName prefixes every query against last year's database: the bare database
+                    // name (MySQL names another database's table as database.table).
                     switch (DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption)
                     {
                         case DataBaseOptions.MySql:
-                            schemaName = LastYearDatabaseInfo.LastDataBase + ".dbo";
+                            schemaName = LastYearDatabaseInfo.LastDataBase;
                             break;
                         case DataBaseOptions.Access:
                             schemaName = LastYearDatabaseInfo.LastDataBase;

@@ -19,8 +19,6 @@ namespace IxvoLia.View.GuoLuTables
 
         public GlbcxViewModel_2015 ViewModel { get { return _View; } }
 
-        public WPF.MDI.MdiContainer Container { get; set; }
-
         public glbcx_2015()
         {
             InitializeComponent();
@@ -31,6 +29,10 @@ namespace IxvoLia.View.GuoLuTables
             _View.SelectGLIndicatorHandler += new Action(OnSelectGLIndicator);
             _View.OnSelectedGuoLuBiaoChangedHandler += new Action<SelectionChangedEventArgs>(OnSelectedGuoLuBiaoChanged);
             glbTableNameList.OnGLBInfoMouseDoubleClickHandler += new Action(OnMouseDoubleClickGLBInfo);
+            // As the twins' hosting report query (bbcx) does: the chosen table feeds the view model and the
+            // table list is loaded.
+            glbTableNameList.OnGLBInfoSelectedChangedHandler += info => { _View.SelectedGLBInfo = info; if (info != null) OnSelectedGuoLuBiaoChanged(null); };
+            this.Loaded += (s, e) => glbTableNameList.LoadGLBTableNameList();
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
 using IxvoLia.Model;
+using IxvoLia.Configuration;
 
 namespace IxvoLia.View.bbcx
 {
@@ -74,12 +75,52 @@ namespace IxvoLia.View.bbcx
             // Runs after the child control's own Loaded handler may already have read an empty
             // name; setting it here feeds the real name through on later loads.
             uc_fxbcxinfo.currentName = CName;
+
+            // As the twins' hosting report query (bbcx) does: the panel's region picker and OK, and the table list loaded.
+            uc_fxbcxinfo.AreaListCommdHandler -= uc_fxbcxinfo_AreaListCommdHandler;
+            uc_fxbcxinfo.AreaListCommdHandler += uc_fxbcxinfo_AreaListCommdHandler;
+            uc_fxbcxinfo.FXBCXInforOKCommdHandler -= ShowFenXiBiaoCommdHandler;
+            uc_fxbcxinfo.FXBCXInforOKCommdHandler += ShowFenXiBiaoCommdHandler;
+            uc_fxbtablelist.Load(false);
+        }
+
+        private void ShowFenXiBiaoCommdHandler(string dqdm, string DBname, string schdif, string biaoti2, bool shengj, bool shij, bool xianj)
+        {
+            fxbPresent_2015 fxbValue = new fxbPresent_2015();
+            fxbValue.Height = 600;
+            fxbValue.Width = 1000;
+            fxbValue.FenXiBiaoInfo = uc_fxbtablelist.SelectedFenXiBiaoInfo;
+            this.Container.Children.Add(fxbValue);
+            fxbValue.LoadFXB(biaoti2, DBname, schdif, shengj, shij, xianj, dqdm);
+        }
+
+        private void uc_fxbcxinfo_AreaListCommdHandler(string dqdm)
+        {
+            Action<object, ModelRegionInfo> handle = (obj, model) =>
+            {
+                if (model != null)
+                {
+                    uc_fxbcxinfo.SetDataByRegionInfo(obj, model);
+                }
+                (obj as MdiChild).Close();
+            };
+            var dqdmList = new IxvoLia.View.dqdm.RegionCodeDialog();
+            dqdmList.IsModal = true;
+            dqdmList.Width = 1000;
+            dqdmList.Height = 600;
+            dqdmList.BottomCtrlVisible = true;
+            dqdmList.OnMouseDoubleClickHandler += handle;
+            dqdmList.OnOKHandler += handle;
+            dqdmList.LoadData(UserContext.Instance.Account.DQDM, false);
+            this.Container.Children.Add(dqdmList);
         }
 
         private void MdiChild_Unloaded(object sender, RoutedEventArgs e)
         {
             uc_fxbtablelist.SelectedChangedHandler -= new Action<object, ModelFXBInfo>(uc_fxbcxinfo.SetDataByFXBInfo);
             uc_fxbtablelist.UC_PresentExcelCmdHandler -= new Action(uc_fxbcxinfo.OnOK);
+            uc_fxbcxinfo.AreaListCommdHandler -= uc_fxbcxinfo_AreaListCommdHandler;
+            uc_fxbcxinfo.FXBCXInforOKCommdHandler -= ShowFenXiBiaoCommdHandler;
         }
         #endregion
     }

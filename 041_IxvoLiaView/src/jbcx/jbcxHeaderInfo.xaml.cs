@@ -49,8 +49,8 @@ namespace IxvoLia.View.jbcx
             {
                 return;
             }
-            _ViewModel.RegionCode = arg2.DQDM;
-            _ViewModel.RegionName = arg2.DQMC;
+            _ViewModel.DQDM = arg2.DQDM;
+            _ViewModel.DQMC = arg2.DQMC;
             _ViewModel.SelectedRegionInfo = arg2;
         }
 
@@ -90,8 +90,8 @@ namespace IxvoLia.View.jbcx
             if (regionInfo != null)
             {
 
-                ViewModel.RegionCode = regionInfo.DQDM;
-                ViewModel.RegionName = regionInfo.DQMC;
+                ViewModel.DQDM = regionInfo.DQDM;
+                ViewModel.DQMC = regionInfo.DQMC;
 
             }
         }
@@ -102,11 +102,11 @@ namespace IxvoLia.View.jbcx
             {
                 // Each field is joined from distinct values, so two schools in region "01" and one
                 // in "02" give DQDM "01,02"; an empty collection gives empty strings.
-                ViewModel.RegionCode = string.Join(",", (from itor in items select itor.DQDM).Distinct().ToArray());
-                ViewModel.AffiliationCode = string.Join(",", (from itor in items select itor.LSGXDM).Distinct().ToArray());
-                ViewModel.SchoolTypeCode = string.Join(",", (from itor in items select itor.XXLBDM).Distinct().ToArray());
-                ViewModel.SchoolCode = string.Join(",", (from itor in items select itor.XXDM).Distinct().ToArray());
-                ViewModel.SchoolName = string.Join(",", (from itor in items select itor.XXMC).Distinct().ToArray());
+                ViewModel.DQDM = string.Join(",", (from itor in items select itor.DQDM).Distinct().ToArray());
+                ViewModel.LSGXDM = string.Join(",", (from itor in items select itor.LSGXDM).Distinct().ToArray());
+                ViewModel.XXLBDM = string.Join(",", (from itor in items select itor.XXLBDM).Distinct().ToArray());
+                ViewModel.XXDM = string.Join(",", (from itor in items select itor.XXDM).Distinct().ToArray());
+                ViewModel.XXMC = string.Join(",", (from itor in items select itor.XXMC).Distinct().ToArray());
 
 
 
@@ -118,15 +118,15 @@ namespace IxvoLia.View.jbcx
             if (item != null)
             {
 
-                ViewModel.RegionCode = item.DQDM;
+                ViewModel.DQDM = item.DQDM;
                 // The single-school pick stores the LSGXMC and XXLBMC fields in the code
                 // properties, unlike the multi-school overload, which stores the LSGXDM and XXLBDM
                 // codes.
-                ViewModel.AffiliationCode = item.LSGXMC;
+                ViewModel.LSGXDM = item.LSGXMC;
 
-                ViewModel.SchoolTypeCode = item.XXLBMC;
-                ViewModel.SchoolCode = item.XXDM;
-                ViewModel.SchoolName = item.XXMC;
+                ViewModel.XXLBDM = item.XXLBMC;
+                ViewModel.XXDM = item.XXDM;
+                ViewModel.XXMC = item.XXMC;
 
             }
 
@@ -149,7 +149,7 @@ namespace IxvoLia.View.jbcx
             View.SchoolCode.xxdmsingle_2015 listCommonPopupBox = new View.SchoolCode.xxdmsingle_2015();
             // The school list is filtered by the region currently in the view model, so choose the
             // region first.
-            listCommonPopupBox.LoadData(ViewModel.RegionCode,false);
+            listCommonPopupBox.LoadData(ViewModel.DQDM,false);
             listCommonPopupBox.IsModal = true;
 
             listCommonPopupBox.OnMouseDoubleClickHandler += onMouseDoubleClickHandler;
@@ -173,8 +173,8 @@ namespace IxvoLia.View.jbcx
 
             //准备数据
             JTableDataCompar2014.Instance.comparSetting = LastYearDatabaseInfo;
-            JTableDataCompar2014.Instance.SchoolCode = this.ViewModel.SchoolCode;
-            JTableDataCompar2014.Instance.UnitCode = this.ViewModel.RegionCode;
+            JTableDataCompar2014.Instance.SchoolCode = this.ViewModel.XXDM;
+            JTableDataCompar2014.Instance.UnitCode = this.ViewModel.DQDM;
 
             JBDBTemplate jbdbTemplate = new JBDBTemplate(ViewModel);
             jbdbTemplate.InitView();

@@ -625,11 +625,35 @@ namespace IxvoLia.View.jbcx
             set { this._SelectedRegionInfo = value; }
         }
         /// <summary>
+        /// The header (jbcxHeaderInfo, its XAML and code) names the codes as the tables do: the same values.
+        /// </summary>
+        public string DQDM { get { return RegionCode; } set { RegionCode = value; } }
+        public string DQMC { get { return RegionName; } set { RegionName = value; } }
+        public string XXDM { get { return SchoolCode; } set { SchoolCode = value; } }
+        public string XXMC { get { return SchoolName; } set { SchoolName = value; } }
+        public string LSGXDM { get { return AffiliationCode; } set { AffiliationCode = value; } }
+        public string XXLBDM { get { return SchoolTypeCode; } set { SchoolTypeCode = value; } }
+        private static readonly Dictionary<string, string> CodeNames = new Dictionary<string, string>
+        {
+            { "RegionCode", "DQDM" }, { "RegionName", "DQMC" }, { "SchoolCode", "XXDM" }, { "SchoolName", "XXMC" },
+            { "AffiliationCode", "LSGXDM" }, { "SchoolTypeCode", "XXLBDM" }
+        };
+
+        /// <summary>
         /// 构造函数
         /// </summary>
         public JBViewModel()
             : base()
         {
+            // A change is told under the header's name too.
+            this.PropertyChanged += (s, e) =>
+            {
+                string name;
+                if (e.PropertyName != null && CodeNames.TryGetValue(e.PropertyName, out name))
+                {
+                    this.RaisePropertyChanged(name);
+                }
+            };
             // Defaults the region to the account's region, which also runs its validation and name
             // lookup.
             if (UserContext.Instance != null && UserContext.Instance.Account != null)
