@@ -33,13 +33,16 @@ namespace IxvoLia.View.jbdj
             setting.DQDM = dqdm;
             setting.DQMC = dqmc;
 
-            // Any user type other than Company or JShare falls through with Reporters.None, and
+            // Any user type other than Company, JShare, J1 or J2 falls through with Reporters.None, and
             // the report configuration is still read for that sign.
             Reporters sign = Reporters.None;
             switch (userType)
             {
                 case UserTypeDetailEnum.Company: sign = Reporters.CompanyJBDJ; break;
                 case UserTypeDetailEnum.JShare: sign = Reporters.JShareJBDJ; break;
+                // The base-table series that report printing (ExportExcelDj) asks for, as the overlay names them.
+                case UserTypeDetailEnum.J1: sign = Reporters.TEST1; break;
+                case UserTypeDetailEnum.J2: sign = Reporters.TEST2; break;
                 default: sign = Reporters.None; break;
             }
             ModelReporter irc = ReporterConfigratrue.ReadReport(UserContext.Instance.CurrentYear, sign);
