@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using WPF.MDI;
+using IxvoLia.Configuration;
 
 namespace IxvoLia.View.FxbReport
 {
@@ -36,6 +37,20 @@ namespace IxvoLia.View.FxbReport
         /// <param name="e"></param>
         void MdiChild_Loaded(object sender, RoutedEventArgs e)
         {
+            // As the twins' import of the analysis workbook (SnfxbViewModel_2015's "Import") does: every sheet of
+            // the chosen workbook goes into last year's analysis tables of the account's region, then the regions
+            // that matched no code are listed here.
+            var dialog = new Microsoft.Win32.OpenFileDialog { Filter = "Execl files (*.xls;*.xlsx)|*.xls;*.xlsx", Title = "导入上年分析表" };
+            if (dialog.ShowDialog() != true)
+            {
+                return;
+            }
+            LastYearTableImporter importer = new LastYearTableImporter();
+            foreach (string sheet in importer.sheetname_16)
+            {
+                importer.ImportSheet(dialog.FileName, sheet, UserContext.Instance.Account.DQDM);
+            }
+            this.dataChange.ItemsSource = LastYearTableImporter.dtNotMatch.DefaultView;
         }
 
         /// <summary>
