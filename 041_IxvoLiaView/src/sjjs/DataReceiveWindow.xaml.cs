@@ -295,8 +295,7 @@ namespace IxvoLia.View.sjjs
             }
         }
         /// <summary>
-        /// Only radFuGai is wired to this handler in XAML, so Merge is set only when FuGai becomes
-        /// unchecked, not when HeBing is checked.
+        /// Both method buttons share this handler, so it reads which one is now checked.
         /// </summary>
         private void radFuGai_Checked(object sender, RoutedEventArgs e)
         {
