@@ -40,9 +40,9 @@ CREATE TABLE IF NOT EXISTS jtable_data_state (
   DataValid smallint, NullDescription varchar(500), ZXXCFMode smallint, ZXXCFExtend varchar(500),
   TBR varchar(50), FZR varchar(50), TEL varchar(20), UpdateTime datetime,
   PRIMARY KEY (DWDM));
+-- The check tips; a tip's unit name and codes are not kept: the tip lists join them from the code tables.
 CREATE TABLE IF NOT EXISTS validtip (
-  DWDM varchar(11), DWMC varchar(150), DWOption smallint, DQDM varchar(9), DQMC varchar(100),
-  LSGXDM smallint, XXLBDM smallint, CXFLDM smallint, JBDM varchar(20), CellField varchar(50),
+  DWDM varchar(11), DWOption smallint, DQDM varchar(9), JBDM varchar(20), CellField varchar(50),
   FormulaID varchar(50), Formula varchar(2000), FType smallint, FResult varchar(200),
   ErrorInfo varchar(2000), TipContent varchar(2000), DYOption smallint, GJCF smallint,
   ZXXCFXXLB smallint, Reserved int);

@@ -7,6 +7,7 @@ using AnnualReport.Tests.IxvoLiaDataAccess;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.JTable;
 using IxvoLia.DataAccess.Jblrzt;
+using IxvoLia.DataAccess.ValidTip;
 using IxvoLia.DataAccess.Zbinfor;
 using IxvoLia.Formula.View;
 using IxvoLia.JTableLib.Common;
@@ -141,6 +142,25 @@ namespace AnnualReport.Tests.IxvoLiaView
             Assert.Equal(2, entryState.GetCount("3201", true, 2));
             Assert.Equal(new[] { "320100", "320102" }, entryState.GetModelJbluztInfos("3201", true, 2, 0, 500, "DQDM", "asc").Select(r => r.AreaCode));
             Assert.Equal(1, entryState.GetCount("3201", true, 1));
+        }
+
+        /// <summary>
+        /// 校验提示信息说明 (Jytsxxsm_2015, the check's tip list): the tips under a region for the chosen table
+        /// series, a school's named from the school codes, a region's from the region codes.
+        /// </summary>
+        [Fact]
+        public void TheCheckTipsAreListedByRegionAndSeries()
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(
+                "INSERT INTO validtip (DWDM, DWOption, DQDM, JBDM, FormulaID, FType, ErrorInfo, Reserved) VALUES " +
+                "('32010200001', 0, '320102', 'j2', '21', 1, '年末学生数不能为0', 0), ('320104', 1, '320104', 'jb', '91', 2, '机构数为空', 22)");
+            IDALValidTip tips = DALResolver.Instance.Resolve<IDALValidTip>();
+
+            ModelValidtip school = tips.SelectDQ("3201", "DQDM", true, 0, 500, new[] { "j2" }).Single();
+            Assert.Equal("玄武小学", school.DWMC);
+            Assert.Equal("年末学生数不能为0", school.ERRORINFO);
+            Assert.Equal(2, tips.CountDQ("3201", new[] { "j1", "j2", "j3", "j4", "j5", "jb" }));
+            Assert.Equal("秦淮区", tips.SelectDQ("320104", "DQDM", true, 0, 500).Single().DWMC);
         }
 
         /// <summary>
