@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using GalaSoft.MvvmLight.Command;
+using IxvoLia.Configuration;
 using WPF.MDI;
 
 // Written for 004 from the 041 twin (IxvoLia.View.MainWindow): the 2017 entry window.
@@ -17,6 +18,9 @@ namespace Beldevo.Year_2017_Rep.View
             InitializeComponent();
             this.StringCommand = new RelayCommand<string>(this.StringCommandExecute);
             this.DataContext = this;
+            // A view asks for another by its type name (UserContext.ShowModule: the home page's quick navigation).
+            UserContext.Instance.OnShowModuleHandler += this.StringCommandExecute;
+            this.Closed += (s, e) => UserContext.Instance.OnShowModuleHandler -= this.StringCommandExecute;
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                 }
 
                 ViewModel.IsAddZhongYangQiTaShouRu=addZhongYangQiTaShouRu;
-                ViewModel.LoadFXB(biaoti2, gcSpreadSheet, schodif,shengj,shij,xianj,dqdm,DBName,ssxmldata,mappingdata,FXBwrite);
+                ViewModel.LoadFXB(biaoti2, gcSpreadSheet, schodif,shengj,shij,xianj,dqdm,DBName,ssxmldata,mappingdata,FXBwrite,FXBSelectData,biaoti);
                 // tableName and showbiaoti are kept only for the window title built in
                 // UserControl_Loaded.
                 tableName = FXBSelectData;

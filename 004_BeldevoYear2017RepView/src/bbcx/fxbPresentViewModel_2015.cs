@@ -987,8 +987,10 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             } 
         }  
         //加载分析表
+        // FXBSelectData (the table number) and biaoti (its type title) are passed as the 2017 window passes them;
+        // the window titles itself with them, the loading reads neither.
         public void LoadFXB(string biaoti2,  GcSpreadSheet gssheet, string scholdif, bool shengj, bool shij, bool xianj, string dqdm, 
-                              string DBName, byte[] SSXMLBuffer, byte[] MappingBuffer, bool FXBwrite = false)
+                              string DBName, byte[] SSXMLBuffer, byte[] MappingBuffer, bool FXBwrite = false, string FXBSelectData = null, string biaoti = null)
         {
             //1判断查询数据库表类型   
             strdqdm = dqdm;

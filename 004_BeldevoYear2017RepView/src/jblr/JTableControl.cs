@@ -495,8 +495,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
         {
             if (jblrdbvalidtip != null && this.jTableView != null)
             {
-                // The entry's table is shown and its indicator cell marked, as a check tip is.
-                this.jTableView.Mark(new IxvoLia.Model.ModelValidtip { CELLField = jblrdbvalidtip.JBDM + "." + jblrdbvalidtip.ZBDM });
+                this.jTableView.ShowDataChangeInfo(jblrdbvalidtip);
             }
         }
         #endregion
