@@ -102,6 +102,8 @@ namespace IxvoLia.JTableLibCollection
             // form-specific fields. A field set before CopyTo would be lost.
             switch (modelReporter.Sign)
             {
+                // The 2017 overlay's cross-series total (jbdj): the tables of both series, as JB lists them.
+                case Reporters.总校统计报表:
                 case Reporters.JB:                   
                 case Reporters.JC:
                     // All three category codes at 0 marks a region-level summary. Such forms are

@@ -1,0 +1,1 @@
+CREATE TABLE IF NOT EXISTS `j5` (RecordID int, DWDM varchar(20), DQDM varchar(20), `lsgxdm` smallint, `xxlbdm` smallint, `cxfldm` smallint, `zxxcfxxlb` smallint, `gjcf` smallint, `reserved` smallint, `sourcedqdm` varchar(9), `sourcelsgxdm` smallint, `j_sl_jgs` bigint, `tbr` varchar(50), `fzr` varchar(50), `lxfs` varchar(50), `tbrq` varchar(10));
