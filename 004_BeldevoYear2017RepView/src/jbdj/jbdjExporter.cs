@@ -32,8 +32,8 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             setting.DQDM = dqdm;
             setting.DQMC = dqmc;
 
-            // Any role other than legal unit or filling unit leaves the reporter as None, and
-            // its report settings are still read for that value.
+            // Any role other than legal unit, filling unit or a printed series leaves the reporter
+            // as None, and its report settings are still read for that value.
             Reporters reporter = Reporters.None;
             if (userType == UserTypeDetailEnum.法人单位)
             {
@@ -42,6 +42,15 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             else if (userType == UserTypeDetailEnum.填报单位)
             {
                 reporter = Reporters.UnitReporter;
+            }
+            // The overlay series report printing (ExportExcelDj) asks for: J1 the higher-education tables, J2 the others.
+            else if (userType == UserTypeDetailEnum.小学)
+            {
+                reporter = Reporters.Gaoxiao;
+            }
+            else if (userType == UserTypeDetailEnum.初中)
+            {
+                reporter = Reporters.FeiGaoxiao;
             }
 
             ModelReporter reporterConfig = ReporterConfigratrue.ReadReport(UserContext.Instance.CurrentYear, reporter);

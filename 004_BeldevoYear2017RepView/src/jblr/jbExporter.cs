@@ -64,9 +64,9 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
             Reporters reportStyle = Reporters.None;
 
-            // Only the two teaching-plan user types select a report. Any other type leaves
-            // Reporters.None in place, and the report read and table lookups below then run with
-            // that value.
+            // The two teaching-plan user types and the two printed series select a report. Any other
+            // type leaves Reporters.None in place, and the report read and table lookups below then
+            // run with that value.
             switch (userType)
             {
                 case UserTypeDetailEnum.教学计划_北京:
@@ -75,6 +75,13 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
                 case UserTypeDetailEnum.教学计划_湖北:
                     reportStyle = Reporters.jb_hbjh;
+                    break;
+                // The base-table series report printing (ExportExcelJB) asks for: j1 the higher-education tables, j2 the others.
+                case UserTypeDetailEnum.School_Select:
+                    reportStyle = Reporters.Gaoxiao;
+                    break;
+                case UserTypeDetailEnum.Hospital_Select:
+                    reportStyle = Reporters.FeiGaoxiao;
                     break;
                 default:
                     break;
