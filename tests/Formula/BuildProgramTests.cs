@@ -20,7 +20,8 @@ namespace AnnualReport.Tests.Formula
         {
             FormulaCSRunManager.Instance.UnLoad();
             Directory.Delete(project, true);
-            Directory.Delete(Path.Combine(AppContext.BaseDirectory, "JTable"), true);
+            // Only the mapping written here: the program folder's JTable holds the shipped years' files.
+            File.Delete(Path.Combine(mappings, "j1.xml"));
             File.Delete(JTableFormulaQueue.Instance.FormulaFileName);
             File.Delete(JTableFormulaQueue.Instance.CsFilename);
             File.Delete(JTableFormulaQueue.Instance.DllFilename);

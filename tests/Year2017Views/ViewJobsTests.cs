@@ -170,7 +170,8 @@ namespace AnnualReport.Tests.Year2017Views
             }
             finally
             {
-                Directory.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FileData"), true);
+                // Only the workbook written here: the program folder's FileData holds the shipped years' files.
+                File.Delete(Path.Combine(folder, "setting_zbjs.xlsx"));
             }
         }
 
