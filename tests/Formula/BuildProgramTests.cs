@@ -20,7 +20,7 @@ namespace AnnualReport.Tests.Formula
         {
             FormulaCSRunManager.Instance.UnLoad();
             Directory.Delete(project, true);
-            // Only its own mapping: the folder holds the shipped JTable/2015 files too.
+            // Only the mapping written here: the program folder's JTable holds the shipped years' files.
             File.Delete(Path.Combine(mappings, "j1.xml"));
             File.Delete(JTableFormulaQueue.Instance.FormulaFileName);
             File.Delete(JTableFormulaQueue.Instance.CsFilename);
