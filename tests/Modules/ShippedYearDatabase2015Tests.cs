@@ -74,7 +74,7 @@ namespace AnnualReport.Tests.Modules
             var creator = new CreateAccountDatabase();
             RunToEnd(creator, () => creator.Begin(1, yearDb, "320100", "320100", 2015, DataBaseOptions.MySql, true));
 
-            Assert.Equal(9 + 6 + 3, creator.TotalStep);
+            Assert.Equal(9 + 18 + 6 + 3, creator.TotalStep); // 18: the entry tables of JTable/2015
             ConnectionManager.Instance.ChangeDataBase(yearDb);
             IDALRegion regions = DALResolver.Instance.Resolve<IDALRegion>();
             Assert.Equal("南京市", regions.Select("320100", false, "regioninfo", "").DQMC);

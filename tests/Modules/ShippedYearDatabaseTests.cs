@@ -116,7 +116,7 @@ namespace AnnualReport.Tests.Modules
 
             CreateAccountDatabase creator = RunToEnd(0, yearDb, "320100", "32010000001", 2017, true);
 
-            Assert.Equal(12 + 3, creator.TotalStep);
+            Assert.Equal(12 + 18 + 3, creator.TotalStep); // 18: the entry tables of JTable/2017
             Assert.Equal(1L, TableCount("jblrdbvalidtip"));
             Assert.Equal(0L, TableCount("faxxinfo"));
             Y2017.SqlHelper.DataBaseHelper = null;

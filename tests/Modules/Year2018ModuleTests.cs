@@ -88,7 +88,7 @@ namespace AnnualReport.Tests.Modules
             while (Convert.ToInt32(Scalar(noteColumn)) == 0 && clock.Elapsed < TimeSpan.FromSeconds(30))
                 Thread.Sleep(200);
             Assert.Equal(1, Convert.ToInt32(Scalar(noteColumn)));
-            Assert.Equal(11L + 6L, Convert.ToInt64(Scalar(string.Format("SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA='{0}'", yearDb))));
+            Assert.Equal(11L + 18L + 6L, Convert.ToInt64(Scalar(string.Format("SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA='{0}'", yearDb))));
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 CREATE TABLE IF NOT EXISTS validtip (
-  DWDM varchar(11), DWMC varchar(150), DWOption smallint, DQDM varchar(9), DQMC varchar(100),
-  LSGXDM smallint, XXLBDM smallint, CXFLDM smallint, JBDM varchar(20), CellField varchar(50),
+  DWDM varchar(11), DWOption smallint, DQDM varchar(9), JBDM varchar(20), CellField varchar(50),
   FormulaID varchar(50), Formula varchar(2000), FType smallint, FResult varchar(200),
   ErrorInfo varchar(2000), TipContent varchar(2000), DYOption smallint, GJCF smallint,
   ZXXCFXXLB smallint, Reserved int);

@@ -1,0 +1,1 @@
+CREATE TABLE IF NOT EXISTS `j2_1` (RecordID int, DWDM varchar(20), DQDM varchar(20), `zxxcfxxlb` smallint, `gjcf` smallint, `reserved` smallint, `j_sl_jgs` bigint, `tbr` varchar(50), `fzr` varchar(50), `lxfs` varchar(50), `tbrq` varchar(50));

@@ -1,0 +1,1 @@
+CREATE TABLE IF NOT EXISTS `j2_3f` (RecordID int, DWDM varchar(20), DQDM varchar(20));
