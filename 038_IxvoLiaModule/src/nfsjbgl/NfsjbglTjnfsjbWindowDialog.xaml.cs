@@ -1,6 +1,7 @@
 using IxvoLia.DataAccess;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 namespace IxvoLia.Module.nfsjbgl
 {
@@ -32,10 +33,15 @@ namespace IxvoLia.Module.nfsjbgl
 
         private void Init()
         {
-            // The list of years to choose from is fixed here and holds a single entry, which is
-            // preselected so OK always has a year to send.
+            // 2015 and the years of ConfigFiles/AssemblyInfos.xml (nfqh), so that each edition's year
+            // can be added to the account and then switched to; the first is preselected so OK always
+            // has a year to send.
             Years = new ObservableCollection<int>();
             Years.Add(2015);
+            foreach (int year in nfqh.Instance.YearList.Where(itor => itor != 2015))
+            {
+                Years.Add(year);
+            }
             SelectedYear = Years[0];
             // The window binds to itself, so Years and SelectedYear in the XAML are these
             // properties.
