@@ -84,7 +84,7 @@ namespace IxvoLia.View.bbcx
             uc_fxbtablelist.Load(false);
         }
 
-        private void ShowFenXiBiaoCommdHandler(string dqdm, string DBname, string schdif, string biaoti2, bool shengj, bool shij, bool xianj)
+        private void ShowFenXiBiaoCommdHandler(string biaoti2, string DBname, string schdif, string dqdm, bool shengj, bool shij, bool xianj)
         {
             fxbPresent_2015 fxbValue = new fxbPresent_2015();
             fxbValue.Height = 600;
