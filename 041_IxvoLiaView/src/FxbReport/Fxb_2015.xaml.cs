@@ -38,8 +38,8 @@ namespace IxvoLia.View.FxbReport
         void MdiChild_Loaded(object sender, RoutedEventArgs e)
         {
             // As the twins' import of the analysis workbook (SnfxbViewModel_2015's "Import") does: every sheet of
-            // the chosen workbook goes into last year's analysis tables of the account's region, then the regions
-            // that matched no code are listed here.
+            // the chosen workbook goes into last year's analysis tables of the account's region; the regions that
+            // matched no code show in the grid Init bound to the same view.
             var dialog = new Microsoft.Win32.OpenFileDialog { Filter = "Execl files (*.xls;*.xlsx)|*.xls;*.xlsx", Title = "导入上年分析表" };
             if (dialog.ShowDialog() != true)
             {
@@ -50,7 +50,6 @@ namespace IxvoLia.View.FxbReport
             {
                 importer.ImportSheet(dialog.FileName, sheet, UserContext.Instance.Account.DQDM);
             }
-            this.dataChange.ItemsSource = LastYearTableImporter.dtNotMatch.DefaultView;
         }
 
         /// <summary>
