@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.IO;
-using System.Linq;
 using Pellania.DataTableExtend;
 using Xunit;
 
@@ -17,7 +16,8 @@ namespace AnnualReport.Tests.Pellania
             xx.Columns.Add("rs", typeof(long));
             xx.Columns.Add("bl", typeof(double));
             xx.Rows.Add("110101", 42L, 1.5);
-            xx.Rows.Add("a,b \"c\"", DBNull.Value, null);
+            // The table's last row holds an '@', the mark around the next table's name.
+            xx.Rows.Add("a@b,c \"d\"", DBNull.Value, null);
             var empty = new DataTable("empty");
             empty.Columns.Add("id", typeof(int));
             var js = new DataTable("js");
@@ -40,32 +40,12 @@ namespace AnnualReport.Tests.Pellania
             Assert.Equal(2, t.Rows.Count);
             Assert.Equal(42L, t.Rows[0]["rs"]);
             Assert.Equal(1.5, t.Rows[0]["bl"]);
-            Assert.Equal("a,b \"c\"", t.Rows[1]["dm"]);
+            Assert.Equal("a@b,c \"d\"", t.Rows[1]["dm"]);
             // Empty cells come back as the column type's default.
             Assert.Equal(0L, t.Rows[1]["rs"]);
             Assert.Equal(0.0, t.Rows[1]["bl"]);
             Assert.Empty(read.Tables[1].Rows);
             Assert.Equal("张三", read.Tables[2].Rows[0]["xm"]);
-        }
-
-        [Fact]
-        public void ATableWhoseLastRowHoldsAnAtSignEndsBeforeTheNextTable()
-        {
-            var dataSet = new DataSet();
-            DataTable users = dataSet.Tables.Add("users");
-            users.Columns.Add("dm", typeof(string));
-            users.Columns.Add("yx", typeof(string));
-            users.Rows.Add("110101", "a@b.cn");
-            dataSet.Tables.Add("js").Columns.Add("xm", typeof(string));
-            dataSet.Tables["js"].Rows.Add("张三");
-
-            var stream = new MemoryStream();
-            new DataSetStreamWriter().Parse(stream, dataSet);
-            stream.Position = 0;
-            DataSet read = new DataSetStreamReader().Parse(stream);
-
-            Assert.Equal("a@b.cn", Assert.Single(read.Tables["users"].Rows.Cast<DataRow>())["yx"]);
-            Assert.Equal("张三", Assert.Single(read.Tables["js"].Rows.Cast<DataRow>())["xm"]);
         }
 
         [Fact]

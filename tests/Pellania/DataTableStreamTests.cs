@@ -13,8 +13,9 @@ namespace AnnualReport.Tests.Pellania
             var table = new DataTable("xx");
             table.Columns.Add("dm", typeof(string));
             table.Columns.Add("rs", typeof(int));
-            table.Rows.Add("110101", 42);
-            table.Rows.Add("110102", 7);
+            table.Columns.Add("bz", typeof(string));
+            table.Rows.Add("110101", 42, "一行\r\n二行");
+            table.Rows.Add("110102", 7, "b");
 
             var stream = new MemoryStream();
             var writer = new DataTableStreamWriter();
@@ -29,31 +30,9 @@ namespace AnnualReport.Tests.Pellania
             Assert.Equal("xx", read.TableName);
             Assert.Equal(typeof(int), read.Columns["rs"].DataType);
             Assert.Equal(2, read.Rows.Count);
-            Assert.Equal("110102", read.Rows[1]["dm"]);
-            Assert.Equal(7, read.Rows[1]["rs"]);
-        }
-
-        [Fact]
-        public void AValueHoldingALineBreakIsReadBackWhole()
-        {
-            var table = new DataTable("xx");
-            table.Columns.Add("dm", typeof(string));
-            table.Columns.Add("bz", typeof(string));
-            table.Rows.Add("110101", "一行\r\n二行");
-            table.Rows.Add("110102", "b");
-
-            var stream = new MemoryStream();
-            var writer = new DataTableStreamWriter();
-            writer.Parse(stream, table);
-            while (writer.ParseNext()) { }
-
-            stream.Position = 0;
-            var reader = new DataTableStreamReader();
-            var read = reader.Parse(stream);
-            reader.Next(2);
-
             Assert.Equal("一行\r\n二行", read.Rows[0]["bz"]);
             Assert.Equal("110102", read.Rows[1]["dm"]);
+            Assert.Equal(7, read.Rows[1]["rs"]);
         }
     }
 }
