@@ -68,7 +68,7 @@ INSERT INTO schoolinfo VALUES ('32010000001', '南京一中', '320100', ''), ('3
             }
         }
 
-        private static RunWorkerCompletedEventArgs RunToEnd(BackgroundWorker worker, Action begin)
+        internal static RunWorkerCompletedEventArgs RunToEnd(BackgroundWorker worker, Action begin)
         {
             RunWorkerCompletedEventArgs result = null;
             var done = new ManualResetEventSlim();

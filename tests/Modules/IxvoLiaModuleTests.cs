@@ -62,7 +62,7 @@ namespace AnnualReport.Tests.Modules
             SqlHelper.DataBaseHelper.ExecuteNonQuery(DataLayer.Script("data.sql"));
         }
 
-        private static RunWorkerCompletedEventArgs RunToEnd(BackgroundWorker worker, Action begin)
+        internal static RunWorkerCompletedEventArgs RunToEnd(BackgroundWorker worker, Action begin)
         {
             RunWorkerCompletedEventArgs result = null;
             var done = new ManualResetEventSlim();

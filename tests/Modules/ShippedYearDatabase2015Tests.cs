@@ -1,6 +1,4 @@
 using System;
-using System.ComponentModel;
-using System.Threading;
 using AnnualReport.Tests.BeldevoBase;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Faxx;
@@ -47,16 +45,6 @@ namespace AnnualReport.Tests.Modules
             }
         }
 
-        private static void RunToEnd(CreateAccountDatabase creator, Action begin)
-        {
-            RunWorkerCompletedEventArgs result = null;
-            var done = new ManualResetEventSlim();
-            creator.RunWorkerCompleted += (s, e) => { result = e; done.Set(); };
-            begin();
-            Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
-            Assert.Null(result.Error);
-        }
-
         /// <summary>
         /// A department's set (type 1) loads t0 and t1; its regions and schools are copied from the
         /// code database (here one made of the same t0 tables). The region the entry tree reads and
@@ -66,13 +54,13 @@ namespace AnnualReport.Tests.Modules
         public void ADepartmentsYearDatabaseIsMadeFromTheShippedPackages()
         {
             var code = new CreateAccountDatabase();
-            RunToEnd(code, () => code.Begin(0, codeDb, "00", "00", 2015, DataBaseOptions.MySql, false));
+            Assert.Null(BeldevoAccountDatabaseTests.RunToEnd(code, () => code.Begin(0, codeDb, "00", "00", 2015, DataBaseOptions.MySql, false)).Error);
             SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format(
                 "INSERT INTO `{0}`.regioninfo (DQDM, DQMC, levelNum) VALUES ('320100', '南京市', 2), ('330100', '杭州市', 2);" +
                 "INSERT INTO `{0}`.schoolinfo (SchoolID, XXDM, XXMC, DQDM) VALUES (1, '32010000001', '南京一中', '320100');", codeDb));
 
             var creator = new CreateAccountDatabase();
-            RunToEnd(creator, () => creator.Begin(1, yearDb, "320100", "320100", 2015, DataBaseOptions.MySql, true));
+            Assert.Null(BeldevoAccountDatabaseTests.RunToEnd(creator, () => creator.Begin(1, yearDb, "320100", "320100", 2015, DataBaseOptions.MySql, true)).Error);
 
             Assert.Equal(9 + 18 + 6 + 3, creator.TotalStep); // 18: the entry tables of JTable/2015
             ConnectionManager.Instance.ChangeDataBase(yearDb);

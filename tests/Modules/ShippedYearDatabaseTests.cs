@@ -1,7 +1,5 @@
 using System;
-using System.ComponentModel;
 using System.Linq;
-using System.Threading;
 using AnnualReport.Tests.IxvoLiaDataAccess;
 using Beldevo.Year_2018_Rep.Module;
 using IxvoLia.DataAccess;
@@ -57,12 +55,7 @@ namespace AnnualReport.Tests.Modules
         private static CreateAccountDatabase RunToEnd(int type, string database, string dqdm, string dwdm, int year, bool copyFromCode)
         {
             var creator = new CreateAccountDatabase();
-            RunWorkerCompletedEventArgs result = null;
-            var done = new ManualResetEventSlim();
-            creator.RunWorkerCompleted += (s, e) => { result = e; done.Set(); };
-            creator.Begin(type, database, dqdm, dwdm, year, DALResolver.Instance.DataBaseOption, copyFromCode);
-            Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
-            Assert.Null(result.Error);
+            Assert.Null(IxvoLiaModuleTests.RunToEnd(creator, () => creator.Begin(type, database, dqdm, dwdm, year, DALResolver.Instance.DataBaseOption, copyFromCode)).Error);
             return creator;
         }
 
