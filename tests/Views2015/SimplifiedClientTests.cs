@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using AnnualReport.Tests.BeldevoBase;
+using AnnualReport.Tests.IxvoLiaDataAccess;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.School;
 using Beldevo.DataAccess.sjcs;
@@ -141,11 +142,8 @@ namespace AnnualReport.Tests.Views2015
         /// </summary>
         private static string WriteSchoolPackage(string folder)
         {
-            I.ConnectionManager.Instance.SetDataBaseOption(DataBaseOptions.Sqlite);
-            I.DALResolver.Instance.SetDataBaseOption(DataBaseOptions.Sqlite);
-            I.ConnectionManager.Instance.SetConnectionString(string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", Path.Combine(folder, "data2016.db3")));
-            I.SqlHelper.DataBaseHelper = null;
-            I.SqlHelper.DataBaseHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "sql", "data.sql")));
+            DataLayer.Use(DataBaseOptions.Sqlite, string.Format("Data Source={0};New=True;Pooling=true;FailIfMissing=false", Path.Combine(folder, "data2016.db3")));
+            I.SqlHelper.DataBaseHelper.ExecuteNonQuery(DataLayer.Script("data.sql"));
             I.DALResolver.Instance.Resolve<I.Region.IDALRegion>().Insert(null, new IxvoLia.Model.ModelRegionInfo { DQDM = "320100", DQMC = "南京市", levelNum = 2, Ver = 3, UpdateTime = new DateTime(2016, 9, 1) }, "regioninfo");
             I.DALResolver.Instance.Resolve<I.School.IDALSchool>().Insert(null, new IxvoLia.Model.ModelSchoolInfo { XXDM = "32010000001", XXMC = "南京一中", DQDM = "320100", DQDMAll = "320100", LSGXDM = 21, XXLBDM = 211, CXFLDM = 111, JGS = 1, ZXXXXDM = "32010000001", Ver = 7, UpdateTime = new DateTime(2016, 9, 1) }, "schoolinfo");
 
