@@ -8,9 +8,11 @@ namespace AnnualReport.Tests.Formula
     /// <summary>
     /// Beldevo.Build as it is started: a project folder holding
     /// Beldevo.FormulaService/Data/Formula/2015/Formula.xml, the table mappings of 2015 under the
-    /// program folder (JTable/2015/j*.xml), and the DLL written beside the program.
+    /// program folder (JTable/2015/j*.xml), and the DLL written beside the program. It adds a mapping to the
+    /// shipped ones and reads them all, while the 2015 views' tests rewrite one: it runs with the IxvoLia
+    /// data layer tests, alone (after the formula tests, whose files it shares).
     /// </summary>
-    [Collection("Formula")]
+    [Collection("IxvoLia data layer")]
     public class BuildProgramTests : IDisposable
     {
         private readonly string project = Path.Combine(Path.GetTempPath(), "t_formula_build_" + Guid.NewGuid().ToString("N"));
