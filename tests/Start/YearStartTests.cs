@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using AnnualReport.Start;
 using AnnualReport.Tests.Modules;
 using IxvoLia.Model.Account;
+using IxvoLia.Model.Enums;
 using IxvoLia.Module.nfsjbgl;
 using MySql.Data.MySqlClient;
 using Xunit;
@@ -20,10 +22,51 @@ namespace AnnualReport.Tests.Start
     /// It sets all three data layers, so it runs with the IxvoLia data layer tests, alone.
     /// </summary>
     [Collection("IxvoLia data layer")]
-    public class YearStartTests
+    public class YearStartTests : IDisposable
     {
         private const string Server = "Data Source='127.0.0.1';password='annual';Port='3306';User Id='annual';charset='utf8';";
         private const int Year = 2093;
+        private readonly string id = Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string accountDb;
+        private readonly List<string> databases = new List<string>();
+        private readonly string codeName = IxvoLia.DataAccess.SqlHelper.DBCodeName, codeName2015 = Beldevo.DataAccess.SqlHelper.DBCodeName;
+        private readonly DataBaseOptions option = Context.Instance.DataBaseOption, option2015 = Context2015.Instance.DataBaseOption;
+        private readonly YearStart start = new YearStart(new NameValueCollection { { "MySqlServer", "127.0.0.1" }, { "MySqlPort", "3306" }, { "MySqlUser", "annual" }, { "MySqlPassword", "annual" } });
+
+        /// <summary>
+        /// A first start of its own: every layer's account database named for the test, no helper resolved yet.
+        /// </summary>
+        public YearStartTests()
+        {
+            accountDb = "t_start_acc_" + id;
+            databases.Add(accountDb);
+            Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = accountDb;
+            Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
+            Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
+            IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
+        }
+
+        public void Dispose()
+        {
+            Context.Instance.SetDataBaseOption(option);
+            Context2015.Instance.SetDataBaseOption(option2015);
+            Context.Instance.OnAccountGetRegionInfoHandler -= start.RegionInfo;
+            Context.Instance.OnAccountGetSchoolInfoHandler -= start.SchoolInfo;
+            Context.Instance.OnAccountInfoSwitchHandler -= start.Switch;
+            Context2015.Instance.OnAccountGetRegionInfoHandler -= start.RegionInfo2015;
+            Context2015.Instance.OnAccountGetSchoolInfoHandler -= start.SchoolInfo2015;
+            Context2015.Instance.OnAccountInfoSwitchHandler -= start.Switch2015;
+            Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = "jyjf2account";
+            IxvoLia.DataAccess.SqlHelper.DBCodeName = codeName;
+            Beldevo.DataAccess.SqlHelper.DBCodeName = codeName2015;
+            Beldevo.DataAccess.ConnectionManager.Instance.Clear();
+            Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.Clear();
+            IxvoLia.DataAccess.ConnectionManager.Instance.Clear();
+            Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
+            Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
+            IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
+            Run(string.Join(" ", databases.Select(d => string.Format("DROP DATABASE IF EXISTS `{0}`;", d))));
+        }
 
         private static object Run(string sql)
         {
@@ -43,14 +86,11 @@ namespace AnnualReport.Tests.Start
         [Fact]
         public void ASwitchedSetGetsItsYearDatabaseAccountYearAndRegion()
         {
-            string id = Guid.NewGuid().ToString("N").Substring(0, 8);
-            string accountDb = "t_start_acc_" + id, codeDb = "t_start_code_" + id, yearDb = null;
+            string codeDb = "t_start_code_" + id;
+            databases.Add(codeDb);
             string packageFolder = Path.Combine(AppContext.BaseDirectory, "DB", "MySql", Year.ToString());
-            string codeName = IxvoLia.DataAccess.SqlHelper.DBCodeName, codeName2015 = Beldevo.DataAccess.SqlHelper.DBCodeName, dataName = IxvoLia.DataAccess.SqlHelper.DBDataName;
+            string dataName = IxvoLia.DataAccess.SqlHelper.DBDataName;
             int year = Context.Instance.CurrentYear, nfqhYear = nfqh.Instance.CurrentYear;
-            var option = Context.Instance.DataBaseOption;
-            var option2015 = Context2015.Instance.DataBaseOption;
-            var start = new YearStart(new NameValueCollection { { "MySqlServer", "127.0.0.1" }, { "MySqlPort", "3306" }, { "MySqlUser", "annual" }, { "MySqlPassword", "annual" } });
             string table = "(DQDM varchar(9) NOT NULL PRIMARY KEY, DQMC varchar(100))";
             string schools = "(XXDM varchar(11) NOT NULL PRIMARY KEY, XXMC varchar(150), DQDM varchar(9), ZXXXXDM varchar(11))";
             Run(string.Format("CREATE DATABASE `{0}` DEFAULT CHARACTER SET utf8; USE `{0}`; CREATE TABLE regioninfo {1}; CREATE TABLE regionfeitongji {1}; CREATE TABLE schoolinfo {2};" +
@@ -65,11 +105,7 @@ namespace AnnualReport.Tests.Start
             {
                 { "obj_appvar.sql", "CREATE TABLE appvar (KeyName varchar(50) NOT NULL PRIMARY KEY, Value varchar(500))" },
             }, Encoding.Unicode);
-            Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = accountDb;
             IxvoLia.DataAccess.SqlHelper.DBCodeName = Beldevo.DataAccess.SqlHelper.DBCodeName = codeDb;
-            Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
-            Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
-            IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
             nfqh.Instance.CurrentYear = Year;
             Exception error = null;
             var opened = new ManualResetEventSlim();
@@ -81,7 +117,8 @@ namespace AnnualReport.Tests.Start
 
                 var account = new ModelAccountInfo { Name = "南京市", Password = "", Type = 1, DQDM = "320100", DQMC = "南京市", DWDM = "320100", DWMC = "南京市", UpdateTime = DateTime.Now };
                 account.AccountID = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountDAL>().Insert(account);
-                yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", Year);
+                string yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", Year);
+                databases.Add(yearDb);
                 Context.Instance.SwitchAccount(account);
                 Assert.True(opened.Wait(TimeSpan.FromSeconds(60)));
 
@@ -97,28 +134,10 @@ namespace AnnualReport.Tests.Start
                 if (Context.Instance.Account != null)
                     Context.Instance.SetCurrentYear(year);
                 Context.Instance.Account = null;
-                Context.Instance.SetDataBaseOption(option);
-                Context2015.Instance.SetDataBaseOption(option2015);
-                Context.Instance.OnAccountGetRegionInfoHandler -= start.RegionInfo;
-                Context.Instance.OnAccountGetSchoolInfoHandler -= start.SchoolInfo;
-                Context.Instance.OnAccountInfoSwitchHandler -= start.Switch;
-                Context2015.Instance.OnAccountGetRegionInfoHandler -= start.RegionInfo2015;
-                Context2015.Instance.OnAccountGetSchoolInfoHandler -= start.SchoolInfo2015;
-                Context2015.Instance.OnAccountInfoSwitchHandler -= start.Switch2015;
                 nfqh.Instance.CurrentYear = nfqhYear;
-                Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = "jyjf2account";
-                IxvoLia.DataAccess.SqlHelper.DBCodeName = codeName;
-                Beldevo.DataAccess.SqlHelper.DBCodeName = codeName2015;
                 Beldevo.DataAccess.SqlHelper.DBDataName = Beldevo.DataAccess.SqlHelper.DBMainName = dataName;
                 Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBMainName = dataName;
                 IxvoLia.DataAccess.SqlHelper.DBDataName = IxvoLia.DataAccess.SqlHelper.DBMainName = dataName;
-                Beldevo.DataAccess.ConnectionManager.Instance.Clear();
-                Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.Clear();
-                IxvoLia.DataAccess.ConnectionManager.Instance.Clear();
-                Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
-                Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
-                IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
-                Run(string.Format("DROP DATABASE IF EXISTS `{0}`; DROP DATABASE IF EXISTS `{1}`;", accountDb, codeDb) + (yearDb == null ? "" : string.Format("DROP DATABASE IF EXISTS `{0}`;", yearDb)));
                 Directory.Delete(packageFolder, true);
             }
         }
@@ -133,71 +152,41 @@ namespace AnnualReport.Tests.Start
         [Fact]
         public void TheFirstStartMakesTheCodeDatabasesACodePackageFills()
         {
-            string id = Guid.NewGuid().ToString("N").Substring(0, 8);
-            string accountDb = "t_start_acc_" + id, code2015 = "t_start_code15_" + id, code = "t_start_code16_" + id;
-            string codeName = IxvoLia.DataAccess.SqlHelper.DBCodeName, codeName2015 = Beldevo.DataAccess.SqlHelper.DBCodeName;
-            var option = Context.Instance.DataBaseOption;
-            var option2015 = Context2015.Instance.DataBaseOption;
-            var start = new YearStart(new NameValueCollection { { "MySqlServer", "127.0.0.1" }, { "MySqlPort", "3306" }, { "MySqlUser", "annual" }, { "MySqlPassword", "annual" } });
+            string code2015 = "t_start_code15_" + id, code = "t_start_code16_" + id;
+            databases.Add(code2015);
+            databases.Add(code);
             // regioninfo.xml and schoolinfo0.xml as 014's and 029's Archive write them into a DQDM_320102_玄武区_V1.zip.
             string regions = "<regions><region><DQDM>320102</DQDM><DQMC>玄武区</DQMC><levelNum>3</levelNum><Ver>1</Ver></region></regions>";
             string schools = "<schools><school><XXDM>32010200001</XXDM><XXMC>玄武小学</XXMC><DQDM>320102</DQDM><LSGXDM>10</LSGXDM><XXLBDM>211</XXLBDM></school></schools>";
             Func<string, Stream> xml = text => new MemoryStream(Encoding.UTF8.GetBytes(text));
-            Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = accountDb;
             Beldevo.DataAccess.SqlHelper.DBCodeName = code2015;
             IxvoLia.DataAccess.SqlHelper.DBCodeName = code;
-            Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
-            Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
-            IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
-            try
-            {
-                start.Start();
-                Assert.False(start.HasCodes(true));
-                Assert.False(start.HasCodes(false));
 
-                Assert.True(Beldevo.Module.dmdr2.CodeImportHelper2.InsertRegionToDatabase(Beldevo.JTableLibUnity.CodeXMLReader.ReadRegion(xml(regions)), "regioninfo", code2015));
-                Assert.True(Beldevo.Module.dmdr2.CodeImportHelper2.InsertSchoolToDatabase(Beldevo.JTableLibUnity.CodeXMLReader.ReadSchool(xml(schools)), "schoolinfo", code2015));
-                var codes2015 = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Code.IDALCode>();
-                codes2015.DeleteRegionHasAny(code2015, "schoolinfo", "regioninfo");
-                codes2015.CreateRegionFeiTongJi("320102", code2015, "regioninfo");
-                codes2015.AppVarAddOrUpdate(new Beldevo.Model.ModelAPPVar { KeyName = "rootdqdm", Value = "320102" }, null, code2015);
-                using (var helper = new Beldevo.Year_2018_Rep.Module.CodeImportHelper(code, 2017))
-                {
-                    helper.InsertRegionToDatabase(IxvoLia.JTableLibUnity.CodeXMLReader.ReadRegion(xml(regions)), "regioninfo");
-                    helper.InsertSchoolToDatabase(IxvoLia.JTableLibUnity.CodeXMLReader.ReadSchool(xml(schools)), "schoolinfo");
-                }
-                var codes = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Code.IDALCode>();
-                codes.CreateRegionFeiTongJi("320102", code, "regioninfo");
-                codes.DeleteRegionHasAny(code, "schoolinfo", "regioninfo");
-                codes.AppVarAddOrUpdate(new Beldevo.Model.ModelAPPVar { KeyName = "rootdqdm", Value = "320102" }, databaseName: code);
+            start.Start();
+            Assert.False(start.HasCodes(true));
+            Assert.False(start.HasCodes(false));
 
-                Assert.True(start.HasCodes(true));
-                Assert.True(start.HasCodes(false));
-                Assert.Equal("玄武区", Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Region.IDALRegion>().Select("320102", true, "regioninfo").DQMC);
-                Assert.Equal("玄武区", IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Region.IDALRegion>().Select("320102", true, "regioninfo", "").DQMC);
-                Assert.Equal("玄武小学", IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.School.IDALSchool>().Select("32010200001", true).XXMC);
-            }
-            finally
+            Assert.True(Beldevo.Module.dmdr2.CodeImportHelper2.InsertRegionToDatabase(Beldevo.JTableLibUnity.CodeXMLReader.ReadRegion(xml(regions)), "regioninfo", code2015));
+            Assert.True(Beldevo.Module.dmdr2.CodeImportHelper2.InsertSchoolToDatabase(Beldevo.JTableLibUnity.CodeXMLReader.ReadSchool(xml(schools)), "schoolinfo", code2015));
+            var codes2015 = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Code.IDALCode>();
+            codes2015.DeleteRegionHasAny(code2015, "schoolinfo", "regioninfo");
+            codes2015.CreateRegionFeiTongJi("320102", code2015, "regioninfo");
+            codes2015.AppVarAddOrUpdate(new Beldevo.Model.ModelAPPVar { KeyName = "rootdqdm", Value = "320102" }, null, code2015);
+            using (var helper = new Beldevo.Year_2018_Rep.Module.CodeImportHelper(code, 2017))
             {
-                Context.Instance.SetDataBaseOption(option);
-                Context2015.Instance.SetDataBaseOption(option2015);
-                Context.Instance.OnAccountGetRegionInfoHandler -= start.RegionInfo;
-                Context.Instance.OnAccountGetSchoolInfoHandler -= start.SchoolInfo;
-                Context.Instance.OnAccountInfoSwitchHandler -= start.Switch;
-                Context2015.Instance.OnAccountGetRegionInfoHandler -= start.RegionInfo2015;
-                Context2015.Instance.OnAccountGetSchoolInfoHandler -= start.SchoolInfo2015;
-                Context2015.Instance.OnAccountInfoSwitchHandler -= start.Switch2015;
-                Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = "jyjf2account";
-                IxvoLia.DataAccess.SqlHelper.DBCodeName = codeName;
-                Beldevo.DataAccess.SqlHelper.DBCodeName = codeName2015;
-                Beldevo.DataAccess.ConnectionManager.Instance.Clear();
-                Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.Clear();
-                IxvoLia.DataAccess.ConnectionManager.Instance.Clear();
-                Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
-                Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
-                IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
-                Run(string.Format("DROP DATABASE IF EXISTS `{0}`; DROP DATABASE IF EXISTS `{1}`; DROP DATABASE IF EXISTS `{2}`;", accountDb, code2015, code));
+                helper.InsertRegionToDatabase(IxvoLia.JTableLibUnity.CodeXMLReader.ReadRegion(xml(regions)), "regioninfo");
+                helper.InsertSchoolToDatabase(IxvoLia.JTableLibUnity.CodeXMLReader.ReadSchool(xml(schools)), "schoolinfo");
             }
+            var codes = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Code.IDALCode>();
+            codes.CreateRegionFeiTongJi("320102", code, "regioninfo");
+            codes.DeleteRegionHasAny(code, "schoolinfo", "regioninfo");
+            codes.AppVarAddOrUpdate(new Beldevo.Model.ModelAPPVar { KeyName = "rootdqdm", Value = "320102" }, databaseName: code);
+
+            Assert.True(start.HasCodes(true));
+            Assert.True(start.HasCodes(false));
+            Assert.Equal("玄武区", Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Region.IDALRegion>().Select("320102", true, "regioninfo").DQMC);
+            Assert.Equal("玄武区", IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.Region.IDALRegion>().Select("320102", true, "regioninfo", "").DQMC);
+            Assert.Equal("玄武小学", IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.School.IDALSchool>().Select("32010200001", true).XXMC);
         }
     }
 }
