@@ -140,6 +140,7 @@ namespace Beldevo.DataTransService
                 this.XXMC = cad.XXMC;
                 this.XXDMVer = cad.XXDMVer;
                 this.DQDMVer = cad.DQDMVer;
+                this.Year = cad.Year;
             }
         }
         public static DataTransferInfo GetDataTransferInfo(string validate, string j3j4j5, ModelSchoolInfo AccountSchoolInfo, ModelRegionInfo AccountRegionInfo, string CunChuLuJing_Data)
@@ -166,6 +167,7 @@ namespace Beldevo.DataTransService
                 cad.XXMC = "";
             }
             cad.CurrentUserType = ReporterHelper.GetUserTypeDetail(xxlbdm, cad.DQDM);
+            cad.Year = UserContext.Instance.CurrentYear.ToString();
             return cad;
         }
     }

@@ -530,7 +530,7 @@ namespace Beldevo.JTableLib
                 {
                     DWDM = setting.DWDM,
                     DQDM = setting.DQDM,
-                    DWOption = (sbyte)viewModel.AccountTypeOption,
+                    DWOption = (sbyte)setting.DWOption,
                     DataValid = (int)JTableDataValidOptions.INVALID,
                     State = (int)JTableDataStateOptions.NotSaved,
                     NullDescription = string.Empty,

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using AnnualReport.Tests.BeldevoBase;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
@@ -10,6 +11,8 @@ using Beldevo.DataAccess.School;
 using Beldevo.DataTransService;
 using Beldevo.Model.Commen;
 using Beldevo.Model._2015;
+using Beldevo.JTableLibUnity;
+using ICSharpCode.SharpZipLib.Zip;
 using IxvoLia.Common;
 using IxvoLia.Model.Account;
 using IxvoLia.Unity;
@@ -95,14 +98,25 @@ namespace AnnualReport.Tests.Transfer
             Assert.Equal(3, XmlSerializerHelper.XmlToObject<ModelRegionInfo>(File.ReadAllText(Path.Combine(unpacked, CommentFileName.RegionInfoFileName))).Ver);
             Assert.Equal("report text", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FXBG", "320100_南京市_分析报告_FXBG.doc")));
 
-            // The data part travels encrypted with the package key, the code part with its own password.
+            // The data part travels encrypted with the package key, the code part with its own password: the
+            // password the 2015 code import (022's CodeImportProcesser2 and CodeImportProcesser, ImportPackageData)
+            // opens it with. The importers name MessageBox, so they do not run here: the password is the string
+            // their ImportPackageData loads first, and the package is read as they read it.
             string sent = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ziptemp1", "ziptemp");
             Assert.False(ZipHelper.UnZip(Path.Combine(sent, "data.zip"), Path.Combine(app.Folder, "x"), "wrong"));
             string codes = Directory.GetFiles(sent, "DQDM_320100_南京市_V3.zip").Single();
-            Assert.True(ZipHelper.UnZip(codes, Path.Combine(app.Folder, "codes"), "<code-package-password>"));
-            var schools = new DataSet();
-            schools.ReadXml(Path.Combine(app.Folder, "codes", "ziptemp1", "schoolinfo0.xml"));
-            Assert.Equal("南京市第一小学", schools.Tables[0].Rows[0]["XXMC"]);
+            foreach (Type import in new[] { typeof(Beldevo.Module.dmdr2.CodeImportProcesser2), typeof(Beldevo.Module.dmdr.CodeImportProcesser) })
+            {
+                MethodInfo read = import.GetMethod("ImportPackageData", BindingFlags.Instance | BindingFlags.NonPublic);
+                byte[] il = read.GetMethodBody().GetILAsByteArray();
+                using (var package = new ZipInputStream(File.OpenRead(codes)) { Password = read.Module.ResolveString(BitConverter.ToInt32(il, Array.IndexOf(il, (byte)0x72) + 1)) })
+                {
+                    while (!package.GetNextEntry().Name.EndsWith("schoolinfo0.xml"))
+                    {
+                    }
+                    Assert.Equal("南京市第一小学", CodeXMLReader.ReadSchool(package)[0].XXMC);
+                }
+            }
         }
 
         [Fact]

@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using AnnualReport.Tests.BeldevoBase;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.School;
 using Beldevo.DataTransService;
+using Beldevo.JYJF.Simplified;
 using Beldevo.Model.Commen;
 using Beldevo.Model.Enums;
 using Beldevo.Model._2015;
@@ -47,7 +49,7 @@ namespace AnnualReport.Tests.Views2015
             regions.Insert(null, new ModelRegionInfo { DQDM = "320102", DQMC = "玄武区", DQMCSZM = "XWQ", levelNum = 2, Ver = 3, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "regioninfo", "");
             DALResolver.Instance.Resolve<IDALSchool>().Insert(null, new ModelSchoolInfo { XXDM = "3201020001", XXMC = "玄武小学", XXMCSZM = "XW", DQDM = "320102", LSGXDM = 50, XXLBDM = 211, CXFLDM = 121, JGS = 1, ZXXXXDM = "3201020001", Ver = 7, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "schoolinfo", "");
             SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode) values " +
-                "('320100', 1, '320100', 1, 1, 0), ('320102', 1, '320102', 1, 1, 0), ('3201020001', 0, '320102', 1, 1, 0);" +
+                "('320100', 1, '320100', 1, 1, 0), ('320102', 1, '320102', 1, 1, 0);" +
                 "insert into lsgxdminfo values (50, '县级教育部门'); insert into cxfldminfo values (121, '镇中心区');");
             UserContext.Instance.OnAccountGetRegionInfoHandler += regionHandler;
             UserContext.Instance.OnAccountGetSchoolInfoHandler += schoolHandler;
@@ -79,12 +81,23 @@ namespace AnnualReport.Tests.Views2015
             app.Dispose();
         }
 
+        /// <summary>
+        /// The report tables, and the school's j2_1 as 校验并保存 of its form (JTableView, which cannot be built
+        /// here) leaves it after a passing form check: the state Load gives the unit shown (基表录入's setting, as
+        /// PackageHelper.Selected makes it), saved with the rows through the form's data source.
+        /// </summary>
         private void CreateReportTables()
         {
             foreach (string table in CommenTableName.allTable.Except(CommenTableName.otherTable))
             {
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("CREATE TABLE {0} (RecordID integer primary key, dwdm varchar(20), dqdm varchar(9), v_num int);", table));
             }
+            var setting = new JTableSetting { DWDM = "3201020001", DQDM = "320102" };
+            var state = new IxvoLia.Model.ModelJTableDataState { DWDM = setting.DWDM, DQDM = setting.DQDM, DWOption = (sbyte)setting.DWOption, State = 2, DataValid = 1, NullDescription = string.Empty, UpdateTime = DateTime.Now };
+            var rows = new DataSet();
+            rows.Tables.Add("j2_1").Columns.AddRange(new[] { new DataColumn("dwdm"), new DataColumn("dqdm"), new DataColumn("v_num", typeof(int)) });
+            rows.Tables[0].Rows.Add(setting.DWDM, setting.DQDM, 12);
+            Assert.True(new SqliteDataAchieve().Save(state, new[] { "j2_1" }, rows));
         }
 
         /// <summary>
@@ -111,24 +124,25 @@ namespace AnnualReport.Tests.Views2015
         }
 
         /// <summary>
-        /// 数据上报 (sjsb_2015's "shangbao", DataReportViewModel) for the school account without the check:
-        /// the package is written to the chosen folder under the school's name and the receiving side
-        /// accepts it.
+        /// 数据上报 (sjsb_2015's "shangbao", DataReportViewModel) for the school account, with the check the
+        /// page starts with (JTableVaildateHelper.Vaildate finds the school by its saved state): the package is
+        /// written to the chosen folder under the school's name and the receiving side accepts it.
         /// </summary>
         [Fact]
         public void TheSchoolsReportIsPackedForUpload()
         {
             string zip = Upload();
 
-            Assert.StartsWith("320102_3201020001_玄武小学_7_未校验_2015_", Path.GetFileName(zip));
+            Assert.StartsWith("320102_3201020001_玄武小学_7_已校验_2015_", Path.GetFileName(zip));
             DataTransferInfo received = Assert.Single(ZipFileModel.VerifySBZip(new[] { zip }, "320102"));
             Assert.Null(received.ErrorInfo);
             Assert.Equal("3201020001", received.XXDM);
         }
 
         /// <summary>
-        /// 数据接收 (DataReceiveForm's "jieshou", BaseViewModel2015): a school's package, checked as the form
-        /// checks it (ZipFileModel.VerifySBZip), is unpacked into the database over the unit's old rows.
+        /// 数据接收 (DataReceiveForm's "jieshou", BaseViewModel2015): a school's package, checked as GetData
+        /// checks it (CheckData: ZipFileModel.VerifySBZip, then the package's unit, kind and year), is unpacked
+        /// into the database over the unit's old rows.
         /// </summary>
         [Fact]
         public void AReceivedPackageReplacesTheUnitsRows()
@@ -138,8 +152,8 @@ namespace AnnualReport.Tests.Views2015
 
             var receive = new BaseViewModel2015();
             receive.FileNames = new[] { zip };
-            receive.DataTransferInfoList = ZipFileModel.VerifySBZip(receive.FileNames, UserContext.Instance.Account.DQDM);
             receive.ResetTask();
+            Assert.Equal(string.Empty, CheckData(receive));
             Assert.Null(receive.DoUnzip(receive.FileNames).Result);
 
             Assert.Null(receive.DataTransferInfoList[0].ErrorInfo);
@@ -150,13 +164,22 @@ namespace AnnualReport.Tests.Views2015
         private string Upload()
         {
             CreateReportTables();
-            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into j2_1 (dwdm, dqdm, v_num) values ('3201020001', '320102', 12);");
             var report = new DataReportViewModel();
-            report.IsValidate = false;
             report.CunChuLuJing = Path.Combine(app.Folder, "upload");
             report.ResetTask();
             Assert.Null(report.AsyncStartZip().Result);
             return Directory.GetFiles(report.CunChuLuJing, "*.zip").Single();
+        }
+
+        /// <summary>
+        /// BaseViewModel2015.CheckData, which GetData runs after its MessageBox (a WPF type) and before DoUnzip:
+        /// it passes, and gives the packages' failures.
+        /// </summary>
+        internal static string CheckData(BaseViewModel2015 receive)
+        {
+            var args = new object[] { null };
+            Assert.True((bool)typeof(BaseViewModel2015).GetMethod("CheckData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(receive, args));
+            return (string)args[0];
         }
 
         private static ModelJTableMappingItem Item(string column, ReadWriteOptions option, string dbType, string orgPos = null)
@@ -201,7 +224,7 @@ namespace AnnualReport.Tests.Views2015
             ModelJTableMapping mapping = J1_1Mapping();
             WriteMapping("JTable", mapping);
             SqlHelper.DataBaseHelper.ExecuteNonQuery(ReporterConfigratrue.CreateDataTableSql(mapping, false));
-            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode) values ('3201020002', 0, '320102', 1, 1, 0), ('3202000001', 0, '320200', 1, 1, 0);" +
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode) values ('3201020001', 0, '320102', 1, 1, 0), ('3201020002', 0, '320102', 1, 1, 0), ('3202000001', 0, '320200', 1, 1, 0);" +
                 "insert into j1_1 (DWDM, DQDM, lsgxdm, xxlbdm, zxxcfxxlb, j_sl_jgs, j_sl_zrs, tbr) values ('3201020001', '320102', 50, 211, 0, 3, 100, '张三'), ('3201020002', '320102', 50, 211, 0, 4, 50, '李四'), " +
                 "('3201020003', '320102', 50, 211, 0, 30, 1, null), ('3202000001', '320200', 50, 211, 0, 40, 1, null);");
             var reporter = new ModelReporter();

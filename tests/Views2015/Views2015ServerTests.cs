@@ -62,9 +62,16 @@ namespace AnnualReport.Tests.Views2015
             }
             SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into regioninfo (DQDM, DQMC, DQMCSZM, levelNum, Ver, Updater, UpdateTime) values ('320100', '南京市', 'NJS', 1, 3, 't', '2015-09-01'), ('320102', '玄武区', 'XWQ', 2, 3, 't', '2015-09-01');" +
                 "insert into schoolinfo (SchoolID, XXDM, XXMC, XXMCSZM, DQDM, LSGXDM, XXLBDM, CXFLDM, JGS, ZXXXXDM, Ver, Updater, UpdateTime) values (1, '3201020001', '玄武小学', 'XW', '320102', 50, 211, 121, 1, '3201020001', 7, 't', '2015-09-01');" +
-                "insert into jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode, UpdateTime) values ('320100', 1, '320100', 1, 1, 0, '2015-09-01'), ('320102', 1, '320102', 1, 1, 0, '2015-09-01'), ('3201020001', 0, '320102', 1, 1, 0, '2015-09-01');" +
+                "insert into jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode, UpdateTime) values ('320100', 1, '320100', 1, 1, 0, '2015-09-01'), ('320102', 1, '320102', 1, 1, 0, '2015-09-01');" +
                 "insert into lsgxdminfo values (50, '县级教育部门'); insert into cxfldminfo values (121, '镇中心区');" +
-                "insert into j2_1 (dwdm, dqdm, v_num) values ('3201020001', '320102', 12); insert into j3 (dwdm, dqdm, v_num) values ('320102', '320102', 5);");
+                "insert into j3 (dwdm, dqdm, v_num) values ('320102', '320102', 5);");
+            // The school's j2_1 as 校验并保存 of its form (JTableView, which cannot be built here) leaves it after
+            // a passing form check: the state Load gives the unit shown, saved with the rows as the 2015 views save.
+            var setting = new IxvoLia.JTableLibUnity.Model.JTableSetting { DWDM = "3201020001", DQDM = "320102" };
+            var rows = new DataSet();
+            rows.Tables.Add("j2_1").Columns.AddRange(new[] { new DataColumn("dwdm"), new DataColumn("dqdm"), new DataColumn("v_num", typeof(int)) });
+            rows.Tables[0].Rows.Add(setting.DWDM, setting.DQDM, 12);
+            Assert.True(UnitData.Save(new ModelJTableDataState { DWDM = setting.DWDM, DQDM = setting.DQDM, DWOption = (sbyte)setting.DWOption, State = 2, DataValid = 1, NullDescription = string.Empty, UpdateTime = DateTime.Now }, new[] { "j2_1" }, rows));
             UserContext.Instance.OnAccountGetRegionInfoHandler += regionHandler;
             UserContext.Instance.OnAccountGetSchoolInfoHandler += schoolHandler;
             Directory.CreateDirectory(folder);
@@ -104,28 +111,28 @@ namespace AnnualReport.Tests.Views2015
         }
 
         /// <summary>
-        /// 数据上报 then 数据接收 on the server (DataReportViewModel's "shangbao" package of the school,
-        /// BaseViewModel2015's "jieshou" unpacked through MySqlDALsjcs): the school's rows come back
-        /// over the ones changed since.
+        /// 数据上报 then 数据接收 on the server (DataReportViewModel's "shangbao" package of the school, with
+        /// the check; BaseViewModel2015's "jieshou", checked as GetData checks it, unpacked through
+        /// MySqlDALsjcs): the school's rows come back over the ones changed since.
         /// </summary>
         [Fact]
         public void ASchoolsReportIsUploadedAndReceivedOnTheServer()
         {
             LogIn(0, "320102", "3201020001");
             var report = new DataReportViewModel();
-            report.IsValidate = false;
             report.CunChuLuJing = folder;
             report.ResetTask();
             Assert.Null(report.AsyncStartZip().Result);
             string zip = Directory.GetFiles(folder, "*.zip").Single();
+            Assert.Contains("_已校验_2015_", zip);
             SqlHelper.DataBaseHelper.ExecuteNonQuery("update j2_1 set v_num = 1;");
 
             // The county receives it, through a temporary database on the server (importdatatemp; here one of its own).
             LogIn(1, "320102", string.Empty);
             var receive = new BaseViewModel2015();
             receive.FileNames = new[] { zip };
-            receive.DataTransferInfoList = ZipFileModel.VerifySBZip(receive.FileNames, "320102");
             receive.ResetTask();
+            Assert.Equal(string.Empty, Views2015JobsTests.CheckData(receive));
             string tempDb = CommenTableName.TempDb;
             CommenTableName.TempDb = db + "_import";
             CommenTableName.TempDbWithPoint = CommenTableName.TempDb + ".";

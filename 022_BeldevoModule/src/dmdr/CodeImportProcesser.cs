@@ -555,7 +555,7 @@ namespace Beldevo.Module.dmdr
         {
             // The same password is used for nested packages, because the method calls itself with
             // it.
-            var password = "ZIP_PASSWORD_PLACEHOLDER";
+            var password = "<code-package-password>";
             List<ModelRegionInfo> cachedRegionCollection = new List<ModelRegionInfo>();
             List<ModelSchoolInfo> cachedSchoolCollection = new List<ModelSchoolInfo>();
 

@@ -253,7 +253,7 @@ namespace Beldevo.Module.dmdr2
         {
             //zipPath 压缩包位置
             //destPath 解压到文件夹的位置
-            string password = "ZIP_PASSWORD_PLACEHOLDER";
+            string password = "<code-package-password>";
             List<ModelRegionInfo> regionItems = new List<ModelRegionInfo>();
             List<ModelSchoolInfo> schoolItems = new List<ModelSchoolInfo>();
             string fileName = string.Empty;
