@@ -118,7 +118,8 @@ namespace AnnualReport.Tests.Views2015
                     Assert.Equal("南京一中", read.XXMC);
                     Assert.Equal(7, read.Ver);
                     Assert.Equal(211, read.XXLBDM);
-                    Assert.Equal("南京市", regions.Select("320100", false, "regioninfo", "").DQMC);
+                    // The package's region (its name's region code), which CheckFileName shows as the unit's 地区.
+                    Assert.Equal("南京市", regions.Select(name.Groups[1].Value, false, "regioninfo", "").DQMC);
                     Assert.Equal(0L, SqlHelper.DataBaseHelper.ExecuteScalar("select count(*) from j2_1"));
                     var detail = schools.SelectDetail("32010000001");
                     Assert.Equal(new[] { "地方", "非高校", "主城区" }, new[] { detail.LSGXMC, detail.XXLBMC, detail.CXFLMC });

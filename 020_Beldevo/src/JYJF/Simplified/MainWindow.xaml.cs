@@ -118,6 +118,14 @@ namespace Beldevo.JYJF.Simplified
                     // call blocks until it closes.
                     Beldevo.Formula.View.WinFormulaList window = new Beldevo.Formula.View.WinFormulaList();
                     window.ShowDialog();
+                    // 编辑 closes the list with the chosen formula, which 016's edit view then shows.
+                    if (window.EditedItem != null)
+                    {
+                        Beldevo.JTableLib.Common.JTableContext.Instance.Year = 2015;
+                        Beldevo.Formula.View.UcFormulaEdit edit = new Beldevo.Formula.View.UcFormulaEdit();
+                        edit.LoadFormula(window.EditedItem.FormulaID);
+                        new Window { Title = "公式编辑", Content = edit, Owner = this }.ShowDialog();
+                    }
                     break;
             }
         }

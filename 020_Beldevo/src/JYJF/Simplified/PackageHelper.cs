@@ -285,6 +285,8 @@ namespace Beldevo.JYJF.Simplified
                         }
                         _viewModel.SubSchoolSource = subSource;
                     }
+                    // The package's region, named by its file name, as the unit's database holds it.
+                    _viewModel.RegionInfo = DALResolver.Instance.Resolve<IDALRegion>().Select(match.Groups[1].Value, false, "regioninfo", "");
                     _viewModel.IsSchool = true;
                     _viewModel.PackageFilePath = filePathName;
                     return true;

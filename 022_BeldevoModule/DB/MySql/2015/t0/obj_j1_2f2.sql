@@ -1,1 +1,1 @@
-CREATE TABLE IF NOT EXISTS `j1_2f2` (RecordID int, DWDM varchar(20), DQDM varchar(20));
+CREATE TABLE IF NOT EXISTS `j1_2f2` (RecordID int, DWDM varchar(20), DQDM varchar(20), `lsgxdm` smallint, `xxlbdm` smallint, `cxfldm` smallint, `zxxcfxxlb` smallint, `gjcf` smallint, `reserved` smallint, `sourcedqdm` varchar(20), `sourcelsgxdm` smallint, `zxxcfmode` smallint, `zxxcfextend` varchar(50));
