@@ -180,6 +180,19 @@ namespace AnnualReport.Tests.Views2015
         }
 
         /// <summary>
+        /// 比对设置's list of prior-year sets (DataCompareConfigrue): 无上年账套, which 数据下发 takes, also
+        /// when the 2014 edition's database (jyjfmain) is not there.
+        /// </summary>
+        [Fact]
+        public void ThePriorYearListOffersNoSetWithoutThe2014Database()
+        {
+            DataRow row = Assert.Single(DataCompareHelper.ReadAccounts2014().Rows.Cast<DataRow>());
+
+            Assert.Equal(2147483646, row["AccountID"]);
+            Assert.Equal("无上年账套", row["AccountName"]);
+        }
+
+        /// <summary>
         /// 教育部录入数据 (EducationEntryWindow's save, IDALZb): the figure is kept in appvar, replaced
         /// when saved again.
         /// </summary>

@@ -4,7 +4,9 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using AnnualReport.Tests.IxvoLiaDataAccess;
 using AnnualReport.Tests.Year2017DA;
+using Beldevo.Year_2017_Rep.BusinessRelatedControl;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.View;
@@ -28,6 +30,35 @@ namespace AnnualReport.Tests.Year2017Views
     [Collection(Year2017DataLayerCollection.Name)]
     public class DataJobsTests
     {
+        /// <summary>
+        /// The last-year set of 基表校验, 数据下发 and the comparison setting (the list of
+        /// ComboBoxSelectLastYearAccountNoDb) for a 2017 set: the prompt, 无上年账套 and the sets
+        /// with a 2016 database, each with the database it compares with.
+        /// </summary>
+        [Fact]
+        public void TheLastYearSetOfA2017SetIsNoneOrA2016Set()
+        {
+            string accountName = SqlHelper.DBAccountName;
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run(DataLayer.Script("account.sql") + "INSERT INTO accountinfo (AccountID, Name, DQDM) VALUES (3, '南京市', '320100'), (4, '玄武区', '320102');" +
+                       "INSERT INTO accountinfodbs VALUES (3, 2016, 'jyjf2_3_320100_2016', 0), (4, 2017, 'jyjf2_4_320102_2017', 1);");
+                SqlHelper.DBAccountName = db.Name;
+                try
+                {
+                    var accounts = LastYearAccounts.Select(2017);
+
+                    Assert.Equal(new[] { "请选择上年账套！", "无上年账套", "南京市" }, accounts.Select(a => a.Key2));
+                    Assert.Equal(2147483646, accounts[1].Key1);
+                    Assert.Equal("jyjf2_3_320100_2016", accounts[2].Key3);
+                }
+                finally
+                {
+                    SqlHelper.DBAccountName = accountName;
+                }
+            }
+        }
+
         /// <summary>
         /// Code maintenance: a code table read through the 2017 data layer and written as a
         /// dBASE table (the xxdm/xxlbdm/dqdm/lsgxdm views' DBF export).

@@ -4,6 +4,8 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using IxvoLia.Unity;
 using System;
+using System.Data;
+using log4net;
 
 namespace Beldevo.Module2015.jblr
 {
@@ -17,6 +19,7 @@ namespace Beldevo.Module2015.jblr
         /// this installation shares one file.
         /// </summary>
         private static string configFileName = "comparesetting.ini";
+        private static ILog log = LogManager.GetLogger(typeof(JTableDataCompar2014));
         /// <summary>
         /// 获得数据库的连接字符串: the program's current connection (server, user, password from its
         /// setting), the database named by {0}.
@@ -42,6 +45,32 @@ namespace Beldevo.Module2015.jblr
                 }
                 return _MainDatabase2014;
             }
+        }
+
+        /// <summary>
+        /// 上年帐套 of the comparison setting: 无上年账套 (LastAccountID 2147483646, which 数据下发 asks about),
+        /// then the 2014 edition's sets (jyjfmain.accountinfo) when that database answers; it is another
+        /// program's, so its failure is only logged.
+        /// </summary>
+        public static DataTable ReadAccounts2014()
+        {
+            DataTable accounts = new DataTable();
+            accounts.Columns.Add("AccountID", typeof(int));
+            accounts.Columns.Add("AccountName");
+            accounts.Columns.Add("DQDM");
+            accounts.Rows.Add(2147483646, "无上年账套", string.Empty);
+            try
+            {
+                foreach (DataRow row in MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(MainDatabase2014, "select  `AccountID`,  `AccountName`,  `DQDM`  from `accountinfo`").Tables[0].Rows)
+                {
+                    accounts.Rows.Add(row.ItemArray);
+                }
+            }
+            catch (Exception ex)
+            {
+                log.Error("请查看2014版软件是否安装并已启动数据库服务", ex);
+            }
+            return accounts;
         }
 
         /// <summary>

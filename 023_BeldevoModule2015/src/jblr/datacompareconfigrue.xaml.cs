@@ -47,9 +47,8 @@ namespace Beldevo.Module2015.jblr
                 ModelCompareSetting setting = viewModel.CompareSettings.Find(itor => { return itor.CurrentAccountID == UserContext.Instance.Account.AccountID; });
                 //填充帐套
                 viewModel.Accounts = new System.Collections.ObjectModel.ObservableCollection<GenericKV<int, string, string>>();
-                // Lists accounts from the 2014 database; if that server cannot be reached the
-                // catch below tells the user and closes the window.
-                System.Data.DataTable dtaccounts = MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(DataCompareHelper.MainDatabase2014, "select  `AccountID`,  `AccountName`,  `DQDM`  from `accountinfo`").Tables[0];
+                // 无上年账套, then the accounts of the 2014 database when it answers.
+                System.Data.DataTable dtaccounts = DataCompareHelper.ReadAccounts2014();
                 if (dtaccounts!=null && dtaccounts.Rows.Count>0)
                 {
                     for (int i = 0; i < dtaccounts.Rows.Count; i++)
