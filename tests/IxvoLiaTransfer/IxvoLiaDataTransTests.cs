@@ -14,6 +14,7 @@ using IxvoLia.Model;
 using IxvoLia.Model.Account;
 using IxvoLia.Model.Enums;
 using IxvoLia.Unity;
+using IxvoLia.View.Dispatch;
 using Xunit;
 
 namespace AnnualReport.Tests.IxvoLiaTransfer
@@ -202,6 +203,58 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
             Assert.Equal("32010000001", Assert.Single(j2.Rows.Cast<DataRow>())["dwdm"]);
             Assert.Equal(12L, Convert.ToInt64(j2.Rows[0]["v_num"]));
             Assert.Equal(5L, Convert.ToInt64(SqlHelper.DataBaseHelper.GetDataTable("select v_num from j3").Rows[0][0]));
+        }
+
+        /// <summary>
+        /// 数据下发 (sjxf_2015's "xiafa", DispatchViewModel) by a region account with the kind its level button sets:
+        /// the packages written under XiaFaData in the chosen folder.
+        /// </summary>
+        private string[] Dispatch(string dqdm, TransferTypeEnum kind, string regionCodes, string schoolCodes)
+        {
+            Login(new ModelAccountInfo { Type = 1, DQDM = dqdm });
+            var dispatch = new DispatchViewModel { TransferType = kind, RegionCodes = regionCodes, SchoolCodes = schoolCodes, IsValidate = false, ImportDQDM = dqdm };
+            dispatch.CunChuLuJing = Path.Combine(folder, "XiaFaData");
+            dispatch.ResetTask();
+            Assert.Null(dispatch.AsyncStartZip().Result);
+            return Directory.GetFiles(dispatch.CunChuLuJing).OrderBy(z => z).ToArray();
+        }
+
+        /// <summary>
+        /// The unit a dispatched package is for takes it (the receive window's check, ZipFileModel.VerifySBZip).
+        /// </summary>
+        private static void TakenBy(ModelAccountInfo unit, string zip)
+        {
+            Login(unit);
+            Assert.Null(Assert.Single(ZipFileModel.VerifySBZip(new[] { zip }, unit.DQDM)).ErrorInfo);
+        }
+
+        [Fact]
+        public void DispatchToAllRegionsPacksEachRegionAndSchoolBelow()
+        {
+            DALResolver.Instance.Resolve<IDALRegion>().Insert(null, new ModelRegionInfo { DQDM = "320102001", DQMC = "玄武门街道", levelNum = 4, Ver = 1, UpdateTime = new DateTime(2016, 9, 1) }, "regioninfo");
+            string[] zips = Dispatch("320102", TransferTypeEnum.Shangbao, null, null);
+
+            Assert.Equal(new[] { "320102_玄武区_4_已校验_2016_", "320102001_玄武门街道_1_已校验_2016_" }, zips.Select(z => Path.GetFileName(z).Substring(0, Path.GetFileName(z).LastIndexOf('_') + 1)));
+            TakenBy(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320102", DWDM = "32010200002" }, zips[0]);
+            TakenBy(new ModelAccountInfo { Type = 1, DQDM = "320102001" }, zips[1]);
+        }
+
+        [Fact]
+        public void DispatchToNamedRegionsPacksEachOfThem()
+        {
+            string zip = Assert.Single(Dispatch("320100", TransferTypeEnum.指定地区, "320102", null));
+
+            Assert.StartsWith("320102_玄武区_4_已校验_2016_", Path.GetFileName(zip));
+            TakenBy(new ModelAccountInfo { Type = 1, DQDM = "320102" }, zip);
+        }
+
+        [Fact]
+        public void DispatchToNamedSchoolsPacksEachOfThem()
+        {
+            string zip = Assert.Single(Dispatch("320100", TransferTypeEnum.指定学校, "320102", "32010200002"));
+
+            Assert.StartsWith("320102_玄武区_4_已校验_2016_", Path.GetFileName(zip));
+            TakenBy(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320102", DWDM = "32010200002" }, zip);
         }
     }
 }

@@ -133,7 +133,7 @@ namespace IxvoLia.View.Dispatch
                 System.Windows.MessageBox.Show("请选择要存储的路径！");
                 return;
             }
-            if (TransferType == TransferTypeEnum.逐级接收)
+            if (TransferType == TransferTypeEnum.指定学校)
             {
                 if (string.IsNullOrEmpty(SchoolCodes))
                 {
@@ -206,7 +206,7 @@ namespace IxvoLia.View.Dispatch
                             }
                         }
                     }
-                    else if (TransferType == TransferTypeEnum.逐级接收 && !string.IsNullOrEmpty(RegionCodes))
+                    else if (TransferType == TransferTypeEnum.指定地区 && !string.IsNullOrEmpty(RegionCodes))
                     {
                         // Splits on both the ASCII and the full-width comma and drops empty
                         // entries. For example, "A,，B" yields two codes.

@@ -239,7 +239,7 @@ namespace IxvoLia.View.Dispatch
                 tbdqdm.IsEnabled = false;
                 viewmodel.ImportDQDM = UserContext.Instance.Account.DQDM;
                 viewmodel.ImportDQMC = UserContext.Instance.Account.DQMC;
-                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.逐级接收;
+                viewmodel.TransferType = IxvoLia.Model.Enums.TransferTypeEnum.Shangbao;
                 txtTip.Text = "数据下发时，下发所有地区的报表数据。";
             }
             else if (radSchool.IsChecked == true)
