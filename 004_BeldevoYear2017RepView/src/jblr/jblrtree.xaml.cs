@@ -368,6 +368,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                 MessageBox.Show("地区代码不存在");
                 return;
             }
+            isShow = true;
 
 
 

@@ -83,9 +83,10 @@ namespace Beldevo.Module2015.jblr
             this.viewModel.lsgxSource = lsgxSource;
             this.viewModel.SelectedLsgx = lsgxSource[0];
 
-            // An account of type 0 opens on its own unit (DWDM). Other accounts open on the region
-            // root.
-            Show(UserContext.Instance.Account.DQDM, UserContext.Instance.Account.Type == 0 ? UserContext.Instance.Account.DWDM : string.Empty);
+            // Unless Show has already put the tree at a unit, it opens at the account: an account of
+            // type 0 on its own unit (DWDM), other accounts on the region root.
+            if (!isShow)
+                Show(UserContext.Instance.Account.DQDM, UserContext.Instance.Account.Type == 0 ? UserContext.Instance.Account.DWDM : string.Empty);
         }
 
         private void StringArgCommandExecute(string cmd)
@@ -243,6 +244,7 @@ namespace Beldevo.Module2015.jblr
             container.IsExpanded = true;
         }
 
+        public bool isShow = false;
         public void Show(string dqdm, string xxdm)
         {
             IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
@@ -253,6 +255,7 @@ namespace Beldevo.Module2015.jblr
                 MessageBox.Show("地区代码不存在");
                 return;
             }
+            isShow = true;
             var root = viewModel.Load(region);
             if (string.IsNullOrEmpty(xxdm))
             {

@@ -86,9 +86,11 @@ namespace IxvoLia.View.jblr
             s2.Insert(0, new ModelLsgxdmInfo() { LSGXDM = -1, LSGXMC = "不选" });
             viewModel.lsgxSource = s2;
             viewModel.SelectedLsgx = s2[0];
-            // Only accounts of type Supper pass their own unit code, so the tree jumps to that
-            // school; others open the region root.
-            Show(IxvoLia.Configuration.UserContext.Instance.Account.DQDM, IxvoLia.Configuration.UserContext.Instance.Account.Type == (int)IxvoLia.Model.Enums.AccountTypeOptions.School ? IxvoLia.Configuration.UserContext.Instance.Account.DWDM : string.Empty);
+            // Unless Show has already put the tree at a unit, it opens at the account: only accounts
+            // of type Supper pass their own unit code, so the tree jumps to that school; others
+            // open the region root.
+            if (!isShow)
+                Show(IxvoLia.Configuration.UserContext.Instance.Account.DQDM, IxvoLia.Configuration.UserContext.Instance.Account.Type == (int)IxvoLia.Model.Enums.AccountTypeOptions.School ? IxvoLia.Configuration.UserContext.Instance.Account.DWDM : string.Empty);
         }
         private void StringArgCommandExecute(string cmd)
         {
@@ -258,6 +260,7 @@ namespace IxvoLia.View.jblr
             tvItem.IsExpanded = true;
         }
         #endregion
+        public bool isShow = false;
         public void Show(string dqdm, string xxdm)
         {
             IDALRegion regionDAL = DALResolver.Instance.Resolve<IDALRegion>();
@@ -269,6 +272,7 @@ namespace IxvoLia.View.jblr
                 MessageBox.Show("地区代码不存在");
                 return;
             }
+            isShow = true;
             JblrTreeNode root = viewModel.Load(level);
             if (string.IsNullOrEmpty(xxdm))
             {
