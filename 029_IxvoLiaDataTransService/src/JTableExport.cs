@@ -35,6 +35,7 @@ namespace IxvoLia.DataTransService
             {
                 case UserTypeDetailEnum.Gov:
                 case UserTypeDetailEnum.City:
+                case UserTypeDetailEnum.School:
                     Loger.DebugFormat("获取学校数据{0} {1}", this.CurrentUserType, XXDM);
                     var schoolData= IDALsjcs.GetSchoolData(this.CurrentUserType, XXDM);
                     var schoolWhere = string.Format(" dwdm='{0}'", SqlLiteral(XXDM));

@@ -1,10 +1,18 @@
 using System;
+using System.Data;
+using System.IO;
 using System.Linq;
 using AnnualReport.Tests.IxvoLiaDataAccess;
+using Beldevo.Year_2017_Rep.Model._2015;
+using Beldevo.Year_2017_Rep.View.sjxf;
 using Beldevo.Year_2018_Rep.Module;
+using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Faxx;
 using IxvoLia.DataAccess.Region;
+using IxvoLia.DataAccess.School;
+using IxvoLia.DataTransService;
+using IxvoLia.Model;
 using IxvoLia.Model.Account;
 using IxvoLia.Model.Enums;
 using Xunit;
@@ -27,6 +35,9 @@ namespace AnnualReport.Tests.Modules
         private readonly string codeDb;
         private readonly string yearDb;
         private readonly string codeName = SqlHelper.DBCodeName;
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "t_modules_syx_" + Guid.NewGuid().ToString("N"));
+        private readonly Func<ModelAccountInfo, ModelRegionInfo> regionHandler = a => DALResolver.Instance.Resolve<IDALRegion>().Select(a.DQDM, false, "regioninfo", "");
+        private readonly Func<ModelAccountInfo, ModelSchoolInfo> schoolHandler = a => a.Type == AccountEnum.gov ? DALResolver.Instance.Resolve<IDALSchool>().SelectDetail(a.DWDM, false) : null;
 
         public ShippedYearDatabaseTests()
         {
@@ -42,6 +53,18 @@ namespace AnnualReport.Tests.Modules
 
         public void Dispose()
         {
+            UserContext.Instance.OnAccountGetRegionInfoHandler -= regionHandler;
+            UserContext.Instance.OnAccountGetSchoolInfoHandler -= schoolHandler;
+            UserContext.Instance.Account = null;
+            foreach (string temp in new[] { "ziptemp", "ziptemp1", "FXBG" })
+            {
+                ArchiveHelpser.ClearFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, temp));
+            }
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            Y2017.ConnectionManager.Instance.Clear();
+            Y2017.SqlHelper.DataBaseHelper = null;
+            Y2017.SqlHelper.DBMainName = string.Empty;
+            Y2017.SqlHelper.DBDataName = string.Empty;
             DataLayer.Use(DataBaseOptions.MySql, DataLayer.MySqlServer + "Database=information_schema;");
             SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("DROP DATABASE IF EXISTS `{0}`; DROP DATABASE IF EXISTS `{1}`; DROP DATABASE IF EXISTS `{2}`;", accountDb, codeDb, yearDb));
             SqlHelper.DBAccountName = "jyjf2account";
@@ -131,6 +154,82 @@ namespace AnnualReport.Tests.Modules
                 Y2017.SqlHelper.DBMainName = string.Empty;
                 Y2017.SqlHelper.DBDataName = string.Empty;
             }
+        }
+
+        private static void Login(ModelAccountInfo account)
+        {
+            UserContext.Instance.Account = account;
+            UserContext.Instance.SetCurrentYear(2017);
+        }
+
+        /// <summary>
+        /// 数据下发 of a county's 2017 set (type 1, t0 and t1) with two schools' rows in j2_1: both data layers on
+        /// the year database, the county logged in, the package of a region or of one school (xxdm) made as
+        /// sjxfViewModel_2015.AsyncStartZip makes it for the region or school chosen (RunExport). Returns it.
+        /// </summary>
+        private string Dispatch(string xxdm, Action before)
+        {
+            MakeCodeDatabase(2017);
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("UPDATE `{0}`.schoolinfo SET LSGXDM=21, XXLBDM=211, CXFLDM=111, Ver=1;", codeDb));
+            RunToEnd(1, yearDb, "320100", "320100", 2017, true);
+            ConnectionManager.Instance.ChangeDataBase(yearDb);
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("INSERT INTO j2_1 (DWDM, DQDM, j_sl_jgs) VALUES ('32010000001', '320100', 1), ('32010000002', '320100', 2);");
+            // The regions are read as RegionInfo too, one table on the servers the program runs on (names without case).
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("CREATE VIEW RegionInfo AS SELECT * FROM regioninfo;");
+            Y2017.SqlHelper.DataBaseHelper = null;
+            Y2017.DALResolver.Instance.SetDataBaseOption(DataBaseOptions.MySql);
+            Y2017.ConnectionManager.Instance.SetDataBaseOption(DataBaseOptions.MySql);
+            Y2017.ConnectionManager.Instance.SetConnectionString(DataLayer.MySqlServer + "Database=information_schema;");
+            Y2017.ConnectionManager.Instance.ChangeDataBase(yearDb);
+            UserContext.Instance.OnAccountGetRegionInfoHandler += regionHandler;
+            UserContext.Instance.OnAccountGetSchoolInfoHandler += schoolHandler;
+            Login(new ModelAccountInfo { Type = 1, DQDM = "320100", DQMC = "南京市" });
+            if (before != null) before();
+
+            ModelSchoolInfo school = xxdm == null ? null : ArchiveHelpser.GetModelSchoolInfo(xxdm);
+            DataTransferInfo cad = DataTransferInfo.GetDataTransferInfo("1", "0", school, ArchiveHelpser.GetModelRegionInfo("320100"), folder);
+            Assert.Null(new sjxfViewModel_2015().RunExport(cad));
+            return Assert.Single(Directory.GetFiles(folder, "*.zip"));
+        }
+
+        /// <summary>The dwdm of the j2_1 rows the package unpacked on receiving holds, in all its folders.</summary>
+        private static string[] J2_1Units(string unpacked)
+        {
+            return Directory.GetFiles(unpacked, "j2_1.xml", SearchOption.AllDirectories).SelectMany(file =>
+            {
+                var data = new DataSet();
+                data.ReadXml(file);
+                return data.Tables[0].Rows.Cast<DataRow>().Select(r => r.Field<string>("DWDM"));
+            }).OrderBy(d => d).ToArray();
+        }
+
+        /// <summary>
+        /// 数据下发 to a region: the package carries the region's tables and its analysis report (the report
+        /// table of t1); received, the report goes to the FXBG folder.
+        /// </summary>
+        [Fact]
+        public void A2017RegionPackageCarriesItsTablesAndReport()
+        {
+            string zip = Dispatch(null, () =>
+                Assert.True(Y2017.DALResolver.Instance.Resolve<Y2017.Fxbg.IDalFxbg>().Add(new ModelfxbgInfo { DQDM = "320100", FileName = "报告.doc", FileFormat = "doc", FileContent = new byte[] { 1, 2 }, FileSize = 2, InputTime = DateTime.Now })));
+
+            Assert.Null(ZipFileModel.VerifySBZip(new[] { zip }, "320100")[0].ErrorInfo);
+            string unpacked = Path.Combine(new Archive().UnZip(zip), "ziptemp");
+            Assert.Equal(new[] { "32010000001", "32010000002" }, J2_1Units(unpacked));
+            Assert.Equal(new byte[] { 1, 2 }, File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FXBG", "320100_南京市_报告_FXBG.doc")));
+        }
+
+        /// <summary>
+        /// 数据下发 to one school: the package holds that school's rows alone, and the school takes it.
+        /// </summary>
+        [Fact]
+        public void A2017SchoolPackageHoldsThatSchoolsDataAlone()
+        {
+            string zip = Dispatch("32010000001", null);
+
+            Login(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320100", DWDM = "32010000001" });
+            Assert.Null(ZipFileModel.VerifySBZip(new[] { zip }, "320100")[0].ErrorInfo);
+            Assert.Equal(new[] { "32010000001" }, J2_1Units(Path.Combine(new Archive().UnZip(zip), "ziptemp")));
         }
     }
 }

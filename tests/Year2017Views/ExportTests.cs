@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Beldevo.Year_2017_Rep.View.bbdy;
+using Beldevo.Year_2017_Rep.View.bbdy.ExportExcel;
 using GemBox.Spreadsheet;
 using IxvoLia.Configuration;
 using IxvoLia.ExcelSpliter;
 using IxvoLia.ExcelSpliter.Model;
+using IxvoLia.Unity;
 using Xunit;
 
 namespace AnnualReport.Tests.Year2017Views
@@ -56,6 +60,35 @@ namespace AnnualReport.Tests.Year2017Views
             Assert.Equal(2, files.Length);
             Assert.Equal("3201000001", ExcelFile.Load(files[0]).Worksheets[0].Cells[1, 0].Value);
             Assert.Equal("3201000002", ExcelFile.Load(files[1]).Worksheets[0].Cells[1, 0].Value);
+        }
+
+        /// <summary>
+        /// 预览/打印 of two units' table that spliter.xml does not split (ExportExcelJB.PrintUnits, run on the
+        /// units' filled workbooks): each unit's table is saved in its own file.
+        /// </summary>
+        [Fact]
+        public void EachUnitsWholeTableIsPrintedToItsOwnFile()
+        {
+            ExportExcelBase.SpliterConfig = new ModelSpliterConfig { Items = new List<ModelSpliterItem>() };
+            try
+            {
+                var units = new Dictionary<string, List<GenericKV<string, ExcelFile, string>>>();
+                foreach (string dwdm in new[] { "3201000001", "3201000002" })
+                {
+                    var unit = new ExcelFile();
+                    unit.Worksheets.Add("j2_1").Cells[1, 0].Value = dwdm;
+                    units.Add(dwdm, new List<GenericKV<string, ExcelFile, string>> { new GenericKV<string, ExcelFile, string> { Key1 = "j2_1", Key2 = unit, Key3 = "j2_1" } });
+                }
+                Directory.CreateDirectory(root);
+
+                var printed = ExportExcelJB.PrintUnits(false, root, new List<PrintItem<string>> { new PrintItem<string> { TResult = "j2_1" } }, units, new List<ExcelAfterSplitItem>(), 1, null, null);
+
+                Assert.Equal(new[] { "3201000001", "3201000002" }, printed.Select(p => ExcelFile.Load(p.FilePath).Worksheets[0].Cells[1, 0].Value));
+            }
+            finally
+            {
+                ExportExcelBase.SpliterConfig = null;
+            }
         }
     }
 }

@@ -198,6 +198,17 @@ namespace AnnualReport.Tests.Year2017Views
         }
 
         /// <summary>
+        /// The split window (GJCFSelectWindow) on load: the year's fund-source list, read from the
+        /// program folder at the path the window names, with the columns it reads.
+        /// </summary>
+        [Fact]
+        public void TheSplitWindowReadsTheYearsFundSourceList()
+        {
+            DataTable configdt = GemBoxExcelHelper.ExportToDatatable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format("jtable/{0}/feitongjilsgx.xlsx", 2017)), 0);
+            Assert.Equal(new[] { "schoollsgxdm", "same", "lsgxdm" }, configdt.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+        }
+
+        /// <summary>
         /// An import marks the base data changed: the analysis-table checks stay closed until
         /// the analysis tables are built again.
         /// </summary>

@@ -405,7 +405,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
             }
         }
 
-        private string RunExport(DataTransferInfo cad)
+        public string RunExport(DataTransferInfo cad)
         {
             //如果不是某学校 则是某地区
             ExportBase export = null;
@@ -418,7 +418,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                 return LoadingContent;
             }
 
-            if (cad.CurrentUserType == UserTypeDetailEnum.初中 || cad.CurrentUserType == UserTypeDetailEnum.小学)
+            if (cad.IsSchoolUser)
             {
                 // The school export replaces the region export for files, but the zip below comes
                 // from the JTableExport assigned afterwards.

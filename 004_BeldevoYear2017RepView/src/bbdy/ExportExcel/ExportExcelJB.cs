@@ -235,7 +235,17 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         ));
                     }
                 }
+                return PrintUnits(viewModel.PrintYeMa, saveFolder, items, excelList, result, pageIndex, dtPrint, tokenHandler);
+            }
+            return result;
+        }
 
+        /// <summary>
+        /// 预览/打印: each unit's workbooks (excelList, by unit code) saved in saveFolder, split as the year's
+        /// spliter.xml names them or else whole, each unit's table in its own file.
+        /// </summary>
+        public static List<ExcelAfterSplitItem> PrintUnits(bool printYeMa, string saveFolder, List<PrintItem<string>> items, Dictionary<string, List<GenericKV<string, ExcelFile, string>>> excelList, List<ExcelAfterSplitItem> result, int pageIndex, DateTime? dtPrint, Action<ExcelSpliterToken> tokenHandler)
+        {
                 foreach (KeyValuePair<string, List<GenericKV<string, ExcelFile, string>>> kv in excelList)
                 {
 
@@ -254,17 +264,16 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         excel.Worksheets.ActiveWorksheet.PrintOptions.FitWorksheetHeightToPages = 1;
                         List<ModelSpliterItem> splitterItems = ExportExcelBase.SpliterConfig.Items;
                         // Sheets whose name is in no splitter config item are saved whole, as
-                        // {year}_{Key1}.xlsx. Units with the same Key1 write to the same path, so
-                        // the later file overwrites the earlier one.
+                        // {year}_{Key1}_{unit code}.xlsx.
                         ModelSpliterItem splitterItem = splitterItems.Find(itor => itor.Names.Contains(excelfile.Key3));
                         if (splitterItem == null)
                         {
                             ExcelAfterSplitItem singleItem = new ExcelAfterSplitItem();
                             singleItem.Name = excelfile.Key1;
-                            singleItem.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, singleItem.Name);
+                            singleItem.FileName = string.Format("{0}_{1}_{2}.xlsx", UserContext.Instance.CurrentYear, singleItem.Name, kv.Key);
                             singleItem.FilePath = Path.Combine(saveFolder, singleItem.FileName);
 
-                            IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excel.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageIndex : -1, dtPrint);
+                            IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excel.Worksheets.ActiveWorksheet, printYeMa ? pageIndex : -1, dtPrint);
 
                             excel.Save(singleItem.FilePath, SaveOptions.XlsxDefault);
 
@@ -286,15 +295,13 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         }
 
                         string groupName = excelfile.Key1;
-                        List<ExcelAfterSplitItem> afterSplitItems = IxvoLia.ExcelSpliter.ExcelSpliter.SplitJBPrint(kv.Key, saveFolder, groupName, splitterItem, excel, viewModel.PrintYeMa ? pageIndex : -1, dtPrint, tokenHandler);
+                        List<ExcelAfterSplitItem> afterSplitItems = IxvoLia.ExcelSpliter.ExcelSpliter.SplitJBPrint(kv.Key, saveFolder, groupName, splitterItem, excel, printYeMa ? pageIndex : -1, dtPrint, tokenHandler);
                         // Page numbers move ahead by one for each file the split produced, e.g. a
                         // split into 3 files starting at page 4 leaves pageIndex at 7.
                         pageIndex += afterSplitItems.Count;
                         result.AddRange(afterSplitItems);
                     }
                 }
-
-            }
 
 
             return result;
