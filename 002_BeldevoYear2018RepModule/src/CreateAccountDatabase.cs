@@ -101,6 +101,19 @@ namespace Beldevo.Year_2018_Rep.Module
 
         private void CreateAccountDatabase_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
+            // 2015 (added from a 2016 or 2017 window) is made as the 2015 edition makes its own: by 022's creator, from
+            // its UTF-8 scripts and the 2015 code database; its error is this worker's.
+            if (year == 2015)
+            {
+                var creator2015 = new Beldevo.Module.CreateAccountDatabase();
+                Exception error = null;
+                AutoResetEvent done = new AutoResetEvent(false);
+                creator2015.RunWorkerCompleted += (s, ev) => { error = ev.Error; done.Set(); };
+                creator2015.Begin(accountType, databaseName, dqdm, dwdm, year, option, copyFromCode);
+                done.WaitOne();
+                if (error != null) throw error;
+                return;
+            }
             List<string> dbFilePath = new List<string>();
             // Type 0 uses only t0.zip; any other value adds t1.zip, so those databases get both
             // sets of tables.
@@ -210,9 +223,10 @@ namespace Beldevo.Year_2018_Rep.Module
                         //创建数据表
                         Task[] changeTasks = new Task[4];
                         // Four tasks drain the shared pool in parallel; each script is taken by
-                        // exactly one task. A failing script is only logged, so the database can
-                        // end up missing tables without the worker failing.
+                        // exactly one task. A failing script is logged, and the worker fails with it
+                        // once the connection is back on the main database.
                         int createSqlIndex = 0;
+                        Exception failed = null;
                         for (int i = 0; i < changeTasks.Length; i++)
                         {
                             changeTasks[i] = Task.Factory.StartNew(() =>
@@ -233,6 +247,7 @@ namespace Beldevo.Year_2018_Rep.Module
                                     catch (Exception ex)
                                     {
                                         log.Error(string.Format("创建数据表[{0}]失败:{1}  sql:{2}", createSql[0], ex, createSql[1]));
+                                        failed = ex;
                                     }
                                 }
                             });
@@ -244,6 +259,8 @@ namespace Beldevo.Year_2018_Rep.Module
                         // database.
                         if (!string.IsNullOrEmpty(oldMainDbName))
                             ConnectionManager.Instance.ChangeDataBase(oldMainDbName); //改回主数据库连接，以便数据库操作之用。
+                        if (failed != null)
+                            throw failed;
                         #endregion
 
                         //创建地区代码

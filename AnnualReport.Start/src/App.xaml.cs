@@ -28,7 +28,18 @@ namespace AnnualReport.Start
 
             start = new YearStart(ConfigurationManager.AppSettings);
             start.OnAccountSetOpenedHandler += start_OnAccountSetOpenedHandler;
-            start.Start();
+            // A server App.config names wrongly (or a wrong password) is told as the program's other errors, then it ends.
+            try
+            {
+                start.Start();
+            }
+            catch (Exception ex)
+            {
+                log.Error(ex.Message, ex);
+                MessageBox.Show(ex.Message);
+                Shutdown();
+                return;
+            }
             // 注销退出 (zxtc) and the deletion of the current set call Login: back to the account sets.
             Beldevo.Configuration.UserContext.Instance.OnLogin += ShowAccountSets;
             IxvoLia.Configuration.UserContext.Instance.OnLogin += ShowAccountSets;
@@ -109,6 +120,8 @@ namespace AnnualReport.Start
             {
                 log.Error(ex.Message, ex);
                 MessageBox.Show(ex.Message);
+                // No set is open now (YearStart): this year's account sets, as for a window with no set.
+                Window_Loaded(MainWindow, null);
             }
         }
 

@@ -81,17 +81,26 @@ namespace AnnualReport.Start
         /// </summary>
         private void MakeDatabase(string name, params string[] scripts)
         {
+            if (Exists(name))
+            {
+                return;
+            }
+            using (var connection = new MySqlConnection(ConnectionString("information_schema")))
+            {
+                connection.Open();
+                string script = string.Join(Environment.NewLine, scripts.Select(itor => File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, itor))));
+                new MySqlCommand(string.Format("CREATE DATABASE `{0}` DEFAULT CHARACTER SET utf8; USE `{0}`; {1}", name.Replace("`", "``"), script), connection).ExecuteNonQuery();
+            }
+        }
+
+        private bool Exists(string name)
+        {
             using (var connection = new MySqlConnection(ConnectionString("information_schema")))
             {
                 connection.Open();
                 var exists = new MySqlCommand("SELECT COUNT(*) FROM SCHEMATA WHERE SCHEMA_NAME=@name", connection);
                 exists.Parameters.AddWithValue("@name", name);
-                if (Convert.ToInt32(exists.ExecuteScalar()) > 0)
-                {
-                    return;
-                }
-                string script = string.Join(Environment.NewLine, scripts.Select(itor => File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, itor))));
-                new MySqlCommand(string.Format("CREATE DATABASE `{0}` DEFAULT CHARACTER SET utf8; USE `{0}`; {1}", name.Replace("`", "``"), script), connection).ExecuteNonQuery();
+                return Convert.ToInt32(exists.ExecuteScalar()) > 0;
             }
         }
 
@@ -135,10 +144,11 @@ namespace AnnualReport.Start
         public void Switch2015(ModelAccountInfo account)
         {
             var creator = new Beldevo.Module.CreateAccountDatabase();
-            Open(account, creator, (name, year) => creator.Begin(account.Type, name, account.DQDM, account.DWDM, year, DataBaseOptions.MySql), year =>
+            Open(account, creator, (name, year) => creator.Begin(account.Type, name, account.DQDM, account.DWDM, year, DataBaseOptions.MySql), (opened, year) =>
             {
-                Beldevo.Configuration.UserContext.Instance.Account = account;
-                Beldevo.Configuration.UserContext.Instance.SetCurrentYear(year);
+                Beldevo.Configuration.UserContext.Instance.Account = opened;
+                if (opened != null)
+                    Beldevo.Configuration.UserContext.Instance.SetCurrentYear(year);
             });
         }
 
@@ -148,26 +158,30 @@ namespace AnnualReport.Start
         public void Switch(ModelAccountInfo account)
         {
             var creator = new Beldevo.Year_2018_Rep.Module.CreateAccountDatabase();
-            Open(account, creator, (name, year) => creator.Begin(account.Type, name, account.DQDM, account.DWDM, year, DataBaseOptions.MySql), year =>
+            Open(account, creator, (name, year) => creator.Begin(account.Type, name, account.DQDM, account.DWDM, year, DataBaseOptions.MySql), (opened, year) =>
             {
-                IxvoLia.Configuration.UserContext.Instance.Account = account;
-                IxvoLia.Configuration.UserContext.Instance.SetCurrentYear(year);
+                IxvoLia.Configuration.UserContext.Instance.Account = opened;
+                if (opened != null)
+                    IxvoLia.Configuration.UserContext.Instance.SetCurrentYear(year);
             });
         }
 
         /// <summary>
         /// The set's database of the year nfqh opened (accountinfodbs), made when the set has none (as
         /// Nfsjbgl adds a year), becomes the database of all three layers (ChangeDataBase: DBDataName and
-        /// DBMainName follow it); then the account and the year are set.
+        /// DBMainName follow it); then the account and the year are set. A year deleted in 年份数据表管理
+        /// loses its row only: its database, still standing, is written as the year again and opened. A
+        /// database that could not be made leaves no set open (the account database, no account), not the
+        /// set and database of the year before under this year.
         /// </summary>
-        private void Open(ModelAccountInfo account, BackgroundWorker creator, Action<string, int> begin, Action<int> setAccount)
+        private void Open(ModelAccountInfo account, BackgroundWorker creator, Action<string, int> begin, Action<ModelAccountInfo, int> setAccount)
         {
             int year = nfqh.Instance.CurrentYear;
             var accountdbsDAL = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountdbsDAL>();
             ModelAccountInfodbs accountdb = accountdbsDAL.Select(account.AccountID).FirstOrDefault(itor => itor.Year == year);
             if (accountdb != null)
             {
-                Opened(accountdb.DBName, year, setAccount, null);
+                Opened(accountdb.DBName, year, account, setAccount, null);
                 return;
             }
             accountdb = new ModelAccountInfodbs()
@@ -177,26 +191,34 @@ namespace AnnualReport.Start
                 Year = year,
                 Selected = 1
             };
+            if (Exists(accountdb.DBName))
+            {
+                accountdbsDAL.InsertOrUpdate(accountdb);
+                Opened(accountdb.DBName, year, account, setAccount, null);
+                return;
+            }
             creator.RunWorkerCompleted += (s, e) =>
             {
                 if (e.Error == null)
                 {
                     accountdbsDAL.InsertOrUpdate(accountdb);
                 }
-                Opened(accountdb.DBName, year, setAccount, e.Error);
+                Opened(accountdb.DBName, year, account, setAccount, e.Error);
             };
             begin(accountdb.DBName, year);
         }
 
-        private void Opened(string database, int year, Action<int> setAccount, Exception error)
+        private void Opened(string database, int year, ModelAccountInfo account, Action<ModelAccountInfo, int> setAccount, Exception error)
         {
-            if (error == null)
+            if (error != null)
             {
-                Beldevo.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
-                Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
-                IxvoLia.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
-                setAccount(year);
+                database = IxvoLia.DataAccess.SqlHelper.DBAccountName;
+                account = null;
             }
+            Beldevo.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
+            Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
+            IxvoLia.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
+            setAccount(account, year);
             if (OnAccountSetOpenedHandler != null)
             {
                 OnAccountSetOpenedHandler(error);

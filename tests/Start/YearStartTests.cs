@@ -142,6 +142,106 @@ namespace AnnualReport.Tests.Start
             }
         }
         /// <summary>
+        /// A first start on test code databases, and a region set made as 041's new-set dialog makes it.
+        /// </summary>
+        private ModelAccountInfo StartWithASet()
+        {
+            databases.Add(Beldevo.DataAccess.SqlHelper.DBCodeName = "t_i29_code15_" + id);
+            databases.Add(IxvoLia.DataAccess.SqlHelper.DBCodeName = "t_i29_code16_" + id);
+            start.Start();
+            var account = new ModelAccountInfo { Name = "南京市", Password = "", Type = 1, DQDM = "320100", DQMC = "南京市", DWDM = "320100", DWMC = "南京市", UpdateTime = DateTime.Now };
+            account.AccountID = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountDAL>().Insert(account);
+            return account;
+        }
+
+        /// <summary>
+        /// 年份数据表管理's 添加 2015 in a 2017 window: 038's Nfsjbgl runs 038's creator with the year and writes the year
+        /// row when it made the database. Switched to 2015 (012's SwitchAccount in the 2015 window), the set opens on
+        /// that database (made by 022's creator from the 2015 scripts) and the 2015 account sets list it.
+        /// </summary>
+        [Fact]
+        public void TwoThousandFifteenAddedFromA2017WindowOpensIn2015()
+        {
+            int nfqhYear = nfqh.Instance.CurrentYear;
+            string dataName = Beldevo.DataAccess.SqlHelper.DBDataName;
+            ModelAccountInfo account = StartWithASet();
+            string yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", 2015);
+            databases.Add(yearDb);
+            var creator = new Beldevo.Year_2018_Rep.Module.CreateAccountDatabase();
+            Assert.Null(IxvoLiaModuleTests.RunToEnd(creator, () => creator.Begin(account.Type, yearDb, account.DQDM, account.DWDM, 2015, IxvoLia.DataAccess.DALResolver.Instance.DataBaseOption, true)).Error);
+            IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountdbsDAL>().InsertOrUpdate(new ModelAccountInfodbs { AccountID = account.AccountID, DBName = yearDb, Year = 2015, Selected = 1 });
+            Exception error = null;
+            start.OnAccountSetOpenedHandler += e => error = e;
+            nfqh.Instance.CurrentYear = 2015;
+            try
+            {
+                Context2015.Instance.SwitchAccount(account);
+
+                Assert.Null(error);
+                Assert.Equal(yearDb, Beldevo.DataAccess.SqlHelper.DBDataName);
+                Assert.Contains(Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Account.IAccountDAL>().QueryVersion("2015"), set => set.AccountID == account.AccountID);
+            }
+            finally
+            {
+                Context2015.Instance.Account = null;
+                nfqh.Instance.CurrentYear = nfqhYear;
+                Beldevo.DataAccess.SqlHelper.DBDataName = Beldevo.DataAccess.SqlHelper.DBMainName = dataName;
+                Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBMainName = dataName;
+                IxvoLia.DataAccess.SqlHelper.DBDataName = IxvoLia.DataAccess.SqlHelper.DBMainName = dataName;
+            }
+        }
+
+        /// <summary>
+        /// 删除 a year in 年份数据表管理 (041's and 004's hosts delete its accountinfodbs row) leaves its database: the next
+        /// switch of the set to that year opens it again. A switch to a year whose database cannot be made (no package)
+        /// leaves no set open: every layer back on the account database, no account.
+        /// </summary>
+        [Fact]
+        public void AYearDeletedAndSwitchedToAgainOpensItsDatabase()
+        {
+            int year = Context.Instance.CurrentYear, nfqhYear = nfqh.Instance.CurrentYear;
+            string dataName = IxvoLia.DataAccess.SqlHelper.DBDataName;
+            ModelAccountInfo account = StartWithASet();
+            string yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", 2017);
+            databases.Add(yearDb);
+            Exception error = null;
+            var opened = new AutoResetEvent(false);
+            start.OnAccountSetOpenedHandler += e => { error = e; opened.Set(); };
+            var years = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountdbsDAL>();
+            nfqh.Instance.CurrentYear = 2017;
+            try
+            {
+                Context.Instance.SwitchAccount(account);
+                Assert.True(opened.WaitOne(TimeSpan.FromSeconds(60)));
+                Assert.Null(error);
+                years.Delete(new ModelAccountInfodbs { AccountID = account.AccountID, Year = 2017 });
+
+                Context.Instance.SwitchAccount(account);
+                Assert.True(opened.WaitOne(TimeSpan.FromSeconds(60)));
+                Assert.Null(error);
+                Assert.Equal(yearDb, IxvoLia.DataAccess.SqlHelper.DBDataName);
+                Assert.Equal(new[] { 2017 }, years.Select(account.AccountID).Select(itor => itor.Year));
+
+                nfqh.Instance.CurrentYear = Year;
+                Context.Instance.SwitchAccount(account);
+                Assert.True(opened.WaitOne(TimeSpan.FromSeconds(60)));
+                Assert.NotNull(error);
+                Assert.Equal(new[] { accountDb, accountDb, accountDb }, new[] { Beldevo.DataAccess.SqlHelper.DBDataName, Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName, IxvoLia.DataAccess.SqlHelper.DBDataName });
+                Assert.Null(Context.Instance.Account);
+            }
+            finally
+            {
+                // The year set back with no account (SetCurrentYear stores it, then asks for the account).
+                Context.Instance.Account = null;
+                Assert.Throws<InvalidOperationException>(() => Context.Instance.SetCurrentYear(year));
+                nfqh.Instance.CurrentYear = nfqhYear;
+                Beldevo.DataAccess.SqlHelper.DBDataName = Beldevo.DataAccess.SqlHelper.DBMainName = dataName;
+                Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBMainName = dataName;
+                IxvoLia.DataAccess.SqlHelper.DBDataName = IxvoLia.DataAccess.SqlHelper.DBMainName = dataName;
+            }
+        }
+
+        /// <summary>
         /// The first start makes both code databases (013's and 028's DBCodeName) from the shipped scripts,
         /// with no codes in them yet. A code package's region and school lists, imported as each edition's code
         /// import window does on an empty code database (CodeImportProcesser2: 022's CodeImportHelper2 for 2015,

@@ -157,6 +157,13 @@ namespace Beldevo.Module.nfsjbgl
             };
             creator.RunWorkerCompleted += (s, e) =>
             {
+                _viewModel.LoadingVisible = false;
+                // A year whose database could not be made is not written as a year.
+                if (e.Error != null)
+                {
+                    System.Windows.MessageBox.Show(e.Error.Message);
+                    return;
+                }
                 //插入数据库
                 var accountdb = new ModelAccountInfodbs()
                 {
@@ -165,10 +172,8 @@ namespace Beldevo.Module.nfsjbgl
                     Year = defaultYear,
                     Selected = 1
                 };
-                // The account record is written only when the creator reports completion, and the
-                // result's error state is not checked first.
+                // The account record is written only when the creator reports completion without an error.
                 accountDBDAL.InsertOrUpdate(accountdb);
-                _viewModel.LoadingVisible = false;
                 // Listeners are told about the new year only after the record has been stored.
                 if (_nfChanged != null)
                 {

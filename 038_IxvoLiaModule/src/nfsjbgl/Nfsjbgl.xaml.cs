@@ -121,8 +121,13 @@ namespace IxvoLia.Module.nfsjbgl
                 _viewModel.LoadingTip = string.Format("{0}/{1} {2}", creator.TotalStep, e.ProgressPercentage, e.UserState.ToString());
             };
             // The account record is saved only after creation finishes, and the new database is
-            // stored as the selected one.
+            // stored as the selected one; a year whose database could not be made is not written.
             creator.RunWorkerCompleted += (s, e) => {
+                _viewModel.LoadingVisible = false;
+                if (e.Error != null) {
+                    MessageBox.Show(e.Error.Message);
+                    return;
+                }
                 var accountDB = new ModelAccountInfodbs {
                     AccountID = account.AccountID,
                     DBName = datebaseName,
@@ -130,7 +135,6 @@ namespace IxvoLia.Module.nfsjbgl
                     Selected = 1
                 };
                 accountDBDAL.InsertOrUpdate(accountDB);
-                _viewModel.LoadingVisible = false;
 
                 if (OnNFChangedHandler != null) {
                     OnNFChangedHandler(this, accountDB);
