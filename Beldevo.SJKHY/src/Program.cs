@@ -8,9 +8,10 @@ namespace Beldevo.SJKHY
 {
     /// <summary>
     /// Started by the 数据还原 views with HOST PORT DATABASE USER [PASSWORD] DQDM [MySql] (the password left
-    /// out when empty; 2016 and 2017 add the engine). It restores the region's newest backup: the
+    /// out when empty; 2016 and 2017 add the engine). It restores the newest backup of that database: the
     /// mysqldump file the 数据备份 views write, named ..._DQMC_DQDM.sql, by default on the desktop (2015) or
-    /// in the common application data folder (2016, 2017).
+    /// in the common application data folder (2016, 2017), whose header names the database (a region's
+    /// other sets and years are backed up under the same DQDM; a file mysqldump did not write names none).
     /// </summary>
     public static class Program
     {
@@ -22,6 +23,7 @@ namespace Beldevo.SJKHY
                 .Select(Environment.GetFolderPath)
                 .Where(Directory.Exists)
                 .SelectMany(folder => Directory.GetFiles(folder, "*_" + dqdm + ".sql"))
+                .Where(file => File.ReadLines(file, Encoding.UTF8).Take(10).Any(line => line.StartsWith("-- Host:") && line.EndsWith("Database: " + parts[2])))
                 .OrderByDescending(File.GetLastWriteTime)
                 .FirstOrDefault();
             if (backup == null)

@@ -142,7 +142,8 @@ namespace AnnualReport.Tests.Start
             }
         }
         /// <summary>
-        /// A first start on test code databases, and a region set made as 041's new-set dialog makes it.
+        /// A first start on test code databases, and a region set made as 041's new-set dialog makes it (its number
+        /// above those of the server's year databases, so that the year databases named after it are the test's own).
         /// </summary>
         private ModelAccountInfo StartWithASet()
         {
@@ -202,6 +203,7 @@ namespace AnnualReport.Tests.Start
             int year = Context.Instance.CurrentYear, nfqhYear = nfqh.Instance.CurrentYear;
             string dataName = IxvoLia.DataAccess.SqlHelper.DBDataName;
             ModelAccountInfo account = StartWithASet();
+            Run(string.Format("INSERT INTO `{0}`.regioninfo (DQDM, DQMC, levelNum) VALUES ('320100', '南京市', 2)", IxvoLia.DataAccess.SqlHelper.DBCodeName));
             string yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", 2017);
             databases.Add(yearDb);
             Exception error = null;
