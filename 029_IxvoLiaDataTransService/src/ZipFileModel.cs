@@ -27,7 +27,7 @@ namespace IxvoLia.DataTransService
             {
                 zipModel = zid;
             }
-            if ( zipModel.CurrentUserType== UserTypeDetailEnum.Gov|| zipModel.CurrentUserType ==UserTypeDetailEnum.City)
+            if ( zipModel.CurrentUserType== UserTypeDetailEnum.Gov|| zipModel.CurrentUserType ==UserTypeDetailEnum.City || zipModel.CurrentUserType == UserTypeDetailEnum.School)
             {
                 return String.Format("{0}_{1}_{2}_{3}_{5}_{4}", zipModel.DQDM, zipModel.XXDM, zipModel.XXMC, zipModel.XXDMVer,
                     UserContext.Instance.CurrentYear,

@@ -147,7 +147,7 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
             string zip = export.Zip();
             export.CheckZip(zip);
 
-            Assert.Equal(Path.Combine(folder, "upload", "320100_南京市_3_未校验_2016_" + MD5Helper.getMD5Hash(zip) + ".zip"), zip);
+            Assert.Equal(Path.Combine(folder, "upload", "320100_32010000001_南京一中_7_未校验_2016_" + MD5Helper.getMD5Hash(zip) + ".zip"), zip);
             string codes = CodeFolder(zip, "DWDM_320100_32010000001_南京一中_V7.zip");
             Assert.Equal(new[] { "32010000001", "32010200002" }, Load<ModelSchoolInfo>(Path.Combine(codes, "schoolinfo0.xml"), "schools").Select(s => s.XXDM));
             Assert.Equal(new[] { "320100", "320102" }, Load<ModelRegionInfo>(Path.Combine(codes, "regioninfo.xml"), "regions").Select(r => r.DQDM));
@@ -234,7 +234,7 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
             DALResolver.Instance.Resolve<IDALRegion>().Insert(null, new ModelRegionInfo { DQDM = "320102001", DQMC = "玄武门街道", levelNum = 4, Ver = 1, UpdateTime = new DateTime(2016, 9, 1) }, "regioninfo");
             string[] zips = Dispatch("320102", TransferTypeEnum.Shangbao, null, null);
 
-            Assert.Equal(new[] { "320102_玄武区_4_已校验_2016_", "320102001_玄武门街道_1_已校验_2016_" }, zips.Select(z => Path.GetFileName(z).Substring(0, Path.GetFileName(z).LastIndexOf('_') + 1)));
+            Assert.Equal(new[] { "320102_32010200002_一中玄武分校_2_已校验_2016_", "320102001_玄武门街道_1_已校验_2016_" }, zips.Select(z => Path.GetFileName(z).Substring(0, Path.GetFileName(z).LastIndexOf('_') + 1)));
             TakenBy(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320102", DWDM = "32010200002" }, zips[0]);
             TakenBy(new ModelAccountInfo { Type = 1, DQDM = "320102001" }, zips[1]);
         }
@@ -251,10 +251,12 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
         [Fact]
         public void DispatchToNamedSchoolsPacksEachOfThem()
         {
-            string zip = Assert.Single(Dispatch("320100", TransferTypeEnum.指定学校, "320102", "32010200002"));
+            DALResolver.Instance.Resolve<IDALSchool>().Insert(null, new ModelSchoolInfo { XXDM = "32010200003", XXMC = "玄武小学", DQDM = "320102", DQDMAll = "320102", LSGXDM = 10, XXLBDM = 211, CXFLDM = 121, Ver = 1, UpdateTime = DateTime.Now }, "schoolinfo");
+            string[] zips = Dispatch("320100", TransferTypeEnum.指定学校, "320102", "32010200002,32010200003");
 
-            Assert.StartsWith("320102_玄武区_4_已校验_2016_", Path.GetFileName(zip));
-            TakenBy(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320102", DWDM = "32010200002" }, zip);
+            Assert.Equal(2, zips.Length);
+            TakenBy(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320102", DWDM = "32010200002" }, zips[0]);
+            TakenBy(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320102", DWDM = "32010200003" }, zips[1]);
         }
     }
 }
