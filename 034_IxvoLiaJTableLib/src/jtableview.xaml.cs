@@ -1709,7 +1709,7 @@ namespace IxvoLia.JTableLib {
                 JTableContext.Instance.DataState = new ModelJTableDataState() {
                     DWDM = setting.DWDM,
                     DQDM = setting.DQDM,
-                    DWOption = (sbyte)this.viewModel.AccountTypeOption,
+                    DWOption = (sbyte)setting.DWOption,
                     DataValid = 0,
                     State = 1,
                     NullDescription = string.Empty,

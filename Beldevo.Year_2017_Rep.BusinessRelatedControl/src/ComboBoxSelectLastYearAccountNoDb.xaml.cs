@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using IxvoLia.Configuration;
 using IxvoLia.Model;
 using IxvoLia.Unity;
 
@@ -45,7 +44,7 @@ namespace Beldevo.Year_2017_Rep.BusinessRelatedControl
             // Read once (Loaded fires again when the control is re-added), none in the designer.
             if (this.Accounts == null && !DesignerProperties.GetIsInDesignMode(this))
             {
-                this.Accounts = LastYearAccounts.Select(UserContext.Instance.CurrentYear);
+                this.Accounts = LastYearAccounts.Select();
                 this.cbx.SelectedIndex = 0;
             }
         }

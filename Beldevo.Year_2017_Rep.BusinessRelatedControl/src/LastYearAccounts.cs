@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Data;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Account;
 using IxvoLia.Model.Enums;
@@ -8,13 +9,13 @@ namespace Beldevo.Year_2017_Rep.BusinessRelatedControl
 {
     /// <summary>
     /// The list of ComboBoxSelectLastYearAccountNoDb: the prompt, 无上年账套 (LastAccountID 2147483646,
-    /// which the check, the receive and the dispatch handle) and the account sets of the year before
-    /// the current one. Key3 is the database of the choice (LastDataBase); on SQLite, which keeps no
-    /// account sets, only the first two.
+    /// which the check, the receive and the dispatch handle) and the account sets with a 2016 database
+    /// (IAccountDAL.SelectLastYearAccounts). Key3 is the database of the choice (LastDataBase); on SQLite,
+    /// which keeps no account sets, only the first two.
     /// </summary>
     public static class LastYearAccounts
     {
-        public static ObservableCollection<GenericKV<int, string, string>> Select(int currentYear)
+        public static ObservableCollection<GenericKV<int, string, string>> Select()
         {
             var accounts = new ObservableCollection<GenericKV<int, string, string>>
             {
@@ -25,10 +26,10 @@ namespace Beldevo.Year_2017_Rep.BusinessRelatedControl
             {
                 return accounts;
             }
-            int year = currentYear - 1;
-            foreach (var account in DALResolver.Instance.Resolve<IAccountDAL>().Select(year))
+            DataTable data = DALResolver.Instance.Resolve<IAccountDAL>().SelectLastYearAccounts();
+            for (int i = 0; data != null && i < data.Rows.Count; i++)
             {
-                accounts.Add(new GenericKV<int, string, string>(account.AccountID, account.Name, string.Format("jyjf2_{0}_{1}_{2}", account.AccountID, account.DQDM, year)));
+                accounts.Add(new GenericKV<int, string, string>(data.Achieve<int>(i, "AccountID"), data.Achieve<string>(i, "Name"), string.Format("jyjf2_{0}_{1}_2016", data.Achieve<int>(i, "AccountID"), data.Achieve<string>(i, "DQDM"))));
             }
             return accounts;
         }

@@ -33,28 +33,30 @@ namespace AnnualReport.Tests.Year2017Views
         /// <summary>
         /// The last-year set of 基表校验, 数据下发 and the comparison setting (the list of
         /// ComboBoxSelectLastYearAccountNoDb) for a 2017 set: the prompt, 无上年账套 and the sets
-        /// with a 2016 database, each with the database it compares with.
+        /// with a 2016 database in the program's account database, each with the database it compares with.
         /// </summary>
         [Fact]
         public void TheLastYearSetOfA2017SetIsNoneOrA2016Set()
         {
-            string accountName = SqlHelper.DBAccountName;
+            int id = new Random().Next(100000, 900000);
             using (var db = new Year2017Database(DataBaseOptions.MySql))
             {
-                db.Run(DataLayer.Script("account.sql") + "INSERT INTO accountinfo (AccountID, Name, DQDM) VALUES (3, '南京市', '320100'), (4, '玄武区', '320102');" +
-                       "INSERT INTO accountinfodbs VALUES (3, 2016, 'jyjf2_3_320100_2016', 0), (4, 2017, 'jyjf2_4_320102_2017', 1);");
-                SqlHelper.DBAccountName = db.Name;
+                bool made = SqlHelper.DataBaseHelper.GetDataTable("SELECT 1 FROM information_schema.SCHEMATA WHERE SCHEMA_NAME='jyjf2account'").Rows.Count == 0;
+                db.Run(DataLayer.Script("account.sql").Replace("CREATE TABLE IF NOT EXISTS ", "CREATE TABLE IF NOT EXISTS jyjf2account.").Insert(0, "CREATE DATABASE IF NOT EXISTS jyjf2account DEFAULT CHARACTER SET utf8;") +
+                       string.Format("INSERT INTO jyjf2account.accountinfo (AccountID, Name, DQDM) VALUES ({0}, '南京市', '320100'), ({1}, '玄武区', '320102');", id, id + 1) +
+                       string.Format("INSERT INTO jyjf2account.accountinfodbs VALUES ({0}, 2016, 'jyjf2_{0}_320100_2016', 0), ({1}, 2017, 'jyjf2_{1}_320102_2017', 1);", id, id + 1));
                 try
                 {
-                    var accounts = LastYearAccounts.Select(2017);
+                    var accounts = LastYearAccounts.Select();
 
-                    Assert.Equal(new[] { "请选择上年账套！", "无上年账套", "南京市" }, accounts.Select(a => a.Key2));
+                    Assert.Equal(new[] { "请选择上年账套！", "无上年账套" }, accounts.Take(2).Select(a => a.Key2));
                     Assert.Equal(2147483646, accounts[1].Key1);
-                    Assert.Equal("jyjf2_3_320100_2016", accounts[2].Key3);
+                    Assert.Equal(string.Format("jyjf2_{0}_320100_2016", id), Assert.Single(accounts, a => a.Key1 == id).Key3);
+                    Assert.DoesNotContain(accounts, a => a.Key1 == id + 1);
                 }
                 finally
                 {
-                    SqlHelper.DBAccountName = accountName;
+                    db.Run(made ? "DROP DATABASE jyjf2account;" : string.Format("DELETE FROM jyjf2account.accountinfodbs WHERE AccountID IN ({0}, {1}); DELETE FROM jyjf2account.accountinfo WHERE AccountID IN ({0}, {1});", id, id + 1));
                 }
             }
         }
