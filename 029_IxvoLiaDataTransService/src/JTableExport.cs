@@ -35,11 +35,15 @@ namespace IxvoLia.DataTransService
             {
                 case UserTypeDetailEnum.Gov:
                 case UserTypeDetailEnum.City:
-                case UserTypeDetailEnum.School:
                     Loger.DebugFormat("获取学校数据{0} {1}", this.CurrentUserType, XXDM);
                     var schoolData= IDALsjcs.GetSchoolData(this.CurrentUserType, XXDM);
                     var schoolWhere = string.Format(" dwdm='{0}'", SqlLiteral(XXDM));
                     isOk = ArchiveSvc.AddDataSetFile(schoolData, XXDM, schoolWhere);
+                    break;
+                case UserTypeDetailEnum.School:
+                    // A school's own rows, of the tables the region branch packs (j1 or j2, whichever it fills).
+                    var unitWhere = string.Format(" dwdm='{0}'", SqlLiteral(XXDM));
+                    isOk = ArchiveSvc.AddDataSetFile(IDALsjcs.GetDataByDQDM(unitWhere, OnlyJ3J4J5), XXDM, unitWhere);
                     break;
                 default:
                     Loger.DebugFormat("获取地区数据{0} {1}", this.CurrentUserType, DQDM);

@@ -192,10 +192,10 @@ namespace AnnualReport.Tests.Modules
             return Assert.Single(Directory.GetFiles(folder, "*.zip"));
         }
 
-        /// <summary>The dwdm of the j2_1 rows the package unpacked on receiving holds, in all its folders.</summary>
-        private static string[] J2_1Units(string unpacked)
+        /// <summary>The dwdm of the rows of a table the package unpacked on receiving holds, in all its folders.</summary>
+        private static string[] Units(string unpacked, string table)
         {
-            return Directory.GetFiles(unpacked, "j2_1.xml", SearchOption.AllDirectories).SelectMany(file =>
+            return Directory.GetFiles(unpacked, table + ".xml", SearchOption.AllDirectories).SelectMany(file =>
             {
                 var data = new DataSet();
                 data.ReadXml(file);
@@ -215,21 +215,25 @@ namespace AnnualReport.Tests.Modules
 
             Assert.Null(ZipFileModel.VerifySBZip(new[] { zip }, "320100")[0].ErrorInfo);
             string unpacked = Path.Combine(new Archive().UnZip(zip), "ziptemp");
-            Assert.Equal(new[] { "32010000001", "32010000002" }, J2_1Units(unpacked));
+            Assert.Equal(new[] { "32010000001", "32010000002" }, Units(unpacked, "j2_1"));
             Assert.Equal(new byte[] { 1, 2 }, File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FXBG", "320100_南京市_报告_FXBG.doc")));
         }
 
         /// <summary>
-        /// 数据下发 to one school: the package holds that school's rows alone, and the school takes it.
+        /// 数据下发 to one school: the package holds that school's rows alone, of the j1 tables (a 高校's) as
+        /// of the j2 ones, and the school takes it.
         /// </summary>
         [Fact]
         public void A2017SchoolPackageHoldsThatSchoolsDataAlone()
         {
-            string zip = Dispatch("32010000001", null);
+            string zip = Dispatch("32010000001", () =>
+                SqlHelper.DataBaseHelper.ExecuteNonQuery("INSERT INTO j1_1 (DWDM, DQDM) VALUES ('32010000001', '320100'), ('32010000002', '320100');"));
 
             Login(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320100", DWDM = "32010000001" });
             Assert.Null(ZipFileModel.VerifySBZip(new[] { zip }, "320100")[0].ErrorInfo);
-            Assert.Equal(new[] { "32010000001" }, J2_1Units(Path.Combine(new Archive().UnZip(zip), "ziptemp")));
+            string unpacked = Path.Combine(new Archive().UnZip(zip), "ziptemp");
+            Assert.Equal(new[] { "32010000001" }, Units(unpacked, "j2_1"));
+            Assert.Equal(new[] { "32010000001" }, Units(unpacked, "j1_1"));
         }
     }
 }
