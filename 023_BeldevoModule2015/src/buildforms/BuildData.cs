@@ -518,7 +518,7 @@ namespace Beldevo.Module2015.buildforms
           }
           if (tablename == "j1_1")
           {
-            // j1_1 has no zxxcfmode or zxxcfextend columns, so it gives two fewer leading values.
+            // j1_1's statement names no zxxcfmode or zxxcfextend (left at their defaults), so it gives two fewer leading values.
             sql = string.Format("insert into {0}.{1} (`dwdm`,`dqdm`,`sourcedqdm`,`lsgxdm`,`xxlbdm`,`cxfldm`,`sourcelsgxdm`,`gjcf`,`zxxcfxxlb`,`reserved`,`tbr`,`fzr`,`lxfs`,`tbrq`,{2} ) values( '{3}','{4}','{4}','{5}','{6}','{7}','{5}',0,0,0,0,0,0,0", SqlHelper.DBDataName, tablename, sqlold, EscapeSqlValue(xxdm), EscapeSqlValue(dqdm), EscapeSqlValue(lsgxdm), EscapeSqlValue(xxlbdm), EscapeSqlValue(cxfldm));
           }
           string[] arr = sqlold.Split(',');
