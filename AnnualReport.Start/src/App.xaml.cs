@@ -22,6 +22,12 @@ namespace AnnualReport.Start
 
         private YearStart start;
 
+        /// <summary>
+        /// The switch a year window's load started (Window_Loaded) is running: if it fails, that window has no set
+        /// and no account set screen; a switch made from the account set screen leaves that screen open.
+        /// </summary>
+        private bool switchOnLoad;
+
         protected override void OnStartup(StartupEventArgs e)
         {
             log4net.Config.XmlConfigurator.Configure();
@@ -65,6 +71,7 @@ namespace AnnualReport.Start
                 return;
             }
             ModelAccountInfo account = Is2015 ? Beldevo.Configuration.UserContext.Instance.Account : IxvoLia.Configuration.UserContext.Instance.Account;
+            switchOnLoad = account != null;
             if (account == null)
             {
                 // No account yet: the year is stored all the same (SetCurrentYear keeps it before it
@@ -116,12 +123,16 @@ namespace AnnualReport.Start
 
         private void start_OnAccountSetOpenedHandler(Exception ex)
         {
+            bool onLoad = switchOnLoad;
+            switchOnLoad = false;
             if (ex != null)
             {
                 log.Error(ex.Message, ex);
                 MessageBox.Show(ex.Message);
-                // No set is open now (YearStart): this year's account sets, as for a window with no set.
-                Window_Loaded(MainWindow, null);
+                // No set is open now (YearStart): a window whose load switched shows this year's account sets, as a
+                // window with no set does.
+                if (onLoad)
+                    Window_Loaded(MainWindow, null);
             }
         }
 

@@ -143,13 +143,14 @@ namespace AnnualReport.Tests.Start
         }
         /// <summary>
         /// A first start on test code databases, and a region set made as 041's new-set dialog makes it (its number
-        /// above those of the server's year databases, so that the year databases named after it are the test's own).
+        /// taken from the test's id, so that the year databases named after it are the test's own).
         /// </summary>
         private ModelAccountInfo StartWithASet()
         {
             databases.Add(Beldevo.DataAccess.SqlHelper.DBCodeName = "t_i29_code15_" + id);
             databases.Add(IxvoLia.DataAccess.SqlHelper.DBCodeName = "t_i29_code16_" + id);
             start.Start();
+            Run(string.Format("ALTER TABLE `{0}`.accountinfo AUTO_INCREMENT={1}", accountDb, Convert.ToInt32(id.Substring(0, 7), 16) + 1));
             var account = new ModelAccountInfo { Name = "南京市", Password = "", Type = 1, DQDM = "320100", DQMC = "南京市", DWDM = "320100", DWMC = "南京市", UpdateTime = DateTime.Now };
             account.AccountID = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountDAL>().Insert(account);
             return account;
