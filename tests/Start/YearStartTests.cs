@@ -31,6 +31,7 @@ namespace AnnualReport.Tests.Start
         private readonly List<string> databases = new List<string>();
         private readonly string codeName = IxvoLia.DataAccess.SqlHelper.DBCodeName, codeName2015 = Beldevo.DataAccess.SqlHelper.DBCodeName;
         private readonly DataBaseOptions option = Context.Instance.DataBaseOption, option2015 = Context2015.Instance.DataBaseOption;
+        private readonly string dataName = IxvoLia.DataAccess.SqlHelper.DBDataName;
         private readonly YearStart start = new YearStart(new NameValueCollection { { "MySqlServer", "127.0.0.1" }, { "MySqlPort", "3306" }, { "MySqlUser", "annual" }, { "MySqlPassword", "annual" } });
 
         /// <summary>
@@ -59,6 +60,10 @@ namespace AnnualReport.Tests.Start
             Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = "jyjf2account";
             IxvoLia.DataAccess.SqlHelper.DBCodeName = codeName;
             Beldevo.DataAccess.SqlHelper.DBCodeName = codeName2015;
+            // The data and main databases a switch set, back to those before the test.
+            Beldevo.DataAccess.SqlHelper.DBDataName = Beldevo.DataAccess.SqlHelper.DBMainName = dataName;
+            Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBMainName = dataName;
+            IxvoLia.DataAccess.SqlHelper.DBDataName = IxvoLia.DataAccess.SqlHelper.DBMainName = dataName;
             Beldevo.DataAccess.ConnectionManager.Instance.Clear();
             Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.Clear();
             IxvoLia.DataAccess.ConnectionManager.Instance.Clear();
@@ -89,7 +94,6 @@ namespace AnnualReport.Tests.Start
             string codeDb = "t_start_code_" + id;
             databases.Add(codeDb);
             string packageFolder = Path.Combine(AppContext.BaseDirectory, "DB", "MySql", Year.ToString());
-            string dataName = IxvoLia.DataAccess.SqlHelper.DBDataName;
             int year = Context.Instance.CurrentYear, nfqhYear = nfqh.Instance.CurrentYear;
             string table = "(DQDM varchar(9) NOT NULL PRIMARY KEY, DQMC varchar(100))";
             string schools = "(XXDM varchar(11) NOT NULL PRIMARY KEY, XXMC varchar(150), DQDM varchar(9), ZXXXXDM varchar(11))";
@@ -135,9 +139,6 @@ namespace AnnualReport.Tests.Start
                     Context.Instance.SetCurrentYear(year);
                 Context.Instance.Account = null;
                 nfqh.Instance.CurrentYear = nfqhYear;
-                Beldevo.DataAccess.SqlHelper.DBDataName = Beldevo.DataAccess.SqlHelper.DBMainName = dataName;
-                Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBMainName = dataName;
-                IxvoLia.DataAccess.SqlHelper.DBDataName = IxvoLia.DataAccess.SqlHelper.DBMainName = dataName;
                 Directory.Delete(packageFolder, true);
             }
         }
@@ -165,7 +166,6 @@ namespace AnnualReport.Tests.Start
         public void TwoThousandFifteenAddedFromA2017WindowOpensIn2015()
         {
             int nfqhYear = nfqh.Instance.CurrentYear;
-            string dataName = Beldevo.DataAccess.SqlHelper.DBDataName;
             ModelAccountInfo account = StartWithASet();
             string yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", 2015);
             databases.Add(yearDb);
@@ -187,9 +187,6 @@ namespace AnnualReport.Tests.Start
             {
                 Context2015.Instance.Account = null;
                 nfqh.Instance.CurrentYear = nfqhYear;
-                Beldevo.DataAccess.SqlHelper.DBDataName = Beldevo.DataAccess.SqlHelper.DBMainName = dataName;
-                Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBMainName = dataName;
-                IxvoLia.DataAccess.SqlHelper.DBDataName = IxvoLia.DataAccess.SqlHelper.DBMainName = dataName;
             }
         }
 
@@ -202,7 +199,6 @@ namespace AnnualReport.Tests.Start
         public void AYearDeletedAndSwitchedToAgainOpensItsDatabase()
         {
             int year = Context.Instance.CurrentYear, nfqhYear = nfqh.Instance.CurrentYear;
-            string dataName = IxvoLia.DataAccess.SqlHelper.DBDataName;
             ModelAccountInfo account = StartWithASet();
             Run(string.Format("INSERT INTO `{0}`.regioninfo (DQDM, DQMC, levelNum) VALUES ('320100', '南京市', 2)", IxvoLia.DataAccess.SqlHelper.DBCodeName));
             string yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", 2017);
@@ -238,9 +234,6 @@ namespace AnnualReport.Tests.Start
                 Context.Instance.Account = null;
                 Assert.Throws<InvalidOperationException>(() => Context.Instance.SetCurrentYear(year));
                 nfqh.Instance.CurrentYear = nfqhYear;
-                Beldevo.DataAccess.SqlHelper.DBDataName = Beldevo.DataAccess.SqlHelper.DBMainName = dataName;
-                Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBMainName = dataName;
-                IxvoLia.DataAccess.SqlHelper.DBDataName = IxvoLia.DataAccess.SqlHelper.DBMainName = dataName;
             }
         }
 
