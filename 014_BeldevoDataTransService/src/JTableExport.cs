@@ -50,6 +50,11 @@ namespace Beldevo.DataTransService
                     string filter = string.Format(" dwdm='{0}'", EscapeSql(XXDM));
                     ok = ArchiveSvc.AddDataSetFile(dts, this.XXDM, filter);
                     break;
+                case UserTypeDetailEnum.School:
+                    // A school's own rows, of the tables the region branch packs (j1 or j2, whichever it fills).
+                    string unitFilter = string.Format(" dwdm='{0}'", EscapeSql(XXDM));
+                    ok = ArchiveSvc.AddDataSetFile(IDALsjcs.GetDataByDQDM(unitFilter, this.OnlyJ3J4J5), this.XXDM, unitFilter);
+                    break;
                 default:
                     Loger.DebugFormat("获取地区数据{0} {1}", CurrentUserType, DQDM);
                     IDALRegion idalRegion = DALResolver.Instance.Resolve<IDALRegion>();

@@ -173,6 +173,30 @@ namespace AnnualReport.Tests.Views2015
         }
 
         /// <summary>
+        /// 数据下发 of one school (指定学校) by the city: the school's package holds its own rows, not its county's.
+        /// </summary>
+        [Fact]
+        public void TheCityDispatchesASchoolsOwnRows()
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into j2_1 (dwdm, dqdm, v_num) values ('3201020002', '320102', 99);");
+            LogIn(1, "320100", string.Empty);
+            var dispatch = new DataExportViewModel2015();
+            dispatch.IsValidate = false;
+            dispatch.TransferType = Beldevo.Model.Enums.TransferTypeEnum.指定学校;
+            dispatch.ImportDQDM = "320102";
+            dispatch.ImportXXDM = "3201020001";
+            dispatch.CunChuLuJing = Path.Combine(folder, "XiaFaData");
+            dispatch.ResetTask();
+
+            Assert.Null(dispatch.AsyncStartZip().Result);
+
+            string zip = Assert.Single(Directory.GetFiles(dispatch.CunChuLuJing, "*.zip"));
+            var data = new DataSet();
+            data.ReadXml(Path.Combine(new Archive().UnZip(zip), "ziptemp", "3201020001", "j2_1.xml"));
+            Assert.Equal(new[] { "3201020001" }, data.Tables[0].Rows.Cast<DataRow>().Select(r => (string)r["dwdm"]));
+        }
+
+        /// <summary>
         /// 数据下发's prior-year account list and 基表录入's comparison read the prior year's databases
         /// through the program's own connection (DataCompareHelper.Conn2014Format), not a fixed server.
         /// </summary>
