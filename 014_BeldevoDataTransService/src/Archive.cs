@@ -208,7 +208,7 @@ namespace Beldevo.DataTransService
 
                         if (dt <= DateTime.MinValue) dt = DateTime.Now;
 
-                        sb.AppendFormat("'{0}',", dt.ToString("yyyy/MM/dd"));
+                        sb.AppendFormat("'{0}',", dt.ToString("yyyy-MM-dd"));
                         break;
                     default:
                         if (item.Columns[i].ColumnName.Equals("tbrq", StringComparison.CurrentCultureIgnoreCase)

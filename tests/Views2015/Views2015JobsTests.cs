@@ -7,6 +7,7 @@ using System.Reflection;
 using AnnualReport.Tests.BeldevoBase;
 using Beldevo.Configuration;
 using Beldevo.DataAccess;
+using Beldevo.DataAccess.JTableDataState;
 using Beldevo.DataAccess.Region;
 using Beldevo.DataAccess.School;
 using Beldevo.DataTransService;
@@ -142,7 +143,7 @@ namespace AnnualReport.Tests.Views2015
         /// <summary>
         /// 数据接收 (DataReceiveForm's "jieshou", BaseViewModel2015): a school's package, checked as GetData
         /// checks it (CheckData: ZipFileModel.VerifySBZip, then the package's unit, kind and year), is unpacked
-        /// into the database over the unit's old rows.
+        /// into the database over the unit's old rows; the school is then opened and uploaded again.
         /// </summary>
         [Fact]
         public void AReceivedPackageReplacesTheUnitsRows()
@@ -159,11 +160,19 @@ namespace AnnualReport.Tests.Views2015
             Assert.Null(receive.DataTransferInfoList[0].ErrorInfo);
             Assert.Equal(12, Convert.ToInt32(SqlHelper.DataBaseHelper.GetDataTable("select v_num from j2_1 where dwdm = '3201020001'").Rows[0][0]));
             Assert.Single(receive.MessageModel.SuccessDataTransferInfo);
+
+            // The school's state as the package wrote it, read by 基表录入 (JTableSettingHelper.CheckSetting) and the next upload.
+            Assert.Equal(2, Assert.Single(DALResolver.Instance.Resolve<IDALJTableDataState>().Select("3201020001")).State);
+            File.Delete(zip);
+            Upload(false);
         }
 
-        private string Upload()
+        private string Upload(bool createTables = true)
         {
-            CreateReportTables();
+            if (createTables)
+            {
+                CreateReportTables();
+            }
             var report = new DataReportViewModel();
             report.CunChuLuJing = Path.Combine(app.Folder, "upload");
             report.ResetTask();
