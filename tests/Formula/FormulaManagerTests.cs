@@ -72,10 +72,12 @@ namespace AnnualReport.Tests.Formula
         }
 
         [Fact]
-        public void FormulasExportedAreImportedAgain()
+        public void FormulasExportedOntoAnExistingFileAreImportedAgain()
         {
             manager.AddorSaveFormula(Formula("7", "j1_01_01>=j1_01_02", "j1_01_01", "j1_01_02"));
             string exported = Path.Combine(temp, "Formula.xml");
+            // 导出's SaveFileDialog asks before it names a file that exists; the user agreed to overwrite it.
+            File.WriteAllText(exported, "old");
             manager.OutPut(exported);
             manager.ClearDate();
             Assert.Null(manager.FingdById("7"));

@@ -163,7 +163,7 @@ namespace Beldevo.Formula.Service
         internal void OutPut(string filename)
         {
             SaveFormulas();
-            File.Copy(this.FormulaFileName, filename);
+            File.Copy(this.FormulaFileName, filename, true);
         }
 
         internal void Import(string filename)
