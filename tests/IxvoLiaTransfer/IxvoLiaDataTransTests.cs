@@ -2,14 +2,17 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
 using Beldevo.Model.Commen;
+using ICSharpCode.SharpZipLib.Zip;
 using IxvoLia.Common;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.Region;
 using IxvoLia.DataAccess.School;
 using IxvoLia.DataTransService;
+using IxvoLia.JTableLibUnity;
 using IxvoLia.Model;
 using IxvoLia.Model.Account;
 using IxvoLia.Model.Enums;
@@ -119,6 +122,19 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
             Assert.Equal("320199", Load<ModelRegionInfo>(Path.Combine(codes, "FeiTongJi", "regioninfo.xml"), "regions").Single().DQDM);
             Assert.Equal("1", XElement.Load(Path.Combine(codes, "regionclassificationinfo.xml")).Element("region").Element("CLASSIFICATION").Value);
             Assert.Equal("2.0.0.0", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ziptemp1", "ziptemp", "defaultpath_version.ini")).Trim());
+            // 代码更新 (038's CodeImportProcesser.ImportPackageData, both overloads) opens this code package with the password
+            // the method loads first. The importer names MessageBox, so it does not run here: the package is read as it reads it.
+            foreach (MethodInfo read in typeof(IxvoLia.Module.dmdr.CodeImportProcesser).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Where(m => m.Name == "ImportPackageData"))
+            {
+                byte[] il = read.GetMethodBody().GetILAsByteArray();
+                using (var package = new ZipInputStream(File.OpenRead(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ziptemp1", "ziptemp", "DQDM_320100_南京市_V3.zip"))) { Password = read.Module.ResolveString(BitConverter.ToInt32(il, Array.IndexOf(il, (byte)0x72) + 1)) })
+                {
+                    while (!package.GetNextEntry().Name.EndsWith("schoolinfo0.xml"))
+                    {
+                    }
+                    Assert.Equal("南京一中", CodeXMLReader.ReadSchool(package)[0].XXMC);
+                }
+            }
 
             string unpacked = Path.Combine(new Archive().UnZip(zip), "ziptemp");
             var data = new DataSet();

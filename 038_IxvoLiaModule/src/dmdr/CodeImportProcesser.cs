@@ -695,7 +695,7 @@ namespace IxvoLia.Module.dmdr
         private bool ImportPackageData(string zipPackagePath, string importRegionDatatableName, string importSchoolDatatableName, string databaseName, int schoolCount = 0, int regionCount = 0)
         {
             // Every entry in the package is read with this password.
-            string password = "<ZIP_PACKAGE_PASSWORD>";
+            string password = IxvoLia.DataTransService.Archive.CodePackagePassword;
 
             List<ModelRegionInfo> regionList = new List<ModelRegionInfo>();
             List<ModelSchoolInfo> schoolList = new List<ModelSchoolInfo>();
@@ -950,7 +950,7 @@ namespace IxvoLia.Module.dmdr
             int schoolCount = 0,
             int regionCount = 0)
         {
-            string password = "<ZIP_PACKAGE_PASSWORD>";
+            string password = IxvoLia.DataTransService.Archive.CodePackagePassword;
 
             List<ModelRegionInfo> regionList = new List<ModelRegionInfo>();
             List<ModelSchoolInfo> schoolList = new List<ModelSchoolInfo>();
