@@ -46,7 +46,8 @@ namespace AnnualReport.Start
                 Shutdown();
                 return;
             }
-            // 注销退出 (zxtc) and the deletion of the current set call Login: back to the account sets.
+            // 注销退出 (zxtc) and the deletion of the current set call Login: YearStart (subscribed first) leaves no set
+            // open, then back to the account sets.
             Beldevo.Configuration.UserContext.Instance.OnLogin += ShowAccountSets;
             IxvoLia.Configuration.UserContext.Instance.OnLogin += ShowAccountSets;
             EventManager.RegisterClassHandler(typeof(Window), FrameworkElement.LoadedEvent, new RoutedEventHandler(Window_Loaded));

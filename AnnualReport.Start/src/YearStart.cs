@@ -65,11 +65,13 @@ namespace AnnualReport.Start
             context2015.OnAccountGetRegionInfoHandler += RegionInfo2015;
             context2015.OnAccountGetSchoolInfoHandler += SchoolInfo2015;
             context2015.OnAccountInfoSwitchHandler += Switch2015;
+            context2015.OnLogin += LoggedOut;
             IxvoLia.Configuration.UserContext context = IxvoLia.Configuration.UserContext.Instance;
             context.SetDataBaseOption(DataBaseOptions.MySql);
             context.OnAccountGetRegionInfoHandler += RegionInfo;
             context.OnAccountGetSchoolInfoHandler += SchoolInfo;
             context.OnAccountInfoSwitchHandler += Switch;
+            context.OnLogin += LoggedOut;
         }
 
         /// <summary>
@@ -206,6 +208,19 @@ namespace AnnualReport.Start
                 Opened(accountdb.DBName, year, account, setAccount, e.Error);
             };
             begin(accountdb.DBName, year);
+        }
+
+        /// <summary>
+        /// Login (注销退出, the deletion of the open set), before App shows the account sets: no set is open, as after a
+        /// failed switch (every layer on the account database, no account in either edition).
+        /// </summary>
+        public void LoggedOut()
+        {
+            Beldevo.DataAccess.ConnectionManager.Instance.ChangeDataBase(IxvoLia.DataAccess.SqlHelper.DBAccountName);
+            Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.ChangeDataBase(IxvoLia.DataAccess.SqlHelper.DBAccountName);
+            IxvoLia.DataAccess.ConnectionManager.Instance.ChangeDataBase(IxvoLia.DataAccess.SqlHelper.DBAccountName);
+            Beldevo.Configuration.UserContext.Instance.Account = null;
+            IxvoLia.Configuration.UserContext.Instance.Account = null;
         }
 
         private void Opened(string database, int year, ModelAccountInfo account, Action<ModelAccountInfo, int> setAccount, Exception error)

@@ -57,6 +57,8 @@ namespace AnnualReport.Tests.Start
             Context2015.Instance.OnAccountGetRegionInfoHandler -= start.RegionInfo2015;
             Context2015.Instance.OnAccountGetSchoolInfoHandler -= start.SchoolInfo2015;
             Context2015.Instance.OnAccountInfoSwitchHandler -= start.Switch2015;
+            Context.Instance.OnLogin -= start.LoggedOut;
+            Context2015.Instance.OnLogin -= start.LoggedOut;
             Beldevo.DataAccess.SqlHelper.DBAccountName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBAccountName = IxvoLia.DataAccess.SqlHelper.DBAccountName = "jyjf2account";
             IxvoLia.DataAccess.SqlHelper.DBCodeName = codeName;
             Beldevo.DataAccess.SqlHelper.DBCodeName = codeName2015;
@@ -143,17 +145,20 @@ namespace AnnualReport.Tests.Start
             }
         }
         /// <summary>
-        /// A first start on test code databases, and a region set made as 041's new-set dialog makes it (its number
-        /// taken from the test's id, so that the year databases named after it are the test's own).
+        /// A first start on test code databases, and a region set made as 041's new-set dialog makes it (Insert numbers
+        /// it after the highest set: a row numbered from the test's id stands while it is made, so that the year databases
+        /// named after it are the test's own).
         /// </summary>
         private ModelAccountInfo StartWithASet()
         {
             databases.Add(Beldevo.DataAccess.SqlHelper.DBCodeName = "t_i29_code15_" + id);
             databases.Add(IxvoLia.DataAccess.SqlHelper.DBCodeName = "t_i29_code16_" + id);
             start.Start();
-            Run(string.Format("ALTER TABLE `{0}`.accountinfo AUTO_INCREMENT={1}", accountDb, Convert.ToInt32(id.Substring(0, 7), 16) + 1));
+            int number = Convert.ToInt32(id.Substring(0, 7), 16);
+            Run(string.Format("INSERT INTO `{0}`.accountinfo (AccountID) VALUES ({1})", accountDb, number));
             var account = new ModelAccountInfo { Name = "南京市", Password = "", Type = 1, DQDM = "320100", DQMC = "南京市", DWDM = "320100", DWMC = "南京市", UpdateTime = DateTime.Now };
             account.AccountID = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountDAL>().Insert(account);
+            Run(string.Format("DELETE FROM `{0}`.accountinfo WHERE AccountID={1}", accountDb, number));
             return account;
         }
 
@@ -231,6 +236,56 @@ namespace AnnualReport.Tests.Start
             finally
             {
                 // The year set back with no account (SetCurrentYear stores it, then asks for the account).
+                Context.Instance.Account = null;
+                Assert.Throws<InvalidOperationException>(() => Context.Instance.SetCurrentYear(year));
+                nfqh.Instance.CurrentYear = nfqhYear;
+            }
+        }
+
+        /// <summary>
+        /// 删除 of the open set on the account set screen (041's and 004's: the set's rows and databases dropped, then
+        /// Login, on which App shows the account sets): no set is open, every layer on the account database, the sets
+        /// of the year listed, and 切换账套 opens another set.
+        /// </summary>
+        [Fact]
+        public void TheOpenSetDeletedAnotherSetOpens()
+        {
+            int year = Context.Instance.CurrentYear, nfqhYear = nfqh.Instance.CurrentYear;
+            ModelAccountInfo account = StartWithASet();
+            Run(string.Format("INSERT INTO `{0}`.regioninfo (DQDM, DQMC, levelNum) VALUES ('320100', '南京市', 2)", IxvoLia.DataAccess.SqlHelper.DBCodeName));
+            var accounts = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountDAL>();
+            var other = new ModelAccountInfo { Name = "南京市2", Password = "", Type = 1, DQDM = "320100", DQMC = "南京市", DWDM = "320100", DWMC = "南京市", UpdateTime = DateTime.Now };
+            other.AccountID = accounts.Insert(other);
+            databases.Add(Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", 2017));
+            string otherDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(other.AccountID, "320100", 2017);
+            databases.Add(otherDb);
+            Exception error = null;
+            var opened = new AutoResetEvent(false);
+            start.OnAccountSetOpenedHandler += e => { error = e; opened.Set(); };
+            nfqh.Instance.CurrentYear = 2017;
+            try
+            {
+                foreach (ModelAccountInfo set in new[] { other, account })
+                {
+                    Context.Instance.SwitchAccount(set);
+                    Assert.True(opened.WaitOne(TimeSpan.FromSeconds(60)));
+                    Assert.Null(error);
+                }
+
+                Assert.True(accounts.DeleteAccountAndDBSAndDataset(account.AccountID, Context.Instance.Account.AccountID));
+                Context.Instance.Login();
+
+                Assert.Equal(new[] { accountDb, accountDb, accountDb }, new[] { Beldevo.DataAccess.SqlHelper.DBDataName, Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName, IxvoLia.DataAccess.SqlHelper.DBDataName });
+                Assert.Equal(new[] { other.AccountID }, accounts.QueryVersion("2017").Select(set => set.AccountID));
+                Assert.Null(Context.Instance.Account);
+                Context.Instance.SwitchAccount(other);
+                Assert.True(opened.WaitOne(TimeSpan.FromSeconds(60)));
+                Assert.Null(error);
+                Assert.Equal(otherDb, IxvoLia.DataAccess.SqlHelper.DBDataName);
+                Assert.Same(other, Context.Instance.Account);
+            }
+            finally
+            {
                 Context.Instance.Account = null;
                 Assert.Throws<InvalidOperationException>(() => Context.Instance.SetCurrentYear(year));
                 nfqh.Instance.CurrentYear = nfqhYear;
