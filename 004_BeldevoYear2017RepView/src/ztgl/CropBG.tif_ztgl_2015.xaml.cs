@@ -18,7 +18,6 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
     {
         public ZtglViewModel_2015 _ZtglViewModel;
 
-        private string oldAccountName = string.Empty;
         private string ZTName = string.Empty;
 
         public Ztgl_2015()
@@ -140,16 +139,6 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
             // column in the grid.
             string NewZTMC = ((e.EditingElement as TextBox).Text);
 
-            // The in-memory current account is renamed before the duplicate check runs. A rejected
-            // duplicate name is still applied to UserContext.
-            oldAccountName = UserContext.Instance.Account.Name;
-            if (oldAccountName != NewZTMC)
-            {
-                //账套信息名称替换
-                UserContext.Instance.Account.Name = NewZTMC;
-                UserContext.Instance.RefreshAccountInformation(UserContext.Instance.Account);
-            }
-
             // ZTName holds the selected row's name captured in BeginningEdit. The database is
             // touched only when the edited name actually differs.
             if (ZTName != NewZTMC)
@@ -170,6 +159,13 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                     if (!res)
                     {
                         System.Windows.MessageBox.Show("更新账套名称失败，请重试！", "提示", MessageBoxButton.OK);
+                    }
+                    // The open set (none at the start) is renamed in memory too when it is the row renamed.
+                    else if (UserContext.Instance.Account != null && UserContext.Instance.Account.AccountID == AccountID)
+                    {
+                        //账套信息名称替换
+                        UserContext.Instance.Account.Name = NewZTMC;
+                        UserContext.Instance.RefreshAccountInformation(UserContext.Instance.Account);
                     }
                 }
             }    

@@ -19,7 +19,6 @@ namespace IxvoLia.View.AccountSets
     public partial class Ztgl_2015 : MdiChild
     {
         public AccountSetViewModel _ZtglViewModel;
-        string oldAccountName = string.Empty;
 
         public Ztgl_2015()
         {
@@ -135,14 +134,6 @@ namespace IxvoLia.View.AccountSets
         private void CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
             string ZTTitle = (e.EditingElement as TextBox).Text;
-            // The current account name is updated from the edited text before the duplicate check,
-            // whichever row was edited.
-            oldAccountName = UserContext.Instance.Account.Name;
-            if (oldAccountName != ZTTitle)
-            {
-                UserContext.Instance.Account.Name = ZTTitle;
-                UserContext.Instance.RefreshAccountInformation(UserContext.Instance.Account);
-            }
             // ZTName holds the name captured in BeginningEdit; the database is only touched when
             // the text has actually changed.
             if (ZTName != ZTTitle)
@@ -160,6 +151,12 @@ namespace IxvoLia.View.AccountSets
                 if (!_DAL.UpdateZTName(ZTTitle, ID))
                 {
                     MessageBox.Show("更新账套名称失败，请重试！", "提示", MessageBoxButton.OK);
+                }
+                // The open set (none at the start) is renamed in memory too when it is the row renamed.
+                else if (UserContext.Instance.Account != null && UserContext.Instance.Account.AccountID == ID)
+                {
+                    UserContext.Instance.Account.Name = ZTTitle;
+                    UserContext.Instance.RefreshAccountInformation(UserContext.Instance.Account);
                 }
             }
         }
