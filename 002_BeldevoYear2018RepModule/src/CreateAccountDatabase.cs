@@ -101,6 +101,10 @@ namespace Beldevo.Year_2018_Rep.Module
 
         private void CreateAccountDatabase_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
+            // A year deleted in 年份数据表管理 keeps its database: one that still stands is not made again (its scripts'
+            // inserts would fail), so that 添加 writes the year for it.
+            if (DALResolver.Instance.Resolve<IDALController>().DatabaseExists(databaseName))
+                return;
             // 2015 (added from a 2016 or 2017 window) is made as the 2015 edition makes its own: by 022's creator, from
             // its UTF-8 scripts and the 2015 code database; its error is this worker's.
             if (year == 2015)

@@ -91,6 +91,12 @@ namespace Beldevo.Module
         /// <param name="e"></param>
         private void CreateAccountDatabase_DoWork(object sender, DoWorkEventArgs e)
         {
+            // A year deleted in 年份数据表管理 keeps its database: one that still stands is not made again (its scripts'
+            // inserts would fail), so that 添加 writes the year for it.
+            if (DALResolver.Instance.Resolve<IDALController>().DatabaseExists(this.databaseName))
+            {
+                return;
+            }
             var packageList = new List<string>();
             // Upper accounts load only t0; all other types load t0 and then t1 for the same year.
             if (this.accountType == (int)AccountType.Upper)

@@ -238,6 +238,30 @@ namespace AnnualReport.Tests.Start
         }
 
         /// <summary>
+        /// 删除 a year in 年份数据表管理, then 添加 it again: 038's Nfsjbgl runs 038's creator with the year on the database that
+        /// still stands and writes the year row when the creator ends without an error, so the year is listed again, for 切换.
+        /// </summary>
+        [Fact]
+        public void AYearDeletedAndAddedAgainIsWrittenAgain()
+        {
+            ModelAccountInfo account = StartWithASet();
+            string yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", 2017);
+            databases.Add(yearDb);
+            var years = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountdbsDAL>();
+            Action add = () =>
+            {
+                var creator = new Beldevo.Year_2018_Rep.Module.CreateAccountDatabase();
+                Assert.Null(IxvoLiaModuleTests.RunToEnd(creator, () => creator.Begin(account.Type, yearDb, account.DQDM, account.DWDM, 2017, IxvoLia.DataAccess.DALResolver.Instance.DataBaseOption, true)).Error);
+                years.InsertOrUpdate(new ModelAccountInfodbs { AccountID = account.AccountID, DBName = yearDb, Year = 2017, Selected = 1 });
+            };
+            add();
+            years.Delete(new ModelAccountInfodbs { AccountID = account.AccountID, Year = 2017 });
+
+            add();
+            Assert.Equal(new[] { 2017 }, years.SelectYears());
+        }
+
+        /// <summary>
         /// The first start makes both code databases (013's and 028's DBCodeName) from the shipped scripts,
         /// with no codes in them yet. A code package's region and school lists, imported as each edition's code
         /// import window does on an empty code database (CodeImportProcesser2: 022's CodeImportHelper2 for 2015,
