@@ -258,5 +258,22 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
             TakenBy(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320102", DWDM = "32010200002" }, zips[0]);
             TakenBy(new ModelAccountInfo { Type = AccountEnum.gov, DQDM = "320102", DWDM = "32010200003" }, zips[1]);
         }
+
+        /// <summary>
+        /// With the check on, the first school fails it (its data not finished) and the second passes (finished, no rows
+        /// to check): the dispatch stops at the first and packs none.
+        /// </summary>
+        [Fact]
+        public void DispatchToNamedSchoolsStopsAtOneThatFailsItsCheck()
+        {
+            DALResolver.Instance.Resolve<IDALSchool>().Insert(null, new ModelSchoolInfo { XXDM = "32010200003", XXMC = "玄武小学", DQDM = "320102", DQDMAll = "320102", LSGXDM = 10, XXLBDM = 211, CXFLDM = 121, Ver = 1, UpdateTime = DateTime.Now }, "schoolinfo");
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("INSERT INTO jtable_data_state (DWDM, DWOption, DQDM, State, DataValid, ZXXCFMode) VALUES ('32010200002', 0, '320102', 2, 1, 0)");
+            Login(new ModelAccountInfo { Type = 1, DQDM = "320100" });
+            var dispatch = new DispatchViewModel { TransferType = TransferTypeEnum.指定学校, SchoolCodes = "32010200003,32010200002", ImportDQDM = "320100", CunChuLuJing = Path.Combine(folder, "XiaFaData") };
+            dispatch.ResetTask();
+
+            Assert.Equal("ShangBao_Validate", dispatch.AsyncStartZip().Result);
+            Assert.False(Directory.Exists(dispatch.CunChuLuJing));
+        }
     }
 }

@@ -216,7 +216,11 @@ namespace IxvoLia.View.Dispatch
                             // ImportDQDM is overwritten for each region, so after the loop it
                             // holds the last code.
                             ImportDQDM = dqdm;
-                            ShangBao_Validate(1, ImportDQDM, null);
+                            if (!ShangBao_Validate(1, ImportDQDM, null))
+                            {
+                                //校验不通过后不再下发
+                                break;
+                            }
 
                             ModelRegionInfo dqInfo = ArchiveHelpser.GetModelRegionInfo(ImportDQDM);
 
@@ -233,14 +237,18 @@ namespace IxvoLia.View.Dispatch
                             // region of that school rather than the user's region.
                             ModelSchoolInfo xxInfo = ArchiveHelpser.GetModelSchoolInfo(xxdm);
                             ModelRegionInfo dqInfo = ArchiveHelpser.GetModelRegionInfo(xxInfo.DQDM);
-                            ShangBao_Validate(0, xxInfo.DQDM, xxInfo.XXDM);
+                            if (!ShangBao_Validate(0, xxInfo.DQDM, xxInfo.XXDM))
+                            {
+                                //校验不通过后不再下发
+                                break;
+                            }
 
                             DataTransferInfo cad = DataTransferInfo.GetDataTransferInfo(valiadation, j3j4j5, xxInfo, dqInfo, CunChuLuJing);
                             cadList.Add(cad);
                         }
                     }
-                    // ValidateOk is checked only after all targets are collected. When it is
-                    // false, nothing is exported.
+                    // ValidateOk is false when a target failed its check (the loops stop at it);
+                    // then nothing is exported.
                     if (!ValidateOk)
                     {
                         return "ShangBao_Validate";
