@@ -90,5 +90,35 @@ namespace AnnualReport.Tests.Year2017Views
                 ExportExcelBase.SpliterConfig = null;
             }
         }
+
+        /// <summary>
+        /// 预览/打印 of one unit with two tables chosen (ExportExcelJB's per-unit loop takes each table's workbooks,
+        /// then PrintUnits): each table is printed to its own file.
+        /// </summary>
+        [Fact]
+        public void AUnitsTwoTablesArePrintedEachToItsOwnFile()
+        {
+            ExportExcelBase.SpliterConfig = new ModelSpliterConfig { Items = new List<ModelSpliterItem>() };
+            try
+            {
+                var units = new Dictionary<string, List<GenericKV<string, ExcelFile, string>>>();
+                foreach (string table in new[] { "j2_1", "j2_2" })
+                {
+                    var book = new ExcelFile();
+                    book.Worksheets.Add(table).Cells[1, 0].Value = table;
+                    ExportExcelJB.AddUnitWorkBooks(units, "3201000001", new List<GenericKV<string, ExcelFile, string>> { new GenericKV<string, ExcelFile, string> { Key1 = table, Key2 = book, Key3 = table } });
+                }
+                Directory.CreateDirectory(root);
+
+                var printed = ExportExcelJB.PrintUnits(false, root, new List<PrintItem<string>> { new PrintItem<string> { TResult = "j2_1" }, new PrintItem<string> { TResult = "j2_2" } }, units, new List<ExcelAfterSplitItem>(), 1, null, null);
+
+                Assert.Equal(new[] { "j2_1", "j2_2" }, printed.Select(p => ExcelFile.Load(p.FilePath).Worksheets[0].Cells[1, 0].Value));
+                Assert.Equal(2, Directory.GetFiles(root).Length);
+            }
+            finally
+            {
+                ExportExcelBase.SpliterConfig = null;
+            }
+        }
     }
 }

@@ -228,9 +228,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                             {
                                 excelfiles = jbExporter.GetWorkBook(printItems, viewModel.Dqdm, viewModel.Dqmc, option, item1.TResult, ConvertArray(school.DWDM), ConvertArray(school.DWMC), ConvertArray(school.LSGXDM.ToString()), ConvertArray(school.LSGXMC), ConvertArray(school.XXLBDM.ToString()), ConvertArray(school.XXLBMC), school.zxxcfxxlb, false);
-                                // Keyed by unit code. A unit listed under more than one table
-                                // makes Add throw on the second table.
-                                excelList.Add(school.DWDM, excelfiles);
+                                AddUnitWorkBooks(excelList, school.DWDM, excelfiles);
                             }
                         ));
                     }
@@ -238,6 +236,18 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                 return PrintUnits(viewModel.PrintYeMa, saveFolder, items, excelList, result, pageIndex, dtPrint, tokenHandler);
             }
             return result;
+        }
+
+        /// <summary>
+        /// A unit's workbooks of one table added to excelList (by unit code): a unit listed under more than one
+        /// table keeps the workbooks of each.
+        /// </summary>
+        public static void AddUnitWorkBooks(Dictionary<string, List<GenericKV<string, ExcelFile, string>>> excelList, string dwdm, List<GenericKV<string, ExcelFile, string>> excelfiles)
+        {
+            if (excelList.ContainsKey(dwdm))
+                excelList[dwdm].AddRange(excelfiles);
+            else
+                excelList.Add(dwdm, excelfiles);
         }
 
         /// <summary>
