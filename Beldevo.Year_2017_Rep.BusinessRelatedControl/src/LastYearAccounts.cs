@@ -11,17 +11,21 @@ namespace Beldevo.Year_2017_Rep.BusinessRelatedControl
     /// The list of ComboBoxSelectLastYearAccountNoDb: the prompt, 无上年账套 (LastAccountID 2147483646,
     /// which the check, the receive and the dispatch handle) and the account sets with a 2016 database
     /// (IAccountDAL.SelectLastYearAccounts). Key3 is the database of the choice (LastDataBase); on SQLite,
-    /// which keeps no account sets, only the first two.
+    /// which keeps no account sets, only the first two. Without noAccount (ComboBoxSelectLastYearAccount)
+    /// the list holds no 无上年账套.
     /// </summary>
     public static class LastYearAccounts
     {
-        public static ObservableCollection<GenericKV<int, string, string>> Select()
+        public static ObservableCollection<GenericKV<int, string, string>> Select(bool noAccount = true)
         {
             var accounts = new ObservableCollection<GenericKV<int, string, string>>
             {
-                new GenericKV<int, string, string>(int.MaxValue, "请选择上年账套！", null),
-                new GenericKV<int, string, string>(2147483646, "无上年账套", "无上年账套")
+                new GenericKV<int, string, string>(int.MaxValue, "请选择上年账套！", null)
             };
+            if (noAccount)
+            {
+                accounts.Add(new GenericKV<int, string, string>(2147483646, "无上年账套", "无上年账套"));
+            }
             if (SqlHelper.DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.Sqlite)
             {
                 return accounts;

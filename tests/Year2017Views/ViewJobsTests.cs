@@ -38,6 +38,39 @@ namespace AnnualReport.Tests.Year2017Views
         [Fact]
         public void TheLastYearSetOfA2017SetIsNoneOrA2016Set()
         {
+            WithLastYearSets(id =>
+            {
+                var accounts = LastYearAccounts.Select();
+
+                Assert.Equal(new[] { "请选择上年账套！", "无上年账套" }, accounts.Take(2).Select(a => a.Key2));
+                Assert.Equal(2147483646, accounts[1].Key1);
+                Assert.Equal(string.Format("jyjf2_{0}_320100_2016", id), Assert.Single(accounts, a => a.Key1 == id).Key3);
+                Assert.DoesNotContain(accounts, a => a.Key1 == id + 1);
+            });
+        }
+
+        /// <summary>
+        /// The last-year set of 基表对比, 数据对比, 报表查询 and 上年分析表 (the list of the 2017
+        /// ComboBoxSelectLastYearAccount): the prompt and the 2016 set with its database, no 无上年账套.
+        /// </summary>
+        [Fact]
+        public void TheComparisonsLastYearSetIsA2016Set()
+        {
+            WithLastYearSets(id =>
+            {
+                var accounts = LastYearAccounts.Select(false);
+
+                Assert.Equal("请选择上年账套！", accounts[0].Key2);
+                Assert.DoesNotContain(accounts, a => a.Key2 == "无上年账套");
+                Assert.Equal(string.Format("jyjf2_{0}_320100_2016", id), Assert.Single(accounts, a => a.Key1 == id).Key3);
+            });
+        }
+
+        /// <summary>
+        /// Two sets in the program's account database (made if missing): id with a 2016 database, id + 1 with a 2017 one.
+        /// </summary>
+        private static void WithLastYearSets(Action<int> test)
+        {
             int id = new Random().Next(100000, 900000);
             using (var db = new Year2017Database(DataBaseOptions.MySql))
             {
@@ -47,12 +80,7 @@ namespace AnnualReport.Tests.Year2017Views
                        string.Format("INSERT INTO jyjf2account.accountinfodbs VALUES ({0}, 2016, 'jyjf2_{0}_320100_2016', 0), ({1}, 2017, 'jyjf2_{1}_320102_2017', 1);", id, id + 1));
                 try
                 {
-                    var accounts = LastYearAccounts.Select();
-
-                    Assert.Equal(new[] { "请选择上年账套！", "无上年账套" }, accounts.Take(2).Select(a => a.Key2));
-                    Assert.Equal(2147483646, accounts[1].Key1);
-                    Assert.Equal(string.Format("jyjf2_{0}_320100_2016", id), Assert.Single(accounts, a => a.Key1 == id).Key3);
-                    Assert.DoesNotContain(accounts, a => a.Key1 == id + 1);
+                    test(id);
                 }
                 finally
                 {

@@ -1,4 +1,4 @@
-using IxvoLia.BusinessRelatedControl;
+using Beldevo.Year_2017_Rep.BusinessRelatedControl;
 using IxvoLia.Configuration;
 using System;
 using System.Linq;

@@ -4,7 +4,7 @@ using IxvoLia.Model;
 using ModelZBInfo = Beldevo.Model._2015.ModelZBInfo;
 using WPF.MDI;
 using System;
-using IxvoLia.BusinessRelatedControl;
+using Beldevo.Year_2017_Rep.BusinessRelatedControl;
 
 namespace Beldevo.Year_2017_Rep.View.sjdb
 {

@@ -35,7 +35,7 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
         GcSpreadSheet exportGcSpreadSheet;
         List<ModelDBInfo> modelDBInfoList;
         public ConditionViewModel ConditionViewModel;
-        public IxvoLia.BusinessRelatedControl.ComboBoxSelectLastYearAccount
+        public Beldevo.Year_2017_Rep.BusinessRelatedControl.ComboBoxSelectLastYearAccount
         ComboBoxSelectLastYearAccount;
         int columnCount;
         private int currentRows;

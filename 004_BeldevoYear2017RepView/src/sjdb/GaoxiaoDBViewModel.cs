@@ -15,7 +15,7 @@ using GrapeCity.Windows.SpreadSheet.Data;
 using Beldevo.Year_2017_Rep.View.Properties;
 using System.IO;
 using System.Windows;
-using IxvoLia.BusinessRelatedControl;
+using Beldevo.Year_2017_Rep.BusinessRelatedControl;
 using GalaSoft.MvvmLight.Command;
 using IxvoLia.Configuration;
 using System.Windows.Controls;
