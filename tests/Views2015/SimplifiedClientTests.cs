@@ -138,6 +138,65 @@ namespace AnnualReport.Tests.Views2015
         }
 
         /// <summary>
+        /// "gsbj" 公式编辑 (023's CustomFormulaWindow: year 2015, then 016's UcFormulaEdit, whose 新建, 保存 and 生成DLL
+        /// run its view model with the cell picker's mappings): a formula on the school's form made, saved to
+        /// Formula.xml beside the program and compiled to the DLL; the school's 上报 (DataReportViewModel, its check
+        /// FormulaCommenAction) then fails on the school's saved form, which the formula does not pass.
+        /// </summary>
+        [Fact]
+        public void AFormulaMadeAndCompiledInTheEditorFailsTheSchoolsUpload()
+        {
+            using (var app = new SimplifiedAppStart())
+            {
+                PackageHelper.CreateDataDb3(Path.Combine(app.Folder, "data.db3"));
+                DALResolver.Instance.Resolve<IDALSchool>().Insert(null, new Beldevo.Model._2015.ModelSchoolInfo { XXDM = "32010000001", XXMC = "南京一中", DQDM = "320100", LSGXDM = 21, XXLBDM = 211, CXFLDM = 111, JGS = 1, ZXXXXDM = "32010000001", Ver = 7, Updater = "t", UpdateTime = new DateTime(2015, 9, 1) }, "schoolinfo", "");
+                DataTable form = ReporterConfigratrue.MappingToDatatable(ReporterConfigratrue.GetMapping(2015, "j2_1"));
+                form.Rows.Add(0, "32010000001", "320100", 0, 0, 0, 2L, "张三", "李四", "123", "2015-10-10");
+                var data = new DataSet();
+                data.Tables.Add(form);
+                var state = new IxvoLia.Model.ModelJTableDataState { DWDM = "32010000001", DQDM = "320100", State = 2, DataValid = 1, NullDescription = string.Empty, UpdateTime = DateTime.Now };
+                Assert.True(new SqliteDataAchieve().Save(state, new[] { "j2_1" }, data));
+                Beldevo.Configuration.UserContext.Instance.Account = new IxvoLia.Model.Account.ModelAccountInfo { Type = 0, DQDM = "320100", DWDM = "32010000001" };
+                try
+                {
+                    Beldevo.JTableLib.Common.JTableContext.Instance.Year = 2015;
+                    var edit = new Beldevo.Formula.View.FormulaEditViewModel { Mappings = new Beldevo.Formula.View.SelectCellViewModel().Mappings };
+                    // The process-wide queue as the shipped Formula.xml starts it: no formulas.
+                    edit.JTableFormulaManager.ClearDate();
+                    Invoke(edit, "FormulaNew");
+                    edit.FormulaItem.Formula = "j2_1_01_01>=5";
+                    edit.FormulaItem.ErrorInfo = "机构数不足5";
+                    var args = new object[] { null };
+                    Assert.True((bool)Invoke(edit, "FormulaSave", args), (string)args[0]);
+                    string msg;
+                    Assert.True(edit.CompileAllFormulaToDll(out msg), msg);
+                    Assert.Contains("j2_1_01_01&gt;=5", File.ReadAllText(Beldevo.Formula.Service.JTableFormulaQueue.Instance.FormulaFileName));
+
+                    var report = new Beldevo.Module2015.DataReport.DataReportViewModel();
+                    report.CunChuLuJing = Path.Combine(app.Folder, "upload");
+                    report.ResetTask();
+                    Assert.Equal("ShangBao_Validate", report.AsyncStartZip().Result);
+                    var tip = Assert.Single(DALResolver.Instance.Resolve<Beldevo.DataAccess.ValidTip.IDALValidTip>().Select("32010000001", "FormulaID", true, 0, 10));
+                    Assert.Equal(edit.FormulaItem.FormulaID, tip.FormulaID);
+                }
+                finally
+                {
+                    Beldevo.Configuration.UserContext.Instance.Account = null;
+                    new Beldevo.Formula.Service.JTableFormulaManager().ClearDate();
+                    Beldevo.Formula.Service.FormulaCSRunManager.Instance.UnLoad();
+                    File.Delete(Beldevo.Formula.Service.JTableFormulaQueue.Instance.FormulaFileName);
+                    File.Delete(Beldevo.Formula.Service.JTableFormulaQueue.Instance.CsFilename);
+                    File.Delete(Beldevo.Formula.Service.JTableFormulaQueue.Instance.DllFilename);
+                }
+            }
+        }
+
+        private static object Invoke(Beldevo.Formula.View.FormulaEditViewModel edit, string name, object[] args = null)
+        {
+            return typeof(Beldevo.Formula.View.FormulaEditViewModel).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(edit, args);
+        }
+
+        /// <summary>
         /// A school's 2016 data (028 on SQLite) packed by Archive.ZipAll; the DWDM_ package taken out of the
         /// upload package's ziptemp folder, as a user takes it.
         /// </summary>

@@ -201,14 +201,6 @@ namespace Beldevo.Formula.View
             this.ViewModel.IntermediateResultsDelet();
         }
 
-        /// <summary>
-        /// Shows the formula of this ID for editing (the one chosen with 编辑 in WinFormulaList).
-        /// </summary>
-        public void LoadFormula(string id)
-        {
-            this.ViewModel.InitialData(id);
-        }
-
         public void ShowSysFormula()
         {
 

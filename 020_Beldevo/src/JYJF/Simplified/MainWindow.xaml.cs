@@ -114,18 +114,9 @@ namespace Beldevo.JYJF.Simplified
                     mdiContainer.Children.Add(page);
                     break;
                 case "gsbj":
-                    // The formula editor is a separate modal window, not an MDI child, so this
-                    // call blocks until it closes.
-                    Beldevo.Formula.View.WinFormulaList window = new Beldevo.Formula.View.WinFormulaList();
-                    window.ShowDialog();
-                    // 编辑 closes the list with the chosen formula, which 016's edit view then shows.
-                    if (window.EditedItem != null)
-                    {
-                        Beldevo.JTableLib.Common.JTableContext.Instance.Year = 2015;
-                        Beldevo.Formula.View.UcFormulaEdit edit = new Beldevo.Formula.View.UcFormulaEdit();
-                        edit.LoadFormula(window.EditedItem.FormulaID);
-                        new Window { Title = "公式编辑", Content = edit, Owner = this }.ShowDialog();
-                    }
+                    // The 2015 formula editor, as the 2015 edition's MainWindow opens it; it sets the
+                    // table year to 2015 itself.
+                    mdiContainer.Children.Add(new Module2015.CustomFormula.CustomFormulaWindow());
                     break;
             }
         }
