@@ -13,6 +13,8 @@ if ! mysqladmin --protocol=tcp -h 127.0.0.1 -uannual -pannual ping >/dev/null 2>
   for i in $(seq 1 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
   mysql -uroot -e "CREATE USER IF NOT EXISTS 'annual'@'127.0.0.1' IDENTIFIED BY 'annual'; CREATE USER IF NOT EXISTS 'annual'@'localhost' IDENTIFIED BY 'annual'; GRANT ALL ON *.* TO 'annual'@'127.0.0.1' WITH GRANT OPTION; GRANT ALL ON *.* TO 'annual'@'localhost' WITH GRANT OPTION; FLUSH PRIVILEGES;"
 fi
+# The tests open a pool of connections for each of the many databases they make: more than the default 151.
+mysql -uroot -e "SET GLOBAL max_connections=1000"
 
 # vsftpd for the FTP window (033): local user annualftp / password annualftp, home /srv/annualftp as the server's
 # root (the window lists and uploads as that user and downloads anonymously, read-only, from the same folder),

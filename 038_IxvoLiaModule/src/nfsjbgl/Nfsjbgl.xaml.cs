@@ -106,7 +106,8 @@ namespace IxvoLia.Module.nfsjbgl
             }
             // 2015's database takes its regions and schools from the 2015 code database: with no 2015 codes yet (a first
             // start on 2016 or 2017), the 2015 code import comes first, as the start shows it for a 2015 window without codes.
-            if (year == 2015 && Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Code.IDALCode>().GetAppVar("rootdqdm", Beldevo.DataAccess.SqlHelper.DBCodeName) == null) {
+            if (year == 2015 && Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Code.IDALCode>().GetAppVar("rootdqdm", Beldevo.DataAccess.SqlHelper.DBCodeName) == null)
+            {
                 new Beldevo.Module.dmdr2.CodeImportWindow2() { Owner = Application.Current.MainWindow }.ShowDialog();
             }
 
