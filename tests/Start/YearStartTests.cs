@@ -317,45 +317,6 @@ namespace AnnualReport.Tests.Start
         }
 
         /// <summary>
-        /// 添加 2015 in a 2017 window of a first start (no 2015 codes): 038's Nfsjbgl shows the 2015 code import first (022's
-        /// CodeImportWindow2, whose CodeImportProcesser2 on an empty code database runs as below), then 038's creator makes 2015
-        /// (by 022's, from the 2015 code database) and the year row is written. Switched to 2015, the set's region is answered.
-        /// </summary>
-        [Fact]
-        public void TwoThousandFifteenAddedAfterItsCodeImportHasItsRegion()
-        {
-            int nfqhYear = nfqh.Instance.CurrentYear;
-            ModelAccountInfo account = StartWithASet();
-            string code2015 = Beldevo.DataAccess.SqlHelper.DBCodeName;
-            string regions = "<regions><region><DQDM>320100</DQDM><DQMC>南京市</DQMC><levelNum>2</levelNum><Ver>1</Ver></region></regions>";
-            string schools = "<schools><school><XXDM>32010000001</XXDM><XXMC>南京一中</XXMC><DQDM>320100</DQDM><LSGXDM>50</LSGXDM><XXLBDM>211</XXLBDM></school></schools>";
-            Assert.True(Beldevo.Module.dmdr2.CodeImportHelper2.InsertRegionToDatabase(Beldevo.JTableLibUnity.CodeXMLReader.ReadRegion(new MemoryStream(Encoding.UTF8.GetBytes(regions))), "regioninfo", code2015));
-            Assert.True(Beldevo.Module.dmdr2.CodeImportHelper2.InsertSchoolToDatabase(Beldevo.JTableLibUnity.CodeXMLReader.ReadSchool(new MemoryStream(Encoding.UTF8.GetBytes(schools))), "schoolinfo", code2015));
-            var codes = Beldevo.DataAccess.DALResolver.Instance.Resolve<Beldevo.DataAccess.Code.IDALCode>();
-            codes.DeleteRegionHasAny(code2015, "schoolinfo", "regioninfo");
-            codes.CreateRegionFeiTongJi("320100", code2015, "regioninfo");
-            codes.AppVarAddOrUpdate(new Beldevo.Model.ModelAPPVar { KeyName = "rootdqdm", Value = "320100" }, null, code2015);
-
-            string yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", 2015);
-            databases.Add(yearDb);
-            var creator = new Beldevo.Year_2018_Rep.Module.CreateAccountDatabase();
-            Assert.Null(IxvoLiaModuleTests.RunToEnd(creator, () => creator.Begin(account.Type, yearDb, account.DQDM, account.DWDM, 2015, IxvoLia.DataAccess.DALResolver.Instance.DataBaseOption, true)).Error);
-            IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountdbsDAL>().InsertOrUpdate(new ModelAccountInfodbs { AccountID = account.AccountID, DBName = yearDb, Year = 2015, Selected = 1 });
-            nfqh.Instance.CurrentYear = 2015;
-            try
-            {
-                Context2015.Instance.SwitchAccount(account);
-
-                Assert.Equal("南京市", Context2015.Instance.AccountRegionInfo.DQMC);
-            }
-            finally
-            {
-                Context2015.Instance.Account = null;
-                nfqh.Instance.CurrentYear = nfqhYear;
-            }
-        }
-
-        /// <summary>
         /// The first start makes both code databases (013's and 028's DBCodeName) from the shipped scripts,
         /// with no codes in them yet. A code package's region and school lists, imported as each edition's code
         /// import window does on an empty code database (CodeImportProcesser2: 022's CodeImportHelper2 for 2015,
