@@ -178,6 +178,8 @@ namespace AnnualReport.Tests.Views2015
                     Assert.Equal("ShangBao_Validate", report.AsyncStartZip().Result);
                     var tip = Assert.Single(DALResolver.Instance.Resolve<Beldevo.DataAccess.ValidTip.IDALValidTip>().Select("32010000001", "FormulaID", true, 0, 10));
                     Assert.Equal(edit.FormulaItem.FormulaID, tip.FormulaID);
+                    // The compiled method ran and returned False (a formula that cannot run leaves no cell).
+                    Assert.Equal("j2_1.j_sl_jgs", tip.CELLField);
                 }
                 finally
                 {
