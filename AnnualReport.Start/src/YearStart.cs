@@ -216,9 +216,7 @@ namespace AnnualReport.Start
         /// </summary>
         public void LoggedOut()
         {
-            Beldevo.DataAccess.ConnectionManager.Instance.ChangeDataBase(IxvoLia.DataAccess.SqlHelper.DBAccountName);
-            Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.ChangeDataBase(IxvoLia.DataAccess.SqlHelper.DBAccountName);
-            IxvoLia.DataAccess.ConnectionManager.Instance.ChangeDataBase(IxvoLia.DataAccess.SqlHelper.DBAccountName);
+            ChangeDataBase(IxvoLia.DataAccess.SqlHelper.DBAccountName);
             Beldevo.Configuration.UserContext.Instance.Account = null;
             IxvoLia.Configuration.UserContext.Instance.Account = null;
         }
@@ -230,14 +228,22 @@ namespace AnnualReport.Start
                 database = IxvoLia.DataAccess.SqlHelper.DBAccountName;
                 account = null;
             }
-            Beldevo.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
-            Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
-            IxvoLia.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
+            ChangeDataBase(database);
             setAccount(account, year);
             if (OnAccountSetOpenedHandler != null)
             {
                 OnAccountSetOpenedHandler(error);
             }
+        }
+
+        /// <summary>
+        /// The database of all three layers (DBDataName and DBMainName follow it).
+        /// </summary>
+        private static void ChangeDataBase(string database)
+        {
+            Beldevo.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
+            Beldevo.Year_2017_Rep.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
+            IxvoLia.DataAccess.ConnectionManager.Instance.ChangeDataBase(database);
         }
         #endregion
     }
