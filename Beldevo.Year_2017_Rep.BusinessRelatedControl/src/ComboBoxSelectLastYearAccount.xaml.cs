@@ -9,8 +9,8 @@ namespace Beldevo.Year_2017_Rep.BusinessRelatedControl
 {
     /// <summary>
     /// The last-year account set of the 2017 edition's comparisons and queries (基表对比, 数据对比, 报表查询, 上年分析表):
-    /// the prompt and the sets with a 2016 database, no 无上年账套 (the list: LastYearAccounts). Laid out as
-    /// ComboBoxSelectLastYearAccountNoDb, with the members of 025's ComboBoxSelectLastYearAccount.
+    /// the prompt and the sets with a 2016 database, no 无上年账套 (the list: LastYearAccounts). Laid out as 025's
+    /// ComboBoxSelectLastYearAccount, with its members.
     /// </summary>
     public partial class ComboBoxSelectLastYearAccount : UserControl
     {
@@ -36,6 +36,14 @@ namespace Beldevo.Year_2017_Rep.BusinessRelatedControl
         /// </summary>
         public bool isRefresh;
 
+        /// <summary>
+        /// Whether the list holds 无上年账套 (ComboBoxSelectLastYearAccountNoDb).
+        /// </summary>
+        protected virtual bool NoAccount
+        {
+            get { return false; }
+        }
+
         public static readonly DependencyProperty AccountsProperty = DependencyProperty.Register("Accounts", typeof(ObservableCollection<GenericKV<int, string, string>>), typeof(ComboBoxSelectLastYearAccount), new UIPropertyMetadata(null));
         public static readonly DependencyProperty SelectedAccountProperty = DependencyProperty.Register("SelectedAccount", typeof(GenericKV<int, string, string>), typeof(ComboBoxSelectLastYearAccount), new UIPropertyMetadata(null));
 
@@ -51,7 +59,7 @@ namespace Beldevo.Year_2017_Rep.BusinessRelatedControl
             if ((this.Accounts == null || this.isRefresh) && !DesignerProperties.GetIsInDesignMode(this))
             {
                 this.isRefresh = false;
-                this.Accounts = LastYearAccounts.Select(false);
+                this.Accounts = LastYearAccounts.Select(this.NoAccount);
                 this.cbx.SelectedIndex = 0;
             }
         }
