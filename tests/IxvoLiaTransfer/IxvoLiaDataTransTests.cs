@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using Beldevo.Model.Commen;
-using ICSharpCode.SharpZipLib.Zip;
 using IxvoLia.Common;
 using IxvoLia.Configuration;
 using IxvoLia.DataAccess;
@@ -126,12 +125,8 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
             // the method loads first. The importer names MessageBox, so it does not run here: the package is read as it reads it.
             foreach (MethodInfo read in typeof(IxvoLia.Module.dmdr.CodeImportProcesser).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Where(m => m.Name == "ImportPackageData"))
             {
-                byte[] il = read.GetMethodBody().GetILAsByteArray();
-                using (var package = new ZipInputStream(File.OpenRead(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ziptemp1", "ziptemp", "DQDM_320100_南京市_V3.zip"))) { Password = read.Module.ResolveString(BitConverter.ToInt32(il, Array.IndexOf(il, (byte)0x72) + 1)) })
+                using (var package = AnnualReport.Tests.Modules.CodePackage.OpenSchoolList(read, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ziptemp1", "ziptemp", "DQDM_320100_南京市_V3.zip")))
                 {
-                    while (!package.GetNextEntry().Name.EndsWith("schoolinfo0.xml"))
-                    {
-                    }
                     Assert.Equal("南京一中", CodeXMLReader.ReadSchool(package)[0].XXMC);
                 }
             }

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using ICSharpCode.SharpZipLib.Zip;
 
@@ -25,6 +27,20 @@ namespace AnnualReport.Tests.Modules
                     zip.CloseEntry();
                 }
             }
+        }
+
+        /// <summary>
+        /// A code package opened as an importer's ImportPackageData opens it, at its school list (schoolinfo0.xml). The
+        /// importers name MessageBox and do not run in the test host: the password is the string the method loads first.
+        /// </summary>
+        public static ZipInputStream OpenSchoolList(MethodInfo importPackageData, string path)
+        {
+            byte[] il = importPackageData.GetMethodBody().GetILAsByteArray();
+            var package = new ZipInputStream(File.OpenRead(path)) { Password = importPackageData.Module.ResolveString(BitConverter.ToInt32(il, Array.IndexOf(il, (byte)0x72) + 1)) };
+            while (!package.GetNextEntry().Name.EndsWith("schoolinfo0.xml"))
+            {
+            }
+            return package;
         }
     }
 }

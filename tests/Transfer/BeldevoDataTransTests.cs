@@ -12,7 +12,6 @@ using Beldevo.DataTransService;
 using Beldevo.Model.Commen;
 using Beldevo.Model._2015;
 using Beldevo.JTableLibUnity;
-using ICSharpCode.SharpZipLib.Zip;
 using IxvoLia.Common;
 using IxvoLia.Model.Account;
 using IxvoLia.Unity;
@@ -107,13 +106,8 @@ namespace AnnualReport.Tests.Transfer
             string codes = Directory.GetFiles(sent, "DQDM_320100_南京市_V3.zip").Single();
             foreach (Type import in new[] { typeof(Beldevo.Module.dmdr2.CodeImportProcesser2), typeof(Beldevo.Module.dmdr.CodeImportProcesser) })
             {
-                MethodInfo read = import.GetMethod("ImportPackageData", BindingFlags.Instance | BindingFlags.NonPublic);
-                byte[] il = read.GetMethodBody().GetILAsByteArray();
-                using (var package = new ZipInputStream(File.OpenRead(codes)) { Password = read.Module.ResolveString(BitConverter.ToInt32(il, Array.IndexOf(il, (byte)0x72) + 1)) })
+                using (var package = AnnualReport.Tests.Modules.CodePackage.OpenSchoolList(import.GetMethod("ImportPackageData", BindingFlags.Instance | BindingFlags.NonPublic), codes))
                 {
-                    while (!package.GetNextEntry().Name.EndsWith("schoolinfo0.xml"))
-                    {
-                    }
                     Assert.Equal("南京市第一小学", CodeXMLReader.ReadSchool(package)[0].XXMC);
                 }
             }
