@@ -13,6 +13,8 @@ namespace Beldevo.Formula.View
         public UcSelectExpression()
         {
             InitializeComponent();
+            // The palette's buttons are the texts TextToDisplay offers, not the editor's view model.
+            this.DataContext = new TextToDisplay().Text;
         }
 
         /// <summary>

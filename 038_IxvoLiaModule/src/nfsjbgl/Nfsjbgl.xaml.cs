@@ -53,8 +53,6 @@ namespace IxvoLia.Module.nfsjbgl
                 });
             }
             _viewModel.Years = years;
-            // The account's year databases, which the year added is checked against (as 022's twin reads them).
-            _viewModel.AccountDBS = DALResolver.Instance.Resolve<IAccountdbsDAL>().Select(Configuration.UserContext.Instance.Account.AccountID);
             if (years.Count > 0)
             {
                 _viewModel.SelectedYear = years[0];
@@ -99,7 +97,8 @@ namespace IxvoLia.Module.nfsjbgl
         public void jbdjDialog_OnYearSelectedHandler(object arg1, int year)
         {
             // Only one database per year is allowed; a year that already exists is refused before
-            // anything is created.
+            // anything is created. The account's year rows are read here, as the hosts' 删除 removes them after load.
+            _viewModel.AccountDBS = DALResolver.Instance.Resolve<IAccountdbsDAL>().Select(Configuration.UserContext.Instance.Account.AccountID);
             if (_viewModel.AccountDBS.Any((itor) => { return itor.Year == year; })) {
                 MessageBox.Show(string.Format("已经存在[{0}]年的年份数据库", year));
                 return;
