@@ -16,7 +16,7 @@ namespace Beldevo.Year_2017_Rep.BusinessRelatedControl
     /// </summary>
     public static class LastYearAccounts
     {
-        public static ObservableCollection<GenericKV<int, string, string>> Select(bool noAccount = true)
+        public static ObservableCollection<GenericKV<int, string, string>> Select(bool noAccount)
         {
             var accounts = new ObservableCollection<GenericKV<int, string, string>>
             {

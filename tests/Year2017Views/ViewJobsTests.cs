@@ -40,7 +40,7 @@ namespace AnnualReport.Tests.Year2017Views
         {
             WithLastYearSets(id =>
             {
-                var accounts = LastYearAccounts.Select();
+                var accounts = LastYearAccounts.Select(true);
 
                 Assert.Equal(new[] { "请选择上年账套！", "无上年账套" }, accounts.Take(2).Select(a => a.Key2));
                 Assert.Equal(2147483646, accounts[1].Key1);
