@@ -105,6 +105,7 @@ namespace Beldevo.Year_2018_Rep.Module
             // A single event turns the two child workers into sequential steps: each WaitOne
             // blocks until that worker's RunWorkerCompleted sets the event.
             AutoResetEvent wait = new AutoResetEvent(false);
+            Exception childError = null;
             CreateAccountDatabase accountCreator = new CreateAccountDatabase();
             accountCreator.ProgressChanged += (s, ev) =>
             {
@@ -113,11 +114,16 @@ namespace Beldevo.Year_2018_Rep.Module
             };
             accountCreator.RunWorkerCompleted += (s, ev) =>
             {
+                childError = ev.Error;
                 wait.Set();
             };
             accountCreator.RunWorkerCompleted += accountCreator_RunWorkerCompleted;
             accountCreator.Begin(account.Type, accountdb.DBName, account.DQDM, account.DWDM, accountdb.Year, option, false);
             wait.WaitOne();
+            if (childError != null)
+            {
+                throw childError;
+            }
 
             Step += 1;
             ReportProgress(Step, "导入代码包代码");
@@ -131,10 +137,15 @@ namespace Beldevo.Year_2018_Rep.Module
             };
             codeImporter.RunWorkerCompleted += (s, ev) =>
             {
+                childError = ev.Error;
                 wait.Set();
             };
             codeImporter.Begin(accountdb.DBName, account.Type, account.DQDM, account.DWDM, account.DWMC, packageVersion, codePackagePath, year);
             wait.WaitOne();
+            if (childError != null)
+            {
+                throw childError;
+            }
         }
         private void accountCreator_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
