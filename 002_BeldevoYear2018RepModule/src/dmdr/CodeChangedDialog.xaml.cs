@@ -121,16 +121,18 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
             if (result == true && result != null)
             {
                 loading.Visibility = System.Windows.Visibility.Visible;
+                List<DataTable> tables = new List<DataTable> { deleteTable.Copy(), compareDifferentTable.Copy(), newDifferentTable.Copy() };
                 // The export runs on a worker thread so the loading overlay can render; UI
                 // elements are touched only through the Dispatcher.
                 Thread thread = new Thread(() =>
                {
-                   List<DataTable> tables = new List<DataTable> { deleteTable, compareDifferentTable, newDifferentTable };
+                   try
+                   {
                    for (int date = 0; date < tables.Count; date++)
                    {
-                       // Column names are rewritten in place on the shared tables, and the grids
-                       // display those same tables, so Load is called afterwards to fetch fresh
-                       // tables with the original names.
+                       // Column names are rewritten on copies, so the tables shown by the grids
+                       // keep their original names; Load is still called afterwards to fetch
+                       // fresh tables.
                        for (int i = 0; i < tables[date].Columns.Count; i++)
                        {
                            tables[date].Columns[i].ColumnName =
@@ -148,6 +150,15 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                        Load(IxvoLia.DataAccess.SqlHelper.DBDataName,
                            "schooloriginalhas", "schooldifferent");
                    }));
+                   }
+                   catch (Exception ex)
+                   {
+                       Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                       {
+                           loading.Visibility = System.Windows.Visibility.Collapsed;
+                           System.Windows.MessageBox.Show("excel导出失败：" + ex.Message, "提示");
+                       }));
+                   }
                });
                 thread.Start();
             }
