@@ -271,6 +271,8 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                 processer.Begin(this.targetDatabase,accountType, dqdm, accountdwdm, newdwmc, lVer, dirPath, UserContext.Instance.CurrentYear);
                 viewModel.LoadingVisible = true;
             }
+            // "1" blocks submission until the analysis tables are built again (004 DataTransferViewModeBase.ValidateFXB),
+            // so it is set as the import starts: a failed or cancelled import may already have changed the codes.
             updateAppVar();
         }
 
@@ -286,7 +288,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
             {
                 MessageBox.Show("代码导入取消");
             }
-            else if (e.Result != null && Convert.ToInt32(e.Result) == 1)
+            else if (e.Error == null && e.Result != null && Convert.ToInt32(e.Result) == 1)
             {
                 viewModel.CodeDQDM = processer.dqdm;
                 viewModel.CodeVersion = processer.packageVersion.ToString();
