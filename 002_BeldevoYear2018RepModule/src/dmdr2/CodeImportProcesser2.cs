@@ -466,9 +466,10 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                                             }
                                             // The nested package is read with a new call and a new
                                             // CodeImportHelper, but it shares this instance's
-                                            // caches, time and CodeInfo. Its return value is not
-                                            // checked.
-                                            ImportPackageData(filePath, importRegionDatatableName, importSchoolDatatableName, databaseName, schoolCount, regionCount);
+                                            // caches, time and CodeInfo. A failure of the nested
+                                            // package fails this package too.
+                                            if (!ImportPackageData(filePath, importRegionDatatableName, importSchoolDatatableName, databaseName, schoolCount, regionCount))
+                                                return false;
                                         }
                                     }
                                     //是xml文件，实时处理
@@ -642,11 +643,12 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                     }
                     #endregion
 
-                    // This is the completeness check. The year must match, and the region and
-                    // school counts in the package must match this helper's insert counts. The
+                    // This is the completeness check, made for the top-level package only. The
+                    // year must match, and the region and school counts in the package must match
+                    // the totals queued in this run, nested packages included. The
                     // completeness message is shown from here, and false is returned, even when
                     // the caller goes on to check again.
-                    if (CodeInfo == null || CodeInfo.Year != year.ToString() || CodeInfo.RegionCount != helper.InsertRegionCount || CodeInfo.SchoolCount != helper.InsertSchoolCount)
+                    if (zipPackagePath == this.zipPackagePath && (CodeInfo == null || CodeInfo.Year != year.ToString() || CodeInfo.RegionCount != RegionDQDMCache.Count || CodeInfo.SchoolCount != SchoolDQDMCache.Count))
                     {
                         System.Windows.MessageBox.Show("不是完整代码包，请接收完整代码包！");
                         return false;
@@ -747,7 +749,8 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                                                     }
                                                 }
                                             }
-                                            ImportPackageData(filePath, importRegionDatatableName, importSchoolDatatableName, regionClassDataTableName, schoolClassDataTableName, databaseName, ref schoolCount, regionCount);
+                                            if (!ImportPackageData(filePath, importRegionDatatableName, importSchoolDatatableName, regionClassDataTableName, schoolClassDataTableName, databaseName, ref schoolCount, regionCount))
+                                                return false;
                                         }
                                     }
                                     //是xml文件，实时处理
@@ -996,7 +999,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                         // This check compares only the year and the school count, and unlike the
                         // other overload it fails without a message. DoWork then runs its own
                         // check and shows the message.
-                        if (CodeInfo == null || CodeInfo.Year != year.ToString() || CodeInfo.SchoolCount != helper.InsertSchoolCount)
+                        if (zipPackagePath == this.zipPackagePath && (CodeInfo == null || CodeInfo.Year != year.ToString() || CodeInfo.SchoolCount != schoolCount))
                         {
                             return false;
                         }
