@@ -139,6 +139,12 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
             // Selected so the new year becomes the working year.
             creator.RunWorkerCompleted += (s, e) =>
                 {
+                    if (e.Error != null)
+                    {
+                        _viewModel.LoadingVisible = false;
+                        System.Windows.MessageBox.Show(e.Error.Message);
+                        return;
+                    }
                     ModelAccountInfodbs accountdb = new ModelAccountInfodbs
                     {
                         AccountID = accountInfo.AccountID,
