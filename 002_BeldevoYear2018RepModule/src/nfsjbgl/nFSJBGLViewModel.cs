@@ -149,6 +149,10 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
                     //恢复最新数据
                     AccountDBS[0].Selected = 1;
                     dbs.InsertOrUpdate(AccountDBS[0]);
+                    if (OnNFChangedHandler != null && AccountDBS[0] != model)
+                    {
+                        OnNFChangedHandler(AccountDBS[0]);
+                    }
                 }
             }
         }
