@@ -40,7 +40,7 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
             YearToInfo = new Dictionary<int, AssemblyInfo>();
             try
             {
-                using (FileStream fs = new FileStream(settingFile, FileMode.Open))
+                using (FileStream fs = new FileStream(settingFile, FileMode.Open, FileAccess.Read))
                 {
                     XmlSerializer xmlSer = new XmlSerializer(typeof(List<AssemblyInfo>));
                     List<AssemblyInfo> list = (List<AssemblyInfo>)xmlSer.Deserialize(fs);
