@@ -51,7 +51,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Account
             // account and year pair keeps at most one entry. The numeric fields and catalogue name
             // are formatted into the text, and only DBName is passed as a parameter.
             string stSql = string.Format(
-                                         "IF EXISTS(SELECT * FROM {3}.dbo.accountinfodbs where AccountID={0} and Year={1}) update {3}.dbo.accountinfodbs set DBName=@DBName, Selected={2} else  INSERT INTO  {3}.dbo.accountinfodbs  (AccountID, Year, DBName,  Selected) VALUES ({0}, {1}, @DBName,{2}) ",
+                                         "IF EXISTS(SELECT * FROM {3}.dbo.accountinfodbs where AccountID={0} and Year={1}) update {3}.dbo.accountinfodbs set DBName=@DBName, Selected={2} where AccountID={0} and Year={1} else  INSERT INTO  {3}.dbo.accountinfodbs  (AccountID, Year, DBName,  Selected) VALUES ({0}, {1}, @DBName,{2}) ",
                                          item.AccountID, item.Year, item.Selected,SqlHelper.DBAccountName);
             // A null DBName is stored as an empty string.
             DbParameter[] parameters = { new SqlParameter("@DBName", (object)item.DBName ?? string.Empty) };
