@@ -231,7 +231,15 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
         {
             try
             {
-                sw.Close();
+                try
+                {
+                    if (sb.Length > 0)
+                        Flush();
+                }
+                finally
+                {
+                    sw.Close();
+                }
             }
             catch (Exception)
             {
