@@ -75,7 +75,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
                 , new SqlParameter("@ZENGJIAN", model.ZENGJIAN)
                 , new SqlParameter("@changType", model.ChangType.Id)
                 , new SqlParameter("@changReason", changreason)
-                , new SqlParameter("@changExplain", model.ChangExlain)
+                , new SqlParameter("@changExplain", (object)model.ChangExlain ?? string.Empty)
                 , new SqlParameter("@isExplain", model.IsExplain)
                 , new SqlParameter("@xuhao", model.XuHao)
                 , new SqlParameter("@lsjbdm", model.Lsjbdm)
@@ -475,7 +475,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                sbSchool.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                sbSchool.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
@@ -565,7 +565,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                sbSchool.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                sbSchool.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
@@ -727,7 +727,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                sbSchool.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                sbSchool.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
@@ -1014,7 +1014,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         public DataTable SelectReasonsShengji(string tableName, string zhibiao)
         {   
             string sqlStr=string.Format("SELECT * FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' "+
-"AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  ORDER BY changReason,dqdm", tableName,zhibiao);
+"AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  ORDER BY changReason,dqdm", tableName,zhibiao);
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr);
             return dt;
         }
@@ -1022,7 +1022,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         public DataTable SelectChangeType(string tableName, string zhibiao, int dmlength)
         {   
             string sqlStr=string.Format("SELECT changtype,changReason,COUNT(changReason) FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' "+
-"AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  ORDER BY changtype,changReason",tableName,zhibiao);
+"AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  GROUP BY changtype,changReason ORDER BY changtype,changReason",tableName,zhibiao);
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr);
             return dt;
         }
@@ -1030,7 +1030,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         public DataTable SelectChangeTypeSum(string tableName, string zhibiao, int dmlength, string changetype, string changereason)
         {   
             string sqlStr=string.Format("SELECT dqmc FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' "+
-"AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  AND changtype = '1' AND changReason = '-1' "+
+"AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  AND changtype = '1' AND changReason = '-1' "+
 "ORDER BY DQDM",tableName,zhibiao);
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr);
             return dt;
