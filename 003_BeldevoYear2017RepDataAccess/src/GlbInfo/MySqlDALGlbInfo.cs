@@ -368,7 +368,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
 
             }
             string item1 = dqdms.FirstOrDefault(item => item == "00");
-            if (dqdms.Length > 0 && String.IsNullOrEmpty(item1))
+            if (i > 0)
                 sql += ") ";
 
             sql += @" order by z.dqdm asc";
@@ -753,9 +753,9 @@ namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
             for (int i = 0; i < dqdmArray.Length; i++)
             {
                 if (i == 0)
-                    sql += string.Format(" z.dqdm like '{0}%' ", EscapeSqlValue(dqdmArray[i]));
+                    sql += string.Format(" z.dqdm like '{0}%' ", dqdmArray[i] == "00" ? string.Empty : EscapeSqlValue(dqdmArray[i]));
                 else
-                    sql += string.Format(" or z.dqdm like '{0}%' ", EscapeSqlValue(dqdmArray[i]));
+                    sql += string.Format(" or z.dqdm like '{0}%' ", dqdmArray[i] == "00" ? string.Empty : EscapeSqlValue(dqdmArray[i]));
 
             }
             sql += " ) order by z.dqdm asc,z.levelnum asc";
