@@ -288,7 +288,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
             }
 
             string _dq00 = dqdms.FirstOrDefault(item => item == "00");
-            if (dqdms.Length > 0 && string.IsNullOrEmpty(_dq00))
+            if (dqdms.Length > 0 && dqdms[0] != "00")
             {
                 sql += ") ";
             }
@@ -680,11 +680,11 @@ namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
             {
                 if (i == 0)
                 {
-                    sql += string.Format(" z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i]));
+                    sql += string.Format(" z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i] == "00" ? string.Empty : dqdmArray[i]));
                 }
                 else
                 {
-                    sql += string.Format(" or z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i]));
+                    sql += string.Format(" or z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i] == "00" ? string.Empty : dqdmArray[i]));
                 }
             }
             sql += " ) order by z.dqdm asc,z.levelnum asc";
