@@ -69,10 +69,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Helper
                     pSortOrder = "";
                 }
 
-                // Row numbers start at 1 and BETWEEN includes both ends, so start 1 with count 10
-                // returns rows 1 to 11, which is count plus one rows.
+                // Row numbers start at 1 and the start index is zero based (as MySQL's LIMIT offset),
+                // so start 0 with count 10 returns rows 1 to 10, and start 10 rows 11 to 20.
                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
-                    selectColumn, pStartIndex, (pStartIndex + pCount), pSortColumn, pSortOrder);
+                    selectColumn, pStartIndex + 1, (pStartIndex + pCount), pSortColumn, pSortOrder);
             }
         }
 
