@@ -62,7 +62,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTable
             {
                 strSql.AppendFormat("delete FROM {0} where DWDM='{1}' ;", tableName, EscapeValue(dwdm));
             }
-            return SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql.ToString()) > 0;
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, strSql.ToString(), null) > 0;
         }
 
         public bool Add(DbTransaction trans, DataSet ds)
@@ -832,7 +832,7 @@ IF(a.`j_sl_ncczjsxs` = c.j_sl_ncjsxs,0,1) as j_sl_ncczjsxs412,/*年初学生数�
 IF(a.j_sl_nmxss = a.j_sl_nmgz + a.j_sl_nmcz + a.j_sl_nmxx,0,1) as j_sl_nmxss,
 IF(a.`j_sl_nmgz` = b.j_sl_nmxss,0,1) as j_sl_nmgz412,
 IF(a.`j_sl_nmcz` = c.j_sl_nmxss,0,1) as j_sl_nmcz412,/*年末学生数*/
-IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmgzsbjd,
+IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmsbjd,
 IF(a.`j_sl_nmgzsbjd` = b.j_sl_nmsbjd,0,1) as j_sl_nmgzsbjd412,
 IF(a.`j_sl_nmczsbjd` = c.j_sl_nmsbjd,0,1) as j_sl_nmczsbjd412,/*年末学生数随班就读学生人数*/
 IF(a.j_sl_nmjsxs = a.j_sl_nmgzjsxs + a.j_sl_nmczjsxs + a.j_sl_nmxxjsxs,0,1) as j_sl_nmjsxs,
@@ -922,7 +922,7 @@ IF(a.`j_sl_ncxxjsxs` = c.j_sl_ncjsxs,0,1) as j_sl_ncxxjsxs414,/*年初学生数�
 IF(a.j_sl_nmxss = a.j_sl_nmgz + a.j_sl_nmcz + a.j_sl_nmxx,0,1) as j_sl_nmxss,
 IF(a.`j_sl_nmcz` = b.j_sl_nmxss,0,1) as j_sl_nmcz414,
 IF(a.`j_sl_nmxx` = c.j_sl_nmxss,0,1) as j_sl_nmxx414,/*年末学生数*/
-IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmgzsbjd,
+IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmsbjd,
 IF(a.`j_sl_nmczsbjd` = b.j_sl_nmsbjd,0,1) as j_sl_nmczsbjd414,
 IF(a.`j_sl_nmxxsbjd` = c.j_sl_nmsbjd,0,1) as j_sl_nmxxsbjd414,/*年末学生数随班就读学生人数*/
 IF(a.j_sl_nmjsxs = a.j_sl_nmgzjsxs + a.j_sl_nmczjsxs + a.j_sl_nmxxjsxs,0,1) as j_sl_nmjsxs,
@@ -1032,7 +1032,7 @@ IF(a.`j_sl_nmgz` = b.j_sl_nmxss,0,1) as j_sl_nmgz415,
 IF(a.`j_sl_nmcz` = c.j_sl_nmxss,0,1) as j_sl_nmcz415,
 IF(a.`j_sl_nmxx` = d.j_sl_nmxss,0,1) as j_sl_nmxx415,/*年末学生数*/
 
-IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmgzsbjd,
+IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmsbjd,
 IF(a.`j_sl_nmgzsbjd` = b.j_sl_nmsbjd,0,1) as j_sl_nmgzsbjd415,
 IF(a.`j_sl_nmczsbjd` = c.j_sl_nmsbjd,0,1) as j_sl_nmczsbjd415,
 IF(a.`j_sl_nmxxsbjd` = d.j_sl_nmsbjd,0,1) as j_sl_nmxxsbjd415,/*年末学生数随班就读学生人数*/
@@ -1078,7 +1078,7 @@ AND d.`zxxcfxxlb` = '61'
         /// <returns></returns>
         public bool GetDataState(string dqdm)
         {
-            string strSql = string.Format("SELECT COUNT(*) FROM jtable_data_state WHERE State=1{0};", string.IsNullOrWhiteSpace(dqdm) ? "" : " AND DQDM LIKE '" + EscapeValue(dqdm) + "'");
+            string strSql = string.Format("SELECT COUNT(*) FROM jtable_data_state WHERE State=1{0};", string.IsNullOrWhiteSpace(dqdm) ? "" : " AND DQDM LIKE '" + EscapeValue(dqdm) + "%'");
             return Convert.ToBoolean(SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSql, null).Rows[0]["COUNT(*)"]);
         }
 
