@@ -11,6 +11,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTable
         public bool J1_3f1AndJ1_2f1HaveData(string xxdm)
         {
             int count = 0;
+            if (xxdm != null) xxdm = xxdm.Replace("\\", "\\\\").Replace("'", "''");
             string sql = string.Format("select count(1) from j1_2f1 where dwdm='{0}' and (j_j_bnsr>0 or j_j_zfxzjtr>0 or j_j_kyjf>0 or j_j_ftjczkyjf>0 or j_j_jysyfkyjf>0 or j_j_gbkyjgkyjf>0 or j_j_qsydwkyjf>0 or j_j_qtzfxzjtr>0 or j_j_fzfxzjtr>0 or j_j_qsydwfczkyjf>0 or j_j_xxfczkyjf>0 or j_j_qtfzfxzjtr>0 or j_j_rwskl>0 or j_j_zfxzjrwskl>0 or j_j_fzfzjrwskl>0 or j_j_zrkxl>0 or j_j_zfxzjzrkxl>0 or j_j_fzfxzjzrkxl>0 or j_j_bnzc>0 or j_j_zbgwdwjf>0 or j_j_kyryf>0 or j_j_ywf>0 or j_j_kyjjf>0 or j_j_yqsbf>0 or j_j_tszlf>0 or j_j_glf>0 or j_j_qtbnzc>0 or j_j_ljjzjy>0 or j_zy_zfxzjtr>0 or j_zy_ftjczkyjf>0 or j_zy_gbkyjgkyjf>0 or j_zy_qsydwkyjf>0 or j_zy_qtzfxzjtr>0 or j_zy_zfxzjrwskl>0 or j_zy_zfxzjzrkxl>0 or j_df_zfxzjtr>0 or j_df_ftjczkyjf>0 or j_df_gbkyjgkyjf>0 or j_df_qsydwkyjf>0 or j_df_qtzfxzjtr>0 or j_df_zfxzjrwskl>0 or j_df_zfxzjzrkc>0) ", xxdm);
             count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
 
