@@ -84,7 +84,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTable
             {
                 cmdTxt.AppendFormat("delete FROM {0} where DWDM='{1}' ;", sheetName, EscapeSql(dwdm));
             }
-            return SqlHelper.DataBaseHelper.ExecuteNonQuery(cmdTxt.ToString()) > 0;
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, cmdTxt.ToString(), null) > 0;
         }
 
         public bool Add(DbTransaction trans, DataSet ds)
@@ -191,7 +191,7 @@ UPDATE j2_2 SET calculate1 = case when (j_bnsr_jysr - j_hj_jyzc) <0 then 0 else 
             {
                 case "all":
                     sql =
-                        string.Format(@" SELECT ROW_NUMBER() OVER(ORDER BY ds.dqdm) AS num,* FROM (
+                        string.Format(@" SELECT ROW_NUMBER() OVER(ORDER BY TEMP.DQDM) AS num,* FROM (
 SELECT ds.DWDM,s.XXMC AS DWMC,s.DQDM,'' AS DQMC,s.JGS,s.LSGXDM,s.XXLBDM,s.CXFLDM, s.PHX,s.MZXX,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}dbo.jtable_data_state ds JOIN {2}dbo.schoolinfo s  ON ds.DWDM=s.XXDM  WHERE ds.DWOption=0 AND ds.State<>3 AND s.DQDM LIKE '{0}%'
 UNION ALL
 SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XXLBDM,0 AS CXFLDM, '' AS PHX, '' AS MZXX ,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}dbo.jtable_data_state ds JOIN {2}dbo.regioninfo r  ON ds.DWDM=r.DQDM WHERE ds.DWOption=1 AND ds.State<>3 AND r.DQDM LIKE '{0}%'
@@ -926,7 +926,7 @@ AND d.zxxcfxxlb = '{6}'
                     select2 = @"CASE WHEN a.j_sl_ncxss = a.j_sl_ncgz + a.j_sl_nccz + a.j_sl_ncxx then 0 ELSE 1 END AS j_sl_ncxss,
 CASE WHEN a.j_sl_ncgz = b.j_sl_ncxss then 0 ELSE 1 END as j_sl_ncgz412,
 CASE WHEN a.j_sl_nccz = c.j_sl_ncxss then 0 ELSE 1 END as j_sl_nccz412,/*年初学生数*/
-CASE WHEN a.j_sl_ncsbjd - b.j_sl_ncsbjd - c.j_sl_ncsbjd = 0 then 0 ELSE 1 END AS j_sl_ncsbjd,
+CASE WHEN a.j_sl_ncsbjd = a.j_sl_ncgzsbjd + a.j_sl_ncczsbjd + a.j_sl_ncxxsbjd then 0 ELSE 1 END AS j_sl_ncsbjd,
 CASE WHEN a.j_sl_ncgzsbjd = b.j_sl_ncsbjd then 0 ELSE 1 END as j_sl_ncgzsbjd412,
 CASE WHEN a.j_sl_ncczsbjd = c.j_sl_ncsbjd then 0 ELSE 1 END as j_sl_ncczsbjd412,/*年初学生数中随班就读学生人数*/
 CASE WHEN a.j_sl_ncjsxs = a.j_sl_ncgzjsxs + a.j_sl_ncczjsxs + a.j_sl_ncxxjsxs then 0 ELSE 1 END as j_sl_ncjsxs,
