@@ -190,7 +190,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTable
 
             strSql.Append(" UNION ALL ");
 
-            strSql.AppendFormat("SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `JGS`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`, '' AS `PHX`, '' AS `MZXX`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  ds.`DWDM` = '{0}' AND r.`levelNum`<=2 AND LENGTH(r.`DQDM`)<=6 ", EscapeLiteral(dwdm), "", "");        
+            strSql.AppendFormat("SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,0 AS `JGS`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`, '' AS `PHX`, '' AS `MZXX`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  ds.`DWDM` = '{0}' AND r.`levelNum`<=2 AND LENGTH(r.`DQDM`)<=6 ", EscapeLiteral(dwdm), "", "");        
 
             return SqlHelper.DataBaseHelper.GetDataTable(strSql.ToString());
         }
