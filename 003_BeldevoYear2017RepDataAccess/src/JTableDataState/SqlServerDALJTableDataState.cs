@@ -114,6 +114,10 @@ VALUES (@DWDM, @DWOption, @State, @DataValid, @NullDescription, @ZXXCFMode, @ZXX
             {
                 dataDBName += ".";
             }
+            if (dwdms == null || dwdms.Length == 0)
+            {
+                return true;
+            }
             // The first dwdms.Length slots hold one parameter per unit code, e.g. three codes give
             // @DWDM0..@DWDM2 followed by @State, @DataValid, @UpdateTime in slots 3 to 5.
             DbParameter[] parameters = new DbParameter[dwdms.Length + 3];
@@ -126,8 +130,8 @@ VALUES (@DWDM, @DWOption, @State, @DataValid, @NullDescription, @ZXXCFMode, @ZXX
             parameters[dwdms.Length] = CreateParameter("@State", State);
             parameters[dwdms.Length + 1] = CreateParameter("@DataValid", DataValid);
             parameters[dwdms.Length + 2] = CreateParameter("@UpdateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-            // An empty array yields "IN ()", which SQL Server rejects, so callers must pass at
-            // least one code.
+            // An empty array would yield "IN ()", which SQL Server rejects, so a null or empty
+            // array returns early above.
             var strSql = string.Format("UPDATE {1}dbo.jtable_data_state SET State = @State,DataValid = @DataValid, UpdateTime = @UpdateTime WHERE DWDM in ({0})", string.Join(",", names), dataDBName);
 
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(System.Data.CommandType.Text, strSql, parameters) > 0;
