@@ -273,7 +273,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Jblrzt
             queryString.AppendFormat("delete from jtable_data_state where DWDM='{0}';", EscapeSql(pModelJbluztInfo.SchoolCode));
             queryString.Append("INSERT INTO jtable_data_state ");
             queryString.Append("VALUES('" + EscapeSql(pModelJbluztInfo.SchoolCode) + "', 0, '" + EscapeSql(pModelJbluztInfo.AreaCode) + "', " + 
-                pModelJbluztInfo.SJZT + ", 1, '" + EscapeSql(pModelJbluztInfo.NullsDesc) + "', 0, ' ', ' ', ' ', ' ', '" + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "', '"
+                pModelJbluztInfo.SJZT + ", 1, '" + EscapeSql(pModelJbluztInfo.NullsDesc) + "', 0, ' ', ' ', ' ', ' ', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', '"
                 + pModelJbluztInfo.Version + "') ");
             return queryString.ToString();
         }
@@ -305,9 +305,9 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Jblrzt
                
                 for (int j = i; j < i + num && j < count; j++)
                 {
-                    DWDMs.Append("'" + codeList[0][j] + "', ");
-                    queryString.Append("('" + codeList[0][j] + "', 0, '" + codeList[1][j] + "', 3, 1, '" + EscapeSql(pNullDesc)
-                                                + "', 0, ' ', ' ', ' ', ' ', '" + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")
+                    DWDMs.Append("'" + EscapeSql(codeList[0][j]) + "', ");
+                    queryString.Append("('" + EscapeSql(codeList[0][j]) + "', 0, '" + EscapeSql(codeList[1][j]) + "', 3, 1, '" + EscapeSql(pNullDesc)
+                                                + "', 0, ' ', ' ', ' ', ' ', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                                 + "'), ");
                 }
                 DWDMs.Remove(DWDMs.ToString().LastIndexOf(','), 2);
