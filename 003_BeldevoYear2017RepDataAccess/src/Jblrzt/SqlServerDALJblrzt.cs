@@ -42,10 +42,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Jblrzt
                 // School-only columns are emitted as empty strings so region rows share the school
                 // result layout.
                 queryString.Clear();
-                // BETWEEN includes both ends, so start 1 with count 10 yields rows 1 to 11, one
-                // more than pCount.
+                // Row numbers start at 1 and pStartIndex is zero based (the row offset the views
+                // pass), so start 0 with count 10 yields rows 1 to 10, and start 10 rows 11 to 20.
                 queryString.AppendFormat("SELECT TT.DQDM, TT.DQMC, '' AS XXDM, '' AS XXMC, '' AS XXLBDM, '' AS XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.SJZT, '' AS NullDescription, '' AS SYQK , '' AS LSGXDM , '' AS LSGXMC  " +
-                                            " FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", sql, pStartIndex, pStartIndex + pCount, alias, sortColumnTemp, SafeSortOrder(pSortOrder));
+                                            " FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", sql, pStartIndex + 1, pStartIndex + pCount, alias, sortColumnTemp, SafeSortOrder(pSortOrder));
             }
         }
         protected override void BuildSchoolPageSql(int pStartIndex, int pCount, string pSortColumn, string pSortOrder, System.Text.StringBuilder queryString)
@@ -106,7 +106,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Jblrzt
                 queryString.Clear();
 
                 queryString.AppendFormat("SELECT TT.DQDM, TT.DQMC, TT.XXDM, TT.XXMC, TT.XXLBDM, TT.XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.State, TT.NullDescription, TT.SYQK, TT.LSGXDM,TT.LSGXMC   " +
-                    "FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", sql, pStartIndex, pStartIndex + pCount, alias, SafeSortColumn(pSortColumn), SafeSortOrder(pSortOrder));
+                    "FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", sql, pStartIndex + 1, pStartIndex + pCount, alias, SafeSortColumn(pSortColumn), SafeSortOrder(pSortOrder));
             }
         }
 
