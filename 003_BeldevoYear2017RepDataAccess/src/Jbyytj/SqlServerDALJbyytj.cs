@@ -956,9 +956,9 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Jbyytj
             // Nationwide region-level export. The same where/and switching is used because the
             // base query may start without a where clause.
             ObservableCollection<ModelJbyytj> collection = new ObservableCollection<ModelJbyytj>();
-            // The first column shows the form code under the 基表名称 caption. Two columns share the
-            // alias 变化类型, so consumers that look up columns by name need care with that header.
-            string strSql = "select reasontable.jbdm as 基表名称,reasontable.zbmc as 指标名称,case reasontable.changetype when 1 then '增加' when 2 then '减少' end as 变化类型,reasontable.changereason as 变化类型,reasontable.changeexplain as 原因说明,reasontable.lastvalue 上年数,reasontable.currentvalue as 本年数,reasontable.zengjian*0.01 as '增减(%)',reasontable.dwdm as 单位代码,s.xxmc as 单位名称,reasontable.jbdm as jbdm,reasontable.zbdm as zbdm from jblrdbvalidtip reasontable join schoolinfo s on reasontable.dwdm=s.xxdm join regioninfo re on reasontable.dqdm=re.dqdm join xxlbdminfo xx on s.xxlbdm=xx.xxlbdm join lsgxdminfo ls on s.lsgxdm=ls.lsgxdm join cxfldminfo cx on cx.cxfldm=s.cxfldm  ";
+            // The first column shows the form code under the 基表名称 caption. The change reason
+            // column carries the 变化原因 caption.
+            string strSql = "select reasontable.jbdm as 基表名称,reasontable.zbmc as 指标名称,case reasontable.changetype when 1 then '增加' when 2 then '减少' end as 变化类型,reasontable.changereason as 变化原因,reasontable.changeexplain as 原因说明,reasontable.lastvalue 上年数,reasontable.currentvalue as 本年数,reasontable.zengjian*0.01 as '增减(%)',reasontable.dwdm as 单位代码,s.xxmc as 单位名称,reasontable.jbdm as jbdm,reasontable.zbdm as zbdm from jblrdbvalidtip reasontable join schoolinfo s on reasontable.dwdm=s.xxdm join regioninfo re on reasontable.dqdm=re.dqdm join xxlbdminfo xx on s.xxlbdm=xx.xxlbdm join lsgxdminfo ls on s.lsgxdm=ls.lsgxdm join cxfldminfo cx on cx.cxfldm=s.cxfldm  ";
 
             // "00" skips the region filter, as in the paged region query.
             if (dqdm != "00")
@@ -1069,7 +1069,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Jbyytj
             // Nationwide unit-level export. The fixed unit condition means every added filter
             // starts with " and".
             ObservableCollection<ModelJbyytj> collection = new ObservableCollection<ModelJbyytj>();
-            string strSql = string.Format("select reasontable.jbdm as 基表名称,reasontable.zbmc as 指标名称,case reasontable.changetype when 1 then '增加' when 2 then '减少' end as 变化类型,reasontable.changereason as 变化类型,reasontable.changeexplain as 原因说明,reasontable.lastvalue 上年数,reasontable.currentvalue as 本年数,reasontable.zengjian*0.01 as '增减(%)',reasontable.dwdm as 单位代码,s.xxmc as 单位名称,reasontable.jbdm as jbdm,reasontable.zbdm as zbdm from jblrdbvalidtip reasontable join schoolinfo s on reasontable.dwdm=s.xxdm join regioninfo re on reasontable.dqdm=re.dqdm join xxlbdminfo xx on s.xxlbdm=xx.xxlbdm join lsgxdminfo ls on s.lsgxdm=ls.lsgxdm join cxfldminfo cx on cx.cxfldm=s.cxfldm where reasontable.dwdm='{0}' ", EscapeSql(dwdm));
+            string strSql = string.Format("select reasontable.jbdm as 基表名称,reasontable.zbmc as 指标名称,case reasontable.changetype when 1 then '增加' when 2 then '减少' end as 变化类型,reasontable.changereason as 变化原因,reasontable.changeexplain as 原因说明,reasontable.lastvalue 上年数,reasontable.currentvalue as 本年数,reasontable.zengjian*0.01 as '增减(%)',reasontable.dwdm as 单位代码,s.xxmc as 单位名称,reasontable.jbdm as jbdm,reasontable.zbdm as zbdm from jblrdbvalidtip reasontable join schoolinfo s on reasontable.dwdm=s.xxdm join regioninfo re on reasontable.dqdm=re.dqdm join xxlbdminfo xx on s.xxlbdm=xx.xxlbdm join lsgxdminfo ls on s.lsgxdm=ls.lsgxdm join cxfldminfo cx on cx.cxfldm=s.cxfldm where reasontable.dwdm='{0}' ", EscapeSql(dwdm));
 
             if (!string.IsNullOrEmpty(jtables))
             {
