@@ -421,7 +421,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
                 if (commentType.Value)
                 {
                     //已评论  
-                    conditions.Add(string.Format("((j.ChangeReason NOT LIKE '%其他%' AND j.ChangeReason!='' ) OR (j.ChangeReason LIKE '%其他%' AND (j.ChangeExplain!='' OR j.ChangeExplain IS NOT NULL))) "));
+                    conditions.Add(string.Format("((j.ChangeReason NOT LIKE '%其他%' AND j.ChangeReason!='' ) OR (j.ChangeReason LIKE '%其他%' AND (j.ChangeExplain!='' AND j.ChangeExplain IS NOT NULL))) "));
                 }
                 else
                 {
