@@ -383,7 +383,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
 
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                strbuilder.AppendFormat(" AND DQDM like '{0}%' OR DQDM = '999999999'  ", EscapeSql(dqdm));
+                strbuilder.AppendFormat(" AND (DQDM like '{0}%' OR DQDM = '999999999')  ", EscapeSql(dqdm));
             }
 
             if (levelnum > -1)
@@ -1072,6 +1072,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
                     else
                         where = string.Format(" dqdm='{0}' or dqdm='{1}' or dqdm='{2}' or levelnum=-1 ", EscapeSql(dqdm), EscapeSql(dqdm.Substring(0, 4)), EscapeSql(dqdm.Substring(0, 2)));
                     break;
+                default:
+                    return null;
             }
             sql = string.Format("select levelnum,CLASSIFICATION from regionclassificationinfo where {0} ", where);
 
