@@ -354,7 +354,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
 
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                sbSql.AppendFormat(" AND DQDM like '{0}%'  OR DQDM ='999999999'  ", EscapeSqlValue(dqdm));
+                sbSql.AppendFormat(" AND (DQDM like '{0}%'  OR DQDM ='999999999')  ", EscapeSqlValue(dqdm));
             }
             if (levelnum > -1)
             {
@@ -397,7 +397,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             for (int i = 0; i < lengthArray.Length; i++)
             {
                 if (global)
-                    sbSql.AppendFormat("SELECT DQDM,DQMC FROM " + SqlHelper.DBCodeName + ".regioninfo WHERE dqdm='{0}' AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C' UNION ALL ", EscapeSqlValue(dqdmPex.Substring(0, lengthArray[i])));
+                    sbSql.AppendFormat("SELECT DQDM,DQMC FROM " + SqlHelper.DBCodeName + "..regioninfo WHERE dqdm='{0}' AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C' UNION ALL ", EscapeSqlValue(dqdmPex.Substring(0, lengthArray[i])));
                 else
                     sbSql.AppendFormat("SELECT DQDM,DQMC FROM regioninfo WHERE dqdm='{0}' AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C' UNION ALL ", EscapeSqlValue(dqdmPex.Substring(0, lengthArray[i])));
             }
@@ -544,7 +544,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             DataTable regionList = null;
             string strSql = string.Empty;
             if (global)
-                strSql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + ".regioninfo";
+                strSql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + "..regioninfo";
             else
                 strSql = "select DQDM, DQMC, levelNum from regioninfo";
             if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0 && dqdm != "00")
@@ -612,10 +612,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
         {
             DataTable regionList = null;
             string strSql = string.Empty;
-            strSql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM,CXFLDM from schoolinfo";
+            strSql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM,CXFLDM from schoolinfo where 1=1";
             if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0 && dqdm != "00")
             {
-                strSql += string.Format(" where DQDM='{0}'", EscapeSqlValue(dqdm));
+                strSql += string.Format(" and DQDM='{0}'", EscapeSqlValue(dqdm));
             }
 
             if (LsgxdmsXZHZ != null && LsgxdmsXZHZ.Count > 0)
@@ -681,7 +681,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             int level = -2;
             string strSql = string.Empty;
             if (global)
-                strSql = string.Format("select levelNum from " + SqlHelper.DBCodeName + ".regioninfo where dqdm='{0}'", EscapeSqlValue(dqdm));
+                strSql = string.Format("select levelNum from " + SqlHelper.DBCodeName + "..regioninfo where dqdm='{0}'", EscapeSqlValue(dqdm));
             else
                 strSql = string.Format("select levelNum from regioninfo where dqdm='{0}'", EscapeSqlValue(dqdm));
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSql);
@@ -957,7 +957,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             DataTable regionList = null;
             string strSql = string.Empty;
             if (global)
-                strSql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + ".regioninfo";
+                strSql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + "..regioninfo";
             else
                 strSql = "select DQDM, DQMC, levelNum from regioninfo";
             if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0 && dqdm != "00")
