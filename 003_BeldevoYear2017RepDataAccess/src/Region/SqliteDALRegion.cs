@@ -132,7 +132,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             {
                 // The code must start with the search text, while the name may contain it
                 // anywhere.
-                sql += string.Format(" WHERE DQDM like '{0}%' OR DQMC like '%{0}%'", Escape(dqdmOrdqmc));
+                sql += string.Format(" WHERE (DQDM like '{0}%' OR DQMC like '%{0}%')", Escape(dqdmOrdqmc));
                 if (!string.IsNullOrEmpty(defaultDQDM) && defaultDQDM != "00")
                 {
                     int strLength = defaultDQDM.Length;
@@ -145,13 +145,13 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             {
                 // This OR is appended after any AND, and SQL gives AND higher precedence, so the
                 // initials match is not restricted by the earlier conditions.
-                sql += string.Format(" or DQMCSZM like '%{0}%'", Escape(firstChar));
+                sql += sql.Contains("WHERE") ? string.Format(" or DQMCSZM like '%{0}%'", Escape(firstChar)) : string.Format(" WHERE DQMCSZM like '%{0}%'", Escape(firstChar));
             }
             if (levelnum > -1)
             {
-                // This assumes a WHERE clause was already opened above; with no search text and a
-                // default of "00" the clause is appended without one.
-                sql += string.Format(" and levelNum<={0}", levelnum);
+                // A WHERE clause is opened here when none exists yet, as with no search text and a
+                // default of "00".
+                sql += sql.Contains("WHERE") ? string.Format(" and levelNum<={0}", levelnum) : string.Format(" WHERE levelNum<={0}", levelnum);
             }
             object obj = SqlHelper.DataBaseHelper.ExecuteScalar(sql);
 
@@ -222,11 +222,11 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             string sql = string.Empty;
             if (global)
             {
-                sql = String.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话 FROM  " + SqlHelper.DBMainName + ".RegionInfo WHERE (DQDM like '{0}%' or DQMC like '{0}%' ) or DQMCSZM like '%{1}%' ", Escape(strDqdmOrDqmc), Escape(strDqmcFirstChar));
+                sql = String.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话 FROM  " + SqlHelper.DBMainName + ".RegionInfo WHERE (DQDM like '{0}%' or DQMC like '{0}%' ) {1}", Escape(strDqdmOrDqmc), string.IsNullOrEmpty(strDqmcFirstChar) ? "" : string.Format("or DQMCSZM like '%{0}%' ", Escape(strDqmcFirstChar)));
             }
             else
             {
-                sql = String.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话 FROM RegionInfo WHERE (DQDM like '{0}%' or DQMC like '{0}%') or DQMCSZM like '%{1}%' ", Escape(strDqdmOrDqmc), Escape(strDqmcFirstChar));
+                sql = String.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话 FROM RegionInfo WHERE (DQDM like '{0}%' or DQMC like '{0}%') {1}", Escape(strDqdmOrDqmc), string.IsNullOrEmpty(strDqmcFirstChar) ? "" : string.Format("or DQMCSZM like '%{0}%' ", Escape(strDqmcFirstChar)));
             }
             result = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
             return result;
@@ -254,16 +254,17 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             {
                 // The table name is used as given; DBMainName is passed to the format call but
                 // never placed in the text.
-                sql = string.Format("SELECT * FROM  {2} WHERE DQDM LIKE '{0}%' or DQMC LIKE '%{0}%' ", Escape(dqdmOrdqmc), SqlHelper.DBMainName, QuoteIdentifier(tableName));
+                sql = string.Format("SELECT * FROM  {2} WHERE (DQDM LIKE '{0}%' or DQMC LIKE '%{0}%' ", Escape(dqdmOrdqmc), SqlHelper.DBMainName, QuoteIdentifier(tableName));
             }
             else
             {
-                sql = string.Format("SELECT * FROM RegionInfo WHERE DQDM LIKE '{0}%' or DQMC LIKE '%{0}%' ", Escape(dqdmOrdqmc));
+                sql = string.Format("SELECT * FROM RegionInfo WHERE (DQDM LIKE '{0}%' or DQMC LIKE '%{0}%' ", Escape(dqdmOrdqmc));
             }
             if (!string.IsNullOrEmpty(dqmcFirstChar))
             {
                 sql += string.Format(" or DQMCSZM like '%{0}%'", Escape(dqmcFirstChar));
             }
+            sql += ")";
             if (!string.IsNullOrEmpty(defaultDQDM) && defaultDQDM != "00")
             {
                 int strLength = defaultDQDM.Length;
@@ -526,12 +527,12 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             DataTable result = null;
             //学校信息表
             string sql = string.Empty;
-            sql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM,CXFLDM from schoolinfo";
+            sql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM,CXFLDM from schoolinfo where 1=1";
             if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0 && dqdm != "00")
             {
                 // Schools are matched on the exact region code, not by prefix, so only schools
                 // directly under it are listed.
-                sql += string.Format(" where DQDM='{0}'", Escape(dqdm));
+                sql += string.Format(" and DQDM='{0}'", Escape(dqdm));
             }
             if (LsgxdmsXZHZ != null && LsgxdmsXZHZ.Count > 0)
             {
@@ -540,8 +541,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
                 {
                     Lsgxs.Add(string.Format(" (LSGXDM='{0}' )", Escape(LsgxdmsXZHZ[i])));
                 }
-                // Each list becomes one bracketed OR group joined with AND; when no WHERE was
-                // opened above, this AND follows the table name directly.
+                // Each list becomes one bracketed OR group joined with AND to the conditions above.
                 sql += string.Format("  and ({0})", string.Join(" or ", Lsgxs));
             }
             if (XxlbdmsXzhz != null && XxlbdmsXzhz.Count > 0)
@@ -767,9 +767,9 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             }
             if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0 && dqdm != "00")
             {
-                // The second pattern always uses the fixed code "110000000", so it adds codes
-                // starting "11000099" whatever code is passed in.
-                sql += string.Format(" where DQDM like '{0}%' OR DQDM LIKE concat_ws('',substring('110000000', 1, 6),'99%')", Escape(dqdm));
+                // The second pattern adds codes made of the first six characters of the given
+                // code followed by "99".
+                sql += string.Format(" where DQDM like '{0}%' OR DQDM LIKE concat_ws('',substring('{0}', 1, 6),'99%')", Escape(dqdm));
             }
             sql += " order by dqdm";
             result = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
