@@ -22,9 +22,14 @@ namespace Beldevo.Year_2017_Rep.DataAccess.SJHY
 
         public void UpdateAccountID(string dataBaseName, string tableName, string accountID)
         {
-            string sqlCmd = string.Format("update {0}.{1} set accountid=@accountid ", dataBaseName, tableName);
+            string sqlCmd = string.Format("update {0}.{1} set accountid=@accountid ", QuoteIdentifier(dataBaseName), QuoteIdentifier(tableName));
             DbParameter[] parameters = { new MySqlParameter("@accountid", accountID) };
             SqlHelper.DataBaseHelper.ExecuteNonQuery(ConnectionManager.Instance.Pop().InnerConnection, System.Data.CommandType.Text, sqlCmd, parameters);
+        }
+
+        private static string QuoteIdentifier(string name)
+        {
+            return "`" + (name ?? string.Empty).Replace("`", "``") + "`";
         }
     }
 }
