@@ -42,7 +42,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
             string sql = string.Empty;
             if (global)
             {
-                sql = "select count(1) from " + SqlHelper.DBMainName + ".schoolinfo s ";
+                sql = "select count(1) from " + SqlHelper.DBMainName + ".schoolinfo s join regioninfo r on s.dqdm=r.dqdm ";
             }
             else
             {
@@ -283,6 +283,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
         public ObservableCollection<ModelSchoolInfo> SelectSchools(string[] xxdms)
         {
             ObservableCollection<ModelSchoolInfo> list = new ObservableCollection<ModelSchoolInfo>();
+            if (xxdms.Length == 0)
+            {
+                return list;
+            }
             StringBuilder sql = new StringBuilder();
             sql.Append("select * from schoolinfo where ");
             for (int i = 0; i < xxdms.Length; i++)
