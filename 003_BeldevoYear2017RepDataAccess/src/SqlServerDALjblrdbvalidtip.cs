@@ -52,7 +52,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
                 sortColumnName = "dqdm";//默认按地区代码DQDM排序
             }
             sortColumnName = CheckSortColumn(sortColumnName);
-            sqlWhere.AppendFormat(@"select ROW_NUMBER() OVER(ORDER BY j.{0} {1}) AS num,s.XXMC,s.LSGXDM,s.XXLBDM,j.* FROM jblrdbvalidtip j JOIN schoolinfo s ON j.DWDM=s.XXDM", sortColumnName, isAsc ? "asc" : "desc");
+            sqlWhere.AppendFormat(@"select ROW_NUMBER() OVER(ORDER BY j.{0} {1}) AS num,s.XXMC,s.LSGXDM,s.XXLBDM,j.* FROM {2} j JOIN schoolinfo s ON j.DWDM=s.XXDM", sortColumnName, isAsc ? "asc" : "desc", CheckSortColumn(table));
             if (sortColumnName.Contains("DWMC") || sortColumnName.Contains("LSGXDM") || sortColumnName.Contains("XXLBDM"))
             {
                 string strToReplace = string.Empty;
