@@ -588,9 +588,6 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
                       string.Join(" and ", conditions));
             }
 
-            sbTemp.AppendFormat(" limit {0},{1}", limitIndex, limitLength);
-
-
             StringBuilder sbOther1 = new StringBuilder();
             sbOther1.AppendFormat("SELECT v.*,s.XXMC AS DWMC,r.DQMC,s.LSGXDM,s.XXLBDM,s.CXFLDM FROM ({0}) AS v JOIN schoolinfo s ON v.DWDM=s.XXDM JOIN regioninfo r ON v.DQDM=r.DQDM WHERE DWOption=0 ", sbTemp.ToString());
 
@@ -609,6 +606,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
             {
                 sb.AppendFormat(" order by {0} {1}", sortColumnName, isAsc ? "asc" : "desc");
             }
+            sb.AppendFormat(" limit {0},{1}", limitIndex, limitLength);
 
             using (DbDataReader reader = DataBaseHelper.ExecuteReader(sb.ToString()))
             {
