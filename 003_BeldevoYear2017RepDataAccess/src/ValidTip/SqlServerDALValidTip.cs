@@ -72,10 +72,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
                 stbCondition.AppendFormat(" WHERE {0}", string.Join(" and ", conditionPiece));
             }
             string sqlCondition = stbCondition.ToString();
-            if (limitLength > 0 && limitLength != Int32.MaxValue)
-            {
-                sqlCondition = string.Format(" SELECT * FROM ({0}) as dt WHERE dt.num>={1} AND dt.num<{2}", sqlCondition, limitIndex + 1, limitIndex + 1 + limitLength);
-            }
+            bool paged = limitLength > 0 && limitLength != Int32.MaxValue;
             #region 对错误排序
             //只关联大学和省份 减少IO压力
             StringBuilder sqlJoinBigUniver = new StringBuilder();
@@ -90,12 +87,19 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
                 sortColumnName = "cast(Fresult AS VARCHAR(MAX))";
             }
             sortStb.AppendFormat(" ORDER BY {0} {1}", sortColumnName, isAsc ? "ASC" : "DESC");
-            sqlTemplate.Append("select * from ( ");
+            sqlTemplate.Append(paged ? "SELECT * FROM (select ROW_NUMBER() OVER(" + sortStb.ToString() + ") AS rowNum,* from ( " : "select * from ( ");
             sqlTemplate.Append(sqlJoinBigUniver.ToString());
             sqlTemplate.Append(" UNION ALL ");
             sqlTemplate.Append(sqlJoinProvince.ToString());
             sqlTemplate.Append(" ) as t");
-            sqlTemplate.Append(sortStb.ToString());
+            if (paged)
+            {
+                sqlTemplate.AppendFormat(") as dt WHERE dt.rowNum>={0} AND dt.rowNum<{1} ORDER BY dt.rowNum", limitIndex + 1, limitIndex + 1 + limitLength);
+            }
+            else
+            {
+                sqlTemplate.Append(sortStb.ToString());
+            }
             #endregion
             using (DbDataReader reader = SqlHelper.DataBaseHelper.ExecuteReader(sqlTemplate.ToString()))
             {
@@ -183,7 +187,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
             sql = string.Format("delete from validtip where  DWDM = '{0}' and DYOption=1 ", EscapeSql(dwdm));
             if (!string.IsNullOrEmpty(_FormulaIds))
             {
-                sql += string.Format("AND NOT EXISTS (SELECT 1 from validtip WHERE DWDM = '{0}' and DYOption=1 and FormulaID in({1})) ", EscapeSql(dwdm), _FormulaIds);
+                sql += string.Format("AND FormulaID in({0}) ", _FormulaIds);
             }
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql) > 0;
            
