@@ -20,6 +20,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
         private DataTable dqdmJBCache;
         private string dqdmCache = string.Empty;
         private int threadIdCache;
+        private readonly object jbCacheLock = new object();
 
         #region 单表（单级）有多个指标
 
@@ -174,7 +175,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4")//学校过录级别为汇总
                 {
-                    sb.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=3 and dqdm like '{2}%' or dqdm like '%99B'", SqlHelper.DBDataName, tablename, dqdm, sql.ToString());//同时查询所在地区和99B，99B是省属或者省直辖校
+                    sb.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=3 and (dqdm like '{2}%' or dqdm like '%99B')", SqlHelper.DBDataName, tablename, dqdm, sql.ToString());//同时查询所在地区和99B，99B是省属或者省直辖校
                 }
                 else
                 {
@@ -185,7 +186,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4")//学校过录级别为汇总
                 {
-                    sb.AppendFormat(" from {0}.{1} WHERE {3}  and levelnum=2  and dqdm like '{2}%' OR ((dqdm LIKE '{2}0099B'OR dqdm LIKE '{2}0099A') AND SUBSTR(dqdm, 5, 2) = '00')", SqlHelper.DBDataName, tablename, dqdm, sql.ToString());//同时查询所在地区和99B，99B是省属或者省直辖校
+                    sb.AppendFormat(" from {0}.{1} WHERE {3}  and (levelnum=2  and dqdm like '{2}%' OR ((dqdm LIKE '{2}0099B'OR dqdm LIKE '{2}0099A') AND SUBSTR(dqdm, 5, 2) = '00'))", SqlHelper.DBDataName, tablename, dqdm, sql.ToString());//同时查询所在地区和99B，99B是省属或者省直辖校
                 }
                 else
                 {
@@ -199,7 +200,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")//学校过录级别为汇总
                     {
-                        sb.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=2 and dqdm like '{2}%' or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000')",
+                        sb.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and (levelnum=2 or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000'))",
                          SqlHelper.DBDataName, tablename, dqdm, sql.ToString());
                     }
                     else
@@ -212,7 +213,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")//学校过录级别为汇总
                     {
-                        sb.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LENGTH(dqdm)=9 and SUBSTR(dqdm,3,7)='0000000')) or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000')",
+                        sb.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LENGTH(dqdm)=9 and SUBSTR(dqdm,3,7)='0000000') or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000'))",
                          SqlHelper.DBDataName, tablename, dqdm, sql.ToString());
                     }
                     else
@@ -275,18 +276,23 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
         public double SelectJB(string dqdm, string var, string lsgxdm, ConnectionBase conn)
         {
             int currThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
-            if (currThreadId != threadIdCache || string.Compare(dqdm, dqdmCache, true) != 0)
+            DataTable jbTable;
+            lock (jbCacheLock)
             {
-                threadIdCache = currThreadId;
-                dqdmCache = dqdm;
-                dqdmJBCache = SqlHelper.DataBaseHelper.GetDataTable(string.Format("select * from {0}.jb where dqdm='{1}'", SqlHelper.DBDataName, dqdm));
+                if (currThreadId != threadIdCache || string.Compare(dqdm, dqdmCache, true) != 0)
+                {
+                    threadIdCache = currThreadId;
+                    dqdmCache = dqdm;
+                    dqdmJBCache = SqlHelper.DataBaseHelper.GetDataTable(string.Format("select * from {0}.jb where dqdm='{1}'", SqlHelper.DBDataName, dqdm));
+                }
+                jbTable = dqdmJBCache;
             }
-            if (dqdmJBCache == null)
+            if (jbTable == null)
             {
                 return 0;
             }
 
-            DataRow[] rows = dqdmJBCache.Select(string.Format("reserved='{0}'", lsgxdm));
+            DataRow[] rows = jbTable.Select(string.Format("reserved='{0}'", lsgxdm));
             if (rows.Length > 0 && rows[0][var] != null && rows[0][var] != DBNull.Value)
             {
                 string str = rows[0][var].ToString();
@@ -613,35 +619,35 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             string attributeCondition = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs);
             if (!string.IsNullOrEmpty(xxdmChose))
             {
-                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", xxdmChose) : string.Format(" where {0} ", xxdmChose);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", xxdmChose) : string.Format(" where 1=1 {0} ", xxdmChose);
             }
             if (!string.IsNullOrEmpty(xxlbdmChose))
             {
-                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", xxlbdmChose) : string.Format(" where {0} ", xxlbdmChose);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", xxlbdmChose) : string.Format(" where 1=1 {0} ", xxlbdmChose);
             }
             if (!string.IsNullOrEmpty(lsgxdmChose))
             {
-                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", lsgxdmChose) : string.Format(" where {0} ", lsgxdmChose);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", lsgxdmChose) : string.Format(" where 1=1 {0} ", lsgxdmChose);
             }
             if (!string.IsNullOrEmpty(gxsxdmChose))
             {
-                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", gxsxdmChose) : string.Format(" where {0} ", gxsxdmChose);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", gxsxdmChose) : string.Format(" where 1=1 {0} ", gxsxdmChose);
             }
             if (!string.IsNullOrEmpty(xxbsChose))
             {
-                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", xxbsChose) : string.Format(" where {0} ", xxbsChose);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", xxbsChose) : string.Format(" where 1=1 {0} ", xxbsChose);
             }
             if (!string.IsNullOrEmpty(mzxxChose))
             {
-                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", mzxxChose) : string.Format(" where {0} ", mzxxChose);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", mzxxChose) : string.Format(" where 1=1 {0} ", mzxxChose);
             }
             if (!string.IsNullOrEmpty(phxChose))
             {
-                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", phxChose) : string.Format(" where {0} ", phxChose);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", phxChose) : string.Format(" where 1=1 {0} ", phxChose);
             }
             if (!string.IsNullOrEmpty(zhlgChose))
             {
-                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", zhlgChose) : string.Format(" where {0} ", zhlgChose);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", zhlgChose) : string.Format(" where 1=1 {0} ", zhlgChose);
             }
             if (!string.IsNullOrEmpty(attributeCondition))
             {
@@ -819,7 +825,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             {
                 if (!string.IsNullOrEmpty(chose))
                 {
-                    sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", chose) : string.Format(" where {0} ", chose);
+                    sqlstr += sqlstr.Contains("where") ? string.Format(" {0} ", chose) : string.Format(" where 1=1 {0} ", chose);
                 }
             }
             sqlstr += string.Format("  order by j.dqdm");
@@ -889,7 +895,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             string attributeCondition = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs);
             if (!string.IsNullOrEmpty(attributeCondition))
             {
-                sqlstr += string.Format(" and {0} ", attributeCondition);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" and {0} ", attributeCondition) : string.Format(" where {0} ", attributeCondition);
             }
             sqlstr += string.Format("  order by dqdm");
 
@@ -1125,11 +1131,12 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
         public DataTable SelectJB(string dqdm)
         {
             string sqlstr = string.Empty;
+            sqlstr = string.Format("select dqdm,lsgxdm,reserved,sum(j_zjs_qsnkjczzc)as j_zjs_qsnkjczzc,sum(j_zjs_qsnbfjy) as j_zjs_qsnbfjy,sum(j_zjs_ggczpxzc) as j_zjs_ggczpxzc,sum(j_zjs_ggczbfjy) as j_zjs_ggczbfjy from jb");
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                sqlstr = string.Format("select dqdm,lsgxdm,reserved,sum(j_zjs_qsnkjczzc)as j_zjs_qsnkjczzc,sum(j_zjs_qsnbfjy) as j_zjs_qsnbfjy,sum(j_zjs_ggczpxzc) as j_zjs_ggczpxzc,sum(j_zjs_ggczbfjy) as j_zjs_ggczbfjy from jb");
-                sqlstr += string.Format(" where dqdm LIKE '{0}%' GROUP BY lsgxdm", dqdm);
+                sqlstr += string.Format(" where dqdm LIKE '{0}%'", dqdm);
             }
+            sqlstr += " GROUP BY lsgxdm";
 
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, null);
             if (dt == null || dt.Rows.Count == 0)
@@ -1747,7 +1754,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             {
                 string mySqlStatements = string.Format("SELECT COUNT(DISTINCT(COLUMN_NAME)) from information_schema.COLUMNS WHERE TABLE_NAME='{0}' and COLUMN_NAME LIKE 'z%' AND SUBSTR(COLUMN_NAME,2,1)<>'f' and TABLE_SCHEMA='{1}' ", tableDBName, SqlHelper.DBDataName);
                 int columnNumber = SqlHelper.DataBaseHelper.ExecuteScalar<int>(mySqlStatements);
-                sb.AppendFormat("select xuhao,'00' as dqdm,{0} as lsjbdm ", lsjbdm);
+                sb.AppendFormat("select xuhao,'00' as dqdm,{0} as lsjbdm ", lsjbdm != null && lsjbdm.Trim().Length > 0 ? lsjbdm : "lsjbdm");
                 for (int i = 1; i <= columnNumber; i++)
                 {
                     sb.AppendFormat(",sum(z{0:D2}) as z{0:D2}", i);
