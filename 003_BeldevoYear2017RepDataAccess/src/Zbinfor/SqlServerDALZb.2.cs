@@ -26,11 +26,11 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             {
                 if (dqdm == "00")
                 {
-                    sb.AppendFormat(" where j.lsjbdm={0} ", lsjbdm);
+                    sb.AppendFormat(" where j.lsjbdm='{0}' ", SqlValue(lsjbdm));
                 }
                 else
                 {
-                    sb.AppendFormat(" and j.lsjbdm={0}", lsjbdm);
+                    sb.AppendFormat(" and j.lsjbdm='{0}'", SqlValue(lsjbdm));
                 }
                 if (tableDBName == "z14" && lsjbdm == "1")
                 {
@@ -253,7 +253,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 string sql = string.Format("select count(name) from syscolumns where id=object_id('{0}') AND name LIKE 'z%' AND SUBSTRING(name,2,1)<>'f' ", tableDBName);
                 int number = SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
 
-                sb.AppendFormat("select xuhao,'00' as dqdm,{0} as lsjbdm ", lsjbdm);
+                sb.AppendFormat("select xuhao,'00' as dqdm,'{0}' as lsjbdm ", SqlValue(lsjbdm));
                 for (int i = 1; i <= number; i++)
                 {
                     sb.AppendFormat(",sum(z{0:D2}) as z{0:D2}", i);
@@ -268,7 +268,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 sb.Append(" ) ");
                 if (lsjbdm != null && lsjbdm.Trim().Length > 0)
                 {
-                    sb.AppendFormat(" and lsjbdm={0}", lsjbdm);
+                    sb.AppendFormat(" and lsjbdm='{0}'", SqlValue(lsjbdm));
                 }
                 sb.AppendFormat(" and levelnum<>4 group by xuhao ");
             }
@@ -488,7 +488,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                     sb.AppendFormat("select j.*,s.xxmc from {1}.dbo.{0} j join  {1}.dbo.schoolinfo s on j.dwdm=s.xxdm ", tableDBName, dataBaseName);
                     if (lsjbdm != null && lsjbdm.Trim().Length > 0)
                     {
-                        sb.AppendFormat(" where j.lsjbdm={0} ", lsjbdm);
+                        sb.AppendFormat(" where j.lsjbdm='{0}' ", SqlValue(lsjbdm));
                     }
                 }
                 else
@@ -497,7 +497,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                     sb.AppendFormat(" WHERE j.dqdm like '{0}%' ", SqlValue(dqdm));
                     if (lsjbdm != null && lsjbdm.Trim().Length > 0)
                     {
-                        sb.AppendFormat(" and j.lsjbdm={0}", lsjbdm);
+                        sb.AppendFormat(" and j.lsjbdm='{0}'", SqlValue(lsjbdm));
                     }
                 }
                 sb.AppendFormat(" order by j.dwdm ");
@@ -509,7 +509,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                     sb.AppendFormat("select j.*,r.dqmc as xxmc from {1}.dbo.{0} j join {1}.dbo.regioninfo r on j.dwdm=r.dqdm ", tableDBName, dataBaseName);
                     if (lsjbdm != null && lsjbdm.Trim().Length > 0)
                     {
-                        sb.AppendFormat(" where j.lsjbdm={0} ", lsjbdm);
+                        sb.AppendFormat(" where j.lsjbdm='{0}' ", SqlValue(lsjbdm));
                     }
                 }
                 else
@@ -518,7 +518,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                     sb.AppendFormat(" WHERE j.dqdm like '{0}%' ", SqlValue(dqdm));
                     if (lsjbdm != null && lsjbdm.Trim().Length > 0)
                     {
-                        sb.AppendFormat(" and j.lsjbdm={0}", lsjbdm);
+                        sb.AppendFormat(" and j.lsjbdm='{0}'", SqlValue(lsjbdm));
                     }
                 }
                 sb.AppendFormat(" order by j.dqdm ");
@@ -529,7 +529,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 sb.AppendFormat(" WHERE dqdm='{0}'", SqlValue(dqdm));
                 if (lsjbdm != null && lsjbdm.Trim().Length > 0)
                 {
-                    sb.AppendFormat(" and lsjbdm={0}", lsjbdm);
+                    sb.AppendFormat(" and lsjbdm='{0}'", SqlValue(lsjbdm));
                 }
             }
 
