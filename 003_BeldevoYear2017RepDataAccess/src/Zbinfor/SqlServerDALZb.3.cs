@@ -25,6 +25,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 sql1 = string.Format(@"select '{0}' AS dqdm,lsgxdm,reserved,sum(j_zjs_qsnkjczzc)as j_zjs_qsnkjczzc,sum(j_zjs_qsnbfjy) as j_zjs_qsnbfjy,sum(j_zjs_ggczpxzc) as j_zjs_ggczpxzc,sum(j_zjs_ggczbfjy) as j_zjs_ggczbfjy from jb", SqlValue(dqdm));
                 sql1 += string.Format(" where dqdm LIKE '{0}%' GROUP BY lsgxdm,reserved", SqlValue(dqdm));
             }
+            else
+            {
+                sql1 = @"select '00' AS dqdm,lsgxdm,reserved,sum(j_zjs_qsnkjczzc)as j_zjs_qsnkjczzc,sum(j_zjs_qsnbfjy) as j_zjs_qsnbfjy,sum(j_zjs_ggczpxzc) as j_zjs_ggczpxzc,sum(j_zjs_ggczbfjy) as j_zjs_ggczbfjy from jb GROUP BY lsgxdm,reserved";
+            }
 
 
             DataTable dtjb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql1);
@@ -48,10 +52,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
 
             if (dqdm == "00")
             {
-                sql = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} order by dqdm", str02, SqlHelper.DBDataName, tablename);
+                sql = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} ", str02, SqlHelper.DBDataName, tablename);
                 if (lsgxdm != null)
                 {
-                    sql = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} where lsgxdm like '{3}%'", str02, SqlHelper.DBDataName, tablename, SqlValue(lsgxdm));
+                    sql = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} where lsgxdm like '{3}%' ", str02, SqlHelper.DBDataName, tablename, SqlValue(lsgxdm));
                 }
             }
             else
