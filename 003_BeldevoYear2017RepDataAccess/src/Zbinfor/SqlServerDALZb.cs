@@ -297,7 +297,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
         {
             DataTable dtzbInfo = null;
 
-            string sql = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME LIKE '%_fxb' AND TABLE_NAME NOT LIKE '%_2015'", SqlHelper.DBDataName);
+            string sql = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_CATALOG = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME LIKE '%_fxb' AND TABLE_NAME NOT LIKE '%_2015'", SqlHelper.DBDataName);
 
             dtzbInfo = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
 
@@ -453,10 +453,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                     case 0:
                         {
                             if (string.IsNullOrEmpty(lsgxdmlike2))
-                                sql = string.Format("select xuhao,dqdm, {0} from {1}.dbo.{2} where SubString(dqdm,3,7)='0000000' and {3} and {4} order by dqdm,xuhao", str02, SqlHelper.DBDataName, tablename, dqdm, temp);
+                                sql = string.Format("select xuhao,dqdm, {0} from {1}.dbo.{2} where SubString(dqdm,3,7)='0000000' and {4} order by dqdm,xuhao", str02, SqlHelper.DBDataName, tablename, dqdm, temp);
 
                             else
-                                sql = string.Format("select xuhao,dqdm, {0} from {1}.dbo.{2} where SubString(dqdm,3,7)='0000000' and {3} and {4} and {5} order by dqdm,xuhao", str02, SqlHelper.DBDataName, tablename, dqdm, temp, lsgxdmlike2);
+                                sql = string.Format("select xuhao,dqdm, {0} from {1}.dbo.{2} where SubString(dqdm,3,7)='0000000' and {4} and {5} order by dqdm,xuhao", str02, SqlHelper.DBDataName, tablename, dqdm, temp, lsgxdmlike2);
 
                         }
                         break;
@@ -544,7 +544,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             string attrWhereStr = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs);
             if (!string.IsNullOrEmpty(attrWhereStr))
             {
-                sql += string.Format(" and {0} ", attrWhereStr);
+                sql += string.Format(sql.Contains("where") ? " and {0} " : " where {0} ", attrWhereStr);
             }
             sql += string.Format("  order by dqdm");
             DataTable dtj3_1 = SqlHelper.DataBaseHelper.GetDataTable(conn.InnerConnection, CommandType.Text, sql);
@@ -607,7 +607,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             string attrWhereStr = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs);
             if (!string.IsNullOrEmpty(attrWhereStr))
             {
-                sql += string.Format(" and {0} ", attrWhereStr);
+                sql += string.Format(sql.Contains("where") ? " and {0} " : " where {0} ", attrWhereStr);
             }
             sql += string.Format("  order by j.dqdm");
             DataTable dtj3_1 = SqlHelper.DataBaseHelper.GetDataTable(conn.InnerConnection, CommandType.Text, sql);
@@ -743,7 +743,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
 
             if (dqdm == "00")
             {
-                sql = string.Format("select j.dqdm,dwdm, {0} from {1} j join regioninfo r on j.dqdm=r.dqdm join schoolinfo s on j.dwdm=s.xxdm ", str02, tablename);
+                sql = string.Format("select j.dqdm,dwdm, {0} from {1} j join regioninfo r on j.dqdm=r.dqdm join schoolinfo s on j.dwdm=s.xxdm where 1=1 ", str02, tablename);
             }
             else
             {
@@ -830,10 +830,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             }
             if (dqdm == "00")
             {
-                sql = string.Format("select j.dqdm,dwdm, {0} from {1} j join regioninfo r on j.dqdm=r.dqdm join schoolinfo s on j.dwdm=s.xxdm ", str02, tablename);
+                sql = string.Format("select j.dqdm,dwdm, {0} from {1} j join regioninfo r on j.dqdm=r.dqdm join schoolinfo s on j.dwdm=s.xxdm where 1=1 ", str02, tablename);
                 if (!string.IsNullOrEmpty(lsgxdm))
                 {
-                    sql += string.Format(" where {0}", lsgxdm.Replace("lsgxdm","j.lsgxdm"));
+                    sql += string.Format(" and {0}", lsgxdm.Replace("lsgxdm","j.lsgxdm"));
                     if (!string.IsNullOrEmpty(lsgxdmlike1))
                     {
                         sql += string.Format(" and  ({0})", lsgxdmlike1.Replace("lsgxdm", "j.lsgxdm"));
@@ -845,7 +845,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 }
                 else if (!string.IsNullOrEmpty(xxlbdm))
                 {
-                    sql += string.Format(" where  {0}", xxlbdm.Replace("xxlbdm", "j.xxlbdm"));
+                    sql += string.Format(" and  {0}", xxlbdm.Replace("xxlbdm", "j.xxlbdm"));
                 }
             }
             else
@@ -1172,6 +1172,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 sbwhere.Length -= 2;
                 sbwhere.Append(" ) ");
             }
+            else
+            {
+                sbwhere.Append(" 1=1 ");
+            }
             #endregion
 
 
@@ -1187,7 +1191,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                 {
-                    sb.AppendFormat(" from {0}.dbo.{1} WHERE {3}  and levelnum=2 and dqdm like '{2}%' OR ((dqdm LIKE '{2}__99B'OR dqdm LIKE '{2}__99A')AND SUBSTRING (dqdm, 5, 2) = '00')", SqlHelper.DBDataName, tablename, SqlValue(dqdm), sbwhere.ToString());
+                    sb.AppendFormat(" from {0}.dbo.{1} WHERE {3}  and (levelnum=2 and dqdm like '{2}%' OR ((dqdm LIKE '{2}__99B'OR dqdm LIKE '{2}__99A')AND SUBSTRING (dqdm, 5, 2) = '00'))", SqlHelper.DBDataName, tablename, SqlValue(dqdm), sbwhere.ToString());
                 }
                 else
                 {
@@ -1203,7 +1207,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                     {
-                        sb.AppendFormat(" from {0}.dbo.{1} WHERE {3} and levelnum=2 and dqdm like '{2}%' or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, SqlValue(dqdm), sbwhere.ToString());
+                        sb.AppendFormat(" from {0}.dbo.{1} WHERE {3} and dqdm like '{2}%' and (levelnum=2 or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, SqlValue(dqdm), sbwhere.ToString());
                     }
                     else
                     {
@@ -1214,7 +1218,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                     {
-                        sb.AppendFormat(" from {0}.dbo.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LEN(dqdm)=9 and SUBSTRING(dqdm,3,7)='0000000')) or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, SqlValue(dqdm), sbwhere.ToString());
+                        sb.AppendFormat(" from {0}.dbo.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LEN(dqdm)=9 and SUBSTRING(dqdm,3,7)='0000000') or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, SqlValue(dqdm), sbwhere.ToString());
                     }
                     else
                     {
