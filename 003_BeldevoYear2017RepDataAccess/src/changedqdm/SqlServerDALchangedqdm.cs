@@ -59,6 +59,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.changedqdm
                 strSql.Append("dqdmlastyear='" + Quote(model.dqdmlastyear) + "',");
             }
             int n = strSql.ToString().LastIndexOf(",");
+            if (n < 0)
+            {
+                return false;
+            }
             strSql.Remove(n, 1);
             strSql.Append(" where dqdm='" + Quote(model.dqdm) + "' ");
             int rows = SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql.ToString());
