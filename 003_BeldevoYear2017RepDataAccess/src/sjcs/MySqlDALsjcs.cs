@@ -390,12 +390,12 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
                                 if (count == 0)
                                 {
                                     string sqlInsert = GetInsertJ5Sql("j5", dwdm);
-                                    SqlHelper.DataBaseHelper.ExecuteScalar(sqlInsert);
+                                    SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, sqlInsert, null);
                                 }
                                 else
                                 {
                                     string sqlUpdate = GetUpdateJ5Sql(dataRow);
-                                    SqlHelper.DataBaseHelper.ExecuteScalar(sqlUpdate);
+                                    SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, sqlUpdate, null);
                                 }
                             }
 
