@@ -42,10 +42,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjdb
         public DataTable GetValidDW(string dqdm, List<ModelDBInfo> modelDBInfoList, string lastDB, int pageNo, int pageSize, bool isGaoxiao, string curentDB)
         {
             string sql = makeSql(dqdm, modelDBInfoList, lastDB, curentDB, isGaoxiao);            
-            // ROW_NUMBER starts at 1 but the lower bound is (pageNo-1)*pageSize, so pageNo=1,
-            // pageSize=20 gives rows 0 to 19, which is only 19 rows. Later pages are 20 to 39, 40
-            // to 59, and so on. pageNo must be 1 or more.
-            sql = string.Format("with dt as (select ttt.*, ROW_NUMBER() OVER(ORDER BY ttt.XXDM) AS num FROM ({0}) ttt) SELECT * FROM dt WHERE dt.num>={1} AND dt.num<{2}", sql, (pageNo - 1) * pageSize, ((pageNo - 1) * pageSize + pageSize));
+            // ROW_NUMBER starts at 1 and the lower bound (pageNo-1)*pageSize is exclusive, so pageNo=1,
+            // pageSize=20 gives rows 1 to 20. Later pages are 21 to 40, 41
+            // to 60, and so on. pageNo must be 1 or more.
+            sql = string.Format("with dt as (select ttt.*, ROW_NUMBER() OVER(ORDER BY ttt.XXDM) AS num FROM ({0}) ttt) SELECT * FROM dt WHERE dt.num>{1} AND dt.num<={2}", sql, (pageNo - 1) * pageSize, ((pageNo - 1) * pageSize + pageSize));
 
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(sql);
             return dt;
