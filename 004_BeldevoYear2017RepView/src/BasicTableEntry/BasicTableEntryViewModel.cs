@@ -905,6 +905,8 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
             {
                 Thread workThread = new Thread(() =>
                     {
+                      try
+                      {
                         IsBusy = true;
                         _busyCount++;
 
@@ -942,6 +944,14 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                         {
                             IsBusy = false;
                         }
+                      }
+                      catch (Exception ex)
+                      {
+                        _loger.DebugFormat("获取数量失败：单位类型{0} 数据类型{1}", pIsRegion, pType);
+                        _loger.Debug(ex);
+                        _busyCount = 0;
+                        IsBusy = false;
+                      }
                     });
                 workThread.IsBackground = true;
                 workThread.Start();
@@ -969,6 +979,8 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                 {
                     Thread workThread = new Thread(() =>
                         {
+                          try
+                          {
                             IsBusy = true;
                             _busyCount++;
 
@@ -1002,6 +1014,14 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                             {
                                 IsBusy = false;
                             }
+                          }
+                          catch (Exception ex)
+                          {
+                            _loger.DebugFormat("获取全部数据数量失败：单位类型{0} ", pIsRegion);
+                            _loger.Debug(ex);
+                            _busyCount = 0;
+                            IsBusy = false;
+                          }
                         });
 
                     workThread.IsBackground = true;
@@ -1156,6 +1176,8 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
             {
                 Thread workThread = new Thread(() =>
                     {
+                      try
+                      {
                         string validateMsg;
                         // Only a non-empty note is validated. A blank note goes straight to the
                         // update with status 0.
@@ -1175,6 +1197,8 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                         if(!result)
                         {
                             MessageBox.Show("数据更新失败,请重试！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Warning);
+                            _busyCount--;
+                            if (_busyCount == 0) IsBusy = false;
                             return;
                         }
                         // After a successful update the counts and the list are fetched again with
@@ -1186,6 +1210,14 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                         {
                             IsBusy = false;
                         }
+                      }
+                      catch (Exception ex)
+                      {
+                        _loger.DebugFormat("无需填数据更新失败：单位代码{0} 数据状态{1} 空数据说明{2}", pModelJbluzTinfo.SchoolCode, pModelJbluzTinfo.SJZT, pModelJbluzTinfo.NullsDesc);
+                        _loger.Debug(ex);
+                        _busyCount = 0;
+                        IsBusy = false;
+                      }
                     });
                 workThread.IsBackground = true;
                 workThread.Start();
@@ -1292,6 +1324,8 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
             IsBusy = true;
             Task.Factory.StartNew(() =>
             {
+              try
+              {
                 var dalJblrzt = DALResolver.Instance.Resolve<IDALJblrzt>();
                 if (dalJblrzt == null) return;
 
@@ -1385,6 +1419,16 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                 }
 
                 IsBusy = false;
+              }
+              catch (Exception ex)
+              {
+                  _loger.Debug(ex);
+                  Application.Current.Dispatcher.Invoke(new Action(() => MessageBox.Show("导出失败")));
+              }
+              finally
+              {
+                  IsBusy = false;
+              }
             });
 
             
@@ -1442,6 +1486,8 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
             {
                 Thread workThread = new Thread(() =>
                 {
+                  try
+                  {
                     IsBusy = true;
                     _busyCount++;
 
@@ -1467,6 +1513,8 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                     {
                         MessageBox.Show("数据更新失败,请重试！", "系统提示", MessageBoxButton.OK,
                                         MessageBoxImage.Warning);
+                        _busyCount--;
+                        if (_busyCount == 0) IsBusy = false;
                         return;
                     }
 
@@ -1477,6 +1525,14 @@ namespace Beldevo.Year_2017_Rep.View.BasicTableEntry
                     {
                         IsBusy = false;
                     }
+                  }
+                  catch (Exception ex)
+                  {
+                    _loger.DebugFormat("无需填数据更新失败：地区代码{0} 数据状态{1} 空数据说明{2}", Dqdm, pType, pNullDesc);
+                    _loger.Debug(ex);
+                    _busyCount = 0;
+                    IsBusy = false;
+                  }
                 });
                 workThread.IsBackground = true;
                 workThread.Start();
