@@ -4,6 +4,8 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Security.AccessControl;
+using System.Security.Principal;
+using System.Text;
 using System.Windows;
 using System.Windows.Forms;
 using IxvoLia.Configuration;
@@ -206,7 +208,7 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
                     //给文件夹设置访问
                     DirectoryInfo dirinfo = new DirectoryInfo(Path.GetDirectoryName(fileDlg.FileName));
                     DirectorySecurity ds = dirinfo.GetAccessControl();
-                    ds.AddAccessRule(new FileSystemAccessRule("Everyone", FileSystemRights.FullControl, AccessControlType.Allow));
+                    ds.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.ServiceSid, null), FileSystemRights.FullControl, AccessControlType.Allow));
                     dirinfo.SetAccessControl(ds);
                 }
             }
@@ -269,36 +271,49 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
                         _ProcessBackup.StartInfo.RedirectStandardError = true;
                         _ProcessBackup.StartInfo.CreateNoWindow = true;
                         _ProcessBackup.Start();
+                        StringBuilder backupError = new StringBuilder();
+                        _ProcessBackup.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (backupError) backupError.AppendLine(e.Data); };
+                        _ProcessBackup.BeginOutputReadLine();
+                        _ProcessBackup.BeginErrorReadLine();
                         
                         if (CheckedCurrentAccount) //备份选定的账套
                         {
                             string ce = GetBackupCommand(SavedFilePath);
-                            _ProcessBackup.StandardInput.WriteLine(ce + "&exit");
+                            _ProcessBackup.StandardInput.WriteLine(ce + "&&exit 0||exit 1");
                         }
                         else //备份所有账套
                         {
                             List<string> cmdLst = GetMultiBackupCommand();
+                            _ProcessBackup.StandardInput.WriteLine("set BACKUP_FAILED=0");
                             if (cmdLst != null && cmdLst.Count>0)
                             {
                                 foreach (var cmd in cmdLst)
                                 {
-                                    _ProcessBackup.StandardInput.WriteLine(cmd);
+                                    _ProcessBackup.StandardInput.WriteLine(cmd + "||set BACKUP_FAILED=1");
                                 }
                             }
-                            _ProcessBackup.StandardInput.WriteLine("exit");
+                            _ProcessBackup.StandardInput.WriteLine("exit %BACKUP_FAILED%");
                         }
 
                         //向cmd窗口发送输入信息  
                         _ProcessBackup.StandardInput.AutoFlush = true;
                         _ProcessBackup.WaitForExit();
 
+                        int exitCode = 0;
                         lock (locker)
                         {
                             if (_ProcessBackup != null)
                             {
+                                exitCode = _ProcessBackup.ExitCode;
                                 _ProcessBackup.Close();
                                 _ProcessBackup = null;
                             }
+                        }
+                        if (exitCode != 0 && !_IsBackUpCanceled)
+                        {
+                            string errText;
+                            lock (backupError) errText = backupError.ToString();
+                            throw new Exception(errText);
                         }
                     }
                     else if (DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.SqlServer)
