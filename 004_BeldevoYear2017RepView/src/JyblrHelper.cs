@@ -192,10 +192,9 @@ namespace Beldevo.Year_2017_Rep.View
                         if (Convert.ToInt32(rows[i]["lsjbdm"]) == 0)//普通小学
                         {
                             DataRow[] fxbrows = tableData.Select("xuhao = 1");//序号等于1
-                            // The xuhao 1 total comes first in the condition, so if that row is
-                            // missing, fxbrows[0] throws before the row count is checked. When the
-                            // base is zero, the row keeps its old values.
-                            if (double.Parse(fxbrows[0]["z01"].ToString()) != 0 && tableData.Rows.Count > 0)
+                            // When the xuhao 1 total is missing or its base is zero, the row keeps
+                            // its old values.
+                            if (fxbrows.Length > 0 && double.Parse(fxbrows[0]["z01"].ToString()) != 0 && tableData.Rows.Count > 0)
                             {
                                 for (int j = 0; j < tableData.Rows.Count; j++)
                                 {
@@ -224,7 +223,7 @@ namespace Beldevo.Year_2017_Rep.View
                         else if (Convert.ToInt32(rows[i]["lsjbdm"]) == 1)//普通初中
                         {
                             DataRow[] fxbrows = tableData.Select("xuhao = 1");//序号等于1
-                            if (double.Parse(fxbrows[0]["z02"].ToString()) != 0 && tableData.Rows.Count > 0)
+                            if (fxbrows.Length > 0 && double.Parse(fxbrows[0]["z02"].ToString()) != 0 && tableData.Rows.Count > 0)
                             {
                                 for (int j = 0; j < tableData.Rows.Count; j++)
                                 {
@@ -258,7 +257,7 @@ namespace Beldevo.Year_2017_Rep.View
                         if (Convert.ToInt32(rows[i]["lsjbdm"]) == 0)//普通小学
                         {
                             DataRow[] fxbrows = tableData.Select("xuhao = 1");//序号等于1
-                            if (double.Parse(fxbrows[0]["z01"].ToString()) != 0 && tableData.Rows.Count > 0)
+                            if (fxbrows.Length > 0 && double.Parse(fxbrows[0]["z01"].ToString()) != 0 && tableData.Rows.Count > 0)
                             {
                                 for (int j = 0; j < tableData.Rows.Count; j++)
                                 {
@@ -284,7 +283,7 @@ namespace Beldevo.Year_2017_Rep.View
                         else if (Convert.ToInt32(rows[i]["lsjbdm"]) == 1)//普通初中
                         {
                             DataRow[] fxbrows = tableData.Select("xuhao = 1");//序号等于1
-                            if (double.Parse(fxbrows[0]["z02"].ToString()) != 0 && tableData.Rows.Count > 0)
+                            if (fxbrows.Length > 0 && double.Parse(fxbrows[0]["z02"].ToString()) != 0 && tableData.Rows.Count > 0)
                             {
                                 for (int j = 0; j < tableData.Rows.Count; j++)
                                 {
