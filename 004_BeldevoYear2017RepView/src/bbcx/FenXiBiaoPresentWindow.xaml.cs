@@ -61,6 +61,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             // ViewModel events are relayed outward through the public View* callbacks, each
             // skipped when nobody has assigned it.
             ViewModel = new fxbPresentViewModel_2015();
+            ViewModel.CloseexcelCmdHandler += new Action(ViewModel_CloseexcelCmdHandler);
             ViewModel.LoadCancel += new Action(ViewModel_LoadCancel);
             ViewModel.LoadingFXB += new Action<bool>(ViewModel_LoadingFXB);
             ViewModel.SetFXBProBar += new Action<double,string>(ViewModel_SetFXBProBar);
