@@ -78,9 +78,13 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                     ViewModel.LoadingWaitContent = "加载表数据";
 
                     IDALZb dalZb = DALResolver.Instance.Resolve<IDALZb>();
-                    // Only this call is guarded; dalZb is used without a check a few lines below.
-                    if (dalZb != null)
-                        ViewModel.ZBSource = dalZb.Select();
+                    // Without a data access object there is nothing to load.
+                    if (dalZb == null)
+                    {
+                        ViewModel.IsLoadingVisible = false;
+                        return;
+                    }
+                    ViewModel.ZBSource = dalZb.Select();
 
                     // The root is never shown itself; only its children become the tree's top
                     // level.
