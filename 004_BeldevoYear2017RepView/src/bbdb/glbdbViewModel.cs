@@ -64,7 +64,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
                     }
                     // The region name is looked up only when this second check passes; otherwise
                     // the name stays empty, as cleared above.
-                    if (!dqdmValidation.ValidateContains99A(_DQDM))
+                    else if (!dqdmValidation.ValidateContains99A(_DQDM))
                     {
                         SetDataError("DQDM", dqdmValidation.Message);
                     }
