@@ -108,6 +108,10 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
                 }
                 titleName += string.Format("({0})", lsjbdm);
             }
+            if (selectedZBInfo == null)
+            {
+                return;
+            }
             var ctrl = new zbdbPressent() { Title = titleName };
             {
                 ctrl.LastYearDatabaseInfo = uc_zbcxinfo.LastYearDatabaseInfo;
