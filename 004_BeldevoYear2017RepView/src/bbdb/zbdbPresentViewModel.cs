@@ -228,6 +228,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
         /// <param name="evt"></param>
         void ExportexcelCmdHandler(RoutedEventArgs evt)
         {
+            bool exporting = false;
             try
             {
                 #region 数据有效性检查
@@ -241,6 +242,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
                     dialog.FileName = string.Format("2017_{0}_{1}_{2}", DQMC, DQDM, BiaoHao);
                     if (dialog.ShowDialog() ?? false)
                     {
+                        exporting = true;
                         // Expands the hidden row group before saving, because hidden rows are left
                         // out of the file. The group is collapsed again after saving.
                         if (hiderow != 0)
@@ -281,9 +283,8 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
                         this.SpreadSheet.ActiveSheet.Name = TableName.ToUpper();
                         // Hidden rows and columns are left out of the saved file.
                         this.SpreadSheet.SaveExcel(stream, format, GrapeCity.Windows.SpreadSheet.Data.ExcelSaveFlags.IgnoreHiddenRows | GrapeCity.Windows.SpreadSheet.Data.ExcelSaveFlags.IgnoreHiddenColumns);
-                        // If saving throws, the stream stays open and the row group and header
-                        // rows keep their export state. Only the log and the loading flag are
-                        // handled.
+                        // If saving throws, the stream stays open. The row group and header rows
+                        // are restored and the user is told.
                         stream.Close();
                         if (hiderow != 0)
                         {
@@ -304,6 +305,19 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
             {
                 log.Error("导出Excel方法【ExportexcelCmdHandler】出错", ex);
                 this.IsLoadingVisible = false;
+                if (exporting)
+                {
+                    if (hiderow != 0)
+                    {
+                        RangeGroupInfo groupinfo1 = this.SpreadSheet.ActiveSheet.RowRangeGroup.Find(this.hiderow, 0);
+                        if (groupinfo1 != null)
+                        {
+                            this.SpreadSheet.ActiveSheet.RowRangeGroup.Expand(groupinfo1, false);
+                        }
+                    }
+                    this.SetBiaoTouVisible(false);
+                }
+                MessageBox.Show("导出失败!", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
