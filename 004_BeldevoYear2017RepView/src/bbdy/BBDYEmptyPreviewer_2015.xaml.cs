@@ -94,7 +94,12 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                 return;
             }
             // Each selection starts a new export into the system temp folder; only the four
-            // PrintItem types shown start it, any other type starts nothing.
+            // PrintItem types shown start it, any other type starts nothing. The earlier task is
+            // unhooked, so its late completion cannot replace the pages of this one.
+            if (task != null)
+            {
+                task.OnRunWorkerCompleted -= new Action<object, object>(task_OnRunWorkerCompleted);
+            }
             task = new ExportExcelEmptyTask();
             task.SaveFolder = System.IO.Path.GetTempPath();
             task.OnRunWorkerCompleted += new Action<object, object>(task_OnRunWorkerCompleted);
