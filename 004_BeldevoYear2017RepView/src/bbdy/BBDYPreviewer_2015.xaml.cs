@@ -154,7 +154,11 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
         void task_OnRunWorkerCompleted(object arg1, object arg2)
         {
             // The sender is the task that finished, which may not be the field 'task'. A finished
-            // older export can therefore still replace the documents shown.
+            // older export is ignored, so it cannot replace the documents shown.
+            if (!ReferenceEquals(arg1, this.task))
+            {
+                return;
+            }
             var task = arg1 as ExportExcelTask;
             this.viewer.SourcePaths = task.ExcelFiles;
             this.viewModel.LoadingVisible = false;
