@@ -68,12 +68,15 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                 return 1;
             }
             bool isSelected = System.Convert.ToBoolean(value);
+            if (!isSelected)
+            {
+                return Binding.DoNothing;
+            }
             double moneyUnit = 1;
             switch (parameter.ToString())
             {
-                // When a button is unchecked, the setter receives 1, the yuan unit, whichever
-                // button it is. A binding that writes back on uncheck therefore resets the unit to
-                // yuan.
+                // When a button is unchecked, nothing is written back, so the unit chosen by the
+                // newly checked button stays.
                 case "yuan":
                     if (isSelected)
                         moneyUnit = 1;
