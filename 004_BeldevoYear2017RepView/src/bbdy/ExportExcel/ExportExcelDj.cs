@@ -133,9 +133,9 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 tokenHandler.Invoke(token2);
                                 if (token2.Cancel)
                                 {
-                                    // This break only leaves the loop over this item's workbooks;
-                                    // the loop over print items continues.
-                                    break;
+                                    // Cancel stops the whole export, and the files already
+                                    // written are still returned.
+                                    return excelResults;
                                 }
                             }
 
