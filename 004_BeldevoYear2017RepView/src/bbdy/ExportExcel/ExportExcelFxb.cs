@@ -170,6 +170,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     eas.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, eas.Name);
                     eas.FilePath = Path.Combine(saveFolder, eas.FileName);
                     multiExcelFile.Save(eas.FilePath, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
+                    results.Add(eas);
                 }
                 catch (Exception ex)
                 {
