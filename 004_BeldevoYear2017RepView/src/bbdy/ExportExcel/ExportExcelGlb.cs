@@ -286,8 +286,9 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                     }
                                 }
 
-                                // pageNumber is not advanced for an unsplit file, so the next
-                                // split table starts at the same number.
+                                // An unsplit file takes one page number, so the next table
+                                // starts at the number after it.
+                                pageNumber++;
                                 continue;
                             }
 
@@ -451,6 +452,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         }
                     }
 
+                    pageNumber++;
                     continue;
                 }
 
