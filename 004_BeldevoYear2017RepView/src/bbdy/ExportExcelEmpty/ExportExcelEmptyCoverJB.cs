@@ -86,9 +86,9 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                                 ms.Position = 0;
                                 ef = ExcelFile.Load(ms, LoadOptions.XlsDefault);
 
-                                // Only the first worksheet is copied, under its own name, so two
-                                // split files whose first sheets share a name would collide here.
-                                ef_merge.Worksheets.AddCopy(ef.Worksheets[0].Name, ef.Worksheets[0]);
+                                // Only the first worksheet is copied, under its own name, or with a
+                                // numbered suffix when an earlier split file already used that name.
+                                ef_merge.Worksheets.AddCopy(UniqueSheetName(ef_merge, ef.Worksheets[0].Name), ef.Worksheets[0]);
                             }
                         }
                     }
@@ -104,6 +104,17 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
             }
 
             return result;
+        }
+
+        private static string UniqueSheetName(ExcelFile ef, string baseName)
+        {
+            string name = baseName;
+            for (int n = 2; ef.Worksheets.Any(w => string.Equals(w.Name, name, StringComparison.OrdinalIgnoreCase)); n++)
+            {
+                string suffix = "(" + n + ")";
+                name = baseName.Substring(0, Math.Min(baseName.Length, 31 - suffix.Length)) + suffix;
+            }
+            return name;
         }
 
         /// <summary>
