@@ -140,6 +140,8 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                 token.Cancel = this.CancellationPending == 1;
                 this.ProgressChanged(token);
             };
+            try
+            {
             ExportExcelEmptyBase.Load(UserContext.Instance.CurrentYear);
             List<ExcelAfterSplitItem> excelAfterSplitItems = null;
             // Picks the exporter by the exact runtime list type. A list of any other type exports
@@ -172,8 +174,16 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                     ExcelFiles.Add(item.FilePath);
                 }
             }
+            }
+            catch (ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
+            }
 
-            // Raised on the worker thread after a normal run and marshalled to the UI by
+            // Raised on the worker thread after a run that was not aborted and marshalled to the UI by
             // RunWorkerCompleted.
             this.RunWorkerCompleted(ExcelFiles);
         }
