@@ -154,7 +154,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
         {
             // The multi-binding supplies the value in slot 0 and the group in slot 1. That group
             // goes through as the converter parameter, so at least two values are required.
-            return Convert(values[0], targetType, values[1], culture);
+            return Convert(values[1], targetType, values[1], culture);
         }
 
         /// <summary>
