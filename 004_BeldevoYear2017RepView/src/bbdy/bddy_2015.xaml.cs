@@ -429,6 +429,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                                 if (token == null)
                                 {
                                     MessageBox.Show("打印项为空", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                                    return;
                                 }
                                 if (File.Exists(token.Item.FilePath))
                                 {
