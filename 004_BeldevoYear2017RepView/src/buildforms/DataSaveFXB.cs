@@ -80,7 +80,12 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                                         {
                                             //保存数据
                                             this.UpdateMessage(dataTableName);
-                                            using (var writer = this.syncCacheTable[dataTableName])
+                                            FileDataWriter cachedWriter;
+                                            lock (this.syncCacheTable)
+                                            {
+                                                cachedWriter = this.syncCacheTable[dataTableName];
+                                            }
+                                            using (var writer = cachedWriter)
                                             {
                                                 writer.Flush();
                                                 writer.Close();
@@ -88,7 +93,10 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                                                 // includes rows from a load that throws.
                                                 Interlocked.Add(ref totalRecordCount, writer.RecordCount);
                                                 DataBaseHelper.WriteDataBySqlBulkCopy(writer.FilePath, ",");
-                                                this.syncCacheTable.Remove(dataTableName);
+                                                lock (this.syncCacheTable)
+                                                {
+                                                    this.syncCacheTable.Remove(dataTableName);
+                                                }
                                             }
                                         }
                                     }
