@@ -106,7 +106,9 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                                         {
                                             //保存数据
                                             this.UpdateMessage(dataTableName);
-                                            using (var writer = this.syncCacheTable[dataTableName])
+                                            FileDataWriter cachedWriter;
+                                            lock (this.syncCacheTable) { cachedWriter = this.syncCacheTable[dataTableName]; }
+                                            using (var writer = cachedWriter)
                                             {
                                                 writer.Flush();
                                                 writer.Close();
@@ -114,9 +116,9 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                                                 // still adds its rows to the total.
                                                 Interlocked.Add(ref totalRecordCount, writer.RecordCount);
                                                 DataBaseHelper.WriteDataBySqlBulkCopy(writer.FilePath, ",");
-                                                // Removed from a plain Dictionary by several tasks
-                                                // at once.
-                                                this.syncCacheTable.Remove(dataTableName);
+                                                // Removed under a lock, as several tasks share
+                                                // the Dictionary.
+                                                lock (this.syncCacheTable) { this.syncCacheTable.Remove(dataTableName); }
                                             }
                                         }
                                     }
