@@ -342,9 +342,12 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                    dtsave.DataTableSave(cb.GetSaveData(), FXBinforlist[dbname].Znum, 0);
                }
                // A table name is recorded only once, even when it is built for several regions.
-               if (buildSuccessTableNames.Contains(dbname) == false)
+               lock (this)
                {
-                   buildSuccessTableNames.Add(dbname);
+                   if (buildSuccessTableNames.Contains(dbname) == false)
+                   {
+                       buildSuccessTableNames.Add(dbname);
+                   }
                }
 
                return true;
