@@ -119,8 +119,8 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                         }
                         // The row whose code is the input code plus seven zeros is always built,
                         // even above the management level. When that row also passes the level
-                        // test, its tasks are queued twice.
-                        if (tempdqdm == dqdm + "0000000")
+                        // test, its tasks are queued only once.
+                        else if (tempdqdm == dqdm + "0000000")
                         {
                             Generatework(TaskList, dt.Rows[i]["DQDM"].ToString(), dt.Rows[i]["DQMC"].ToString(), templevel);
                         }
