@@ -283,9 +283,9 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                 List<string> llist = new List<string>();
                 for (int i = 0; i < lsgxdms.Count; i++)
                 {
-                    // lsgxdm, xxlbdm and cxfldm values are inserted unquoted, so these columns are
-                    // compared as numbers.
-                    llist.Add(string.Format(" ({0}={1} )", jtablename, lsgxdms[i]));
+                    // lsgxdm, xxlbdm and cxfldm values are inserted as quoted literals; the
+                    // database converts them when these columns are numeric.
+                    llist.Add(string.Format(" ({0}='{1}' )", jtablename, EscapeSqlValue(lsgxdms[i])));
                 }
                 li.Add(string.Format("({0})", string.Join(" or ", llist)));
             }
@@ -295,7 +295,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                 List<string> llist = new List<string>();
                 for (int i = 0; i < xxlbdms.Count; i++)
                 {
-                    llist.Add(string.Format(" (j.xxlbdm={0} )", xxlbdms[i]));
+                    llist.Add(string.Format(" (j.xxlbdm='{0}' )", EscapeSqlValue(xxlbdms[i])));
                 }
                 li.Add(string.Format("({0})", string.Join(" or ", llist)));
             }
@@ -313,7 +313,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                 List<string> llist = new List<string>();
                 for (int i = 0; i < cxfldms.Count; i++)
                 {
-                    llist.Add(string.Format(" (j.cxfldm={0} )", cxfldms[i]));
+                    llist.Add(string.Format(" (j.cxfldm='{0}' )", EscapeSqlValue(cxfldms[i])));
                 }
                 li.Add(string.Format("({0})",string.Join(" or ", llist)));
             }
