@@ -703,9 +703,9 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
             }
             catch (Exception ex)
             {
-                // The message reads ZBBH from the table object that was created before the
-                // failure.
-                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, z.ZBBH), ex);
+                // The message reads ZBBH from the table object when it was created before the
+                // failure, and the requested table name otherwise.
+                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, z == null ? (object)dbname : z.ZBBH), ex);
                 CanGenerateData = false;
                 return false;
             }
@@ -844,7 +844,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
             }
             catch (Exception ex)
             {
-                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, z.ZBBH), ex);
+                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, z == null ? (object)dbname : z.ZBBH), ex);
                 CanGenerateData = false;
                 return false;
             }
