@@ -396,6 +396,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
             try
             {
                 DQDM = Dqdm;
+                JBDone = true;
                 // Creates new lists on every call, so base tables left over from an earlier run
                 // are never built again.
                 JBDJNameList = new List<string>();
