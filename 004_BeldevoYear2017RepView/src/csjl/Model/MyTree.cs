@@ -57,14 +57,14 @@ namespace Beldevo.Year_2017_Rep.View.csjl.Model
             {
                 return;
             }
-            // Children get a definite value with both flags off so they do not recompute this node
+            // Children get a definite value with checkedParent off so they do not recompute this node
             // in turn. A null (mixed) state is never pushed down.
             _isChecked = value;
             //如果value不是null
             if (checkedChildren && value.HasValue)
             {
                 // 对当前节点的所有子节点设置勾选
-                Children.ForEach(ch => ch.SetIsChecked(value, false, false));
+                Children.ForEach(ch => ch.SetIsChecked(value, true, false));
             }
             if (checkedParent)
             {
