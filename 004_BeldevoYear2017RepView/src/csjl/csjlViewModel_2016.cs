@@ -40,9 +40,10 @@ namespace Beldevo.Year_2017_Rep.View.csjl
         private string _loadingContent = "正在处理...";
         private bool _IsLoadingVisible;
         private FtpServiceViewModel ftpService;
-        private ManualResetEvent manual;
+        private ManualResetEvent manual = new ManualResetEvent(true);
         private bool on_off;
         private List<PacketModel> AllList;
+        private List<PacketModel> UpAllList = new List<PacketModel>();
         private IDALRegion dalRegionInfo;
         private bool _showLoading;
 
@@ -141,13 +142,13 @@ namespace Beldevo.Year_2017_Rep.View.csjl
             set
             {
                 // Re-pages only when the index actually changes, so rebinding the same page does
-                // not rebuild the list. Clear runs before the new page is built; AllList must be
+                // not rebuild the list. Clear runs before the new page is built; UpAllList must be
                 // filled first or the page comes out empty.
                 if (m_nPageIndex != value)
                 {
                     m_nPageIndex = value;
                     PacketSource.Clear();
-                    PacketSource = PagingUtil(AllList, PageSize, m_nPageIndex);
+                    PacketSource = PagingUtil(UpAllList, PageSize, m_nPageIndex);
                 }
                 RaisePropertyChanged("PageIndex");
             }
@@ -361,8 +362,8 @@ namespace Beldevo.Year_2017_Rep.View.csjl
             get { return _downPageIndex; }
             set
             {
-                // Same rule as PageIndex, but uses the sent-down list and counters. Both tabs
-                // share AllList, so it must hold the sent-down results while this tab is active.
+                // Same rule as PageIndex, but uses the sent-down list and counters. AllList holds
+                // the sent-down results; the reported-up tab keeps its own list.
                 if (_downPageIndex != value)
                 {
                     _downPageIndex = value;
@@ -449,11 +450,10 @@ namespace Beldevo.Year_2017_Rep.View.csjl
         private void DownSearchPacket_Command()
         {
             // Truncates the start to midnight so packets from earlier on the start day still
-            // match. The end keeps its time of day, so packets created after that time on the end
-            // day are left out. This sent-down search filters on the SchUp* dates, not the
-            // SchDown* ones.
-            SchUpStartDateTime = SchUpStartDateTime.Date;//获取开时始日期
-            if (SchUpStartDateTime.Date > SchUpEndDateTime.Date)
+            // match. The end day is included whole. This sent-down search filters on the SchDown*
+            // dates.
+            SchDownStartDateTime = SchDownStartDateTime.Date;//获取开时始日期
+            if (SchDownStartDateTime.Date > SchDownEndDateTime.Date)
             {
                 System.Windows.Forms.MessageBox.Show("下发结束时间必须大于开始时间！");
                 return;
@@ -464,7 +464,7 @@ namespace Beldevo.Year_2017_Rep.View.csjl
                 // applied in memory, and the filtered list replaces AllList so that paging works
                 // on the search results.
                 List<PacketModel> _allpacketModel = GetFileList(ftpService.splitPath(SelectTreeDQDM), false);
-                List<PacketModel> _SchAll = _allpacketModel.Where(p => p.CreateTime <= SchUpEndDateTime && p.CreateTime >= SchUpStartDateTime).ToList();
+                List<PacketModel> _SchAll = _allpacketModel.Where(p => p.CreateTime < SchDownEndDateTime.Date.AddDays(1) && p.CreateTime >= SchDownStartDateTime).ToList();
                 if (DownPacketSource != null)
                 {
                     DownPacketSource.Clear();
@@ -583,19 +583,16 @@ namespace Beldevo.Year_2017_Rep.View.csjl
                                 if (packet.IsSelected)
                                 {
                                     // Pause is checked only before each packet starts, not in the
-                                    // middle of a transfer. A new event is created unsignalled
-                                    // each time, and nothing shown here sets it, so the loop waits
-                                    // at this point once paused.
+                                    // middle of a transfer. Once paused, the loop waits at this
+                                    // point on the shared event until the pause is toggled off.
                                     if (on_off)
                                     {
-                                        manual = new ManualResetEvent(false);
                                         manual.WaitOne();
                                     }
                                     long size = ftpService.ReaderFile(localFilePath + "\\" + packet.PacketName);
-                                    // Batch sent-down downloads build the server path from each
-                                    // packet's own DQDM. Single downloads and deletes use the
-                                    // tree's selected region instead.
-                                    string _relativFilePath = string.Format("{0}/{1}", splitPath(packet.DQDM), packet.PacketName);
+                                    // Batch sent-down downloads build the server path from the
+                                    // tree's selected region, like single downloads and deletes.
+                                    string _relativFilePath = string.Format("{0}/{1}", splitPath(SelectTreeDQDM), packet.PacketName);
                                     long fileSize = ftpService.GetFileSize(_relativFilePath);
                                     if (System.IO.File.Exists(localFilePath + "\\" + packet.PacketName) && size == fileSize)
                                     {
@@ -848,13 +845,13 @@ namespace Beldevo.Year_2017_Rep.View.csjl
             else
             {
                 List<PacketModel> _allpacketModel = GetFileList(ftpService.splitPath(SelectTreeDQDM), true);
-                List<PacketModel> _SchAll = _allpacketModel.Where(p => p.CreateTime <= SchUpEndDateTime && p.CreateTime >= SchUpStartDateTime).ToList();
+                List<PacketModel> _SchAll = _allpacketModel.Where(p => p.CreateTime < SchUpEndDateTime.Date.AddDays(1) && p.CreateTime >= SchUpStartDateTime).ToList();
                 if (PacketSource != null)
                 {
                     PacketSource.Clear();
                 }
-                AllList.Clear();
-                AllList = _SchAll;
+                UpAllList.Clear();
+                UpAllList = _SchAll;
                 PacketSource = PagingUtil(_SchAll, PageSize, PageIndex);
             }
         }
@@ -898,7 +895,6 @@ namespace Beldevo.Year_2017_Rep.View.csjl
                                 {
                                     if (on_off)
                                     {
-                                        manual = new ManualResetEvent(false);
                                         manual.WaitOne();
                                     }
                                     long size = ftpService.ReaderFile(localFilePath + "\\" + packet.PacketName);
@@ -953,9 +949,11 @@ namespace Beldevo.Year_2017_Rep.View.csjl
             if (on_off)
             {
                 on_off = false;
+                manual.Set();
             }
             else
             {
+                manual.Reset();
                 on_off = true;
             }
         }
@@ -992,8 +990,8 @@ namespace Beldevo.Year_2017_Rep.View.csjl
                                 {
                                     string _relative = string.Format("{0}/{1}", splitPath(SelectTreeDQDM), packet.PacketName);
                                     ftpService.DeleteFileName(_relative, true);
-                                    AllList = GetFileList(ftpService.splitPath(SelectTreeDQDM), true);
-                                    PacketSource = PagingUtil(AllList, PageSize, PageIndex);
+                                    UpAllList = GetFileList(ftpService.splitPath(SelectTreeDQDM), true);
+                                    PacketSource = PagingUtil(UpAllList, PageSize, PageIndex);
                                 }
                             }
                             IsLoadingVisible = false;
@@ -1143,8 +1141,8 @@ namespace Beldevo.Year_2017_Rep.View.csjl
             {
                 SchUpStartDateTime = System.DateTime.Now;
                 SchUpEndDateTime = System.DateTime.Now;
-                AllList = GetFileList(_path, true);
-                PacketSource = PagingUtil(AllList, PageSize, PageIndex);//数据绑定
+                UpAllList = GetFileList(_path, true);
+                PacketSource = PagingUtil(UpAllList, PageSize, PageIndex);//数据绑定
             }
             else
             {
@@ -1194,8 +1192,9 @@ namespace Beldevo.Year_2017_Rep.View.csjl
                 if (ftpWebResponse != null)
                 {
                     ftpWebResponse.Close();
-                    Loger.Error(ex);
                 }
+                Loger.Error(ex);
+                System.Windows.Forms.MessageBox.Show(ex.Message, "提示");
             }
             return fileList;
         }
@@ -1476,6 +1475,13 @@ namespace Beldevo.Year_2017_Rep.View.csjl
                     f.DQDM = strArry[0];
                 }
                 f.PacketName = System.Text.Encoding.UTF8.GetString(Encoding.UTF8.GetBytes(dateStr));
+                if (UserContext.Instance.Account.Type == UserContext.UserType.SchAdmin)
+                {
+                    if (strArry.Length < 3 || !strArry[2].Contains(UserContext.Instance.Account.DWMC))
+                    {
+                        f = null;
+                    }
+                }
             }
             return f;
         }
