@@ -25,9 +25,9 @@ namespace Beldevo . Year_2017_Rep . View . csjl
             TabItem selestab = tabControl . SelectedItem as TabItem ;
             if (selestab != null )
             {
-                // Switching tabs always reloads with the account's own region code, not the region
-                // last picked in the tree, and passes the tab header text as the record kind.
-                viewModel.GetUpRecord ( UserContext.Instance.Account.DQDM , selestab.Header .ToString ());//点击上报时传地区代码和已报和未报
+                // Switching tabs reloads with the region last picked in the tree, or the account's own
+                // region code when none is picked, and passes the tab header text as the record kind.
+                viewModel.GetUpRecord ( string.IsNullOrEmpty ( viewModel.SelectTreeDQDM ) ? UserContext.Instance.Account.DQDM : viewModel.SelectTreeDQDM , selestab.Header .ToString ());//点击上报时传地区代码和已报和未报
             }
         }
 
