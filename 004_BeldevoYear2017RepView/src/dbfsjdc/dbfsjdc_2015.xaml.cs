@@ -17,6 +17,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -1502,8 +1503,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                         colDbildcType = 'N';
                         break;
                     case "System.DateTime":
-                        // Dates become D fields, but their string form is written at the computed
-                        // width.
+                        // Dates become D fields, written as 8-byte yyyyMMdd text.
                         colDbildcType = 'D';
                         break;
                     case "System.Int16":
@@ -1658,6 +1658,13 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                 // Both lengths are written as 16-bit values. Very wide or many-column tables must
                 // keep the totals within Int16.
                 objBinaryWriter.Write((Int16)year);
+                for (int i = 0; i < columns; i++)
+                {
+                    if (nametype.ContainsKey(columnNames[i].ToLower()) && nametype[columnNames[i].ToLower()] == 'D')
+                    {
+                        columnWidth[i] = 8;
+                    }
+                }
                 // Record length starts at 1 for the leading deletion-flag byte written before
                 // every row. For example, widths 13, 16 and 18 give 1 + 47 = 48.
                 year = 1;
@@ -1744,6 +1751,10 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                                 if (double.TryParse(temp.ToString(), out temp_double) && Equals(temp_double, -999999d))
                                 {
                                     temp = "";
+                                }
+                                if (temp is DateTime)
+                                {
+                                    temp = ((DateTime)temp).ToString("yyyyMMdd", CultureInfo.InvariantCulture);
                                 }
                                 // Each value is space-padded or cut at the byte level to exactly
                                 // the column width, so every record keeps the fixed record length.
@@ -1899,6 +1910,13 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                 //Length of header structure
                 year = 32 + 1 + columns * 32;
                 objBinaryWriter.Write((Int16)year);
+                for (int i = 0; i < columns; i++)
+                {
+                    if (nametype.ContainsKey(columnNames[i].ToLower()) && nametype[columnNames[i].ToLower()] == 'D')
+                    {
+                        columnWidth[i] = 8;
+                    }
+                }
                 // The extra 1 is the per-record flag byte, so this total must equal 1 plus the sum
                 // of columnWidth.
                 year = 1;
@@ -1972,6 +1990,10 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                                 {
                                     temp = "";
                                 }
+                                if (temp is DateTime)
+                                {
+                                    temp = ((DateTime)temp).ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+                                }
                                 temp_bytes = ConvertStringToBytes(temp.ToString(), columnWidth[j], true);
                                 objBinaryWriter.Write(temp_bytes);
                             }
@@ -2041,33 +2063,46 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                     return;
                 }
                 // Only the visible tab is exported, and selections on other tabs are ignored.
+                Task task = null;
                 switch (tabDBF.SelectedIndex)
                 {
                     case 0:
                         {
-                            ExportJB();
+                            task = ExportJB();
                             break;
                         }
                     case 1:
                         {
-                            ExportZB();
+                            task = ExportZB();
                             break;
                         }
                     case 2:
                         {
-                            ExportFXB();
+                            task = ExportFXB();
                             break;
                         }
                     case 3:
                         {
-                            ExportGLB();
+                            task = ExportGLB();
                             break;
                         }
                     case 4:
                         {
-                            ExportDMB();
+                            task = ExportDMB();
                             break;
                         }
+                }
+                if (task != null)
+                {
+                    task.ContinueWith(t =>
+                    {
+                        InvokeTask(() =>
+                        {
+                            btnDaoChu.IsEnabled = true;
+                            ctsLoading.Visibility = Visibility.Hidden;
+                            MessageBox.Show(@"导出时出错，错误提示为：" + t.Exception.GetBaseException(), @"警告", MessageBoxButton.OK);
+                        });
+                    }, TaskContinuationOptions.OnlyOnFaulted);
                 }
             }
             catch (Exception ex)
