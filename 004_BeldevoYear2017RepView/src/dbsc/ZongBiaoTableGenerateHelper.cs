@@ -68,7 +68,7 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
                 // the position at the end, so without the rewind the next reader would see
                 // nothing. The GemBox output is rewritten by Aspose.Cells before GcSpreadSheet
                 // opens it.
-                stream.Position = 0;
+                stream.SetLength(0);
                 workbook.Save(stream, Aspose.Cells.SaveFormat.Xlsx);
                 stream.Position = 0;
                 // Everything after OpenExcel must run after loading, because opening a file
@@ -592,7 +592,7 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
                 rowCount = worksheet.Rows.Count;
                 // rowCount is read again for each table, so every later table is appended below
                 // the rows the previous table added.
-                int startRowIndex = rowCount - 1;
+                int startRowIndex = tableNum == 1 ? rowCount - 1 : rowCount;
                 int i = 0;
                 if (biaohao.StartsWith("z7")
                     || biaohao.StartsWith("z8")
@@ -645,10 +645,10 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
                             else if (j == 1)
                             {
                                 // This writes a 1-based sequence number. On the first generated
-                                // row rowIndex = rowCount − 1, so the value is 1. Because rowCount
-                                // is read again for every table, numbering restarts for each table
+                                // row rowIndex = startRowIndex, so the value is 1. Because startRowIndex
+                                // is set again for every table, numbering restarts for each table
                                 // in the list.
-                                dataCell.Value = (rowIndex - rowCount + 1 + 1).ToString();
+                                dataCell.Value = (rowIndex - startRowIndex + 1).ToString();
                             }
                             else if (j > 1)
                             {
@@ -1213,7 +1213,7 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
                     return null;
                 }
                 var rows = tableEx.SecondDataTable.Select(string.Format("xuhao={0} and dqdm='{1}'", startrow, safeDqdm));
-                if (rows == null || rows.Length == 0 || rows[0][item.Key4] == null)
+                if (rows == null || rows.Length == 0 || rows[0][item.Key4] == null || Convert.IsDBNull(rows[0][item.Key4]))
                 {
                     return null;
                 }
@@ -1231,7 +1231,7 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
                     return null;
                 }
                 var rows = tableEx.SecondDataTable.Select(string.Format("xuhao='{0}' and dqdm='{1}'", item.Key2.Replace("'", "''"), safeDqdm));
-                if (rows == null || rows.Length == 0 || rows[0][item.Key4] == null)
+                if (rows == null || rows.Length == 0 || rows[0][item.Key4] == null || Convert.IsDBNull(rows[0][item.Key4]))
                 {
                     return null;
                 }
