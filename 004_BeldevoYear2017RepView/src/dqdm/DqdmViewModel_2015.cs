@@ -348,10 +348,12 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                 }
 
                 this.m_strDefaultDQDM = strDefaultDQDM;
-                // Count and first page are fetched off the UI thread; the catch only covers
-                // starting the thread, not errors inside it.
+                // Count and first page are fetched off the UI thread; errors inside the thread
+                // are logged there.
                 new Thread(new ThreadStart(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
 
                     IDALRegion region = DALResolver.Instance.Resolve<IDALRegion>();
@@ -370,6 +372,12 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                     this.PageIndex = 1;
 
                     IsLoadingVisible = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        log.Error("加载地区信息列表出错", ex);
+                    }
                 })) { IsBackground = true }.Start();
             }
             catch (Exception ex)
@@ -402,9 +410,16 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
 
                 new Thread(new ThreadStart(() =>
                 {
-                    GetRegionSourceCount();
-                    this.PageIndex = 0;
-                    this.PageIndex = 1;
+                    try
+                    {
+                        GetRegionSourceCount();
+                        this.PageIndex = 0;
+                        this.PageIndex = 1;
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error("按地区代码或名称或首字母搜索出错", ex);
+                    }
                 })) { IsBackground = true }.Start();
             }
             catch (Exception ex)
@@ -466,6 +481,8 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
             {
                 new Thread(new ThreadStart(() =>
                 {
+                    try
+                    {
                     //显示正在加载中
                     IsLoadingVisible = true;
 
@@ -497,6 +514,13 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                     else
                     {
                         IsLoadingVisible = false;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        MessageBox.Show("导出失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        log.Error("地区代码导出EXCEL出错", ex);
                     }
                 })) { IsBackground = true }.Start();
             }
@@ -560,6 +584,8 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
 
             new Thread(new ThreadStart(() =>
             {
+                try
+                {
                 int failnum = 0;
                 int sucnum = 0;
                 WriteDBFfile write = new WriteDBFfile();
@@ -594,6 +620,11 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                 else
                 {
                     ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, sucnum, failnum));
+                }
+                }
+                catch (Exception ex)
+                {
+                    log.Error("地区代码导出DBF出错！", ex);
                 }
             })) { IsBackground = true }.Start();
         }
