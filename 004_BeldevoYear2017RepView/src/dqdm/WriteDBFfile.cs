@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows;
@@ -28,8 +29,7 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
         /// <summary>
         /// Writes dt as a dBASE III file. The nametype argument is always replaced by the types
         /// derived from dt's columns. columnNames must align with dt's columns by index. Returns
-        /// whether the file exists afterward, so a stale file from an earlier run still reports
-        /// true.
+        /// false if writing fails; otherwise returns whether the file exists afterward.
         /// </summary>
         public bool SaveDBFfile(string filepath, DataTable dt, List<string> columnNames, string tableName, Dictionary<string, char> nametype = null)
         {
@@ -79,6 +79,10 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                     // example, a 10-character value gives a width of 20. The width is later cast
                     // to a byte, so anything above 255 wraps around.
                     fieldLengths[c] = maxLength * 2 < 13 ? 13 : maxLength * 2;
+                    if (colTypeChar == 'D')
+                    {
+                        fieldLengths[c] = 8;
+                    }
                 }
 
                 //Version number, determines the file's type.
@@ -153,6 +157,10 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                         object value = dt.Rows[row][col];
                         if (value != null)
                         {
+                            if (value is DateTime)
+                            {
+                                value = ((DateTime)value).ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+                            }
                             double number;
                             if (double.TryParse(value.ToString(), out number) && number == FXB_DEF)
                             {
@@ -175,7 +183,7 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
             }
             catch (Exception exp)
             {
-
+                return false;
             }
             finally
             {
@@ -258,8 +266,8 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
             }
             catch (Exception exp)
             {
-                // A null result makes BinaryWriter.Write throw, and SaveDBFfile swallows that
-                // error.
+                // A null result makes BinaryWriter.Write throw, and SaveDBFfile then returns
+                // false.
                 return null;
             }
         }
