@@ -41,6 +41,20 @@ namespace Beldevo.Year_2017_Rep.View.fxbg
             this.DataContext = viewModel;
             Show(viewModel.DQDM);
             this.Unloaded += DQDMTree_Unloaded;
+            this.Loaded += DQDMTree_Loaded;
+        }
+
+        /// <summary>
+        /// Attaches to the view model again each time the control is loaded.
+        /// </summary>
+        private void DQDMTree_Loaded(object sender, RoutedEventArgs e)
+        {
+            viewModel.OnNodeExpendHandler -= viewModel_OnNodeExpendHandler;
+            viewModel.OnNodeExpendHandler += viewModel_OnNodeExpendHandler;
+            viewModel.OnSchoolChangedHandler -= viewModel_OnSchoolChangedHandler;
+            viewModel.OnSchoolChangedHandler += viewModel_OnSchoolChangedHandler;
+            this.Unloaded -= DQDMTree_Unloaded;
+            this.Unloaded += DQDMTree_Unloaded;
         }
 
         void viewModel_OnSchoolChangedHandler(DQDMTreeNode obj)
