@@ -78,7 +78,10 @@ namespace Beldevo.Year_2017_Rep.View.fxbg
         /// </summary>
         public void NodeClickCommandExecute(DQDMTreeNode node)
         {
-            LoadNode(node);
+            if (node != null)
+            {
+                LoadNode(node);
+            }
             OpenDWJTable(node);
         }
                         
