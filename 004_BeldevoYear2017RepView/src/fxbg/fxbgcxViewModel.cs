@@ -442,7 +442,15 @@ namespace Beldevo.Year_2017_Rep.View.fxbg
                 // example, code "3201" with "a.doc" gives C:\FXBGData\3201a.doc.
                 string filePath = sourcepath + SelectedItem.DQDM + SelectedItem.FileName;
 
-                ToWordFile(SelectedItem, filePath, true);
+                try
+                {
+                    ToWordFile(SelectedItem, filePath, true);
+                }
+                catch (Exception ex)
+                {
+                    System.Windows.MessageBox.Show("打开分析报告失败！请查看文件是否被占用！");
+                    log.ErrorFormat("打开分析报告出错，{0}", ex);
+                }
 
 
 
