@@ -152,6 +152,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             }
             catch (Exception ex)
             {
+                ViewModel.IsLoadingFXBVisible = false;
+                MessageBox.Show(Application.Current.MainWindow, "分析表加载失败：" + ex.Message, "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                 return false;
             }
         }
@@ -207,6 +209,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             }
             catch(Exception e)
             {
+                ViewModel.IsLoadingFXBVisible = false;
+                MessageBox.Show(Application.Current.MainWindow, "分析表加载失败：" + e.Message, "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                 return false;
             }
         }
@@ -530,9 +534,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
          //单表检查按钮
         private void Single_Click(object sender, RoutedEventArgs e)
         {
-            // This throws if nothing is selected, because only TableName is checked for null and
-            // not SelectedFxbInfoModel itself.
-            if (ViewModel.SelectedFxbInfoModel.TableName == null)
+            // Both SelectedFxbInfoModel itself and its TableName are checked for null.
+            if (ViewModel.SelectedFxbInfoModel == null || ViewModel.SelectedFxbInfoModel.TableName == null)
             {
                 System.Windows.MessageBox.Show("请选择分析表！");
                 return;
