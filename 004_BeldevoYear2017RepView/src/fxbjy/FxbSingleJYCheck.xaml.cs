@@ -214,7 +214,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             ViewModel.SetFXBProBar -= new Action<double, string>(ViewModel_SetFXBProBar);
             ViewModel.SetFXBProBar += new Action<double, string>(ViewModel_SetFXBProBar);
 
-            // This subscription is not first removed, and Unloaded does not remove it.
+            // This subscription is first removed, and Unloaded does not remove it.
+            ViewModel.AreaListCmdHandler -= new Action<string>(uc_fxbcxinfo_AreaListCommdHandler);
             ViewModel.AreaListCmdHandler += new Action<string>(uc_fxbcxinfo_AreaListCommdHandler);
 
             this.Title = "分析表校验指标查看";
