@@ -774,9 +774,9 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             TableDBName = fenXiBiaoMingCheng;
             Scholdif = schooldif;
 
-            this.ShengJ = false;
-            this.ShiJ = false;
-            this.XianJ = true;//指标校验这个都是强制显示到县级
+            this.ShengjiCheck = false;
+            this.ShijiCheck = false;
+            this.XianjiCheck = true;//指标校验这个都是强制显示到县级
 
             return LoadFXBDataTableFromFXB();
         }
@@ -1247,8 +1247,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             else
             {
                 // IndexOf never equals Count, so this branch never runs. After the last error, num
-                // + 1 goes past the end of the list. With an empty list and no current error, the
-                // SetActiveCell call dereferences null.
+                // + 1 goes past the end of the list. With an empty list and no current error, no
+                // cell is selected.
                 if (errorList.IndexOf(currentErrorModel) == errorList.Count)
                 {
                     currentErrorModel = errorList[0];
@@ -1258,6 +1258,10 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                     int num = errorList.IndexOf(currentErrorModel);
                     currentErrorModel = errorList[num + 1];
                 }
+            }
+            if (currentErrorModel == null)
+            {
+                return;
             }
             SpreadSheet.ActiveSheet.SetActiveCell(currentErrorModel.Row, currentErrorModel.Column);
         }
