@@ -704,6 +704,7 @@ using log4net;
 
 
         Task LoadDataTask; //加载数据任务
+        int loadVersion; //加载序号
         /// <summary>
         /// 构造函数
         /// </summary>
@@ -752,8 +753,9 @@ using log4net;
             //关闭原有任务
             LoadingVisible = true;
             // This clears the grid and drops the task reference. An earlier task that is still
-            // running keeps going and can still write ItemsSource.
+            // running keeps going, but its rows are discarded once a newer load has started.
             LoadDataTaskDispose();
+            int version = System.Threading.Interlocked.Increment(ref loadVersion);
             LoadDataTask = Task.Factory.StartNew(() =>
             {
                 // Zero-based row offset, for example page 3 with 500 rows per page gives 1000.
@@ -795,8 +797,11 @@ using log4net;
                     {
                         // The count and the page use the same filters, so the pager stays
                         // consistent with the rows shown.
-                        ItemsSourceCount = dal.GetCount(dqdm, TableName, ct, isExplain, JiaoYanCheck, null, null, null, IsBianDongData);
-                        ItemsSource = dal.GetPageData(offSet, PageSize, dqdm, TableName, ct, isExplain, JiaoYanCheck, null, null, null, IsBianDongData);
+                        var count = dal.GetCount(dqdm, TableName, ct, isExplain, JiaoYanCheck, null, null, null, IsBianDongData);
+                        var page = dal.GetPageData(offSet, PageSize, dqdm, TableName, ct, isExplain, JiaoYanCheck, null, null, null, IsBianDongData);
+                        if (version != System.Threading.Thread.VolatileRead(ref loadVersion)) return;
+                        ItemsSourceCount = count;
+                        ItemsSource = page;
                     }
                     catch (Exception e)
                     {
@@ -847,8 +852,11 @@ using log4net;
                                 FXBZB = GroupBySelectedItem.Header;
                             }
 
-                            ItemsSourceCount = dal.GetCount(dqdm, TableName, ct, isExplain, JiaoYanCheck, FXBDM, FXBZB, Change, IsBianDongData);
-                            ItemsSource = dal.GetPageData(offSet, PageSize, dqdm, TableName, ct, isExplain, JiaoYanCheck, FXBDM, FXBZB, Change, IsBianDongData);
+                            var count = dal.GetCount(dqdm, TableName, ct, isExplain, JiaoYanCheck, FXBDM, FXBZB, Change, IsBianDongData);
+                            var page = dal.GetPageData(offSet, PageSize, dqdm, TableName, ct, isExplain, JiaoYanCheck, FXBDM, FXBZB, Change, IsBianDongData);
+                            if (version != System.Threading.Thread.VolatileRead(ref loadVersion)) return;
+                            ItemsSourceCount = count;
+                            ItemsSource = page;
 
                         }
                     }
@@ -900,7 +908,7 @@ using log4net;
                     }
 
                     // The table name is lower-cased before it is passed to the data layer here.
-                    string TableName = this.FXBInfoSelectedItem.TableName.ToLower();
+                    string TableName = this.FXBInfoSelectedItem.TableName == null ? null : this.FXBInfoSelectedItem.TableName.ToLower();
 
                     if (GroupByItemSource.Count <= 0)
                     {
@@ -985,9 +993,9 @@ using log4net;
                     return;
                 }
                 // Nothing is written when neither the reason nor the explanation changed. A null
-                // reason or explanation throws here, and the catch below logs it, so the row is
-                // not saved.
-                if (ChangeReasonText.Equals(oldSelectItemChangReason) && SelectedItem.ChangExlain.Equals(TipContent))
+                // reason throws here, and the catch below logs it, so the row is not saved. A
+                // missing explanation counts as empty.
+                if (ChangeReasonText.Equals(oldSelectItemChangReason) && (SelectedItem.ChangExlain ?? "").Equals(TipContent ?? ""))
                 {
                     return;
                 }
@@ -1078,21 +1086,22 @@ using log4net;
 
         private void joinValiteColumn()
         {
+            ModelFXBCheck savedItem = SelectedItem;
             Task.Factory.StartNew(() =>
             {
 
-                // The check runs on a worker thread, so the selection may already have been
-                // cleared by the time it starts.
-                if (SelectedItem == null)
+                // The check runs on a worker thread for the row that was saved, even when the
+                // selection has moved on or been cleared by the time it starts.
+                if (savedItem == null)
                 {
                     Console.WriteLine("kong");
                     return;
                 }
 
 
-                // A snapshot is taken so the reason, change type and region stay fixed while the
-                // user moves to another row. Later reads of SelectedItem see the live row instead.
-                ModelFXBCheck currentSelectedItem = (ModelFXBCheck)SelectedItem.Clone();
+                // A snapshot of the saved row is taken so the reason, change type and region stay
+                // fixed while the user moves to another row.
+                ModelFXBCheck currentSelectedItem = (ModelFXBCheck)savedItem.Clone();
 
 
                 IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
@@ -1102,7 +1111,6 @@ using log4net;
 
 
 
-                if (SelectedItem == null) { return; }
                 // The rule list is filtered by the row's own region code. GetChangReasonList uses
                 // "00".
                 var fxbList = JTableSettingHelper.Instance.getFxbJYInfoList(currentSelectedItem.DQDM);
@@ -1119,7 +1127,7 @@ using log4net;
                 {
                     IEnumerable<GenericKV<string, string, string, string, string, string, string, string, string>> model;
 
-                    string fxbdm = SelectedItem.TableNameEx;
+                    string fxbdm = currentSelectedItem.TableNameEx;
                     // A rule matches on table, row number, change type name and reason. Only the
                     // first match is used.
                     model = fxbList.Where(w => w.Key1.Equals(fxbdm) && w.Key5.Equals(currentSelectedItem.XuHao)
@@ -1153,7 +1161,7 @@ using log4net;
 
                                     // Each listed check is run for the row's region with the
                                     // snapshot's change type.
-                                    CommonUtil.jyvalue(SelectedItem.DQDM, jyFxbdm, jybhStr, currentSelectedItem.ChangType, item.Key2, item.Key1);
+                                    CommonUtil.jyvalue(currentSelectedItem.DQDM, jyFxbdm, jybhStr, currentSelectedItem.ChangType, item.Key2, item.Key1);
 
                                 }
                             }
@@ -1256,9 +1264,9 @@ using log4net;
                         isExplain = 1;
                     }
 
-                    // Uses TableNameEX, while the grid loads use TableName. The "全部" entry sets
-                    // neither.
-                    String TableName = this.FXBInfoSelectedItem.TableNameEX;
+                    // Uses TableNameEX, falling back to TableName, which the grid loads use. The
+                    // "全部" entry sets neither.
+                    String TableName = this.FXBInfoSelectedItem.TableNameEX ?? this.FXBInfoSelectedItem.TableName;
                     System.Data.DataTable data = null;
                     if (ShowSort == ShowSortItem.all)
                     {
