@@ -175,6 +175,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         private void GetChangReasonList()
         {
             Dictionary<string, object> dicChangReason = new Dictionary<string, object>();
+            SelectedItems.Clear();
 
             List<IxvoLia.Unity.GenericKV<string, string, string, string, string, string, string, string, string>> chageList =
                 JTableSettingHelper.Instance.getFxbJYInfoList("00");
@@ -212,9 +213,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                         object value;
                         if (dicChangReason.TryGetValue(key, out value) && value != null)
                         {
-                            // SelectedItems is never cleared, so setting SelectedItem twice on the
-                            // same instance makes Add throw for a reason already restored.
-                            SelectedItems.Add(key, value);
+                            // SelectedItems is cleared at the start, so only this row's reasons are restored.
+                            SelectedItems[key] = value;
                         }
                     }
                 }
