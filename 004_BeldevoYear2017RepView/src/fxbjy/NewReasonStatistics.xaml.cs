@@ -161,8 +161,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         }
 
         /// <summary>
-        /// Dispatches the string commands raised by the view model. Any exception is swallowed, so
-        /// a failing command gives no feedback.
+        /// Dispatches the string commands raised by the view model. Any exception is shown to the
+        /// user in a message box.
         /// </summary>
         private void OnStringArgCommandHandler(string args)
         {
@@ -224,8 +224,9 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                         break;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
