@@ -1434,10 +1434,10 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                     }
                     else if (nodes[i].Childs != null && nodes[i].Childs.Count > 0)
                     {
-                        // The search descends only into the first region node that has children
-                        // and returns what it finds there, even if that is null. Later siblings
-                        // are not searched after that.
-                        return FindNode(nodes[i].Childs, region);
+                        // The search descends into each region node that has children and
+                        // returns the first match; later siblings are searched when none is found.
+                        var found = FindNode(nodes[i].Childs, region);
+                        if (found != null) return found;
                     }
                 }
             }
@@ -1560,7 +1560,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
             if (SearchedZhiBiao == null) return;
             LoadingVisible = true;
             // The export runs on a pool task, so LoadingVisible and the message box are raised off
-            // the UI thread. An exception inside the task leaves LoadingVisible true.
+            // the UI thread. An exception inside the task clears LoadingVisible and is shown in a message box.
             Task.Factory.StartNew(() =>
             {
                 double? minZengJian = null;
@@ -1637,6 +1637,13 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                 GemBoxExcelHelper.ExportToExcel(tablecopy, fileName, ValidtipColumnNames, null, null);
 
                 LoadingVisible = false;
+            }).ContinueWith(t =>
+            {
+                if (t.IsFaulted)
+                {
+                    LoadingVisible = false;
+                    MessageBox.Show(t.Exception.GetBaseException().Message, "提示", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             });
         }
 
@@ -1740,6 +1747,13 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                 GemBoxExcelHelper.ExportToExcel(tablecopy, fileName, ValidtipColumnNames, null, null);
 
                 LoadingVisible = false;
+            }).ContinueWith(t =>
+            {
+                if (t.IsFaulted)
+                {
+                    LoadingVisible = false;
+                    MessageBox.Show(t.Exception.GetBaseException().Message, "提示", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             });
         }
 
