@@ -112,8 +112,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy.Utils
         /// </summary>
         private static System.Data.DataTable xlsxTable;
         /// <summary>
-        /// Re-entry guard for jyHandValue. It is set at the start and cleared only after the whole
-        /// loop finishes.
+        /// Re-entry guard for jyHandValue. It is set at the start and cleared when the run ends,
+        /// also after an exception.
         /// </summary>
         private static Boolean isHandJy = false;
 
@@ -560,11 +560,10 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy.Utils
                                                         string[] values = info.Key6.Replace("(", "").Replace(")", "").Replace("%", "").Split(',');
                                                         if (values != null && values.Count() == 2)
                                                         {
-                                                            // These bounds are compared without the 0.01 scale
-                                                            // the jyvalue overloads apply, so "(10,50)" allows
-                                                            // 10 to 50 here.
-                                                            double v1 = Convert.ToInt16(values[0]);
-                                                            double v2 = Convert.ToInt16(values[1]);
+                                                            // These bounds are percent-scaled as in the jyvalue
+                                                            // overloads, so "(10,50)" allows 0.10 to 0.50 here.
+                                                            double v1 = 0.01 * Convert.ToInt16(values[0]);
+                                                            double v2 = 0.01 * Convert.ToInt16(values[1]);
                                                             if (currentValue < v1 || currentValue > v2)
                                                             {
                                                                 isValid = false;
@@ -583,7 +582,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy.Utils
                                                 DQDM = regioninfo.DQDM,
                                                 DQMC = regioninfo.DQMC,
                                                 FXBZB = zhibiao,
-                                                FXBDM = currentTableName,
+                                                FXBDM = tableNameEx,
                                                 ChangType = change,
                                                 XuHao = xuhao,
                                                 FXBName = fxbname,
@@ -658,6 +657,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy.Utils
                 return;
             }
             isHandJy = true;
+            try
+            {
             //取出表名,指标取得所有数据
             IDALFxbjy iDalFxbjy = DALResolver.Instance.Resolve<IDALFxbjy>();
             // Loads the stored flags that were not made by the system for this table. They are
@@ -783,8 +784,11 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy.Utils
                     }
                 }
             }
-
-            isHandJy = false;
+            }
+            finally
+            {
+                isHandJy = false;
+            }
         }
 
         /// <summary>
