@@ -216,8 +216,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
         public void SetXzhz(int levelxz, int levelxianjixz, List<string> dqdm_list)
         {
             this.xzhz = true;
-            // Both fields receive levelxianjixz; levelxz is not stored.
-            this.levelxzhz = levelxianjixz;
+            // Each field receives its own level argument.
+            this.levelxzhz = levelxz;
             this.levelxianjixzhz = levelxianjixz;
             // Copied so later changes to the caller's list do not alter the query.
             this.DQDM_list = new List<string>(dqdm_list);
