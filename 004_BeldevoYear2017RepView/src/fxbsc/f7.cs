@@ -648,7 +648,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                         fin_k20z7 = (8 * fin_k20z3 + 4 * fin_k20z4) / 12.0;
                         // Here a third of z24 and a third of z25 are removed before weighting. For
                         // example, with z16 = 300, z20 = 150, z24 = 30 and z25 = 15, the result is
-                        // 2900 / 12 ≈ 241.67. This is the base for f05 to f14.
+                        // 2900 / 12 ≈ 241.67. This is the base for f05 to f13.
                         fin_k20z9 = (8 * (fin_k20z3 - fin_k20z5 / 3) + 4 * (fin_k20z4 - fin_k20z6 / 3)) / 12.0;
 
                         // A zero base marks all four z3j columns. A non-zero base with an empty
@@ -730,15 +730,15 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                             row["f12"] = -999999;
                             row["f13"] = -999999;
                         }
-                        // Unlike the main sheet, f14 divides by the reduced base fin_k20z9, while
-                        // f15 and f16 divide by z20 alone.
+                        // As on the main sheet, f14, f15 and f16 all divide by z20 alone
+                        // (fin_k20z4).
                         if (dtz6_2 != null && dtz6_2.Rows.Count > 0)
                         {
                             fin_k20z1 = dtz6_2.Rows[0]["z01"].ToString().Trim() == "" ? 0 : double.Parse(dtz6_2.Rows[0]["z01"].ToString().Trim());
                             fin_k20z8 = dtz6_2.Rows[0]["z05"].ToString().Trim() == "" ? 0 : double.Parse(dtz6_2.Rows[0]["z05"].ToString().Trim());
-                            // This is z01 plus z05 of the z6 table, over the reduced base. For
-                            // example, 40 + 8 over 241.67 gives 0.20.
-                            row["f14"] = fin_k20z9 == 0 ? -999999 : Math.Round((fin_k20z1 + fin_k20z8) / fin_k20z9, 2, MidpointRounding.AwayFromZero);
+                            // This is z01 plus z05 of the z6 table, over z20. For
+                            // example, 40 + 8 over 150 gives 0.32.
+                            row["f14"] = fin_k20z4 == 0 ? -999999 : Math.Round((fin_k20z1 + fin_k20z8) / fin_k20z4, 2, MidpointRounding.AwayFromZero);
                             fin_k20z1 = dtz6_2.Rows[0]["z01"].ToString().Trim() == "" ? 0 : double.Parse(dtz6_2.Rows[0]["z01"].ToString().Trim());
                             row["f15"] = fin_k20z4 == 0 ? -999999 : Math.Round(fin_k20z1 / fin_k20z4, 2, MidpointRounding.AwayFromZero);
                             fin_k20z1 = dtz6_2.Rows[0]["z10"].ToString().Trim() == "" ? 0 : double.Parse(dtz6_2.Rows[0]["z10"].ToString().Trim());
