@@ -178,7 +178,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                 //如果行政汇总 
                 if (xzhz)
                 {
-                    GetDataLevel_XZHZ(row);
+                    return GetDataLevel_XZHZ(row);
                 }
                 else
                 {
@@ -202,8 +202,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                     entryList.Add("29");
                     DataTable dt4jc_2 = null;
                     DataTable dt5_2 = null;
-                    // Both tables must be read with the same grouping so that their rows line up
-                    // by position in GetData.
+                    // Both tables must be read with the same grouping so that their rows match
+                    // by xuhao in GetData.
                     if(flag)
                     {
                         dt4jc_2 = dalfxb.SelectDataMulLine(var_z4jc_2_var, "xuhao,z14,z13", DQDM, entryList);
@@ -242,7 +242,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                     string xuhao = string.Empty;
                     double dt4jc_z14 = 0, dt4jc_z13 = 0, dt52_z16 = 0, dt52_z17 = 0, dt52_z20 = 0, dt52_z21 = 0, lsling56 = 0;
 
-                    // Rows of the two tables are paired by position i, not by xuhao. A different
+                    // Rows of the two tables are paired by xuhao. A different
                     // row count means the pairing cannot hold, so nothing is computed.
                     if (dt5_2.Rows.Count != dt4jc_2.Rows.Count)
                     {
@@ -252,22 +252,25 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                     for (i = 0; i < dt4jc_2.Rows.Count; i++)
                     {
                         // The category is read from the dt5_2 row. The dt4jc_2 figures come from
-                        // the row at the same index, so both queries must return categories in the
-                        // same order.
+                        // the row that carries the same xuhao.
                         xuhao = dt5_2.Rows[i]["xuhao"].ToString();
 
                         // GetXuHao returns -1 when row i of dt4jc_2 already carries this xuhao.
                         // Otherwise it returns the index of the matching row, or 0 when no row
                         // matches.
                         xuhaoIndex1 = GetXuHao(i, dt4jc_2, xuhao);
-                        if (xuhaoIndex1 == -1 && xuhaoIndex1 == 0)
+                        if (xuhaoIndex1 == 0 && dt4jc_2.Rows[0]["xuhao"].ToString() != xuhao)
                         {
                             return false;
                         }
+                        if (xuhaoIndex1 == -1)
+                        {
+                            xuhaoIndex1 = i;
+                        }
                         // A blank or null cell counts as 0. Text that is not a number makes
                         // double.Parse throw, which is caught below and returns false.
-                        dt4jc_z14 = (dt4jc_2.Rows[i]["z14"].ToString().Trim() == "") ? 0 : double.Parse(dt4jc_2.Rows[i]["z14"].ToString().Trim());
-                        dt4jc_z13 = (dt4jc_2.Rows[i]["z13"].ToString().Trim() == "") ? 0 : double.Parse(dt4jc_2.Rows[i]["z13"].ToString().Trim());
+                        dt4jc_z14 = (dt4jc_2.Rows[xuhaoIndex1]["z14"].ToString().Trim() == "") ? 0 : double.Parse(dt4jc_2.Rows[xuhaoIndex1]["z14"].ToString().Trim());
+                        dt4jc_z13 = (dt4jc_2.Rows[xuhaoIndex1]["z13"].ToString().Trim() == "") ? 0 : double.Parse(dt4jc_2.Rows[xuhaoIndex1]["z13"].ToString().Trim());
                         dt52_z16 = (dt5_2.Rows[i]["z16"].ToString().Trim() == "") ? 0 : double.Parse(dt5_2.Rows[i]["z16"].ToString().Trim());
                         dt52_z17 = (dt5_2.Rows[i]["z17"].ToString().Trim() == "") ? 0 : double.Parse(dt5_2.Rows[i]["z17"].ToString().Trim());
                         dt52_z20 = (dt5_2.Rows[i]["z20"].ToString().Trim() == "") ? 0 : double.Parse(dt5_2.Rows[i]["z20"].ToString().Trim());
