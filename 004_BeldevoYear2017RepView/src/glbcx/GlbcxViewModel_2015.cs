@@ -51,14 +51,15 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                         dqdmValidation = new RegionCodeValidation();
                     // Validation is scoped to the logged-in account's region code, so an entered
                     // code is checked against that account's region.
-                    dqdmValidation.DQDM = UserContext.Instance.Account.DQDM;
+                    if (UserContext.Instance != null && UserContext.Instance.Account != null)
+                        dqdmValidation.DQDM = UserContext.Instance.Account.DQDM;
                     if (!dqdmValidation.Validate(_DQDM))
                     {
                         SetDataError("DQDM", dqdmValidation.Message);
                     }
-                    // A failure from the first check is overwritten when this check passes,
-                    // because the else branch clears the DQDM error.
-                    if (!dqdmValidation.ValidateContains99A(_DQDM))
+                    // This check runs only when the first check passes, so its else branch never
+                    // clears a failure from the first check.
+                    else if (!dqdmValidation.ValidateContains99A(_DQDM))
                     {
                         SetDataError("DQDM", dqdmValidation.Message);
                     }
