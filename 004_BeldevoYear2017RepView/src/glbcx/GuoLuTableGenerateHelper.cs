@@ -96,6 +96,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                 // Aspose writes back into the same stream starting from position 0. Because it has
                 // already loaded the workbook, overwriting its source here is fine.
                 ms.Position = 0;
+                ms.SetLength(0);
                 book.Save(ms, Aspose.Cells.SaveFormat.Xlsx);
 
                 // 将Excel文件导入到spreadsheet中
@@ -449,6 +450,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
 
                 Aspose.Cells.Workbook book = new Aspose.Cells.Workbook(ms);
                 ms.Position = 0;
+                ms.SetLength(0);
                 book.Save(ms, Aspose.Cells.SaveFormat.Xlsx);
 
                 // 将Excel文件导入到spreadsheet中
@@ -895,7 +897,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
             // The xuhao from the settings file is placed into the filter without quotes, so it
             // must be a number the expression parser accepts. Only the first matching row is used.
             var rows = tableEx.SecondDataTable.Select("xuhao=" + s.Key2 + " and dqdm='" + safeDqdm + "'");
-            if (rows == null || rows.Length == 0 || rows[0][s.Key4] == null)
+            if (rows == null || rows.Length == 0 || rows[0][s.Key4] == null || rows[0][s.Key4] == DBNull.Value)
                 return null;
             else
                 return Convert.ToDouble(rows[0][s.Key4]);
