@@ -45,11 +45,14 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                 this._SelectedGlbInfo = value;
                 if (this._SelectedGlbInfo != null)
                 {
-                    // Z5 tables hide the unit selector. This setter never shows it again for a
-                    // later table.
+                    // Z5 tables hide the unit selector. Other tables show it again.
                     if (this._SelectedGlbInfo.TableName.ToUpper().StartsWith("Z5"))
                     {
                         this.cmbUnit.Visibility = Visibility.Collapsed;
+                    }
+                    else
+                    {
+                        this.cmbUnit.Visibility = Visibility.Visible;
                     }
                 }
             }
