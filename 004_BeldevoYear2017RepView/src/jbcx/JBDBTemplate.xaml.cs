@@ -239,6 +239,8 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
             if (string.IsNullOrEmpty(dwdm))
             {
                 MessageBox.Show("单位代码不能为空", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                setting = null;
+                return;
             }
 
             setting = null;
