@@ -93,6 +93,10 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
             {
                 _XXDM = value;
                 this.XXMC = string.Empty;
+                this.LSGXDM = string.Empty;
+                this.LSGXMC = string.Empty;
+                this.XXLBDM = string.Empty;
+                this.XXLBMC = string.Empty;
                 // Unlike DQDM, this uses IsNullOrEmpty, so a whitespace-only code still goes to
                 // validation.
                 if (!string.IsNullOrEmpty(_XXDM))
