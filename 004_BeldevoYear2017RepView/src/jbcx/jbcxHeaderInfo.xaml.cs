@@ -92,8 +92,8 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
             if (item != null)
             {
                 ViewModel.DQDM = item.DQDM;
-                ViewModel.LSGXDM = item.LSGXMC;
-                ViewModel.XXLBDM = item.XXLBMC;
+                ViewModel.LSGXDM = item.LSGXDM.ToString();
+                ViewModel.XXLBDM = item.XXLBDM.ToString();
                 ViewModel.XXDM = item.XXDM;
                 ViewModel.XXMC = item.XXMC;
             }
