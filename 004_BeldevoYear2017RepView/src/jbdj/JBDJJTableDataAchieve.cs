@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Beldevo.Year_2017_Rep.View.jbdj
 {
@@ -199,10 +200,10 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                               }
                         }
 
-                        // This is a plain text replace, so a name that is part of a longer name
-                        // also changes the longer one. With x=3 and y=4, "x+y*2" becomes "3+4*2"
-                        // and computes to 11.
-                        formua = formua.Replace(columnName, value.ToString());
+                        // Only whole pieces between operators or brackets are replaced, so a
+                        // name that is part of a longer name leaves the longer one alone. With x=3
+                        // and y=4, "x+y*2" becomes "3+4*2" and computes to 11.
+                        formua = Regex.Replace(formua, "(?<![^+\\-()*/])" + Regex.Escape(columnName) + "(?![^+\\-()*/])", value.ToString());
                     }
 
                     try
