@@ -369,7 +369,15 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             // ShowDialog returns a nullable bool, so a null result counts as not confirmed.
             if ((bool)(result ?? false))
             {
-                ExportReporterExcel(reporter, saveFileDialog.FileName);
+                try
+                {
+                    ExportReporterExcel(reporter, saveFileDialog.FileName);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show(Window.GetWindow(this), "导出失败!");
+                    return;
+                }
                 MessageBox.Show(Window.GetWindow(this), "导出完成!");
             }
         }
@@ -386,7 +394,15 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             var result = saveFileDialog.ShowDialog();
             if ((bool)(result ?? false))
             {
-                ExportReporterSingleExcel(reporter, tableName, saveFileDialog.FileName);
+                try
+                {
+                    ExportReporterSingleExcel(reporter, tableName, saveFileDialog.FileName);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show(Window.GetWindow(this), "导出失败!");
+                    return;
+                }
                 MessageBox.Show(Window.GetWindow(this), "导出完成!");
             }
         }
@@ -417,6 +433,11 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
 
                     for (int i = 0; i < reporterList.Count; i++)
                     {
+                        if (((BackgroundWorker)sender).CancellationPending)
+                        {
+                            arg.Cancel = true;
+                            return;
+                        }
                         var reporter = reporterList[i];
                         Application.Current.Dispatcher.Invoke(
                         new System.Windows.Forms.MethodInvoker(() =>
@@ -462,10 +483,20 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                 this.exportWorker.RunWorkerCompleted += (sender, args)
                     =>
                 {
-                    if (this.exportWorker != null)
+                    if (args.Error != null)
                     {
-                        this.exportWorker.Dispose();
-                        this.exportWorker = null;
+                        log.Error("基表导出EXCEL出现错误", args.Error);
+                        this.viewModel.LoadingVisible = false;
+                        MessageBox.Show(Window.GetWindow(this), "导出失败!");
+                    }
+                    var worker = sender as BackgroundWorker;
+                    if (worker != null)
+                    {
+                        worker.Dispose();
+                        if (this.exportWorker == worker)
+                        {
+                            this.exportWorker = null;
+                        }
                     }
                 };
                 this.exportWorker.RunWorkerAsync();
@@ -496,6 +527,11 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
 
                     for (int i = 0; i < reporterList.Count; i++)
                     {
+                        if (((BackgroundWorker)sender).CancellationPending)
+                        {
+                            arg.Cancel = true;
+                            return;
+                        }
                         var reporter = reporterList[i];
                         Application.Current.Dispatcher.Invoke(
                         new System.Windows.Forms.MethodInvoker(() =>
@@ -529,10 +565,20 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                 this.exportWorker.RunWorkerCompleted += (sender, args)
                     =>
                 {
-                    if (this.exportWorker != null)
+                    if (args.Error != null)
                     {
-                        this.exportWorker.Dispose();
-                        this.exportWorker = null;
+                        log.Error("基表导出EXCEL出现错误", args.Error);
+                        this.viewModel.LoadingVisible = false;
+                        MessageBox.Show(Window.GetWindow(this), "导出失败!");
+                    }
+                    var worker = sender as BackgroundWorker;
+                    if (worker != null)
+                    {
+                        worker.Dispose();
+                        if (this.exportWorker == worker)
+                        {
+                            this.exportWorker = null;
+                        }
                     }
                 };
                 this.exportWorker.RunWorkerAsync();
@@ -579,7 +625,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             catch (Exception ex)
             {
                 log.Error("基表导出EXCEL出现错误", ex);
-
+                throw;
             }
 
         }
@@ -639,7 +685,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             catch (Exception ex)
             {
                 log.Error("基表导出EXCEL出现错误", ex);
-
+                throw;
             }
 
         }
