@@ -98,16 +98,22 @@ namespace IxvoLia.Module
             // The inner workers run on their own threads. This event makes DoWork block until each
             // one completes, so the code import never starts before the year database exists.
             System.Threading.AutoResetEvent autoResetEvent = new System.Threading.AutoResetEvent(false);
+            System.Exception childError = null;
             CreateAccountDatabase accountCreator = new CreateAccountDatabase();
             // Inner progress is forwarded under the current outer step, so the bar stays on this
             // stage while only the message changes.
             accountCreator.ProgressChanged += (s, ev) => { ReportProgress(Step, ev.UserState); };
             accountCreator.RunWorkerCompleted += (s, ev) =>
             {
+                childError = ev.Error;
                 autoResetEvent.Set();
             };
             accountCreator.Begin(account.Type, model.DBName, account.DQDM, account.DWDM, model.Year, option, false);
             autoResetEvent.WaitOne();
+            if (childError != null)
+            {
+                throw childError;
+            }
 
             Step += 1;
 
@@ -119,12 +125,16 @@ namespace IxvoLia.Module
             importProcess.ProgressChanged += (s, ev) => { ReportProgress(Step, ev.UserState); };
             importProcess.RunWorkerCompleted += (s, ev) =>
             {
+                childError = ev.Error;
                 autoResetEvent.Set();
             };
             importProcess.Begin(model.DBName, account.Type, account.DQDM, account.DWDM, account.DWMC, packageVersion, codePackagePath, year);
-            // Completion is awaited the same way whether the import failed or was cancelled.
-            // Neither outcome is passed on from here.
+            // An error of the import is passed on as this worker's error.
             autoResetEvent.WaitOne();
+            if (childError != null)
+            {
+                throw childError;
+            }
 
         }
     }

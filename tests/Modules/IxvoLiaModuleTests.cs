@@ -122,8 +122,8 @@ namespace AnnualReport.Tests.Modules
         /// CreateAccountDatabase2 on MariaDB, as the receive-package view starts it: the account row,
         /// its year row (selected, the database named after account, region and year) and the year
         /// database from DB/MySql/YEAR/t0.zip (scripts in UTF-16, GO lines dropped). Its last step,
-        /// the code import, ends with the worker's error here (no WPF runtime) and is not waited on
-        /// further, as in the program.
+        /// the code import, ends with the worker's error here (no WPF runtime), which the creator
+        /// passes on as its own.
         /// </summary>
         [Fact]
         public void AnAccountSetIsMadeWithItsYearDatabase()
@@ -149,7 +149,7 @@ namespace AnnualReport.Tests.Modules
             string yearDb = creator.CreatedModelAccountInfodbs.DBName;
             databases.Add(yearDb);
 
-            Assert.Null(result.Error);
+            Assert.Contains("PresentationFramework", result.Error.Message);
             ModelAccountInfodbs year = DALResolver.Instance.Resolve<IAccountdbsDAL>().Select(2092, 0).Single();
             Assert.Equal(CreateAccountDatabase.GetUserDatabaseName(year.AccountID, dqdm, 2092), yearDb);
             Assert.Equal(1, year.Selected);
