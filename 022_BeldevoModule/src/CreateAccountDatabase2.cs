@@ -103,15 +103,20 @@ namespace Beldevo.Module
             //1.3.更新或添加租户数据库、加载年信息
             ReportProgress(Step, "创建帐套年份库");
             AutoResetEvent resetEvent = new AutoResetEvent(false);
+            Exception childError = null;
 
             var createAccountDbProcesser = new CreateAccountDatabase();
             // Messages from the nested worker are passed on under the current stage number.
             createAccountDbProcesser.ProgressChanged += (s, ev) => { ReportProgress(Step, ev.UserState); };
-            createAccountDbProcesser.RunWorkerCompleted += (s, ev) => { resetEvent.Set(); };
+            createAccountDbProcesser.RunWorkerCompleted += (s, ev) => { childError = ev.Error; resetEvent.Set(); };
             createAccountDbProcesser.Begin(account.Type, modelAccountdbs.DBName, account.DQDM, account.DWDM, modelAccountdbs.Year, option, false);
             // Blocks this worker thread until the database build completes. That is safe here
             // because it is not the UI thread.
             resetEvent.WaitOne();
+            if (childError != null)
+            {
+                throw childError;
+            }
             Step += 1;
 
             //1.4.导入代码包代码
@@ -121,10 +126,14 @@ namespace Beldevo.Module
             resetEvent.Reset();
             var codeProcesser = new Beldevo.Module.dmdr.CodeImportProcesser();
             codeProcesser.ProgressChanged += (s, ev) => { ReportProgress(Step, ev.UserState); };
-            codeProcesser.RunWorkerCompleted += (s, ev) => { resetEvent.Set(); };
+            codeProcesser.RunWorkerCompleted += (s, ev) => { childError = ev.Error; resetEvent.Set(); };
 
             codeProcesser.Begin(modelAccountdbs.DBName, account.Type, account.DQDM, account.DWDM, account.DWMC, packageVersion, codePackagePath);
             resetEvent.WaitOne();
+            if (childError != null)
+            {
+                throw childError;
+            }
         }
 
 
