@@ -285,9 +285,9 @@ namespace Beldevo.Module.dmdr
             }
             else
             {
-                // The worker sets Result to 1 only on full success. A null result (error or early
+                // The worker sets Result to 1 only on full success. An error or a null result (early
                 // return) shows no success message.
-                if (e.Result != null && Convert.ToInt32(e.Result) == 1)
+                if (e.Error == null && e.Result != null && Convert.ToInt32(e.Result) == 1)
                 {
                     viewModel.CodeDQDM = p.dqdm;
                     viewModel.CodeVersion = p.packageVersion.ToString();
