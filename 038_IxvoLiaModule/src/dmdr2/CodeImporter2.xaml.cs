@@ -189,7 +189,7 @@ namespace IxvoLia.Module.dmdr2
             {
                 MessageBox.Show("代码导入取消");
             }
-            else if (e.Result != null
+            else if (e.Error == null && e.Result != null
                     && Convert.ToInt32(e.Result) == 1)
             {
                 this.viewModel.CodeDQDM = obj.dqdm;
