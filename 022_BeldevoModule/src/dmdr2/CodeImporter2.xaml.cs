@@ -150,7 +150,7 @@ namespace Beldevo.Module.dmdr2
             {
                 MessageBox.Show("代码导入取消");
             }
-            else if (e.Result != null && Convert.ToInt32(e.Result) == 1)
+            else if (e.Error == null && e.Result != null && Convert.ToInt32(e.Result) == 1)
             {
                 viewModel.CodeDQDM = processer.dqdm;
                 viewModel.CodeVersion = processer.packageVersion.ToString();
