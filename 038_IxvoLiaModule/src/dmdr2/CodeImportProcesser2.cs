@@ -364,7 +364,8 @@ namespace IxvoLia.Module.dmdr2
                                                 }
                                             }
                                             //再处理
-                                            ImportPackageData(savePathName, importRegionDatatableName, importSchoolDatatableName, databaseName,schoolCount,regionCount);
+                                            if (!ImportPackageData(savePathName, importRegionDatatableName, importSchoolDatatableName, databaseName,schoolCount,regionCount))
+                                                return false;
                                         }
                                     }
                                     else if (ent.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))//xml文件
@@ -591,7 +592,8 @@ namespace IxvoLia.Module.dmdr2
                                                 }
                                             }
                                             //再处理
-                                            ImportPackageData(savePathName, importRegionDatatableName, importSchoolDatatableName, regionClassDataTableName, schoolClassDataTableName, databaseName, schoolCount, regionCount);
+                                            if (!ImportPackageData(savePathName, importRegionDatatableName, importSchoolDatatableName, regionClassDataTableName, schoolClassDataTableName, databaseName, schoolCount, regionCount))
+                                                return false;
                                         }
                                     }
                                     else if (ent.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))//xml文件
