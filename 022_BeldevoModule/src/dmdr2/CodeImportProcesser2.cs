@@ -307,9 +307,10 @@ namespace Beldevo.Module.dmdr2
 
                                         }
                                         // The nested call gets copies of the counters, so its
-                                        // totals are not added to this level's messages. Its
-                                        // return value is not checked.
-                                        ImportPackageData(localFilePath, importRegionDatatableName, importSchoolDatatableName, databaseName, schoolCount, regionCount);
+                                        // totals are not added to this level's messages. A
+                                        // failure of the nested package fails this one too.
+                                        if (!ImportPackageData(localFilePath, importRegionDatatableName, importSchoolDatatableName, databaseName, schoolCount, regionCount))
+                                            return false;
                                     }
                                 }
                                 else if (ent.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
