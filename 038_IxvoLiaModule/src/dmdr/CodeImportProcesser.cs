@@ -756,9 +756,10 @@ namespace IxvoLia.Module.dmdr
                                             // A nested package is extracted to the temp folder and
                                             // imported into the same tables by recursion. The
                                             // counters are passed by value, so the totals reported
-                                            // here cover only rows written at this level. The
-                                            // recursive result is not checked.
-                                            ImportPackageData(path, importRegionDatatableName, importSchoolDatatableName, databaseName, schoolCount, regionCount);
+                                            // here cover only rows written at this level. A
+                                            // failure of the nested package fails this one too.
+                                            if (!ImportPackageData(path, importRegionDatatableName, importSchoolDatatableName, databaseName, schoolCount, regionCount))
+                                                return false;
                                         }
                                     }
                                     else if (ze.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))////xml
@@ -1005,7 +1006,8 @@ namespace IxvoLia.Module.dmdr
                                                     }
                                                 }
                                             }
-                                            ImportPackageData(path, importRegionDatatableName, importSchoolDatatableName, regionClassDataTableName, schoolClassDataTableName, databaseName, schoolCount, regionCount);
+                                            if (!ImportPackageData(path, importRegionDatatableName, importSchoolDatatableName, regionClassDataTableName, schoolClassDataTableName, databaseName, schoolCount, regionCount))
+                                                return false;
                                         }
                                     }
                                     else if (ze.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))////xml
