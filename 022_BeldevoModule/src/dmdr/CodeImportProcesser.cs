@@ -618,7 +618,8 @@ namespace Beldevo.Module.dmdr
                                                 }
                                             }
                                         }
-                                        this.ImportPackageData(targetFile, importRegionDatatableName, importSchoolDatatableName, databaseName, schoolCount, regionCount);
+                                        if (!this.ImportPackageData(targetFile, importRegionDatatableName, importSchoolDatatableName, databaseName, schoolCount, regionCount))
+                                            return false;
                                     }
                                 }
                                 else if (theEntry.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
