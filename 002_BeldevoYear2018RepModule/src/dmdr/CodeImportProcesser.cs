@@ -703,7 +703,8 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                                 }
                                             }
                                             //递归读取
-                                            ImportPackageData(tmpFilePath, importRegionDatatableName, importSchoolDatatableName,databaseName,schoolCount,regionCount);
+                                            if (!ImportPackageData(tmpFilePath, importRegionDatatableName, importSchoolDatatableName,databaseName,schoolCount,regionCount))
+                                                return false;
                                         }
                                     }
                                     else if (zipEntry.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
@@ -918,7 +919,8 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                                 }
                                             }
                                             //递归读取
-                                            ImportPackageData(tmpFilePath, importRegionDatatableName, importSchoolDatatableName, regionClassDataTableName, schoolClassDataTableName,databaseName,ref schoolCount,  regionCount);
+                                            if (!ImportPackageData(tmpFilePath, importRegionDatatableName, importSchoolDatatableName, regionClassDataTableName, schoolClassDataTableName,databaseName,ref schoolCount,  regionCount))
+                                                return false;
                                         }
                                     }
                                     else if (zipEntry.Name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
@@ -1151,11 +1153,11 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                         }
                     }
 
-                    // helper.InsertSchoolCount counts the schools the helper actually inserted,
-                    // which can differ from the schoolCount running total.
+                    // Checked for the top-level package only, against the schoolCount running
+                    // total, which nested packages add to by reference.
                     if (year >= 2018 && dqdm != "00")
                     {
-                        if (CodeInfo == null || CodeInfo.Year != year.ToString() || CodeInfo.SchoolCount != helper.InsertSchoolCount)
+                        if (zipPackagePath == this.zipPackagePath && (CodeInfo == null || CodeInfo.Year != year.ToString() || CodeInfo.SchoolCount != schoolCount))
                         {
                             return false;
                         }
