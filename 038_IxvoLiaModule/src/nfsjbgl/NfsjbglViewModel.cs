@@ -82,7 +82,9 @@ namespace IxvoLia.Module.nfsjbgl
                     da.InsertOrUpdate(model);
                     this.AccountDBS[0].Selected = 1;
                     da.InsertOrUpdate(this.AccountDBS[0]);
-
+                    if (OnNFChangedHandler != null && this.AccountDBS[0] != model) {
+                        OnNFChangedHandler(this.AccountDBS[0]);
+                    }
                 }
             }
         }
