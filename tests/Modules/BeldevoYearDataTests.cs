@@ -72,11 +72,11 @@ namespace AnnualReport.Tests.Modules
             Assert.Equal("2015=0,2016=1", Selection(dal));
             Assert.Same(year2016, changed);
 
-            // Turning the year in use off falls back to the first year of the list.
+            // Turning the year in use off falls back to the first year of the list and tells the main window.
             changed = null;
             viewModel.ToggleCommand.Execute(year2016);
             Assert.Equal("2015=1,2016=0", Selection(dal));
-            Assert.Null(changed);
+            Assert.Same(viewModel.AccountDBS.Single(y => y.Year == 2015), changed);
 
             // Del removes the selected year's row.
             Assert.True(dal.Delete(year2016));

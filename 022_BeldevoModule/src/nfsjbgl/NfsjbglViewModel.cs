@@ -77,8 +77,6 @@ namespace Beldevo.Module.nfsjbgl
                     accountDbDal.InsertOrUpdate(selectedAccount);
                     if (OnNFChangedHandler != null)
                     {
-                        // Listeners are told only when a dataset becomes active, not when one is
-                        // switched off.
                         OnNFChangedHandler(model);
                     }
                 }
@@ -92,6 +90,11 @@ namespace Beldevo.Module.nfsjbgl
                     // as 1.
                     AccountDBS[0].Selected = 1;
                     accountDbDal.InsertOrUpdate(AccountDBS[0]);
+                    // Listeners are told of the dataset that becomes active in its place.
+                    if (OnNFChangedHandler != null && AccountDBS[0] != model)
+                    {
+                        OnNFChangedHandler(AccountDBS[0]);
+                    }
                 }
             }
         }
