@@ -35,7 +35,7 @@ namespace IxvoLia.Module.nfsjbgl
             // makes Add throw, and that exception is not caught here.
             try {
                 List<AssemblyInfo> assemblyInfos;
-                using (var file = new FileStream(settingFilePath, FileMode.Open)) {
+                using (var file = new FileStream(settingFilePath, FileMode.Open, FileAccess.Read)) {
                     XmlSerializer serializer = new XmlSerializer(typeof(List<AssemblyInfo>));
                     assemblyInfos = (List<AssemblyInfo>)serializer.Deserialize(file);
                 }
