@@ -26,11 +26,11 @@ namespace IxvoLia.DataAccess.Jblrzt
                     pSortColumn = "SJZT";
                 }
                 queryString.Clear();
-                // BETWEEN includes both ends and Row starts at 1, so start 0 with count 20 gives
-                // rows 1–20, and start 20 gives rows 20–40, one more than the count.
+                // Row starts at 1 and the start is zero based, so start 0 with count 20 gives
+                // rows 1–20, and start 20 gives rows 21–40.
                 queryString.AppendFormat(
                     "SELECT TT.DQDM, TT.DQMC, '' AS XXDM, '' AS XXMC, '' AS XXLBDM, '' AS XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.SJZT, '' AS NullDescription, '' AS SYQK , '' AS LSGXDM , '' AS LSGXMC  " + " FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
-                    querySql, pStartIndex, pStartIndex + pCount, sortTableAlias, pSortColumn, pSortOrder);
+                    querySql, pStartIndex + 1, pStartIndex + pCount, sortTableAlias, pSortColumn, pSortOrder);
             }
         }
 
@@ -74,7 +74,7 @@ namespace IxvoLia.DataAccess.Jblrzt
                 queryString.AppendFormat(
                     "SELECT TT.DQDM, TT.DQMC, TT.XXDM, TT.XXMC, TT.XXLBDM, TT.XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.State, TT.NullDescription, TT.SYQK, TT.LSGXDM,TT.LSGXMC   " +
                     " FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
-                    querySql, pStartIndex, pStartIndex + pCount, sortTableAlias, pSortColumn, pSortOrder);
+                    querySql, pStartIndex + 1, pStartIndex + pCount, sortTableAlias, pSortColumn, pSortOrder);
             }
         }
     }
