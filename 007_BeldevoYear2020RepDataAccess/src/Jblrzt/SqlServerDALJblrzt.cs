@@ -32,7 +32,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Jblrzt
 
                 queryString.AppendFormat(
                     @"SELECT TT.DQDM, TT.DQMC, '' AS XXDM, '' AS XXMC, '' AS XXLBDM, '' AS XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.SJZT, '' AS NullDescription, '' AS SYQK , '' AS LSGXDM , '' AS LSGXMC  FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
-                    sqlText, pStartIndex, pStartIndex + pCount, selectIndexColumn, QuoteSortColumn(pSortColumn), NormalizeSortOrder(pSortOrder));
+                    sqlText, pStartIndex + 1, pStartIndex + pCount, selectIndexColumn, QuoteSortColumn(pSortColumn), NormalizeSortOrder(pSortOrder));
             }
         }
 
@@ -97,7 +97,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Jblrzt
 
                 queryString.AppendFormat(
                     @"SELECT TT.DQDM, TT.DQMC, TT.XXDM, TT.XXMC, TT.XXLBDM, TT.XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.State, TT.NullDescription, TT.SYQK, TT.LSGXDM,TT.LSGXMC   FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
-                    sqlText, pStartIndex, pStartIndex + pCount, selectIndexColumn, QuoteSortColumn(pSortColumn), NormalizeSortOrder(pSortOrder));
+                    sqlText, pStartIndex + 1, pStartIndex + pCount, selectIndexColumn, QuoteSortColumn(pSortColumn), NormalizeSortOrder(pSortOrder));
             }
         }
     }
