@@ -60,7 +60,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
                   new SqlParameter("@ZENGJIAN", model.ZENGJIAN),
                   new SqlParameter("@changType", model.ChangType.Id),
                   new SqlParameter("@changReason", changReason),
-                  new SqlParameter("@changExplain", model.ChangExlain),
+                  new SqlParameter("@changExplain", (object)model.ChangExlain ?? ""),
                   new SqlParameter("@isExplain", model.IsExplain),
                   new SqlParameter("@xuhao", model.XuHao),
                   new SqlParameter("@lsjbdm", model.Lsjbdm),
@@ -347,7 +347,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                sql.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                sql.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
@@ -419,7 +419,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                sql.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                sql.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
@@ -540,7 +540,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                sql.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                sql.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
@@ -740,21 +740,21 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
 
         public DataTable SelectReasonsShengji(string tableName, string zhibiao)
         {
-            var strsql = string.Format(@"SELECT * FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  ORDER BY changReason,dqdm", tableName, zhibiao);
+            var strsql = string.Format(@"SELECT * FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  ORDER BY changReason,dqdm", tableName, zhibiao);
             var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
             return ds;
         }
 
         public DataTable SelectChangeType(string tableName, string zhibiao, int dmlength)
         {
-            var strsql = string.Format(@"SELECT changtype,changReason,COUNT(changReason) FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  ORDER BY changtype,changReason", tableName, zhibiao);
+            var strsql = string.Format(@"SELECT changtype,changReason,COUNT(changReason) FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  GROUP BY changtype,changReason ORDER BY changtype,changReason", tableName, zhibiao);
             var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
             return ds;
         }
 
         public DataTable SelectChangeTypeSum(string tableName, string zhibiao, int dmlength, string changetype, string changereason)
         {
-            var strsql = string.Format(@"SELECT dqmc FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  AND changtype = '1' AND changReason = '-1' ORDER BY DQDM"
+            var strsql = string.Format(@"SELECT dqmc FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  AND changtype = '1' AND changReason = '-1' ORDER BY DQDM"
                 , tableName, zhibiao);
             var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
             return ds;
