@@ -261,8 +261,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
                 i++;
             }
 
-            string dqdmZero = dqdms.FirstOrDefault(item => item == "00");
-            if (dqdms.Length > 0 && string.IsNullOrEmpty(dqdmZero))
+            if (i > 0)
             {
                 querySql += ") ";
             }
@@ -669,7 +668,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
                 {
                     querySql += string.Format(" or z.dqdm like concat(@dqdm{0},'%') ", i);
                 }
-                parameters.Add(CreateParameter("@dqdm" + i, dqdmArray[i]));
+                parameters.Add(CreateParameter("@dqdm" + i, dqdmArray[i] == "00" ? string.Empty : dqdmArray[i]));
             }
 
             querySql += " ) order by z.dqdm asc,z.levelnum asc,z.dwdm asc";
