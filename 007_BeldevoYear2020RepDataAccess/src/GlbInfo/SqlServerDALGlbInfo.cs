@@ -193,8 +193,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
                 }
                 querySql += i == 0 ? string.Format(" and (z.dqdm like '{0}%' ", EscapeSql(dqdms[i])) : string.Format(" or z.dqdm like '{0}%' ", EscapeSql(dqdms[i]));
             }
-            var allRegion = dqdms.FirstOrDefault(item => item == "00");
-            if (dqdms.Length > 0 && string.IsNullOrEmpty(allRegion))
+            if (dqdms.Length > 0 && dqdms[0] != "00")
             {
                 querySql += ") ";
             }
@@ -524,11 +523,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
             {
                 if (i == 0)
                 {
-                    querySql += string.Format(" z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i]));
+                    querySql += string.Format(" z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i] == "00" ? string.Empty : dqdmArray[i]));
                 }
                 else
                 {
-                    querySql += string.Format(" or z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i]));
+                    querySql += string.Format(" or z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i] == "00" ? string.Empty : dqdmArray[i]));
                 }
             }
             querySql += " ) order by z.dqdm asc,z.levelnum asc,z.dwdm asc";
