@@ -823,7 +823,7 @@ AND d.`zxxcfxxlb` = '{6}'
                     strSql3End = @"IF(a.j_sl_ncxss = a.j_sl_ncgz + a.j_sl_nccz + a.j_sl_ncxx,0,1) AS j_sl_ncxss,
 IF(a.`j_sl_ncgz` = b.j_sl_ncxss,0,1) as j_sl_ncgz412,
 IF(a.`j_sl_nccz` = c.j_sl_ncxss,0,1) as j_sl_nccz412,/*年初学生数*/
-IF(a.j_sl_ncsbjd - b.j_sl_ncsbjd - c.j_sl_ncsbjd = 0,0,1) AS j_sl_ncsbjd,
+IF(a.j_sl_ncsbjd = a.j_sl_ncgzsbjd + a.j_sl_ncczsbjd + a.j_sl_ncxxsbjd,0,1) AS j_sl_ncsbjd,
 IF(a.`j_sl_ncgzsbjd` = b.j_sl_ncsbjd,0,1) as j_sl_ncgzsbjd412,
 IF(a.`j_sl_ncczsbjd` = c.j_sl_ncsbjd,0,1) as j_sl_ncczsbjd412,/*年初学生数中随班就读学生人数*/
 IF(a.j_sl_ncjsxs = a.j_sl_ncgzjsxs + a.j_sl_ncczjsxs + a.j_sl_ncxxjsxs,0,1) as j_sl_ncjsxs,
