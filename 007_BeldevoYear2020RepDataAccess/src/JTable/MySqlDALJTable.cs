@@ -64,7 +64,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
                 SbSql.AppendFormat("delete FROM {0} where DWDM='{1}' ;", item, EscapeSqlValue(dwdm));
             }
 
-            var res = SqlHelper.DataBaseHelper.ExecuteNonQuery(SbSql.ToString());
+            var res = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, SbSql.ToString());
             return res > 0;
         }
 
@@ -820,7 +820,7 @@ AND d.`zxxcfxxlb` = '{6}'
                     tselect = @"IF(a.j_sl_ncxss = a.j_sl_ncgz + a.j_sl_nccz + a.j_sl_ncxx,0,1) AS j_sl_ncxss,
 IF(a.`j_sl_ncgz` = b.j_sl_ncxss,0,1) as j_sl_ncgz412,
 IF(a.`j_sl_nccz` = c.j_sl_ncxss,0,1) as j_sl_nccz412,/*年初学生数*/
-IF(a.j_sl_ncsbjd - b.j_sl_ncsbjd - c.j_sl_ncsbjd = 0,0,1) AS j_sl_ncsbjd,
+IF(a.j_sl_ncsbjd = a.j_sl_ncgzsbjd + a.j_sl_ncczsbjd + a.j_sl_ncxxsbjd,0,1) AS j_sl_ncsbjd,
 IF(a.`j_sl_ncgzsbjd` = b.j_sl_ncsbjd,0,1) as j_sl_ncgzsbjd412,
 IF(a.`j_sl_ncczsbjd` = c.j_sl_ncsbjd,0,1) as j_sl_ncczsbjd412,/*年初学生数中随班就读学生人数*/
 IF(a.j_sl_ncjsxs = a.j_sl_ncgzjsxs + a.j_sl_ncczjsxs + a.j_sl_ncxxjsxs,0,1) as j_sl_ncjsxs,
@@ -829,7 +829,7 @@ IF(a.`j_sl_ncczjsxs` = c.j_sl_ncjsxs,0,1) as j_sl_ncczjsxs412,/*年初学生数�
 IF(a.j_sl_nmxss = a.j_sl_nmgz + a.j_sl_nmcz + a.j_sl_nmxx,0,1) as j_sl_nmxss,
 IF(a.`j_sl_nmgz` = b.j_sl_nmxss,0,1) as j_sl_nmgz412,
 IF(a.`j_sl_nmcz` = c.j_sl_nmxss,0,1) as j_sl_nmcz412,/*年末学生数*/
-IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmgzsbjd,
+IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmsbjd,
 IF(a.`j_sl_nmgzsbjd` = b.j_sl_nmsbjd,0,1) as j_sl_nmgzsbjd412,
 IF(a.`j_sl_nmczsbjd` = c.j_sl_nmsbjd,0,1) as j_sl_nmczsbjd412,/*年末学生数随班就读学生人数*/
 IF(a.j_sl_nmjsxs = a.j_sl_nmgzjsxs + a.j_sl_nmczjsxs + a.j_sl_nmxxjsxs,0,1) as j_sl_nmjsxs,
@@ -915,7 +915,7 @@ IF(a.`j_sl_ncxxjsxs` = c.j_sl_ncjsxs,0,1) as j_sl_ncxxjsxs414,/*年初学生数�
 IF(a.j_sl_nmxss = a.j_sl_nmgz + a.j_sl_nmcz + a.j_sl_nmxx,0,1) as j_sl_nmxss,
 IF(a.`j_sl_nmcz` = b.j_sl_nmxss,0,1) as j_sl_nmcz414,
 IF(a.`j_sl_nmxx` = c.j_sl_nmxss,0,1) as j_sl_nmxx414,/*年末学生数*/
-IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmgzsbjd,
+IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmsbjd,
 IF(a.`j_sl_nmczsbjd` = b.j_sl_nmsbjd,0,1) as j_sl_nmczsbjd414,
 IF(a.`j_sl_nmxxsbjd` = c.j_sl_nmsbjd,0,1) as j_sl_nmxxsbjd414,/*年末学生数随班就读学生人数*/
 IF(a.j_sl_nmjsxs = a.j_sl_nmgzjsxs + a.j_sl_nmczjsxs + a.j_sl_nmxxjsxs,0,1) as j_sl_nmjsxs,
@@ -1020,7 +1020,7 @@ IF(a.`j_sl_nmgz` = b.j_sl_nmxss,0,1) as j_sl_nmgz415,
 IF(a.`j_sl_nmcz` = c.j_sl_nmxss,0,1) as j_sl_nmcz415,
 IF(a.`j_sl_nmxx` = d.j_sl_nmxss,0,1) as j_sl_nmxx415,/*年末学生数*/
 
-IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmgzsbjd,
+IF(a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd,0,1) as j_sl_nmsbjd,
 IF(a.`j_sl_nmgzsbjd` = b.j_sl_nmsbjd,0,1) as j_sl_nmgzsbjd415,
 IF(a.`j_sl_nmczsbjd` = c.j_sl_nmsbjd,0,1) as j_sl_nmczsbjd415,
 IF(a.`j_sl_nmxxsbjd` = d.j_sl_nmsbjd,0,1) as j_sl_nmxxsbjd415,/*年末学生数随班就读学生人数*/
@@ -1065,7 +1065,7 @@ AND d.`zxxcfxxlb` = '61'
 
         public bool GetDataState(string dqdm)
         {
-            string sql = string.Format("SELECT COUNT(*) FROM jtable_data_state WHERE State=1{0};", string.IsNullOrWhiteSpace(dqdm) ? "" : " AND DQDM LIKE '" + EscapeSqlValue(dqdm) + "'");
+            string sql = string.Format("SELECT COUNT(*) FROM jtable_data_state WHERE State=1{0};", string.IsNullOrWhiteSpace(dqdm) ? "" : " AND DQDM LIKE '" + EscapeSqlValue(dqdm) + "%'");
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
             return Convert.ToBoolean(dt.Rows[0]["COUNT(*)"]);
         }
