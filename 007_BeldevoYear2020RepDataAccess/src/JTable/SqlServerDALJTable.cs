@@ -107,7 +107,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
                     tableName, EscapeSql(dwdm));
             }
 
-            return DataBaseHelper.ExecuteNonQuery(strSql.ToString()) > 0;
+            return DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, strSql.ToString()) > 0;
         }
         /// <summary>
         /// 插入方案A的数据
@@ -209,7 +209,7 @@ UPDATE j2_2 SET calculate1 = case when (j_bnsr_jyyssr - j_hj_jyzc) <0 then 0 els
             switch (jtableType)
             {
                 case "all":
-                    strSql_return = string.Format(@" SELECT ROW_NUMBER() OVER(ORDER BY ds.dqdm) AS num,* FROM (
+                    strSql_return = string.Format(@" SELECT ROW_NUMBER() OVER(ORDER BY TEMP.DQDM) AS num,* FROM (
 SELECT ds.DWDM,s.XXMC AS DWMC,s.DQDM,'' AS DQMC,s.JGS,s.LSGXDM,s.XXLBDM,s.CXFLDM, s.PHX,s.MZXX,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}dbo.jtable_data_state ds JOIN {2}dbo.schoolinfo s  ON ds.DWDM=s.XXDM  WHERE ds.DWOption=0 AND ds.State<>3 AND s.DQDM LIKE '{0}%'
 UNION ALL
 SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XXLBDM,0 AS CXFLDM, '' AS PHX, '' AS MZXX ,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}dbo.jtable_data_state ds JOIN {2}dbo.regioninfo r  ON ds.DWDM=r.DQDM WHERE ds.DWOption=1 AND ds.State<>3 AND r.DQDM LIKE '{0}%'
@@ -866,7 +866,7 @@ AND d.zxxcfxxlb = '{6}'
                     strGaoZhongChu = @"CASE WHEN a.j_sl_ncxss = a.j_sl_ncgz + a.j_sl_nccz + a.j_sl_ncxx then 0 ELSE 1 END AS j_sl_ncxss,
 CASE WHEN a.j_sl_ncgz = b.j_sl_ncxss then 0 ELSE 1 END as j_sl_ncgz412,
 CASE WHEN a.j_sl_nccz = c.j_sl_ncxss then 0 ELSE 1 END as j_sl_nccz412,/*年初学生数*/
-CASE WHEN a.j_sl_ncsbjd - b.j_sl_ncsbjd - c.j_sl_ncsbjd = 0 then 0 ELSE 1 END AS j_sl_ncsbjd,
+CASE WHEN a.j_sl_ncsbjd = a.j_sl_ncgzsbjd + a.j_sl_ncczsbjd + a.j_sl_ncxxsbjd then 0 ELSE 1 END AS j_sl_ncsbjd,
 CASE WHEN a.j_sl_ncgzsbjd = b.j_sl_ncsbjd then 0 ELSE 1 END as j_sl_ncgzsbjd412,
 CASE WHEN a.j_sl_ncczsbjd = c.j_sl_ncsbjd then 0 ELSE 1 END as j_sl_ncczsbjd412,/*年初学生数中随班就读学生人数*/
 CASE WHEN a.j_sl_ncjsxs = a.j_sl_ncgzjsxs + a.j_sl_ncczjsxs + a.j_sl_ncxxjsxs then 0 ELSE 1 END as j_sl_ncjsxs,
@@ -875,7 +875,7 @@ CASE WHEN a.j_sl_ncczjsxs = c.j_sl_ncjsxs then 0 ELSE 1 END as j_sl_ncczjsxs412,
 CASE WHEN a.j_sl_nmxss = a.j_sl_nmgz + a.j_sl_nmcz + a.j_sl_nmxx then 0 ELSE 1 END as j_sl_nmxss,
 CASE WHEN a.j_sl_nmgz = b.j_sl_nmxss then 0 ELSE 1 END as j_sl_nmgz412,
 CASE WHEN a.j_sl_nmcz = c.j_sl_nmxss then 0 ELSE 1 END as j_sl_nmcz412,/*年末学生数*/
-CASE WHEN a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd then 0 ELSE 1 END as j_sl_nmgzsbjd,
+CASE WHEN a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd then 0 ELSE 1 END as j_sl_nmsbjd,
 CASE WHEN a.j_sl_nmgzsbjd = b.j_sl_nmsbjd then 0 ELSE 1 END as j_sl_nmgzsbjd412,
 CASE WHEN a.j_sl_nmczsbjd = c.j_sl_nmsbjd then 0 ELSE 1 END as j_sl_nmczsbjd412,/*年末学生数随班就读学生人数*/
 CASE WHEN a.j_sl_nmjsxs = a.j_sl_nmgzjsxs + a.j_sl_nmczjsxs + a.j_sl_nmxxjsxs then 0 ELSE 1 END as j_sl_nmjsxs,
@@ -963,7 +963,7 @@ CASE WHEN a.j_sl_ncxxjsxs = c.j_sl_ncjsxs then 0 ELSE 1 END as j_sl_ncxxjsxs414,
 CASE WHEN a.j_sl_nmxss = a.j_sl_nmgz + a.j_sl_nmcz + a.j_sl_nmxx then 0 ELSE 1 END as j_sl_nmxss,
 CASE WHEN a.j_sl_nmcz = b.j_sl_nmxss then 0 ELSE 1 END as j_sl_nmcz414,
 CASE WHEN a.j_sl_nmxx = c.j_sl_nmxss then 0 ELSE 1 END as j_sl_nmxx414,/*年末学生数*/
-CASE WHEN a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd then 0 ELSE 1 END as j_sl_nmgzsbjd,
+CASE WHEN a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd then 0 ELSE 1 END as j_sl_nmsbjd,
 CASE WHEN a.j_sl_nmczsbjd = b.j_sl_nmsbjd then 0 ELSE 1 END as j_sl_nmczsbjd414,
 CASE WHEN a.j_sl_nmxxsbjd = c.j_sl_nmsbjd then 0 ELSE 1 END as j_sl_nmxxsbjd414,/*年末学生数随班就读学生人数*/
 CASE WHEN a.j_sl_nmjsxs = a.j_sl_nmgzjsxs + a.j_sl_nmczjsxs + a.j_sl_nmxxjsxs then 0 ELSE 1 END as j_sl_nmjsxs,
@@ -1068,7 +1068,7 @@ CASE WHEN a.j_sl_nmgz = b.j_sl_nmxss THEN 0 ELSE 1 END as j_sl_nmgz415,
 CASE WHEN a.j_sl_nmcz = c.j_sl_nmxss THEN 0 ELSE 1 END as j_sl_nmcz415,
 CASE WHEN a.j_sl_nmxx = d.j_sl_nmxss THEN 0 ELSE 1 END as j_sl_nmxx415,/*年末学生数*/
 
-CASE WHEN a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd THEN 0 ELSE 1 END as j_sl_nmgzsbjd,
+CASE WHEN a.j_sl_nmsbjd = a.j_sl_nmgzsbjd + a.j_sl_nmczsbjd + a.j_sl_nmxxsbjd THEN 0 ELSE 1 END as j_sl_nmsbjd,
 CASE WHEN a.j_sl_nmgzsbjd = b.j_sl_nmsbjd THEN 0 ELSE 1 END as j_sl_nmgzsbjd415,
 CASE WHEN a.j_sl_nmczsbjd = c.j_sl_nmsbjd THEN 0 ELSE 1 END as j_sl_nmczsbjd415,
 CASE WHEN a.j_sl_nmxxsbjd = d.j_sl_nmsbjd THEN 0 ELSE 1 END as j_sl_nmxxsbjd415,/*年末学生数随班就读学生人数*/
@@ -1114,7 +1114,7 @@ AND d.zxxcfxxlb = '61'
         /// <returns></returns>
         public bool GetDataState(string dqdm)
         {
-            string strSql = string.Format(@"SELECT COUNT(*) as COUNT FROM jtable_data_state WHERE State=1{0};", string.IsNullOrWhiteSpace(dqdm) ? "" : " AND DQDM LIKE '" + EscapeSql(dqdm) + "'");
+            string strSql = string.Format(@"SELECT COUNT(*) as COUNT FROM jtable_data_state WHERE State=1{0};", string.IsNullOrWhiteSpace(dqdm) ? "" : " AND DQDM LIKE '" + EscapeSql(dqdm) + "%'");
             return Convert.ToBoolean(DataBaseHelper.GetDataTable(CommandType.Text, strSql).Rows[0]["COUNT"]);
         }
 
