@@ -51,7 +51,7 @@ namespace IxvoLia.DataAccess.JTable
             {
                 sbSQL.AppendFormat("delete FROM {0} where DWDM='{1}' ;", QuoteIdentifier(tableName), Escape(dwdm));
             }
-            int ret = SqlHelper.DataBaseHelper.ExecuteNonQuery(sbSQL.ToString());
+            int ret = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sbSQL.ToString(), null);
             return ret > 0;
         }
 
