@@ -81,9 +81,9 @@ namespace IxvoLia.DataAccess.JTable
             {
                 sb.AppendFormat("delete FROM {0} where DWDM='{1}' ;", tableName, EscapeSql(dwdm));
             }
-            // Returns true if any table lost at least one row. This call runs outside any
+            // Returns true if any table lost at least one row. It runs inside the caller's
             // transaction.
-            return DataBaseHelper.ExecuteNonQuery(sb.ToString())>0;
+            return DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sb.ToString())>0;
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace IxvoLia.DataAccess.JTable
             {
                 case "all":
                     sql = string.Format(
-@" SELECT ROW_NUMBER() OVER(ORDER BY ds.dqdm) AS num,* FROM (
+@" SELECT ROW_NUMBER() OVER(ORDER BY TEMP.DQDM) AS num,* FROM (
 SELECT ds.DWDM,s.XXMC AS DWMC,s.DQDM,'' AS DQMC,s.LSGXDM,s.XXLBDM,s.CXFLDM,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}dbo.jtable_data_state ds JOIN {2}dbo.schoolinfo s  ON ds.DWDM=s.XXDM  WHERE ds.DWOption=0 AND ds.State<>3 AND s.DQDM LIKE '{0}%'
 UNION ALL
 SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS XXLBDM,0 AS CXFLDM ,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}dbo.jtable_data_state ds JOIN {2}dbo.regioninfo r  ON ds.DWDM=r.DQDM WHERE ds.DWOption=1 AND ds.State<>3 AND r.DQDM LIKE '{0}%'
