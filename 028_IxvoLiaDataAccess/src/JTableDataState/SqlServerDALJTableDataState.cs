@@ -129,8 +129,9 @@ dataDBName    //附加数据库名
         /// <returns></returns>
         public bool UpdateVaildInfo(string[] dwdms, short State, short DataValid, string dataDBName = "")
         {
-            // dwdms must be non-null and non-empty here. An empty array would produce "IN ()",
-            // which SQL Server rejects.
+            // A null or empty list returns true without touching the database, because "IN ()"
+            // with nothing inside would not be valid SQL.
+            if (dwdms == null || dwdms.Length == 0) { return true; }
             if (!string.IsNullOrEmpty(dataDBName) && !dataDBName.EndsWith(".")) { dataDBName = dataDBName + "."; }
             string[] names = new string[dwdms.Length];
             List<DbParameter> parameters = new List<DbParameter>();
