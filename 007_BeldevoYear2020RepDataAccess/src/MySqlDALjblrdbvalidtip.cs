@@ -481,7 +481,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess
                 {
                     // A reason counts as filled when it is non-empty and not an "other" choice, or
                     // when it is an "other" choice together with an explanation.
-                    conditions.Add(string.Format("((j.ChangeReason NOT LIKE '%其他%' AND j.ChangeReason!='' ) OR (j.ChangeReason LIKE '%其他%' AND (j.ChangeExplain!='' OR j.ChangeExplain IS NOT NULL))) "));
+                    conditions.Add(string.Format("((j.ChangeReason NOT LIKE '%其他%' AND j.ChangeReason!='' ) OR (j.ChangeReason LIKE '%其他%' AND (j.ChangeExplain!='' AND j.ChangeExplain IS NOT NULL))) "));
                 }
                 else
                 {
