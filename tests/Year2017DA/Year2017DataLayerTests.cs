@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Linq;
 using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Cxfldm;
+using Beldevo.Year_2017_Rep.DataAccess.JTable;
 using Beldevo.Year_2017_Rep.DataAccess.JTableDataState;
 using Beldevo.Year_2017_Rep.DataAccess.Lsgxdm;
 using Beldevo.Year_2017_Rep.DataAccess.Region;
@@ -170,6 +171,34 @@ namespace AnnualReport.Tests.Year2017DA
                 Assert.Equal("2017.2", saved.Version);
                 Assert.Equal(new DateTime(2017, 9, 1, 8, 30, 0), saved.UpdateTime);
                 Assert.Empty(states.Select("3201009999"));
+            }
+        }
+
+        /// <summary>
+        /// The entry save (jblr) deletes a unit's rows and adds the new ones in one transaction:
+        /// when that transaction is rolled back, the unit keeps its old rows.
+        /// </summary>
+        [Fact]
+        public void AUnitsRowsDeletedInARolledBackSaveAreKept()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run("CREATE TABLE j1_1 (DWDM varchar(11), j_01 bigint); INSERT INTO j1_1 VALUES ('3201000001', 10), ('3201000002', 20);");
+                IDALJTable tables = DALResolver.Instance.Resolve<IDALJTable>();
+                using (ConnectionBase conn = ConnectionManager.Instance.Pop())
+                {
+                    if (conn.State != ConnectionState.Open)
+                    {
+                        conn.Open();
+                    }
+                    using (DbTransaction trans = conn.BeginTransaction())
+                    {
+                        Assert.True(tables.Delete(trans, new[] { "j1_1" }, "3201000002"));
+                        trans.Rollback();
+                    }
+                }
+                DataTable rows = SqlHelper.DataBaseHelper.GetDataTable("SELECT DWDM FROM j1_1 ORDER BY DWDM");
+                Assert.Equal(new[] { "3201000001", "3201000002" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["DWDM"]).ToArray());
             }
         }
 
