@@ -906,6 +906,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
 
                     }
                     break;
+                default:
+                    return dt;
             }
             string strSql = string.Format("select levelnum,CLASSIFICATION from regionclassificationinfo where {0} ", queryString);
             dt = SqlHelper.DataBaseHelper.GetDataTable(strSql);
