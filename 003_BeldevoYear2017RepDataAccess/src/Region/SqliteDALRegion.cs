@@ -317,7 +317,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
                 // The code "999999999" is always included alongside the prefix matches.
-                sql += string.Format(" WHERE DQDM like '{0}%' OR DQDM ='999999999'", Escape(dqdm));
+                sql += string.Format(" WHERE (DQDM like '{0}%' OR DQDM ='999999999')", Escape(dqdm));
             }
             if (levelnum > -1)
             {
