@@ -924,8 +924,8 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
 
             int levelNum = GetLevelNum(dqdm, false);
             // The classification rows are always joined with the national row at levelnum -1. A
-            // level of -2, meaning an unknown code, or any level above 3, leaves the WHERE clause
-            // empty, and the query fails.
+            // level of -2, meaning an unknown code, or any level above 3, returns null as an
+            // empty code does.
             switch (levelNum)
             {
                 case -1:
@@ -952,6 +952,8 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                         strWhere = string.Format(" dqdm='{0}' or dqdm='{1}' or dqdm='{2}' or levelnum=-1 ", EscapeSql(dqdm), EscapeSql(dqdm.Substring(0, 4)), EscapeSql(dqdm.Substring(0, 2)));
                     }
                     break;
+                default:
+                    return null;
             }
             string strSql = string.Format("select levelnum,CLASSIFICATION from regionclassificationinfo where {0} ", strWhere);
             return SqlHelper.DataBaseHelper.GetDataTable(strSql);
