@@ -1160,8 +1160,8 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
             // skipped, because its padded code has no distinct 4-character parent.
             int levelnum = GetLevelNum(dqdm);
 
-            // A level of -2 (unknown or duplicate code), or any level not listed here, leaves
-            // orSql empty. The WHERE clause then has no condition, and the query fails.
+            // A level of -2 (unknown or duplicate code), or any level not listed here, returns null
+            // as an empty code does.
             switch (levelnum)
             {
                 case -1:
@@ -1185,6 +1185,8 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                     }
 
                     break;
+                default:
+                    return null;
             }
 
             string safeSql = string.Format(@"select levelnum,CLASSIFICATION from regionclassificationinfo where {0} ", orSql);
