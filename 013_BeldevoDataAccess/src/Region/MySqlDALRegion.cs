@@ -315,10 +315,8 @@ namespace Beldevo.DataAccess.Region
 
             if (!String.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                // The row with code '999999999' is always returned alongside the subtree. Because
-                // the OR is not parenthesised, a levelNum filter appended after it binds only to
-                // the '999999999' branch.
-                sb.AppendFormat(" WHERE DQDM like '{0}%'  OR DQDM ='999999999'  ", Escape(dqdm));
+                // The row with code '999999999' is always returned alongside the subtree.
+                sb.AppendFormat(" WHERE (DQDM like '{0}%'  OR DQDM ='999999999')  ", Escape(dqdm));
 
             }
 
