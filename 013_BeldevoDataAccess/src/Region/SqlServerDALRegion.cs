@@ -259,7 +259,7 @@ namespace Beldevo.DataAccess.Region
             }
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                sb.AppendFormat(" WHERE DQDM like '{0}%'  OR DQDM ='999999999'  ", EscapeLiteral(dqdm));
+                sb.AppendFormat(" WHERE (DQDM like '{0}%'  OR DQDM ='999999999')  ", EscapeLiteral(dqdm));
             }
 
             if (levelnum > -1)
