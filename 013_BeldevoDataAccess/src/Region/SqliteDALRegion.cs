@@ -262,7 +262,7 @@ namespace Beldevo.DataAccess.Region
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
                 // The code 999999999 is always included next to the region's subtree.
-                sql += " WHERE DQDM like @dqdm || '%' OR DQDM ='999999999'";
+                sql += " WHERE (DQDM like @dqdm || '%' OR DQDM ='999999999')";
                 parameters.Add(new SQLiteParameter("@dqdm", dqdm));
             }
 
