@@ -281,9 +281,7 @@ namespace IxvoLia.DataAccess.Region
             }
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                // The OR is not grouped, so a level filter appended below with "and" binds only to
-                // the 999999999 row, while rows under the prefix are returned at every level.
-                builder.AppendFormat(" WHERE DQDM like '{0}%'  OR DQDM ='999999999'  ", EscapeValue(dqdm));
+                builder.AppendFormat(" WHERE (DQDM like '{0}%'  OR DQDM ='999999999')  ", EscapeValue(dqdm));
             }
             if (levelnum > -1)
             {
@@ -1030,10 +1028,9 @@ namespace IxvoLia.DataAccess.Region
                         strdqdm = string.Format(" dqdm='{0}' or dqdm='{1}' or dqdm='{2}' or levelnum=-1 ", EscapeValue(dqdm), EscapeValue(dqdm.Substring(0, 4)), EscapeValue(dqdm.Substring(0, 2)));
                     }
                     break;
-                // For an unknown level such as -2 the condition stays empty, which leaves a WHERE
-                // with nothing after it.
+                // An unknown level such as -2 returns null, as an empty code does.
                 default:
-                    break;
+                    return null;
             }
             string strsql = string.Format("select levelnum,CLASSIFICATION from regionclassificationinfo where {0} ", strdqdm);
             return SqlHelper.DataBaseHelper.GetDataTable(strsql);
