@@ -402,9 +402,8 @@ namespace IxvoLia.DataAccess.Region
             //判断是否拥有地区代码
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                // Row 999999999 is always included next to the region's rows. It is unbracketed,
-                // so the levelNum condition added after it binds only to that OR branch.
-                strBuilder.AppendFormat(" WHERE DQDM like '{0}%'  OR DQDM ='999999999'  ", EscapeSqlValue(dqdm));
+                // Row 999999999 is always included next to the region's rows.
+                strBuilder.AppendFormat(" WHERE (DQDM like '{0}%'  OR DQDM ='999999999')  ", EscapeSqlValue(dqdm));
             }
 
             if (levelnum > -1)
@@ -1233,8 +1232,8 @@ namespace IxvoLia.DataAccess.Region
                 return null;
             }
             string where = string.Empty;
-            // The level is read from the local table. For -2 or any unlisted level, where stays
-            // empty and the query that follows is invalid.
+            // The level is read from the local table. For -2 or any unlisted level, null is
+            // returned as for an empty code.
             int level = GetLevelNum(dqdm);
             switch (level)
             {
@@ -1260,6 +1259,8 @@ namespace IxvoLia.DataAccess.Region
                         where = string.Format(" dqdm='{0}' or dqdm='{1}' or dqdm='{2}' or levelnum=-1 ", EscapeSqlValue(dqdm), EscapeSqlValue(dqdm.Substring(0, 4)), EscapeSqlValue(dqdm.Substring(0, 2)));
                     }
                     break;
+                default:
+                    return null;
             }
 
             string strSql = string.Format("select levelnum,CLASSIFICATION from regionclassificationinfo where {0} ", where);
