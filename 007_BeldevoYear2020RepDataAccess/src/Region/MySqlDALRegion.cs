@@ -598,13 +598,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
         public DataTable GetChildFatherDwdm(string dqdm, List<string> XxdmsXzhz = null,
             List<string> XxlbdmsXzhz = null, List<string> LsgxdmsXZHZ = null, List<string> CxfldmsXZHZ = null)
         {
-            string strSql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM,CXFLDM from schoolinfo";
+            string strSql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM,CXFLDM from schoolinfo where 1=1";
             // A school must sit exactly in this region, not in a subtree. Each list below then
-            // adds an "and" group. When no code is given, there is no "where", so the first group
-            // would start the clause with "and".
+            // adds an "and" group.
             if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0 && dqdm != "00")
             {
-                strSql += string.Format(" where DQDM='{0}'", EscapeSql(dqdm));
+                strSql += string.Format(" and DQDM='{0}'", EscapeSql(dqdm));
             }
 
             if (LsgxdmsXZHZ != null && LsgxdmsXZHZ.Count > 0)
