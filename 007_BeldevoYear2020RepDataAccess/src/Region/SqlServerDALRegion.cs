@@ -521,7 +521,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                     // The dot between the database name and the table uses a single "." here,
                     // while Count uses "..". The table reference is whatever DBCodeName plus
                     // ".regioninfo" resolves to.
-                    safeSql.AppendFormat("SELECT DQDM,DQMC FROM " + SqlHelper.DBCodeName + ".regioninfo WHERE dqdm='{0}' AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C' UNION ALL ", SqlEscape(dqdmPex.Substring(0, regionLength[i])));
+                    safeSql.AppendFormat("SELECT DQDM,DQMC FROM " + SqlHelper.DBCodeName + "..regioninfo WHERE dqdm='{0}' AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C' UNION ALL ", SqlEscape(dqdmPex.Substring(0, regionLength[i])));
                 }
                 else
                 {
@@ -693,7 +693,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
             string safeSql = string.Empty;
             if (global)
             {
-                safeSql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + ".regioninfo";
+                safeSql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + "..regioninfo";
             }
             else
             {
@@ -770,14 +770,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
         /// <returns></returns>
         public DataTable GetChildFatherDwdm(string dqdm, List<string> XxdmsXzhz = null, List<string> XxlbdmsXzhz = null, List<string> LsgxdmsXZHZ = null, List<string> CxfldmsXZHZ = null)
         {
-            string safeSql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM,CXFLDM from schoolinfo";
+            string safeSql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM,CXFLDM from schoolinfo where 1=1";
             // Filters schools by an exact region code and not by prefix. The lists that follow are
-            // appended with "and". That only forms valid SQL once this WHERE is present, so a
-            // blank or "00" dqdm together with any non-empty list produces a query without a
-            // WHERE.
+            // appended with "and".
             if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0 && dqdm != "00")
             {
-                safeSql = safeSql + string.Format(" where DQDM='{0}'", SqlEscape(dqdm));
+                safeSql = safeSql + string.Format(" and DQDM='{0}'", SqlEscape(dqdm));
             }
 
             if (LsgxdmsXZHZ != null && LsgxdmsXZHZ.Count > 0)
@@ -848,7 +846,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
             string safeSql = string.Empty;
             if (global)
             {
-                safeSql = string.Format("select levelNum from " + SqlHelper.DBCodeName + ".regioninfo where dqdm='{0}'", SqlEscape(dqdm));
+                safeSql = string.Format("select levelNum from " + SqlHelper.DBCodeName + "..regioninfo where dqdm='{0}'", SqlEscape(dqdm));
             }
             else
             {
@@ -1236,7 +1234,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
             string safeSql = string.Empty;
             if (global)
             {
-                safeSql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + ".regioninfo";
+                safeSql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + "..regioninfo";
             }
             else
             {
