@@ -308,7 +308,7 @@ namespace Beldevo.DataAccess.Region
             {
                 if (global)
                 {
-                    sb.AppendFormat("SELECT DQDM,DQMC FROM " + SqlHelper.DBCodeName + ".regioninfo WHERE dqdm='{0}'  UNION ALL ", EscapeLiteral(dqdmPex.Substring(0, subCityLength[i])));
+                    sb.AppendFormat("SELECT DQDM,DQMC FROM " + SqlHelper.DBCodeName + "..regioninfo WHERE dqdm='{0}'  UNION ALL ", EscapeLiteral(dqdmPex.Substring(0, subCityLength[i])));
                 }
                 else
                 {
@@ -426,7 +426,7 @@ namespace Beldevo.DataAccess.Region
 
             if (global)
             {
-                sql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + ".regioninfo";
+                sql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + "..regioninfo";
             }
             else
             {
@@ -468,7 +468,7 @@ namespace Beldevo.DataAccess.Region
 
             if (global)
             {
-                sql = string.Format("select levelNum from " + SqlHelper.DBCodeName + ".regioninfo where dqdm='{0}'", EscapeLiteral(dqdm));
+                sql = string.Format("select levelNum from " + SqlHelper.DBCodeName + "..regioninfo where dqdm='{0}'", EscapeLiteral(dqdm));
             }
             else
             {
