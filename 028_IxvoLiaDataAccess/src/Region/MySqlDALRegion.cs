@@ -555,10 +555,10 @@ namespace IxvoLia.DataAccess.Region
         public DataTable GetChildFatherDwdm(string dqdm, List<string> XxdmsXzhz = null, List<string> XxlbdmsXzhz = null, List<string> LsgxdmsXZHZ = null)
         {
             string sql = string.Empty;
-            sql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM from schoolinfo";
+            sql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM from schoolinfo where 1=1";
             if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0 && dqdm != "00")
             {
-                sql += string.Format(" where DQDM='{0}'", EscapeValue(dqdm));
+                sql += string.Format(" and DQDM='{0}'", EscapeValue(dqdm));
             }
             
 
