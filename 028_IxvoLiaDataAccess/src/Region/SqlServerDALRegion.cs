@@ -456,9 +456,8 @@ namespace IxvoLia.DataAccess.Region
                 {
                     // Each prefix becomes one branch ending in " UNION ALL " (ten characters,
                     // including the leading and trailing spaces), so the trailing ten are cut
-                    // below. The global branch joins the database name and table with a single
-                    // dot.
-                    strsql.AppendFormat("SELECT DQDM,DQMC FROM " + SqlHelper.DBCodeName + ".regioninfo WHERE dqdm='{0}'  UNION ALL ", EscapeSqlValue(dqdmPex.Substring(0, lens[i])));
+                    // below.
+                    strsql.AppendFormat("SELECT DQDM,DQMC FROM " + SqlHelper.DBCodeName + "..regioninfo WHERE dqdm='{0}'  UNION ALL ", EscapeSqlValue(dqdmPex.Substring(0, lens[i])));
                 }
                 else
                 {
@@ -635,7 +634,7 @@ namespace IxvoLia.DataAccess.Region
             string sql = string.Empty;
             if (global)
             {
-                sql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + ".regioninfo";
+                sql = "select DQDM, DQMC, levelNum from " + SqlHelper.DBCodeName + "..regioninfo";
             }
             else
             {
@@ -712,15 +711,14 @@ namespace IxvoLia.DataAccess.Region
         public DataTable GetChildFatherDwdm(string dqdm, List<string> XxdmsXzhz = null, List<string> XxlbdmsXzhz = null, List<string> LsgxdmsXZHZ = null)
         {
             string sql = string.Empty;
-            sql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM from schoolinfo";
+            sql = "select DQDM,XXDM,XXMC,LSGXDM,XXLBDM from schoolinfo where 1=1";
             if (dqdm != null && dqdm != string.Empty && dqdm.Trim().Length > 0 && dqdm != "00")
             {
                 // Unlike the region queries, schools are matched on an exact region code, not a
                 // prefix.
-                sql += string.Format(" where DQDM='{0}'", EscapeSqlValue(dqdm));
+                sql += string.Format(" and DQDM='{0}'", EscapeSqlValue(dqdm));
             }
-            // Each list is ORed within itself and ANDed with the rest. These start with "and", so
-            // a restriction list given when dqdm is empty or "00" produces SQL with no WHERE.
+            // Each list is ORed within itself and ANDed with the rest.
             if (LsgxdmsXZHZ != null && LsgxdmsXZHZ.Count > 0)
             {
                 List<string> temp = new List<string>();
@@ -777,7 +775,7 @@ namespace IxvoLia.DataAccess.Region
 
             if (global)
             {
-                sql = string.Format("select levelNum from " + SqlHelper.DBCodeName + ".regioninfo where dqdm='{0}'", EscapeSqlValue(dqdm));
+                sql = string.Format("select levelNum from " + SqlHelper.DBCodeName + "..regioninfo where dqdm='{0}'", EscapeSqlValue(dqdm));
             }
             else
             {
