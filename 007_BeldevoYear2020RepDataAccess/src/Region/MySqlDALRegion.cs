@@ -239,13 +239,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
         public DataTable SelectDataTableWithDQDMorDQMCOrFirstChar(string strDqdmOrDqmc, string strDqmcFirstChar, bool global)
         {
             string strSql = string.Empty;
-            // The first-letter filter is combined with OR, not AND. Because of this, a null or
-            // empty first-letter value builds LIKE '%%', which matches every row that has a
-            // DQMCSZM value.
+            // The first-letter filter is combined with OR, not AND; a null or empty first-letter
+            // value adds no initials test.
             if (global)
-                strSql = string.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话,SQSZ as 三区三州,SDPKX as 深度贫困县,QHSX as 气候属性 FROM  " + SqlHelper.DBCodeName + ".RegionInfo WHERE (DQDM like '{0}%' or DQMC like '{0}%' ) or DQMCSZM like '%{1}%' ", EscapeSql(strDqdmOrDqmc), EscapeSql(strDqmcFirstChar));
+                strSql = string.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话,SQSZ as 三区三州,SDPKX as 深度贫困县,QHSX as 气候属性 FROM  " + SqlHelper.DBCodeName + ".RegionInfo WHERE (DQDM like '{0}%' or DQMC like '{0}%' ) {1}", EscapeSql(strDqdmOrDqmc), string.IsNullOrEmpty(strDqmcFirstChar) ? "" : string.Format("or DQMCSZM like '%{0}%' ", EscapeSql(strDqmcFirstChar)));
             else
-                strSql = string.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话,SQSZ as 三区三州,SDPKX as 深度贫困县,QHSX as 气候属性 FROM RegionInfo WHERE (DQDM like '{0}%' or DQMC like '{0}%') or DQMCSZM like '%{1}%' ", EscapeSql(strDqdmOrDqmc), EscapeSql(strDqmcFirstChar));
+                strSql = string.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话,SQSZ as 三区三州,SDPKX as 深度贫困县,QHSX as 气候属性 FROM RegionInfo WHERE (DQDM like '{0}%' or DQMC like '{0}%') {1}", EscapeSql(strDqdmOrDqmc), string.IsNullOrEmpty(strDqmcFirstChar) ? "" : string.Format("or DQMCSZM like '%{0}%' ", EscapeSql(strDqmcFirstChar)));
 
             return SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text, strSql);
         }
