@@ -337,18 +337,17 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
             if (global)
             {
                 // The name is matched only as a prefix here, while the paged search also matches
-                // it inside the name. Because the first-letter test is ORed, a null or empty
-                // strDqmcFirstChar becomes LIKE '%%' and matches every row with a non-null
-                // DQMCSZM.
+                // it inside the name. The first-letter test is ORed; a null or empty
+                // strDqmcFirstChar adds no initials test.
                 safeSql = string.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,"
                 + "ZYSQ AS 在用苏区,SFZDY AS 是否自定义,SQSZ AS 三区三州,SDPKX AS 深度贫困县,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话,QHSX as 气候属性 FROM  " + SqlHelper.DBCodeName + "..RegionInfo"
-                + " WHERE (DQDM like '{0}%' or DQMC like '{0}%' ) or DQMCSZM like '%{1}%' ", SqlEscape(strDqdmOrDqmc), SqlEscape(strDqmcFirstChar));
+                + " WHERE (DQDM like '{0}%' or DQMC like '{0}%' ) {1}", SqlEscape(strDqdmOrDqmc), string.IsNullOrEmpty(strDqmcFirstChar) ? "" : string.Format("or DQMCSZM like '%{0}%' ", SqlEscape(strDqmcFirstChar)));
             }
             else
             {
                 safeSql = string.Format("SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,"
                 + "ZYSQ AS 在用苏区,SFZDY AS 是否自定义,SQSZ AS 三区三州,SDPKX AS 深度贫困县,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话,QHSX as 气候属性 FROM RegionInfo"
-                + " WHERE (DQDM like '{0}%' or DQMC like '{0}%') or DQMCSZM like '%{1}%' ", SqlEscape(strDqdmOrDqmc), SqlEscape(strDqmcFirstChar));
+                + " WHERE (DQDM like '{0}%' or DQMC like '{0}%') {1}", SqlEscape(strDqdmOrDqmc), string.IsNullOrEmpty(strDqmcFirstChar) ? "" : string.Format("or DQMCSZM like '%{0}%' ", SqlEscape(strDqmcFirstChar)));
             }
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, safeSql);
         }
