@@ -98,7 +98,7 @@ namespace Beldevo.DataAccess.Region
             {
                 // The key matches either a code prefix or any part of a name. It is bound as a
                 // parameter, so wildcard characters in it still act as LIKE patterns.
-                sql += " WHERE DQDM like @key || '%' OR DQMC like '%' || @key || '%'";
+                sql += " WHERE (DQDM like @key || '%' OR DQMC like '%' || @key || '%')";
                 parameters.Add(new SQLiteParameter("@key", dqdmOrdqmc));
                 if (!string.IsNullOrEmpty(defaultDQDM) && defaultDQDM != "00")
                 {
@@ -115,14 +115,13 @@ namespace Beldevo.DataAccess.Region
                 // SQL AND binds tighter than OR. Any first-letter match is counted even outside
                 // the default region, and the level limit added below binds only to this last
                 // term.
-                sql += " or DQMCSZM like '%' || @firstChar || '%'";
+                sql += sql.Contains("WHERE") ? " or DQMCSZM like '%' || @firstChar || '%'" : " WHERE DQMCSZM like '%' || @firstChar || '%'";
                 parameters.Add(new SQLiteParameter("@firstChar", firstChar));
             }
 
             if (levelnum > -1)
             {
-                // No WHERE check here, so a levelnum with no other filter gives invalid SQL.
-                sql += string.Format(" and levelNum<={0}", levelnum);
+                sql += sql.Contains("WHERE") ? string.Format(" and levelNum<={0}", levelnum) : string.Format(" WHERE levelNum<={0}", levelnum);
             }
 
             return ExecuteCount(sql, parameters);
@@ -178,11 +177,11 @@ namespace Beldevo.DataAccess.Region
             {
                 // A null key becomes an empty string, so "@key || '%'" matches every code and the
                 // search returns all rows.
-                sql = "SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话 FROM  " + SqlHelper.DBMainName + ".RegionInfo WHERE (DQDM like @key || '%' or DQMC like @key || '%' ) or DQMCSZM like '%' || @firstChar || '%' ";
+                sql = "SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话 FROM  " + SqlHelper.DBMainName + ".RegionInfo WHERE (DQDM like @key || '%' or DQMC like @key || '%' ) or (@firstChar <> '' and DQMCSZM like '%' || @firstChar || '%') ";
             }
             else
             {
-                sql = "SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话 FROM RegionInfo WHERE (DQDM like @key || '%' or DQMC like @key || '%') or DQMCSZM like '%' || @firstChar || '%' ";
+                sql = "SELECT DQDM AS 地区代码,DQMC AS 地区名称,XZQH AS 行政区划,JJSX AS 经济属性,GMLQ AS 革命老区,BJSX AS 边境属性,SXMZ AS 少小民族,LPTK AS 连片特困,ZYSQ AS 在用苏区,SFZDY AS 是否自定义,Ver as 版本,Updater as 更新人,UpdateTime as 更新日期,Tel as 电话 FROM RegionInfo WHERE (DQDM like @key || '%' or DQMC like @key || '%') or (@firstChar <> '' and DQMCSZM like '%' || @firstChar || '%') ";
             }
 
             DbParameter[] parameters = new DbParameter[]
@@ -202,13 +201,12 @@ namespace Beldevo.DataAccess.Region
             List<DbParameter> parameters = new List<DbParameter>();
             if (@global)
             {
-                // With no key, the condition matches all rows, and the default-region and level
-                // filters attach only to the last OR term because AND binds tighter.
-                sql = string.Format("SELECT * FROM  {0} WHERE DQDM LIKE @key || '%' or DQMC LIKE '%' || @key || '%' ", tableName);
+                // With no key, the condition matches all rows.
+                sql = string.Format("SELECT * FROM  {0} WHERE (DQDM LIKE @key || '%' or DQMC LIKE '%' || @key || '%' ", tableName);
             }
             else
             {
-                sql = "SELECT * FROM RegionInfo WHERE DQDM LIKE @key || '%' or DQMC LIKE '%' || @key || '%' ";
+                sql = "SELECT * FROM RegionInfo WHERE (DQDM LIKE @key || '%' or DQMC LIKE '%' || @key || '%' ";
             }
             parameters.Add(new SQLiteParameter("@key", dqdmOrdqmc ?? string.Empty));
 
@@ -217,6 +215,7 @@ namespace Beldevo.DataAccess.Region
                 sql += " or DQMCSZM like '%' || @firstChar || '%'";
                 parameters.Add(new SQLiteParameter("@firstChar", dqmcFirstChar));
             }
+            sql += ")";
 
             if (!string.IsNullOrEmpty(defaultDQDM) && defaultDQDM != "00")
             {
