@@ -16,7 +16,7 @@ namespace IxvoLia.DataAccess.SJHY
         }
         public void UpdateAccountID(string dataBaseName, string tableName, string accountID)
         {
-            string sql = string.Format("update {0}.{1} set accountid='{2}' ", dataBaseName, tableName, EscapeSqlValue(accountID));
+            string sql = string.Format("update `{0}`.`{1}` set accountid='{2}' ", (dataBaseName ?? string.Empty).Replace("`", "``"), (tableName ?? string.Empty).Replace("`", "``"), EscapeSqlValue(accountID));
             SqlHelper.DataBaseHelper.ExecuteNonQuery(ConnectionManager.Instance.Pop().InnerConnection, CommandType.Text, sql, null);
         }
         public static int CommandTimeout = 3600;
