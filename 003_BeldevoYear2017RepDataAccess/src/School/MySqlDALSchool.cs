@@ -522,6 +522,10 @@ AND ( a . CXFLDM  =  e . CXFLDM ))", SqlHelper.DBCodeName);
             var retList = new ObservableCollection<ModelSchoolInfo>();
             var strBuilder = new StringBuilder();
 
+            if (xxdms.Length == 0)
+            {
+                return retList;
+            }
             strBuilder.Append("select * from schoolinfo where ");
             for (int i = 0; i < xxdms.Length; i++)
             {
