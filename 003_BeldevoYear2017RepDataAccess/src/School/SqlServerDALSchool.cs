@@ -557,6 +557,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
 
             StringBuilder strSql = new StringBuilder();
 
+            if (xxdms.Length == 0)
+            {
+                return schoolList;
+            }
             strSql.Append("select * from schoolinfo where ");
 
             for (int i = 0; i < xxdms.Length; i++)
