@@ -639,6 +639,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.School
         {
             ObservableCollection<ModelSchoolInfo> oc = new ObservableCollection<ModelSchoolInfo>();
             StringBuilder sb = new StringBuilder();
+            if (xxdms.Length == 0)
+            {
+                return oc;
+            }
             sb.Append("select * from schoolinfo where ");
             for (int i = 0; i < xxdms.Length; i++)
             {
