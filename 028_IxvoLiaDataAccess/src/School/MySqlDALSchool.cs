@@ -631,6 +631,10 @@ AND ( a . CXFLDM  =  e . CXFLDM ))",
             List<MySqlParameter> parameters = new List<MySqlParameter>();
             //查询语句
             StringBuilder sql = new StringBuilder();
+            if (xxdms.Length == 0)
+            {
+                return lists;
+            }
             sql.Append("select * from schoolinfo where ");
             for (int i = 0; i < xxdms.Length; i++)
             {
