@@ -707,6 +707,10 @@ namespace IxvoLia.DataAccess.School
             ObservableCollection<IxvoLia.Model.ModelSchoolInfo> schoolInfos = new ObservableCollection<ModelSchoolInfo>();
             StringBuilder seleceSql = new StringBuilder();
             List<DbParameter> parameters = new List<DbParameter>();
+            if (xxdms.Length == 0)
+            {
+                return schoolInfos;
+            }
             seleceSql.Append("select * from schoolinfo where ");
             for (int i = 0; i < xxdms.Length; i++)
             {
