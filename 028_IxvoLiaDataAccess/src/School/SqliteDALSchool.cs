@@ -35,7 +35,7 @@ namespace IxvoLia.DataAccess.School
             string strSql = string.Empty;
             if (global)
             {
-                strSql = "select count(1) from " + SqlHelper.DBMainName + ".schoolinfo s ";
+                strSql = "select count(1) from " + SqlHelper.DBMainName + ".schoolinfo s join regioninfo r on s.dqdm=r.dqdm ";
             }
             else
             {
@@ -326,6 +326,10 @@ namespace IxvoLia.DataAccess.School
             StringBuilder strSql = new StringBuilder();
             List<DbParameter> parameters = new List<DbParameter>();
 
+            if (xxdms.Length == 0)
+            {
+                return lstSchool;
+            }
             strSql.Append("select * from schoolinfo where ");
 
             for (int i = 0; i < xxdms.Length; i++)
