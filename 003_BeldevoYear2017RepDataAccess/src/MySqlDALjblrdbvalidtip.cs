@@ -355,7 +355,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
             List<string> conditions = new List<string>();
             ComboConditions(conditions, jbdm, dwdm, zbdm, changeReason, commentType);
             StringBuilder sqlWhere = new StringBuilder();
-            sqlWhere.Append(@"select s.XXMC,s.LSGXDM,s.XXLBDM,j.* FROM jblrdbvalidtip j JOIN schoolinfo s ON j.DWDM=s.XXDM");
+            sqlWhere.AppendFormat(@"select s.XXMC,s.LSGXDM,s.XXLBDM,j.* FROM {0} j JOIN schoolinfo s ON j.DWDM=s.XXDM", CheckSortColumn(table));
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
                 conditions.Add(string.Format(" j.DQDM LIKE '{0}%' ", EscapeSql(dqdm)));
@@ -392,7 +392,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
             var conditions = new List<string>();
             ComboConditions(conditions, jbdm, dwdm, zbdm, changeReason, commentType);
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(@"SELECT count(*) FROM jblrdbvalidtip j");
+            strSql.AppendFormat(@"SELECT count(*) FROM {0} j", CheckSortColumn(table));
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
                 conditions.Add(string.Format(" j.DQDM LIKE '{0}%' ", EscapeSql(dqdm)));
