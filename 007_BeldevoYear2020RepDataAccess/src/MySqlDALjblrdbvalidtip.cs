@@ -386,7 +386,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess
             StringBuilder sbRecords = new StringBuilder();
             // The inner join drops tips whose DWDM has no schoolinfo row, so these rows can number
             // fewer than the count that Countjblrdbvalidtip returns without the join.
-            sbRecords.Append("select s.XXMC,s.LSGXDM,s.XXLBDM,j.* FROM jblrdbvalidtip j JOIN schoolinfo s ON j.DWDM=s.XXDM");
+            sbRecords.AppendFormat("select s.XXMC,s.LSGXDM,s.XXLBDM,j.* FROM {0} j JOIN schoolinfo s ON j.DWDM=s.XXDM", QuoteIdentifier(table));
             if (conditions.Count>0)
             {
                 sbRecords.AppendFormat(" WHERE {0}", string.Join(" and ", conditions));
@@ -445,7 +445,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess
             ComboxConditionList(conditions, jbdm, dwdm, zbdm, changeReason, commentType);
 
             StringBuilder sbRecords = new StringBuilder();
-            sbRecords.Append("SELECT count(*) FROM jblrdbvalidtip j");
+            sbRecords.AppendFormat("SELECT count(*) FROM {0} j", QuoteIdentifier(table));
             if (conditions.Count > 0)
             {
                 sbRecords.AppendFormat(" WHERE {0}", string.Join(" and ", conditions));
