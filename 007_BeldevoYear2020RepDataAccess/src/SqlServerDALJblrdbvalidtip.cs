@@ -39,7 +39,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess
             StringBuilder strSelect = new StringBuilder();
             if (string.IsNullOrEmpty(sortColumnName)) sortColumnName = "dqdm";
 
-            strSelect.AppendFormat("select ROW_NUMBER() OVER(ORDER BY j.{0} {1}) AS num,s.XXMC,s.LSGXDM,s.XXLBDM,j.* FROM jblrdbvalidtip j JOIN schoolinfo s ON j.DWDM=s.XXDM", QuoteName(sortColumnName), isAsc ? "asc" : "desc");
+            strSelect.AppendFormat("select ROW_NUMBER() OVER(ORDER BY j.{0} {1}) AS num,s.XXMC,s.LSGXDM,s.XXLBDM,j.* FROM {2} j JOIN schoolinfo s ON j.DWDM=s.XXDM", QuoteName(sortColumnName), isAsc ? "asc" : "desc", QuoteName(table));
             if (sortColumnName.Contains("DWMC") || sortColumnName.Contains("LSGXDM") || sortColumnName.Contains("XXLBDM"))
             {
                 string orderby_cur = string.Format("ORDER BY j.{0}", QuoteName(sortColumnName));
