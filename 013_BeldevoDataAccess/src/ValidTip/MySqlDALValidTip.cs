@@ -495,9 +495,6 @@ namespace Beldevo.DataAccess.ValidTip
             {
                 strTemp.AppendFormat("WHERE {0}", string.Join(" and ", conditions));
             }
-            // The limit sits inside the subquery, but sorting happens outside it. Rows are
-            // therefore sorted only within the page that was fetched.
-            strTemp.AppendFormat(" limit {0},{1}",limitIndex ,limitLength );
             StringBuilder tmpSql_DW = new StringBuilder();
             tmpSql_DW.AppendFormat("SELECT v.*,s.XXMC AS DWMC,r.DQMC,s.LSGXDM,s.XXLBDM,s.CXFLDM FROM ({0}) AS v JOIN schoolinfo s ON v.DWDM=s.XXDM JOIN regioninfo r ON v.DQDM=r.DQDM WHERE DWOption=0 ", strTemp.ToString());
 
@@ -516,6 +513,7 @@ namespace Beldevo.DataAccess.ValidTip
             {
                 strSql.AppendFormat(" order by {0} {1}",QuoteIdentifier(sortColumnName),isAsc?"asc":"desc" );
             }
+            strSql.AppendFormat(" limit {0},{1}",limitIndex ,limitLength );
             using (DbDataReader dr = SqlHelper.DataBaseHelper.ExecuteReader(strSql.ToString()))
             {
                 while (dr.Read())
