@@ -468,8 +468,6 @@ namespace IxvoLia.DataAccess.ValidTip
                 sbTemp.AppendFormat("WHERE {0}", string.Join(" and ", conditions));
             }
 
-            sbTemp.AppendFormat(" limit {0},{1}", limitIndex, limitLength);
-
 
             StringBuilder sbTempDW = new StringBuilder();
             sbTempDW.AppendFormat(
@@ -490,6 +488,7 @@ namespace IxvoLia.DataAccess.ValidTip
             {
                 sbWehere.AppendFormat(" order by {0} {1}", sortColumnName, isAsc ? "asc" : "desc");
             }
+            sbWehere.AppendFormat(" limit {0},{1}", limitIndex, limitLength);
 
             using (DbDataReader reader = SqlHelper.DataBaseHelper.ExecuteReader(sbWehere.ToString()))
             {
