@@ -233,7 +233,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
             strSql = String.Format("delete from validtip where  DWDM = '{0}' and DYOption=1 ", EscapeSql(dwdm));
 
             if (_FormulaIds != null)
-                strSql += string.Format("and FormulaID not in ({0})", _FormulaIds);
+                strSql += string.Format("and FormulaID in ({0})", _FormulaIds);
 
             return (DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql)) > 0;
         }
