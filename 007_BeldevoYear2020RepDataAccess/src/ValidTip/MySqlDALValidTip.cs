@@ -303,7 +303,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             sql = string.Format("delete from validtip where  DWDM = '{0}' and DYOption=1 ", dwdm);
             if (_FormulaIds != null)
             {
-                sql += string.Format("and FormulaID not in ({0})", _FormulaIds);
+                sql += string.Format("and FormulaID in ({0})", _FormulaIds);
             }
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql) > 0;
         }
