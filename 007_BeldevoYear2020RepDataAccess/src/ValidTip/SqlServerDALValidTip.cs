@@ -186,7 +186,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             commandText = string.Format("delete from validtip where  DWDM = '{0}' and DYOption=1 ", EscapeText(dwdm));
             if (_FormulaIds != null)
             {
-                commandText += string.Format("AND NOT EXISTS (SELECT 1 from validtip WHERE DWDM = '{0}' and DYOption=1 and FormulaID in({1})) ", EscapeText(dwdm), _FormulaIds);
+                commandText += string.Format("AND FormulaID in({0}) ", _FormulaIds);
             }
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, commandText) > 0;
         }
