@@ -35,10 +35,7 @@ namespace IxvoLia.DataAccess.ValidTip
                 sqlBase.AppendFormat(" WHERE {0}",  string.Join(" and ", cdtArr));
             }
             string sql1 = sqlBase.ToString();
-            if (limitLength > 0 && limitLength != int.MaxValue)
-            {
-                sql1 = string.Format(" SELECT * FROM ({0}) as dt WHERE dt.num>={1} AND dt.num<{2}", sql1, limitIndex + 1, limitIndex + 1 + limitLength);
-            }
+            bool paged = limitLength > 0 && limitLength != int.MaxValue;
             
             StringBuilder sqlSchool = new StringBuilder();
             sqlSchool.AppendFormat("SELECT v.*,s.XXMC AS DWMC,r.DQMC,s.LSGXDM,s.XXLBDM,s.CXFLDM FROM ({0}) AS v JOIN schoolinfo s ON v.DWDM=s.XXDM JOIN regioninfo r ON v.DQDM=r.DQDM WHERE DWOption=0 ", sql1);
@@ -48,12 +45,19 @@ namespace IxvoLia.DataAccess.ValidTip
             StringBuilder sqlOrder = new StringBuilder();
             sqlOrder.AppendFormat(" ORDER BY {0} {1}", sortColumnName, isAsc ? "ASC" : "DESC");
             
-            sb.Append("select * from ( ");
+            sb.Append(paged ? "SELECT * FROM (select ROW_NUMBER() OVER(" + sqlOrder.ToString() + ") AS rowNum,* from ( " : "select * from ( ");
             sb.Append(sqlSchool.ToString());
             sb.Append(" UNION ALL ");
             sb.Append(sqlRegion.ToString());
             sb.Append(" ) as t");
-            sb.Append(sqlOrder.ToString());
+            if (paged)
+            {
+                sb.AppendFormat(") as dt WHERE dt.rowNum>={0} AND dt.rowNum<{1} ORDER BY dt.rowNum", limitIndex + 1, limitIndex + 1 + limitLength);
+            }
+            else
+            {
+                sb.Append(sqlOrder.ToString());
+            }
 
             using (DbDataReader dr = DataBaseHelper.ExecuteReader(sb.ToString()))
             {
