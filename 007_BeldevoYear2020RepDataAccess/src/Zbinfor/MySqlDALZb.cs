@@ -167,7 +167,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4") //全国中专及技校综合代码介质表导入(三级库)
                 {
-                    strSql.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=3 and dqdm like '{2}%' or dqdm like '%99B'", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
+                    strSql.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=3 and (dqdm like '{2}%' or dqdm like '%99B')", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
                 }
                 else
                 {
@@ -178,7 +178,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4") //全国中专及技校综合代码介质表导入(三级库)
                 {
-                    strSql.AppendFormat(" from {0}.{1} WHERE {3}  and levelnum=2  and dqdm like '{2}%' OR ((dqdm LIKE '{2}0099B'OR dqdm LIKE '{2}0099A') AND SUBSTR(dqdm, 5, 2) = '00')", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
+                    strSql.AppendFormat(" from {0}.{1} WHERE {3}  and (levelnum=2  and dqdm like '{2}%' OR ((dqdm LIKE '{2}0099B'OR dqdm LIKE '{2}0099A') AND SUBSTR(dqdm, 5, 2) = '00'))", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
                 }
                 else
                 {
@@ -193,7 +193,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4") //全国中专及技校综合代码介质表导入(三级库)
                     {
-                        strSql.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=2 and dqdm like '{2}%' or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
+                        strSql.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and (levelnum=2 or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
                     }
                     else
                     {
@@ -204,7 +204,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4") //全国中专及技校综合代码介质表导入(三级库)
                     {
-                        strSql.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LENGTH(dqdm)=9 and SUBSTR(dqdm,3,7)='0000000')) or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
+                        strSql.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LENGTH(dqdm)=9 and SUBSTR(dqdm,3,7)='0000000') or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
                     }
                     else
                     {
@@ -1781,7 +1781,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             {
                 string strSql = string.Format("SELECT COUNT(DISTINCT(COLUMN_NAME)) from information_schema.COLUMNS WHERE TABLE_NAME='{0}' and COLUMN_NAME LIKE 'z%' AND SUBSTR(COLUMN_NAME,2,1)<>'f' and TABLE_SCHEMA='{1}' ", tableDBName, SqlHelper.DBDataName);
                 int cnt = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-                sb.AppendFormat("select xuhao,'00' as dqdm,{0} as lsjbdm ", lsjbdm);
+                sb.AppendFormat("select xuhao,'00' as dqdm,{0} as lsjbdm ", lsjbdm != null && lsjbdm.Trim().Length > 0 ? lsjbdm : "lsjbdm");
                 for (int i = 1; i <= cnt; i++) { sb.AppendFormat(",sum(z{0:D2}) as z{0:D2}", i); }
 
                 sb.AppendFormat(" from {0} where (", tableDBName);
@@ -2001,12 +2001,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
         public DataTable SelectJB(string dqdm)
         {
             string strSql = string.Empty;
+            strSql = string.Format("select dqdm,lsgxdm,reserved,sum(j_zjs_qsnkjczzc)as j_zjs_qsnkjczzc,sum(j_zjs_qsnbfjy) as j_zjs_qsnbfjy,sum(j_zjs_ybggyspxzc) as j_zjs_ybggyspxzc,sum(j_zjs_ybggysbfjy) as j_zjs_ybggysbfjy from jb");
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                strSql = string.Format("select dqdm,lsgxdm,reserved,sum(j_zjs_qsnkjczzc)as j_zjs_qsnkjczzc,sum(j_zjs_qsnbfjy) as j_zjs_qsnbfjy,sum(j_zjs_ybggyspxzc) as j_zjs_ybggyspxzc,sum(j_zjs_ybggysbfjy) as j_zjs_ybggysbfjy from jb");
-
-                strSql += string.Format(" where dqdm LIKE '{0}%' GROUP BY lsgxdm", dqdm);
+                strSql += string.Format(" where dqdm LIKE '{0}%'", dqdm);
             }
+            strSql += " GROUP BY lsgxdm";
 
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSql);
             if (dt == null || dt.Rows.Count == 0)
