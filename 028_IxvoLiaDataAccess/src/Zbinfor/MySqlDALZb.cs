@@ -232,7 +232,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                 //查询全部省份3级地市代表机构数据的汇总数据
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                 {
-                    paramList.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=3 and dqdm like '{2}%' or dqdm like '%99B'", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());
+                    paramList.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=3 and (dqdm like '{2}%' or dqdm like '%99B')", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());
                 }
                 else
                 {
@@ -243,7 +243,7 @@ namespace IxvoLia.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                 {
-                    paramList.AppendFormat(" from {0}.{1} WHERE {3}  and levelnum=2  and dqdm like '{2}%' OR ((dqdm LIKE '{2}0099B'OR dqdm LIKE '{2}0099A') AND SUBSTR(dqdm, 5, 2) = '00')", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());
+                    paramList.AppendFormat(" from {0}.{1} WHERE {3}  and (levelnum=2  and dqdm like '{2}%' OR ((dqdm LIKE '{2}0099B'OR dqdm LIKE '{2}0099A') AND SUBSTR(dqdm, 5, 2) = '00'))", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());
                 }
                 else
                 {
@@ -264,7 +264,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                     {
-                       paramList.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=2 and dqdm like '{2}%' or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());//直辖市
+                       paramList.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and (levelnum=2 or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());//直辖市
                     }
                     else
                     {
@@ -275,7 +275,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                     {
-                        paramList.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LENGTH(dqdm)=9 and SUBSTR(dqdm,3,7)='0000000')) or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());//非直辖市
+                        paramList.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LENGTH(dqdm)=9 and SUBSTR(dqdm,3,7)='0000000') or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTR(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());//非直辖市
                     }
                     else
                     {
@@ -1282,7 +1282,7 @@ namespace IxvoLia.DataAccess.Zbinfor
 
                 string szSqlCountAllVars = string.Format("SELECT COUNT(DISTINCT(COLUMN_NAME)) from information_schema.COLUMNS WHERE TABLE_NAME='{0}' and COLUMN_NAME LIKE 'z%' AND SUBSTR(COLUMN_NAME,2,1)<>'f' ", tableDBName);
                 int allvarsCount = SqlHelper.DataBaseHelper.ExecuteScalar<int>(szSqlCountAllVars);
-                builder.AppendFormat("select xuhao,'00' as dqdm,{0} as lsjbdm ", lsjbdm);
+                builder.AppendFormat("select xuhao,'00' as dqdm,{0} as lsjbdm ", lsjbdm != null && lsjbdm.Trim().Length > 0 ? lsjbdm : "lsjbdm");
                 for (int i = 1; i <= allvarsCount; i++)
                 {
                     builder.AppendFormat(",sum(z{0:D2}) as z{0:D2}", i);
@@ -1506,11 +1506,12 @@ namespace IxvoLia.DataAccess.Zbinfor
         public DataTable SelectJB(string dqdm)
         {
             string szSql = string.Empty;
+            szSql = "select dqdm,lsgxdm,reserved,sum(j_zjs_qsnkjczzc)as j_zjs_qsnkjczzc,sum(j_zjs_qsnbfjy) as j_zjs_qsnbfjy,sum(j_zjs_ggczpxzc) as j_zjs_ggczpxzc,sum(j_zjs_ggczbfjy) as j_zjs_ggczbfjy from jb";
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                szSql = "select dqdm,lsgxdm,reserved,sum(j_zjs_qsnkjczzc)as j_zjs_qsnkjczzc,sum(j_zjs_qsnbfjy) as j_zjs_qsnbfjy,sum(j_zjs_ggczpxzc) as j_zjs_ggczpxzc,sum(j_zjs_ggczbfjy) as j_zjs_ggczbfjy from jb";
-                szSql += string.Format(" where dqdm LIKE '{0}%' GROUP BY lsgxdm", dqdm);
+                szSql += string.Format(" where dqdm LIKE '{0}%'", dqdm);
             }
+            szSql += " GROUP BY lsgxdm";
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, szSql);
             if (dt == null || dt.Rows.Count == 0)
             {
