@@ -699,52 +699,52 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
 
             if (!string.IsNullOrEmpty(xx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", xx) : string.Format(" where {0} ", xx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", xx) : string.Format(" where 1=1 {0} ", xx);
             }
 
             if (!string.IsNullOrEmpty(lx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", lx) : string.Format(" where {0} ", lx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", lx) : string.Format(" where 1=1 {0} ", lx);
             }
 
             if (!string.IsNullOrEmpty(gx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", gx) : string.Format(" where {0} ", gx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", gx) : string.Format(" where 1=1 {0} ", gx);
             }
 
             if (!string.IsNullOrEmpty(gxsx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", gxsx) : string.Format(" where {0} ", gxsx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", gxsx) : string.Format(" where 1=1 {0} ", gxsx);
             }
 
             if (!string.IsNullOrEmpty(xxbxzq))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", xxbxzq) : string.Format(" where {0} ", xxbxzq);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", xxbxzq) : string.Format(" where 1=1 {0} ", xxbxzq);
             }
 
             if (!string.IsNullOrEmpty(mzxx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", mzxx) : string.Format(" where {0} ", mzxx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", mzxx) : string.Format(" where 1=1 {0} ", mzxx);
             }
 
             if (!string.IsNullOrEmpty(phx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", phx) : string.Format(" where {0} ", phx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", phx) : string.Format(" where 1=1 {0} ", phx);
             }
 
             if (!string.IsNullOrEmpty(zhlgbs))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", zhlgbs) : string.Format(" where {0} ", zhlgbs);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", zhlgbs) : string.Format(" where 1=1 {0} ", zhlgbs);
             }
 
             if (!string.IsNullOrEmpty(xxhb))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", xxhb) : string.Format(" where {0} ", xxhb);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", xxhb) : string.Format(" where 1=1 {0} ", xxhb);
             }
 
             if (!string.IsNullOrEmpty(syldxbs))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", syldxbs) : string.Format(" where {0} ", syldxbs);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", syldxbs) : string.Format(" where 1=1 {0} ", syldxbs);
             }
 
             if (!string.IsNullOrEmpty(strAttribute))
@@ -976,52 +976,52 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
 
             if (!string.IsNullOrEmpty(xx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", xx) : string.Format(" where {0} ", xx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", xx) : string.Format(" where 1=1 {0} ", xx);
             }
 
             if (!string.IsNullOrEmpty(lx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", lx) : string.Format(" where {0} ", lx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", lx) : string.Format(" where 1=1 {0} ", lx);
             }
 
             if (!string.IsNullOrEmpty(gx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", gx) : string.Format(" where {0} ", gx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", gx) : string.Format(" where 1=1 {0} ", gx);
             }
 
             if (!string.IsNullOrEmpty(gxsx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", gxsx) : string.Format(" where {0} ", gxsx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", gxsx) : string.Format(" where 1=1 {0} ", gxsx);
             }
 
             if (!string.IsNullOrEmpty(xxbxzq))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", xxbxzq) : string.Format(" where {0} ", xxbxzq);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", xxbxzq) : string.Format(" where 1=1 {0} ", xxbxzq);
             }
 
             if (!string.IsNullOrEmpty(mzxx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", mzxx) : string.Format(" where {0} ", mzxx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", mzxx) : string.Format(" where 1=1 {0} ", mzxx);
             }
 
             if (!string.IsNullOrEmpty(phx))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", phx) : string.Format(" where {0} ", phx);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", phx) : string.Format(" where 1=1 {0} ", phx);
             }
 
             if (!string.IsNullOrEmpty(zhlgbs))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", zhlgbs) : string.Format(" where {0} ", zhlgbs);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", zhlgbs) : string.Format(" where 1=1 {0} ", zhlgbs);
             }
 
             if (!string.IsNullOrEmpty(xxhb))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", xxhb) : string.Format(" where {0} ", xxhb);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", xxhb) : string.Format(" where 1=1 {0} ", xxhb);
             }
 
             if (!string.IsNullOrEmpty(syldxbs))
             {
-                strSql += strSql.Contains("where") ? string.Format(" {0} ", syldxbs) : string.Format(" where {0} ", syldxbs);
+                strSql += strSql.Contains("where") ? string.Format(" {0} ", syldxbs) : string.Format(" where 1=1 {0} ", syldxbs);
             }
 
             strSql += string.Format("  order by j.dqdm");
