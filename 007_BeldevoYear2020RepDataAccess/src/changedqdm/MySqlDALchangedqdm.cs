@@ -78,6 +78,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
                 strSql.Append("dqdmlastyear='" + Escape(model.dqdmlastyear) + "',");
             }
             int n = strSql.ToString().LastIndexOf(",");
+            if (n < 0)
+            {
+                return false;
+            }
             strSql.Remove(n, 1);
             strSql.Append(" where dqdm='" + Escape(model.dqdm) + "' ");
             int rows = SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql.ToString());
