@@ -428,12 +428,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
                                 if (0 == count) //该学校无这一年的历史记录
                                 {
                                     string sqlInsert = GetInsertJ5Sql("j5", dwdm);
-                                    DataBaseHelper.ExecuteScalar(sqlInsert);
+                                    DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, sqlInsert);
                                 }
                                 else
                                 {
                                     string sqlUpdate = GetUpdateJ5Sql(row);
-                                    DataBaseHelper.ExecuteScalar(sqlUpdate);
+                                    DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, sqlUpdate);
                                 }
                             }
                         }
@@ -491,12 +491,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
                                 if (0 == count) //该学校无这一年的历史记录
                                 {
                                     string sqlInsert = GetInsertJ5Sql("j5", dwdm);
-                                    DataBaseHelper.ExecuteScalar(sqlInsert);
+                                    DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, sqlInsert);
                                 }
                                 else
                                 {
                                     string sqlUpdate = GetUpdateJ5Sql(row);
-                                    DataBaseHelper.ExecuteScalar(sqlUpdate);
+                                    DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, sqlUpdate);
                                 }
                             }
                         }
