@@ -136,6 +136,24 @@ namespace AnnualReport.Tests.Year2017DA
         }
 
         /// <summary>
+        /// The region's failed checks on MySQL, sorted and then cut into pages: the first page of a
+        /// descending sort holds the largest formula id of the region, not the first row stored.
+        /// </summary>
+        [Fact]
+        public void RegionTipsOnMySqlArePagedAfterSorting()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run(Regions + "INSERT INTO schoolinfo (SchoolID, XXDM, XXMC, DQDM, XXLBDM) VALUES (1, '3201000001', '南京一中', '320100', 311), (2, '3201000002', '南京二中', '320100', 311);" +
+                       "CREATE TABLE validtip (DWDM varchar(11) NOT NULL, ZXXCFXXLB smallint, GJCF smallint, Reserved int, FormulaID varchar(50), DWOption smallint, DQDM varchar(9), Formula text, FType int, JBDM varchar(50), TipContent text, Fresult text, DYOption int, ERRORINFO text, CELLField text);" +
+                       "INSERT INTO validtip (DWDM, FormulaID, DWOption, DQDM, DYOption) VALUES ('3201000001', '1', 0, '320100', 0), ('3201000002', '2', 0, '320100', 0), ('3201000001', '3', 0, '320100', 0);");
+                IDALValidTip tips = DALResolver.Instance.Resolve<IDALValidTip>();
+                Assert.Equal("3", Assert.Single(tips.SelectDQ(null, null, "32", "FormulaID", false, 0, 1)).FormulaID);
+                Assert.Equal("2", Assert.Single(tips.SelectDQ(null, null, "32", "FormulaID", false, 1, 1)).FormulaID);
+            }
+        }
+
+        /// <summary>
         /// The unit's data state of the year, saved in a transaction as DataBaseDataAchieve saves
         /// it: a second save of the unit overwrites the first.
         /// </summary>
