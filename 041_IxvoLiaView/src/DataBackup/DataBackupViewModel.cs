@@ -8,6 +8,8 @@ using System.Diagnostics;
 using System.Threading;
 using IxvoLia.Configuration;
 using System.Security.AccessControl;
+using System.Security.Principal;
+using System.Text;
 using System.Data.SqlClient;
 using System.Data;
 using System.Windows;
@@ -188,9 +190,9 @@ namespace IxvoLia.View.DataBackup
                     //SqlServer需要客户端所在目录对服务器拥有的足够的权限
                     DirectoryInfo di = new DirectoryInfo(Path.GetDirectoryName(dialog.FileName));
                     DirectorySecurity ds = di.GetAccessControl();
-                    // Grants Everyone full control on the target folder, since the SQL Server
+                    // Grants services full control on the target folder, since the SQL Server
                     // service writes the .bak file itself and needs access to this folder.
-                    ds.AddAccessRule(new FileSystemAccessRule("Everyone", FileSystemRights.FullControl, AccessControlType.Allow));
+                    ds.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.ServiceSid, null), FileSystemRights.FullControl, AccessControlType.Allow));
                     di.SetAccessControl(ds);
                 }
             }
@@ -458,35 +460,47 @@ namespace IxvoLia.View.DataBackup
                     _ProcessBackup.StartInfo.RedirectStandardError = true;
                     _ProcessBackup.StartInfo.CreateNoWindow = true;
                     _ProcessBackup.Start();
+                    StringBuilder backupError = new StringBuilder();
+                    _ProcessBackup.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (backupError) backupError.AppendLine(e.Data); };
+                    _ProcessBackup.BeginOutputReadLine();
+                    _ProcessBackup.BeginErrorReadLine();
 
                     if (CheckedCurrentAccount)
                     {
                         string command = GetBackupCommand(SavedFilePath);
-                        // "&exit" makes cmd.exe quit after the dump, so WaitForExit returns. In
-                        // multi-account mode the commands run in turn and a separate "exit"
-                        // follows them.
-                        _ProcessBackup.StandardInput.WriteLine(command + "&exit");
+                        // cmd.exe quits after the dump with exit code 1 when it failed, so
+                        // WaitForExit returns. In multi-account mode the commands run in turn
+                        // and a separate "exit" follows them with 1 if any of them failed.
+                        _ProcessBackup.StandardInput.WriteLine(command + "&&exit 0||exit 1");
                     }
                     else
                     {
                         List<string> commandList = GetMultiBackupCommand();
+                        _ProcessBackup.StandardInput.WriteLine("set BACKUP_FAILED=0");
                         if (commandList != null && commandList.Count > 0)
                         {
                             foreach (string line in commandList)
                             {
-                                _ProcessBackup.StandardInput.WriteLine(line);
+                                _ProcessBackup.StandardInput.WriteLine(line + "||set BACKUP_FAILED=1");
                             }
                         }
-                        _ProcessBackup.StandardInput.WriteLine("exit");
+                        _ProcessBackup.StandardInput.WriteLine("exit %BACKUP_FAILED%");
                     }
                     // AutoFlush is turned on only after the writes; the commands are flushed when
                     // cmd exits or the stream fills.
                     _ProcessBackup.StandardInput.AutoFlush = true;
-                    // Standard output and error are redirected but never read, so output large
-                    // enough to fill a pipe buffer would stall cmd.exe here.
+                    // Standard output and error are read as they come, so cmd.exe never stalls
+                    // on a full pipe buffer.
                     _ProcessBackup.WaitForExit();
+                    int exitCode = _ProcessBackup.ExitCode;
                     _ProcessBackup.Close();
                     _ProcessBackup = null;
+                    if (exitCode != 0 && !_IsBackUpCanceled)
+                    {
+                        string errText;
+                        lock (backupError) errText = backupError.ToString();
+                        throw new Exception(errText);
+                    }
                 }
                 //备份数据库
                 else if (IxvoLia.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.SqlServer)
