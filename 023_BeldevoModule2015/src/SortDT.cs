@@ -289,13 +289,13 @@ namespace Beldevo.Module2015
                                     break;
                                 }
                             }
-                            // A value smaller than every entry is appended with the next rank
-                            // after the last one.
+                            // A value smaller than every entry is appended with the rank after
+                            // all entries, so ties above it count in full.
                             if (!isInsert)
                             {
                                 SortDTData data = new SortDTData();
                                 data.pos = i;
-                                data.sortpos = List[List.Count - 1].sortpos + 1;
+                                data.sortpos = List.Count + 1;
                                 data.sortdata = c;
                                 List.Add(data);
 
