@@ -294,12 +294,12 @@ namespace IxvoLia.View
                                 #endregion
                             }
                             // Nothing in the list was smaller or equal, so the value ranks last:
-                            // the tail rank plus one.
+                            // after all entries, so ties above it count in full.
                             if (!isset)
                             {
                                 SortDTData tempDT = new SortDTData();
                                 tempDT.pos = i;
-                                tempDT.sortpos = retsort[retsort.Count - 1].sortpos + 1;
+                                tempDT.sortpos = retsort.Count + 1;
                                 tempDT.sortdata = xuzhi;
                                 retsort.Add(tempDT);
                                 DaT.Rows[i][ZNamepossort] = tempDT.sortpos;
