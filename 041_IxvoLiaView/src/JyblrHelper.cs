@@ -178,10 +178,9 @@ namespace IxvoLia.View
                         if (Convert.ToInt32(allRow[i]["lsjbdm"]) == 0)
                         {
                             DataRow[] mDR = allDT.Select("xuhao = 1");
-                            // mDR[0] is read before the row count is checked, so a result with no
-                            // xuhao 1 row throws. When the sum is zero, the f columns are left
-                            // unchanged.
-                            if (double.Parse(mDR[0]["z01"].ToString()) != 0 && allDT.Rows.Count > 0)
+                            // When the xuhao 1 row is missing or its sum is zero, the f columns
+                            // are left unchanged.
+                            if (mDR.Length > 0 && double.Parse(mDR[0]["z01"].ToString()) != 0 && allDT.Rows.Count > 0)
                             {
                                 for (int j = 0; j < allDT.Rows.Count; j++)
                                 {
@@ -211,7 +210,7 @@ namespace IxvoLia.View
                         {
                             DataRow[] mDR = allDT.Select("xuhao = 1");
 
-                            if (double.Parse(mDR[0]["z02"].ToString()) != 0 && allDT.Rows.Count > 0)
+                            if (mDR.Length > 0 && double.Parse(mDR[0]["z02"].ToString()) != 0 && allDT.Rows.Count > 0)
                             {
                                 for (int j = 0; j < allDT.Rows.Count; j++)
                                 {
@@ -246,7 +245,7 @@ namespace IxvoLia.View
                         if (Convert.ToInt32(allRow[i]["lsjbdm"]) == 0)
                         {
                             DataRow[] mDR = allDT.Select("xuhao = 1");
-                            if (double.Parse(mDR[0]["z01"].ToString()) != 0 && allDT.Rows.Count > 0)
+                            if (mDR.Length > 0 && double.Parse(mDR[0]["z01"].ToString()) != 0 && allDT.Rows.Count > 0)
                             {
                                 for (int j = 0; j < allDT.Rows.Count; j++)
                                 {
@@ -273,7 +272,7 @@ namespace IxvoLia.View
                         {
                             DataRow[] mDR = allDT.Select("xuhao = 1");
 
-                            if (double.Parse(mDR[0]["z02"].ToString()) != 0 && allDT.Rows.Count > 0)
+                            if (mDR.Length > 0 && double.Parse(mDR[0]["z02"].ToString()) != 0 && allDT.Rows.Count > 0)
                             {
                                 for (int j = 0; j < allDT.Rows.Count; j++)
                                 {
