@@ -64,11 +64,12 @@ namespace IxvoLia.View.bbcx
             ModelFXBInfo root = new ModelFXBInfo() { IsLeafNode = false }; 
             //遍历分析表一二三类
             string dqdm = UserContext.Instance.Account.DQDM;
-            // Children are added to the same group objects on every call, and nothing here clears
-            // them, so calling Load twice adds each table to its group again.
+            // Children are added to the same group objects on every call, so each group is
+            // cleared first to hold only the tables of the current set.
             for (int i = 0; i < _fxbFenLeiList.Count; i++)
             {
                 ModelFXBInfo fLFenXiBiao = _fxbFenLeiList[i];
+                fLFenXiBiao.Children.Clear();
                 //遍历所有分析表 归类
                 for (int j = 0; j < ViewModel.FXBSource.Count; j++)
                 {
