@@ -44,14 +44,15 @@ namespace Beldevo.Module2015.ReportQuery
                 ViewModel.LoadingWaitContent = "加载表数据";
 
                 IDALZb dal = DALResolver.Instance.Resolve<IDALZb>();
-                if (dal != null)
+                // Without a data access object there is nothing to load.
+                if (dal == null)
                 {
-                    ViewModel.ZBSource = dal.Select();
+                    ViewModel.IsLoadingVisible = false;
+                    return;
                 }
+                ViewModel.ZBSource = dal.Select();
 
                 ModelZBInfo root = new ModelZBInfo { IsLeafNode = false };
-                // dal is used here without the null check applied above, and ZBSource must be
-                // filled before the inner loop reads it.
                 var DBSC = dal.SelectDBSC();
                 for (int i = 0; i < DBSC.Count; i++)
                 {
