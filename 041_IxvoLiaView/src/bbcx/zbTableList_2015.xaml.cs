@@ -163,10 +163,13 @@ namespace IxvoLia.View.bbcx
 
                     IDALZb d = DALResolver.Instance.Resolve<IDALZb>();
 
-                    if (d != null)
+                    // Without a data access object there is nothing to load.
+                    if (d == null)
                     {
-                        ViewModel.ZBSource = d.Select();
+                        ViewModel.IsLoadingVisible = false;
+                        return;
                     }
+                    ViewModel.ZBSource = d.Select();
 
                     // Invisible root; only its Children become the tree's top-level items.
                     ModelZBInfo modelzbinfo = new ModelZBInfo();
