@@ -105,6 +105,8 @@ namespace IxvoLia.View.ReportComparison
                     sjdtmc = "地方";
                 titleName += string.Format("({0})", sjdtmc);
             }
+            if (selectedZBInfo == null)
+                return;
             zbdbPressent zbDBPresent = new zbdbPressent();
             zbDBPresent.Title = titleName;
             zbDBPresent.LastYearDatabaseInfo = uc_zbcxinfo.LastYearDatabaseInfo;
