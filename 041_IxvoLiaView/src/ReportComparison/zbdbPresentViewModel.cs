@@ -191,6 +191,7 @@ namespace IxvoLia.View.ReportComparison
 
         private void ExportexcelCmdHandler(RoutedEventArgs evt)
         {
+            bool exporting = false;
             try
             {
                 // Export runs only for an initialized sheet with the first sheet active. Otherwise
@@ -205,7 +206,7 @@ namespace IxvoLia.View.ReportComparison
                     var result = saveFileDialog1.ShowDialog();
                     if (result == true)
                     {
-
+                        exporting = true;
                         // A hiderow of 0 means there is no row group to open. Otherwise the group
                         // at that row is expanded for the export and collapsed again afterwards.
                         if (hiderow != 0)
@@ -264,11 +265,22 @@ namespace IxvoLia.View.ReportComparison
             }
             catch (Exception e)
             {
-                // Errors are only logged; the user sees no message, and the loading indicator is
-                // cleared.
+                // Errors are logged and shown; the loading indicator is cleared, and the row
+                // group and header rows are put back as they were before the export.
                 log.Error("导出Excel方法【ExportexcelCmdHandler】出错", e);
 
                 this.IsLoadingVisible = false;
+                if (exporting)
+                {
+                    if (hiderow != 0)
+                    {
+                        RangeGroupInfo rowRangeGroupInfo = SpreadSheet.ActiveSheet.RowRangeGroup.Find(hiderow, 0);
+                        if (rowRangeGroupInfo != null)
+                            SpreadSheet.ActiveSheet.RowRangeGroup.Expand(rowRangeGroupInfo, false);
+                    }
+                    SetBiaoTouVisible(false);
+                }
+                MessageBox.Show("导出失败!", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
