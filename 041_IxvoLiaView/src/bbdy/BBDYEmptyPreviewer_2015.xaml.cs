@@ -110,7 +110,10 @@ namespace IxvoLia.View.bbdy
                 return;
             }
            
-            // A thread can be started only once, so each selection needs a fresh task object.
+            // A thread can be started only once, so each selection needs a fresh task object. The
+            // earlier task is unhooked, so its late completion cannot replace the pages of this one.
+            if (task != null)
+                task.OnRunWorkerCompleted -= new Action<object, object>(task_OnRunWorkerCompleted);
             task = new ExportExcelEmptyTask();
             task.SaveFolder = System.IO.Path.GetTempPath();
             task.OnRunWorkerCompleted += new Action<object, object>(task_OnRunWorkerCompleted);
