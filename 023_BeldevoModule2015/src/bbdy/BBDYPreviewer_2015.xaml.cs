@@ -127,6 +127,9 @@ namespace Beldevo.Module2015.bbdy
         /// </summary>
         void task_OnRunWorkerCompleted(object arg1, object arg2)
         {
+            // A finished older export is ignored, so it cannot replace the documents shown.
+            if (!ReferenceEquals(arg1, this.task))
+                return;
             var task = arg1 as ExportExcelTask;
             viewer.SourcePaths = task.ExcelFiles;
             viewModel.LoadingVisible = false;
