@@ -53,6 +53,9 @@ namespace Beldevo.Module2015.bbdy
                 return 1;
 
             bool valueBoolean = System.Convert.ToBoolean(value);
+            // An unchecked button writes nothing back, so the unit of the newly checked one stays.
+            if (!valueBoolean)
+                return Binding.DoNothing;
             double returnDouble = 1;
             switch (parameter.ToString())
             {
