@@ -232,6 +232,7 @@ namespace IxvoLia.View.bbdy
                                if (token == null)
                                {
                                    MessageBox.Show("打印项为空", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                                   return;
                                }
                                //检测打印方向
                                if (File.Exists(token.Item.FilePath))
@@ -451,7 +452,11 @@ namespace IxvoLia.View.bbdy
                 return 1;
             }
             bool result = System.Convert.ToBoolean(value);
-            // Unchecking any option gives 1, the same as "yuan".
+            // Unchecking an option writes nothing back, so the unit of the newly checked one stays.
+            if (!result)
+            {
+                return Binding.DoNothing;
+            }
             double modevalue = 1;
 
             switch (parameter.ToString())
