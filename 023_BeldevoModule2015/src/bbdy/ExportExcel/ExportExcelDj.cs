@@ -127,10 +127,9 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                                 tokenHandler(token);
                                 if (token.Cancel)
                                 {
-                                    // This break only leaves the sheet loop. The outer loop still
-                                    // goes on to the next print item, so a cancel here does not
-                                    // stop the export.
-                                    break;
+                                    // A cancel here ends the whole export, and the files saved so
+                                    // far are still returned.
+                                    return listExcelFileName;
                                 }
                             }
                         }
