@@ -118,9 +118,9 @@ namespace IxvoLia.View.bbdy.ExportExcel
 								tokenHandler(token);
 								if (token.Cancel)
 								{
-									// Cancelling only exits the loop over this item's workbooks;
-									// the outer loop goes on to the next item.
-									break;
+									// Cancelling ends the whole export; the files written so far
+									// are still returned.
+									return ret;
 								}
 							}
 							continue;
