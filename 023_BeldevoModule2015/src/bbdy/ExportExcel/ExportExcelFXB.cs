@@ -150,6 +150,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                     fileEle.FileName = string.Format("{0}.xlsx", fileEle.Name);
                     fileEle.FilePath = System.IO.Path.Combine(saveFolder, fileEle.FileName);
                     tBook.Save(fileEle.FilePath, SaveOptions.XlsxDefault);
+                    ls.Add(fileEle);
                 }
                 catch (Exception ex)
                 {
