@@ -135,12 +135,12 @@ namespace IxvoLia.View.bbdy.ExportExcel
                     shengZZ.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, shengZZ.Name);
                     shengZZ.FilePath = Path.Combine(saveFolder, shengZZ.FileName);
                     shengHuiZong.Save(shengZZ.FilePath, SaveOptions.XlsxDefault);
+                    result.Add(shengZZ);
                 }
                 catch (Exception err)
                 {
-                    // An aborted thread returns result, which export mode never fills, so callers
-                    // get an empty list; the abort is still rethrown by the runtime after the
-                    // catch.
+                    // An aborted thread returns result, which holds nothing before the merged file
+                    // is saved; the abort is still rethrown by the runtime after the catch.
                     if (err is System.Threading.ThreadAbortException)
                     {
                         return result;
