@@ -360,6 +360,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                                 }
                             }
 
+                            pageNumber++;
                             continue;
                         }
 
@@ -503,6 +504,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                                 }
                             }
 
+                            pageNumber++;
                             continue;
                         }
 
