@@ -250,6 +250,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
                                 break;
                             }
                         }
+                        pageNumber++;
                         continue;
                     }
 
@@ -381,6 +382,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
                                 break;
                             }
                         }
+                        pageNumber++;
                         continue;
                     }
 
