@@ -95,6 +95,8 @@ namespace Beldevo.Module2015.bbdy
                 ProgressChanged(token);
             };
 
+            try
+            {
             ExportExcelEmptyBase.Load(2015);
             List<ExcelAfterSplitItem> excels = null;
             // Which exporter runs depends on the exact list type; any other list leaves excels
@@ -121,6 +123,14 @@ namespace Beldevo.Module2015.bbdy
                 {
                     ExcelFiles.Add(item.FilePath);
                 }
+            }
+            }
+            catch (ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
             }
             RunWorkerCompleted(ExcelFiles);
         }
