@@ -800,9 +800,9 @@ namespace IxvoLia.View.bbdy
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {            
-            // values[0] is the checked state and values[1] is the group, passed on as the
-            // parameter.
-            return Convert(values[0], targetType, values[1], culture);
+            // values[0] is the checked state and values[1] is the group; the group is what the
+            // single-value Convert reads, and it is passed on as the parameter too.
+            return Convert(values[1], targetType, values[1], culture);
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
