@@ -292,5 +292,28 @@ namespace AnnualReport.Tests.Year2017Views
             Assert.Equal(new[] { "0", "1", "2", "2", "3" },
                 Array.ConvertAll(new[] { "全国", " 中央", "地方合计", "合计", "江苏省" }, drsnfxbCurrentYear.DqmcToLsjbdm));
         }
+
+        /// <summary>
+        /// The analysis table's ranks (SortDT, bbcx and fxbjy): equal values share a rank and a
+        /// smaller value comes after the whole tie, whatever the row order.
+        /// </summary>
+        [Fact]
+        public void ASmallerValueRanksAfterTheWholeTie()
+        {
+            foreach (var values in new[] { new[] { 5.0, 5.0, 3.0 }, new[] { 3.0, 5.0, 5.0 } })
+            {
+                var dt = new DataTable();
+                dt.Columns.Add("dqdm", typeof(string));
+                dt.Columns.Add("levelnum", typeof(int));
+                dt.Columns.Add("f01", typeof(double));
+                for (int i = 0; i < values.Length; i++)
+                    dt.Rows.Add("32010" + (i + 1), 3, values[i]);
+                var sort = new SortDT(dt, 1, 0, 3);
+                sort.Sort();
+                var ranks = sort.GetDT().Rows.Cast<DataRow>().ToDictionary(r => (string)r["dqdm"], r => (int)r["f01sortpos"]);
+                for (int i = 0; i < values.Length; i++)
+                    Assert.Equal(values[i] == 5.0 ? 1 : 3, ranks["32010" + (i + 1)]);
+            }
+        }
     }
 }
