@@ -462,8 +462,11 @@ namespace Beldevo.Module2015.buildforms
 
                 // A table counts as built if any single area succeeded; the check prevents
                 // duplicate names when many areas produce the same table.
-                if (!buildSuccessTableNames.Contains(dbname))
-                    buildSuccessTableNames.Add(dbname);
+                lock (this)
+                {
+                    if (!buildSuccessTableNames.Contains(dbname))
+                        buildSuccessTableNames.Add(dbname);
+                }
                 return true;
 
             }

@@ -327,11 +327,14 @@ namespace IxvoLia.View.buildforms
                     // saver's boolean result is ignored here.
                     dtsave.DataTableSave(fxb.GetSaveData(), FXBinforlist[dbname].Znum);
                 }
-                // Also mutated under no lock, while parallel tasks can reach this line at the same
-                // time.
-                if (!buildSuccessTableNames.Contains(dbname))
+                // Checked and added under the lock, as parallel tasks can reach this line at the
+                // same time.
+                lock (this)
                 {
-                    buildSuccessTableNames.Add(dbname);
+                    if (!buildSuccessTableNames.Contains(dbname))
+                    {
+                        buildSuccessTableNames.Add(dbname);
+                    }
                 }
                 return true;
             }
