@@ -977,10 +977,10 @@ namespace IxvoLia.View.buildforms
                         {
                             Generatework(TaskList, dt.Rows[i]["DQDM"].ToString(), dt.Rows[i]["DQMC"].ToString(), lebelnum);
                         }
-                        // The row whose code is dqdm followed by seven zeros also gets tasks. When
-                        // that row already passed the level check above, its tasks are added
-                        // twice. For example, dqdm "11" matches the row "110000000".
-                        if (fdm == (this.dqdm + "0000000"))
+                        // The row whose code is dqdm followed by seven zeros also gets tasks when it
+                        // did not pass the level check above, so they are added only once. For
+                        // example, dqdm "11" matches the row "110000000".
+                        else if (fdm == (this.dqdm + "0000000"))
                         {
                             Generatework(TaskList, dt.Rows[i]["DQDM"].ToString(), dt.Rows[i]["DQMC"].ToString(), lebelnum);
                         }
