@@ -95,6 +95,7 @@ namespace IxvoLia.View.buildforms
 
                 if (GenerateLevelNum3)
                 {
+                    string sourceGroupExpr = " IF(LENGTH(j.sourcedqdm)=9,CONCAT_WS('', SUBSTRING(j.sourcedqdm,1,6), '99B'),CONCAT_WS('',j.sourcedqdm,'99B')) ";
                     if (System.Text.RegularExpressions.Regex.IsMatch(JoinSELSET, @"j.sourcedqdm\s*as\s*dqdm"))
                     {
                         // Rewrites the region column so source region codes fold into a derived
@@ -103,6 +104,7 @@ namespace IxvoLia.View.buildforms
                         // 11010099B. A code of any other length gets '99B' appended, so 110105
                         // becomes 11010599B. Any other 9-character code is kept unchanged.
                         JoinSELSET = System.Text.RegularExpressions.Regex.Replace(JoinSELSET, @"j.sourcedqdm\s*as\s*dqdm", "CASE WHEN (LENGTH(j.sourcedqdm) = 9 AND SUBSTR(j.sourcedqdm, 5,5)= '00000') THEN CONCAT_WS('', SUBSTRING(j.sourcedqdm,1,6), '99B') WHEN LENGTH(j.sourcedqdm) <> 9 THEN CONCAT_WS('',j.sourcedqdm,'99B') ELSE j.sourcedqdm END dqdm ");
+                        sourceGroupExpr = " CASE WHEN (LENGTH(j.sourcedqdm) = 9 AND SUBSTR(j.sourcedqdm, 5,5)= '00000') THEN CONCAT_WS('', SUBSTRING(j.sourcedqdm,1,6), '99B') WHEN LENGTH(j.sourcedqdm) <> 9 THEN CONCAT_WS('',j.sourcedqdm,'99B') ELSE j.sourcedqdm END ";
                         if (System.Text.RegularExpressions.Regex.IsMatch(JoinSELSET, @"j.sourcelsgxdm\s*as\s*lsgxdm"))
                         {
                             // Once dqdm has been rewritten, the sourcelsgxdm alias is dropped as
@@ -141,7 +143,7 @@ namespace IxvoLia.View.buildforms
                     // otherwise MySQL groups by the raw code. Grouping by the raw code would split
                     // rows that map to one '99B' code. Only sourcedqdm is rewritten here, so group
                     // lists built on j.dqdm stay raw.
-                    JoinGroupBy = JoinGroupBy.Replace(@"j.sourcedqdm", " IF(LENGTH(j.sourcedqdm)=9,CONCAT_WS('', SUBSTRING(j.sourcedqdm,1,6), '99B'),CONCAT_WS('',j.sourcedqdm,'99B')) ");
+                    JoinGroupBy = JoinGroupBy.Replace(@"j.sourcedqdm", sourceGroupExpr);
                 }
                 else
                 {
@@ -383,7 +385,7 @@ namespace IxvoLia.View.buildforms
                 // Insert columns are dwdm and the grouping columns, followed by the figure columns
                 // for the source table.
                 sb.AppendFormat("INSERT INTO {0} ({1}, {2})", JBDJName, JoinGroupCols, buildsql1(tables, 17));
-                sb.AppendFormat(" select {0},{1}", JoinSELSET, buildsql1(tables, 17));
+                sb.AppendFormat(" select {0},{1}", JoinSELSET, buildsql2(tables, 17));
                 sb.AppendFormat(" from {0} j", tables);
                 List<string> where = new List<string>();
 
