@@ -1210,10 +1210,10 @@ SUBSTRING(j.sourcedqdm,5,2)='00'
 
                 StringBuilder sb = new StringBuilder();
 
-                // The INSERT column list and the select list both take their extra columns from
-                // buildsql1, so the two stay the same length.
+                // The INSERT column list takes its extra columns from buildsql1 and the select list
+                // their sums from buildsql2, so the two stay the same length.
                 sb.AppendFormat("INSERT INTO {0} ({1}, {2})", JBDJName, fs, buildsql1(preTableName, 17));
-                sb.AppendFormat("select  {0},{1}", s, buildsql1(preTableName, 17));
+                sb.AppendFormat("select  {0},{1}", s, buildsql2(preTableName, 17));
                 sb.AppendFormat(" from {0} j", preTableName);
                 List<string> cons = new List<string>();
                 var regionConds = JoinRegion(xzqh, jjsx, bjsx, sxmz, gmlq, lptk, dqbs);
@@ -1236,6 +1236,7 @@ SUBSTRING(j.sourcedqdm,5,2)='00'
                     else
                         sb.AppendFormat(" where {0}", string.Join(" and ", cons));
                 }
+                sb.AppendFormat(" {0} ;", group);
                 commandTxt = sb.ToString();
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(commandTxt);
                 result = true;
