@@ -567,9 +567,9 @@ namespace Beldevo.Module2015.buildforms
             }
             catch (Exception e)
             {
-                // If the table name was unknown or construction threw, zbProcess is still null
-                // here, and reading IndicatorCode throws inside the catch block.
-                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, zbProcess.IndicatorCode), e);
+                // If construction threw, zbProcess is still null here, and the requested table
+                // name is logged instead.
+                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, zbProcess == null ? (object)dbname : zbProcess.IndicatorCode), e);
                 return false;
             }
         }

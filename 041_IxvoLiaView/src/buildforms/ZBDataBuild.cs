@@ -728,9 +728,9 @@ namespace IxvoLia.View.buildforms
             }
             catch (Exception e)
             {
-                // zbBase is still null if the error happened in the constructor, and reading
-                // IndicatorCode here would then throw a second exception.
-                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, zbBase.IndicatorCode), e);
+                // zbBase is still null if the error happened in the constructor; the requested
+                // table name is logged then.
+                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, zbBase == null ? (object)dbname : zbBase.IndicatorCode), e);
                 CanGenerateData = false;
                 return false;
             }
@@ -878,8 +878,8 @@ namespace IxvoLia.View.buildforms
             catch (Exception e)
             {
                 // If the constructor threw, zbBase is null here as well, the same as in
-                // zbGenerator.
-                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, zbBase.IndicatorCode), e);
+                // zbGenerator, and the requested table name is logged.
+                log.Error(string.Format("地区:{0} 综表:{1} 生成失败，返回出现错误", dqdm, zbBase == null ? (object)dbname : zbBase.IndicatorCode), e);
                 CanGenerateData = false;
                 return false;
             }
