@@ -152,6 +152,7 @@ namespace Beldevo.Module2015.buildforms
             try
             {
                 DQDM = Dqdm;
+                JBDone = true;
 
                 JBDJNameList = new List<string>();
                 ZBTableNameList = new List<string>();

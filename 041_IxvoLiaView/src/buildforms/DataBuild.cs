@@ -295,6 +295,7 @@ namespace IxvoLia.View.buildforms
             try
             {
                 DQDM = Dqdm;
+                JBDone = true;
 
                 // A new queue is created on every call, so Cancel affects only the run that is
                 // currently in progress.
