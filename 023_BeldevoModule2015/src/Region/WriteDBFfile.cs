@@ -20,8 +20,7 @@ namespace Beldevo.Module2015.Region
         /// <summary>
         /// Writes dt as a dBASE III file. The nametype argument is always replaced by the types
         /// derived from dt's columns. columnNames must align with dt's columns by index. Returns
-        /// whether the file exists afterward, so a stale file from an earlier run still reports
-        /// true.
+        /// false if writing fails; otherwise returns whether the file exists afterward.
         /// </summary>
         public bool SaveDBFfile(string filepath, DataTable dt, List<string> columnNames, string tableName, Dictionary<string, char> nametype = null)
         {
@@ -71,6 +70,10 @@ namespace Beldevo.Module2015.Region
                     // example, a 10-character value gives a width of 20. The width is later cast
                     // to a byte, so anything above 255 wraps around.
                     fieldLengths[c] = maxLength * 2 < 13 ? 13 : maxLength * 2;
+                    if (colTypeChar == 'D')
+                    {
+                        fieldLengths[c] = 8;
+                    }
                 }
 
                 //Version number, determines the file's type.
@@ -145,6 +148,10 @@ namespace Beldevo.Module2015.Region
                         object value = dt.Rows[row][col];
                         if (value != null)
                         {
+                            if (value is DateTime)
+                            {
+                                value = ((DateTime)value).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+                            }
                             double number;
                             if (double.TryParse(value.ToString(), out number) && number == FXB_DEF)
                             {
@@ -167,7 +174,7 @@ namespace Beldevo.Module2015.Region
             }
             catch (Exception exp)
             {
-
+                return false;
             }
             finally
             {
@@ -250,8 +257,8 @@ namespace Beldevo.Module2015.Region
             }
             catch (Exception exp)
             {
-                // A null result makes BinaryWriter.Write throw, and SaveDBFfile swallows that
-                // error.
+                // A null result makes BinaryWriter.Write throw, and SaveDBFfile then returns
+                // false.
                 return null;
             }
         }

@@ -27,8 +27,8 @@ namespace IxvoLia.View.dqdm
             nametype = ConvertColumnType(dt, tableName);
             //Dictionary<column,column'type>,nametype(column)='C',char(Character)字符  ,'N'Numeric数值,'D'日期，'L'逻辑，M备注
             FileStream fs = null;
-            // Writes dt as a dBASE table; any exception is swallowed and success is judged only by
-            // whether the file exists, so a partly written file still counts as saved.
+            // Writes dt as a dBASE table; any exception makes it return false, otherwise success is
+            // judged by whether the file exists.
             BinaryWriter bw = null;
             try
             {
@@ -76,6 +76,10 @@ namespace IxvoLia.View.dqdm
                     // Width in bytes is at least 13; e.g. a 10-character maximum gives 20, and an
                     // 'N' column of an "F" table gives 16.
                     size[i] = fulllength * 2 < 13 ? 13 : fulllength * 2;//单位是字节
+                    if (tempstr == 'D')
+                    {
+                        size[i] = 8;
+                    }
                 }
 
                 /*dbf文件头描述信息（32Byte）
@@ -170,6 +174,10 @@ namespace IxvoLia.View.dqdm
                         Object temp = dt.Rows[i][j];
                         if (temp != null)
                         {
+                            if (temp is DateTime)
+                            {
+                                temp = ((DateTime)temp).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+                            }
                             double cfxx;
                             if (double.TryParse(temp.ToString(), out cfxx))//-999999到空格
                             {
@@ -197,6 +205,7 @@ namespace IxvoLia.View.dqdm
             }
             catch (Exception)
             {
+                return false;
             }
             finally
             {
@@ -275,8 +284,8 @@ namespace IxvoLia.View.dqdm
             }
             catch (Exception)
             {
-                // Returns null on failure, which would make BinaryWriter.Write throw in the
-                // caller.
+                // Returns null on failure, which makes BinaryWriter.Write throw in the caller,
+                // and SaveDBFfile then returns false.
                 return null;
             }
         }
