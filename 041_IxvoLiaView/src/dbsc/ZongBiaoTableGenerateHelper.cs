@@ -54,9 +54,9 @@ namespace IxvoLia.View.dbsc
                 #region 修改spreadsheet版本不兼容问题
                 //第二句加载到Spreadsheet
                 Aspose.Cells.Workbook _Workbook = new Aspose.Cells.Workbook(stream);//通过Aspose.Cells获取excel 转换流
-                // The resave overwrites the same stream from position 0. A shorter output would
-                // leave trailing bytes from the first save after the new content.
-                stream.Position = 0;
+                // The resave overwrites the same stream, emptied first so that no trailing bytes
+                // of the first save are left after the new content.
+                stream.SetLength(0);
                 _Workbook.Save(stream, Aspose.Cells.SaveFormat.Xlsx);//完成excel 保存格式
                 stream.Position = 0;
                 spreadSheet.OpenExcel(stream);
@@ -593,9 +593,11 @@ namespace IxvoLia.View.dbsc
                 {
                     #region z7或z8 或z9 或z10
                     // For z7 to z10 and z14, rows are appended from the template's last row
-                    // onward, one per data row. startColumnIndex serves only as the row whose
-                    // height the new rows copy.
-                    for (int i = worksheetRowCounter - 1; i < worksheetRowCounter - 1 + tableRowCounter; i++)
+                    // onward, one per data row; later tables start below the previous table's
+                    // last row. startColumnIndex serves only as the row whose height the new rows
+                    // copy.
+                    int firstRowIndex = n == 1 ? worksheetRowCounter - 1 : worksheetRowCounter;
+                    for (int i = firstRowIndex; i < firstRowIndex + tableRowCounter; i++)
                     {
                         ExcelRow row = worksheet.Rows[i];
                         if (i != startColumnIndex)
@@ -630,8 +632,8 @@ namespace IxvoLia.View.dbsc
                             else if (j == 1)
                             {
                                 // Sequence number starting at 1 for each row written. The first
-                                // row written has i = worksheetRowCounter - 1, which gives 1.
-                                mcell.Value = (i - worksheetRowCounter + 1 + 1).ToString();
+                                // row written has i = firstRowIndex, which gives 1.
+                                mcell.Value = (i - firstRowIndex + 1).ToString();
                             }
                             else if (j > 1)
                             {
@@ -1123,7 +1125,7 @@ namespace IxvoLia.View.dbsc
                 // dqdm is quoted, and a value containing a single quote breaks the filter in the
                 // same way.
                 DataRow[] rows = tableEx.SecondDataTable.Select(string.Format("xuhao={0} and dqdm='{1}'", startrow, dqdm));
-                if (rows == null || rows.Length == 0 || rows[0][items.Key4] == null)
+                if (rows == null || rows.Length == 0 || rows[0][items.Key4] == null || Convert.IsDBNull(rows[0][items.Key4]))
                 {
                     return null;
                 }
@@ -1139,7 +1141,7 @@ namespace IxvoLia.View.dbsc
                 return null;
             }
             DataRow[] rows2 = tableEx.SecondDataTable.Select(string.Format("xuhao='{0}' and dqdm='{1}'", qishihang.Key2, dqdm));
-            if (rows2 == null || rows2.Length == 0 || rows2[0][qishihang.Key4] == null)
+            if (rows2 == null || rows2.Length == 0 || rows2[0][qishihang.Key4] == null || Convert.IsDBNull(rows2[0][qishihang.Key4]))
             {
                 return null;
             }
