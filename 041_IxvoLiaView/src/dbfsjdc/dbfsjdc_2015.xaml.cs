@@ -413,6 +413,10 @@ namespace IxvoLia.View.dbfsjdc
               columnLength = 1;
           }
           len[i] = (columnLength * 2) < 13 ? 13 : (columnLength * 2);
+          if (nType == 'D')
+          {
+            len[i] = 8;
+          }
 
         }
 
@@ -537,6 +541,10 @@ namespace IxvoLia.View.dbfsjdc
               if (double.TryParse(tempObj.ToString(), out tempDouble) && tempDouble == -999999)
               {
                 tempObj = "";
+              }
+              if (tempObj is DateTime)
+              {
+                tempObj = ((DateTime)tempObj).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
               }
               // Values longer than the field are cut at the byte limit, which can split a two-byte
               // GB2312 character. Shorter values are padded with spaces.
@@ -1534,28 +1542,41 @@ namespace IxvoLia.View.dbfsjdc
         }
         // The tab order in the XAML decides which export runs: 0 base, 1 summary, 2 analysis, 3
         // transcription, 4 code tables.
+        Task task = null;
         switch (tabDBF.SelectedIndex)
         {
           case 0:
-            this.ExportJB();
+            task = this.ExportJB();
             break;
 
           case 1:
-            this.ExportZB();
+            task = this.ExportZB();
             break;
 
           case 2:
-            this.ExportFXB();
+            task = this.ExportFXB();
             break;
 
           case 3:
-            this.ExportGLB();
+            task = this.ExportGLB();
             break;
           //代码表
           case 4:
-            this.ExportDMB();
+            task = this.ExportDMB();
             break;
 
+        }
+        if (task != null)
+        {
+          task.ContinueWith(t =>
+          {
+            InvokeTask(() =>
+            {
+              btnDaoChu.IsEnabled = true;
+              ctsLoading.Visibility = System.Windows.Visibility.Collapsed;
+              MessageBox.Show("导出时出错，错误提示为：" + t.Exception.GetBaseException(), "警告", MessageBoxButton.OK);
+            });
+          }, TaskContinuationOptions.OnlyOnFaulted);
         }
       }
       catch (Exception ex)
