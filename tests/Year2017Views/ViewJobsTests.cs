@@ -124,6 +124,37 @@ namespace AnnualReport.Tests.Year2017Views
                 }
             }
         }
+
+        /// <summary>
+        /// Code maintenance DBF export of a table with a date column: the D field is 8 bytes wide
+        /// and holds the date as yyyyMMdd.
+        /// </summary>
+        [Fact]
+        public void ADateColumnIsExportedAsAnEightByteDField()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "dbf_" + Guid.NewGuid().ToString("N") + ".dbf");
+            var codes = new DataTable("地区代码表");
+            codes.Columns.Add("dqdm", typeof(string));
+            codes.Columns.Add("gxsj", typeof(DateTime));
+            codes.Rows.Add("320100", new DateTime(2017, 9, 1, 14, 30, 0));
+            try
+            {
+                var writer = new WriteDBFfile();
+                Assert.True(writer.SaveDBFfile(path, codes, writer.GetDataTableColumnNames(codes), codes.TableName));
+
+                byte[] file = File.ReadAllBytes(path);
+                Assert.Equal((byte)'D', file[32 + 32 + 11]);
+                Assert.Equal(8, file[32 + 32 + 16]);
+                short headerLength = BitConverter.ToInt16(file, 8);
+                short recordLength = BitConverter.ToInt16(file, 10);
+                Assert.Equal(1 + 13 + 8, recordLength);
+                Assert.Equal("20170901", Encoding.ASCII.GetString(file, headerLength + 1 + 13, 8));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 
     /// <summary>
