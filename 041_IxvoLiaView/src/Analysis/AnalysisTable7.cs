@@ -760,7 +760,7 @@ namespace IxvoLia.View.Analysis
                             {
                                 z1 = dtz6_2.Rows[0]["z01"].ToString().Trim() == "" ? 0 : double.Parse(dtz6_2.Rows[0]["z01"].ToString().Trim());
                                 z2 = dtz6_2.Rows[0]["z05"].ToString().Trim() == "" ? 0 : double.Parse(dtz6_2.Rows[0]["z05"].ToString().Trim());
-                                row["f13"] = Math.Round((z1 + z2) / d9, 2);
+                                row["f13"] = Math.Round((z1 + z2) / d6, 2);
 
                                 z1 = dtz6_2.Rows[0]["z01"].ToString().Trim() == "" ? 0 : double.Parse(dtz6_2.Rows[0]["z01"].ToString().Trim());
                                 row["f14"] = Math.Round(z1 / d6, 2);
