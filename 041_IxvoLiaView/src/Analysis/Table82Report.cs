@@ -181,7 +181,7 @@ namespace IxvoLia.View.Analysis
             {
                 if (xzhz)
                 {
-                    GetDataLevel_XZHZ(row);
+                    return GetDataLevel_XZHZ(row);
                 }
                 else
                 {
@@ -276,7 +276,7 @@ namespace IxvoLia.View.Analysis
                     double z21 = 0;//上期折算期初学生数
                     double xs = 0;  // 学生数
 
-                    // Rows are paired by index, so the two tables must have the same row count. A
+                    // Rows are paired by xuhao, so the two tables must have the same row count. A
                     // mismatch fails the whole row rather than pairing the wrong rows.
                     if (dt5_2.Rows.Count != dt4jc_2.Rows.Count)
                     {
@@ -286,17 +286,21 @@ namespace IxvoLia.View.Analysis
                     {
                         #region 获取数据
                         // The row's xuhao is taken from dt5_2. Funding values are read from the
-                        // same index in dt4jc_2.
+                        // dt4jc_2 row that carries the same xuhao.
                         xuhao = dt5_2.Rows[i]["xuhao"].ToString();
                         int s = GetXuHao(i, dt4jc_2, xuhao);
-                        if (s == -1 && s == 0)
+                        if (s == 0 && dt4jc_2.Rows[0]["xuhao"].ToString() != xuhao)
                         {
                             return false;
                         }
+                        if (s == -1)
+                        {
+                            s = i;
+                        }
                         // Blank cells count as 0. Any other text that is not numeric makes
                         // double.Parse throw, and the catch below turns that into false.
-                        z14 = dt4jc_2.Rows[i]["z14"].ToString().Trim() == "" ? 0 : double.Parse(dt4jc_2.Rows[i]["z14"].ToString().Trim());
-                        z13 = dt4jc_2.Rows[i]["z13"].ToString().Trim() == "" ? 0 : double.Parse(dt4jc_2.Rows[i]["z13"].ToString().Trim());
+                        z14 = dt4jc_2.Rows[s]["z14"].ToString().Trim() == "" ? 0 : double.Parse(dt4jc_2.Rows[s]["z14"].ToString().Trim());
+                        z13 = dt4jc_2.Rows[s]["z13"].ToString().Trim() == "" ? 0 : double.Parse(dt4jc_2.Rows[s]["z13"].ToString().Trim());
                         z16 = dt5_2.Rows[i]["z16"].ToString().Trim() == "" ? 0 : double.Parse(dt5_2.Rows[i]["z16"].ToString().Trim());
                         z17 = dt5_2.Rows[i]["z17"].ToString().Trim() == "" ? 0 : double.Parse(dt5_2.Rows[i]["z17"].ToString().Trim());
                         z20 = dt5_2.Rows[i]["z20"].ToString().Trim() == "" ? 0 : double.Parse(dt5_2.Rows[i]["z20"].ToString().Trim());
