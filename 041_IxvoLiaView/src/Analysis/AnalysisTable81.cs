@@ -149,7 +149,7 @@ namespace IxvoLia.View.Analysis
                 // For xzhz, the row is filled by GetDataLevel_XZHZ.
                 if (xzhz)
                 {//行政汇总地市级
-                    GetDataLevel_XZHZ(row);
+                    return GetDataLevel_XZHZ(row);
                 }
                 else
                 {
