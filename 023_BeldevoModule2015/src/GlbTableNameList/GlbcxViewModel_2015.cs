@@ -68,7 +68,10 @@ namespace Beldevo.Module2015.GlbTableNameList
                     }
                     // The check is made against the logged-in account's region code, read again on
                     // every assignment.
-                    dqdmValidation.DQDM = UserContext.Instance.Account.DQDM;
+                    if (UserContext.Instance != null && UserContext.Instance.Account != null)
+                    {
+                        dqdmValidation.DQDM = UserContext.Instance.Account.DQDM;
+                    }
                     if (!dqdmValidation.Validate(_DQDM))
                     {
                         SetDataError("DQDM", dqdmValidation.Message);
