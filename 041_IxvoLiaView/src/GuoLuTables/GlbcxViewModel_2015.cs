@@ -64,7 +64,8 @@ namespace IxvoLia.View.GuoLuTables
 
                     // The validator instance is reused, but its reference code is reread from the
                     // logged-in account on every set.
-                    dqdmValidation.DQDM = UserContext.Instance.Account.DQDM;
+                    if (UserContext.Instance.Account != null)
+                        dqdmValidation.DQDM = UserContext.Instance.Account.DQDM;
                     if (!dqdmValidation.Validate(_DQDM))
                     {
                         SetDataError("DQDM", dqdmValidation.Message);
