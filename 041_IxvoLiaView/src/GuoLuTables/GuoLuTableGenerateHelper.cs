@@ -64,6 +64,7 @@ namespace IxvoLia.View.GuoLuTables
                 // the next reader starts at the end of the data and finds nothing.
                 Workbook workbook = new Workbook(ms);
                 ms.Position = 0;
+                ms.SetLength(0);
                 workbook.Save(ms, SaveFormat.Xlsx); 
                 ms.Position = 0;
 
@@ -340,6 +341,7 @@ namespace IxvoLia.View.GuoLuTables
 
                 Workbook workbook = new Workbook(ms);
                 ms.Position = 0;
+                ms.SetLength(0);
                 workbook.Save(ms, SaveFormat.Xlsx); 
                 ms.Position = 0;
 
@@ -646,7 +648,7 @@ namespace IxvoLia.View.GuoLuTables
             // the DataTable filter. The serial number goes in unquoted and is compared as a
             // number.
             DataRow[] rows = tableEx.SecondDataTable.Select(string.Format("xuhao={0} and dqdm='{1}'", model.Key2, dqdm == null ? null : dqdm.Replace("'", "''")));
-            if (rows == null || rows.Length == 0 || rows[0][model.Key4] == null)
+            if (rows == null || rows.Length == 0 || rows[0][model.Key4] == null || rows[0][model.Key4] == DBNull.Value)
                 return null;
             return Convert.ToDouble(rows[0][model.Key4]);
         }
