@@ -119,12 +119,11 @@ namespace IxvoLia.View.jbcx
             {
 
                 ViewModel.DQDM = item.DQDM;
-                // The single-school pick stores the LSGXMC and XXLBMC fields in the code
-                // properties, unlike the multi-school overload, which stores the LSGXDM and XXLBDM
-                // codes.
-                ViewModel.LSGXDM = item.LSGXMC;
+                // The single-school pick stores the LSGXDM and XXLBDM codes, as the
+                // multi-school overload does.
+                ViewModel.LSGXDM = item.LSGXDM.ToString();
 
-                ViewModel.XXLBDM = item.XXLBMC;
+                ViewModel.XXLBDM = item.XXLBDM.ToString();
                 ViewModel.XXDM = item.XXDM;
                 ViewModel.XXMC = item.XXMC;
 
