@@ -524,6 +524,10 @@ namespace IxvoLia.View.jbcx
             {
                 _XXDM = value;
                 SchoolName = string.Empty;//同时清空学校名称信息
+                AffiliationCode = string.Empty;
+                AffiliationName = string.Empty;
+                SchoolTypeCode = string.Empty;
+                SchoolTypeName = string.Empty;
                 if (!string.IsNullOrEmpty(_XXDM))
                 {
                     if (this.xxdmValidation == null)
