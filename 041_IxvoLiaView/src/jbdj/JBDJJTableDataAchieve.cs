@@ -216,10 +216,9 @@ namespace IxvoLia.View.jbdj
                                     double.TryParse(tb2.Rows[0][key].ToString(), out value);
                                 }
                             }
-                            // Replace works on substrings. A token that appears inside a longer
-                            // token is also changed there, so for "a+ab" replacing "a" changes
-                            // both.
-                            formula = formula.Replace(key, value.ToString());
+                            // Only whole tokens between operators or brackets are replaced, so for
+                            // "a+ab" replacing "a" leaves "ab" alone.
+                            formula = System.Text.RegularExpressions.Regex.Replace(formula, "(?<![^+\\-()*/])" + System.Text.RegularExpressions.Regex.Escape(key) + "(?![^+\\-()*/])", value.ToString());
                         }
                         try
                         {
