@@ -358,7 +358,15 @@ namespace IxvoLia.View.jbdj
 
             if (saveDialog.ShowDialog() == true)
             {
-                ExportReporterExcel(reporter, saveDialog.FileName);
+                try
+                {
+                    ExportReporterExcel(reporter, saveDialog.FileName);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show(Window.GetWindow(this), "导出失败!");
+                    return;
+                }
                 MessageBox.Show(Window.GetWindow(this),"导出完成!");
             }
         }
@@ -379,7 +387,15 @@ namespace IxvoLia.View.jbdj
 
             if (saveDialog.ShowDialog() == true)
             {
-                ExportReporterSingleExcel(reporter, tableName, saveDialog.FileName);
+                try
+                {
+                    ExportReporterSingleExcel(reporter, tableName, saveDialog.FileName);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show(Window.GetWindow(this), "导出失败!");
+                    return;
+                }
                 MessageBox.Show(Window.GetWindow(this), "导出完成!");
             }
         }   
@@ -406,10 +422,14 @@ namespace IxvoLia.View.jbdj
                     }));
                     List<ReporterSetting> reporterList = this.CreateReporterList(settingList);
                     JTableContext.Instance.DataAchieve = new IxvoLia.View.jblr.DataBaseDataAchieve();
-                    // The loop never reads CancellationPending. "cancel" only hides the overlay,
-                    // and the export keeps going until every school is written.
+                    // The loop stops at the next school once "cancel" has set CancellationPending.
                     for (int i = 0; i < reporterList.Count; i++)
                     {
+                        if (((BackgroundWorker)sender).CancellationPending)
+                        {
+                            arg.Cancel = true;
+                            return;
+                        }
                         var reporter = reporterList[i];
                         // The file name is year, DQDM, DWDM and DWMC. Two schools with all four
                         // values equal would write to the same file, and the later one would
@@ -450,14 +470,24 @@ namespace IxvoLia.View.jbdj
                         MessageBox.Show(Window.GetWindow(this), "导出完成!");
                     }));
                 };
-                // RunWorkerCompleted runs after DoWork ends, including when DoWork throws. It
-                // releases the worker field, so a later "cancel" would find the field null.
+                // RunWorkerCompleted runs after DoWork ends, including when DoWork throws. A
+                // failure is reported, and only this worker is released from the field.
                 exportWorker.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs args) =>
                 {
-                    if (exportWorker != null)
+                    if (args.Error != null)
                     {
-                        exportWorker.Dispose();
-                        exportWorker = null;
+                        log.Error("基表导出EXCEL出现错误", args.Error);
+                        viewModel.LoadingVisible = false;
+                        MessageBox.Show(Window.GetWindow(this), "导出失败!");
+                    }
+                    var worker = sender as BackgroundWorker;
+                    if (worker != null)
+                    {
+                        worker.Dispose();
+                        if (exportWorker == worker)
+                        {
+                            exportWorker = null;
+                        }
                     }
                 };
                 exportWorker.RunWorkerAsync();
@@ -490,6 +520,11 @@ namespace IxvoLia.View.jbdj
                     var tableName = viewModel.SelectedJTable.Setting.Sign;
                     for (int i = 0; i < reporterList.Count; i++)
                     {
+                        if (((BackgroundWorker)sender).CancellationPending)
+                        {
+                            arg.Cancel = true;
+                            return;
+                        }
                         var reporter = reporterList[i];
                         
                         string fileName = string.Format("{3}年_{0}_{1}_{2}.xls", reporter.Setting.DQDM, reporter.Setting.DWDM, reporter.Setting.DWMC, IxvoLia.Configuration.UserContext.Instance.CurrentYear);
@@ -521,10 +556,20 @@ namespace IxvoLia.View.jbdj
                 };
                 exportWorker.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs args) =>
                 {
-                    if (exportWorker != null)
+                    if (args.Error != null)
                     {
-                        exportWorker.Dispose();
-                        exportWorker = null;
+                        log.Error("基表导出EXCEL出现错误", args.Error);
+                        viewModel.LoadingVisible = false;
+                        MessageBox.Show(Window.GetWindow(this), "导出失败!");
+                    }
+                    var worker = sender as BackgroundWorker;
+                    if (worker != null)
+                    {
+                        worker.Dispose();
+                        if (exportWorker == worker)
+                        {
+                            exportWorker = null;
+                        }
                     }
                 };
                 exportWorker.RunWorkerAsync();
@@ -575,6 +620,7 @@ namespace IxvoLia.View.jbdj
             catch (Exception ex)
             {
                 log.Error("基表导出EXCEL出现错误", ex);
+                throw;
             }
         }
 
@@ -637,6 +683,7 @@ namespace IxvoLia.View.jbdj
             catch (Exception ex)
             {
                 log.Error("基表导出EXCEL出现错误", ex);
+                throw;
             }
         }
 
