@@ -223,6 +223,61 @@ namespace AnnualReport.Tests.Year2017Views
                 }
             }
         }
+
+        /// <summary>
+        /// A related value's formula names a column that starts another column's name (j_1 and
+        /// j_10): each name takes its own value.
+        /// </summary>
+        [Fact]
+        public void AFormulaColumnThatStartsAnotherColumnsNameTakesItsOwnValue()
+        {
+            int year = UserContext.Instance.CurrentYear;
+            string mappings = ReporterConfigratrue.GetReprotXMLFolder(year);
+            string settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", year.ToString());
+            string[] stamped = { "dwdm", "dqdm", "gjcf", "zxxcfxxlb", "reserved", "zxxcfmode", "zxxcfextend", "lsgxdm", "xxlbdm", "cxfldm",
+                                 "sourcedqdm", "sourcelsgxdm", "tbr", "fzr", "lxfs", "tbrq" };
+            string[] tables = { "jbdj_j1", "jbdj_j2" };
+            Directory.CreateDirectory(mappings);
+            Directory.CreateDirectory(settings);
+            foreach (string table in tables)
+            {
+                File.WriteAllText(Path.Combine(mappings, table + ".xml"), "<root datatablename=\"" + table + "\"><items>" +
+                    string.Concat(stamped.Select(c => "<item><dbname>" + c + "</dbname><rw>readwrite</rw><dbtype>varchar(20)</dbtype></item>")) +
+                    string.Concat(new[] { "j_1", "j_10" }.Select(c => "<item><dbname>" + c + "</dbname><rw>readwrite</rw><dbtype>bigint</dbtype></item>")) + "</items></root>");
+            }
+            var ef = new ExcelFile();
+            var sheet = ef.Worksheets.Add("setting");
+            string[][] rows = { new[] { "J1table", "J2table", "name", "j1column", "j2column" }, new[] { "jbdj_j1", "jbdj_j2", "合计", "j_1", "j_1+j_10" } };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    sheet.Cells[r, c].Value = rows[r][c];
+            ef.Save(Path.Combine(settings, "setting_jbdj.xlsx"));
+
+            using (var db = new Year2017Database(DataBaseOptions.Sqlite))
+            {
+                try
+                {
+                    foreach (string table in tables)
+                    {
+                        db.Run("CREATE TABLE " + table + " (" + string.Join(", ", stamped.Select(c => c + " varchar(20)")) + ", j_1 bigint, j_10 bigint);" +
+                               "INSERT INTO " + table + " (dwdm, dqdm, zxxcfxxlb, xxlbdm, j_1, j_10) VALUES ('3201000001', '320100', 0, 211, 3, 5);");
+                    }
+                    db.Run("INSERT INTO jtable_data_state (DWDM, DQDM, State) VALUES ('3201000001', '320100', 1);");
+                    var reporter = new ModelReporter { Sign = Reporters.JBDJ, Tables = new List<ModelReporterItem> { new ModelReporterItem { Sign = "jbdj_j1" } } };
+                    var achieve = new JBDJJTableDataAchieve(UserTypeDetailEnum.xxghy, reporter, new[] { "3201" }, new[] { "南京市" }, null, null, null, null, null, null, false);
+
+                    DataRow row = achieve.Achieve(null, null).Tables["jbdj_j1"].Rows.Cast<DataRow>().Single();
+                    // jbdj_j1's j_1 is 3; jbdj_j2's j_1 + j_10 is 3 + 5.
+                    Assert.Equal(11.0, Convert.ToDouble(row["j_1"]));
+                }
+                finally
+                {
+                    foreach (string table in tables)
+                        File.Delete(Path.Combine(mappings, table + ".xml"));
+                    File.Delete(Path.Combine(settings, "setting_jbdj.xlsx"));
+                }
+            }
+        }
     }
 
     /// <summary>
