@@ -286,15 +286,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
                         // If saving throws, the stream stays open. The row group and header rows
                         // are restored and the user is told.
                         stream.Close();
-                        if (hiderow != 0)
-                        {
-                            RangeGroupInfo groupinfo1 = this.SpreadSheet.ActiveSheet.RowRangeGroup.Find(this.hiderow, 0);
-                            if (groupinfo1 != null)
-                            {
-                                this.SpreadSheet.ActiveSheet.RowRangeGroup.Expand(groupinfo1, false);
-                            }
-                        }
-                        this.SetBiaoTouVisible(false);
+                        this.RestoreAfterExport();
                         MessageBox.Show("导出成功!", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                     }
                 }
@@ -307,18 +299,26 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
                 this.IsLoadingVisible = false;
                 if (exporting)
                 {
-                    if (hiderow != 0)
-                    {
-                        RangeGroupInfo groupinfo1 = this.SpreadSheet.ActiveSheet.RowRangeGroup.Find(this.hiderow, 0);
-                        if (groupinfo1 != null)
-                        {
-                            this.SpreadSheet.ActiveSheet.RowRangeGroup.Expand(groupinfo1, false);
-                        }
-                    }
-                    this.SetBiaoTouVisible(false);
+                    this.RestoreAfterExport();
                 }
                 MessageBox.Show("导出失败!", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
             }
+        }
+
+        /// <summary>
+        /// Collapses the row group again and hides the header rows, as they were before the export.
+        /// </summary>
+        private void RestoreAfterExport()
+        {
+            if (hiderow != 0)
+            {
+                RangeGroupInfo groupinfo1 = this.SpreadSheet.ActiveSheet.RowRangeGroup.Find(this.hiderow, 0);
+                if (groupinfo1 != null)
+                {
+                    this.SpreadSheet.ActiveSheet.RowRangeGroup.Expand(groupinfo1, false);
+                }
+            }
+            this.SetBiaoTouVisible(false);
         }
 
         /// <summary>

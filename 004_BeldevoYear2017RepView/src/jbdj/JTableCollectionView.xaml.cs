@@ -478,28 +478,31 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                         MessageBox.Show(Window.GetWindow(this), "导出完成!");
                     }));
                 };
-                // This handler runs when DoWork ends. Clearing the field leaves no stale worker
-                // behind.
-                this.exportWorker.RunWorkerCompleted += (sender, args)
-                    =>
-                {
-                    if (args.Error != null)
-                    {
-                        log.Error("基表导出EXCEL出现错误", args.Error);
-                        this.viewModel.LoadingVisible = false;
-                        MessageBox.Show(Window.GetWindow(this), "导出失败!");
-                    }
-                    var worker = sender as BackgroundWorker;
-                    if (worker != null)
-                    {
-                        worker.Dispose();
-                        if (this.exportWorker == worker)
-                        {
-                            this.exportWorker = null;
-                        }
-                    }
-                };
+                this.exportWorker.RunWorkerCompleted += ExportWorker_RunWorkerCompleted;
                 this.exportWorker.RunWorkerAsync();
+            }
+        }
+
+        /// <summary>
+        /// Runs when an export worker's DoWork ends: a failure is logged and shown, and only this
+        /// worker is released from the field, so an older worker cannot clear a newer one.
+        /// </summary>
+        private void ExportWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs args)
+        {
+            if (args.Error != null)
+            {
+                log.Error("基表导出EXCEL出现错误", args.Error);
+                this.viewModel.LoadingVisible = false;
+                MessageBox.Show(Window.GetWindow(this), "导出失败!");
+            }
+            var worker = sender as BackgroundWorker;
+            if (worker != null)
+            {
+                worker.Dispose();
+                if (this.exportWorker == worker)
+                {
+                    this.exportWorker = null;
+                }
             }
         }
 
@@ -562,25 +565,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                     }));
                     MessageBox.Show("导出完成!");
                 };
-                this.exportWorker.RunWorkerCompleted += (sender, args)
-                    =>
-                {
-                    if (args.Error != null)
-                    {
-                        log.Error("基表导出EXCEL出现错误", args.Error);
-                        this.viewModel.LoadingVisible = false;
-                        MessageBox.Show(Window.GetWindow(this), "导出失败!");
-                    }
-                    var worker = sender as BackgroundWorker;
-                    if (worker != null)
-                    {
-                        worker.Dispose();
-                        if (this.exportWorker == worker)
-                        {
-                            this.exportWorker = null;
-                        }
-                    }
-                };
+                this.exportWorker.RunWorkerCompleted += ExportWorker_RunWorkerCompleted;
                 this.exportWorker.RunWorkerAsync();
             }
         }

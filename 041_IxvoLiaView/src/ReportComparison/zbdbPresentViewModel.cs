@@ -248,13 +248,7 @@ namespace IxvoLia.View.ReportComparison
                         SpreadSheet.SaveExcel(stream, fileFormat, (ExcelSaveFlags)136);
                         stream.Close();
 
-                        if (hiderow != 0)
-                        {
-                            RangeGroupInfo rowRangeGroupInfo = SpreadSheet.ActiveSheet.RowRangeGroup.Find(hiderow, 0);
-                            if (rowRangeGroupInfo != null)
-                                SpreadSheet.ActiveSheet.RowRangeGroup.Expand(rowRangeGroupInfo, false);
-                        }
-                        SetBiaoTouVisible(false);
+                        RestoreAfterExport();
 
                         MessageBox.Show("导出成功!", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     }
@@ -272,16 +266,24 @@ namespace IxvoLia.View.ReportComparison
                 this.IsLoadingVisible = false;
                 if (exporting)
                 {
-                    if (hiderow != 0)
-                    {
-                        RangeGroupInfo rowRangeGroupInfo = SpreadSheet.ActiveSheet.RowRangeGroup.Find(hiderow, 0);
-                        if (rowRangeGroupInfo != null)
-                            SpreadSheet.ActiveSheet.RowRangeGroup.Expand(rowRangeGroupInfo, false);
-                    }
-                    SetBiaoTouVisible(false);
+                    RestoreAfterExport();
                 }
                 MessageBox.Show("导出失败!", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
             }
+        }
+
+        /// <summary>
+        /// Collapses the row group again and hides the header rows, as they were before the export.
+        /// </summary>
+        private void RestoreAfterExport()
+        {
+            if (hiderow != 0)
+            {
+                RangeGroupInfo rowRangeGroupInfo = SpreadSheet.ActiveSheet.RowRangeGroup.Find(hiderow, 0);
+                if (rowRangeGroupInfo != null)
+                    SpreadSheet.ActiveSheet.RowRangeGroup.Expand(rowRangeGroupInfo, false);
+            }
+            SetBiaoTouVisible(false);
         }
 
         private void PrintExcelCmdHandler(RoutedEventArgs evt)

@@ -470,27 +470,31 @@ namespace IxvoLia.View.jbdj
                         MessageBox.Show(Window.GetWindow(this), "导出完成!");
                     }));
                 };
-                // RunWorkerCompleted runs after DoWork ends, including when DoWork throws. A
-                // failure is reported, and only this worker is released from the field.
-                exportWorker.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs args) =>
-                {
-                    if (args.Error != null)
-                    {
-                        log.Error("基表导出EXCEL出现错误", args.Error);
-                        viewModel.LoadingVisible = false;
-                        MessageBox.Show(Window.GetWindow(this), "导出失败!");
-                    }
-                    var worker = sender as BackgroundWorker;
-                    if (worker != null)
-                    {
-                        worker.Dispose();
-                        if (exportWorker == worker)
-                        {
-                            exportWorker = null;
-                        }
-                    }
-                };
+                exportWorker.RunWorkerCompleted += ExportWorker_RunWorkerCompleted;
                 exportWorker.RunWorkerAsync();
+            }
+        }
+
+        /// <summary>
+        /// RunWorkerCompleted runs after DoWork ends, including when DoWork throws. A failure is
+        /// reported, and only this worker is released from the field.
+        /// </summary>
+        private void ExportWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs args)
+        {
+            if (args.Error != null)
+            {
+                log.Error("基表导出EXCEL出现错误", args.Error);
+                viewModel.LoadingVisible = false;
+                MessageBox.Show(Window.GetWindow(this), "导出失败!");
+            }
+            var worker = sender as BackgroundWorker;
+            if (worker != null)
+            {
+                worker.Dispose();
+                if (exportWorker == worker)
+                {
+                    exportWorker = null;
+                }
             }
         }
 
@@ -554,24 +558,7 @@ namespace IxvoLia.View.jbdj
                     }));
                     MessageBox.Show("导出完成!");
                 };
-                exportWorker.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs args) =>
-                {
-                    if (args.Error != null)
-                    {
-                        log.Error("基表导出EXCEL出现错误", args.Error);
-                        viewModel.LoadingVisible = false;
-                        MessageBox.Show(Window.GetWindow(this), "导出失败!");
-                    }
-                    var worker = sender as BackgroundWorker;
-                    if (worker != null)
-                    {
-                        worker.Dispose();
-                        if (exportWorker == worker)
-                        {
-                            exportWorker = null;
-                        }
-                    }
-                };
+                exportWorker.RunWorkerCompleted += ExportWorker_RunWorkerCompleted;
                 exportWorker.RunWorkerAsync();
             }
         }
