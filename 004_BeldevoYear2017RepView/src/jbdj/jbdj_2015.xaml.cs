@@ -516,7 +516,11 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                                                                           this.viewModel.LoadingVisible = false;
                                                                       }));
                                 }
-                                );
+                                ).ContinueWith(t => this.Dispatcher.Invoke(new Action(() =>
+                                    {
+                                        this.viewModel.LoadingVisible = false;
+                                        MessageBox.Show(t.Exception.GetBaseException().Message);
+                                    })), TaskContinuationOptions.OnlyOnFaulted);
                         }
                     }
                     break;
@@ -553,6 +557,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             SpreadsheetInfo.SetLicense("YOUR-GEMBOX-LICENSE-KEY");
 
             var documents = new List<FixedDocumentSequence>();
+            var xpsDocuments = new List<XpsDocument>();
 
             foreach (var itor in splitItems)
             {
@@ -564,13 +569,11 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                                                              Path.GetFileNameWithoutExtension(
                                                                  itor.FilePath), Guid.NewGuid().ToString()));
                 excelsheeel.Save(xpsFilePath, SaveOptions.XpsDefault);
-                // Only the FixedDocumentSequence is kept after the XpsDocument is closed. The
-                // preview depends on pages already loaded into that sequence.
-                using (XpsDocument tempDoc = new XpsDocument(xpsFilePath, FileAccess.Read))
-                {
-                    documents.Add(tempDoc.GetFixedDocumentSequence());
-                    tempDoc.Close();
-                }
+                // The XpsDocument stays open until the preview window closes, because the
+                // pages of the sequence are loaded from the package while it is shown.
+                XpsDocument tempDoc = new XpsDocument(xpsFilePath, FileAccess.Read);
+                xpsDocuments.Add(tempDoc);
+                documents.Add(tempDoc.GetFixedDocumentSequence());
             }
             FixedDocumentSequence mergedDocument =
                 MergeXpsDocument(documents);
@@ -580,6 +583,10 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             previewWindow.Owner = Application.Current.MainWindow;
             previewWindow.Preview(arg2, mergedDocument);
             previewWindow.ShowDialog();
+            foreach (var xpsDoc in xpsDocuments)
+            {
+                xpsDoc.Close();
+            }
         }
 
         public static FixedDocumentSequence MergeXpsDocument(IList<FixedDocumentSequence> xpsDocmentList)
