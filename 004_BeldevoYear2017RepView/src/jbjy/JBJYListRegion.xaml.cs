@@ -88,16 +88,19 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                 }
                 else
                 {
-                    // A rejected entry is replaced by the text saved in LostFocus, which was the
-                    // note's content before the edit.
+                    // A rejected entry is replaced by the text saved when the note was selected,
+                    // which was the note's content before the edit.
                     previewSelectItem.TipContent = tipContent;
                     dal.UpdateTipContent(previewSelectItem, tipContent);
                     previewSelectItem = null;
                 }
             }
             previewSelectItem = ViewModel.SelectedItem;
+            tipContent = previewSelectItem != null ? previewSelectItem.TipContent : string.Empty;
+            tipContentItem = previewSelectItem;
         }
         private string tipContent = string.Empty;
+        private ModelValidtip tipContentItem;
         /// <summary>
         /// Keeps the note's previous text in tipContent so an invalid edit can be reverted, then
         /// copies the edited text onto the note.
@@ -106,7 +109,11 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         {
             if (previewSelectItem != null)
             {
-                tipContent = previewSelectItem.TipContent;
+                if (tipContentItem != previewSelectItem)
+                {
+                    tipContent = previewSelectItem.TipContent;
+                    tipContentItem = previewSelectItem;
+                }
                 previewSelectItem.TipContent = ViewModel.TipContent;
             }
         }
