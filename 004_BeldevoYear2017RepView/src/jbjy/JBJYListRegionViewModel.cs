@@ -428,11 +428,11 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
             this.dqdm = dqdm;
             this.jbdms = jbdms;
             this.FormulaIDSList = formulaIDSList;
-            this.FormulaID = FormulaID;
-            this.dwdm = dwdm;
             // FType goes through its setter, so ShowSwitchChanged runs here too before LoadData,
             // and with the default All view that loads twice.
             this.FType = ftype;
+            this.FormulaID = FormulaID;
+            this.dwdm = dwdm;
             this.PassTipValidIsShow = PassTipValidIsShow;
             this.StringArgCommandHandler += UC_JBJYListViewModel_StringArgCommandHandler;  //绑定Toolbar从外部发送的点击命令
             EventCommand = new RelayCommand<EventArgs>(EventCommandExecute);    //发送事件命令
@@ -638,6 +638,8 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                     // int.MaxValue rows) using the current filters and sort.
                     ThreadStart ExportToExcel = new ThreadStart(() =>
                     {
+                        try
+                        {
                         IDALValidTip DAL = DALResolver.Instance.Resolve<IDALValidTip>();
                         //导出全部 
                         var data = DAL.SelectDQ(
@@ -650,15 +652,23 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                             int.MaxValue,jbdms,
                             FormulaID,
                             dwdm,
-                            FType);
+                            FType,
+                            CommentType);
 
                         //转成Table
                         DataTable ExportTable = IxvoLia.Unity.CollectionExtension.ToDataTable(data);
 
                         GemBoxExcelHelper.ExportToExcel(ExportTable, "校验结果", JBJYListSchoolViewModel.ValidtipColumnNames);
-                        // Set from the worker thread; if the export throws, the loading indicator
-                        // stays on.
-                        LoadingVisible = false;
+                        }
+                        catch (Exception ex)
+                        {
+                            System.Windows.MessageBox.Show(ex.Message, "提示");
+                        }
+                        finally
+                        {
+                            // Set from the worker thread, whether or not the export succeeds.
+                            LoadingVisible = false;
+                        }
                     });
 
                     Thread t = new Thread(ExportToExcel);
@@ -726,9 +736,9 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
             IsInforVisible = Visibility.Collapsed;
             this.dqdm = dqdm;
             this.jbdms = jbdms;
+            this.FType = ftype;
             this.FormulaID = FormulaID;
             this.dwdm = dwdm;
-            this.FType = ftype;
             this.PassTipValidIsShow = PassTipValidIsShow;
             LoadData();
         }
@@ -782,6 +792,10 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         /// 加载任务
         /// </summary>
         private Task LoadDataTask;
+        /// <summary>
+        /// 加载任务取消标记
+        /// </summary>
+        private CancellationTokenSource LoadDataCancel;
         #endregion
 
         #region 加载
@@ -792,6 +806,9 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         {
             LoadingVisible = true;
             this.LoadDataTaskDispose();
+            CancellationTokenSource cancel = new CancellationTokenSource();
+            LoadDataCancel = cancel;
+            CancellationToken token = cancel.Token;
             LoadDataTask = Task.Factory.StartNew(() =>
             {
                 // Zero-based row offset: page 3 with 500 rows per page starts at row 1000.
@@ -806,7 +823,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                 }
                 // Filters and sort are read when the task runs, not when it starts, so changes
                 // made meanwhile are applied.
-                this.ItemsSource = bll.SelectDQ(
+                var items = bll.SelectDQ(
                     this.DYOption,
                     this.FormulaIDSList,
                     this.dqdm,
@@ -822,7 +839,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
 
                 // The total uses the same filters as the page, without sorting or paging, so the
                 // pager can show the page count.
-                this.ItemsSourceCount = bll.CountDQ(
+                var count = bll.CountDQ(
                     this.DYOption,
                     this.FormulaIDSList,
                     this.dqdm,
@@ -830,6 +847,13 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                     FormulaID,
                     dwdm, FType, CommentType);
 
+                // A newer load has started; its results take precedence.
+                if (token.IsCancellationRequested)
+                {
+                    return;
+                }
+                this.ItemsSource = items;
+                this.ItemsSourceCount = count;
                 LoadingVisible = false;
             });
         }
@@ -853,10 +877,15 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         {
             // Clears the list first so old rows are not shown during the new load.
             this.ItemsSource = null;
+            if (LoadDataCancel != null)
+            {
+                LoadDataCancel.Cancel();
+                LoadDataCancel = null;
+            }
             if (LoadDataTask != null)
             {
-                // A running task is not stopped; only its reference is dropped, so it can still
-                // set ItemsSource after a later load.
+                // A running task is not stopped; it is signalled so it leaves its results
+                // unapplied after a later load.
                 if ((LoadDataTask.IsCompleted || LoadDataTask.IsCanceled || LoadDataTask.IsFaulted))
                 {
                     LoadDataTask.Dispose();
