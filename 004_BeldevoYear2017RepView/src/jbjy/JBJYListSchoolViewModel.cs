@@ -267,9 +267,11 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                 case "exporttoexcel":
                     this.LoadingVisible = true;
                     // Runs on a plain thread so the UI stays responsive. LoadingVisible is reset
-                    // only on the normal path, so an exception leaves the indicator visible.
+                    // whether the export succeeds or fails.
                     Thread thread = new Thread(() =>
                     {
+                        try
+                        {
                         ObservableCollection<ModelValidtip> itemsData = Data();
                         if (itemsData != null && itemsData.Any())
                         {
@@ -288,7 +290,15 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                         {
                             MessageBox.Show("没有数据可以导出");
                         }
-                        this.LoadingVisible = false;
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(ex.Message);
+                        }
+                        finally
+                        {
+                            this.LoadingVisible = false;
+                        }
                     });
                     thread.Start();
                     break;
@@ -446,13 +456,15 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         }
 
         private Task LoadDataTask;
+        private int _LoadVersion;
         /// <summary>
-        /// The previous task is dropped but not awaited, so an earlier load that finishes late can
-        /// still overwrite ItemsSource and the count.
+        /// The previous task is dropped but not awaited; an earlier load that finishes late
+        /// discards its results.
         /// </summary>
         private void LoadData()
         {
             this.LoadingVisible = true;
+            int version = Interlocked.Increment(ref _LoadVersion);
             LoadDataTaskDispose();
             LoadDataTask = Task.Factory.StartNew(() =>
             {
@@ -466,6 +478,10 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                     , _CommentType
                     , Reserved
                     , table);
+                if (version != Thread.VolatileRead(ref _LoadVersion))
+                {
+                    return;
+                }
                 // With ZXXCFMode 1 the rows whose ZXXCFXXLB is 412, 414 or 415 go to the top; with
                 // any other positive mode they go to the bottom. This applies within the current
                 // page only.
@@ -501,11 +517,16 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
 
                 // The count ignores the comment-type filter, so the total can differ from the
                 // filtered rows.
-                ItemsSourceCount = dalValidTip.Count(runId, dwdm, zxxcfxxlb
+                int count = dalValidTip.Count(runId, dwdm, zxxcfxxlb
                     , gjcf
                     , ftype
                     , Reserved
                     , table);
+                if (version != Thread.VolatileRead(ref _LoadVersion))
+                {
+                    return;
+                }
+                ItemsSourceCount = count;
                 this.LoadingVisible = false;
             });
         }
