@@ -37,7 +37,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
         JTableVaildateProcesser process;
 
         private int _VaildTotalCount;
-        private int CurrentCount;
+        private volatile int CurrentCount;
         IDALJTable jTableDAL;
         IDALJTableDataState dataStateDAL;
         string jtableType;
@@ -99,7 +99,16 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
                 // loop, a null result means every row has been read and the pool is drained.
                 while (cpd == null && CurrentCount < VaildTotalCount)
                 {
-                    Thread.Sleep(50);
+                    // When no loader is running, the next page is read here so that an error
+                    // reaches the caller instead of leaving it waiting.
+                    if (!InitialObjectSyncPoolDataRunning)
+                    {
+                        InitialObjectSyncPoolDataRunning = true;
+                        try { InitialObjectSyncPoolData1(); }
+                        finally { InitialObjectSyncPoolDataRunning = false; }
+                    }
+                    else
+                        Thread.Sleep(50);
                     cpd = Pop();
                 }
                 // Starts at most one background loader at a time, and only while the pool holds
@@ -111,14 +120,25 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
                     //池赋值计算
                     Task.Factory.StartNew(() =>
                     {
-                        InitialObjectSyncPoolData1();
+                        try
+                        {
+                            InitialObjectSyncPoolData1();
+                        }
+                        catch (Exception)
+                        {
+                            // The page is read again by the next call to GetWithJTablData.
+                        }
+                        finally
+                        {
+                            InitialObjectSyncPoolDataRunning = false;
+                        }
                     });
                 }
                 return cpd;
             }
         }
 
-        private bool InitialObjectSyncPoolDataRunning = false;
+        private volatile bool InitialObjectSyncPoolDataRunning = false;
 
         /// <summary>
         /// 初始化池
@@ -127,6 +147,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
         {
 
             //初始化对象池
+            lock (locker1)
             if (CurrentCount < VaildTotalCount)
             {
                 using (DataTable InfoTable = jTableDAL.GetValidDW(process.dqdm, jtableType, CurrentCount, pageSize, process.CodeDBName, process.DataDBName))
@@ -203,6 +224,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
             if (InitialObjectSyncPoolDataRunning)
             {
                 //初始化对象池
+                lock (locker1)
                 if (CurrentCount < VaildTotalCount)
                 {
                     using (DataTable InfoTable = jTableDAL.GetValidDW(process.dqdm, jtableType, CurrentCount, pageSize, process.CodeDBName, process.DataDBName))
@@ -284,9 +306,9 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
             lock (locker)
             {
                 JTableProcessData cpd = Pop();
-                // Monitor locks are reentrant, so this inner lock on the same object does not
-                // block.
-                lock (locker)
+                // The inner lock on locker1 keeps this page load from running at the same time
+                // as the other page loaders.
+                lock (locker1)
                 {
                     if (cpd == null && CurrentCount < VaildTotalCount)
                     {
