@@ -83,7 +83,10 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
         {
             if (CurrentCount >= VaildTotalCount)
             {
-                return null;
+                lock (locker)
+                {
+                    return Pop();
+                }
             }
             lock (locker)
             {
