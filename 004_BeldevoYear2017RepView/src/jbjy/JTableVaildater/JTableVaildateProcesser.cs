@@ -259,14 +259,15 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
                     bw.ReportProgress(dataManager.VaildTotalCount, jTableProcessData);
                 }
 
+                bool tempCheckResult = true;
                 if (jTableProcessData.JTableDataRowsHasdate)
                 {
-                    jTableValidate.ValidateTempCheck(jTableProcessData.JTableDataRows, jTableProcessData.Setting,
+                    tempCheckResult = jTableValidate.ValidateTempCheck(jTableProcessData.JTableDataRows, jTableProcessData.Setting,
                                 jTableProcessData.ZXXCFMode + 1);
                 }
                 // CancelAsync only sets CancellationPending. Each task finishes its current unit
                 // and stops before taking the next one.
-                if (this.FaultToBreak)
+                if (!tempCheckResult && this.FaultToBreak)
                 {
                     CancelAsync();
 

@@ -425,21 +425,22 @@ namespace IxvoLia.Formula.ValidTipService
         /// <summary>
         ///     临时校验：不写验证提示表，未通过的提示加入 ValidateTempCheckDatas
         /// </summary>
-        public void ValidateTempCheck(Dictionary<string, List<DataRow>> dataRows, JTableSetting tableSetting, int split)
+        public bool ValidateTempCheck(Dictionary<string, List<DataRow>> dataRows, JTableSetting tableSetting, int split)
         {
             DataSet dataSet = ToDataSet(dataRows);
             // Validate keeps the previous unit's tips when given no table, so a unit without rows adds none.
             if (dataSet.Tables.Count == 0)
             {
-                return;
+                return true;
             }
-            Validate(dataSet, tableSetting, split);
+            bool result = Validate(dataSet, tableSetting, split);
             List<ModelValidtip> tips = Beldevo.Year_2017_Rep.FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList;
             // Several check tasks add to the shared list at once.
             lock (tips)
             {
                 tips.AddRange(_validTip.Where(t => !t.Check));
             }
+            return result;
         }
 
         private static DataSet ToDataSet(Dictionary<string, List<DataRow>> dataRows)
