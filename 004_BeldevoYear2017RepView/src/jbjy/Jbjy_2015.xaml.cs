@@ -354,6 +354,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                         {
                             Loger.Debug(dt.Rows[k]["dwdm"].ToString());
                             Loger.Debug(dt.Columns[j].ColumnName);
+                            errorColumn.Add(dt.Rows[k]["dwdm"].ToString());
                         }
                     }
                 }
