@@ -84,9 +84,8 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             ModelJTableMapping[] mapping = reporterConfig.Tables.Select(e => ReporterConfigratrue.GetMapping(UserContext.Instance.CurrentYear, e.Sign)).ToArray();
             Beldevo.Year_2017_Rep.DataAccess.JTable.IDALJTable bll = Beldevo.Year_2017_Rep.DataAccess.DALResolver.Instance.Resolve<DataAccess.JTable.IDALJTable>();
 
-            // The fourth-from-last argument is a literal 0, so zxxxcflb is never used in the
-            // query.
-            DataSet set = bll.GetJTableMapping(dqdms, xxdms, xxlbdms, lsgxdms, 0, wanzhongleiContains, mapping);
+            // The stored zxxxcflb category filter is passed through to the query.
+            DataSet set = bll.GetJTableMapping(dqdms, xxdms, xxlbdms, lsgxdms, zxxxcflb, wanzhongleiContains, mapping);
 
             // Every row of every table overwrites the same contact and date fields, so the last
             // row read wins. A row missing the fzr, tbr, lxfs or tbrq columns would fail at this
