@@ -318,6 +318,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
             SpreadsheetInfo.SetLicense("EQU2-1000-0000-000U");
             var xpsDocSeqSource = new List<FixedDocumentSequence>();
+            var xpsDocs = new List<XpsDocument>();
             foreach (var file in filePaths)
             {
                 var excelFile = ExcelFile.Load(file.FilePath);
@@ -326,13 +327,11 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                 // same directory never collides.
                 var xpsFilePath = System.IO.Path.Combine(directory, string.Format("{0}{1}.xps", System.IO.Path.GetFileNameWithoutExtension(file.FilePath), Guid.NewGuid().ToString()));
                 excelFile.Save(xpsFilePath, SaveOptions.XpsDefault);
-                // The XPS package is opened read-only and closed after its sequence is taken. The
+                // The XPS package is opened read-only and kept open until the preview closes. The
                 // sequences are merged after the loop.
-                using (XpsDocument xps = new XpsDocument(xpsFilePath, System.IO.FileAccess.Read))
-                {
-                    xpsDocSeqSource.Add(xps.GetFixedDocumentSequence());
-                    xps.Close();
-                }
+                XpsDocument xps = new XpsDocument(xpsFilePath, System.IO.FileAccess.Read);
+                xpsDocs.Add(xps);
+                xpsDocSeqSource.Add(xps.GetFixedDocumentSequence());
             }
             // All converted files are shown as one document in a single preview dialog.
             var iX = MergeXpsDocument(xpsDocSeqSource);
@@ -340,6 +339,10 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             printPreview.Owner = Application.Current.MainWindow;
             printPreview.Preview(arg2, iX);
             printPreview.ShowDialog();
+            foreach (var xps in xpsDocs)
+            {
+                xps.Close();
+            }
         }
 
         /// <summary>
@@ -561,8 +564,8 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             // Creation runs on the UI dispatcher, so callers on other threads can open the window.
             Application.Current.Dispatcher.Invoke(new Action(() =>
             {
-                // The static field holds the most recently created control. The Loaded and Closed
-                // handlers act through this field rather than through their sender.
+                // The static field holds the most recently created control. The Loaded handler
+                // acts through this field rather than through its sender.
                 jtableControl = JTableControl.Create(dwdm);
                 if (jtableControl == null)
                 {
@@ -578,7 +581,9 @@ namespace Beldevo.Year_2017_Rep.View.jblr
 
         private static void JtableControl_Closed(object sender, RoutedEventArgs e)
         {
-            jtableControl.ClearView();
+            var closedControl = sender as JTableControl;
+            if (closedControl != null)
+                closedControl.ClearView();
 
             if (closeWindows != null)
                 closeWindows();
