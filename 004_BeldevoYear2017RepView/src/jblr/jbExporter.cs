@@ -131,9 +131,9 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             // only sees the tables picked above.
             dqbb.Tables = modellist;
             // The region code and name strings are split on commas, so "1,2" gives two regions.
-            // The wanzhongleiContains parameter is not passed on; false is always sent.
+            // The wanzhongleiContains parameter is passed on as given.
             jtableview = GetWorkBookJB(printItems, reportStyle, userType, dqbb, setting, dqdm.Split(','), dqmc.Split(','),
-                xxdms, xxmcs, lsgxdms, lsgxmcs, xxlbdms, xxldmcs, zxxcflb, false);
+                xxdms, xxmcs, lsgxdms, lsgxmcs, xxlbdms, xxldmcs, zxxcflb, wanzhongleiContains);
             return jtableview.ExportExcelEach();
         }
 
