@@ -1791,8 +1791,8 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
         private void InitZhiBiaoItemsStatisticByDqdm()
         {
             // Runs at start-up after InitJTableItemsStatisticByDqdm, because it looks up each
-            // config row's table name in that dictionary. It expects every config table code to
-            // appear among the six tables.
+            // config row's table name in that dictionary. Config rows whose table code is not
+            // among the six tables are skipped.
             if (_ConfigItemsList == null)
             {
                 return;
@@ -1800,7 +1800,12 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
             ZhiBiaoStatisticByDqdmItems.Clear();
             foreach (GenericKV<string, string, string, string, string> item in this._ConfigItemsList)
             {
-                string preJTableName = JTableStatisticByDqdmItems.FirstOrDefault(child => child.Value.ToString() == item.Key1).Key.ToString();
+                KeyValuePair<string, object> pair = JTableStatisticByDqdmItems.FirstOrDefault(child => child.Value.ToString() == item.Key1);
+                if (pair.Key == null)
+                {
+                    continue;
+                }
+                string preJTableName = pair.Key.ToString();
                 string zbMC = string.Format("{0}-{1}", preJTableName, item.Key2);
                 bool hasKey = ZhiBiaoStatisticByDqdmItems.ContainsKey(zbMC);
                 if (!hasKey)
@@ -1967,7 +1972,7 @@ namespace Beldevo.Year_2017_Rep.View.jbyytj
                     {
                         object zhibiao = null;
                         this.ZhiBiaoStatisticByDqdmItems.TryGetValue(zhiBiaoArray[i], out zhibiao);
-                        if (!(item.Key3 != zhibiao.ToString()))
+                        if (!(item.Key3 != Convert.ToString(zhibiao)))
                         {
                             bool challenge = ChangeReasonStatisticByDqdmItems.Keys.Contains(item.Key5);
                             if (!challenge)
