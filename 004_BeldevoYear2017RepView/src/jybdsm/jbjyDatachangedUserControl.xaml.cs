@@ -128,6 +128,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                 // The saved reason is kept so UpdateChangeData can restore it if "其他" ends up
                 // without a valid explanation.
                 this.reason = this.previewSelectItem.ChangeReason;
+                this.explain = this.previewSelectItem.ChangeExplain;
 
                 string[] reasonArray = obj.Split(new char[] { ',' });
                 foreach (var reason in reasonArray)
@@ -135,6 +136,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                     if (reason.Contains("其他"))
                     {
                         this.ViewModel.ReasonExpainReadOnly = true;
+                        break;
                     }
                     else
                     {
@@ -182,8 +184,9 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                 }
 
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -316,7 +319,7 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
 
                 //修改原因的时候如果存在没填“其他”解释的情况 直接还原
                 previewSelectItem.ChangeReason = reason;
-                previewSelectItem.ChangeExplain = string.Empty;
+                previewSelectItem.ChangeExplain = explain;
                 previewSelectItem.State = 0;
                 this.ViewModel.ZoomData(previewSelectItem);
                 if (ijblrdbvalidtip.Update(previewSelectItem)) return;
