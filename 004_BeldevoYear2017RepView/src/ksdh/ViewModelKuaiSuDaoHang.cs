@@ -84,6 +84,7 @@ namespace Beldevo.Year_2017_Rep.View.ksdh
                     key.ClickNum = data[j].ClickNum;
                     key.ImageName = data[j].ImageName;
                     key.IconPath = data[j].IconPath;
+                    key.TabNum = data[j].TabNum;
                     int i = j - 1;
                     while (i >= 0)
                     {
@@ -95,6 +96,7 @@ namespace Beldevo.Year_2017_Rep.View.ksdh
                             data[i + 1].ClickNum = data[i].ClickNum;
                             data[i + 1].ImageName = data[i].ImageName;
                             data[i + 1].IconPath = data[i].IconPath;
+                            data[i + 1].TabNum = data[i].TabNum;
                             i--;
                         }
                         else
@@ -104,6 +106,7 @@ namespace Beldevo.Year_2017_Rep.View.ksdh
                     data[i + 1].ClickNum = key.ClickNum;
                     data[i + 1].ImageName = key.ImageName;
                     data[i + 1].IconPath = key.IconPath;
+                    data[i + 1].TabNum = key.TabNum;
                 }
             }
         }
