@@ -372,6 +372,8 @@ namespace Beldevo.Year_2017_Rep.View.lsgxdm
 
             var thread = new Thread(() =>
             {
+                try
+                {
                 int errorCount = 0;
                 int successCount = 0;
                 WriteDBFfile wdbfFile = new WriteDBFfile();
@@ -422,6 +424,12 @@ namespace Beldevo.Year_2017_Rep.View.lsgxdm
                         ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, successCount, errorCount));
                     }
                 }
+                }
+                catch (Exception ex)
+                {
+                    log.Error(ex);
+                    ShowMsgDlg("导出失败！");
+                }
             });
             thread.IsBackground = true;
             thread.Start();
@@ -446,6 +454,7 @@ namespace Beldevo.Year_2017_Rep.View.lsgxdm
                 dialog.SelectedPath = rootpath;
             }
             DialogResult result = dialog.ShowDialog();
+            if (result != DialogResult.OK) { return string.Empty; }
             if (result == DialogResult.OK)
             {
                 FileHelper.SetTxtFileContent(iniFilePath, dialog.SelectedPath);
