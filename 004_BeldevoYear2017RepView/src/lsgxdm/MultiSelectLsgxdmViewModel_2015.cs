@@ -143,6 +143,10 @@ namespace Beldevo.Year_2017_Rep.View.lsgxdm
                         return;
                     }
                     ModelLsgxdmInfo info = (e.OriginalSource as DataGrid).SelectedItem as ModelLsgxdmInfo;
+                    if (info == null)
+                    {
+                        return;
+                    }
                     info.IsChecked = !info.IsChecked;
                     // IsAllChecked is recomputed on every toggle. An empty collection makes it
                     // true.
