@@ -84,12 +84,12 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
         {
             // Rows 0 to 2 are header rows in the template, so double-clicks there open nothing.
             if (e.Row <= 2) { return; }
-            var ret = gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 0).ToString();
+            var ret = Convert.ToString(gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 0));
             EventData eventData = new EventData();
-            // Column 0 holds the unit code and column 2 the area code; ToString throws if either
-            // cell is empty.
-            eventData.DWDM = gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 0).ToString();
-            eventData.DQDM = gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 2).ToString();
+            // Column 0 holds the unit code and column 2 the area code; an empty cell yields an
+            // empty string.
+            eventData.DWDM = Convert.ToString(gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 0));
+            eventData.DQDM = Convert.ToString(gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 2));
             // No null check on the event, so a double-click with no subscriber throws.
             showJBLRHandler(this, eventData);
         }
