@@ -98,10 +98,10 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
             // DQDM.
             if (e.Row > 2)
             {
-                String id = this.gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 0).ToString();
+                String id = Convert.ToString(this.gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 0));
                 EventData data = new EventData();
-                data.DWDM = this.gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 0).ToString();
-                data.DQDM = this.gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 2).ToString();
+                data.DWDM = Convert.ToString(this.gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 0));
+                data.DQDM = Convert.ToString(this.gcSpreadSheet1.ActiveSheet.GetValue(e.Row, 2));
                 showJBLRHandler(this, data);
             }
         }
