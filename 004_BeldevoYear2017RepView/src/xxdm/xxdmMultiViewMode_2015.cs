@@ -397,10 +397,12 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
         {
             try
             {
-                // The export runs on a background thread. The catch below only covers starting the
-                // thread, not failures inside it.
+                // The export runs on a background thread. The catch below covers starting the
+                // thread; failures inside it are caught within the thread.
                 new Thread(() =>
                     {
+                        try
+                        {
                         IsLoadingVisible = true;
 
 
@@ -440,6 +442,18 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
                         {
                             IsLoadingVisible = false;
                         }
+                        }
+                        catch (Exception ex)
+                        {
+                            IsLoadingVisible = false;
+
+                            log.Error(ex);
+
+                            Application.Current.Dispatcher.Invoke(new Action(() =>
+                            {
+                                MessageBox.Show(Application.Current.MainWindow, "导出失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                            }));
+                        }
 
 
                     })
@@ -468,11 +482,16 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
         
         
 
+        private int loadVersion;
+        private readonly object loadLock = new object();
+
         private void PageIndexChanged(int PangeIndexinput)
         {
 
             // Page numbers start at 1. Zero or a negative number does nothing.
             if (PangeIndexinput <= 0) return;
+
+            int version = Interlocked.Increment(ref loadVersion);
 
             // Row offset: page 2 with a page size of 500 gives 500.
             int rowIndex = (PangeIndexinput - 1) * PageSize;
@@ -493,7 +512,13 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
 
                     if (SchoolManger == null) return;
 
-                    SchoolSource = SchoolManger.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, SortMemberPath, strOrder, IsGlobal,null,_schoolTypeOption);
+                    var source = SchoolManger.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, SortMemberPath, strOrder, IsGlobal,null,_schoolTypeOption);
+
+                    lock (loadLock)
+                    {
+                        if (version != Thread.VolatileRead(ref loadVersion)) return;
+                        SchoolSource = source;
+                    }
 
                     if (FirstLoad == true)
                     {
