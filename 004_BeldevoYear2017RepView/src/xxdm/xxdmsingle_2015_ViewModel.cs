@@ -610,6 +610,8 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
                 int countOK = 0;
                 #region 该界面的代码
 
+                try
+                {
                 WriteDBFfile obj = new WriteDBFfile();
                 IDALCode codeSevice = DALResolver.Instance.Resolve<IDALCode>();
                 // This always uses the logged-in account's region code, not the DQDM parameter
@@ -649,6 +651,12 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
                 else
                 {
                     ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, countOK, count));
+                }
+                }
+                catch (Exception ex)
+                {
+                    log.Error("学校代码导出DBF出错！", ex);
+                    ShowMsgDlg("导出失败！");
                 }
 
                 #endregion
@@ -721,6 +729,8 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
             //异步线程
             System.Threading.Thread th = new System.Threading.Thread((System.Threading.ThreadStart)delegate()
             {
+                try
+                {
                 //1.使用loading效果蒙蔽界面加载
                 IsLoadingVisible = true;
                 // The text typed into the region box is read directly on every load. Unlike the
@@ -751,6 +761,12 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
 
                 //5.取消loading效果
                 IsLoadingVisible = false;
+                }
+                catch (Exception ex)
+                {
+                    IsLoadingVisible = false;
+                    log.Error("学校代码加载失败", ex);
+                }
 
             });
             th.IsBackground = true;
