@@ -226,6 +226,8 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
                 {
                     case "SelectionChanged":
                         var modelXxlb = (e.OriginalSource as DataGrid).SelectedItem as ModelXxlbdmInfo;
+                        if (modelXxlb == null)
+                            break;
                         // Selecting a row toggles its check, so the row selection acts as the
                         // checkbox.
                         modelXxlb.IsChecked = !modelXxlb.IsChecked;
