@@ -372,6 +372,8 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
 
             new System.Threading.Thread(() =>
             {
+              try
+              {
                 int errortimes = 0;
                 int successtimes = 0;
 
@@ -426,6 +428,12 @@ namespace Beldevo.Year_2017_Rep.View.xxlbdm
                 {
                     ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, successtimes, errortimes));
                 }
+              }
+              catch (Exception ex)
+              {
+                  log.Error("学校类别代码导出DBF出错！", ex);
+                  ShowMsgDlg("导出失败！");
+              }
             })
             { IsBackground = true }.Start();
         }
