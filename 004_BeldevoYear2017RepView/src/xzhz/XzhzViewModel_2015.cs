@@ -2281,12 +2281,15 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
                 if (RunningWorker != null)
                 {
                     RunningWorker.CancelAsync();
-                    // The handlers removed here are those of the summary job; for an analysis job
-                    // the GenerateFXB handler stays attached while the worker is disposed.
-                    RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompleted;
-                    RunningWorker.DoWork -= RunningWorker_DoWork;
-                    RunningWorker.Dispose();
-                    RunningWorker = null;
+                    // A busy worker is released by its own completion handler, so a new job cannot
+                    // start until the cancelled one has ended.
+                    if (!RunningWorker.IsBusy)
+                    {
+                        RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompleted;
+                        RunningWorker.DoWork -= RunningWorker_DoWork;
+                        RunningWorker.Dispose();
+                        RunningWorker = null;
+                    }
 
                     IsLoadingZBVisible = false;
                     Propresscontent = string.Empty;
@@ -2808,11 +2811,11 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
         /// <param name="e"></param>
         void RunningWorker_RunWorkerCompletedFXB(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The completed handler removed here belongs to the summary job, not the analysis one;
-            // the worker reference is cleared either way so a new run can start.
+            // The analysis job's handlers are removed here and the worker reference is cleared so
+            // a new run can start.
             if (RunningWorker != null)
             {
-                RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompleted;
+                RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompletedFXB;
                 RunningWorker.DoWork -= RunningWorker_GenerateFXB;
                 RunningWorker.Dispose();
                 RunningWorker = null;
@@ -3091,6 +3094,10 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
                     // so its own completion message is suppressed and only the analysis message
                     // appears at the end.
                     GenerateZongBiao(false);
+                    if (Cancelsign)
+                    {
+                        return;
+                    }
                 }
 
                 IsLoadingZBVisible = true;
@@ -3911,10 +3918,9 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
                         dTables.Add(dTableEx);
                     }
                 }
-                // dTableEx holds the last indicator table that was added; if no table was returned
-                // for this entry, this line throws a NullReferenceException and stops the whole
-                // export.
-                LoadingWaitZBContent = string.Format("正在处理{0}_{1}", glbInfo.ZBBH, dTableEx.Theme2);
+                // dTableEx holds the last indicator table that was added, or null if no table was
+                // returned for this entry.
+                LoadingWaitZBContent = string.Format("正在处理{0}_{1}", glbInfo.ZBBH, dTableEx != null ? dTableEx.Theme2 : string.Empty);
 
                 DataTable tempChildTable = null;
                 if (tempchildrow)
@@ -3933,7 +3939,10 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
                     String savePath = System.IO.Path.Combine(folderPath, fileName);
                     sheet.Name = sheetName;
                     ef.Save(savePath, SaveOptions.XlsxDefault);
-                    dTableEx.DataTable.Clear();
+                    if (dTableEx != null)
+                    {
+                        dTableEx.DataTable.Clear();
+                    }
                     dTables.Clear();
                     ef = null;
                 }
