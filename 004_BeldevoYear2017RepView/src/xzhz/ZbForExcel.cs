@@ -65,10 +65,9 @@ namespace Beldevo.Year_2017_Rep.View.xzhz {
                 shhet = shhet.Replace("F", "附");
 
                 shhet = shhet.Replace("_", "-");
-                // The sheet name drops the last five characters of the translated name, meaning
-                // the "_xzhz" suffix after its underscore became "-". It assumes the name is at
-                // least five characters long.
-                excelWorkBook.ActiveSheet.Name = shhet.Substring(0, shhet.Length - 5);
+                // The sheet name drops the "_xzhz" suffix of the translated name, after its
+                // underscore became "-". Names without that suffix are used whole.
+                excelWorkBook.ActiveSheet.Name = shhet.EndsWith("-xzhz", StringComparison.Ordinal) ? shhet.Substring(0, shhet.Length - 5) : shhet;
             }
 
             return excelWorkBook;
