@@ -109,7 +109,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         //获取机关进修情况 （行5）
                         j5DataTable = dalzb.SelectJ5(this.DQDM.Substring(0, 2), LsgxdmsXzhz);
                     }
-                    else
+                    else if (!IsXZHZ)
                     {
                         //获取机关进修情况 （行5）
                         j5DataTable = dalzb.SelectJ5(this.DQDM.Substring(0, 2));
@@ -214,6 +214,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                 if (j5DataTable != null)
                 {
                     j5DataTable.Clear();
+                    j5DataTable = null;
                 }
                 if (jb1table != null)
                 {
