@@ -252,8 +252,14 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                 // three time columns are set to zero.
                 if (z1table != null && z1table.Rows.Count != 0)
                 {
-                    for (int i = 0; i < z1table.Rows.Count; i++)
+                    DataRow[] z1rows = new DataRow[z1table.Rows.Count];
+                    z1table.Rows.CopyTo(z1rows, 0);
+
+                    for (int i = 0; i < z1rows.Length; i++)
                     {
+                        if (z1rows[i].RowState == DataRowState.Detached)
+                            continue;
+
                         DataRow newrow = dt.NewRow();
 
                         newrow["xuhao"] = num;
@@ -261,11 +267,11 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 
                         // The first two characters of the stored unit code are taken as the region
                         // code. The lookups below rebuild the full code by appending seven zeros.
-                        string dqdm = z1table.Rows[i]["dqdm"].ToString().Substring(0, 2);
+                        string dqdm = z1rows[i]["dqdm"].ToString().Substring(0, 2);
 
                         newrow["dqdm"] = dqdm;
                         newrow["lsjbdm"] = 3;
-                        newrow["dwdm"] = z1table.Rows[i]["dqdm"];
+                        newrow["dwdm"] = z1rows[i]["dqdm"];
 
                         // z03 is zero here, so z08 always comes out as 0.0 in this loop.
                         newrow["z01"] = 0; newrow["z02"] = 0; newrow["z03"] = 0;
