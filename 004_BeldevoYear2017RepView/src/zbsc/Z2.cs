@@ -918,12 +918,12 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 
             if (name == "z2_1_2f")
             {
-                if (j5DataTable != null)
+                if (j5DataTable != null && j5DataTable.Rows.Count > 0)
                 {
                     if (lsjbdm == "1")
                     {
-                        // This reads only the first j5 row, so it needs at least one row whenever
-                        // the table is not null.
+                        // This reads only the first j5 row, and is skipped when the table has no
+                        // rows.
                         data[10] = ToDouble(j5DataTable.Rows[0][ZBBase.GetDataColumnNameByVariable(ZBBase.var_j5_16_1_var)]);
                     }
                     else if (lsjbdm == "2")
@@ -1205,7 +1205,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                 // z2_1_2f case in CreateDataQTbylsgxdm_xxlbdm_cxfldm.
                 if (name == "z2_1_2")
                 {
-                    if (j5DataTable != null)
+                    if (j5DataTable != null && j5DataTable.Rows.Count > 0)
                     {
                         if (lsjbdm == "1")
                         {
