@@ -308,7 +308,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
             rowData[9] = GetRowData(ZBBase.j1_2_24, ZBBase.var_j1_2_3_1_var);
             rowData[9] = rowData[9] + GetRowData(ZBBase.j2_2_24, ZBBase.var_j2_2_3_1_var);
             rowData[9] = rowData[9] + GetRowData(ZBBase.j1_2f2_24, ZBBase.var_j1_2f2_3_1_var);
-            rowData[9] = rowData[9] + GetRowData(ZBBase.j2_2f_24, ZBBase.var_j2_2_3_1_var);
+            rowData[9] = rowData[9] + GetRowData(ZBBase.j2_2f_24, ZBBase.var_j2_2f_3_1_var);
 
             //a3
             rowData[10] = GetRowData(ZBBase.j1_2_25, ZBBase.var_j1_2_3_1_var);
