@@ -492,7 +492,10 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
         {
             // Drops every cached table template. The next CreateTable call rebuilds its template
             // from scratch.
-            tableTempleteCache.Clear();
+            lock (((System.Collections.ICollection)tableTempleteCache).SyncRoot)
+            {
+                tableTempleteCache.Clear();
+            }
         }
         protected void ClearJtable()
         {
@@ -550,12 +553,15 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
         /// </summary>
         private static DataTable GetTableTempleteCache(string name, int number)
         {
-            if (tableTempleteCache.ContainsKey(name))
+            lock (((System.Collections.ICollection)tableTempleteCache).SyncRoot)
             {
-                return tableTempleteCache[name].Clone();
+                if (tableTempleteCache.ContainsKey(name))
+                {
+                    return tableTempleteCache[name].Clone();
+                }
             }
 
-            // Double-checked lock. The first check avoids locking on a cache hit. The second check
+            // Double-checked lock. The first check returns a cache hit early. The second check
             // inside the lock stops two threads from both adding the same name, which would make
             // Dictionary.Add throw.
             lock (((System.Collections.ICollection)tableTempleteCache).SyncRoot)
