@@ -61,7 +61,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.DataHelper
                             else
                             {
                                 defaultStringBuilder.AppendFormat("{0}{1}",
-                                                                  row[i],
+                                                                  EscapeCsvField(Convert.ToString(row[i]), fieldTerminator),
                                                                   fieldTerminator);
                             }
                         }
@@ -77,6 +77,18 @@ namespace Beldevo.Year_2020_Rep.DataAccess.DataHelper
                 fs.Close();
                 fs.Dispose();
             }
+        }
+
+        /// <summary>
+        /// 含分隔符或换行的值加引号输出
+        /// </summary>
+        private static string EscapeCsvField(string value, string fieldTerminator)
+        {
+            if ((fieldTerminator.Length > 0 && value.Contains(fieldTerminator)) || value.IndexOfAny(new[] { '\r', '\n' }) >= 0)
+            {
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            }
+            return value;
         }
     }
 }
