@@ -451,7 +451,8 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
                             else
                             {
                                 //要做处理，当结果为空，或者结果不是数值时设置成-999999
-                                if (string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][j].ToString()) || double.IsNaN(Convert.ToDouble(currentSettingDT.Rows[i][j])))
+                                double parsedValue;
+                                if (string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][j].ToString()) || !double.TryParse(currentSettingDT.Rows[i][j].ToString(), out parsedValue) || double.IsNaN(parsedValue))
                                 {
                                     row[j] = -999999;
                                 }
