@@ -1139,7 +1139,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
             // Must run after the copy above: a row that had TJZJ 1 is set to 2 when its last or
             // current value changed, except when the change is only between 0 and -999999, which
             // both mean no value.
-            sb.Append("UPDATE fxbvalidtiptemp ftemp,fxbvalidtip f SET ftemp.TJZJ=2 WHERE ftemp.FXBDM=f.FXBDM AND ftemp.DQDM=f.DQDM AND ftemp.xuhao=f.xuhao AND ftemp.changtype=f.changtype and ((ftemp.lastnum<>f.lastnum and ((ftemp.lastnum<>-999999 and f.lastnum<>0) or (ftemp.lastnum<>0 and f.lastnum<>-999999))) or (ftemp.currentnum<>f.currentnum and ((ftemp.currentnum<>-999999 and f.currentnum<>0) or (ftemp.currentnum<>0 and f.currentnum<>-999999)))) and f.tjzj=1;");
+            sb.Append("UPDATE fxbvalidtiptemp ftemp,fxbvalidtip f SET ftemp.TJZJ=2 WHERE ftemp.FXBDM=f.FXBDM AND ftemp.DQDM=f.DQDM AND ftemp.xuhao=f.xuhao AND ftemp.changtype=f.changtype and ((ftemp.lastnum<>f.lastnum and (ftemp.lastnum<>-999999 or f.lastnum<>0) and (ftemp.lastnum<>0 or f.lastnum<>-999999)) or (ftemp.currentnum<>f.currentnum and (ftemp.currentnum<>-999999 or f.currentnum<>0) and (ftemp.currentnum<>0 or f.currentnum<>-999999))) and f.tjzj=1;");
 
             DataBaseHelper.ExecuteNonQuery(sb.ToString());
         }
