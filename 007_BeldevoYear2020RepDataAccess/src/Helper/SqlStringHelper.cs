@@ -78,7 +78,8 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Helper
                 queryString.Clear();
                 // ROW_NUMBER starts at 1, so a zero-based start maps to rows start+1 through
                 // start+count, e.g. start 20 and count 10 select rows 21 to 30.
-                queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", sql, pStartIndex + 1, pStartIndex + pCount, SanitizeSortColumn(pSortColumn), SanitizeSortOrder(pSortOrder));
+                string sortColumn = SanitizeSortColumn(pSortColumn);
+                queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", sql, pStartIndex + 1, pStartIndex + pCount, string.IsNullOrEmpty(sortColumn) ? "(SELECT NULL)" : sortColumn, SanitizeSortOrder(pSortOrder));
             }
         }
 
