@@ -322,20 +322,21 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             int j1_1_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
             strSql = @"select count(dwdm) from j1_2;";
             int j1_2_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            // Only row counts are compared, so two tables with equal counts but different units
-            // are not checked.
-            if (j1_1_count != j1_2_count)
+            // Units present in only one of the two tables are counted as well, so equal row counts
+            // with different units are still checked.
+            strSql = @"select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2) union all select dwdm from j1_2 where dwdm not in (select dwdm from j1_1)) t;";
+            int j1_2_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j1_1_count != j1_2_count || j1_2_diff > 0)
             {
                 result = true;
-                // Only one direction is searched. If the larger table is also missing some other
-                // unit, that unit is not marked.
+                // Both directions are searched, so a unit missing from either table is marked.
                 if (j1_1_count > j1_2_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
@@ -343,96 +344,108 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             strSql = @"select count(dwdm) from j1_3;";
             // The j1_1 count read earlier stays the baseline for every department table.
             int j1_3_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j1_1_count != j1_3_count)
+            strSql = @"select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3) union all select dwdm from j1_3 where dwdm not in (select dwdm from j1_1)) t;";
+            int j1_3_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j1_1_count != j1_3_count || j1_3_diff > 0)
             {
                 result = true;
                 if (j1_1_count > j1_3_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j1_4;";
             int j1_4_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j1_1_count != j1_4_count)
+            strSql = @"select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4) union all select dwdm from j1_4 where dwdm not in (select dwdm from j1_1)) t;";
+            int j1_4_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j1_1_count != j1_4_count || j1_4_diff > 0)
             {
                 result = true;
                 if (j1_1_count > j1_4_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j1_5;";
             int j1_5_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j1_1_count != j1_5_count)
+            strSql = @"select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5) union all select dwdm from j1_5 where dwdm not in (select dwdm from j1_1)) t;";
+            int j1_5_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j1_1_count != j1_5_count || j1_5_diff > 0)
             {
                 result = true;
                 if (j1_1_count > j1_5_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j1_6;";
             int j1_6_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j1_1_count != j1_6_count)
+            strSql = @"select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6) union all select dwdm from j1_6 where dwdm not in (select dwdm from j1_1)) t;";
+            int j1_6_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j1_1_count != j1_6_count || j1_6_diff > 0)
             {
                 result = true;
                 if (j1_1_count > j1_6_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j1_7;";
             int j1_7_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j1_1_count != j1_7_count)
+            strSql = @"select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7) union all select dwdm from j1_7 where dwdm not in (select dwdm from j1_1)) t;";
+            int j1_7_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j1_1_count != j1_7_count || j1_7_diff > 0)
             {
                 result = true;
                 if (j1_1_count > j1_7_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j1_8;";
             int j1_8_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j1_1_count != j1_8_count)
+            strSql = @"select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8) union all select dwdm from j1_8 where dwdm not in (select dwdm from j1_1)) t;";
+            int j1_8_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j1_1_count != j1_8_count || j1_8_diff > 0)
             {
                 result = true;
                 if (j1_1_count > j1_8_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
@@ -445,96 +458,108 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             int j2_1_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
             strSql = @"select count(dwdm) from j2_2;";
             int j2_2_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j2_1_count != j2_2_count)
+            strSql = @"select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2) union all select dwdm from j2_2 where dwdm not in (select dwdm from j2_1)) t;";
+            int j2_2_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j2_1_count != j2_2_count || j2_2_diff > 0)
             {
                 result = true;
                 if (j2_1_count > j2_2_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j2_3;";
             int j2_3_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j2_1_count != j2_3_count)
+            strSql = @"select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3) union all select dwdm from j2_3 where dwdm not in (select dwdm from j2_1)) t;";
+            int j2_3_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j2_1_count != j2_3_count || j2_3_diff > 0)
             {
                 result = true;
                 if (j2_1_count > j2_3_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j2_4;";
             int j2_4_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j2_1_count != j2_4_count)
+            strSql = @"select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4) union all select dwdm from j2_4 where dwdm not in (select dwdm from j2_1)) t;";
+            int j2_4_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j2_1_count != j2_4_count || j2_4_diff > 0)
             {
                 result = true;
                 if (j2_1_count > j2_4_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j2_5;";
             int j2_5_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j2_1_count != j2_5_count)
+            strSql = @"select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5) union all select dwdm from j2_5 where dwdm not in (select dwdm from j2_1)) t;";
+            int j2_5_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j2_1_count != j2_5_count || j2_5_diff > 0)
             {
                 result = true;
                 if (j2_1_count > j2_5_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j2_6;";
             int j2_6_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j2_1_count != j2_6_count)
+            strSql = @"select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6) union all select dwdm from j2_6 where dwdm not in (select dwdm from j2_1)) t;";
+            int j2_6_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j2_1_count != j2_6_count || j2_6_diff > 0)
             {
                 result = true;
                 if (j2_1_count > j2_6_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
             strSql = @"select count(dwdm) from j2_7;";
             int j2_7_count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (j2_1_count != j2_7_count)
+            strSql = @"select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7) union all select dwdm from j2_7 where dwdm not in (select dwdm from j2_1)) t;";
+            int j2_7_diff = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (j2_1_count != j2_7_count || j2_7_diff > 0)
             {
                 result = true;
                 if (j2_1_count > j2_7_count)
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
+                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
                 }
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
