@@ -63,6 +63,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
         /// <returns></returns>
         public bool UpdateVaildInfo(string dwdm, short State, short DataValid, string dataDBName = "")
         {
+            if (!string.IsNullOrEmpty(dataDBName) && !dataDBName.EndsWith("."))
+            {
+                dataDBName = dataDBName + ".";
+            }
             string commandText = string.Format("UPDATE {4}`jtable_data_state` SET `State` = {1}," +
                                         "`DataValid` = {2}, `UpdateTime` = '{3}' WHERE `DWDM` = '{0}'",
                                         EscapeText(dwdm), State, DataValid,
