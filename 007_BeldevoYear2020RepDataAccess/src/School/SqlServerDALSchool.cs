@@ -340,7 +340,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.School
 
             StringBuilder sb = new StringBuilder();
 
-            string finalSql = "SELECT ROW_NUMBER() OVER(ORDER BY {1}) AS num, a.xxdm as 学校代码,a.xxmc as 学校名称, a.jgs as 机构数, a.sfzdy as 是否自定义, a.dqdm as 地区代码,b.dqmc as 地区名称,a.lsgxdm as 隶属关系代码,c.lsgxmc as 隶属关系名称,a.xxlbdm as 学校类别代码,d.xxlbmc as 学校类别名称,a.cxfldm as 城乡分类代码,e.cxflmc as 城乡分类名称, syqk as 在用情况 FROM {0}.schoolinfo a,{0}.regioninfo b, {0}.dbo.lsgxdminfo c,{0}.dbo.xxlbdminfo d,{0}.dbo.cxfldminfo e WHERE a.DQDM=b.DQDM AND a.LSGXDM=c.LSGXDM AND a.XXLBDM=d.xxlbdm AND a.CXFLDM=e.cxfldm";
+            string finalSql = "SELECT ROW_NUMBER() OVER(ORDER BY {1}) AS num, a.xxdm as 学校代码,a.xxmc as 学校名称, a.jgs as 机构数, a.sfzdy as 是否自定义, a.dqdm as 地区代码,b.dqmc as 地区名称,a.lsgxdm as 隶属关系代码,c.lsgxmc as 隶属关系名称,a.xxlbdm as 学校类别代码,d.xxlbmc as 学校类别名称,a.cxfldm as 城乡分类代码,e.cxflmc as 城乡分类名称, syqk as 在用情况 FROM {0}.dbo.schoolinfo a,{0}.dbo.regioninfo b, {0}.dbo.lsgxdminfo c,{0}.dbo.xxlbdminfo d,{0}.dbo.cxfldminfo e WHERE a.DQDM=b.DQDM AND a.LSGXDM=c.LSGXDM AND a.XXLBDM=d.xxlbdm AND a.CXFLDM=e.cxfldm";
             string notFinalSql = "SELECT ROW_NUMBER() OVER(ORDER BY {1}) AS num, a.xxdm as 学校代码,a.xxmc as 学校名称, a.jgs as 机构数, a.sfzdy as 是否自定义, a.dqdm as 地区代码,b.dqmc as 地区名称,a.lsgxdm as 隶属关系代码,c.lsgxmc as 隶属关系名称,a.xxlbdm as 学校类别代码,d.xxlbmc as 学校类别名称,a.cxfldm as 城乡分类代码,e.cxflmc as 城乡分类名称, syqk as 在用情况  FROM schoolinfo a,regioninfo b, {0}.dbo.lsgxdminfo c,{0}.dbo.xxlbdminfo d,{0}.dbo.cxfldminfo e WHERE a.DQDM=b.DQDM AND a.LSGXDM=c.LSGXDM AND a.XXLBDM=d.xxlbdm AND a.CXFLDM=e.cxfldm";
 
             if (global)
@@ -399,7 +399,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.School
             }
 
             //排序
-            if (!string.IsNullOrEmpty(sortColumn) && !string.IsNullOrEmpty(order))
+            if (!string.IsNullOrEmpty(sortColumn) && !string.IsNullOrEmpty(order) && !(length > 0 && length != int.MaxValue))
             {
                 sb.AppendFormat(" ORDER BY a.{0} {1}", sortColumn, order);
             }
