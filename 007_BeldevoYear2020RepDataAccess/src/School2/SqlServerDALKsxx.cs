@@ -501,7 +501,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.School2
             {
                 queryStr += " and";
             }
-            if (dqhbArray != null)
+            if (dqhbArray != null && dqhbArray.Length > 0)
             {
                 for (int i = 0; i < dqhbArray.Length; i++)
                 {
@@ -520,7 +520,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.School2
             {
                 queryStr += " and";
             }
-            if (qhsxArray != null)
+            if (qhsxArray != null && qhsxArray.Length > 0)
             {
                 for (int i = 0; i < qhsxArray.Length; i++)
                 {
@@ -713,7 +713,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.School2
             {
                 queryStr += " and";
             }
-            if (dqhbArray != null)
+            if (dqhbArray != null && dqhbArray.Length > 0)
             {
                 for (int i = 0; i < dqhbArray.Length; i++)
                 {
@@ -732,7 +732,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.School2
             {
                 queryStr += " and";
             }
-            if (qhsxArray != null)
+            if (qhsxArray != null && qhsxArray.Length > 0)
             {
                 for (int i = 0; i < qhsxArray.Length; i++)
                 {
