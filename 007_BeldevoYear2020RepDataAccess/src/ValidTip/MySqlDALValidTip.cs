@@ -24,6 +24,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             return true;
         }
 
+        private static string EscapeSqlText(string value)
+        {
+            return value == null ? null : global::MySql.Data.MySqlClient.MySqlHelper.EscapeString(value);
+        }
+
         private StringBuilder GetInsertSql(ModelValidtip model, string tableName = "validtip")
         {
             StringBuilder sb = new StringBuilder();
@@ -64,7 +69,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             if (model.Formula != null)
             {
                 sbKey.Append("Formula,");
-                sbValue.AppendFormat("'{0}',", model.Formula);
+                sbValue.AppendFormat("'{0}',", EscapeSqlText(model.Formula));
             }
             {
                 sbKey.Append("FType,");
@@ -79,7 +84,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             if (model.TipContent != null)
             {
                 sbKey.Append("TipContent,");
-                sbValue.AppendFormat("'{0}',", model.TipContent);
+                sbValue.AppendFormat("'{0}',", EscapeSqlText(model.TipContent));
             }
             
             if (model.Fresult != null)
@@ -94,7 +99,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             if (model.ERRORINFO != null)
             {
                 sbKey.Append("ERRORINFO,");
-                sbValue.AppendFormat("'{0}',", model.ERRORINFO);
+                sbValue.AppendFormat("'{0}',", EscapeSqlText(model.ERRORINFO));
             }
             if (model.CELLField != null)
             {
@@ -577,7 +582,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
         public bool UpdateTipContent(ModelValidtip item, string newTipContent)
         {
             string sql = string.Format(@"UPDATE validtip SET TipContent='{5}' where DWDM='{0}' and ZXXCFXXLB='{1}' and GJCF={2} and Reserved={3} and FormulaID='{4}'",
-                item.DWDM, item.ZXXCFXXLB, item.GJCF, item.Reserved, item.FormulaID, newTipContent);
+                item.DWDM, item.ZXXCFXXLB, item.GJCF, item.Reserved, item.FormulaID, EscapeSqlText(newTipContent));
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql) > 0;
         }
 
@@ -1027,7 +1032,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
                 {
                     if (curDQDM == "00")
                     {
-                        strSql = "INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE DYOption=1 AND s.xxlbdm NOT IN(415, 414, 412);";
+                        strSql = "INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE DYOption=1 AND s.xxlbdm NOT IN(415, 414, 412) AND IFNULL(v.jbdm,'') NOT IN('j3','j4','j5','jb');";
                         sbAll.Append(strSql);
                         strSql = "INSERT INTO validtiptemp SELECT * FROM validtip WHERE DYOption=1 AND (jbdm='j3' or jbdm='j4' or jbdm='j5' or jbdm='jb');";
                         sbAll.Append(strSql);
@@ -1041,7 +1046,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
                                 "INSERT INTO validtiptemp SELECT * FROM validtip WHERE DQDM NOT LIKE '{0}%' AND DYOption=1;", curDQDM);
                             sbAll.Append(strSql);
                         }
-                        strSql = string.Format("INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE v.DQDM LIKE '{0}%' AND DYOption=1 AND s.xxlbdm NOT IN(415, 414, 412);", curDQDM);
+                        strSql = string.Format("INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE v.DQDM LIKE '{0}%' AND DYOption=1 AND s.xxlbdm NOT IN(415, 414, 412) AND IFNULL(v.jbdm,'') NOT IN('j3','j4','j5','jb');", curDQDM);
                         sbAll.Append(strSql);
                         strSql = string.Format("INSERT INTO validtiptemp SELECT * FROM validtip WHERE DQDM LIKE '{0}%' AND DYOption=1 AND (jbdm='j3' or jbdm='j4' or jbdm='j5' or jbdm='jb');", curDQDM);
                         sbAll.Append(strSql);
@@ -1080,7 +1085,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
                 {
                     if (curDQDM == "00")
                     {
-                        strSql = "INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE (DYOption=0 OR DYOption=2) AND s.xxlbdm NOT IN(415, 414, 412);";
+                        strSql = "INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE (DYOption=0 OR DYOption=2) AND s.xxlbdm NOT IN(415, 414, 412) AND IFNULL(v.jbdm,'') NOT IN('j3','j4','j5','jb');";
                         sbAll.Append(strSql);
                         strSql = "INSERT INTO validtiptemp SELECT * FROM validtip WHERE (DYOption=0 OR DYOption=2) AND (jbdm='j3' or jbdm='j4' or jbdm='j5' or jbdm='jb');";
                         sbAll.Append(strSql);
@@ -1094,7 +1099,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
                                 "INSERT INTO validtiptemp SELECT * FROM validtip WHERE DQDM NOT LIKE '{0}%' AND (DYOption=0 OR DYOption=2);", curDQDM);
                             sbAll.Append(strSql);
                         }
-                        strSql = string.Format("INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE v.DQDM LIKE '{0}%' AND (DYOption=0 OR DYOption=2) AND s.xxlbdm NOT IN(415, 414, 412);", curDQDM);
+                        strSql = string.Format("INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE v.DQDM LIKE '{0}%' AND (DYOption=0 OR DYOption=2) AND s.xxlbdm NOT IN(415, 414, 412) AND IFNULL(v.jbdm,'') NOT IN('j3','j4','j5','jb');", curDQDM);
                         sbAll.Append(strSql);
                         strSql = string.Format("INSERT INTO validtiptemp SELECT * FROM validtip  WHERE DQDM LIKE '{0}%' AND (DYOption=0 OR DYOption=2) AND (jbdm='j3' or jbdm='j4' or jbdm='j5' or jbdm='jb');", curDQDM);
                         sbAll.Append(strSql);
@@ -1130,7 +1135,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
                 {
                     if (curDQDM == "00")
                     {
-                        strSql = "INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE s.xxlbdm NOT IN(415, 414, 412);";
+                        strSql = "INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE s.xxlbdm NOT IN(415, 414, 412) AND IFNULL(v.jbdm,'') NOT IN('j3','j4','j5','jb');";
                         sbAll.Append(strSql);
                         strSql = "INSERT INTO validtiptemp SELECT * FROM validtip WHERE (jbdm='j3' or jbdm='j4' or jbdm='j5' or jbdm='jb');";
                         sbAll.Append(strSql);
@@ -1144,7 +1149,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
                                 "INSERT INTO validtiptemp SELECT * FROM validtip WHERE DQDM NOT LIKE '{0}%';", curDQDM);
                             sbAll.Append(strSql);
                         }
-                        strSql = string.Format("INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE v.DQDM LIKE '{0}%' AND s.xxlbdm NOT IN(415, 414, 412);", curDQDM);
+                        strSql = string.Format("INSERT INTO validtiptemp SELECT v.* FROM validtip v join schoolinfo s on v.dwdm=s.xxdm WHERE v.DQDM LIKE '{0}%' AND s.xxlbdm NOT IN(415, 414, 412) AND IFNULL(v.jbdm,'') NOT IN('j3','j4','j5','jb');", curDQDM);
                         sbAll.Append(strSql);
                         strSql = string.Format("INSERT INTO validtiptemp SELECT * FROM validtip WHERE DQDM LIKE '{0}%' AND (jbdm='j3' or jbdm='j4' or jbdm='j5' or jbdm='jb');", curDQDM);
                         sbAll.Append(strSql);
