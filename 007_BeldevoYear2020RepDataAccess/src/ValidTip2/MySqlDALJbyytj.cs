@@ -246,7 +246,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2{
                                                         join xxlbdminfo xx on s.xxlbdm=xx.xxlbdm
                                                         join lsgxdminfo ls on s.lsgxdm=ls.lsgxdm
                                                         join cxfldminfo cx on cx.cxfldm=s.cxfldm
-                                                        where jbdm='{0}' ", EscapeSqlValue(jbdm));
+                                                        where {0} ", string.IsNullOrEmpty(jbdm) ? "1=1" : "jbdm='" + EscapeSqlValue(jbdm) + "'");
 
             //根据 指标代码zhibiaoDM,单位代码dwdm查询
             if (!string.IsNullOrEmpty(zhibiaoDM))
