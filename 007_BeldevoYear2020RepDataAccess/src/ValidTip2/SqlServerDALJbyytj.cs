@@ -810,7 +810,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2
             // This export has no fixed WHERE. Each filter below checks whether "where" is already
             // present to decide between adding " where " and " and ".
             sql = string.Format("select " +
-               "reasontable.jbdm as 基表名称,reasontable.zbmc as 指标名称,case reasontable.changetype when 1 then '增加' when 2 then '减少' end as 变化类型,reasontable.changereason as 变化类型,reasontable.changeexplain as 原因说明,reasontable.lastvalue 上年数,reasontable.currentvalue as 本年数,reasontable.zengjian*0.01 as '增减(%)',reasontable.dwdm as 单位代码,s.xxmc as 单位名称,reasontable.jbdm as jbdm,reasontable.zbdm as zbdm   " +
+               "reasontable.jbdm as 基表名称,reasontable.zbmc as 指标名称,case reasontable.changetype when 1 then '增加' when 2 then '减少' end as 变化类型,reasontable.changereason as 变化原因,reasontable.changeexplain as 原因说明,reasontable.lastvalue 上年数,reasontable.currentvalue as 本年数,reasontable.zengjian*0.01 as '增减(%)',reasontable.dwdm as 单位代码,s.xxmc as 单位名称,reasontable.jbdm as jbdm,reasontable.zbdm as zbdm   " +
                "from jblrdbvalidtip " +
                "reasontable join schoolinfo s " +
                "on reasontable.dwdm=s.xxdm " +
@@ -940,7 +940,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2
 
             // This export is for a single unit. dwdm is used as one exact value and is not split.
             // The fixed WHERE means every later filter can simply append " and ".
-            sql = string.Format("select  reasontable.jbdm as 基表名称,reasontable.zbmc as 指标名称,case reasontable.changetype when 1 then '增加' when 2 then '减少' end as 变化类型,reasontable.changereason as 变化类型,reasontable.changeexplain as 原因说明,reasontable.lastvalue 上年数,reasontable.currentvalue as 本年数,reasontable.zengjian*0.01 as '增减(%)',reasontable.dwdm as 单位代码,s.xxmc as 单位名称,reasontable.jbdm as jbdm,reasontable.zbdm as zbdm   " +
+            sql = string.Format("select  reasontable.jbdm as 基表名称,reasontable.zbmc as 指标名称,case reasontable.changetype when 1 then '增加' when 2 then '减少' end as 变化类型,reasontable.changereason as 变化原因,reasontable.changeexplain as 原因说明,reasontable.lastvalue 上年数,reasontable.currentvalue as 本年数,reasontable.zengjian*0.01 as '增减(%)',reasontable.dwdm as 单位代码,s.xxmc as 单位名称,reasontable.jbdm as jbdm,reasontable.zbdm as zbdm   " +
               "from jblrdbvalidtip " +
               "reasontable join schoolinfo s " +
               "on reasontable.dwdm=s.xxdm " +
