@@ -20,6 +20,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
     {
         private DataTable dqdmJBCache;
         private int threadIdCache;
+        private readonly object jbCacheLock = new object();
         log4net.ILog log = log4net.LogManager.GetLogger(typeof(Beldevo.Year_2020_Rep.DataAccess.Zbinfor.SqlServerDALZb));
         private string dqdmCache = string.Empty;
 
@@ -37,7 +38,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 {
                     sql = string.Format("select * from {0} where dqdm= @dqdm ", tablename);
                 }
-                else if (guoluLevel == "1" || guoluLevel == "0")
+                else
                 {
                     sql = string.Format("select * from {0} where dqdm like @dqdm + '%' ", tablename);
                 }
@@ -101,7 +102,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
         public DataTable GetALLFXBTableForTime()
         {
             DataTable dt = null;
-            string sql = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME LIKE '%_fxb' AND TABLE_NAME NOT LIKE '%_2015'", SqlHelper.DBDataName);
+            string sql = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_CATALOG = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME LIKE '%_fxb' AND TABLE_NAME NOT LIKE '%_2015'", SqlHelper.DBDataName);
             dt = DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
             return dt;
         }
@@ -243,11 +244,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                     case 0:
                         if (string.IsNullOrEmpty(lsgxdmlike2))
                         {
-                            sqlString = string.Format("select xuhao,dqdm, {0} from {1}.dbo.{2} where SubString(dqdm,3,7)='0000000' and {3} and {4} order by dqdm,xuhao", value, SqlHelper.DBDataName, tablename, dqdm, xuhaochaxun);
+                            sqlString = string.Format("select xuhao,dqdm, {0} from {1}.dbo.{2} where SubString(dqdm,3,7)='0000000' and {3} order by dqdm,xuhao", value, SqlHelper.DBDataName, tablename, xuhaochaxun);
                         }
                         else
                         {
-                            sqlString = string.Format("select xuhao,dqdm, {0} from {1}.dbo.{2} where SubString(dqdm,3,7)='0000000' and {3} and {4} and {5} order by dqdm,xuhao", value, SqlHelper.DBDataName, tablename, dqdm, xuhaochaxun, lsgxdmlike2);
+                            sqlString = string.Format("select xuhao,dqdm, {0} from {1}.dbo.{2} where SubString(dqdm,3,7)='0000000' and {3} and {4} order by dqdm,xuhao", value, SqlHelper.DBDataName, tablename, xuhaochaxun, lsgxdmlike2);
                         }
                         break;
                     default:
@@ -342,7 +343,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             string xzhzwhereCondition = this.GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs, dqhbList, sqsz, sdpkx, qhsxList);
             if (!string.IsNullOrEmpty(xzhzwhereCondition))
             {
-                sqlString += string.Format(" and {0} ", xzhzwhereCondition);
+                sqlString += sqlString.Contains("where") ? string.Format(" and {0} ", xzhzwhereCondition) : string.Format(" where {0} ", xzhzwhereCondition);
             }
             sqlString += string.Format("  order by dqdm");
 
@@ -405,7 +406,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             string xzhzwhereCondition = this.GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs, dqhbs, sqsz, sdpkx, qhsxList);
             if (!string.IsNullOrEmpty(xzhzwhereCondition))
             {
-                sqlString += string.Format(" and {0} ", xzhzwhereCondition);
+                sqlString += sqlString.Contains("where") ? string.Format(" and {0} ", xzhzwhereCondition) : string.Format(" where {0} ", xzhzwhereCondition);
             }
             sqlString += string.Format("  order by j.dqdm");
 
@@ -555,7 +556,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             {
                 //拼接语句
 
-                sqlString = string.Format("select j.dqdm,dwdm, {0} from {1} j join regioninfo r on j.dqdm=r.dqdm join schoolinfo s on j.dwdm=s.xxdm ", value, tablename);
+                sqlString = string.Format("select j.dqdm,dwdm, {0} from {1} j join regioninfo r on j.dqdm=r.dqdm join schoolinfo s on j.dwdm=s.xxdm where 1=1 ", value, tablename);
             }
             else
             {
@@ -693,7 +694,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             if (!string.IsNullOrEmpty(xzhzwhereCondition))
             {
                 xzhzwhereCondition = xzhzwhereCondition.Replace("educ", "r.educ").Replace("prov", "r.prov").Replace("city", "r.city").Replace("coun", "r.coun");
-                sqlString += string.Format(" and {0} ", xzhzwhereCondition);
+                sqlString += sqlString.Contains("where") ? string.Format(" and {0} ", xzhzwhereCondition) : string.Format(" where {0} ", xzhzwhereCondition);
             }
             string xxdmCondition = string.Empty;
             if (xxdmList != null && xxdmList.Count > 0)
@@ -864,18 +865,23 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
         public double SelectJB(string dqdm, string var, string lsgxdm, ConnectionBase conn)
         {
             int threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
-            if (threadId != threadIdCache || string.Compare(dqdm, dqdmCache, true) != 0)
+            DataTable jbTable;
+            lock (jbCacheLock)
             {
-                threadIdCache = threadId;
-                dqdmCache = dqdm;
-                string sqlString = string.Format("select * from {0}.dbo.jb where dqdm='{1}'", SqlHelper.DBDataName, EscapeLiteral(dqdm));
-                dqdmJBCache = DataBaseHelper.GetDataTable(sqlString);
+                if (threadId != threadIdCache || string.Compare(dqdm, dqdmCache, true) != 0)
+                {
+                    threadIdCache = threadId;
+                    dqdmCache = dqdm;
+                    string sqlString = string.Format("select * from {0}.dbo.jb where dqdm='{1}'", SqlHelper.DBDataName, EscapeLiteral(dqdm));
+                    dqdmJBCache = DataBaseHelper.GetDataTable(sqlString);
+                }
+                jbTable = dqdmJBCache;
             }
 
-            if (dqdmJBCache == null)
+            if (jbTable == null)
                 return 0;
 
-            DataRow[] dr = dqdmJBCache.Select(string.Format("reserved='{0}'", EscapeLiteral(lsgxdm)));
+            DataRow[] dr = jbTable.Select(string.Format("reserved='{0}'", EscapeLiteral(lsgxdm)));
             if (dr.Length > 0 && dr[0][var] != null && dr[0][var] != DBNull.Value)
             {
                 string value = dr[0][var].ToString();
@@ -1026,7 +1032,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                 {
-                    sqlString.AppendFormat(" from {0}.dbo.{1} WHERE {3}  and levelnum=2 and dqdm like '{2}%' OR ((dqdm LIKE '{2}__99B'OR dqdm LIKE '{2}__99A')AND SUBSTRING (dqdm, 5, 2) = '00')", SqlHelper.DBDataName, tablename, EscapeLiteral(dqdm), lsjbdmString.ToString());
+                    sqlString.AppendFormat(" from {0}.dbo.{1} WHERE {3}  and ((levelnum=2 and dqdm like '{2}%') OR ((dqdm LIKE '{2}__99B'OR dqdm LIKE '{2}__99A')AND SUBSTRING (dqdm, 5, 2) = '00'))", SqlHelper.DBDataName, tablename, EscapeLiteral(dqdm), lsjbdmString.ToString());
                 }
                 else
                 {
@@ -1044,7 +1050,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                     {
-                        sqlString.AppendFormat(" from {0}.dbo.{1} WHERE {3} and levelnum=2 and dqdm like '{2}%' or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, EscapeLiteral(dqdm), lsjbdmString.ToString());
+                        sqlString.AppendFormat(" from {0}.dbo.{1} WHERE {3} and dqdm like '{2}%' and (levelnum=2 or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, EscapeLiteral(dqdm), lsjbdmString.ToString());
 
                     }
                     else
@@ -1057,7 +1063,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                     {
-                        sqlString.AppendFormat(" from {0}.dbo.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LEN(dqdm)=9 and SUBSTRING(dqdm,3,7)='0000000')) or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, EscapeLiteral(dqdm), lsjbdmString.ToString());
+                        sqlString.AppendFormat(" from {0}.dbo.{1} WHERE {3} and dqdm like '{2}%' and (( levelnum=1 or (levelnum=2 and LEN(dqdm)=9 and SUBSTRING(dqdm,3,7)='0000000')) or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, EscapeLiteral(dqdm), lsjbdmString.ToString());
                     }
                     else
                     {
@@ -1534,7 +1540,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             }
             if (!string.IsNullOrEmpty(whereCondition) && !whereCondition.EndsWith("and"))
                 whereCondition += " and";
-            if (dqhbList != null)
+            if (dqhbList != null && dqhbList.Count > 0)
             {
                 for (int i = 0; i < dqhbList.Count; i++)
                 {
@@ -1547,7 +1553,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             }
             if (!string.IsNullOrEmpty(whereCondition) && !whereCondition.EndsWith("and"))
                 whereCondition += " and";
-            if (qhsxList != null)
+            if (qhsxList != null && qhsxList.Count > 0)
             {
                 for (int i = 0; i < qhsxList.Count; i++)
                 {
@@ -1576,6 +1582,8 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 }
                 whereCondition += ")";
             }
+            if (!string.IsNullOrEmpty(whereCondition) && !whereCondition.EndsWith("and"))
+                whereCondition += " and";
             if (!string.IsNullOrEmpty(dqbs))
             {
                 string[] count = dqbs.Split(splitStrings, StringSplitOptions.RemoveEmptyEntries);
@@ -1720,10 +1728,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             if (dqdm == "00")
             {
                 //拼接语句
-                sqlString = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} order by dqdm", value, SqlHelper.DBDataName, tablename);
+                sqlString = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} ", value, SqlHelper.DBDataName, tablename);
                 if (lsgxdm != null)
                 {
-                    sqlString = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} where lsgxdm like '{3}%'", value, SqlHelper.DBDataName, tablename, EscapeLiteral(lsgxdm));
+                    sqlString = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} where lsgxdm like '{3}%' ", value, SqlHelper.DBDataName, tablename, EscapeLiteral(lsgxdm));
                 }
             }
             else
@@ -1872,11 +1880,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             string sql = string.Empty;
             if (isXZHZ)
             {
-                sql = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME LIKE '%_xzhz';", SqlHelper.DBDataName);
+                sql = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_CATALOG = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME LIKE '%_xzhz';", SqlHelper.DBDataName);
             }
             else
             {
-                sql = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME NOT LIKE '%_xzhz' AND TABLE_NAME NOT LIKE 'zbf%'", SqlHelper.DBDataName);
+                sql = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_CATALOG = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME NOT LIKE '%_xzhz' AND TABLE_NAME NOT LIKE 'zbf%'", SqlHelper.DBDataName);
             }
             return DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
         }
