@@ -244,7 +244,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.changedqdm
         public int Count()
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select count(1) from changedqdm");
+            strSql.Append("select count(1) from transregionalschool");
             return SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql.ToString());
         }
 
