@@ -289,7 +289,8 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
             {
                 connStr += ";pooling=false";
             }
-            Loger.Debug(connStr);
+            var logConnStr = new SqlConnectionStringBuilder(connStr);
+            Loger.Debug(string.Format("{0};{1}", logConnStr.DataSource, logConnStr.InitialCatalog));
             using (SqlConnection tempConn = new SqlConnection(connStr))
             {
                 tempConn.Open();
