@@ -145,8 +145,7 @@ namespace Beldevo.JYJF.Simplified
                 {
                     IndexWindowViewModel viewModel = new IndexWindowViewModel();
                     PackageHelper helper = new PackageHelper();
-                    // If the check fails, the Dispatcher block never runs, so the overlay stays
-                    // visible and the package window is not opened.
+                    // If the check fails, the overlay is hidden and the package window is opened.
                     if (helper.CheckFileName(packagePath, viewModel))
                     {
                         JTableSetting setting = helper.Selected(viewModel);
@@ -166,6 +165,14 @@ namespace Beldevo.JYJF.Simplified
                             LoadingVisible = Visibility.Collapsed;
                         }));
                     }
+                    else
+                    {
+                        this.Dispatcher.Invoke(new Action(() =>
+                        {
+                            this.StringCommandExecute("jblr");
+                            LoadingVisible = Visibility.Collapsed;
+                        }));
+                    }
                 });
                 thdCheckPakcage.SetApartmentState(ApartmentState.STA);
                 thdCheckPakcage.Start();
@@ -178,8 +185,6 @@ namespace Beldevo.JYJF.Simplified
 
         void index_OnReporterSelectedHandler(object arg1, JTableSetting setting)
         {
-            (arg1 as IndexWindow).OnReporterSelectedHandler -= index_OnReporterSelectedHandler;
-            (arg1 as IndexWindow).Closing -= index_Closing;
             // With no setting the user is asked to pick another file instead of closing the
             // window.
             if (setting == null)
@@ -187,6 +192,8 @@ namespace Beldevo.JYJF.Simplified
                 (arg1 as IndexWindow).SelectFile();
                 return;
             }
+            (arg1 as IndexWindow).OnReporterSelectedHandler -= index_OnReporterSelectedHandler;
+            (arg1 as IndexWindow).Closing -= index_Closing;
             ShowJTable(setting);
             (arg1 as MdiChild).Close();
         }
