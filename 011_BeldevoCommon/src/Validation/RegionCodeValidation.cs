@@ -6,7 +6,7 @@ namespace Beldevo.Common.Validation
 {
     public class RegionCodeValidation : ValidationBase
     {
-        public static Regex preRegex = new Regex(@"\d+");
+        public static Regex preRegex = new Regex(@"^\d+$");
         public string DQDM { get; set; }
 
         public override  bool Validate(string value)
