@@ -40,19 +40,18 @@ namespace Beldevo.DataAccess.Code
             string primaryKeyStr = string.Empty;
             // Only schoolinfo and regioninfo map to a key column. Any other source name leaves the
             // key list empty, and the ALTER statement then fails.
-            if (fromDatabaseName == "schoolinfo")
+            if (fromDatatableName == "schoolinfo")
             {
                 primaryKeyStr = "schoolid";
             }
-            if (fromDatabaseName == "regioninfo")
+            if (fromDatatableName == "regioninfo")
             {
                 primaryKeyStr = "regionid";
             }
 
-            // WHERE 1=2 copies the columns with no rows. The ALTER runs whether or not the IF
-            // skipped the SELECT INTO, so an existing table that already has pk_s makes the batch
-            // raise an error.
-            string sql = string.Format("if not exists(select * from {2}.dbo.[SysObjects] where [type]='U' and name='{0}') \r\nselect * into {2}.dbo.{0} FROM {3}.dbo.{1} WHERE 1=2;alter table {2}.dbo.{0} add constraint pk_s primary key ({4});",
+            // WHERE 1=2 copies the columns with no rows. The ALTER runs only when the IF creates
+            // the table, and the key constraint is named after that table.
+            string sql = string.Format("if not exists(select * from {2}.dbo.[SysObjects] where [type]='U' and name='{0}') \r\nbegin select * into {2}.dbo.{0} FROM {3}.dbo.{1} WHERE 1=2;alter table {2}.dbo.{0} add constraint pk_{0} primary key ({4}); end",
                 newDatatableName, fromDatatableName, newDatabaseName, fromDatabaseName, primaryKeyStr);
             SqlHelper.DataBaseHelper.ExecuteNonQuery(sql);
         }
@@ -276,9 +275,8 @@ namespace Beldevo.DataAccess.Code
                     {
                         foreach (var tableName in tableNames)
                         {
-                            // This is an equality test, so the % is compared as a literal
-                            // character and acts as no wildcard.
-                            string sql = string.Format("DELETE FROM {0}.dbo.{1} WHERE dwdm='{2}%'", regionDataDatabaseName, tableName, EscapeSql(dqdm));
+                            // Rows whose dwdm starts with the region code are deleted, as in the MySQL twin.
+                            string sql = string.Format("DELETE FROM {0}.dbo.{1} WHERE dwdm like '{2}%'", regionDataDatabaseName, tableName, EscapeSql(dqdm));
                             SqlHelper.DataBaseHelper.ExecuteNonQuery(tran, CommandType.Text, sql);
                         }
                         tran.Commit();
@@ -391,20 +389,20 @@ SELECT a.* FROM {0}.dbo.accountinfo a JOIN {1}.dbo.schoolimport i ON a.DWDM=i.xx
             // i_ prefixed columns.
             string sql = string.Format
                      (@"SELECT 
-o.`SchoolID` AS o_SchoolID,o.`XXDM` AS o_XXDM,o.`XXMC` AS o_XXMC,
-o.`XXMCSZM` AS o_XXMCSZM,o.`DQDM` AS o_DQDM,o.`DQDMAll` AS o_DQDMAll,
-o.`LSGXDM` AS o_LSGXDM,o.`XXLBDM` AS o_XXLBDM,o.`CXFLDM` AS o_CXFLDM,
-o.`JGS` AS o_JGS,o.`JGSSYTJ` AS o_JGSSYTJ,o.`SFZDY` AS o_SFZDY,
-o.`XXLBDMSFKXG` AS o_XXLBDMSFKXG,o.`GXSXDM` AS o_GXSXDM,o.`SYQK` AS o_SYQK,
-o.`ZXXXXDM` AS o_ZXXXXDM,o.`ZXXLB` AS o_ZXXLB,o.`Ver` AS o_Ver,
-o.`Updater` AS o_Updater,o.`UpdateTime` AS o_UpdateTime,o.`Tel` AS o_Tel,
-i.`SchoolID` AS i_SchoolID,i.`XXDM` AS i_XXDM,i.`XXMC` AS i_XXMC,
-i.`XXMCSZM` AS i_XXMCSZM,i.`DQDM` AS i_DQDM,i.`DQDMAll` AS i_DQDMAll,
-i.`LSGXDM` AS i_LSGXDM,i.`XXLBDM` AS i_XXLBDM,i.`CXFLDM` AS i_CXFLDM,
-i.`JGS` AS i_JGS,i.`JGSSYTJ` AS i_JGSSYTJ,i.`SFZDY` AS i_SFZDY,
-i.`XXLBDMSFKXG` AS i_XXLBDMSFKXG,i.`GXSXDM` AS i_GXSXDM,i.`SYQK` AS i_SYQK,
-i.`ZXXXXDM` AS i_ZXXXXDM,i.`ZXXLB` AS i_ZXXLB,i.`Ver` AS i_Ver,
-i.`Updater` AS i_Updater,i.`UpdateTime` AS i_UpdateTime,i.`Tel` AS i_Tel into {3}.dbo.{0}
+o.[SchoolID] AS o_SchoolID,o.[XXDM] AS o_XXDM,o.[XXMC] AS o_XXMC,
+o.[XXMCSZM] AS o_XXMCSZM,o.[DQDM] AS o_DQDM,o.[DQDMAll] AS o_DQDMAll,
+o.[LSGXDM] AS o_LSGXDM,o.[XXLBDM] AS o_XXLBDM,o.[CXFLDM] AS o_CXFLDM,
+o.[JGS] AS o_JGS,o.[JGSSYTJ] AS o_JGSSYTJ,o.[SFZDY] AS o_SFZDY,
+o.[XXLBDMSFKXG] AS o_XXLBDMSFKXG,o.[GXSXDM] AS o_GXSXDM,o.[SYQK] AS o_SYQK,
+o.[ZXXXXDM] AS o_ZXXXXDM,o.[ZXXLB] AS o_ZXXLB,o.[Ver] AS o_Ver,
+o.[Updater] AS o_Updater,o.[UpdateTime] AS o_UpdateTime,o.[Tel] AS o_Tel,
+i.[SchoolID] AS i_SchoolID,i.[XXDM] AS i_XXDM,i.[XXMC] AS i_XXMC,
+i.[XXMCSZM] AS i_XXMCSZM,i.[DQDM] AS i_DQDM,i.[DQDMAll] AS i_DQDMAll,
+i.[LSGXDM] AS i_LSGXDM,i.[XXLBDM] AS i_XXLBDM,i.[CXFLDM] AS i_CXFLDM,
+i.[JGS] AS i_JGS,i.[JGSSYTJ] AS i_JGSSYTJ,i.[SFZDY] AS i_SFZDY,
+i.[XXLBDMSFKXG] AS i_XXLBDMSFKXG,i.[GXSXDM] AS i_GXSXDM,i.[SYQK] AS i_SYQK,
+i.[ZXXXXDM] AS i_ZXXXXDM,i.[ZXXLB] AS i_ZXXLB,i.[Ver] AS i_Ver,
+i.[Updater] AS i_Updater,i.[UpdateTime] AS i_UpdateTime,i.[Tel] AS i_Tel into {3}.dbo.{0}
 FROM {3}.dbo.{1} o JOIN {3}.dbo.{2} i ON o.xxdm=i.xxdm WHERE o.ver<>i.ver
 ", compareSchoolDifference, schoolInfo, importSchoolDatatableName, targetDatabase);
             SqlHelper.DataBaseHelper.ExecuteNonQuery(sql);
