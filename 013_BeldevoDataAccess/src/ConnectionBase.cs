@@ -20,6 +20,11 @@ namespace Beldevo.DataAccess
         public string GUID { get; private set; }
 
         /// <summary>
+        /// 设置的连接串（内部连接读回的连接串会被改写，如去掉密码）
+        /// </summary>
+        public string GivenConnectionString { get; private set; }
+
+        /// <summary>
         /// 内部连接
         /// </summary>
         public DbConnection InnerConnection
@@ -123,6 +128,7 @@ namespace Beldevo.DataAccess
             set
             {
                 InnerConnection.ConnectionString = value;
+                GivenConnectionString = value;
             }
         }
 

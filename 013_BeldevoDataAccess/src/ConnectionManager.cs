@@ -112,6 +112,13 @@ namespace Beldevo.DataAccess
 
         internal void Push(ConnectionBase conn)
         {
+            if (conn.GivenConnectionString != this.ConnectionString)
+            {
+                conn.OnConnectionBaseCloseHandler -= conn_OnConnectionBaseCloseHandler;
+                conn.OnDBConnectionCloseHandler -= conn_OnDBConnectionCloseHandler;
+                conn.Release();
+                return;
+            }
             this.pools.Push(conn);
         }
         private void conn_OnConnectionBaseCloseHandler(ConnectionBase obj)
