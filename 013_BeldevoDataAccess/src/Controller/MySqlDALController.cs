@@ -12,7 +12,7 @@ namespace Beldevo.DataAccess.Controller
         /// <returns>是否存在</returns>
         public bool DatabaseExists(string databaseName)
         {
-            string sqlExist =string.Format("SELECT COUNT(*) FROM `information_schema`.`SCHEMATA` WHERE `SCHEMA_NAME`='{0}'",databaseName);
+            string sqlExist =string.Format("SELECT COUNT(*) FROM `information_schema`.`SCHEMATA` WHERE `SCHEMA_NAME`='{0}'",databaseName.Replace("\\", "\\\\").Replace("'", "''"));
             int res = SqlHelper.DataBaseHelper.ExecuteScalar<int>(sqlExist);
             if (res > 0)
             {
