@@ -87,7 +87,7 @@ namespace Beldevo.DataAccess.Controller
         /// <param name="newName"></param>
         public void RenameDatatable(string targetDatabase, string oldName, string newName)
         {
-            string sqlStr = string.Format("EXEC {0}.dbo.sp_rename '{2}','{1}' ", targetDatabase, EscapeSqlLiteral(oldName), EscapeSqlLiteral(newName));
+            string sqlStr = string.Format("EXEC {0}.dbo.sp_rename '{1}','{2}' ", targetDatabase, EscapeSqlLiteral(oldName), EscapeSqlLiteral(newName));
             SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlStr);
         }
 
