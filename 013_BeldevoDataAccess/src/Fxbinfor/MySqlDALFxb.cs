@@ -15,6 +15,15 @@ namespace Beldevo.DataAccess.Fxbinfor
 
     public class MySqlDalFxb : IDALFxb
     {
+        private static string EscapeSqlValue(string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            return value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"");
+        }
+
         #region 获取去年分析表
 
         /// <summary>
@@ -25,10 +34,10 @@ namespace Beldevo.DataAccess.Fxbinfor
         /// <returns></returns>
         public DataTable SelectLastYearFxb(string tablename,string dqdm,string schooldif)
         {
-            string sql = string.Format("select * from {0} where dqdm='{1}'",tablename,dqdm);
+            string sql = string.Format("select * from {0} where dqdm='{1}'",tablename,EscapeSqlValue(dqdm));
             if (schooldif!=null&&schooldif!=string.Empty&&schooldif.Trim().Length!=0)
             {
-                sql += string.Format(" and schooldif='{0}'", schooldif);
+                sql += string.Format(" and schooldif='{0}'", EscapeSqlValue(schooldif));
             }
             DataTable fxbflag = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
             if (fxbflag.Rows.Count==0)
@@ -522,15 +531,15 @@ namespace Beldevo.DataAccess.Fxbinfor
                 sql = string.Format("delete from {0}", DBName);
                 if (Schooldif != null && Schooldif != string.Empty && Schooldif.Trim().Length > 0)
                 {
-                    sql += string.Format(" where schooldif=\"{0}\"", Schooldif);
+                    sql += string.Format(" where schooldif=\"{0}\"", EscapeSqlValue(Schooldif));
                 }
             }
             else
             {
-                sql = string.Format("delete from {0} where dqdm like '{1}%'", DBName, dqdm);
+                sql = string.Format("delete from {0} where dqdm like '{1}%'", DBName, EscapeSqlValue(dqdm));
                 if (Schooldif != null && Schooldif != string.Empty && Schooldif.Trim().Length > 0)
                 {
-                    sql += string.Format(" and schooldif=\"{0}\"", Schooldif);
+                    sql += string.Format(" and schooldif=\"{0}\"", EscapeSqlValue(Schooldif));
                 }
             }
             SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql);
