@@ -54,7 +54,7 @@ namespace Beldevo.DataAccess.JTable
                 sql.AppendFormat("delete FROM {0} where DWDM='{1}' ;", dtn, EscapeSql(dwdm));
             }
 
-            int result = SqlHelper.DataBaseHelper.ExecuteNonQuery(sql.ToString());
+            int result = SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql.ToString(), null);
             return result > 0;
         }
 
