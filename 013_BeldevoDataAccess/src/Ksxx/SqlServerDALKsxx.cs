@@ -21,7 +21,7 @@ namespace Beldevo.DataAccess.Ksxx
             // The user variable @rownum and the := syntax are MySQL; SET resets the counter for
             // each call so row numbers start at 1. The table name is inserted without quoting and
             // must be an identifier the caller controls.
-            string sqlText = string.Format("set @rownum = 0;select *,(@rownum := @rownum + 1) as rownum from {0} where  gjcf>1 or zxxcf>1 ", tableName);
+            string sqlText = string.Format("set @rownum = 0;select *,(@rownum := @rownum + 1) as rownum from {0} where  (gjcf>1 or zxxcf>1) ", tableName);
             // The value "00" stands for all regions and applies no filter; any other code is used
             // as a prefix match, so "11" matches every code that starts with 11.
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
