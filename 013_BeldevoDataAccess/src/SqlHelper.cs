@@ -120,6 +120,9 @@ namespace Beldevo.DataAccess
                                 strSql.AppendFormat("'{0}',", ConvertDateTimeToMysqlDate(null));
                         }
                         break;
+                    case "System.Boolean":
+                        strSql.Append(value != null && value != DBNull.Value && (bool)value ? "1," : "0,");
+                        break;
                     default:
                         {
                             if (value != null && value != DBNull.Value)
