@@ -143,6 +143,10 @@ namespace Beldevo.DataAccess.Zbinfor
                 lscond.Length -= 2;
                 lscond.Append(" ) ");
             }
+            else
+            {
+                lscond.Append(" 1=1 ");
+            }
 
             {
 
@@ -489,11 +493,11 @@ namespace Beldevo.DataAccess.Zbinfor
                 {
                     if (string.IsNullOrEmpty(lsgxdmlike2))
                     {
-                        safesql = string.Format("select xuhao,dqdm, {0} from {1}.{2} where SUBSTR(dqdm,3,7)='0000000' and {3} and {4} order by dqdm,xuhao", strclum, SqlHelper.DBDataName, tablename, dqdm, str);
+                        safesql = string.Format("select xuhao,dqdm, {0} from {1}.{2} where SUBSTR(dqdm,3,7)='0000000' and {4} order by dqdm,xuhao", strclum, SqlHelper.DBDataName, tablename, dqdm, str);
                     }
                     else
                     {
-                        safesql = string.Format("select xuhao,dqdm, {0} from {1}.{2} where SUBSTR(dqdm,3,7)='0000000' and {3} and {4} and {5} order by dqdm,xuhao", strclum, SqlHelper.DBDataName, tablename, dqdm, str, lsgxdmlike2);
+                        safesql = string.Format("select xuhao,dqdm, {0} from {1}.{2} where SUBSTR(dqdm,3,7)='0000000' and {4} and {5} order by dqdm,xuhao", strclum, SqlHelper.DBDataName, tablename, dqdm, str, lsgxdmlike2);
                     }
 
                 }
