@@ -174,7 +174,7 @@ namespace Beldevo.DataAccess.sjcs
             List<DataTable> dataTables = new List<DataTable>();
             for (int i = 0; i < tables.Count; i++)
             {
-                string sql = string.Format("SELECT * FROM " + tables[i]+ " WHERE dwdm = '{0}'", dwdm);
+                string sql = string.Format("SELECT * FROM " + tables[i]+ " WHERE dwdm = '{0}'", EscapeSqlValue(dwdm));
                 DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
                 dt.TableName = tables[i];
                 dataTables.Add(dt);
@@ -296,7 +296,7 @@ namespace Beldevo.DataAccess.sjcs
         public  bool SchoolHasAllData(string XXDM)
         {
             bool flag = false;
-            string sql = string.Format("SELECT COUNT(*) FROM jtable_data_state WHERE State=2 AND DWDM='{0}'",XXDM);
+            string sql = string.Format("SELECT COUNT(*) FROM jtable_data_state WHERE State=2 AND DWDM='{0}'",EscapeSqlValue(XXDM));
             int dqcount =  DataBaseHelper.ExecuteScalar<int>(sql);
             if (dqcount > 0)
             {
@@ -320,7 +320,7 @@ namespace Beldevo.DataAccess.sjcs
             }
             else
             {
-                sql = string.Format(@"SELECT COUNT(*) FROM ( SELECT s.*,IFNULL( d.State,0) AS State FROM schoolinfo s LEFT JOIN jtable_data_state d ON s.XXDM=d.DWDM WHERE s.SYQK=1 AND ZXXLB<2 ) AS t WHERE t.State<2 AND t.dqdm LIKE '{0}%'  ", DQDM);
+                sql = string.Format(@"SELECT COUNT(*) FROM ( SELECT s.*,IFNULL( d.State,0) AS State FROM schoolinfo s LEFT JOIN jtable_data_state d ON s.XXDM=d.DWDM WHERE s.SYQK=1 AND ZXXLB<2 ) AS t WHERE t.State<2 AND t.dqdm LIKE '{0}%'  ", EscapeSqlValue(DQDM));
             }
             int dqcount = DataBaseHelper.ExecuteScalar<int>(sql);
             if (dqcount > 0)
@@ -348,7 +348,7 @@ namespace Beldevo.DataAccess.sjcs
             }
             else
             {
-            sql = string.Format(@"SELECT COUNT(*) FROM ( SELECT s.*,IFNULL( d.State,0) AS State FROM regioninfo  s LEFT JOIN jtable_data_state d ON s.DQDM=d.DWDM  WHERE s.levelNum!=3) AS t WHERE t.State!=2 AND t.dqdm LIKE '{0}%' ",DQDM);
+            sql = string.Format(@"SELECT COUNT(*) FROM ( SELECT s.*,IFNULL( d.State,0) AS State FROM regioninfo  s LEFT JOIN jtable_data_state d ON s.DQDM=d.DWDM  WHERE s.levelNum!=3) AS t WHERE t.State!=2 AND t.dqdm LIKE '{0}%' ",EscapeSqlValue(DQDM));
             }
            int dqcount =  DataBaseHelper.ExecuteScalar<int>(sql);
             if (dqcount>0)
@@ -358,5 +358,9 @@ namespace Beldevo.DataAccess.sjcs
             return flag;
         }
 
+        private static string EscapeSqlValue(string value)
+        {
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "''");
+        }
     }
 }
