@@ -177,7 +177,7 @@ namespace Beldevo.DataTransService
                 object obj = item.Rows[rowindex][i];
                 if (obj == null || obj == DBNull.Value)
                 {
-                    sb.Append("'',");
+                    sb.Append(item.Columns[i].DataType == typeof(string) ? "''," : "NULL,");
                     continue;
                 }
                 switch (item.Columns[i].DataType.ToString())
