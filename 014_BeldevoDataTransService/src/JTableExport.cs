@@ -31,6 +31,7 @@ namespace Beldevo.DataTransService
         #region 增加数据包
         private int EndLevNumber = 1;
         private string EndLevNumberStr = "1";
+        private bool regionAddOk = true;
 
 
 
@@ -66,6 +67,7 @@ namespace Beldevo.DataTransService
                     //防止出现某个地区下面没有地区，只有小白板的时候，永远无法导出地区数据的情况出现
                     if (deinfo.levelNum > endLevel) endLevel = deinfo.levelNum;
                     DataTable dtzones = idalRegion.SelectAllList(this.DQDM, deinfo.levelNum, endLevel);
+                    this.regionAddOk = true;
                     if (dtzones.Rows.Count == 0)
                     {
                         SaveDQDMData(IDALsjcs, deinfo.DQDM, deinfo.levelNum);
@@ -76,6 +78,7 @@ namespace Beldevo.DataTransService
                         int levelNum = DataRowExtension.Achieve<int>(dtzones, i, "levelNum");
                         SaveDQDMData(IDALsjcs, dqdm, levelNum);
                     }
+                    ok = this.regionAddOk;
                     break;
             }
             return ok;
@@ -108,7 +111,7 @@ namespace Beldevo.DataTransService
             }
             Loger.DebugFormat(filter);
             dts = IDALsjcs.GetDataByDQDM(filter, this.OnlyJ3J4J5);
-            ArchiveSvc.AddDataSetFile(dts, dqdm, filter);
+            if (!ArchiveSvc.AddDataSetFile(dts, dqdm, filter)) this.regionAddOk = false;
         }
 
         private static string EscapeSql(string value)
