@@ -199,9 +199,8 @@ namespace Beldevo.ExcelSpliter
 
                                 if (token.Cancel)
                                 {
-                                    // Cancel stops paging this target only; the outer loop still
-                                    // goes on to the next target.
-                                    break;
+                                    // Cancel stops paging and the later targets.
+                                    return files;
                                 }
                             }
                         }
@@ -239,7 +238,7 @@ namespace Beldevo.ExcelSpliter
                                 tokenHandler(token);
                                 if (token.Cancel)
                                 {
-                                    break;
+                                    return files;
                                 }
                             }
                         }
@@ -282,9 +281,8 @@ namespace Beldevo.ExcelSpliter
                             tokenHandler(token1);
                             if (token1.Cancel)
                             {
-                                // This break leaves only the switch, so cancelling here does not
-                                // stop later targets.
-                                break;
+                                // Cancelling here also stops later targets.
+                                return files;
                             }
                         }
                         break;
