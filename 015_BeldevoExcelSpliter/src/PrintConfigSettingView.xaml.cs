@@ -232,8 +232,8 @@ namespace Beldevo.ExcelSpliter
         private void OK(object sender, RoutedEventArgs e)
         {
 
-            // Throws if no printer is selected, because SelectedValue is then null.
-            PrinterConfig.PrinterName = cmboxPrinterNameList.SelectedValue.ToString();//打印机
+            // No printer selected gives an empty name, as PrinterConfig has without a default printer.
+            PrinterConfig.PrinterName = Convert.ToString(cmboxPrinterNameList.SelectedValue);//打印机
 
             PaperTypeEx paperEx = cmbPaperSize.SelectedItem as PaperTypeEx;//纸张大小
 
@@ -241,9 +241,15 @@ namespace Beldevo.ExcelSpliter
 
             if (spinPrintScale.IsEnabled)//调整百分比
             {
-                // Convert.ToInt32 throws on empty or non-numeric text; no range check is applied
+                // Empty or non-numeric text stops the save; no range check is applied
                 // to the scale.
-                currentPrintConfig.PrintScale = Convert.ToInt32(spinPrintScale.Text);
+                int scaleValue;
+                if (!int.TryParse(spinPrintScale.Text, out scaleValue))
+                {
+                    MessageBox.Show("缩放比例必须是数字。");
+                    return;
+                }
+                currentPrintConfig.PrintScale = scaleValue;
                 currentPrintConfig.FitWorksheetHeightToPages = false;
                 currentPrintConfig.FitWorksheetWidthToPages = false;
             }
@@ -270,10 +276,13 @@ namespace Beldevo.ExcelSpliter
             double pageWith = pageMediaSize.Width.Value;
             double pageHeight = pageMediaSize.Height.Value;
 
-            double left = Convert.ToDouble(spinLeft.Text);
-            double right = Convert.ToDouble(spinRight.Text);
-            double top = Convert.ToDouble(spinTop.Text);
-            double bottom = Convert.ToDouble(spinBottom.Text);
+            double left, right, top, bottom;
+            if (!double.TryParse(spinLeft.Text, out left) || !double.TryParse(spinRight.Text, out right) ||
+                !double.TryParse(spinTop.Text, out top) || !double.TryParse(spinBottom.Text, out bottom))
+            {
+                MessageBox.Show("边距必须是数字。");
+                return;
+            }
 
 
             //边距过大验证
