@@ -185,8 +185,8 @@ namespace Beldevo.ExcelSpliter
                 multiDocViewer.CurrentPage = 1;
             }
 
-            // Setting SourcePaths to null leaves this call to index a null list.
-            if (e.OldValue != null)
+            // Setting SourcePaths to null skips this call.
+            if (e.OldValue != null && e.NewValue != null)
             {
                 multiDocViewer.GotoPage(1, 0);
             }
@@ -203,7 +203,7 @@ namespace Beldevo.ExcelSpliter
             lock (previewLocker)
             {
 
-                if (SourcePaths.Count >= pageNum)
+                if (SourcePaths != null && pageNum >= 1 && SourcePaths.Count >= pageNum)
                 {
                     string path = SourcePaths[pageNum - 1];
                     Task.Factory.StartNew(() =>
@@ -221,11 +221,14 @@ namespace Beldevo.ExcelSpliter
                             case "xps":
                                 if (System.IO.File.Exists(path))
                                 {
-                                    using (XpsDocument document = new XpsDocument(path, FileAccess.Read))
+                                    this.Dispatcher.Invoke(new Action(() =>
                                     {
-                                        this.documentViewer.Document = document.GetFixedDocumentSequence();
-                                        document.Close();
-                                    }
+                                        using (XpsDocument document = new XpsDocument(path, FileAccess.Read))
+                                        {
+                                            this.documentViewer.Document = document.GetFixedDocumentSequence();
+                                            document.Close();
+                                        }
+                                    }));
                                 }
                                 else
                                 {
