@@ -126,7 +126,7 @@ namespace Beldevo.Formula.View
         internal bool FormulaSave(out string msg)
         {
             msg = string.Empty;
-            FormulaItem.Formula = FormulaItem.Formula;
+            FormulaItem.Formula = string.IsNullOrEmpty(FormulaItem.Formula) ? FormulaItem.Formula : FormulaItem.Formula.ToLower();
             bool returnValue = false;
             ModelFormulaItem olditem;
             // When system formulas are locked, an existing stored formula with FType 1 cannot be
@@ -336,14 +336,19 @@ namespace Beldevo.Formula.View
 
         private bool PreCheck(out string msg)
         {
+            return PreCheck(out msg, FormulaItem);
+        }
+
+        private bool PreCheck(out string msg, ModelFormulaItem formula)
+        {
             msg = null;
-            if (string.IsNullOrEmpty(FormulaItem.Formula))
+            if (string.IsNullOrEmpty(formula.Formula))
             {
                 msg = "请输入校验公式！";
                 return false;
             }
             // ErrorInfo may be empty; a non-empty value is limited to 500 characters.
-            if (!string.IsNullOrEmpty(FormulaItem.ErrorInfo) && FormulaItem.ErrorInfo.Length > 500)
+            if (!string.IsNullOrEmpty(formula.ErrorInfo) && formula.ErrorInfo.Length > 500)
             {
                 msg = "出错信息长度不能超过500！";
                 return false;
@@ -357,7 +362,7 @@ namespace Beldevo.Formula.View
         /// </summary>
         private bool EditeFormulaValue(out string msg,ModelFormulaItem formula,bool NeededCellParm=true)
         {
-            bool returnValue = this.PreCheck(out msg);
+            bool returnValue = this.PreCheck(out msg, formula);
             if (!returnValue)
             {
                 return returnValue;
