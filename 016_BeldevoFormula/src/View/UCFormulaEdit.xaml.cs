@@ -98,12 +98,12 @@ namespace Beldevo.Formula.View
 
         private void IntermediateResultsAppendText(string param)
         {
-            // This compares the padded token, so it matches only if Sourcelsgxdm itself carries
-            // the same spaces; on a match the table name is prefixed, e.g. "T1_" plus the token.
-            if (FormulaCommentString.Sourcelsgxdm == param)
+            // The token is trimmed before comparing, as on the formula tab; on a match the table
+            // name is prefixed, e.g. "T1_" plus the token.
+            if (FormulaCommentString.Sourcelsgxdm == param.Trim())
             {
                 string tablename = ucSelectCell.CurrentTableName;
-                param = string.Format("{0}_{1}", tablename, param);
+                param = string.Format(" {0}_{1} ", tablename, param.Trim());
             }
             int insertIndex = 0;
             // The caret goes just after the first "(" so arguments can be typed straight in; e.g.
@@ -124,7 +124,7 @@ namespace Beldevo.Formula.View
 
         private void FormuleItemAppentText(string param)
         {
-            // The token is trimmed before comparing, unlike the intermediate-result path, and the
+            // The token is trimmed before comparing, as on the intermediate-result path, and the
             // view model then builds the whole replacement text.
             string tmp = param.Trim();
             if (FormulaCommentString.Sourcelsgxdm == tmp)
