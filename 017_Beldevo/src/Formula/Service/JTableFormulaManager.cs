@@ -139,9 +139,18 @@ namespace Beldevo.Formula.Service
                 }
                 if (_ModelParamMapColumn.ParamType == 1)
                 {
-                    long result = 0;
-                    long.TryParse(ParDic[_ModelParamMapColumn.ParamName], out result);
-                    mParameters.Add(result);
+                    if (_Formula.Formula.Contains("/"))
+                    {
+                        double dResult = 0;
+                        double.TryParse(ParDic[_ModelParamMapColumn.ParamName], out dResult);
+                        mParameters.Add(dResult);
+                    }
+                    else
+                    {
+                        long result = 0;
+                        long.TryParse(ParDic[_ModelParamMapColumn.ParamName], out result);
+                        mParameters.Add(result);
+                    }
                 }
             }
 
@@ -260,7 +269,7 @@ namespace Beldevo.Formula.Service
                 }
 
 
-                if (cr.Errors.Count > 0)
+                if (cr.Errors.HasErrors)
                 {
                     retVal = false;
                 }
