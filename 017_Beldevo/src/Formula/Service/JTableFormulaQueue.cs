@@ -133,6 +133,7 @@ namespace Beldevo.Formula.Service
             {
 
                 _modelFormulaItemCollection = new ObservableCollection<ModelFormulaItem>();
+                throw;
             }
         }
 
