@@ -62,7 +62,7 @@ namespace Beldevo.Formula.Service
                   msg = string.Format("{0}参数组成个数错误", cellname);
                   return null;
               }
-              string tableName = null;
+              string tableName = string.Empty;
 
               // By default the last two segments are the row and column, so "A_B_03_05" gives the
               // table "A_B".
