@@ -189,6 +189,10 @@ namespace Beldevo.Formula.ValidTipService
         private void gjcfTableValidate(int split, ModelFormulaItem Mitem, DataSet ds, string tablename)
         {
             DataTable dt = ds.Tables[tablename];
+            if (dt == null)
+            {
+                return;
+            }
 
             ds.Tables.Remove(dt);
             for (int i = 0; i < dt.Rows.Count; i++)
