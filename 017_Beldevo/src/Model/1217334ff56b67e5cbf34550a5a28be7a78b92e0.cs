@@ -29,6 +29,10 @@ namespace Beldevo.Run
         private double max(params double[] nums)
         {
             double result = 0;
+            if (nums != null && nums.Length > 0)
+            {
+                result = nums[0];
+            }
             foreach (var item in nums)
             {
                 if (item > result)
@@ -65,6 +69,10 @@ namespace Beldevo.Run
         private long max(params long[] nums)
         {
             long result = 0;
+            if (nums != null && nums.Length > 0)
+            {
+                result = nums[0];
+            }
             foreach (var item in nums)
             {
                 if (item > result)
