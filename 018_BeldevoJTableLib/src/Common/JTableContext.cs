@@ -268,11 +268,19 @@ namespace Beldevo.JTableLib.Common
         public long SetMaxGJCFID(long maxGJCFID)
         {
             // Only ever raises the stored value: passing 5 while it holds 9 keeps 9 and returns 9.
-            maxGJCFID = Math.Max(maxGJCFID, MaxGJCFID);
-            // The compare and the exchange are two separate steps, so a larger value written by
-            // another thread in between can be overwritten by a smaller one.
-            System.Threading.Interlocked.Exchange(ref MaxGJCFID, maxGJCFID);
-            return MaxGJCFID;
+            // The compare and the exchange are retried together, so a larger value written by
+            // another thread in between is never overwritten by a smaller one.
+            long current;
+            do
+            {
+                current = System.Threading.Interlocked.Read(ref MaxGJCFID);
+                if (maxGJCFID <= current)
+                {
+                    return current;
+                }
+            }
+            while (System.Threading.Interlocked.CompareExchange(ref MaxGJCFID, maxGJCFID, current) != current);
+            return maxGJCFID;
         }
         /// <summary>
         /// 今创房文件ID递增1
@@ -280,10 +288,8 @@ namespace Beldevo.JTableLib.Common
         /// <returns></returns>
         public long IncreaseMaxGJCFID()
         {
-            System.Threading.Interlocked.Increment(ref MaxGJCFID);
-            // Reads the field again after incrementing, so with other threads running the value
-            // returned may include their increments too.
-            return MaxGJCFID;
+            // Returns the value produced by this increment, so each caller gets its own value.
+            return System.Threading.Interlocked.Increment(ref MaxGJCFID);
         }
     }
 
