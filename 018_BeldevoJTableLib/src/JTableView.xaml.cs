@@ -256,7 +256,7 @@ namespace Beldevo.JTableLib
                         JTableContext.Instance.DataState.TEL = floating.LXFS;
                         JTableContext.Instance.DataState.UpdateTime = floating.TBRQ;
                     }
-                    else
+                    else if (JTableContext.Instance.DataState != null)
                     {
                         JTableContext.Instance.DataState.UpdateTime = DateTime.Now;
                     }
