@@ -30,7 +30,7 @@ namespace Beldevo.JTableLibCollection
             // the checks below.
             var types = new List<string>() { 
                 setting.DWDM,
-                setting.DQMC,
+                setting.DWMC,
                 setting.LSGXDM == 0 ? "" : setting.LSGXDM.ToString(),
                 setting.LSGXMC,
                 setting.XXLBDM == 0 ? "" : setting.XXLBDM.ToString(),
