@@ -467,11 +467,11 @@ namespace Beldevo.JTableLibCollection
 
             for (int i = Array.IndexOf(keys,xxlbdm); i < keys.Length; i++)
             {
-                // The test always reads xxlbdm's own count, so at most one write happens, and only
-                // when that level has students.
-                if (NPJXSS[xxlbdm] > 0)
+                // The value goes to the first level from xxlbdm onward that has students, so at
+                // most one write happens.
+                if (NPJXSS[keys[i]] > 0)
                 {
-                    this.ChildTables[xxlbdm].SetRow(0, cellName, value);
+                    this.ChildTables[keys[i]].SetRow(0, cellName, value);
                     break;
                 }
             }
@@ -1064,6 +1064,7 @@ namespace Beldevo.JTableLibCollection
                         {
                             adjustValues[otherAllRows[j], 0] -= minusValue;
                             adjustValues[otherAllRows[j], 1] -= minusValue;
+                            adjustValues[i, 0] += minusValue;
                             negValue += minusValue;
                         }
                     }
@@ -1205,6 +1206,7 @@ namespace Beldevo.JTableLibCollection
                         {
                             adjustValues[otherAllRows[j], 0] -= min2Value;
                             adjustValues[otherAllRows[j], 1] -= min2Value;
+                            adjustValues[i, 0] += min2Value;
                             negValue += min2Value;
                         }
                     }
@@ -1607,7 +1609,8 @@ namespace Beldevo.JTableLibCollection
                                 moreValue2 = Math.Min(needAdjustValue, moreValue2);
 
                                 ChildTables[xxlxdm2].SetRow(0, cellName, cfValue2 + moreValue2);
-                                ChildTables[xxlxdm].SetRow(0,cellName,cfValue-moreValue2);
+                                cfValue -= moreValue2;
+                                ChildTables[xxlxdm].SetRow(0,cellName,cfValue);
                                 needAdjustValue -= moreValue2;
                             }
                         }
