@@ -190,7 +190,7 @@ namespace Beldevo.JTableLibCollection
                         SplitCellWithQiZhong(this["$j2_2[11,1]$"], this["$j2_2[12,1]$"], this["$j2_2[13,1]$"]);
                         break;
                     case 414:
-                        SplitCellWithQiZhong(this["$j2_2[11,1]$"], this["$j2_2[12,1]$"], this["$j2_2[13,1]$"]);
+                        SplitBothCellAndQiZhong(this["$j2_2[11,1]$"], this["$j2_2[12,1]$"], this["$j2_2[13,1]$"]);
                         SplitCell(this["$j2_2[25,1]$"], true);
                         SplitCell(this["$j2_2[24,1]$"], true);
                         break;
