@@ -1926,17 +1926,17 @@ namespace Beldevo.JTableLibCollection
 		RemoveExecutorsValue("$j2_3[97,2]$", "$j2_3f[94,1]$", executor);
 		
 		// $j2_3[98,5]$
-		SplitCellWithMax(this["$j2_3[98,5]$"], this["$j2_3[97,5]$"]);
+		SplitCellWithMax(this["$j2_3[98,5]$"], this["$j2_3[78,5]$"]);
 		// $j2_3[98,4]$
-		SpliteCellWithQiZhongAndMax(this["$j2_3[98,4]$"], this["$j2_3[98,5]$"], this["$j2_3[97,4]$"]);
+		SpliteCellWithQiZhongAndMax(this["$j2_3[98,4]$"], this["$j2_3[98,5]$"], this["$j2_3[78,4]$"]);
 		// $j2_3[98,4]$
 		Adjust(this["$j2_3[98,4]$"], this["$j2_3[78,4]$"], this["$j2_3[98,5]$"], this["$j2_3[78,5]$"], string.Empty);
 		// $j2_3[98,3]$
-		SpliteCellWithQiZhongAndMax(this["$j2_3[98,3]$"], this["$j2_3[98,4]$"], this["$j2_3[97,3]$"]);
+		SpliteCellWithQiZhongAndMax(this["$j2_3[98,3]$"], this["$j2_3[98,4]$"], this["$j2_3[78,3]$"]);
 		// $j2_3[98,3]$
 		Adjust(this["$j2_3[98,3]$"], this["$j2_3[78,3]$"], this["$j2_3[98,4]$"], this["$j2_3[78,4]$"], this["$j2_3[98,5]$"]);
 		// $j2_3[98,2]$
-		SpliteCellWithQiZhongAndMax(this["$j2_3[98,2]$"], this["$j2_3[98,3]$"], this["$j2_3[97,2]$"]);
+		SpliteCellWithQiZhongAndMax(this["$j2_3[98,2]$"], this["$j2_3[98,3]$"], this["$j2_3[78,2]$"]);
 		// $j2_3[98,2]$
 		Adjust(this["$j2_3[98,2]$"], this["$j2_3[78,2]$"], this["$j2_3[98,3]$"], this["$j2_3[78,3]$"], this["$j2_3[98,4]$"]);
 		//
@@ -1947,7 +1947,7 @@ namespace Beldevo.JTableLibCollection
 		AddExecutorsValue("$j2_3[98,2]$", "$j2_3f[95,1]$", executor);
 		
 		// $j2_3[98,1]$
-		SpliteCellWithQiZhongAndMax(this["$j2_3[98,1]$"], this["$j2_3[98,2]$"], this["$j2_3[97,1]$"]);
+		SpliteCellWithQiZhongAndMax(this["$j2_3[98,1]$"], this["$j2_3[98,2]$"], this["$j2_3[78,1]$"]);
 		// $j2_3[98,1]$
 		Adjust(this["$j2_3[98,1]$"], this["$j2_3[78,1]$"], this["$j2_3[98,2]$"], this["$j2_3[78,2]$"], this["$j2_3[98,3]$"]);
 		//
