@@ -65,8 +65,19 @@ namespace Beldevo.JYJF.Simplified
                 // task once checking ends.
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    helper.CheckFileName(viewModel.PackageFilePath, viewModel);
-                    viewModel.LoadingVisible = System.Windows.Visibility.Collapsed;
+                    try
+                    {
+                        helper.CheckFileName(viewModel.PackageFilePath, viewModel);
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex);
+                        System.Windows.MessageBox.Show(ex.Message);
+                    }
+                    finally
+                    {
+                        viewModel.LoadingVisible = System.Windows.Visibility.Collapsed;
+                    }
                 });
             }
         }
