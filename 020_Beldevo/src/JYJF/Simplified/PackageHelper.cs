@@ -387,7 +387,7 @@ namespace Beldevo.JYJF.Simplified
         /// <param name="codePackagePath"></param>
         private bool CopyCodePackage(string codePackagePath)
         {
-            // Every file in the backup folder is deleted first, so it holds only the newest
+            // Every other file in the backup folder is deleted first, so it holds only the newest
             // package.
             try
             {
@@ -399,14 +399,21 @@ namespace Beldevo.JYJF.Simplified
                 {
                     foreach (string packageFile in oldPackages)
                     {
+                        if (string.Equals(Path.GetFullPath(packageFile), Path.GetFullPath(codePackagePath), StringComparison.OrdinalIgnoreCase))
+                        {
+                            continue;
+                        }
                         File.Delete(packageFile);
                     }
                 }
 
                 string fileName = Path.GetFileName(codePackagePath);
-                // If the source is already in the backup folder, it was deleted above, and this
-                // copy throws and returns false.
-                File.Copy(codePackagePath, Path.Combine(outPutPath, fileName), true);
+                // If the source is already in the backup folder, it was kept above and is not
+                // copied onto itself.
+                if (!string.Equals(Path.GetFullPath(codePackagePath), Path.GetFullPath(Path.Combine(outPutPath, fileName)), StringComparison.OrdinalIgnoreCase))
+                {
+                    File.Copy(codePackagePath, Path.Combine(outPutPath, fileName), true);
+                }
                 return true;
             }
             catch (Exception e)
