@@ -114,7 +114,7 @@ namespace Beldevo.Module
             foreach (var packagePath in packageList)
             {
                 //取得包中所有执行文件的内容
-                using (FileStream fs = new FileStream(packagePath, FileMode.Open))
+                using (FileStream fs = new FileStream(packagePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (ZipInputStream zis = new ZipInputStream(fs))
                     {
