@@ -64,7 +64,7 @@ namespace Beldevo.Module.nfsjbgl
             if (model != null)
             {
                 // Finds the currently active dataset before the toggle; when none has Selected ==
-                // 1, the result is null and the clear below fails.
+                // 1, the result is null and there is nothing to clear below.
                 ModelAccountInfodbs selectedAccount = AccountDBS.FirstOrDefault(itor => itor.Selected == 1);
                 IAccountdbsDAL accountDbDal = DALResolver.Instance.Resolve<IAccountdbsDAL>();
                 // Activating one dataset clears the previously active one, keeping a single
@@ -73,8 +73,11 @@ namespace Beldevo.Module.nfsjbgl
                 {
                     model.Selected = 1;
                     accountDbDal.InsertOrUpdate(model);
-                    selectedAccount.Selected = 0;
-                    accountDbDal.InsertOrUpdate(selectedAccount);
+                    if (selectedAccount != null)
+                    {
+                        selectedAccount.Selected = 0;
+                        accountDbDal.InsertOrUpdate(selectedAccount);
+                    }
                     if (OnNFChangedHandler != null)
                     {
                         OnNFChangedHandler(model);
