@@ -271,6 +271,8 @@ namespace Beldevo.Module2015.AffiliationCode
             string SqlQuery = string.Format("select * from " + SqlHelper.DBMainName + ".lsgxdminfo");
             new System.Threading.Thread(() =>
             {
+              try
+              {
                 int errorTemp = 0;
                 int itempCount = 0;
                 WriteDBFfile CLs = new WriteDBFfile();
@@ -308,6 +310,12 @@ namespace Beldevo.Module2015.AffiliationCode
                         ShowMsgDlg(String.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, itempCount, errorTemp));
                 }
 
+              }
+              catch (Exception exp)
+              {
+                log.Error("隶属关系代码导出DBF出错！", exp);
+                ShowMsgDlg("导出失败！");
+              }
             })
             { IsBackground = true }.Start();
         }
@@ -345,7 +353,7 @@ namespace Beldevo.Module2015.AffiliationCode
             {
                 IxvoLia.Common.FileHelper.SetTxtFileContent(strSelectFolderPath, folderBrowserDialog.SelectedPath);
             }
-            strsavePath = folderBrowserDialog.SelectedPath;
+            strsavePath = result == System.Windows.Forms.DialogResult.OK ? folderBrowserDialog.SelectedPath : string.Empty;
 
 
 
