@@ -463,7 +463,11 @@ namespace IxvoLia.View.jbdj
                                 this.viewModel.LoadingVisible = false;
                             }));
 
-                        });
+                        }).ContinueWith(t => this.Dispatcher.Invoke((Action)(() =>
+                        {
+                            this.viewModel.LoadingVisible = false;
+                            MessageBox.Show(t.Exception.GetBaseException().Message);
+                        })), TaskContinuationOptions.OnlyOnFaulted);
                     }
                     break;
                 case "Cancel":
@@ -489,6 +493,7 @@ namespace IxvoLia.View.jbdj
             var splitFiles = BaoBiaoPrinterInterface.JTableSpliterFiles(UserContext.Instance.CurrentYear, uid, arg3);
 
             var xpssources = new List<FixedDocumentSequence>();
+            var xpsdocs = new List<XpsDocument>();
 
             SpreadsheetInfo.SetLicense("YOUR-GEMBOX-LICENSE-KEY");
 
@@ -497,14 +502,12 @@ namespace IxvoLia.View.jbdj
                 var excelFile = GemBox.Spreadsheet.ExcelFile.Load(itor.FilePath);
                 var xpsTmpPath = Path.Combine(Path.GetDirectoryName(itor.FilePath), string.Format("{0}{1}.xps", Path.GetFileNameWithoutExtension(itor.FilePath), Guid.NewGuid().ToString()));
                 excelFile.Save(xpsTmpPath, SaveOptions.XpsDefault);
-                // The XPS package is opened read-only and closed once its sequence is taken. Each
-                // temp file name gets a new GUID so repeated previews of the same sheet do not
-                // collide.
-                using (var doc = new XpsDocument(xpsTmpPath, FileAccess.Read))
-                {
-                    xpssources.Add(doc.GetFixedDocumentSequence());
-                    doc.Close();
-                }
+                // The XPS package is opened read-only and kept open until the preview closes,
+                // because the pages of its sequence are loaded from it while shown. Each temp
+                // file name gets a new GUID so repeated previews of the same sheet do not collide.
+                var doc = new XpsDocument(xpsTmpPath, FileAccess.Read);
+                xpsdocs.Add(doc);
+                xpssources.Add(doc.GetFixedDocumentSequence());
             }
 
             var xpssource = MergeXpsDocument(xpssources);
@@ -513,6 +516,10 @@ namespace IxvoLia.View.jbdj
             preview.Owner = Application.Current.MainWindow;
             preview.Preview(arg2, xpssource);
             preview.ShowDialog();
+            foreach (var doc in xpsdocs)
+            {
+                doc.Close();
+            }
         }
 
         public static FixedDocumentSequence MergeXpsDocument(IList<FixedDocumentSequence> xpsDocmentList)
