@@ -111,6 +111,7 @@ namespace Beldevo.Module2015.jblr
 
             SpreadsheetInfo.SetLicense("EQU2-1000-0000-000U");
             var xpsDocList = new List<FixedDocumentSequence>();
+            var xpsDocuments = new List<XpsDocument>();
             // Every split sheet is converted to its own XPS file next to the sheet, and the
             // sequences are then joined into one document for the preview.
             foreach (ExcelAfterSplitItem item in splitFiles)
@@ -119,13 +120,11 @@ namespace Beldevo.Module2015.jblr
                 var readerPath = Path.Combine(Path.GetDirectoryName(item.FilePath), String.Format("{0}{1}.xps", Path.GetFileNameWithoutExtension(item.FilePath), Guid.NewGuid().ToString()));
                 excel.Save(readerPath, SaveOptions.XpsDefault);
 
-                // The document is closed once its sequence has been read, while pages are still
-                // loaded later from the references kept in the merged sequence.
-                using (var xpsDocument = new XpsDocument(readerPath, System.IO.FileAccess.Read))
-                {
-                    xpsDocList.Add(xpsDocument.GetFixedDocumentSequence());
-                    xpsDocument.Close();
-                }
+                // The document stays open until the preview closes, because pages are loaded
+                // later from the references kept in the merged sequence.
+                var xpsDocument = new XpsDocument(readerPath, System.IO.FileAccess.Read);
+                xpsDocuments.Add(xpsDocument);
+                xpsDocList.Add(xpsDocument.GetFixedDocumentSequence());
             }
 
             // MergeXpsDocument reads index 0 without a check, so an empty split result throws
@@ -135,6 +134,10 @@ namespace Beldevo.Module2015.jblr
             jblrPrintPrev.Owner = Application.Current.MainWindow;
             jblrPrintPrev.Preview(arg2, fixDocSqu);
             jblrPrintPrev.ShowDialog();
+            foreach (var xpsDocument in xpsDocuments)
+            {
+                xpsDocument.Close();
+            }
         }
 
         /// <summary>
