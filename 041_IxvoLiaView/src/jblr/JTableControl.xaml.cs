@@ -194,6 +194,7 @@ namespace IxvoLia.View.jblr
             GemBox.Spreadsheet.SpreadsheetInfo.SetLicense("YOUR-GEMBOX-LICENSE-KEY");
 
             List<FixedDocumentSequence> xpsDocs = new List<FixedDocumentSequence>();
+            List<XpsDocument> xpsPackages = new List<XpsDocument>();
 
             foreach (ExcelAfterSplitItem item in result)
             {
@@ -204,13 +205,11 @@ namespace IxvoLia.View.jblr
                 f.Save(specialunitfilename, SaveOptions.XpsDefault);
 
                 // Each preview document is saved to a uniquely named XPS file next to its split
-                // Excel file, so repeated previews never collide on a file name. Only the fixed
-                // document sequence is kept after the package is closed.
-                using (XpsDocument xpsd = new XpsDocument(specialunitfilename, FileAccess.Read))
-                {
-                    xpsDocs.Add(xpsd.GetFixedDocumentSequence());
-                    xpsd.Close();
-                }
+                // Excel file, so repeated previews never collide on a file name. The package stays
+                // open until the preview closes, because its pages are loaded while shown.
+                XpsDocument xpsd = new XpsDocument(specialunitfilename, FileAccess.Read);
+                xpsPackages.Add(xpsd);
+                xpsDocs.Add(xpsd.GetFixedDocumentSequence());
             }
 
             FixedDocumentSequence fds = MergeXpsDocument(xpsDocs);
@@ -219,6 +218,10 @@ namespace IxvoLia.View.jblr
 
             window.Preview(arg2, fds);
             window.ShowDialog();
+            foreach (XpsDocument xpsd in xpsPackages)
+            {
+                xpsd.Close();
+            }
         }
 
         public static FixedDocumentSequence MergeXpsDocument(IList<FixedDocumentSequence> xpsDocmentList)
