@@ -55,8 +55,8 @@ namespace Beldevo.Module2015.ksdh
 
         /// <summary>
         /// Insertion sort into descending ClickNum, e.g. counts 3,5,1 become 5,3,1. Objects stay at
-        /// their indexes and only four fields are copied between slots. ImageNum and TabNum are not
-        /// copied, so they stay with the slot.
+        /// their indexes and only five fields are copied between slots. ImageNum is not copied, so
+        /// it stays with the slot.
         /// </summary>
         private void SortObservableCollection(ObservableCollection<ModelKuaiSuDaoHang> data)
         {
@@ -70,6 +70,7 @@ namespace Beldevo.Module2015.ksdh
                     tmpdata.ClickNum = data[i].ClickNum;
                     tmpdata.ImageName = data[i].ImageName;
                     tmpdata.IconPath = data[i].IconPath;
+                    tmpdata.TabNum = data[i].TabNum;
                     int mmm;
                     for (mmm = i - 1; mmm >= 0 && Compare(data[mmm], tmpdata) == -1; --mmm)
                     {
@@ -77,11 +78,13 @@ namespace Beldevo.Module2015.ksdh
                         data[mmm + 1].ClickNum = data[mmm].ClickNum;
                         data[mmm + 1].ImageName = data[mmm].ImageName;
                         data[mmm + 1].IconPath = data[mmm].IconPath;
+                        data[mmm + 1].TabNum = data[mmm].TabNum;
                     }
                     data[mmm + 1].ImageSourcedata = tmpdata.ImageSourcedata;
                     data[mmm + 1].ClickNum = tmpdata.ClickNum;
                     data[mmm + 1].ImageName = tmpdata.ImageName;
                     data[mmm + 1].IconPath = tmpdata.IconPath;
+                    data[mmm + 1].TabNum = tmpdata.TabNum;
                 }
             }
         }
