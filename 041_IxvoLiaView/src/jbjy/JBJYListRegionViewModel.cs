@@ -238,6 +238,7 @@ namespace IxvoLia.View.jbjy
         public bool PassTipValidIsShow = false;
 
         Task LoadDataTask;
+        int _LoadVersion;
 
         string _SortMemberPath = "DQDM"; public string SortMemberPath { get { return _SortMemberPath; } set { _SortMemberPath = value; RaisePropertyChanged("SortMemberPath"); } }
         /// <summary>
@@ -323,9 +324,9 @@ namespace IxvoLia.View.jbjy
             //赋值
             this.dqdm = dqdm;
             this.jbdms = jbdms;
+            this.FType = ftype;
             this.FormulaID = FormulaID;
             this.dwdm = dwdm;
-            this.FType = ftype;
             this.PassTipValidIsShow = PassTipValidIsShow;
             //加载数据
             LoadData();
@@ -469,21 +470,28 @@ namespace IxvoLia.View.jbjy
 
                         // The export runs on its own thread so the UI stays responsive;
                         // LoadingVisible is reset from that thread when it finishes, and an
-                        // exception there is not caught.
+                        // exception there is shown.
                         Thread t = new Thread(() =>
                         {
                             #region 驱动获取目标数据，导出Excel
-
+                            try
+                            {
                             IDALValidTip idalValidTip = DALResolver.Instance.Resolve<IDALValidTip>();
 
                             // Offset 0 with int.MaxValue rows exports every matching record in the
-                            // current sort; CommentType is passed as null, so the export ignores
-                            // the all/auto/manual choice.
-                            GemBoxExcelHelper.ExportToExcel(idalValidTip.SelectDQ(dqdm, SortMemberPath, SortMemberDirection == ListSortDirection.Ascending, 0, int.MaxValue, jbdms, FormulaID, dwdm, FType, null, "validtip").ToDataTable<ModelValidtip>(),
+                            // current sort and with the all/auto/manual choice.
+                            GemBoxExcelHelper.ExportToExcel(idalValidTip.SelectDQ(dqdm, SortMemberPath, SortMemberDirection == ListSortDirection.Ascending, 0, int.MaxValue, jbdms, FormulaID, dwdm, FType, CommentType, "validtip").ToDataTable<ModelValidtip>(),
                                     "校验结果", JBJYListSchoolViewModel.ValidtipColumnNames, null);
-
-                            //导出到Excel后隐藏状态指示
-                            LoadingVisible = false;
+                            }
+                            catch (Exception ex)
+                            {
+                                MessageBox.Show(ex.Message, "提示");
+                            }
+                            finally
+                            {
+                                //导出到Excel后隐藏状态指示
+                                LoadingVisible = false;
+                            }
                             #endregion
                         });
                         t.Start();
@@ -535,6 +543,7 @@ namespace IxvoLia.View.jbjy
         void LoadData()
         {
             LoadingVisible = true;
+            int version = Interlocked.Increment(ref _LoadVersion);
             LoadDataTaskDispose();
             // The query runs on a pool thread and assigns ItemsSource, ItemsSourceCount and
             // LoadingVisible from there; WPF marshals PropertyChanged for scalar bindings, but the
@@ -546,10 +555,17 @@ namespace IxvoLia.View.jbjy
 
                 IDALValidTip idalValidTip = DALResolver.Instance.Resolve<IDALValidTip>();
 
-                ItemsSource = idalValidTip.SelectDQ(dqdm, SortMemberPath, SortMemberDirection == ListSortDirection.Ascending, startindex, PageSize, jbdms, FormulaID, dwdm, FType, CommentType, "validtip");
+                var items = idalValidTip.SelectDQ(dqdm, SortMemberPath, SortMemberDirection == ListSortDirection.Ascending, startindex, PageSize, jbdms, FormulaID, dwdm, FType, CommentType, "validtip");
 
-                ItemsSourceCount = idalValidTip.CountDQ(dqdm, jbdms, FormulaID, dwdm, FType, CommentType, "validtip");
+                int count = idalValidTip.CountDQ(dqdm, jbdms, FormulaID, dwdm, FType, CommentType, "validtip");
 
+                // A newer load has started; its results take precedence.
+                if (version != Thread.VolatileRead(ref _LoadVersion))
+                {
+                    return;
+                }
+                ItemsSource = items;
+                ItemsSourceCount = count;
                 LoadingVisible = false;
             });
         }
@@ -567,7 +583,7 @@ namespace IxvoLia.View.jbjy
             if (LoadDataTask != null)
             {
                 // A task may only be disposed once it has finished; a running task is abandoned
-                // instead, and its result can still land later.
+                // instead, and leaves its result unapplied after a later load.
                 if (LoadDataTask.IsCompleted
                     || LoadDataTask.IsCanceled
                     || LoadDataTask.IsFaulted)
