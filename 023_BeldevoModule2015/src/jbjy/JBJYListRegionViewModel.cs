@@ -429,13 +429,23 @@ namespace Beldevo.Module2015.jbjy
                     // every filtered row is exported, not only the current page.
                     System.Threading.ThreadStart threadStart = delegate()
                     {
+                        try
+                        {
                         IDALValidTip d = DALResolver.Instance.Resolve<IDALValidTip>();
                         
                         ObservableCollection<ModelValidtip
                         > LS = d.SelectDQ(dqdm, SortMemberPath, (SortMemberDirection == ListSortDirection.Ascending), 0, int.MaxValue, jbdms, FormulaID, dwdm, FType, "validtip");
                         DataTable validtipDt = CollectionExtension.ToDataTable(LS);
                         GemBoxExcelHelper.ExportToExcel(validtipDt, "校验结果", JBJYListSchoolViewModel.ValidtipColumnNames);
-                        this.LoadingVisible = false;
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(ex.Message);
+                        }
+                        finally
+                        {
+                            this.LoadingVisible = false;
+                        }
                     };
                     System.Threading.Thread export = new System.Threading.Thread(threadStart);
                     export.Start();
@@ -496,9 +506,9 @@ namespace Beldevo.Module2015.jbjy
             IsInforVisible = Visibility.Collapsed;
             this.dqdm = dqdm;
             this.jbdms = jbdms;
+            this.FType = ftype;
             this.FormulaID = FormulaID;
             this.dwdm = dwdm;
-            this.FType = ftype;
             this.PassTipValidIsShow = PassTipValidIsShow;
             LoadData();
         }
@@ -520,10 +530,12 @@ namespace Beldevo.Module2015.jbjy
         #region 加载数据
 
         private Task LoadDataTask;
+        private int _LoadVersion;
 
         private void LoadData()
         {
             this.LoadingVisible = true;
+            int version = System.Threading.Interlocked.Increment(ref _LoadVersion);
             // The grid is cleared before the new query starts, so the old page is not shown while
             // loading.
             LoadDataTaskDispose();
@@ -535,8 +547,15 @@ namespace Beldevo.Module2015.jbjy
                 IDALValidTip d = DALResolver.Instance.Resolve<IDALValidTip>();
                 // Results are assigned from the worker thread, and this relies on property-change
                 // notifications reaching the UI from there.
-                ItemsSource = d.SelectDQ(dqdm, SortMemberPath, (SortMemberDirection == ListSortDirection.Ascending), index, PageSize, jbdms, FormulaID, dwdm, FType, "validtip");
-                ItemsSourceCount = d.CountDQ(dqdm, jbdms, FormulaID, dwdm, FType, "validtip");
+                var items = d.SelectDQ(dqdm, SortMemberPath, (SortMemberDirection == ListSortDirection.Ascending), index, PageSize, jbdms, FormulaID, dwdm, FType, "validtip");
+                int count = d.CountDQ(dqdm, jbdms, FormulaID, dwdm, FType, "validtip");
+                // A newer load has started; its results take precedence.
+                if (version != System.Threading.Thread.VolatileRead(ref _LoadVersion))
+                {
+                    return;
+                }
+                ItemsSource = items;
+                ItemsSourceCount = count;
                 // The same task runs both the page query and the total count before hiding the
                 // loading indicator.
                 this.LoadingVisible = false;
@@ -555,8 +574,8 @@ namespace Beldevo.Module2015.jbjy
             this.ItemsSource = null;
             if (LoadDataTask != null)
             {
-                // Only finished tasks are disposed; a running task is just dropped and still
-                // assigns its results when it ends.
+                // Only finished tasks are disposed; a running task is just dropped and leaves
+                // its results unapplied after a later load.
                 if (LoadDataTask.IsCompleted || LoadDataTask.IsCanceled || LoadDataTask.IsFaulted)
                 {
                     LoadDataTask.Dispose();
