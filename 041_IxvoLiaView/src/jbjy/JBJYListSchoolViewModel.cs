@@ -302,6 +302,8 @@ namespace IxvoLia.View.jbjy
                     // every row under the current filter and sort, not just the current page.
                     Thread thread = new Thread(() =>
                     {
+                        try
+                        {
                         var data = Data();
                         if (data != null && data.Any())
                         {
@@ -315,7 +317,15 @@ namespace IxvoLia.View.jbjy
                         {
                             MessageBox.Show("没有数据可以导出");
                         }
-                        LoadingVisible = false;
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(ex.Message);
+                        }
+                        finally
+                        {
+                            LoadingVisible = false;
+                        }
                     });
                     thread.Start();
 
@@ -368,7 +378,8 @@ namespace IxvoLia.View.jbjy
         {
             LoadingVisible = true;
             // Clears the grid and drops the previous task reference before starting a new load. An
-            // unfinished task is not cancelled.
+            // unfinished task is not cancelled; it leaves its results unapplied.
+            int version = Interlocked.Increment(ref _LoadVersion);
             LoadDataTaskDispose();
             LoadDataTask = Task.Factory.StartNew(() =>
             {
@@ -376,6 +387,10 @@ namespace IxvoLia.View.jbjy
                 int rowIndex = (PageIndex - 1) * PageSize;
                 var dalValidtip = DALResolver.Instance.Resolve<IDALValidTip>();
                 var source = dalValidtip.Select(UnitCode, SortMemberPath, SortMemberDirection == ListSortDirection.Ascending ? true : false, rowIndex, PageSize, SchoolCategorySplit, NonPeerFiscalSplit, ftype, _CommentType, Reserved, table);
+                if (version != Thread.VolatileRead(ref _LoadVersion))
+                {
+                    return;
+                }
                 if (ZXXCFMode > 0)
                 {
                     // Split rows are moved as one block to the front or the back. The order inside
@@ -408,7 +423,12 @@ namespace IxvoLia.View.jbjy
                     ItemsSource = source;
                 }
                 // The total is counted without the CommentType filter, unlike Select.
-                ItemsSourceCount = dalValidtip.Count(UnitCode, SchoolCategorySplit, NonPeerFiscalSplit, ftype, Reserved, table);
+                int count = dalValidtip.Count(UnitCode, SchoolCategorySplit, NonPeerFiscalSplit, ftype, Reserved, table);
+                if (version != Thread.VolatileRead(ref _LoadVersion))
+                {
+                    return;
+                }
+                ItemsSourceCount = count;
                 LoadingVisible = false;
             });
         }
@@ -419,6 +439,7 @@ namespace IxvoLia.View.jbjy
             return dalValidtip.Select(UnitCode, SortMemberPath, SortMemberDirection == ListSortDirection.Ascending ? true : false, 0, int.MaxValue, SchoolCategorySplit, NonPeerFiscalSplit, ftype, CommentType, Reserved, table);
         }
         Task LoadDataTask;
+        int _LoadVersion;
         private void LoadDataTaskDispose()
         {
             ItemsSource = null;
