@@ -285,10 +285,12 @@ namespace Beldevo.Module2015.jbjy
                     break;
                 case "exporttoexcel":
                     LoadingVisible = true;
-                    // The export runs on a background thread; LoadingVisible is set from that
-                    // thread, and nothing resets it if the export throws.
+                    // The export runs on a background thread; LoadingVisible is reset from that
+                    // thread whether or not the export succeeds.
                     Thread th = new Thread(() =>
                     {
+                        try
+                        {
                         var collVaidTip = Data();
                         if (collVaidTip != null && collVaidTip.Any())
                         {
@@ -305,7 +307,15 @@ namespace Beldevo.Module2015.jbjy
                         {
                             MessageBox.Show("没有数据可以导出");
                         }
-                        LoadingVisible = false;
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(ex.Message);
+                        }
+                        finally
+                        {
+                            LoadingVisible = false;
+                        }
                     });
                     th.Start();
                     break;
@@ -369,7 +379,8 @@ namespace Beldevo.Module2015.jbjy
         {
             LoadingVisible = true;
             // The old list is cleared and any previous task reference dropped. A task still
-            // running is not stopped and can still overwrite ItemsSource when it ends.
+            // running is not stopped; it leaves its results unapplied when it ends.
+            int version = Interlocked.Increment(ref _LoadVersion);
             LoadDataTaskDispose();
             LoadDataTask = Task.Factory.StartNew(() =>
             {
@@ -379,10 +390,16 @@ namespace Beldevo.Module2015.jbjy
                 IDALValidTip dalValidtip = DALResolver.Instance.Resolve<IDALValidTip>();
                 // Any SortMemberDirection other than Ascending, including null, is sent to the
                 // server as descending.
-                ItemsSource = dalValidtip.Select(dwdm, SortMemberPath, SortMemberDirection == ListSortDirection.Ascending, startIndex, PageSize, zxxcfxxlb, gjcf, ftype, Reserved, table);
+                var items = dalValidtip.Select(dwdm, SortMemberPath, SortMemberDirection == ListSortDirection.Ascending, startIndex, PageSize, zxxcfxxlb, gjcf, ftype, Reserved, table);
                 // The total count uses the same filters but no paging, so the pager can show the
                 // full number of rows.
-                ItemsSourceCount = dalValidtip.Count(dwdm, zxxcfxxlb, gjcf, ftype, Reserved, table);
+                int count = dalValidtip.Count(dwdm, zxxcfxxlb, gjcf, ftype, Reserved, table);
+                if (version != Thread.VolatileRead(ref _LoadVersion))
+                {
+                    return;
+                }
+                ItemsSource = items;
+                ItemsSourceCount = count;
                 LoadingVisible = false;
             });
         }
@@ -400,6 +417,7 @@ namespace Beldevo.Module2015.jbjy
         }
 
         private Task LoadDataTask;
+        private int _LoadVersion;
         private bool _LoadingVisible;
         private void LoadDataTaskDispose()
         {
