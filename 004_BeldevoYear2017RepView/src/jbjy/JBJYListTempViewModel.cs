@@ -184,11 +184,20 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                     // the whole result list, not just the current page.
                     Action action = () =>
                     {
+                        try
+                        {
                         //导出今天校验指标
                         DataTable modelValidtips = IxvoLia.Unity.CollectionExtension.ToDataTable<ModelValidtip>(FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList);
                         modelValidtips.ExportToExcel("校验结果", JBJYListSchoolViewModel.ValidtipColumnNames);
-
-                        LoadingVisible = false;
+                        }
+                        catch (Exception ex)
+                        {
+                            System.Windows.MessageBox.Show(ex.Message);
+                        }
+                        finally
+                        {
+                            LoadingVisible = false;
+                        }
                     };
                     System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(action));
                     thread.Start();
