@@ -471,11 +471,12 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
         {
             try
             {
-                // The export runs on a background thread, so exceptions thrown inside it are not
-                // caught by the catch below. That catch only covers creating and starting the
-                // thread.
+                // The export runs on a background thread. The catch below covers creating and
+                // starting the thread; failures inside it are caught within the thread.
                 System.Threading.Thread th = new System.Threading.Thread((System.Threading.ThreadStart)delegate()
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     // This exports only the rows of the page currently loaded, not the whole
                     // filtered result.
@@ -547,6 +548,13 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
                     else
                     {
                         IsLoadingVisible = false;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        System.Windows.MessageBox.Show("导出失败！", "提示", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+                        log.Error("学校代码导出失败", ex);
                     }
 
                 });
