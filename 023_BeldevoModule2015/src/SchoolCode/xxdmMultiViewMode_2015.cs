@@ -491,10 +491,12 @@ namespace Beldevo.Module2015.SchoolCode
         {
             try
             {
-                // The export runs on a background thread, so the catch below only sees errors from
-                // creating or starting the thread, not from the query or the export.
+                // The export runs on a background thread. The catch below covers creating and
+                // starting the thread; failures in the query or the export are caught within it.
                 new Thread(delegate()
                 {
+                    try
+                    {
                     this.IsLoadingVisible = true;
                     IDALSchool dal = DALResolver.Instance.Resolve<IDALSchool>();
                     if (dal == null)
@@ -524,6 +526,12 @@ namespace Beldevo.Module2015.SchoolCode
                     {
                         this.IsLoadingVisible = false;
                     }
+                    }
+                    catch (Exception)
+                    {
+                        this.IsLoadingVisible = false;
+                        MessageBox.Show("导出失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                    }
                 }) { IsBackground = true }.Start();
             }
             catch (Exception ex)
@@ -539,6 +547,9 @@ namespace Beldevo.Module2015.SchoolCode
         {
         }
 
+        private int loadVersion;
+        private readonly object loadLock = new object();
+
         /// <summary>
         /// 当页脚数改变时执行
         /// </summary>
@@ -548,6 +559,8 @@ namespace Beldevo.Module2015.SchoolCode
         {
             if (PangeIndexinput <= 0)
                 return false;
+
+            int version = Interlocked.Increment(ref loadVersion);
 
             //计算行索引
             int rowIndex = (PangeIndexinput - 1) * this.PageSize;
@@ -570,7 +583,13 @@ namespace Beldevo.Module2015.SchoolCode
                 if (dalSchool == null) return;
 
                 //单页数据
-                SchoolSource = dalSchool.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, this.SortMemberPath, strOrder, this.@global, string.Empty);
+                var source = dalSchool.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, this.SortMemberPath, strOrder, this.@global, string.Empty);
+
+                lock (loadLock)
+                {
+                    if (version != Thread.VolatileRead(ref loadVersion)) return;
+                    SchoolSource = source;
+                }
 
                 //判断是第一次加载
                 if (this.FirstLoad)
