@@ -537,6 +537,8 @@ namespace IxvoLia.View.SchoolCode
                 // thread. Being a background thread, it does not keep the process alive on exit.
                 Thread thrd = new Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     // The export uses only the rows in SchoolSource, which is the page currently
                     // shown.
@@ -608,6 +610,13 @@ namespace IxvoLia.View.SchoolCode
                     {
                         IsLoadingVisible = false;
                     }
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        MessageBox.Show("导出失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        log.Error("学校代码导出失败", ex);
+                    }
                 });
                 thrd.IsBackground = true;
                 thrd.Start();
@@ -663,6 +672,8 @@ namespace IxvoLia.View.SchoolCode
 
             Thread thrd = new Thread(() =>
             {
+                try
+                {
                 int iErrorSheet = 0;
                 int iSuccessSheet = 0;
                 WriteDBFfile DBF = new WriteDBFfile();
@@ -705,6 +716,12 @@ namespace IxvoLia.View.SchoolCode
                     {
                         ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, iSuccessSheet, iErrorSheet));
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    log.Error("学校代码导出DBF出错！", ex);
+                    ShowMsgDlg("导出失败！");
                 }
             });
             thrd.IsBackground = true;
