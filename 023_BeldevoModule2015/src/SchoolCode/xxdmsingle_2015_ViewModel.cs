@@ -507,6 +507,8 @@ namespace Beldevo.Module2015.SchoolCode
             {
                 new Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
 
                     IDALSchool dalShoolInfo = DALResolver.Instance.Resolve<IDALSchool>();
@@ -544,6 +546,13 @@ namespace Beldevo.Module2015.SchoolCode
                     else
                     {
                         IsLoadingVisible = false;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        MessageBox.Show("导出失败！", "提示", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+                        log.Error("学校代码导出失败", ex);
                     }
                 }) { IsBackground = true }.Start();
             }
@@ -586,6 +595,8 @@ namespace Beldevo.Module2015.SchoolCode
             string SqlQuery = string.Format("select * from schoolinfo {0}", DQDM != "00" ? " where dqdm like '" + (DQDM == null ? null : DQDM.Replace("'", "''")) + "%' order by DQDM ASC" : "");
             new System.Threading.Thread(() =>
             {
+                try
+                {
                 // The counters feed the summary message. With total = 1, exactly one of them ends
                 // at 1.
                 int failed = 0;
@@ -623,6 +634,12 @@ namespace Beldevo.Module2015.SchoolCode
                 else
                 {
                     ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, success, failed));
+                }
+                }
+                catch (Exception ex)
+                {
+                    log.Error("学校代码导出DBF出错！", ex);
+                    ShowMsgDlg("导出失败！");
                 }
             }) { IsBackground = true }.Start();
         }
@@ -691,6 +708,8 @@ namespace Beldevo.Module2015.SchoolCode
             }
             new System.Threading.Thread(() =>
             {
+                try
+                {
                 IsLoadingVisible = true;
 
                 // The region filter is trimmed here as well as in its setter. This filter goes
@@ -717,6 +736,12 @@ namespace Beldevo.Module2015.SchoolCode
                     FirstLoad = false;
                 }
                 IsLoadingVisible = false;
+                }
+                catch (Exception ex)
+                {
+                    IsLoadingVisible = false;
+                    log.Error("学校代码加载失败", ex);
+                }
             }) { IsBackground = true }.Start();
 
             return true;
