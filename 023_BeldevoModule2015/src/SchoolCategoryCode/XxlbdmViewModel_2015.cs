@@ -339,10 +339,11 @@ namespace Beldevo.Module2015.SchoolCategoryCode
             string SqlQuery =
                 string.Format("select * from " + SqlHelper.DBMainName + ".xxlbdminfo order by substring(xxlbdm,1)");
          
-            // A failure inside this thread is not caught, so an exception thrown by the DBF writer
-            // is not reported through the summary message.
+            // A failure inside this thread is caught below, logged and reported as a failed export.
             Thread trd = new Thread(() =>
             {
+                try
+                {
                 int FailTotal = 0;
                 int SucceedTotal = 0;
                 var dbfCreator = new Beldevo.Module2015.Region.WriteDBFfile();
@@ -377,6 +378,12 @@ namespace Beldevo.Module2015.SchoolCategoryCode
                             SucceedTotal, FailTotal, total - SucceedTotal - FailTotal));
                     else
                         ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, SucceedTotal, FailTotal));
+                }
+                }
+                catch (Exception ex)
+                {
+                    log.Error("学校类别代码导出DBF出错！", ex);
+                    ShowMsgDlg("导出失败！");
                 }
             });
             trd.IsBackground = true;
