@@ -304,6 +304,8 @@ namespace IxvoLia.View.xxlbdm
             }
             Thread th = new Thread(new ThreadStart(() =>
             {
+                try
+                {
                 int intFail = 0, intSuccess = 0;
                 IxvoLia.View.dqdm.WriteDBFfile writeFile = new View.dqdm.WriteDBFfile();
                 DataTable dt = DALResolver.Instance.Resolve<IxvoLia.DataAccess.Code.IDALCode>().GetCodeTable("XXLBDM", UserContext.Instance.Account.DQDM);
@@ -339,6 +341,12 @@ namespace IxvoLia.View.xxlbdm
                     {
                         ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, intSuccess, intFail));
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    log.Error("学校类别代码导出DBF出错！", ex);
+                    ShowMsgDlg("导出失败！");
                 }
             }));
             th.IsBackground = true;
