@@ -772,9 +772,9 @@ namespace Beldevo.Module2015.PlanDialogs
 
         /// <summary>
         /// Cancelling works through the two flags that RunningWorker_DoWork reads between regions.
-        /// CancelAsync only sets CancellationPending, which no handler here reads. The worker is
-        /// unhooked and dropped at once, and the busy and progress display is reset without waiting
-        /// for the work to stop.
+        /// CancelAsync only sets CancellationPending, which no handler here reads. A busy worker is
+        /// released by its own completion handler, so a new job cannot start until the cancelled
+        /// one has ended; the busy and progress display is reset without waiting for it.
         /// </summary>
         private void CancelXZHZ(object obj)
         {
@@ -787,10 +787,13 @@ namespace Beldevo.Module2015.PlanDialogs
                 if (RunningWorker != null)
                 {
                     RunningWorker.CancelAsync();
-                    RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompleted;
-                    RunningWorker.DoWork -= RunningWorker_DoWork;
-                    RunningWorker.Dispose();
-                    RunningWorker = null;
+                    if (!RunningWorker.IsBusy)
+                    {
+                        RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompleted;
+                        RunningWorker.DoWork -= RunningWorker_DoWork;
+                        RunningWorker.Dispose();
+                        RunningWorker = null;
+                    }
 
                     this.IsLoadingZBVisible = false;
                     this.Propresscontent = string.Empty;
@@ -1290,7 +1293,7 @@ namespace Beldevo.Module2015.PlanDialogs
         {
             if (RunningWorker != null)
             {
-                RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompleted;
+                RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompletedFXB;
                 RunningWorker.DoWork -= RunningWorker_GenerateFXB;
                 RunningWorker.Dispose();
                 RunningWorker = null;
