@@ -1398,13 +1398,15 @@ namespace IxvoLia.View.Summary
                 if (this.RunningWorker != null)
                 {
                     this.RunningWorker.CancelAsync();
-                    // Handlers are detached before Dispose and the field is cleared. The IsBusy
-                    // guard in GenerateXZHZZB and GenerateXZHZFXB then allows a new run straight
-                    // away.
-                    this.RunningWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.RunningWorker_RunWorkerCompleted);
-                    this.RunningWorker.DoWork -= new DoWorkEventHandler(this.RunningWorker_DoWork);
-                    this.RunningWorker.Dispose();
-                    this.RunningWorker = null;
+                    // A busy worker is released by its own completion handler, so a new job cannot
+                    // start until the cancelled one has ended.
+                    if (!this.RunningWorker.IsBusy)
+                    {
+                        this.RunningWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.RunningWorker_RunWorkerCompleted);
+                        this.RunningWorker.DoWork -= new DoWorkEventHandler(this.RunningWorker_DoWork);
+                        this.RunningWorker.Dispose();
+                        this.RunningWorker = null;
+                    }
                     this.IsLoadingZBVisible = false;
                     this.Propresscontent = string.Empty;
                     this.Propressbarvalue = 0;
@@ -1823,7 +1825,7 @@ namespace IxvoLia.View.Summary
         {
             if (this.RunningWorker != null)
             {
-                this.RunningWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.RunningWorker_RunWorkerCompleted);
+                this.RunningWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.RunningWorker_RunWorkerCompletedFXB);
                 this.RunningWorker.DoWork -= new DoWorkEventHandler(this.RunningWorker_GenerateFXB);
                 this.RunningWorker.Dispose();
                 this.RunningWorker = null;
@@ -2023,6 +2025,10 @@ namespace IxvoLia.View.Summary
                 }
                 //先汇总综表
                 GenerateZongBiao(false);
+                if (Cancelsign)
+                {
+                    return;
+                }
                 IsLoadingZBVisible = true;
                 
                 int levelNum = GetFXBLevelNum(listDQDM);
@@ -2614,7 +2620,7 @@ namespace IxvoLia.View.Summary
                     listdt.Add(dtex);                  
                 }
 
-                LoadingWaitZBContent = string.Format("正在处理{0}表_{1}", glbTable.ZBBH, dtex.Theme2);
+                LoadingWaitZBContent = string.Format("正在处理{0}表_{1}", glbTable.ZBBH, dtex != null ? dtex.Theme2 : string.Empty);
                 DataTable bcTable = null;
                 if (containZLH)
                 {
@@ -2728,7 +2734,7 @@ namespace IxvoLia.View.Summary
                     listdt.Add(dtex);
                 }
 
-                LoadingWaitZBContent = string.Format("正在处理{0}表_{1}", glbTable.ZBBH, dtex.Theme2);
+                LoadingWaitZBContent = string.Format("正在处理{0}表_{1}", glbTable.ZBBH, dtex != null ? dtex.Theme2 : string.Empty);
                 DataTable bcTable = null;
                 if (containZLH)
                 {
@@ -2750,7 +2756,10 @@ namespace IxvoLia.View.Summary
                     ef.Save(filePath, SaveOptions.XlsxDefault);
                     // Only the last indicator's DataTable and the list are cleared once the file
                     // is written.
-                    dtex.DataTable.Clear();
+                    if (dtex != null)
+                    {
+                        dtex.DataTable.Clear();
+                    }
                     listdt.Clear();
                     ef = null;
                 }                
