@@ -61,9 +61,9 @@ namespace IxvoLia.View.Summary
                 SheetName = SheetName.Replace("F","附");
                 SheetName = SheetName.Replace("_", "-");
 
-                // The last five characters are dropped on the assumption that the name ends with
-                // the five-character "_xzhz" suffix added in LoadPrint.
-                excelWorkBook.ActiveSheet.Name = SheetName.Substring(0, SheetName.Length - 5);// 去掉_xzxh
+                // The "_xzhz" suffix added in LoadPrint (now "-xzhz") is dropped; names without it
+                // are used whole.
+                excelWorkBook.ActiveSheet.Name = SheetName.EndsWith("-xzhz", StringComparison.Ordinal) ? SheetName.Substring(0, SheetName.Length - 5) : SheetName;// 去掉_xzxh
             }
             return excelWorkBook;
         }
