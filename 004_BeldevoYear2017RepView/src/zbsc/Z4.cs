@@ -209,7 +209,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                     {
                         j5DataTable = dalzb.SelectJ5(DQDM.Substring(0, 2), LsgxdmsXzhz);
                     }
-                    else//直辖市
+                    else if (!IsXZHZ)//直辖市
                     {
                         j5DataTable = dalzb.SelectJ5(DQDM.Substring(0, 2));
                     }
