@@ -223,7 +223,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                         {
                             j5DataTable = this.dalzb.SelectJ5(DQDM.Substring(0, 2), LsgxdmsXzhz);
                         }
-                        else
+                        else if (!IsXZHZ)
                         {
                             j5DataTable = this.dalzb.SelectJ5(DQDM.Substring(0, 2));
                         }
