@@ -219,7 +219,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                 {
                     if (IsXZHZ && this.dalzb.IsMatchedXian(this.DQDM, XZQH, SXMZ, GMLQ, BJSX, JJSX, LPTK, DQBS))
                         j5DataTable = this.dalzb.SelectJ5(this.DQDM.Substring(0, 2), LsgxdmsXzhz);
-                    else
+                    else if (!IsXZHZ)
                         j5DataTable = this.dalzb.SelectJ5(this.DQDM.Substring(0, 2));
                 }
                 //国家本级
