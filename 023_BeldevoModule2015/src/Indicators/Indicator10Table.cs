@@ -259,10 +259,14 @@ namespace Beldevo.Module2015.Indicators
 
                 if (z1table != null && z1table.Rows.Count != 0)
                 {
-                    // Rows matched by the lookups below are removed while i advances, so the next
-                    // remaining row can be skipped over and left out of this loop.
-                    for (int i = 0; i < z1table.Rows.Count; i++)
+                    DataRow[] z1rows = new DataRow[z1table.Rows.Count];
+                    z1table.Rows.CopyTo(z1rows, 0);
+
+                    for (int i = 0; i < z1rows.Length; i++)
                     {
+                        if (z1rows[i].RowState == DataRowState.Detached)
+                            continue;
+
                         DataRow newrow = dt.NewRow();
 
                         newrow["xuhao"] = xuhao;
@@ -270,11 +274,11 @@ namespace Beldevo.Module2015.Indicators
 
                         // Takes the first two characters back as the region code, which needs the
                         // stored key to be at least two characters long.
-                        string DQDM = z1table.Rows[i]["dqdm"].ToString().Substring(0, 2);
+                        string DQDM = z1rows[i]["dqdm"].ToString().Substring(0, 2);
 
                         newrow["dqdm"] = DQDM;
                         newrow["lsjbdm"] = 3;
-                        newrow["xxdm"] = z1table.Rows[i]["dqdm"];
+                        newrow["xxdm"] = z1rows[i]["dqdm"];
                         newrow["z01"] = 0;
                         newrow["z02"] = 0;
                         // These regions have no j5 values, so z01-z03 are zero and z10 always ends
