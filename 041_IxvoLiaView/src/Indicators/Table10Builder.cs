@@ -188,25 +188,28 @@ namespace IxvoLia.View.Indicators
                 }
                 if (z1table != null && z1table.Rows.Count != 0)
                 {
-                    for (int i = 0; i < z1table.Rows.Count; i++)
+                    DataRow[] z1rows = new DataRow[z1table.Rows.Count];
+                    z1table.Rows.CopyTo(z1rows, 0);
+
+                    for (int i = 0; i < z1rows.Length; i++)
                     {
+                        if (z1rows[i].RowState == DataRowState.Detached)
+                            continue;
+
                         DataRow dtzr = dt.NewRow();
                         dtzr["xuhao"] = xuhao;
                         xuhao++;
                         // The region code is taken as the first two characters of the summary's
                         // unit code. This relies on that code being the region plus "0000000".
-                        string dqdm = z1table.Rows[i]["dqdm"].ToString().Substring(0, 2);
+                        string dqdm = z1rows[i]["dqdm"].ToString().Substring(0, 2);
                         dtzr["dqdm"] = dqdm;
                         dtzr["lsjbdm"] = 3;
-                        dtzr["dwdm"] = z1table.Rows[i]["dqdm"];
+                        dtzr["dwdm"] = z1rows[i]["dqdm"];
                         // Regions missing from the base report get zero base figures, so their z08
                         // is always 0.
                         dtzr["z01"] = 0;
                         dtzr["z02"] = 0;
                         dtzr["z03"] = 0;
-                        // The lookups and removals below change z1table while this loop indexes
-                        // it, so the row count and the position of later rows shift within each
-                        // pass.
                         DataRow dr1 = SelectDataTable(z1table, "5", dqdm + "0000000");
                         if (dr1 != null)
                         {
