@@ -284,7 +284,7 @@ namespace Beldevo.Module2015.Indicators
                 + this.GetRowData(jb1_22, var_jb1_3_1_var) - this.GetRowData(jb1_22, var_jb1_4_1_var);
 
             res[9] = this.GetRowData(j1_2_24, var_j1_2_3_1_var) + this.GetRowData(j2_2_24, var_j2_2_3_1_var)
-            + this.GetRowData(j1_2f2_24, var_j1_2f2_3_1_var) + this.GetRowData(j2_2f_24, var_j2_2_3_1_var);
+            + this.GetRowData(j1_2f2_24, var_j1_2f2_3_1_var) + this.GetRowData(j2_2f_24, var_j2_2f_3_1_var);
 
             res[10] = this.GetRowData(j1_2_25, var_j1_2_3_1_var) + this.GetRowData(j2_2_25, var_j2_2_3_1_var)
               + this.GetRowData(j1_2f2_25, var_j1_2f2_3_1_var) + this.GetRowData(j2_2f_25, var_j2_2f_3_1_var);
