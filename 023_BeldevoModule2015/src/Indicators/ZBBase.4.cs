@@ -283,7 +283,10 @@ namespace Beldevo.Module2015.Indicators
         {
             // Templates are shared by all instances through a static cache; after clearing, the
             // next request rebuilds each template from the name and column count passed then.
-            tableTempleteCache.Clear();
+            lock ((tableTempleteCache as ICollection).SyncRoot)
+            {
+                tableTempleteCache.Clear();
+            }
         }
 
         /// <summary>
