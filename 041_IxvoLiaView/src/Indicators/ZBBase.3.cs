@@ -556,7 +556,10 @@ namespace IxvoLia.View.Indicators
         /// </summary>
         public static void Clear()
         {
-            tableTempleteCache.Clear();
+            lock (tableTempleteCache)
+            {
+                tableTempleteCache.Clear();
+            }
         }
         /// <summary>
         /// 清除JTable数据
