@@ -14,6 +14,7 @@ using Beldevo.Year_2017_Rep.View.dqdm;
 using Beldevo.Year_2017_Rep.View.jbdj;
 using Beldevo.Year_2017_Rep.View.jblr;
 using Beldevo.Year_2017_Rep.View.snfxb;
+using Beldevo.Year_2017_Rep.View.zbsc;
 using GemBox.Spreadsheet;
 using IxvoLia.Configuration;
 using IxvoLia.JTableLibUnity;
@@ -153,6 +154,57 @@ namespace AnnualReport.Tests.Year2017Views
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// 综表8_1 z08 of a county: the category-24 combined-class second-grade row counts with its
+        /// own students column (J2_2f_3_1), as the other combined-class rows do.
+        /// </summary>
+        [Fact]
+        public void Table8_1CountsTheCategory24CombinedClassSecondGradeStudents()
+        {
+            var mapping = DJBDataColumnMapping.VariableToDataColumnNameDic;
+            try
+            {
+                DALResolver.Instance.SetDataBaseOption(DataBaseOptions.MySql);
+                var table = new DataTable();
+                for (int i = 1; i <= 22; i++)
+                    table.Columns.Add(string.Format("z{0:00}", i), typeof(double));
+                DataRow row = table.NewRow();
+
+                Assert.True(new Table8_1().CreateDataZ1("z8_1", "3", 22, row));
+
+                Assert.Equal(0.07, (double)row["z08"], 6);
+            }
+            finally
+            {
+                DJBDataColumnMapping.VariableToDataColumnNameDic = mapping;
+            }
+        }
+
+        /// <summary>Z8_1 of a county with only the j2_2f category-24 row: 7 combined-class, 100 plain-class students.</summary>
+        private sealed class Table8_1 : Z8_1
+        {
+            public Table8_1()
+                : base("320102", "玄武区", 2, 22, 0, "z8_1", string.Empty)
+            {
+                DJBDataColumnMapping.VariableToDataColumnNameDic = new Dictionary<string, string>
+                {
+                    { var_j2_2_3_1_var, "j2_2_3_1" }, { var_j2_2f_3_1_var, "j2_2f_3_1" }, { var_j2_2f_4_1_var, "j2_2f_4_1" },
+                    { var_j2_2f_5_1_var, "j2_2f_5_1" }, { var_j2_2f_6_1_var, "j2_2f_6_1" }, { var_j2_2f_7_1_var, "j2_2f_7_1" },
+                    { var_j2_2f_8_1_var, "j2_2f_8_1" },
+                };
+                var j2_2f = new DataTable();
+                foreach (string column in DJBDataColumnMapping.VariableToDataColumnNameDic.Values)
+                    j2_2f.Columns.Add(column, typeof(double));
+                DataRow row = j2_2f.NewRow();
+                foreach (DataColumn column in j2_2f.Columns)
+                    row[column] = 0;
+                row["j2_2_3_1"] = 100;
+                row["j2_2f_3_1"] = 7;
+                DJDataTable[j1_2f2_all_z1_z2djname] = null;
+                DJDataRow[j2_2f_24] = row;
             }
         }
     }
