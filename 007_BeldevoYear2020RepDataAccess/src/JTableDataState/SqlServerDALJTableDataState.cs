@@ -311,116 +311,127 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
         {
             bool flag = false;
             #region 修正j1_1-8表主表缺失的单位的表报状态为“所有表报未填报”
-            // Row counts serve as a first test: a table is only compared unit by unit when its
-            // count differs from j1_1's. The whole j1 block must finish before the j2 block
-            // starts.
+            // Each table is compared with j1_1 unit by unit as well as by row count. The whole j1
+            // block must finish before the j2 block starts.
             string strSql = "select count(dwdm) from j1_1;";
             int nCountJ1_1 = DataBaseHelper.ExecuteScalar<int>(strSql);
             strSql = "select count(dwdm) from j1_2;";
             int nCountJ1_2 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ1_1 != nCountJ1_2)
+            strSql = "select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2) union all select dwdm from j1_2 where dwdm not in (select dwdm from j1_1)) t;";
+            int nDiffJ1_2 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ1_1 != nCountJ1_2 || nDiffJ1_2 > 0)
             {
                 flag = true;
-                // Only the larger table is searched for unit codes missing from the smaller one.
-                // For example, with j1_1 holding A, B and C and j1_2 holding A and B, unit C is
-                // marked.
+                // Both directions are searched, so a unit missing from either table is marked.
                 if (nCountJ1_1 > nCountJ1_2)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_3;";
             int nCountJ1_3 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ1_1 != nCountJ1_3)
+            strSql = "select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3) union all select dwdm from j1_3 where dwdm not in (select dwdm from j1_1)) t;";
+            int nDiffJ1_3 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ1_1 != nCountJ1_3 || nDiffJ1_3 > 0)
             {
                 flag = true;
                 if (nCountJ1_1 > nCountJ1_3)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_4;";
             int nCountJ1_4 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ1_1 != nCountJ1_4)
+            strSql = "select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4) union all select dwdm from j1_4 where dwdm not in (select dwdm from j1_1)) t;";
+            int nDiffJ1_4 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ1_1 != nCountJ1_4 || nDiffJ1_4 > 0)
             {
                 flag = true;
                 if (nCountJ1_1 > nCountJ1_4)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_5;";
             int nCountJ1_5 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ1_1 != nCountJ1_5)
+            strSql = "select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5) union all select dwdm from j1_5 where dwdm not in (select dwdm from j1_1)) t;";
+            int nDiffJ1_5 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ1_1 != nCountJ1_5 || nDiffJ1_5 > 0)
             {
                 flag = true;
                 if (nCountJ1_1 > nCountJ1_5)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_6;";
             int nCountJ1_6 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ1_1 != nCountJ1_6)
+            strSql = "select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6) union all select dwdm from j1_6 where dwdm not in (select dwdm from j1_1)) t;";
+            int nDiffJ1_6 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ1_1 != nCountJ1_6 || nDiffJ1_6 > 0)
             {
                 flag = true;
                 if (nCountJ1_1 > nCountJ1_6)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_7;";
             int nCountJ1_7 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ1_1 != nCountJ1_7)
+            strSql = "select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7) union all select dwdm from j1_7 where dwdm not in (select dwdm from j1_1)) t;";
+            int nDiffJ1_7 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ1_1 != nCountJ1_7 || nDiffJ1_7 > 0)
             {
                 flag = true;
                 if (nCountJ1_1 > nCountJ1_7)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_8;";
             int nCountJ1_8 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ1_1 != nCountJ1_8)
+            strSql = "select count(1) from (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8) union all select dwdm from j1_8 where dwdm not in (select dwdm from j1_1)) t;";
+            int nDiffJ1_8 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ1_1 != nCountJ1_8 || nDiffJ1_8 > 0)
             {
                 flag = true;
                 if (nCountJ1_1 > nCountJ1_8)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
@@ -432,97 +443,109 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             int nCountJ2_1 = DataBaseHelper.ExecuteScalar<int>(strSql);
             strSql = "select count(dwdm) from j2_2;";
             int nCountJ2_2 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ2_1 != nCountJ2_2)
+            strSql = "select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2) union all select dwdm from j2_2 where dwdm not in (select dwdm from j2_1)) t;";
+            int nDiffJ2_2 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ2_1 != nCountJ2_2 || nDiffJ2_2 > 0)
             {
                 flag = true;
                 if (nCountJ2_1 > nCountJ2_2)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_3;";
             int nCountJ2_3 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ2_1 != nCountJ2_3)
+            strSql = "select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3) union all select dwdm from j2_3 where dwdm not in (select dwdm from j2_1)) t;";
+            int nDiffJ2_3 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ2_1 != nCountJ2_3 || nDiffJ2_3 > 0)
             {
                 flag = true;
                 if (nCountJ2_1 > nCountJ2_3)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_4;";
             int nCountJ2_4 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ2_1 != nCountJ2_4)
+            strSql = "select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4) union all select dwdm from j2_4 where dwdm not in (select dwdm from j2_1)) t;";
+            int nDiffJ2_4 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ2_1 != nCountJ2_4 || nDiffJ2_4 > 0)
             {
                 flag = true;
                 if (nCountJ2_1 > nCountJ2_4)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_5;";
             int nCountJ2_5 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ2_1 != nCountJ2_5)
+            strSql = "select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5) union all select dwdm from j2_5 where dwdm not in (select dwdm from j2_1)) t;";
+            int nDiffJ2_5 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ2_1 != nCountJ2_5 || nDiffJ2_5 > 0)
             {
                 flag = true;
                 if (nCountJ2_1 > nCountJ2_5)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_6;";
             int nCountJ2_6 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ2_1 != nCountJ2_6)
+            strSql = "select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6) union all select dwdm from j2_6 where dwdm not in (select dwdm from j2_1)) t;";
+            int nDiffJ2_6 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ2_1 != nCountJ2_6 || nDiffJ2_6 > 0)
             {
                 flag = true;
                 if (nCountJ2_1 > nCountJ2_6)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_7;";
             int nCountJ2_7 = DataBaseHelper.ExecuteScalar<int>(strSql);
-            if (nCountJ2_1 != nCountJ2_7)
+            strSql = "select count(1) from (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7) union all select dwdm from j2_7 where dwdm not in (select dwdm from j2_1)) t;";
+            int nDiffJ2_7 = DataBaseHelper.ExecuteScalar<int>(strSql);
+            if (nCountJ2_1 != nCountJ2_7 || nDiffJ2_7 > 0)
             {
                 flag = true;
                 if (nCountJ2_1 > nCountJ2_7)
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
                 }
                 else
                 {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
+                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
                 }
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             #endregion
-            // The result is true if any table's count differed from its reference count, even when
-            // the follow-up update changed no rows.
+            // The result is true if any table's count or units differed from its reference table,
+            // even when the follow-up update changed no rows.
             return flag;
         }
     }
