@@ -227,7 +227,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip2
              "join xxlbdminfo xx on s.xxlbdm=xx.xxlbdm " +
              "join lsgxdminfo ls on s.lsgxdm=ls.lsgxdm " +
              "join cxfldminfo cx on cx.cxfldm=s.cxfldm  " +
-             "where jbdm='{0}'  ", EscapeSqlText(jbdm));
+             "where {0}  ", string.IsNullOrEmpty(jbdm) ? "1=1" : "jbdm='" + EscapeSqlText(jbdm) + "'");
 
             if (!string.IsNullOrEmpty(zhibiaoDM))
             {
