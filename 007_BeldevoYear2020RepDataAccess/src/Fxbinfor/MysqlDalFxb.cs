@@ -773,7 +773,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
                                 insertParameters.Add(new MySqlParameter(parameterName, currentSettingDT.Rows[row][column].ToString()));
                             }
                             else if (string.IsNullOrWhiteSpace(currentSettingDT.Rows[row][column].ToString()) 
-                                || Double.IsNaN(Convert.ToDouble(currentSettingDT.Rows[row][column])) || 
+                                || !double.TryParse(currentSettingDT.Rows[row][column].ToString(), out double parsedValue) || double.IsNaN(parsedValue) || 
                                 string.IsNullOrWhiteSpace(currentSettingDT.Rows[row][column].ToString()))
                             {
                                 // Blank or NaN cells are stored as the string "-999999". That is
