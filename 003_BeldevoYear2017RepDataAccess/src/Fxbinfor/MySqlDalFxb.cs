@@ -735,7 +735,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
                             {
                                 insertParameters.Add(new MySqlParameter(paramName, currentSettingDT.Rows[i][k].ToString()));
                             }
-                            else if (string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][k].ToString()) || Double.IsNaN(Convert.ToDouble(currentSettingDT.Rows[i][k])) || String.IsNullOrWhiteSpace(currentSettingDT.Rows[i][k].ToString()))
+                            else if (string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][k].ToString()) || !double.TryParse(currentSettingDT.Rows[i][k].ToString(), out double parsedValue) || double.IsNaN(parsedValue) || String.IsNullOrWhiteSpace(currentSettingDT.Rows[i][k].ToString()))
                             {
                                 insertParameters.Add(new MySqlParameter(paramName, (-999999).ToString()));
                             }
