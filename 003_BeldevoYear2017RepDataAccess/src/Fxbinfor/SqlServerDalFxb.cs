@@ -612,7 +612,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
                             }
                             else
                             {
-                                if (string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][j].ToString()) || double.IsNaN(Convert.ToDouble(currentSettingDT.Rows[i][j])))
+                                if (string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][j].ToString()) || !double.TryParse(currentSettingDT.Rows[i][j].ToString(), out double parsedValue) || double.IsNaN(parsedValue))
                                 {
                                     tempList.Add((-999999d).ToString());
                                 }
