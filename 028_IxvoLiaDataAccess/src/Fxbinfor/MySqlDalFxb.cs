@@ -776,7 +776,7 @@ namespace IxvoLia.DataAccess.Fxbinfor
                                 {
                                     fields.Add("'-1'");
                                 }
-                                else if (string.IsNullOrWhiteSpace(cell.ToString()) || double.IsNaN(Convert.ToDouble(cell)))
+                                else if (string.IsNullOrWhiteSpace(cell.ToString()) || !double.TryParse(cell.ToString(), out double parsedValue) || double.IsNaN(parsedValue))
                                 {
                                     fields.Add("'-1'");
                                 }
@@ -840,7 +840,7 @@ namespace IxvoLia.DataAccess.Fxbinfor
                                 {
                                     fields.Add("'-1'");
                                 }
-                                else if (DBNull.Value.Equals(cell) || double.IsNaN(Convert.ToDouble(cell)) || string.IsNullOrWhiteSpace(cell.ToString()))
+                                else if (DBNull.Value.Equals(cell) || !double.TryParse(cell.ToString(), out double parsedValue) || double.IsNaN(parsedValue) || string.IsNullOrWhiteSpace(cell.ToString()))
                                 {
                                     fields.Add("'-1'");
                                 }
