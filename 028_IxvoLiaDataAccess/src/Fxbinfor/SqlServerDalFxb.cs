@@ -800,7 +800,7 @@ namespace IxvoLia.DataAccess.Fxbinfor
                                 }
                                 else
                                 {
-                                    if (currentSettingDT.Rows[i][j].ToString() == "-999999" || string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][j].ToString()) || Double.IsNaN(Convert.ToDouble(currentSettingDT.Rows[i][j])))
+                                    if (currentSettingDT.Rows[i][j].ToString() == "-999999" || string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][j].ToString()) || !double.TryParse(currentSettingDT.Rows[i][j].ToString(), out double parsedValue) || double.IsNaN(parsedValue))
                                     {
                                         values1.Add("-1");
                                     }
@@ -862,7 +862,7 @@ namespace IxvoLia.DataAccess.Fxbinfor
                                 }
                                 else
                                 {
-                                    if (currentSettingDT.Rows[i][j].ToString() == "-999999" || string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][j].ToString()) || currentSettingDT.Rows[i][j] is DBNull|| Double.IsNaN(Convert.ToDouble(currentSettingDT.Rows[i][j])))
+                                    if (currentSettingDT.Rows[i][j].ToString() == "-999999" || string.IsNullOrWhiteSpace(currentSettingDT.Rows[i][j].ToString()) || currentSettingDT.Rows[i][j] is DBNull|| !double.TryParse(currentSettingDT.Rows[i][j].ToString(), out double parsedValue) || double.IsNaN(parsedValue))
                                     {
                                         values1.Add("-1");
                                     }
