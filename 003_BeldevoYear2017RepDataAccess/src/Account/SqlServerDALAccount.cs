@@ -138,7 +138,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Account
                 
                 // SINGLE_USER WITH ROLLBACK IMMEDIATE disconnects other sessions so the drop can
                 // proceed. The DB_ID check skips names whose database no longer exists.
-                sqlList.Add(string.Format("ALTER DATABASE {0} SET SINGLE_USER with ROLLBACK IMMEDIATE IF DB_ID('{0}') IS NOT NULL DROP DATABASE {0}",
+                sqlList.Add(string.Format("IF DB_ID('{0}') IS NOT NULL BEGIN ALTER DATABASE {0} SET SINGLE_USER with ROLLBACK IMMEDIATE; DROP DATABASE {0} END",
                     dtDBsAndDSs.Achieve<string>(i, "DBName")));
             }
 
