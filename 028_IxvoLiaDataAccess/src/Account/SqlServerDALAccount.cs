@@ -108,9 +108,8 @@ namespace IxvoLia.DataAccess.Account
                     ConnectionManager.Instance.ChangeDataBase("master");
                 }
                 // SINGLE_USER with ROLLBACK IMMEDIATE disconnects other sessions so the drop can
-                // proceed. ALTER runs before the DB_ID check, so it fails if the database is
-                // already gone.
-                commandList.Add(string.Format("ALTER DATABASE {0} SET SINGLE_USER with ROLLBACK IMMEDIATE IF DB_ID('{0}') IS NOT NULL DROP DATABASE {0}", tableDBNames.Achieve<string>(i, "DBName")));
+                // proceed. The DB_ID check skips names whose database no longer exists.
+                commandList.Add(string.Format("IF DB_ID('{0}') IS NOT NULL BEGIN ALTER DATABASE {0} SET SINGLE_USER with ROLLBACK IMMEDIATE; DROP DATABASE {0} END", tableDBNames.Achieve<string>(i, "DBName")));
             }
 
             commandList.Add(string.Format("delete from {0}.dbo.accountinfodbs where AccountID={1}", SqlHelper.DBAccountName, AccountID));
