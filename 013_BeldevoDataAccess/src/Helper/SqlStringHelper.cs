@@ -78,13 +78,13 @@ namespace Beldevo.DataAccess.Helper
         /// </summary>
         private static void BuildSqlServerPageSql(int pStartIndex, int pCount, string pSortColumn, string pSortOrder, StringBuilder queryString)
         {
-            // Here the sort column is required by ROW_NUMBER, and pCount is used as the upper row
-            // number of the range, not as a page size.
+            // ROW_NUMBER needs an ORDER BY, so an empty sort column orders by a constant. pCount is
+            // used as the upper row number of the range, not as a page size.
             string queryColumnString = queryString.ToString();
             if (pCount > 0)
             {
                  queryString.Clear();
-                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", queryColumnString, pStartIndex, pCount, pSortColumn, pSortOrder);
+                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", queryColumnString, pStartIndex, pCount, string.IsNullOrEmpty(pSortColumn) ? "(SELECT NULL)" : pSortColumn, pSortOrder);
             }
         }
     }
