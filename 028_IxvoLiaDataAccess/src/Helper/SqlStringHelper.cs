@@ -101,7 +101,7 @@ namespace IxvoLia.DataAccess.Helper
                 // The sort column has no alias here, so it must be unambiguous across the joined
                 // tables.
                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
-                    querySql, pStartIndex + 1, pStartIndex + pCount, pSortColumn, pSortOrder);
+                    querySql, pStartIndex + 1, pStartIndex + pCount, string.IsNullOrEmpty(pSortColumn) ? "(SELECT NULL)" : pSortColumn, pSortOrder);
             }
         }
     }
