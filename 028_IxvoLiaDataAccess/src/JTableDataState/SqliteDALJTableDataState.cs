@@ -83,8 +83,7 @@ VALUES (@DWDM, @DWOption, @State, @DataValid, @NullDescription, @ZXXCFMode, @ZXX
         public bool UpdateVaildInfo(string dwdm, short State, short DataValid, string dataDBName = "")
         {
            
-            // dataDBName is placed verbatim before the table name. If it is used, it must already
-            // carry its trailing dot, for example "aux.".
+            if (!string.IsNullOrEmpty(dataDBName) && !dataDBName.EndsWith(".")) { dataDBName = dataDBName + "."; }
             var strSql = string.Format(
 @"UPDATE {0}`jtable_data_state` SET `State` = @State,`DataValid` = @DataValid, `UpdateTime` = @UpdateTime WHERE `DWDM` = @DWDM",
 dataDBName    //附加数据库名
