@@ -48,7 +48,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 {
                     sql = string.Format("select * from {0} where dqdm= '{1}' ", tablename, SqlValue(dqdm));
                 }
-                else if (guoluLevel == "1" || guoluLevel == "0")
+                else
                 {
                     sql = string.Format("select * from {0} where dqdm like '{1}%' ", tablename, SqlValue(dqdm));                
                 }
