@@ -41,7 +41,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 {
                     sqlstr = string.Format("select * from {0} where dqdm= '{1}' ", tablename, dqdm);
                 }
-                else if (guoluLevel == "1" || guoluLevel=="0")//学校过录级别为次级，就从学校的学校过录表和区县各自的表过录
+                else//学校过录级别为次级，就从学校的学校过录表和区县各自的表过录
                 {
                     sqlstr = string.Format("select * from {0} where dqdm like '{1}%' ", tablename, dqdm);
                 }
