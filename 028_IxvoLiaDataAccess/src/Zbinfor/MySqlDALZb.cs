@@ -84,7 +84,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                 {
                     szSql = string.Format("select * from {0} where dqdm= '{1}' ", tablename, dqdm);
                 }
-                else if (guoluLevel == "1" || guoluLevel == "0")
+                else
                 {
                     szSql = string.Format("select * from {0} where dqdm like '{1}%' ", tablename, dqdm);
                 }
