@@ -79,7 +79,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                 {
                     sql = string.Format("select * from {0} where dqdm= '{1}' ", tablename, EscapeLiteral(dqdm));
                 }
-                else if (guoluLevel == "1" || guoluLevel == "0")
+                else
                 {
                     sql = string.Format("select * from {0} where dqdm like '{1}%' ", tablename, EscapeLiteral(dqdm));
                 }
@@ -376,7 +376,7 @@ namespace IxvoLia.DataAccess.Zbinfor
         /// <returns></returns>
         public DataTable GetALLFXBTableForTime()
         {
-            string strSQL = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME LIKE '%_fxb' AND TABLE_NAME NOT LIKE '%_2015'", SqlHelper.DBDataName);
+            string strSQL = string.Format("SELECT DISTINCT(TABLE_NAME)  FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_CATALOG = '{0}' AND SUBSTRING(TABLE_NAME,1,1)='z' AND TABLE_NAME LIKE '%_fxb' AND TABLE_NAME NOT LIKE '%_2015'", SqlHelper.DBDataName);
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSQL, null);
         }
 
@@ -1581,10 +1581,10 @@ namespace IxvoLia.DataAccess.Zbinfor
             }
             if (dqdm == "00")
             {
-                sql = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} order by dqdm", vars, SqlHelper.DBDataName, tablename);
+                sql = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} ", vars, SqlHelper.DBDataName, tablename);
                 if (lsgxdm != null)
                 {
-                    sql = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} where lsgxdm like '{3}%'", vars, SqlHelper.DBDataName, tablename, lsgxdm);
+                    sql = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.dbo.{2} where lsgxdm like '{3}%' ", vars, SqlHelper.DBDataName, tablename, lsgxdm);
                 }
             }
             else
