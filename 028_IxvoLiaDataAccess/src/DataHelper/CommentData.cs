@@ -62,7 +62,7 @@ namespace IxvoLia.DataAccess.DataHelper
                             }
                             else
                             {
-                                sb.Append(row[i]);
+                                sb.Append(EscapeCsvField(Convert.ToString(row[i]), fieldTerminator));
                             }
                         }
                         sb.Append(fieldTerminator);//末尾添加分隔符
@@ -75,6 +75,18 @@ namespace IxvoLia.DataAccess.DataHelper
                 sw.Close();
                 sw.Dispose();
             }
+        }
+
+        /// <summary>
+        /// 含分隔符或换行的值加引号输出
+        /// </summary>
+        private static string EscapeCsvField(string value, string fieldTerminator)
+        {
+            if ((fieldTerminator.Length > 0 && value.Contains(fieldTerminator)) || value.IndexOfAny(new[] { '\r', '\n' }) >= 0)
+            {
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            }
+            return value;
         }
     }
 }
