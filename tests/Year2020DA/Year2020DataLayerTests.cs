@@ -141,6 +141,44 @@ namespace AnnualReport.Tests.Year2020DA
         }
 
         [Fact]
+        public void AChangeOnlyBetweenZeroAndTheMissingMarkerKeepsAnAnsweredChangeAnswered()
+        {
+            OnMySql(db =>
+            {
+                SqlHelper.DataBaseHelper.ExecuteNonQuery("CREATE TABLE fxbvalidtip (FXBDM varchar(20), DQDM varchar(20), xuhao varchar(10), lsjbdm int, changtype int, lastnum double, currentnum double, zengjian double, TJZJ int, changReason varchar(50), changExplain varchar(50), isExplain int, isvalid int);" +
+                    "CREATE TABLE fxbvalidtiptemp LIKE fxbvalidtip;" +
+                    "INSERT INTO fxbvalidtip VALUES ('f1','32','f03',1,1,-999999,5,1,1,'新建校舍','',1,1),('f1','32','f04',1,1,3,5,1,1,'新建校舍','',1,1);" +
+                    "INSERT INTO fxbvalidtiptemp VALUES ('f1','32','f03',1,1,0,5,1,0,'','',0,1),('f1','32','f04',1,1,4,5,1,0,'','',0,1);");
+
+                new Beldevo.Year_2020_Rep.DataAccess.Fxbjy.MySqlDalFxbjy().UpdateFxbvalidtipTemp();
+
+                DataTable temp = SqlHelper.DataBaseHelper.GetDataTable("SELECT xuhao,TJZJ,changReason FROM fxbvalidtiptemp ORDER BY xuhao");
+                Assert.Equal(1, Convert.ToInt32(temp.Rows[0]["TJZJ"]));
+                Assert.Equal("新建校舍", temp.Rows[0]["changReason"]);
+                Assert.Equal(2, Convert.ToInt32(temp.Rows[1]["TJZJ"]));
+            });
+        }
+
+        [Fact]
+        public void AFinalCfReorganizationKeepsEachTipOfAFormTableOnce()
+        {
+            OnMySql(db =>
+            {
+                SqlHelper.DataBaseHelper.ExecuteNonQuery("INSERT INTO schoolinfo (XXDM,XXMC,DQDM,LSGXDM,XXLBDM) VALUES ('32011500001','秣陵小学','320115',50,211);" +
+                    "CREATE TABLE validtip (DWDM varchar(20), DQDM varchar(20), JBDM varchar(20), FormulaID varchar(20), ZXXCFXXLB varchar(20), DYOption int, TipContent varchar(200));" +
+                    "CREATE TABLE validtiptemp LIKE validtip;" +
+                    "INSERT INTO validtip VALUES ('32011500001','320115','j3','F1','1',1,'班额超标'),('32011500001','320115','j1_1','F2','1',1,'人数不符');");
+
+                new Beldevo.Year_2020_Rep.DataAccess.ValidTip.MySqlDALValidTip().FinalReorganizeValidTips(Beldevo.Year_2020_Rep.Model.Enums.ValidTypeOptions.IncludeDwAndDq, false, "00", new System.Collections.Generic.List<string> { "cf" });
+
+                DataTable tips = SqlHelper.DataBaseHelper.GetDataTable("SELECT JBDM, COUNT(*) AS n FROM validtip GROUP BY JBDM ORDER BY JBDM");
+                Assert.Equal(2, tips.Rows.Count);
+                Assert.Equal(1, Convert.ToInt32(tips.Rows[0]["n"]));
+                Assert.Equal(1, Convert.ToInt32(tips.Rows[1]["n"]));
+            });
+        }
+
+        [Fact]
         public void OnSqliteAUnitsTablesAndStateAreSavedInOneTransactionAndReadBack()
         {
             string file = Path.Combine(Path.GetTempPath(), "t_y2020da_" + Guid.NewGuid().ToString("N") + ".db3");
