@@ -24,6 +24,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
         private DataTable dqdmJBCache;
 
         private int threadIdCache = 0;
+        private readonly object jbCacheLock = new object();
         private string dqdmCache = string.Empty;
 
         public SqlServerDALZb()
@@ -1037,19 +1038,24 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
         public double SelectJB(string dqdm, string var, string lsgxdm, ConnectionBase conn)
         {
             int threadId = Thread.CurrentThread.ManagedThreadId;
-            if (threadId != threadIdCache || string.Compare(dqdm, dqdmCache, true) != 0)
+            DataTable jbTable;
+            lock (jbCacheLock)
             {
-                this.threadIdCache = threadId;
-                this.dqdmCache = dqdm;
-                this.dqdmJBCache = SqlHelper.DataBaseHelper.GetDataTable(String.Format("select * from {0}.dbo.jb where dqdm='{1}'", SqlHelper.DBDataName, SqlValue(dqdm)));
+                if (threadId != threadIdCache || string.Compare(dqdm, dqdmCache, true) != 0)
+                {
+                    this.threadIdCache = threadId;
+                    this.dqdmCache = dqdm;
+                    this.dqdmJBCache = SqlHelper.DataBaseHelper.GetDataTable(String.Format("select * from {0}.dbo.jb where dqdm='{1}'", SqlHelper.DBDataName, SqlValue(dqdm)));
+                }
+                jbTable = dqdmJBCache;
             }
 
-            if (dqdmJBCache == null)
+            if (jbTable == null)
             {
                 return 0;
             }
 
-            DataRow[] drs = dqdmJBCache.Select(string.Format("reserved='{0}'", SqlValue(lsgxdm)));
+            DataRow[] drs = jbTable.Select(string.Format("reserved='{0}'", SqlValue(lsgxdm)));
            
             if (drs.Length > 0 && drs[0][var] != null && drs[0][var] != DBNull.Value)
             {
