@@ -174,6 +174,7 @@ namespace IxvoLia.DataAccess.Zbinfor
 
         private DataTable dqdmJBCache;
         private int threadIdCache;
+        private readonly object jbCacheLock = new object();
 
         /// <summary>
         /// 根据数据表名称、地区代码、隶属级别代码，取得地区代表机构汇总数据
@@ -368,17 +369,22 @@ namespace IxvoLia.DataAccess.Zbinfor
         public double SelectJB(string dqdm, string var, string lsgxdm, ConnectionBase conn)
         {
             int threadId = Thread.CurrentThread.ManagedThreadId;
-            if (threadId != threadIdCache || string.Compare(dqdm, dqdmCache, true) != 0)
+            DataTable jbTable;
+            lock (jbCacheLock)
             {
-                threadIdCache = threadId;
-                dqdmCache = dqdm;
-                dqdmJBCache = SqlHelper.DataBaseHelper.GetDataTable(string.Format("select * from {0}.jb where dqdm='{1}'", SqlHelper.DBDataName, dqdm));
+                if (threadId != threadIdCache || string.Compare(dqdm, dqdmCache, true) != 0)
+                {
+                    threadIdCache = threadId;
+                    dqdmCache = dqdm;
+                    dqdmJBCache = SqlHelper.DataBaseHelper.GetDataTable(string.Format("select * from {0}.jb where dqdm='{1}'", SqlHelper.DBDataName, dqdm));
+                }
+                jbTable = dqdmJBCache;
             }
-            if (dqdmJBCache == null)
+            if (jbTable == null)
             {
                 return 0;
             }
-            DataRow[] rows = dqdmJBCache.Select(string.Format("reserved='{0}'", lsgxdm));
+            DataRow[] rows = jbTable.Select(string.Format("reserved='{0}'", lsgxdm));
             if (rows.Length == 0 || rows[0][var] == null || rows[0][var] == DBNull.Value)
             {
                 return 0;
