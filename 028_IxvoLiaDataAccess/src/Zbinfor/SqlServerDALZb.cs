@@ -19,6 +19,7 @@ namespace IxvoLia.DataAccess.Zbinfor
         private string dqdmCache = string.Empty;
         private DataTable dqdmJBCache;
         private int threadIdCache;
+        private readonly object jbCacheLock = new object();
 
         public SqlServerDALZb()
         {
@@ -754,19 +755,24 @@ namespace IxvoLia.DataAccess.Zbinfor
         public double SelectJB(string dqdm, string var, string lsgxdm, ConnectionBase conn)
         {
             int currThreadId = Thread.CurrentThread.ManagedThreadId;
-            if (currThreadId != this.threadIdCache || string.Compare(dqdm, this.dqdmCache, true) != 0)
+            DataTable jbTable;
+            lock (jbCacheLock)
             {
-                this.threadIdCache = currThreadId;
-                this.dqdmCache = dqdm;
-                this.dqdmJBCache = SqlHelper.DataBaseHelper.GetDataTable(string.Format("select * from {0}.dbo.jb where dqdm='{1}'", SqlHelper.DBDataName, EscapeLiteral(dqdm)));
+                if (currThreadId != this.threadIdCache || string.Compare(dqdm, this.dqdmCache, true) != 0)
+                {
+                    this.threadIdCache = currThreadId;
+                    this.dqdmCache = dqdm;
+                    this.dqdmJBCache = SqlHelper.DataBaseHelper.GetDataTable(string.Format("select * from {0}.dbo.jb where dqdm='{1}'", SqlHelper.DBDataName, EscapeLiteral(dqdm)));
+                }
+                jbTable = dqdmJBCache;
             }
 
-            if (dqdmJBCache == null)
+            if (jbTable == null)
             {
                 return 0;
             }
 
-            DataRow[] drResults = dqdmJBCache.Select(string.Format("reserved='{0}'", EscapeLiteral(lsgxdm)));
+            DataRow[] drResults = jbTable.Select(string.Format("reserved='{0}'", EscapeLiteral(lsgxdm)));
             if (drResults.Length > 0 && drResults[0][var] != null && drResults[0][var] != DBNull.Value)
             {
                 string strValue = drResults[0][var].ToString();
