@@ -40,8 +40,8 @@ namespace IxvoLia.DataAccess.Code
 
             // WHERE 1=2 copies the source columns with no rows. The constraint name gets a
             // 32-hex-digit Guid because constraint names must be unique within a database.
-            string sql = string.Format("if not exists(select * from {2}.dbo.[SysObjects] where [type]='U' and name='{0}')  \r\nselect * into {2}.dbo.{0} FROM {3}.dbo.{1} WHERE 1=2;" +
-                "alter table {2}.dbo.{0} add constraint pk_{5} primary key ({4});",
+            string sql = string.Format("if not exists(select * from {2}.dbo.[SysObjects] where [type]='U' and name='{0}')  \r\nbegin select * into {2}.dbo.{0} FROM {3}.dbo.{1} WHERE 1=2;" +
+                "alter table {2}.dbo.{0} add constraint pk_{5} primary key ({4}); end",
                 newDatatableName, fromDatatableName, newDatabaseName, fromDatabaseName, pk, Guid.NewGuid().ToString().Replace("-", ""));
 
             SqlHelper.DataBaseHelper.ExecuteNonQuery(sql);
@@ -226,7 +226,7 @@ namespace IxvoLia.DataAccess.Code
                     {
                         foreach (string table in tables)
                         {
-                            string sql = string.Format("DELETE FROM {0}.dbo.{1} WHERE dwdm='{2}%'", regionDataDatabaseName, table, EscapeSqlValue(dqdm));
+                            string sql = string.Format("DELETE FROM {0}.dbo.{1} WHERE dwdm like '{2}%'", regionDataDatabaseName, table, EscapeSqlValue(dqdm));
                             SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql);
                         }
 
