@@ -226,7 +226,7 @@ VALUES ('{0}', '{1}') ON DUPLICATE KEY UPDATE  `Value`='{1}'", EscapeValue(item.
                             // Each of the six region tables is cleared inside one transaction, so
                             // a failure in any delete rolls back all of them and the method
                             // returns false.
-                            string sql = string.Format(@"DELETE FROM {0}.`{1}` WHERE dwdm='{2}%'", regionDataDatabaseName, table, EscapeValue(dqdm));
+                            string sql = string.Format(@"DELETE FROM {0}.`{1}` WHERE dwdm like '{2}%'", regionDataDatabaseName, table, EscapeValue(dqdm));
                             SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql);
                         }
                         trans.Commit();
