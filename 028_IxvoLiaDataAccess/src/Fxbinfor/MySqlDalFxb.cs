@@ -14,6 +14,10 @@ namespace IxvoLia.DataAccess.Fxbinfor
     public class MySqlDalFxb : IDALFxb
     {
          log4net.ILog log = log4net.LogManager.GetLogger(typeof(MySqlDalFxb));
+        private static string EscapeSqlValue(string value)
+        {
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"");
+        }
         #region 删除分析表数据
         
         /// <summary>
@@ -450,15 +454,15 @@ namespace IxvoLia.DataAccess.Fxbinfor
                 sql = string.Format("delete from {0}", DBName);
                 if(Schooldif!=null&&Schooldif!=string.Empty && Schooldif.Trim().Length>0)
                 {
-                    sql+=string.Format(" where schooldif=\"{0}\"",Schooldif);
+                    sql+=string.Format(" where schooldif=\"{0}\"",EscapeSqlValue(Schooldif));
                 }
             }
             else
             {
-                sql = string.Format("delete from {0} where dqdm like '{1}%'", DBName,dqdm);
+                sql = string.Format("delete from {0} where dqdm like '{1}%'", DBName,EscapeSqlValue(dqdm));
                 if(Schooldif!=null&&Schooldif!=string.Empty && Schooldif.Trim().Length>0)
                 {
-                    sql+=string.Format(" and schooldif=\"{0}\"",Schooldif);
+                    sql+=string.Format(" and schooldif=\"{0}\"",EscapeSqlValue(Schooldif));
                 }
             }
             SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql);
@@ -632,10 +636,10 @@ namespace IxvoLia.DataAccess.Fxbinfor
         /// <returns>没有记录时返回null</returns>
         public DataTable SelectLastYearFxb(string tablename, string dqdm, string schooldif)
         {
-            string sql = string.Format("select * from {0} where dqdm='{1}'", tablename, dqdm);
+            string sql = string.Format("select * from {0} where dqdm='{1}'", tablename, EscapeSqlValue(dqdm));
             if (schooldif != null && schooldif != string.Empty && schooldif.Trim().Length != 0)
             {
-                sql += string.Format(" and schooldif='{0}'", schooldif);
+                sql += string.Format(" and schooldif='{0}'", EscapeSqlValue(schooldif));
             }
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
             if (dt.Rows.Count == 0)
@@ -651,14 +655,14 @@ namespace IxvoLia.DataAccess.Fxbinfor
         /// <returns>没有记录时返回null</returns>
         public DataTable SelectLastYearFxbByLsjbdm(string tablename, string dqdm, string schooldif, string lsjbdm)
         {
-            string sql = string.Format("select * from {0} where dqdm='{1}'", tablename, dqdm);
+            string sql = string.Format("select * from {0} where dqdm='{1}'", tablename, EscapeSqlValue(dqdm));
             if (lsjbdm != null && lsjbdm != string.Empty && lsjbdm.Trim().Length != 0)
             {
-                sql += string.Format(" and lsjbdm='{0}'", lsjbdm);
+                sql += string.Format(" and lsjbdm='{0}'", EscapeSqlValue(lsjbdm));
             }
             if (schooldif != null && schooldif != string.Empty && schooldif.Trim().Length != 0)
             {
-                sql += string.Format(" and schooldif='{0}'", schooldif);
+                sql += string.Format(" and schooldif='{0}'", EscapeSqlValue(schooldif));
             }
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
             if (dt.Rows.Count == 0)
