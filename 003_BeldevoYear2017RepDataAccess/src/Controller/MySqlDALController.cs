@@ -4,7 +4,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Controller
     {
         public bool DatabaseExists(string databaseName)
         {
-            string strSql = string.Format(@"SELECT COUNT(*) FROM `information_schema`.`SCHEMATA` WHERE `SCHEMA_NAME`='{0}'", databaseName);
+            string strSql = string.Format(@"SELECT COUNT(*) FROM `information_schema`.`SCHEMATA` WHERE `SCHEMA_NAME`='{0}'", databaseName.Replace("\\", "\\\\").Replace("'", "''"));
             int count= SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
             if (count > 0)
                 return true;
