@@ -162,6 +162,9 @@ namespace IxvoLia.DataAccess
                                 sbs.AppendFormat("'{0}',", ConvertDateTimeToMysqlDate(null));
                             }
                             break;
+                        case "System.Boolean":
+                            sbs.Append(rowValue != null && rowValue != DBNull.Value && (bool)rowValue ? "1," : "0,");
+                            break;
                         default:
                             if (rowValue != null && rowValue != DBNull.Value)
                             {
