@@ -160,6 +160,9 @@ namespace Beldevo.Year_2017_Rep.DataAccess
                                 sbs.AppendFormat("'{0}',", ConvertDateTimeToMysqlDate(null));
                             }
                             break;
+                        case "System.Boolean":
+                            sbs.Append(rowValue != null && rowValue != DBNull.Value && (bool)rowValue ? "1," : "0,");
+                            break;
                         default:
                             if (rowValue != null && rowValue != DBNull.Value)
                             {
