@@ -167,6 +167,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 sql.Length -= 2;
                 sql.Append(" ) ");
             }
+            else
+            {
+                sql.Append(" 1=1 ");
+            }
             if (levalNum == -1) //过录全国
             {
                 sb.AppendFormat(" from {0}.{1} WHERE {2} and levelnum=0 and dqdm<>'00'", SqlHelper.DBDataName, tablename, sql.ToString());
