@@ -224,6 +224,10 @@ namespace IxvoLia.DataAccess.Zbinfor
                 LSJBDMList.Length -= 2;
                 LSJBDMList.Append(" ) ");
             }
+            else
+            {
+                LSJBDMList.Append(" 1=1 ");
+            }
             if (levalNum == -1)
             {
                 paramList.AppendFormat(" from {0}.{1} WHERE {2} and levelnum=0 and dqdm<>'00'", SqlHelper.DBDataName, tablename, LSJBDMList.ToString());
