@@ -6,11 +6,7 @@ namespace Beldevo.Year_2017_Rep.Common.Validation
 {
     public class RegionCodeValidation : ValidationBase
     {
-        /// <summary>
-        /// Unanchored pattern: it matches if any digit appears, so a prefix such as "1A" passes the
-        /// first-two-digits check.
-        /// </summary>
-        public static Regex preRegex = new Regex(@"\d+"); 
+        public static Regex preRegex = new Regex(@"^\d+$"); 
         /// <summary>
         /// 用本地存储替代
         /// </summary>
