@@ -8,7 +8,7 @@ namespace Beldevo.Year_2017_Rep.Common.Validation
 {
     public class MultiSelectedRegionCodeValidation : ValidationBase
     {
-        public static Regex preRegex = new Regex(@"\d+"); 
+        public static Regex preRegex = new Regex(@"^\d+$"); 
         /// <summary>
         /// 用本地存储替代
         /// </summary>
