@@ -134,5 +134,28 @@ CREATE TABLE j1_1 (RecordID int, DWDM varchar(11), DQDM varchar(9), j_sl_jgs big
             Assert.Empty(DALResolver.Instance.Resolve<IDALJTableDataState>().Select("3201000001"));
             Assert.Equal(0, tableDAL.Select(tables, "3201000001").Tables[0].Rows.Count);
         }
+
+        /// <summary>
+        /// A connection still open while the account set's database is switched (ChangeDataBase,
+        /// as YearStart does) is not handed out again on the old database once it is closed.
+        /// </summary>
+        [Fact]
+        public void AfterTheDatabaseIsSwitchedTheQueriesReadTheNewOne()
+        {
+            string other = "t_beldevo_da_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            Run(string.Format("CREATE DATABASE `{0}`", other));
+            try
+            {
+                ConnectionBase held = ConnectionManager.Instance.Pop();
+                held.Open();
+                ConnectionManager.Instance.ChangeDataBase(other);
+                held.Close();
+                Assert.Equal(other, SqlHelper.DataBaseHelper.ExecuteScalar("select database()"));
+            }
+            finally
+            {
+                Run(string.Format("DROP DATABASE IF EXISTS `{0}`", other));
+            }
+        }
     }
 }
