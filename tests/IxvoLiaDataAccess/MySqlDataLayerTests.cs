@@ -115,6 +115,26 @@ namespace AnnualReport.Tests.IxvoLiaDataAccess
         }
 
         [Fact]
+        public void DeletingARegionOfTheQuickInfoDeletesItsStateTipsAndRows()
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery(DataLayer.Script("data.sql"));
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("create table j3 (DWDM varchar(11), j_hj bigint); create table j4 like j3; create table j5 like j3; create table jb like j3;" +
+                "insert into jtable_data_state (DWDM, DQDM, State) values ('320102','320102',2),('320103','320103',2);" +
+                "insert into validtip (DWDM, DQDM) values ('320102','320102'),('320103','320103');" +
+                "insert into j3 values ('320102',5),('320103',6); insert into jb values ('320102',7);");
+
+            // The quick info (快速信息) deletes the region row chosen in a region table.
+            Assert.True(DALResolver.Instance.Resolve<IxvoLia.DataAccess.Code.IDALCode>().DeleteRegionData_DataState_VaildTip_Ksxx("320102", SqlHelper.DBDataName));
+
+            foreach (string table in new[] { "jtable_data_state", "validtip", "j3", "jb" })
+            {
+                Assert.Equal(0L, SqlHelper.DataBaseHelper.ExecuteScalar<long>(string.Format("select count(*) from {0} where DWDM='320102'", table)));
+            }
+            Assert.Equal(1L, SqlHelper.DataBaseHelper.ExecuteScalar<long>("select count(*) from j3 where DWDM='320103'"));
+            Assert.Equal(1L, SqlHelper.DataBaseHelper.ExecuteScalar<long>("select count(*) from jtable_data_state where DWDM='320103'"));
+        }
+
+        [Fact]
         public void AWrongPasswordOrAMissingDatabaseGivesTheServersError()
         {
             DataLayer.Use(DataBaseOptions.MySql, "Server=127.0.0.1;Port=3306;Uid=annual;Pwd=wrong;SslMode=None;AllowPublicKeyRetrieval=true;Database=information_schema;");
