@@ -212,10 +212,10 @@ namespace IxvoLia.DataTransService
                     continue;
                 }
                 var o = item.Rows[j][k];
-                // Null and DBNull are written as an empty quoted string, whatever the column type.
+                // Null and DBNull are written as an empty quoted string in a string column, else as NULL.
                 if (o == null || o == DBNull.Value)
                 {
-                    sb.Append("'',");
+                    sb.Append(item.Columns[k].DataType == typeof(string) ? "''," : "NULL,");
                     continue;
                 };
                 var datatype = item.Columns[k].DataType.ToString();
