@@ -205,9 +205,8 @@ namespace IxvoLia.ExcelSpliter
                                 tokenHandler(token);
                                 if (token.Cancel)
                                 {
-                                    // Cancel stops only this block loop; the remaining targets are
-                                    // still processed.
-                                    break;
+                                    // Cancel stops this block loop and the remaining targets.
+                                    return firstItems;
                                 }
 
                             }
@@ -244,9 +243,8 @@ namespace IxvoLia.ExcelSpliter
                                 tokenHandler(token);
                                 if (token.Cancel)
                                 {
-                                    // This break leaves only the switch, and the continue after it
-                                    // is then reached, so the outer loop carries on.
-                                    break;
+                                    // Cancelling here also stops later targets.
+                                    return firstItems;
                                 }
 
                             }
@@ -286,9 +284,8 @@ namespace IxvoLia.ExcelSpliter
                                 tokenHandler(token);
                                 if (token.Cancel)
                                 {
-                                    // Inside the switch this break leaves only the switch, not the
-                                    // target loop, so later targets are still written.
-                                    break;
+                                    // Cancelling here also stops later targets.
+                                    return firstItems;
                                 }
 
                             }
