@@ -185,9 +185,14 @@ namespace IxvoLia.ExcelSpliter
             // flags. Otherwise the scale is stored as null and the fit flags are kept.
             if (this.spinPrintScale.IsEnabled == true)
             {
-                // Convert.ToInt32 throws FormatException on empty or non-numeric text. The margin
-                // conversions below behave the same way.
-                this.currentPrintConfig.PrintScale = Convert.ToInt32(this.spinPrintScale.Text);
+                // Empty or non-numeric text stops the save, as it does for the margins below.
+                int scale;
+                if (!int.TryParse(this.spinPrintScale.Text, out scale))
+                {
+                    MessageBox.Show("缩放比例必须是数字。");
+                    return;
+                }
+                this.currentPrintConfig.PrintScale = scale;
                 this.currentPrintConfig.FitWorksheetHeightToPages = false;
                 this.currentPrintConfig.FitWorksheetWidthToPages = false;
             }
@@ -205,10 +210,13 @@ namespace IxvoLia.ExcelSpliter
             var pw = pgms.Width.Value;
             var ph = pgms.Height.Value;
 
-            var left = Convert.ToDouble(this.spinLeft.Text);
-            var right = Convert.ToDouble(this.spinRight.Text);
-            var top = Convert.ToDouble(this.spinTop.Text);
-            var bottom = Convert.ToDouble(this.spinBottom.Text);
+            double left, right, top, bottom;
+            if (!double.TryParse(this.spinLeft.Text, out left) || !double.TryParse(this.spinRight.Text, out right) ||
+                !double.TryParse(this.spinTop.Text, out top) || !double.TryParse(this.spinBottom.Text, out bottom))
+            {
+                MessageBox.Show("边距必须是数字。");
+                return;
+            }
             // Margins are checked in inches against the portrait width and height from the table,
             // whatever the Landscape choice. For example, A4 is 8.27 wide, so left 4 plus right
             // 4.5 gives 8.5 and is rejected.
