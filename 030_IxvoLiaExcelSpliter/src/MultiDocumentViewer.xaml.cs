@@ -213,7 +213,7 @@ namespace IxvoLia.ExcelSpliter
         {
             lock (this.previewLocker)
             {
-                if (this.SourcePaths.Count >= pageNum && pageNum > 0)
+                if (this.SourcePaths != null && this.SourcePaths.Count >= pageNum && pageNum > 0)
                 {
                     string path = SourcePaths[pageNum - 1];
 
