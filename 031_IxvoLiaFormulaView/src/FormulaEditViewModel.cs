@@ -99,7 +99,7 @@ namespace IxvoLia.Formula.View
 
         internal bool CheckFormula(out string msg)
         {
-            bool result = PreCheck(out msg);
+            bool result = PreCheck(out msg, FormulaItem);
             if (result)
             {
                 var expression = JTableFormulaManager.CheckFormula(FormulaItem.Formula, out msg, ParDic);
@@ -122,7 +122,7 @@ namespace IxvoLia.Formula.View
         {
             msg = string.Empty;
 
-            FormulaItem.Formula = FormulaItem.Formula;
+            FormulaItem.Formula = string.IsNullOrEmpty(FormulaItem.Formula) ? FormulaItem.Formula : FormulaItem.Formula.ToLower();
 
             bool result = false;
 
@@ -365,15 +365,15 @@ namespace IxvoLia.Formula.View
         /// </summary>
         /// <param name="msg"></param>
         /// <returns></returns>
-        private bool PreCheck(out string msg)
+        private bool PreCheck(out string msg, ModelFormulaItem formula)
         {
             msg = null;
-            if (string.IsNullOrEmpty(FormulaItem.Formula))
+            if (string.IsNullOrEmpty(formula.Formula))
             {
                 msg = "请输入校验公式！";
                 return false;
             }
-            if (!string.IsNullOrEmpty(FormulaItem.ErrorInfo) && FormulaItem.ErrorInfo.Length > 500)
+            if (!string.IsNullOrEmpty(formula.ErrorInfo) && formula.ErrorInfo.Length > 500)
             {
                 msg = "出错信息长度不能超过500！";
                 return false;
@@ -388,7 +388,7 @@ namespace IxvoLia.Formula.View
         /// <returns></returns>
         private bool EditeFormulaValue(out string msg, ModelFormulaItem formula, bool NeededCellParm = true)
         {
-            bool result = PreCheck(out msg);
+            bool result = PreCheck(out msg, formula);
             if (!result)
             {
                 return result;
