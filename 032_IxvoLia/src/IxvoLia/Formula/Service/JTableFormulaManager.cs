@@ -444,7 +444,7 @@ namespace IxvoLia.Formula.Service
                     }
                     throw new System.Exception("编译错误: " + sb.ToString());
                 }
-                if (cr.Errors.Count > 0)
+                if (cr.Errors.HasErrors)
                 {
                     compileSuccess = false;
                 }
