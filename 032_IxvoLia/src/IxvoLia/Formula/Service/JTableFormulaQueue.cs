@@ -161,9 +161,9 @@ namespace IxvoLia.Formula.Service
         }
 
         /// <summary>
-        /// Never leaves the collection null: a missing Formula.xml or any read error gives an empty
-        /// collection. FormulaCustom.xml is only read when Formula.xml exists, and its items are
-        /// appended after the main ones.
+        /// A missing Formula.xml gives an empty collection; a read error is thrown, so no save
+        /// overwrites the file with nothing. FormulaCustom.xml is only read when Formula.xml
+        /// exists, and its items are appended after the main ones.
         /// </summary>
         public void LoadFromFile()
         {
@@ -189,6 +189,7 @@ namespace IxvoLia.Formula.Service
             catch (Exception)
             {
                 this._modelFormulaItemCollection = new ObservableCollection<ModelFormulaItem>();
+                throw;
             }
         }
 
