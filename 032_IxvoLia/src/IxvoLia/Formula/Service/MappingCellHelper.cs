@@ -63,7 +63,7 @@ namespace IxvoLia.Formula.Service
                 msg = string.Format("{0}参数组成个数错误", cellname);
                 return null;
             }
-            string DataTableName = null;
+            string DataTableName = string.Empty;
             int len = arry.Length - 2;//表名+列+行  这里将列先排除
 
             // The lsgxdm and dqdm names end in one field name instead of two positions, so only
