@@ -215,8 +215,12 @@ namespace IxvoLia.Formula.ValidTipService
         private void gjcfTableValidate(int split, ModelFormulaItem Mitem, DataSet ds, string tablename)
         {
             // The table is removed and then re-added, so it moves to the end of ds.Tables; a
-            // missing table makes Remove throw.
+            // missing table skips the formula.
             DataTable gjcfdt = ds.Tables[tablename];
+            if (gjcfdt == null)
+            {
+                return;
+            }
             ds.Tables.Remove(gjcfdt);
             for (int i = 0; i < gjcfdt.Rows.Count; i++)
             {
