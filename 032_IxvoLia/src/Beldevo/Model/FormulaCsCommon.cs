@@ -183,6 +183,10 @@ namespace IxvoLia.Run
         private double max(params double[] nums)
         {
             double result = 0;
+            if (nums != null && nums.Length > 0)
+            {
+                result = nums[0];
+            }
             foreach (var item in nums)
             {
                 if (item > result)
@@ -219,6 +223,10 @@ namespace IxvoLia.Run
         private long max(params long[] nums)
         {
             long result = 0;
+            if (nums != null && nums.Length > 0)
+            {
+                result = nums[0];
+            }
             foreach (var item in nums)
             {
                 if (item > result)
