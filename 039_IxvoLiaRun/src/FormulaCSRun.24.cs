@@ -217,12 +217,13 @@ namespace IxvoLia.Run
 		
 
 		/// <summary>
-		/// Starts at 0, so an empty list or one holding only negatives returns 0, not the true
-		/// maximum.
+		/// Starts from the first element, so negatives are handled; an empty list returns 0.
 		/// </summary>
 		private double max(params double[] nums)
 		{
 			double result = 0;
+			if (nums != null && nums.Length > 0)
+				result = nums[0];
 			foreach (double d in nums)
 			{
 				if (d > result)
@@ -258,6 +259,8 @@ namespace IxvoLia.Run
 		private long max(params long[] nums)
 		{
 			long result = 0;
+			if (nums != null && nums.Length > 0)
+				result = nums[0];
 			foreach (long d in nums)
 			{
 				if (d > result)
