@@ -197,6 +197,7 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
         {
             Login(new ModelAccountInfo { Type = 1, DQDM = "320100", DQMC = "南京市" });
             DataTransferInfo inf = DataTransferInfo.GetDataTransferInfo("1", "0", null, UserContext.Instance.AccountRegionInfo, Path.Combine(folder, "upload"));
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into j3 (dwdm, dqdm) values ('320100001', '320100');");
             ExportBase export = new RegionInfoExport(inf);
             Assert.True(export.DeleteFolder());
             export.AddFile();
@@ -214,6 +215,8 @@ namespace AnnualReport.Tests.IxvoLiaTransfer
             Assert.Equal("32010000001", Assert.Single(j2.Rows.Cast<DataRow>())["dwdm"]);
             Assert.Equal(12L, Convert.ToInt64(j2.Rows[0]["v_num"]));
             Assert.Equal(5L, Convert.ToInt64(SqlHelper.DataBaseHelper.GetDataTable("select v_num from j3").Rows[0][0]));
+            // A number sent empty comes back empty (NULL), not as text.
+            Assert.Equal(DBNull.Value, SqlHelper.DataBaseHelper.GetDataTable("select v_num from j3 where dwdm = '320100001'").Rows[0][0]);
         }
 
         /// <summary>

@@ -68,6 +68,7 @@ namespace AnnualReport.Tests.Transfer
             string report = Path.Combine(app.Folder, "分析报告.doc");
             File.WriteAllText(report, "report text");
             DataTransferInfo cad = DataTransferInfo.GetDataTransferInfo("1", "0", null, UserContext.Instance.AccountRegionInfo, zipFolder);
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into j3 (dwdm, dqdm) values ('320100', '320100');");
 
             ExportBase export = new RegionInfoExport(cad);
             Assert.True(export.DeleteFolder());
@@ -92,7 +93,9 @@ namespace AnnualReport.Tests.Transfer
             Assert.Equal(new[] { "3201001011", "3201000001" }, data.Tables[0].Rows.Cast<DataRow>().Select(r => (string)r["dwdm"]));
             Assert.Equal("insert  into  {0}j1_1 ( dwdm,dqdm,v_num,v_txt) values ('3201001011','320100101',12,'it''s'),('3201000001','320100',7,'');",
                 File.ReadAllText(Path.Combine(unpacked, "320100", "j1_1.sql")).Trim());
-            Assert.True(File.Exists(Path.Combine(unpacked, "320100", "j3.sql")));
+            // A null number goes as NULL, a null text as ''.
+            Assert.Equal("insert  into  {0}j3 ( dwdm,dqdm,v_num,v_txt) values ('320100','320100',5,''),('320100','320100',NULL,'');",
+                File.ReadAllText(Path.Combine(unpacked, "320100", "j3.sql")).Trim());
             Assert.False(File.Exists(Path.Combine(unpacked, "320100", "j2_1.sql")));
             Assert.Equal(3, XmlSerializerHelper.XmlToObject<ModelRegionInfo>(File.ReadAllText(Path.Combine(unpacked, CommentFileName.RegionInfoFileName))).Ver);
             Assert.Equal("report text", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FXBG", "320100_南京市_分析报告_FXBG.doc")));
