@@ -106,6 +106,28 @@ namespace AnnualReport.Tests.Formula
         }
 
         [Fact]
+        public void FormulaWithADivisionRunsOnFractionalCellValues()
+        {
+            string msg;
+            ModelFormulaItem item = Formula("4", "j1_01_01/j1_01_02>1", "j1_01_01", "j1_01_02");
+            var exp = manager.CheckFormula(item.Formula, out msg, CheckValues);
+
+            var values = new Dictionary<string, string> { { "j1_01_01", "2.5" }, { "j1_01_02", "2" } };
+            Assert.Equal("True", manager.RunCSFormula(exp, values, item));
+        }
+
+        [Fact]
+        public void MaxOfNegativeCellValuesIsTheLargestOfThem()
+        {
+            ModelFormulaItem item = Formula("5", "max(j1_01_01,j1_01_02)<0", "j1_01_01", "j1_01_02");
+            // The expression as the parser leaves it once the editor has registered max (see tests/RulesEngine).
+            var exp = new global::RulesEngine.Expression { tree = new global::RulesEngine.BinaryTree { condition = item.Formula } };
+
+            var values = new Dictionary<string, string> { { "j1_01_01", "-3" }, { "j1_01_02", "-5" } };
+            Assert.Equal("True", manager.RunCSFormula(exp, values, item));
+        }
+
+        [Fact]
         public void CompileAllStopsAtAFormulaThatDoesNotCheck()
         {
             manager.ModelFormulaItemCollection.Add(Formula("3", "j1_01_01>j9_99_99", "j1_01_01"));
