@@ -284,12 +284,12 @@ namespace Beldevo.Module.dmdr
                                 return;
                             }
                         }
-                        //导入的代码包拷贝到工作路径不要删除，升级打包时使用
-                        this.CopyCodePackage(this.zipPackagePath);
                         if (CancellationPending || !success)
                         {
                             return;
                         }
+                        //导入的代码包拷贝到工作路径不要删除，升级打包时使用
+                        this.CopyCodePackage(this.zipPackagePath);
 
                         //创建飞统计区域和本级地区
                         codeDAL.CreateRegionFeiTongJi(this.dqdm, this.targetDatabase, this.importRegionDatatableName);
