@@ -382,19 +382,25 @@ namespace IxvoLia.JTableLib.Common
         /// </summary>
         public long SetMaxGJCFID(long maxGJCFID)
         {
-            maxGJCFID = System.Math.Max(maxGJCFID, this.MaxGJCFID);
-            System.Threading.Interlocked.Exchange(ref this.MaxGJCFID, maxGJCFID);
-            return this.MaxGJCFID;
+            long current;
+            do
+            {
+                current = System.Threading.Interlocked.Read(ref this.MaxGJCFID);
+                if (maxGJCFID <= current)
+                {
+                    return current;
+                }
+            }
+            while (System.Threading.Interlocked.CompareExchange(ref this.MaxGJCFID, maxGJCFID, current) != current);
+            return maxGJCFID;
         }
 
         /// <summary>
-        /// Returns the field after incrementing, so with concurrent callers the value read back may
-        /// include another caller's increment.
+        /// Returns the value produced by this increment, so each caller gets its own value.
         /// </summary>
         public long IncreaseMaxGJCFID()
         {
-            System.Threading.Interlocked.Increment(ref this.MaxGJCFID);
-            return this.MaxGJCFID;
+            return System.Threading.Interlocked.Increment(ref this.MaxGJCFID);
         }
     }
 }
