@@ -42,7 +42,7 @@ namespace IxvoLia.JTableLibCollection
             // set", so 0 is turned into an empty string. That way an unset code counts as empty in
             // the checks below.
             List<string> xxItems = new List<string>()
-                { setting.DWDM, setting.DQMC, setting.LSGXDM==0?"":setting.LSGXDM.ToString(),
+                { setting.DWDM, setting.DWMC, setting.LSGXDM==0?"":setting.LSGXDM.ToString(),
                     setting.LSGXMC, setting.XXLBDM==0?"":setting.XXLBDM.ToString(), setting.XXLBMC };
 
             Reporters reporter = Reporters.None;
