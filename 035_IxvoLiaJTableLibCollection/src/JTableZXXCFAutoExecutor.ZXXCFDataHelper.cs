@@ -1573,6 +1573,7 @@ namespace IxvoLia.JTableLibCollection
                         {
                             loss[rest[j], 0] -= tagGet;
                             loss[rest[j], 1] -= tagGet;
+                            loss[i, 0] += tagGet;
                             lossValue += tagGet;
                         }
                     }
@@ -1643,10 +1644,8 @@ namespace IxvoLia.JTableLibCollection
                     }
                     else
                     {
-                        // Both columns are measured from the same cell value, so giving back
-                        // lossValue here moves the shortfall from column 0 onto the sub-item slack
-                        // in column 1. The total stays the same and the floor is restored on
-                        // paper.
+                        // The donors above covered the whole shortfall and this section was
+                        // credited with it, so it now stands at its floor.
                         loss[i, lossOrder] = 0;
                         loss[i, lossOrder + 1] += -lossValue;
                     }
@@ -1678,6 +1677,7 @@ namespace IxvoLia.JTableLibCollection
                         {
                             loss[rest[j], 0] -= tagGet;
                             loss[rest[j], 1] -= tagGet;
+                            loss[i, 0] += tagGet;
                             lossValue += tagGet;
                         }
                     }
