@@ -73,11 +73,22 @@ namespace Beldevo.JYJF.Simplified
 
                 viewModel.LoadingVisible = Visibility.Visible;
                 // The check runs off the UI thread so the loading overlay can show; the overlay is
-                // hidden only after the check returns.
+                // hidden once the check ends, and a failure is logged and shown.
                 Task.Factory.StartNew(() =>
                 {
-                    helper.CheckFileName(viewModel.PackageFilePath, viewModel);
-                    viewModel.LoadingVisible = Visibility.Collapsed;
+                    try
+                    {
+                        helper.CheckFileName(viewModel.PackageFilePath, viewModel);
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex);
+                        MessageBox.Show(ex.Message);
+                    }
+                    finally
+                    {
+                        viewModel.LoadingVisible = Visibility.Collapsed;
+                    }
                 });
             }
         }
