@@ -138,7 +138,7 @@ namespace Beldevo.Year_2018_Rep.Module
             #region ZIP创建语句
             foreach (var fileItem in dbFilePath)
             {
-                using (FileStream fs = new FileStream(fileItem, FileMode.Open))
+                using (FileStream fs = new FileStream(fileItem, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (ZipInputStream zipInputStream = new ZipInputStream(fs))
                     {
