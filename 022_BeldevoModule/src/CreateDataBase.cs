@@ -96,7 +96,7 @@ namespace Beldevo.Module
             // is reported.
             ObjectSyncPool<string[]> pools = new ObjectSyncPool<string[]>();
             //取得包中所有执行文件的内容
-            using (FileStream fs = new FileStream(packagePath, FileMode.Open))
+            using (FileStream fs = new FileStream(packagePath, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 using (ZipInputStream zis = new ZipInputStream(fs))
                 {
