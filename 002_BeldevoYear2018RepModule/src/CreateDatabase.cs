@@ -92,7 +92,7 @@ namespace Beldevo.Year_2018_Rep.Module
             var pools = new ObjectSyncPool<string[]>();
             // If the package is missing, opening it throws, and the worker completes with an
             // error.
-            using (System.IO.FileStream fileStream = new FileStream(packagePath, FileMode.Open))
+            using (System.IO.FileStream fileStream = new FileStream(packagePath, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 using (ZipInputStream s = new ZipInputStream(fileStream))
                 {
