@@ -100,7 +100,7 @@ namespace Beldevo.Year_2018_Rep.Module
             }
             
             var pools = new ObjectSyncPool<string[]>();
-            using (System.IO.FileStream fileStream = new FileStream(packagePath, FileMode.Open))
+            using (System.IO.FileStream fileStream = new FileStream(packagePath, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 using (ZipInputStream s = new ZipInputStream(fileStream))
                 {
