@@ -886,8 +886,9 @@ namespace Beldevo.Module.dmdr
         #endregion
 
         /// <summary>
-        /// Every file in the package folder is deleted first, so only the most recent package stays
-        /// there. A failure partway is logged and returns false, which can leave the folder empty.
+        /// Every other file in the package folder is deleted first, so only the most recent package
+        /// stays there. A failure partway is logged and returns false, which can leave the folder
+        /// empty.
         /// </summary>
         private bool CopyCodePackage(string codePackagePath)
         {
@@ -899,12 +900,19 @@ namespace Beldevo.Module.dmdr
                 {
                     foreach (var file in files)
                     {
+                        if (string.Equals(SY.IO.Path.GetFullPath(file), SY.IO.Path.GetFullPath(codePackagePath), SY.StringComparison.OrdinalIgnoreCase))
+                        {
+                            continue;
+                        }
                         SY.IO.File.Delete(file);
                     }
                 }
 
                 var fileName = SY.IO.Path.GetFileName(codePackagePath);
-                SY.IO.File.Copy(codePackagePath, SY.IO.Path.Combine(path, fileName), true);
+                if (!string.Equals(SY.IO.Path.GetFullPath(codePackagePath), SY.IO.Path.GetFullPath(SY.IO.Path.Combine(path, fileName)), SY.StringComparison.OrdinalIgnoreCase))
+                {
+                    SY.IO.File.Copy(codePackagePath, SY.IO.Path.Combine(path, fileName), true);
+                }
                 return true;
             }
             catch (SY.Exception ex)
