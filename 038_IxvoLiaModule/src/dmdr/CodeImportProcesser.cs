@@ -1399,20 +1399,28 @@ namespace IxvoLia.Module.dmdr
             try
             {
                 string targetCodePackageFolder = UserContext.Instance.CodePackageFolder;
-                // Every existing file in the backup folder is deleted first, so only the latest
+                // Every other file in the backup folder is deleted first, so only the latest
                 // package remains there.
                 string[] files = Directory.GetFiles(targetCodePackageFolder);
                 if (files != null && files.Length != 0)
                 {
                     foreach (string file in files)
                     {
+                        if (string.Equals(Path.GetFullPath(file), Path.GetFullPath(codePackagePath), StringComparison.OrdinalIgnoreCase))
+                        {
+                            continue;
+                        }
                         File.Delete(file);
                     }
                 }
                 string fileName = Path.GetFileName(codePackagePath);
                 // If the copy fails after the deletions, the folder is left empty and the method
-                // returns false.
-                File.Copy(codePackagePath, Path.Combine(targetCodePackageFolder, fileName), true);
+                // returns false. A package already in the folder is kept and not copied onto
+                // itself.
+                if (!string.Equals(Path.GetFullPath(codePackagePath), Path.GetFullPath(Path.Combine(targetCodePackageFolder, fileName)), StringComparison.OrdinalIgnoreCase))
+                {
+                    File.Copy(codePackagePath, Path.Combine(targetCodePackageFolder, fileName), true);
+                }
                 return true;
             }
             catch (Exception ex)
