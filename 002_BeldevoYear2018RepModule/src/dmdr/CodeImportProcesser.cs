@@ -1325,8 +1325,8 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
         {
             try
             {
-                // Every file in the backup folder is deleted first, so after success it holds only
-                // the new package. A failure is logged and reported as false.
+                // Every other file in the backup folder is deleted first, so after success it holds
+                // only the new package. A failure is logged and reported as false.
                 var backupPath = IxvoLia.Configuration.UserContext.Instance.CodePackageFolder;
                 //备份点原有的代码包
                 var fileAry = System.IO.Directory.GetFiles(backupPath);
@@ -1334,13 +1334,21 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                 {
                     foreach (var item in fileAry)
                     {
+                        if (string.Equals(System.IO.Path.GetFullPath(item), System.IO.Path.GetFullPath(codePackagePath), StringComparison.OrdinalIgnoreCase))
+                        {
+                            continue;
+                        }
                         System.IO.File.Delete(item);
                     }
                 }
                 var zipName = System.IO.Path.GetFileName(codePackagePath);
                 // overwrite is true because the package may have the same name as a file just
-                // deleted or still locked.
-                System.IO.File.Copy(codePackagePath, System.IO.Path.Combine(backupPath, zipName), true);
+                // deleted or still locked. A package already in the folder is not copied onto
+                // itself.
+                if (!string.Equals(System.IO.Path.GetFullPath(codePackagePath), System.IO.Path.GetFullPath(System.IO.Path.Combine(backupPath, zipName)), StringComparison.OrdinalIgnoreCase))
+                {
+                    System.IO.File.Copy(codePackagePath, System.IO.Path.Combine(backupPath, zipName), true);
+                }
                 return true;
             }
             catch (Exception ex)
