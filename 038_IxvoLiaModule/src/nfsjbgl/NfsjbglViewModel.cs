@@ -70,8 +70,10 @@ namespace IxvoLia.Module.nfsjbgl
                 if (model.Selected == 0) {
                     model.Selected = 1;
                     da.InsertOrUpdate(model);
-                    selected.Selected = 0;
-                    da.InsertOrUpdate(selected);
+                    if (selected != null) {
+                        selected.Selected = 0;
+                        da.InsertOrUpdate(selected);
+                    }
 
                     if (OnNFChangedHandler != null) {
                         OnNFChangedHandler(model);
