@@ -134,8 +134,11 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
                     dbs.InsertOrUpdate(model);
                     // The old entry is cleared after the new one is written, so if that save fails
                     // two entries stay marked active.
-                    selected.Selected = 0;
-                    dbs.InsertOrUpdate(selected);
+                    if (selected != null)
+                    {
+                        selected.Selected = 0;
+                        dbs.InsertOrUpdate(selected);
+                    }
                     if (OnNFChangedHandler != null)
                     {
                         OnNFChangedHandler(model);
