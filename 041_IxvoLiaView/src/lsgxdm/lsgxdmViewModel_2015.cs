@@ -343,6 +343,8 @@ namespace IxvoLia.View.lsgxdm
 
             new Thread(() =>
             {
+              try
+              {
                 int erroritems = 0;//失败
                 int sCompleteitems = 0;//成功
 
@@ -386,6 +388,12 @@ namespace IxvoLia.View.lsgxdm
                         ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, sCompleteitems, erroritems));
                 }
 
+              }
+              catch (Exception exp)
+              {
+                log.Error("隶属关系代码导出DBF出错！", exp);
+                ShowMsgDlg("导出失败！");
+              }
             })
             { IsBackground = true }.Start();
 
@@ -399,8 +407,8 @@ namespace IxvoLia.View.lsgxdm
         }
 
         /// <summary>
-        /// Returns the dialog's SelectedPath even when the user cancels; it is then the stored
-        /// default or empty. Only a confirmed choice is saved back to the ini file.
+        /// Returns the dialog's SelectedPath when the user confirms, and an empty path when the
+        /// user cancels. Only a confirmed choice is saved back to the ini file.
         /// </summary>
         private string GetSavePath()
         {
@@ -414,12 +422,13 @@ namespace IxvoLia.View.lsgxdm
             if (path.Length > 0)
                 fbd.SelectedPath = path;
 
-            if (fbd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            var result = fbd.ShowDialog();
+            if (result == System.Windows.Forms.DialogResult.OK)
             {
                 IxvoLia.Common.FileHelper.SetTxtFileContent(filePath, fbd.SelectedPath);
             }
 
-            strsavePath = fbd.SelectedPath;
+            strsavePath = result == System.Windows.Forms.DialogResult.OK ? fbd.SelectedPath : string.Empty;
             return strsavePath;
         }
     }
