@@ -168,5 +168,28 @@ namespace AnnualReport.Tests.Tables
             Assert.Equal(500L, j21.Achieve<long>(0, "j_sl_ncxx"));
             Assert.Equal(800L, j21.Achieve<long>(0, "j_sl_ncxss"));
         }
+
+        [Fact]
+        public void BeldevoSplitMovesUnsplitRowsToTheNextCategoryWithStudents()
+        {
+            // The 2015 client's form (018 JTableView) splits j2_4 through the Beldevo copy of the
+            // executors; its Spliter names MessageBox, so the j2_4 executor is run as Spliter sets it up.
+            ModelJTableMapping mapping = Mapping("j2_4");
+            DataTable[] tables = Tables(new List<ModelJTableMapping> { mapping });
+            var executor = new Beldevo.JTableLibCollection.JTableZXXCFAutoExecutorJ2_4();
+            executor.SetMapping(mapping);
+            executor.SourceTable = Find(tables, "j2_4", 414);
+            executor.ChildTables = new Dictionary<int, DataTable> { { 413, Find(tables, "j2_4", 413) }, { 61, Find(tables, "j2_4", 61) } };
+            Beldevo.JTableLibCollection.JTableZXXCFAutoExecutor.Setting = School();
+            // No junior students this year, 100 primary ones: rows 13 to 15 go whole to the junior
+            // category, or to the next one with students.
+            Beldevo.JTableLibCollection.JTableZXXCFAutoExecutor.NPJXSS = new Dictionary<int, double> { { 411, 0 }, { 413, 0 }, { 61, 100 } };
+            executor.SourceTable.SetRow(0, "j2_4_13_1", 50L);
+
+            executor.Split();
+
+            Assert.Equal(0L, Find(tables, "j2_4", 413).Achieve<long>(0, "j2_4_13_1"));
+            Assert.Equal(50L, Find(tables, "j2_4", 61).Achieve<long>(0, "j2_4_13_1"));
+        }
     }
 }
