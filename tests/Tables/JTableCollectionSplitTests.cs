@@ -191,5 +191,29 @@ namespace AnnualReport.Tests.Tables
             Assert.Equal(0L, Find(tables, "j2_4", 413).Achieve<long>(0, "j2_4_13_1"));
             Assert.Equal(50L, Find(tables, "j2_4", 61).Achieve<long>(0, "j2_4_13_1"));
         }
+
+        [Fact]
+        public void SplitAgainstAFloorKeepsTheTotalWhenOtherCategoriesCoverOnlyPartOfTheShortfall()
+        {
+            // j2_3 splits row 10 of column 4 against its column 5 already split per category (the
+            // floor). 210 is split by headcount; the primary category falls 100 short of its floor
+            // of 200 and the junior one can give up only 60 of its 110 above its floor of 50.
+            DataTable[] tables = Tables(new List<ModelJTableMapping> { Mapping("j2_3") });
+            var executor = new JTableZXXCFAutoExecutorJ2_3();
+            executor.SourceTable = Find(tables, "j2_3", 414);
+            executor.ChildTables = new Dictionary<int, DataTable> { { 413, Find(tables, "j2_3", 413) }, { 61, Find(tables, "j2_3", 61) } };
+            JTableZXXCFAutoExecutor.Setting = School();
+            JTableZXXCFAutoExecutor.NPJXSS = new Dictionary<int, double> { { 411, 0 }, { 413, 100 }, { 61, 100 } };
+            executor.SourceTable.SetRow(0, "j2_3_10_4", 210L);
+            Find(tables, "j2_3", 413).SetRow(0, "j2_3_10_5", 50L);
+            Find(tables, "j2_3", 61).SetRow(0, "j2_3_10_5", 200L);
+
+            executor.SplitCellWithQiZhongAndChildren("j2_3_10_4", new[] { "j2_3_11_4" }, "j2_3_10_5", new[] { "j2_3_11_5" });
+
+            long junior = Find(tables, "j2_3", 413).Achieve<long>(0, "j2_3_10_4");
+            long primary = Find(tables, "j2_3", 61).Achieve<long>(0, "j2_3_10_4");
+            Assert.Equal(50L, junior);
+            Assert.Equal(210L, junior + primary);
+        }
     }
 }
