@@ -740,23 +740,23 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
 
         public DataTable SelectReasonsShengji(string tableName, string zhibiao)
         {
-            var strsql = string.Format(@"SELECT * FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  ORDER BY changReason,dqdm", tableName, zhibiao);
-            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
+            var strsql = @"SELECT * FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LEN(dqdm) = 2  ORDER BY changReason,dqdm";
+            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao));
             return ds;
         }
 
         public DataTable SelectChangeType(string tableName, string zhibiao, int dmlength)
         {
-            var strsql = string.Format(@"SELECT changtype,changReason,COUNT(changReason) FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  GROUP BY changtype,changReason ORDER BY changtype,changReason", tableName, zhibiao);
-            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
+            var strsql = @"SELECT changtype,changReason,COUNT(changReason) FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LEN(dqdm) = @dmlength  GROUP BY changtype,changReason ORDER BY changtype,changReason";
+            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao), new SqlParameter("@dmlength", dmlength));
             return ds;
         }
 
         public DataTable SelectChangeTypeSum(string tableName, string zhibiao, int dmlength, string changetype, string changereason)
         {
-            var strsql = string.Format(@"SELECT dqmc FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  AND changtype = '1' AND changReason = '-1' ORDER BY DQDM"
-                , tableName, zhibiao);
-            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
+            var strsql = @"SELECT dqmc FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LEN(dqdm) = @dmlength  AND changtype = @changtype AND changReason = @changReason ORDER BY DQDM";
+            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao), new SqlParameter("@dmlength", dmlength),
+                new SqlParameter("@changtype", changetype), new SqlParameter("@changReason", changereason));
             return ds;
         }
 
