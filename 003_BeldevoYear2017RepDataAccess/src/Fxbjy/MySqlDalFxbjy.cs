@@ -1145,10 +1145,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         /// <returns></returns>
         public DataTable SelectReasonsShengji(string tableName, string zhibiao)
         {
-            // The indicator and level are fixed in the text. Only two-character region codes with
-            // fxbdm 'f1' are returned, ordered by reason and then by region.
-            string sql = string.Format("SELECT * FROM fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  ORDER BY changReason,dqdm", tableName, zhibiao);
-            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
+            string sql = "SELECT * FROM fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LENGTH(dqdm) = 2  ORDER BY changReason,dqdm";
+            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, new MySqlParameter("@fxbdm", tableName), new MySqlParameter("@fxbzb", zhibiao));
             return tb;
         }
 
@@ -1160,9 +1158,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         /// <returns></returns>
         public DataTable SelectChangeType(string tableName, string zhibiao, int dmlength)
         {
-            // The query has COUNT with no GROUP BY, so MySQL collapses the matches into one row.
-            string sql = string.Format("SELECT changtype,changReason,COUNT(changReason) FROM fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  ORDER BY changtype,changReason", tableName, zhibiao);
-            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
+            string sql = "SELECT changtype,changReason,COUNT(changReason) FROM fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LENGTH(dqdm) = @dmlength  GROUP BY changtype,changReason ORDER BY changtype,changReason";
+            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, new MySqlParameter("@fxbdm", tableName), new MySqlParameter("@fxbzb", zhibiao), new MySqlParameter("@dmlength", dmlength));
             return tb;
         }
 

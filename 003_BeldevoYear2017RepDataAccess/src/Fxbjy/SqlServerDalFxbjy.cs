@@ -1013,26 +1013,27 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
 
         public DataTable SelectReasonsShengji(string tableName, string zhibiao)
         {   
-            string sqlStr=string.Format("SELECT * FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' "+
-"AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  ORDER BY changReason,dqdm", tableName,zhibiao);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr);
+            string sqlStr="SELECT * FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm "+
+"AND FXBZB = @fxbzb AND LEN(dqdm) = 2  ORDER BY changReason,dqdm";
+            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao));
             return dt;
         }
 
         public DataTable SelectChangeType(string tableName, string zhibiao, int dmlength)
         {   
-            string sqlStr=string.Format("SELECT changtype,changReason,COUNT(changReason) FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' "+
-"AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  GROUP BY changtype,changReason ORDER BY changtype,changReason",tableName,zhibiao);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr);
+            string sqlStr="SELECT changtype,changReason,COUNT(changReason) FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm "+
+"AND FXBZB = @fxbzb AND LEN(dqdm) = @dmlength  GROUP BY changtype,changReason ORDER BY changtype,changReason";
+            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao), new SqlParameter("@dmlength", dmlength));
             return dt;
         }
 
         public DataTable SelectChangeTypeSum(string tableName, string zhibiao, int dmlength, string changetype, string changereason)
         {   
-            string sqlStr=string.Format("SELECT dqmc FROM dbo.fxbvalidtip WHERE fxbdm = 'f1' "+
-"AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LEN(dqdm) = 2  AND changtype = '1' AND changReason = '-1' "+
-"ORDER BY DQDM",tableName,zhibiao);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr);
+            string sqlStr="SELECT dqmc FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm "+
+"AND FXBZB = @fxbzb AND LEN(dqdm) = @dmlength  AND changtype = @changtype AND changReason = @changReason "+
+"ORDER BY DQDM";
+            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao), new SqlParameter("@dmlength", dmlength),
+                new SqlParameter("@changtype", changetype), new SqlParameter("@changReason", changereason));
             return dt;
         }
         /// <summary>
