@@ -836,8 +836,8 @@ namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
             else if (levelNum == 4)
             {
                 querySql = dqdm == "00" ?
-                    string.Format(@"SELECT z.*,(CASE z.levelnum WHEN 4 then s.xxmc ELSE r.dqmc END) as dqmc FROM (dbo.{0} z join dbo.regioninfo r on z.dqdm=r.dqdm) left join schoolinfo s on z.dwdm=s.xxdm where z.xuhao={1} and z.lsjbdm={2} order by z.dqdm asc,  z.levelnum asc ", tableName, rowNum, lsjbdm)
-                    : string.Format(@"SELECT z.*,(CASE z.levelnum WHEN 4 then s.xxmc ELSE r.dqmc END) as dqmc FROM (dbo.{0} z join dbo.regioninfo r on z.dqdm=r.dqdm) left join schoolinfo s on z.dwdm=s.xxdm where (z.dqdm like concat(@dqdm,'%') or (z.dqdm LIKE SUBSTRING(@dqdm, 1, 6) + '99%')) and z.xuhao={1} and z.lsjbdm={2} order by  z.dqdm asc,z.levelnum asc ", tableName, rowNum, lsjbdm);
+                    string.Format(@"SELECT z.*,(CASE z.levelnum WHEN 4 then s.xxmc ELSE r.dqmc END) as dqmc FROM ({0} z join regioninfo r on z.dqdm=r.dqdm) left join schoolinfo s on z.dwdm=s.xxdm where z.xuhao={1} and z.lsjbdm={2} order by z.dqdm asc,  z.levelnum asc ", tableName, rowNum, lsjbdm)
+                    : string.Format(@"SELECT z.*,(CASE z.levelnum WHEN 4 then s.xxmc ELSE r.dqmc END) as dqmc FROM ({0} z join regioninfo r on z.dqdm=r.dqdm) left join schoolinfo s on z.dwdm=s.xxdm where (z.dqdm like concat(@dqdm,'%') or (z.dqdm LIKE CONCAT(SUBSTRING(@dqdm, 1, 6),'99%'))) and z.xuhao={1} and z.lsjbdm={2} order by  z.dqdm asc,z.levelnum asc ", tableName, rowNum, lsjbdm);
             }
 
             return SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text, querySql, new DbParameter[] { CreateParameter("@dqdm", dqdm) });
@@ -882,7 +882,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
                 }
                 else if (levelNum == 3)
                 {
-                    where = dqdm == "00" ? " and (levelnum=0 or levelnum=1 or levelnum=2 or levelnum=3 or levelnum=-1) " : " and (levelnum=0 or levelnum=1 or levelnum=2 or levelnum=3) ";
+                    where = dqdm == "00" ? " where (levelnum=0 or levelnum=1 or levelnum=2 or levelnum=3 or levelnum=-1) " : " and (levelnum=0 or levelnum=1 or levelnum=2 or levelnum=3) ";
                 }
 
                 querySql = dqdm == "00" ?
@@ -951,12 +951,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
             {
                 querySql = dqdm == "00" ?
                     string.Format(@"SELECT r.dqmc,r.DQDM,r.levelnum,z.* FROM (SELECT DQDM,dqmc,levelnum FROM regioninfo where levelnum=0 or levelnum=1 or levelnum=2 or levelnum=-1 or levelnum=3) r LEFT JOIN (SELECT * FROM {1} where xuhao={0} and {2}) z ON r.DQDM=z.dqdm  ORDER BY z.lsjbdm asc,r.dqdm ASC ", rowNum, tableName, lsjbdmCondition)
-                    : string.Format(@"SELECT r.dqmc,r.DQDM,r.levelnum,z.* FROM (SELECT DQDM,dqmc,levelnum FROM regioninfo where (dqdm like concat(@dqdm,'%') or (dqdm LIKE SUBSTRING(@dqdm, 1, 6) + '99%')) and (levelnum=0 or levelnum=1 or levelnum=2 or levelnum=3)) r LEFT JOIN (SELECT * FROM {1} where xuhao={0} and {2}) z ON r.DQDM=z.dqdm ORDER BY z.lsjbdm asc,r.dqdm ASC  ", rowNum, tableName, lsjbdmCondition);
+                    : string.Format(@"SELECT r.dqmc,r.DQDM,r.levelnum,z.* FROM (SELECT DQDM,dqmc,levelnum FROM regioninfo where (dqdm like concat(@dqdm,'%') or (dqdm LIKE CONCAT(SUBSTRING(@dqdm, 1, 6),'99%'))) and (levelnum=0 or levelnum=1 or levelnum=2 or levelnum=3)) r LEFT JOIN (SELECT * FROM {1} where xuhao={0} and {2}) z ON r.DQDM=z.dqdm ORDER BY z.lsjbdm asc,r.dqdm ASC  ", rowNum, tableName, lsjbdmCondition);
             }
             else if (levelNum == 4)
             {
-                querySql = dqdm == "00" ? string.Format(@"SELECT z.*,(CASE z.levelnum WHEN 4 then s.xxmc ELSE r.dqmc END) as dqmc FROM (dbo.{0} z join dbo.regioninfo r on z.dqdm=r.dqdm) left join schoolinfo s on z.dwdm=s.xxdm where z.xuhao={1} and ({2}) order by lsjbdm asc, z.dqdm asc,  z.levelnum asc ", tableName, rowNum, lsjbdmCondition)
-                    : string.Format(@"SELECT z.*,(CASE z.levelnum WHEN 4 then s.xxmc ELSE r.dqmc END) as dqmc FROM (dbo.{0} z join dbo.regioninfo r on z.dqdm=r.dqdm) left join schoolinfo s on z.dwdm=s.xxdm where (z.dqdm like concat(@dqdm,'%') or (z.dqdm LIKE SUBSTRING(@dqdm, 1, 6) + '99%')) and z.xuhao={1} and ({2}) order by lsjbdm asc,z.dqdm asc,z.levelnum asc ", tableName, rowNum, lsjbdmCondition);
+                querySql = dqdm == "00" ? string.Format(@"SELECT z.*,(CASE z.levelnum WHEN 4 then s.xxmc ELSE r.dqmc END) as dqmc FROM ({0} z join regioninfo r on z.dqdm=r.dqdm) left join schoolinfo s on z.dwdm=s.xxdm where z.xuhao={1} and ({2}) order by lsjbdm asc, z.dqdm asc,  z.levelnum asc ", tableName, rowNum, lsjbdmCondition)
+                    : string.Format(@"SELECT z.*,(CASE z.levelnum WHEN 4 then s.xxmc ELSE r.dqmc END) as dqmc FROM ({0} z join regioninfo r on z.dqdm=r.dqdm) left join schoolinfo s on z.dwdm=s.xxdm where (z.dqdm like concat(@dqdm,'%') or (z.dqdm LIKE CONCAT(SUBSTRING(@dqdm, 1, 6),'99%'))) and z.xuhao={1} and ({2}) order by lsjbdm asc,z.dqdm asc,z.levelnum asc ", tableName, rowNum, lsjbdmCondition);
             }
 
             return SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text, querySql, new DbParameter[] { CreateParameter("@dqdm", dqdm) });
