@@ -1193,13 +1193,13 @@ AND d.`zxxcfxxlb` = '61'
                             columns[j] = string.Format("{0}", zxxcflb);//咱校教育列表
                             break;
                         case 5:
-                            columns[j] = string.Format("{0}", lists[2]);
+                            columns[j] = string.Format("'{0}'", EscapeSqlValue(lists[2]));
                             break;
                         case 6:
-                            columns[j] = string.Format("{0}", lists[3]);//学校类型
+                            columns[j] = string.Format("'{0}'", EscapeSqlValue(lists[3]));//学校类型
                             break;
                         case 7:
-                            columns[j] = string.Format("{0}", lists[4]);//层面类型
+                            columns[j] = string.Format("'{0}'", EscapeSqlValue(lists[4]));//层面类型
                             break;
                         case 13:
                             columns[j] = string.Format("'{0}'", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));//UpdateTime
@@ -1275,7 +1275,7 @@ AND d.`zxxcfxxlb` = '61'
             StringBuilder SbSql = new StringBuilder();
             foreach (var item in dataTableNames)
             {
-                SbSql.AppendFormat("SELECT IF(j.dqdm=s.DQDM,0,1) AS DQDM,IF(j.j_sl_jgs=s.JGS,0,1) AS JGS,IF(j.lsgxdm=s.LSGXDM,0,1) AS JGS,IF(j.xxlbdm=s.XXLBDM,0,1) AS XXLBDM,IF(j.cxfldm=s.CXFLDM,0,1) AS CXFLDM FROM {0} j,schoolinfo s WHERE j.dwdm=s.XXDM AND j.dwdm='{1}' AND (j.zxxcfxxlb = 0 OR (j.zxxcfxxlb <> 0 AND j.xxlbdm = j.zxxcfxxlb));", item, EscapeSqlValue(dwdm));
+                SbSql.AppendFormat("SELECT IF(j.dqdm=s.DQDM,0,1) AS DQDM,IF(j.j_sl_jgs=s.JGS,0,1) AS JGS,IF(j.lsgxdm=s.LSGXDM,0,1) AS LSGXDM,IF(j.xxlbdm=s.XXLBDM,0,1) AS XXLBDM,IF(j.cxfldm=s.CXFLDM,0,1) AS CXFLDM FROM {0} j,schoolinfo s WHERE j.dwdm=s.XXDM AND j.dwdm='{1}' AND (j.zxxcfxxlb = 0 OR (j.zxxcfxxlb <> 0 AND j.xxlbdm = j.zxxcfxxlb));", item, EscapeSqlValue(dwdm));
             }
 
             var ds = SqlHelper.DataBaseHelper.GetDataSet(SbSql.ToString());
@@ -1467,7 +1467,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                     temp = string.Format("SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XXLBDM,0 AS CXFLDM, '' AS PHX, '' AS MZXX,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}jtable_data_state ds JOIN {2}regioninfo r  ON ds.DWDM=r.DQDM WHERE ds.DWOption=1 AND ds.State<>3 AND  r.DQDM LIKE '{0}%' AND r.levelNum=0", dqdm, dataDBName, codeDBName);
                     break;
                 case "jb":
-                    temp = string.Format("SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XXLBDM,0 AS CXFLDM, '' AS PHX, '' AS MZXX,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}jtable_data_state ds JOIN {2}regioninfo r  ON ds.DWDM=r.DQDM WHERE ds.DWOption=1 AND ds.State<>3 AND  r.DQDM LIKE '{0}%' AND (r.levelNum=2 OR r.levelNum=-1)", dqdm, dataDBName, codeDBName);
+                    temp = string.Format("SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XXLBDM,0 AS CXFLDM, '' AS PHX, '' AS MZXX,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}jtable_data_state ds JOIN {2}regioninfo r  ON ds.DWDM=r.DQDM WHERE ds.DWOption=1 AND ds.State<>3 AND  r.DQDM LIKE '{0}%' AND ((r.levelNum=2 AND LENGTH(r.DQDM)>6) OR r.levelNum=-1)", dqdm, dataDBName, codeDBName);
                     break;
                 case "cf":
                     temp = string.Format("SELECT ds.DWDM,s.XXMC AS DWMC,s.DQDM,'' AS DQMC,s.JGS,s.LSGXDM,s.XXLBDM,s.CXFLDM, s.PHX,s.MZXX,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}jtable_data_state ds JOIN {2}schoolinfo s  ON ds.DWDM=s.XXDM  WHERE ds.DWOption=0 AND ds.State<>3 AND s.DQDM LIKE '{0}%' AND s.XXLBDM IN (415,414,412)", dqdm, dataDBName, codeDBName);
