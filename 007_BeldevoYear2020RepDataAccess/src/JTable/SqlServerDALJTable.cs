@@ -1223,9 +1223,9 @@ AND d.zxxcfxxlb = '61'
                     columnss[0] = string.Format("'{0}'", EscapeSql(lists[0]));
                     columnss[1] = string.Format("'{0}'", EscapeSql(lists[1]));
                     columnss[3] = string.Format("{0}", zxxcflb);
-                    columnss[5] = string.Format("{0}", lists[2]);
-                    columnss[6] = string.Format("{0}", lists[3]);
-                    columnss[7] = string.Format("{0}", lists[4]);
+                    columnss[5] = string.Format("'{0}'", EscapeSql(lists[2]));
+                    columnss[6] = string.Format("'{0}'", EscapeSql(lists[3]));
+                    columnss[7] = string.Format("'{0}'", EscapeSql(lists[4]));
                     columnss[13] = string.Format("'{0}'", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                     list.Add(columnss[i]);
                 }
