@@ -1226,10 +1226,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                     }
                     else if (levelNum <= 2)//省级，则显示本省
                     {
-                        // Unlike the other branches, the level 2 list here has no prefix filter.
+                        // Like the other branches, the level 2 list here is limited by the prefix.
                         sql = string.Format("SELECT DISTINCT r.* FROM regioninfo r "
                         + "JOIN jtable_data_state js ON r.DQDM=js.DQDM "
-                        + "WHERE js.DWOption=1 AND js.State<>3 and r.levelNum=2;");
+                        + "WHERE js.DWOption=1 AND js.State<>3 and r.levelNum=2 AND r.DQDM LIKE '{0}%';", safeDqdm);
                     }
                     break;
             }
