@@ -1453,9 +1453,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                     {
                         if (levelNum <= 2)
                         {
-                            // With a non-root caller, jb is not limited to the caller's subtree.
-                            // It returns every level-2 region that has matching data.
-                            sql = string.Format("SELECT DISTINCT r.* FROM regioninfo r JOIN jtable_data_state js ON r.DQDM=js.DQDM WHERE js.DWOption=1 AND js.State<>3 and r.levelNum=2;");
+                            sql = string.Format("SELECT DISTINCT r.* FROM regioninfo r JOIN jtable_data_state js ON r.DQDM=js.DQDM WHERE js.DWOption=1 AND js.State<>3 and r.levelNum=2 AND r.DQDM like '{0}%';", SqlEscape(dqdm));
                         }
                     }
                     break;
