@@ -1371,7 +1371,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                         // j1 and j2 differ only in whether the school category code starts with
                         // "1". Both use rows with DWOption 0 whose State is not 3, rolled up to
                         // level-2 regions by code prefix.
-                        sql = "SELECT DISTINCT r.* FROM regioninfo r,(SELECT js.DQDM FROM jtable_data_state js JOIN schoolinfo s ON js.dwdm=s.xxdm WHERE js.DWOption=0 AND js.State<>3 AND s.XXLBDM LIKE '1%') t WHERE r.levelNum=2 AND LEFT(t.DQDM,LENGTH(r.DQDM))=r.DQDM;";
+                        sql = "SELECT DISTINCT r.* FROM regioninfo r,(SELECT js.DQDM FROM jtable_data_state js JOIN schoolinfo s ON js.dwdm=s.xxdm WHERE js.DWOption=0 AND js.State<>3 AND s.XXLBDM LIKE '1%') t WHERE r.levelNum=2 AND LEFT(t.DQDM,LEN(r.DQDM))=r.DQDM;";
                     }
                     else
                     {
@@ -1381,14 +1381,14 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                         }
                         else
                         {
-                            sql = string.Format("SELECT DISTINCT r.* FROM regioninfo r,(SELECT js.DQDM FROM jtable_data_state js JOIN schoolinfo s ON js.dwdm=s.xxdm WHERE js.DWOption=0 AND js.State<>3 AND s.XXLBDM LIKE '1%') t WHERE r.levelNum=2 and r.DQDM LIKE '{0}%' AND LEFT(t.DQDM,LENGTH(r.DQDM))=r.DQDM;", SqlEscape(dqdm));
+                            sql = string.Format("SELECT DISTINCT r.* FROM regioninfo r,(SELECT js.DQDM FROM jtable_data_state js JOIN schoolinfo s ON js.dwdm=s.xxdm WHERE js.DWOption=0 AND js.State<>3 AND s.XXLBDM LIKE '1%') t WHERE r.levelNum=2 and r.DQDM LIKE '{0}%' AND LEFT(t.DQDM,LEN(r.DQDM))=r.DQDM;", SqlEscape(dqdm));
                         }
                     }
                     break;
                 case "j2":
                     if (levelNum == -1)
                     {
-                        sql = "SELECT DISTINCT r.* FROM regioninfo r,(SELECT js.DQDM FROM jtable_data_state js JOIN schoolinfo s ON js.dwdm=s.xxdm WHERE js.DWOption=0 AND js.State<>3 AND s.XXLBDM not LIKE '1%') t WHERE r.levelNum=2 AND LEFT(t.DQDM,LENGTH(r.DQDM))=r.DQDM;";
+                        sql = "SELECT DISTINCT r.* FROM regioninfo r,(SELECT js.DQDM FROM jtable_data_state js JOIN schoolinfo s ON js.dwdm=s.xxdm WHERE js.DWOption=0 AND js.State<>3 AND s.XXLBDM not LIKE '1%') t WHERE r.levelNum=2 AND LEFT(t.DQDM,LEN(r.DQDM))=r.DQDM;";
                     }
                     else
                     {
@@ -1398,7 +1398,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                         }
                         else
                         {
-                            sql = string.Format("SELECT DISTINCT r.* FROM regioninfo r,(SELECT js.DQDM FROM jtable_data_state js JOIN schoolinfo s ON js.dwdm=s.xxdm WHERE js.DWOption=0 AND js.State<>3 AND s.XXLBDM not LIKE '1%') t WHERE r.levelNum=2 and r.DQDM LIKE '{0}%' AND LEFT(t.DQDM,LENGTH(r.DQDM))=r.DQDM;", SqlEscape(dqdm));
+                            sql = string.Format("SELECT DISTINCT r.* FROM regioninfo r,(SELECT js.DQDM FROM jtable_data_state js JOIN schoolinfo s ON js.dwdm=s.xxdm WHERE js.DWOption=0 AND js.State<>3 AND s.XXLBDM not LIKE '1%') t WHERE r.levelNum=2 and r.DQDM LIKE '{0}%' AND LEFT(t.DQDM,LEN(r.DQDM))=r.DQDM;", SqlEscape(dqdm));
                         }
                     }
                     break;
@@ -1408,13 +1408,13 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                         // j3, j4, j5 and jb use region-level rows (DWOption 1) joined on the exact
                         // code. A caller below the table's level gets an empty sql, and an empty
                         // list comes back without running a query.
-                        sql = "SELECT DISTINCT r.* FROM regioninfo r JOIN jtable_data_state js ON r.DQDM=js.DQDM WHERE js.DWOption=1 AND js.State<>3 AND r.levelNum=2 AND LENGTH(r.DQDM)<=6;";
+                        sql = "SELECT DISTINCT r.* FROM regioninfo r JOIN jtable_data_state js ON r.DQDM=js.DQDM WHERE js.DWOption=1 AND js.State<>3 AND r.levelNum=2 AND LEN(r.DQDM)<=6;";
                     }
                     else
                     {
                         if (levelNum <= 2)
                         {
-                            sql = string.Format("SELECT DISTINCT r.* FROM regioninfo r JOIN jtable_data_state js ON r.DQDM=js.DQDM WHERE js.DWOption=1 AND js.State<>3 AND r.levelNum=2 AND LENGTH(r.DQDM)<=6 and r.DQDM LIKE '{0}%';", SqlEscape(dqdm));
+                            sql = string.Format("SELECT DISTINCT r.* FROM regioninfo r JOIN jtable_data_state js ON r.DQDM=js.DQDM WHERE js.DWOption=1 AND js.State<>3 AND r.levelNum=2 AND LEN(r.DQDM)<=6 and r.DQDM LIKE '{0}%';", SqlEscape(dqdm));
                         }
                     }
                     break;
