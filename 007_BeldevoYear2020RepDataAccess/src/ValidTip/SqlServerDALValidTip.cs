@@ -170,7 +170,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
         /// <returns></returns>
         public override DataTable GetDateHaseTipContentByDWDM(string dwdm)
         {
-            string sql = string.Format(@"SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip ", dwdm);
+            string sql = string.Format(@"SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip WHERE validtip.DWDM='{0}' and LEN(tipContent)>0", EscapeText(dwdm));
             return DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
 
@@ -206,7 +206,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
         /// <remarks>当预置公式清除的时候，运行编号为空，将删除所有系统预置公式定义的公式结果</remarks>
         public override bool DeleteSystemFormulaNotInFormulaIds(string formulaIds)
         {
-            string commandText = string.Format("delete from validtip where DYOption=1 AND " + 
+            string commandText = string.IsNullOrEmpty(formulaIds) ? "delete from validtip where DYOption=1 ;" : string.Format("delete from validtip where DYOption=1 AND " + 
                 " FormulaID not in({0}) ;", formulaIds);
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, commandText) > 0;
         }
