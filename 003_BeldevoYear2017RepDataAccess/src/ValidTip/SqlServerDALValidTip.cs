@@ -163,14 +163,14 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
         }
 
         /// <summary>
-        /// 查询错误表中所有单位的提示内容
+        /// 查询错误表中该单位有内容的提示
         /// </summary>
         /// <param name="dwdm">单位代码</param>
         /// <returns></returns>
         public override DataTable GetDateHaseTipContentByDWDM(string dwdm)
         {
             //定义模板
-            string SQLValidTip = string.Format("SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip ", dwdm);
+            string SQLValidTip = string.Format("SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip WHERE validtip.DWDM='{0}' and LEN(tipContent)>0", EscapeSql(dwdm));
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, SQLValidTip, null);
             return dt;
         }

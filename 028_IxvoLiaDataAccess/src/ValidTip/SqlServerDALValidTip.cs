@@ -93,7 +93,7 @@ namespace IxvoLia.DataAccess.ValidTip
 
         public override DataTable GetDateHaseTipContentByDWDM(string dwdm)
         {
-            string sql = string.Format("SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip ", dwdm);
+            string sql = string.Format("SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip WHERE validtip.DWDM='{0}' and LEN(tipContent)>0", EscapeSqlValue(dwdm));
             return DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
         }
 
