@@ -42,7 +42,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 {
                     strSql = string.Format("select * from {0} where dqdm= '{1}' ", tablename, dqdm);
                 }
-                else if (guoluLevel == "1" || guoluLevel == "0")
+                else
                 {
                     strSql = string.Format("select * from {0} where dqdm like '{1}%' ", tablename, dqdm);
                 }
@@ -158,6 +158,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 jbdmcondition.Length -= 2;
                 jbdmcondition.Append(" ) ");
             }
+            else
+            {
+                jbdmcondition.Append(" 1=1 ");
+            }
 
             if (levalNum == -1)
             {
@@ -167,7 +171,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4") //全国中专及技校综合代码介质表导入(三级库)
                 {
-                    strSql.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=3 and (dqdm like '{2}%' or dqdm like '%99B')", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
+                    strSql.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and (levelnum=3 or dqdm like '%99B')", SqlHelper.DBDataName, tablename, dqdm, jbdmcondition.ToString());
                 }
                 else
                 {
@@ -522,7 +526,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             string strAttribute = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs, dqhbs, sqsz, sdpkx, qhsxList);
             if (!string.IsNullOrEmpty(strAttribute))
             {
-                strSql += string.Format(" and {0} ", strAttribute);
+                strSql += strSql.Contains("where") ? string.Format(" and {0} ", strAttribute) : string.Format(" where {0} ", strAttribute);
             }
             strSql += string.Format("  order by j.dqdm");
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(conn.InnerConnection, CommandType.Text, strSql);
@@ -857,7 +861,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             if (!string.IsNullOrEmpty(strAttribute))
             {
                 strAttribute = strAttribute.Replace("educ", "r.educ").Replace("prov", "r.prov").Replace("city", "r.city").Replace("coun", "r.coun");
-                strSql += string.Format(" and {0} ", strAttribute);
+                strSql += strSql.Contains("where") ? string.Format(" and {0} ", strAttribute) : string.Format(" where {0} ", strAttribute);
             }
 
             #region 构建学校关联条目
@@ -1113,7 +1117,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             string strAttribute = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs, dqhbList, sqsz, sdpkx, qhsxList);
             if (!string.IsNullOrEmpty(strAttribute))
             {
-                strSql += string.Format(" and {0} ", strAttribute);
+                strSql += strSql.Contains("where") ? string.Format(" and {0} ", strAttribute) : string.Format(" where {0} ", strAttribute);
             }
             strSql += string.Format("  order by dqdm");
             DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(conn.InnerConnection, CommandType.Text, strSql);
@@ -1165,11 +1169,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                         {
                             if (string.IsNullOrEmpty(lsgxdmlike2))
                             {
-                                strSql = string.Format("select xuhao,dqdm, {0} from {1}.{2} where SUBSTR(dqdm,3,7)='0000000' and {3} and {4} order by dqdm,xuhao", info, SqlHelper.DBDataName, tablename, dqdm, condition);
+                                strSql = string.Format("select xuhao,dqdm, {0} from {1}.{2} where SUBSTR(dqdm,3,7)='0000000' and {4} order by dqdm,xuhao", info, SqlHelper.DBDataName, tablename, dqdm, condition);
                             }
                             else
                             {
-                                strSql = string.Format("select xuhao,dqdm, {0} from {1}.{2} where SUBSTR(dqdm,3,7)='0000000' and {3} and {4} and {5} order by dqdm,xuhao", info, SqlHelper.DBDataName, tablename, dqdm, condition, lsgxdmlike2);
+                                strSql = string.Format("select xuhao,dqdm, {0} from {1}.{2} where SUBSTR(dqdm,3,7)='0000000' and {4} and {5} order by dqdm,xuhao", info, SqlHelper.DBDataName, tablename, dqdm, condition, lsgxdmlike2);
                             }
                             break;
                         }
@@ -1503,7 +1507,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
 
                     if (!string.IsNullOrEmpty(dwdm))
                     {
-                        sb.AppendFormat(" and j.dwdm='{0}'", dwdm);
+                        sb.AppendFormat(sb.ToString().Contains("where") ? " and j.dwdm='{0}'" : " where j.dwdm='{0}'", dwdm);
                     }
                 }
                 else
@@ -1532,7 +1536,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
 
                     if (!string.IsNullOrEmpty(dwdm))
                     {
-                        sb.AppendFormat(" and j.dwdm='{0}'", dwdm);
+                        sb.AppendFormat(sb.ToString().Contains("where") ? " and j.dwdm='{0}'" : " where j.dwdm='{0}'", dwdm);
                     }
                 }
                 else
@@ -1927,7 +1931,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             }
 
             if (!string.IsNullOrEmpty(s) && !s.EndsWith("and")) { s += " and"; }
-            if (dqhbs != null)
+            if (dqhbs != null && dqhbs.Count > 0)
             {
                 for (int i = 0; i < dqhbs.Count; i++)
                 {
@@ -1941,7 +1945,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             }
 
             if (!string.IsNullOrEmpty(s) && !s.EndsWith("and")) { s += " and"; }
-            if (qhsxList != null)
+            if (qhsxList != null && qhsxList.Count > 0)
             {
                 for (int i = 0; i < qhsxList.Count; i++)
                 {
@@ -1980,9 +1984,9 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 for (int i = 0; i < tmp.Length; i++)
                 {
                     if (i == 0)
-                        s += string.Format("( (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", tmp[i]);
+                        s += string.Format("( (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", MySqlHelper.EscapeString(tmp[i]));
                     else
-                        s += string.Format(" or (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", tmp[i]);
+                        s += string.Format(" or (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", MySqlHelper.EscapeString(tmp[i]));
                 }
 
                 s += ")";
