@@ -179,7 +179,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4")//学校过录级别为汇总
                 {
-                    sb.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=3 and (dqdm like '{2}%' or dqdm like '%99B')", SqlHelper.DBDataName, tablename, dqdm, sql.ToString());//同时查询所在地区和99B，99B是省属或者省直辖校
+                    sb.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and (levelnum=3 or dqdm like '%99B')", SqlHelper.DBDataName, tablename, dqdm, sql.ToString());//同时查询所在地区和99B，99B是省属或者省直辖校
                 }
                 else
                 {
@@ -493,7 +493,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             string attributeCondition = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs);
             if (!string.IsNullOrEmpty(attributeCondition))
             {
-                sqlstr += string.Format(" and {0} ", attributeCondition);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" and {0} ", attributeCondition) : string.Format(" where {0} ", attributeCondition);
             }
             sqlstr += string.Format("  order by j.dqdm");
 
@@ -741,7 +741,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             if (!string.IsNullOrEmpty(attributeCondition))
             {
                 attributeCondition = attributeCondition.Replace("educ", "r.educ").Replace("prov", "r.prov").Replace("city", "r.city").Replace("coun", "r.coun");
-                sqlstr += string.Format(" and {0} ", attributeCondition);
+                sqlstr += sqlstr.Contains("where") ? string.Format(" and {0} ", attributeCondition) : string.Format(" where {0} ", attributeCondition);
             }
 
             string xxdmChose = string.Empty;
@@ -1108,11 +1108,11 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                 {
                     if (i == 0)
                     {
-                        attributeCondition += string.Format("( (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", dqbsarray[i]);
+                        attributeCondition += string.Format("( (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", MySql.Data.MySqlClient.MySqlHelper.EscapeString(dqbsarray[i]));
                     }
                     else
                     {
-                        attributeCondition += string.Format(" or (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", dqbsarray[i]);
+                        attributeCondition += string.Format(" or (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", MySql.Data.MySqlClient.MySqlHelper.EscapeString(dqbsarray[i]));
                     }
                 }
                 attributeCondition += ")";
@@ -1549,7 +1549,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                     LoadDatable_z7orz14DataBylsgxsm(tableDBName, dqdm, sb, lsjbdm);
                     if (!string.IsNullOrEmpty(dwdm))
                     {
-                        sb.AppendFormat(" and j.dwdm='{0}'", dwdm);
+                        sb.AppendFormat(sb.ToString().Contains("where") ? " and j.dwdm='{0}'" : " where j.dwdm='{0}'", dwdm);
                     }
                 }
                 else
@@ -1575,7 +1575,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
                     }
                     if (!string.IsNullOrEmpty(dwdm))
                     {
-                        sb.AppendFormat(" and j.dwdm='{0}'", dwdm);
+                        sb.AppendFormat(sb.ToString().Contains("where") ? " and j.dwdm='{0}'" : " where j.dwdm='{0}'", dwdm);
                     }
                 }
                 else
