@@ -237,7 +237,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                 //查询全部省份3级地市代表机构数据的汇总数据
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                 {
-                    paramList.AppendFormat(" from {0}.{1} WHERE {3} and levelnum=3 and (dqdm like '{2}%' or dqdm like '%99B')", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());
+                    paramList.AppendFormat(" from {0}.{1} WHERE {3} and dqdm like '{2}%' and (levelnum=3 or dqdm like '%99B')", SqlHelper.DBDataName, tablename, dqdm, LSJBDMList.ToString());
                 }
                 else
                 {
@@ -602,7 +602,7 @@ namespace IxvoLia.DataAccess.Zbinfor
             string strAttrCondition = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs);
             if (!string.IsNullOrEmpty(strAttrCondition))
             {
-                szSql += string.Format(" and {0} ", strAttrCondition);
+                szSql += szSql.Contains("where") ? string.Format(" and {0} ", strAttrCondition) : string.Format(" where {0} ", strAttrCondition);
             }
             szSql += string.Format("  order by j.dqdm");
 
@@ -677,7 +677,7 @@ namespace IxvoLia.DataAccess.Zbinfor
             string strAttrCondition = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs);
             if (!string.IsNullOrEmpty(strAttrCondition))
             {
-                szSql += string.Format(" and {0} ", strAttrCondition);
+                szSql += szSql.Contains("where") ? string.Format(" and {0} ", strAttrCondition) : string.Format(" where {0} ", strAttrCondition);
             }
             szSql += string.Format("  order by dqdm");
 
@@ -1011,7 +1011,7 @@ namespace IxvoLia.DataAccess.Zbinfor
 
                     if (!string.IsNullOrEmpty(dwdm))
                     {
-                        builder.AppendFormat(" and j.dwdm='{0}'", dwdm);
+                        builder.AppendFormat(builder.ToString().Contains("where") ? " and j.dwdm='{0}'" : " where j.dwdm='{0}'", dwdm);
                     }
                 }
                 else
@@ -1038,7 +1038,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                     }
                     if (!string.IsNullOrEmpty(dwdm))
                     {
-                        builder.AppendFormat(" and j.dwdm='{0}'", dwdm);
+                        builder.AppendFormat(builder.ToString().Contains("where") ? " and j.dwdm='{0}'" : " where j.dwdm='{0}'", dwdm);
                     }
                 }
                 else
@@ -1492,11 +1492,11 @@ namespace IxvoLia.DataAccess.Zbinfor
                 {
                     if (j == 0)
                     {
-                        szCondition += string.Format("( (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", arrayDqbs[j]);
+                        szCondition += string.Format("( (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", MySqlHelper.EscapeString(arrayDqbs[j]));
                     }
                     else
                     {
-                        szCondition += string.Format(" or (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", arrayDqbs[j]);
+                        szCondition += string.Format(" or (educ like '%{0}%' or prov like '%{0}%' or city like '%{0}%' or coun like '%{0}%') ", MySqlHelper.EscapeString(arrayDqbs[j]));
                     }
                 }
                 szCondition += ")";

@@ -941,6 +941,10 @@ namespace IxvoLia.DataAccess.Zbinfor
                 lsjbdm.Length -= 2;
                 lsjbdm.Append(" ) ");
             }
+            else
+            {
+                lsjbdm.Append(" 1=1 ");
+            }
             //班级填报的数,都可以有
             if (levalNum == -1)
             {
@@ -954,7 +958,7 @@ namespace IxvoLia.DataAccess.Zbinfor
             {
                 if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                 {
-                    strSql.AppendFormat(" from {0}.dbo.{1} WHERE {3}  and levelnum=2 and dqdm like '{2}%' OR ((dqdm LIKE '{2}__99B'OR dqdm LIKE '{2}__99A')AND SUBSTRING (dqdm, 5, 2) = '00')", SqlHelper.DBDataName, tablename, dqdm, lsjbdm.ToString());
+                    strSql.AppendFormat(" from {0}.dbo.{1} WHERE {3}  and (levelnum=2 and dqdm like '{2}%' OR ((dqdm LIKE '{2}__99B'OR dqdm LIKE '{2}__99A')AND SUBSTRING (dqdm, 5, 2) = '00'))", SqlHelper.DBDataName, tablename, dqdm, lsjbdm.ToString());
                 }
                 else
                 {
@@ -973,7 +977,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                     {
-                        strSql.AppendFormat(" from {0}.dbo.{1} WHERE {3} and levelnum=2 and dqdm like '{2}%' or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, dqdm, lsjbdm.ToString());
+                        strSql.AppendFormat(" from {0}.dbo.{1} WHERE {3} and dqdm like '{2}%' and (levelnum=2 or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, dqdm, lsjbdm.ToString());
                     }
                     else
                     {
@@ -984,7 +988,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                 {
                     if (schoolGuoluLevel != null && schoolGuoluLevel == "4")
                     {
-                        strSql.AppendFormat(" from {0}.dbo.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LEN(dqdm)=9 and SUBSTRING(dqdm,3,7)='0000000')) or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000')", SqlHelper.DBDataName, tablename, dqdm, lsjbdm.ToString());
+                        strSql.AppendFormat(" from {0}.dbo.{1} WHERE {3} and dqdm like '{2}%' and ( levelnum=1 or (levelnum=2 and LEN(dqdm)=9 and SUBSTRING(dqdm,3,7)='0000000') or ((dqdm like '%99B' or dqdm LIKE '%99A' or dqdm LIKE '%99C') and SUBSTRING(dqdm,3,4)='0000'))", SqlHelper.DBDataName, tablename, dqdm, lsjbdm.ToString());
                     }
                     else
                     {
