@@ -162,12 +162,13 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
                         sql = read.ReadLine();
                         while (sql != null)
                         {
-                            while (!sql.EndsWith(");"))
+                            while (!sql.EndsWith(");") && !read.EndOfStream)
                             {
                                 sql += read.ReadLine();
                             }
                             sql = sql.Replace("{0}", RunSqlDbName());
-                            DataBaseHelper.ExecuteNonQuery(sql);
+                            if (!string.IsNullOrWhiteSpace(sql))
+                                DataBaseHelper.ExecuteNonQuery(sql);
                             sql = read.ReadLine();
                         }
                     }
@@ -1060,12 +1061,13 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
 
                                 while (sql != null)
                                 {
-                                    while (!sql.EndsWith(");"))
+                                    while (!sql.EndsWith(");") && !read.EndOfStream)
                                     {
                                         sql += read.ReadLine();
                                     }
                                     sql = sql.Replace("{0}", dataBaseName);
-                                    DataBaseHelper.ExecuteNonQuery(sql);
+                                    if (!string.IsNullOrWhiteSpace(sql))
+                                        DataBaseHelper.ExecuteNonQuery(sql);
                                     sql = read.ReadLine();
                                 }
                             }
