@@ -382,13 +382,14 @@ namespace Beldevo.DataAccess.Region
                 }
             }
 
-            // This trims the trailing "UNION ALL ", which is exactly 10 characters. It assumes at
-            // least one SELECT was appended, which means the input must be at least 2 characters
-            // after trimming.
-            if (sb.Length >= 0)
+            // This trims the trailing "UNION ALL ", which is exactly 10 characters. When no
+            // SELECT was appended, an empty list is returned.
+            if (sb.Length == 0)
             {
-                sb.Length -= 10;
+                return regionNames;
             }
+
+            sb.Length -= 10;
 
             using (DbDataReader rdr = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, sb.ToString()))
             {
