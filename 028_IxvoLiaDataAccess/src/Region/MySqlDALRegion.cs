@@ -340,12 +340,13 @@ namespace IxvoLia.DataAccess.Region
                 }
             }
             // The loop appends a trailing " UNION ALL " of exactly 10 characters after each
-            // SELECT; cutting 10 removes the last one so the statement ends on a SELECT. The check
-            // is always true, so this also runs when no prefix length matched.
-            if (strSQLBuilder.Length >= 0)
+            // SELECT; cutting 10 removes the last one so the statement ends on a SELECT. When no
+            // prefix length matched, an empty list is returned.
+            if (strSQLBuilder.Length == 0)
             {
-                strSQLBuilder.Length -= 10;
+                return list;
             }
+            strSQLBuilder.Length -= 10;
 
             using (var dbDataReader = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, strSQLBuilder.ToString()))
             {

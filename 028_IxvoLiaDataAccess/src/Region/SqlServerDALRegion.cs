@@ -464,13 +464,13 @@ namespace IxvoLia.DataAccess.Region
                     strsql.AppendFormat("SELECT DQDM,DQMC FROM regioninfo WHERE dqdm='{0}'  UNION ALL ", EscapeSqlValue(dqdmPex.Substring(0, lens[i])));
                 }
             }
-            if (strsql.Length >= 0)
+            if (strsql.Length == 0)
             {
-                // Removes the last " UNION ALL ". The test above is always true, so if dqdmPex is
-                // shorter than 2 no branch was appended and this subtraction makes the length
-                // negative, which throws.
-                strsql.Length -= 10;
+                // dqdmPex shorter than 2: no branch was appended.
+                return lst;
             }
+            // Removes the last " UNION ALL ".
+            strsql.Length -= 10;
 
             using (DbDataReader dataReader = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, strsql.ToString()))
             {
