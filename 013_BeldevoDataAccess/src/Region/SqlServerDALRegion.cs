@@ -146,6 +146,10 @@ namespace Beldevo.DataAccess.Region
             {
                 sql += string.Format(" WHERE DQDM like '{0}%' AND levelNum>={1} AND levelNum<={2}", EscapeLiteral(dqdm), startlevelNumber, endlevelNumber);
             }
+            else
+            {
+                sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+            }
             DataTable table = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
             return table;
         }
@@ -214,13 +218,14 @@ namespace Beldevo.DataAccess.Region
                 sql += string.Format(" and levelNum<={0}", levelnum);
             }
 
-            if (IsSortClause(sortColumn, order))
-            {
-                sql += string.Format(" ORDER BY {0} {1}", sortColumn.Trim(), order.Trim());
-            }
+            string orderBy = IsSortClause(sortColumn, order) ? string.Format("{0} {1}", sortColumn.Trim(), order.Trim()) : null;
             if (index >= 0 && length >= 0)
             {
-                sql += string.Format(" limit {0},{1}", index, length);
+                sql = string.Format("SELECT * FROM (SELECT ROW_NUMBER() OVER(ORDER BY {0}) AS num,* FROM ({1}) t) p WHERE p.num>{2} AND p.num<={3} ORDER BY p.num", orderBy ?? "DQDM", sql, index, (long)index + length);
+            }
+            else if (orderBy != null)
+            {
+                sql += " ORDER BY " + orderBy;
             }
 
             using (DbDataReader reader = SqlHelper.DataBaseHelper.ExecuteReader(CommandType.Text, sql))
@@ -267,14 +272,15 @@ namespace Beldevo.DataAccess.Region
                 sb.Append(sb.ToString().Contains("WHERE") ? string.Format(" and levelNum<={0}", levelnum) : string.Format(" WHERE levelNum<={0}", levelnum));
             }
 
-            if (IsSortClause(sortColumn, order))
-            {
-                sb.AppendFormat(" ORDER BY {0} {1}", sortColumn.Trim(), order.Trim());
-            }
-
+            string orderBy = IsSortClause(sortColumn, order) ? string.Format("{0} {1}", sortColumn.Trim(), order.Trim()) : null;
             if (length > 0)
             {
-                sb.AppendFormat(" limit {0},{1}", index, length);
+                sb.Insert(0, string.Format("SELECT * FROM (SELECT ROW_NUMBER() OVER(ORDER BY {0}) AS num,* FROM (", orderBy ?? "DQDM"));
+                sb.AppendFormat(") t) p WHERE p.num>{0} AND p.num<={1} ORDER BY p.num", index, (long)index + length);
+            }
+            else if (orderBy != null)
+            {
+                sb.Append(" ORDER BY " + orderBy);
             }
 
             sql = sb.ToString();
@@ -315,6 +321,7 @@ namespace Beldevo.DataAccess.Region
                     sb.AppendFormat("SELECT DQDM,DQMC FROM regioninfo WHERE dqdm='{0}'  UNION ALL ", EscapeLiteral(dqdmPex.Substring(0, subCityLength[i])));
                 }
             }
+            if (sb.Length == 0) return regionDic;
             if (sb.Length >= 0)
             {
                 //删除多余的
@@ -493,7 +500,7 @@ namespace Beldevo.DataAccess.Region
         public string SelectDQMC(string dqdm)
         {
             string dqmc = string.Empty;
-            string sql = string.Format("select DQMC from  RegionInfo where DQDM='{0}' LIMIT 0,1", EscapeLiteral(dqdm));
+            string sql = string.Format("select TOP 1 DQMC from  RegionInfo where DQDM='{0}'", EscapeLiteral(dqdm));
             DataTable map = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
             if (map == null)
                 return null;
