@@ -256,7 +256,7 @@ namespace Beldevo.DataAccess.Region
             StringBuilder sb = new StringBuilder();
             if (global)
             {
-                sb.AppendFormat("SELECT * FROM  {0}.{1}", SqlHelper.DBCodeName, tableName);
+                sb.AppendFormat("SELECT * FROM  {0}..{1}", SqlHelper.DBCodeName, tableName);
             }
             else
             {
