@@ -201,9 +201,11 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
                 // The prefix and level-range filter applies only when a real region code is given;
-                // for empty or "00" every row is returned with no level limits.
+                // for empty or "00" only the upper level bound applies.
                 sql += string.Format(" WHERE DQDM like '{0}%' AND levelNum>={1} AND levelNum<={2} AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C'", Escape(dqdm), startlevelNumber, endlevelNumber);
             }
+            else
+                sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
 
             DataTable dv = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
             return dv;

@@ -159,10 +159,14 @@ namespace Beldevo.DataAccess.Region
             List<DbParameter> parameters = new List<DbParameter>();
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                // The level range is applied only together with a code filter. With an empty or
-                // "00" code, every level is returned.
+                // The full level range is applied only together with a code filter. With an empty
+                // or "00" code, only the upper bound applies.
                 sql += string.Format(" WHERE DQDM like @dqdm || '%' AND levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
                 parameters.Add(new SQLiteParameter("@dqdm", dqdm));
+            }
+            else
+            {
+                sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
             }
 
             DataTable table = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, parameters.ToArray());

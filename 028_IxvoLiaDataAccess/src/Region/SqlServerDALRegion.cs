@@ -246,9 +246,12 @@ namespace IxvoLia.DataAccess.Region
 
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                // With "00" or an empty code the level range is dropped too, and every row is
-                // returned.
                 sql += string.Format(" WHERE DQDM like '{0}%' AND levelNum>={1} AND levelNum<={2}", EscapeSqlValue(dqdm), startlevelNumber, endlevelNumber);
+            }
+            else
+            {
+                // For "00" or an empty code only the upper bound limits the rows.
+                sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
             }
 
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
