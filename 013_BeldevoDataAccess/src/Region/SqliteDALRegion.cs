@@ -112,10 +112,8 @@ namespace Beldevo.DataAccess.Region
 
             if (!string.IsNullOrEmpty(firstChar))
             {
-                // SQL AND binds tighter than OR. Any first-letter match is counted even outside
-                // the default region, and the level limit added below binds only to this last
-                // term.
-                sql += sql.Contains("WHERE") ? " or DQMCSZM like '%' || @firstChar || '%'" : " WHERE DQMCSZM like '%' || @firstChar || '%'";
+                // The first letters narrow the count, as they narrow the list.
+                sql += sql.Contains("WHERE") ? " and DQMCSZM like '%' || @firstChar || '%'" : " WHERE DQMCSZM like '%' || @firstChar || '%'";
                 parameters.Add(new SQLiteParameter("@firstChar", firstChar));
             }
 
@@ -216,7 +214,7 @@ namespace Beldevo.DataAccess.Region
 
             if (!string.IsNullOrEmpty(dqmcFirstChar))
             {
-                sql += " or DQMCSZM like '%' || @firstChar || '%'";
+                sql += ") and (DQMCSZM like '%' || @firstChar || '%'";
                 parameters.Add(new SQLiteParameter("@firstChar", dqmcFirstChar));
             }
             sql += ")";
@@ -588,8 +586,9 @@ namespace Beldevo.DataAccess.Region
             {
                 code = table.Rows[i]["DQDM"].ToString();
                 dqmc = table.Rows[i]["DQMC"].ToString();
-                // Keyed by name, so two regions with the same name make Add throw.
-                regions.Add(dqmc, code);
+                // Keyed by name: of two regions with the same name the first is kept.
+                if (!regions.ContainsKey(dqmc))
+                    regions.Add(dqmc, code);
             }
             return regions;
         }
