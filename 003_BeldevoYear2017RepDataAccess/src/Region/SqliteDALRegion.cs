@@ -143,9 +143,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             }
             if (!string.IsNullOrEmpty(firstChar))
             {
-                // This OR is appended after any AND, and SQL gives AND higher precedence, so the
-                // initials match is not restricted by the earlier conditions.
-                sql += sql.Contains("WHERE") ? string.Format(" or DQMCSZM like '%{0}%'", Escape(firstChar)) : string.Format(" WHERE DQMCSZM like '%{0}%'", Escape(firstChar));
+                sql += sql.Contains("WHERE") ? string.Format(" and DQMCSZM like '%{0}%'", Escape(firstChar)) : string.Format(" WHERE DQMCSZM like '%{0}%'", Escape(firstChar));
             }
             if (levelnum > -1)
             {
@@ -264,7 +262,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             }
             if (!string.IsNullOrEmpty(dqmcFirstChar))
             {
-                sql += string.Format(" or DQMCSZM like '%{0}%'", Escape(dqmcFirstChar));
+                sql += string.Format(") and (DQMCSZM like '%{0}%'", Escape(dqmcFirstChar));
             }
             sql += ")";
             if (!string.IsNullOrEmpty(defaultDQDM) && defaultDQDM != "00")
