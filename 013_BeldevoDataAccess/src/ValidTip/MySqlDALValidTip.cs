@@ -119,9 +119,8 @@ namespace Beldevo.DataAccess.ValidTip
             strSql.Append(" values (");
             strSql.Append(strSql2.ToString().Remove(strSql2.Length - 1));
             strSql.Append(")");
-            // The transaction argument is never passed on, so this runs on its own outside any
-            // transaction.
-            int ret = SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString());
+            // The statement runs inside the given transaction.
+            int ret = SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, strSql.ToString());
             if (ret > 0)
                 return true;
             else
@@ -200,7 +199,7 @@ namespace Beldevo.DataAccess.ValidTip
             // A null DWDM or FormulaID gives '' here, so the row is matched against an empty
             // string, not against NULL.
             strSql.Append(" where DWDM='" + Escape(model.DWDM) + "' and ZXXCFXXLB=" + model.ZXXCFXXLB + " and GJCF=" + model.GJCF + " and Reserved=" + model.Reserved + " and FormulaID='" + Escape(model.FormulaID) + "' ;");
-            int ret = SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString());
+            int ret = SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, strSql.ToString());
             if (ret > 0)
                 return true;
             else
@@ -215,7 +214,7 @@ namespace Beldevo.DataAccess.ValidTip
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from validtip ");
             strSql.Append(" where DWDM='" + Escape(DWDM) + "' and ZXXCFXXLB=" + ZXXCFXXLB + " and GJCF=" + GJCF + " and Reserved=" + Reserved + " and FormulaID='" + Escape(FormulaID) + "' ;");
-            int ret = SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString());
+            int ret = SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, strSql.ToString());
             if (ret > 0)
                 return true;
             else
@@ -268,7 +267,7 @@ namespace Beldevo.DataAccess.ValidTip
                 {
                     sqlCon.Open();
                 }
-                DbTransaction sqlTrans = null;
+                DbTransaction sqlTrans = sqlCon.BeginTransaction();
                 try
                 {
                     foreach (ModelValidtip model in __ModelValidtip)
@@ -337,10 +336,12 @@ namespace Beldevo.DataAccess.ValidTip
                         string FormulaID = dt.Achieve<string>(i, "FormulaID");
                         DeleteSql(DWDM, ZXXCFXXLB, GJCF, Reserved, FormulaID, sqlTrans);
                     }
+                    sqlTrans.Commit();
                 }
                 catch (Exception ex)
                 {
                     Loger.Debug(ex);
+                    sqlTrans.Rollback();
                     sqlCon.Close();
                     // `throw ex` resets the stack trace of the exception.
                     throw ex;
