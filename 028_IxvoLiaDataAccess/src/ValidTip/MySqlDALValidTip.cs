@@ -89,7 +89,7 @@ namespace IxvoLia.DataAccess.ValidTip
             strSql.Append(" values (");
             strSql.Append(sbValue.ToString().Remove(sbValue.Length - 1));
             strSql.Append(")");
-            if (SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(),null) > 0)
+            if (SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, strSql.ToString(),null) > 0)
             {
                 return true;
             }
@@ -164,7 +164,7 @@ namespace IxvoLia.DataAccess.ValidTip
             int n = strSql.ToString().LastIndexOf(",");
             strSql.Remove(n, 1);
             strSql.AppendFormat(" where DWDM='{0}' and ZXXCFXXLB={1} and GJCF={2} and Reserved={3} and FormulaID='{4}' ;", model.DWDM, model.ZXXCFXXLB, model.GJCF, model.Reserved, model.FormulaID);
-            if (SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(),null) > 0)
+            if (SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, strSql.ToString(),null) > 0)
                 {
                     return true;
                 }
@@ -179,7 +179,7 @@ namespace IxvoLia.DataAccess.ValidTip
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from validtip ");
             strSql.AppendFormat(" where DWDM='{0}' and ZXXCFXXLB={1} and GJCF={2} and Reserved={3} and FormulaID='{4}' ;", DWDM, ZXXCFXXLB, GJCF, Reserved, FormulaID);
-            if (SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(),null) > 0)
+            if (SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, strSql.ToString(),null) > 0)
             {
                 return true;
             }
@@ -235,7 +235,7 @@ namespace IxvoLia.DataAccess.ValidTip
                     conn.Open();
                 }
                 
-                DbTransaction sqlTrans = null;
+                DbTransaction sqlTrans = conn.BeginTransaction();
           
                 try
                 {
@@ -300,10 +300,12 @@ namespace IxvoLia.DataAccess.ValidTip
                         DeleteSql(DWDM, ZXXCFXXLB, GJCF, Reserved, FormulaID, sqlTrans);
                         
                     }
+                    sqlTrans.Commit();
                 }
                 catch (Exception ex)
                 {
                     Loger.Debug(ex);
+                    sqlTrans.Rollback();
                     conn.Close();
                     throw ex;
                 }
