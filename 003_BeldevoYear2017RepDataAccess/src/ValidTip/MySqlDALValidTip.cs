@@ -31,7 +31,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
         private bool AddSql(ModelValidtip model, DbTransaction sqlTrans)
         {
             StringBuilder strSql = GetInsertSql(model); ;
-            DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString());
+            if (sqlTrans == null) DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString());
+            else DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, strSql.ToString());
             return true;
         }
         #region sql模型
@@ -174,7 +175,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
 
             strSql.AppendFormat(
             " where DWDM='{0}' and ZXXCFXXLB={1} and GJCF={2} and Reserved={3} and FormulaID='{4}' ;", EscapeSql(model.DWDM), model.ZXXCFXXLB, model.GJCF, model.Reserved, EscapeSql(model.FormulaID));
-            int n1 = DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString());
+            int n1 = DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, strSql.ToString());
             if (n1 > 0)
             {
                 return true;
@@ -188,7 +189,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
             strSql.AppendFormat(
             " where DWDM='{0}' and ZXXCFXXLB={1} and GJCF={2} and Reserved={3} and FormulaID='{4}' ;", EscapeSql(DWDM), ZXXCFXXLB, GJCF, Reserved, EscapeSql(FormulaID));
 
-            int n = DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString());
+            int n = DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, strSql.ToString());
             if (n > 0)
             {
                 return true;
@@ -342,7 +343,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
             try
             {
                 if (conn.State != ConnectionState.Open) conn.Open();
-                DbTransaction tran = null;
+                DbTransaction tran = conn.BeginTransaction();
                 try
                 {                    
                     string whereStr;
@@ -416,10 +417,12 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
                         }
                     }
                     #endregion
+                    tran.Commit();
                 }
                 catch (Exception ex)
                 {
                     Loger.Debug(ex);
+                    tran.Rollback();
                     conn.Close();
                     throw ex;
                 }
