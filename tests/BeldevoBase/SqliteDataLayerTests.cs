@@ -149,5 +149,51 @@ namespace AnnualReport.Tests.BeldevoBase
                 Assert.Equal(2, tipDAL.Select("3201000001", "FormulaID", true, 0, 10).Count);
             }
         }
+
+        /// <summary>
+        /// ArchiveHelpser.GetModelRegionInfoList and JTableExport read a region's children through
+        /// SelectAllList up to a level; for the whole country that bound holds too.
+        /// </summary>
+        [Fact]
+        public void TheCountrysRegionListStopsAtTheLevelAsked()
+        {
+            using (var app = new SimplifiedAppStart())
+            {
+                app.CreateDataDb3();
+                IDALRegion regionDAL = DALResolver.Instance.Resolve<IDALRegion>();
+                Assert.True(regionDAL.Insert(null, Region("32", "江苏省", 0), "regioninfo", ""));
+                Assert.True(regionDAL.Insert(null, Region("3201", "南京市", 1), "regioninfo", ""));
+                Assert.True(regionDAL.Insert(null, Region("320115", "江宁区", 2), "regioninfo", ""));
+
+                DataTable provinces = regionDAL.SelectAllList("00", 0, 0);
+                Assert.Equal(new[] { "32" }, provinces.Rows.Cast<DataRow>().Select(r => r["DQDM"].ToString()).ToArray());
+                Assert.Equal(2, regionDAL.SelectAllList("00", 0, 1).Rows.Count);
+            }
+        }
+
+        /// <summary>
+        /// The region picker's first-letter box narrows the page and its count alike, also with
+        /// no code or name typed.
+        /// </summary>
+        [Fact]
+        public void TheFirstLettersNarrowTheRegionListAndItsCount()
+        {
+            using (var app = new SimplifiedAppStart())
+            {
+                app.CreateDataDb3();
+                IDALRegion regionDAL = DALResolver.Instance.Resolve<IDALRegion>();
+                ModelRegionInfo nanjing = Region("3201", "南京市", 1);
+                nanjing.DQMCSZM = "NJS";
+                ModelRegionInfo suzhou = Region("3205", "苏州市", 1);
+                suzhou.DQMCSZM = "SZS";
+                Assert.True(regionDAL.Insert(null, nanjing, "regioninfo", ""));
+                Assert.True(regionDAL.Insert(null, suzhou, "regioninfo", ""));
+
+                var page = regionDAL.SelectDQDMOrDQMCOrFirstCharStartWith("32", string.Empty, "NJ", 0, 10, "DQDM", "asc", false, "RegionInfo");
+                Assert.Equal("3201", Assert.Single(page).DQDM);
+                Assert.Equal(1, regionDAL.Count("32", string.Empty, "NJ", false, "RegionInfo"));
+                Assert.Equal(1, regionDAL.Count("32", "苏州", "SZ", false, "RegionInfo"));
+            }
+        }
     }
 }
