@@ -806,13 +806,13 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
         }
         public DataTable SelectReasonsShengji(string tableName,string zhibiao)
         {
-            string sql = string.Format("SELECT * FROM fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  ORDER BY changReason,dqdm", tableName, zhibiao);
-            return DataBaseHelper.GetDataTable(CommandType.Text, sql);
+            string sql = "SELECT * FROM fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LENGTH(dqdm) = 2  ORDER BY changReason,dqdm";
+            return DataBaseHelper.GetDataTable(CommandType.Text, sql, new MySqlParameter("@fxbdm", tableName), new MySqlParameter("@fxbzb", zhibiao));
         }
         public DataTable SelectChangeType(string tableName, string zhibiao, int dmlength)
         {
-            string sql = string.Format("SELECT changtype,changReason,COUNT(changReason) FROM fxbvalidtip WHERE fxbdm = 'f1' AND FXBZB = '国家财政性教育经费占地区生产总值的比例（%）' AND LENGTH(dqdm) = 2  ORDER BY changtype,changReason", tableName, zhibiao);
-            return DataBaseHelper.GetDataTable(CommandType.Text, sql);
+            string sql = "SELECT changtype,changReason,COUNT(changReason) FROM fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LENGTH(dqdm) = @dmlength GROUP BY changtype,changReason ORDER BY changtype,changReason";
+            return DataBaseHelper.GetDataTable(CommandType.Text, sql, new MySqlParameter("@fxbdm", tableName), new MySqlParameter("@fxbzb", zhibiao), new MySqlParameter("@dmlength", dmlength));
         }
         public DataTable SelectChangeTypeSum(string tableName, string xuhao, int dmlength, string changetype, string changereason)
         {
