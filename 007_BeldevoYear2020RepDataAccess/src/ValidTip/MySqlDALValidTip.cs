@@ -20,7 +20,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
         private bool AddSql(ModelValidtip model, DbTransaction sqlTrans)
         {
             StringBuilder sb = GetInsertSql(model);
-            SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sb.ToString());
+            if (sqlTrans != null)
+                SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, sb.ToString());
+            else
+                SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sb.ToString());
             return true;
         }
 
@@ -183,7 +186,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             sb.Remove(i, 1);
             sb.AppendFormat(" where DWDM='{0}' and ZXXCFXXLB={1} and GJCF={2} and Reserved={3} and FormulaID='{4}' ;",  model.DWDM,  model.ZXXCFXXLB,  model.GJCF,  model.Reserved,  model.FormulaID);
 
-            return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sb.ToString()) > 0;
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, sb.ToString()) > 0;
         }
 
         private string GetUpdateSql(ModelValidtip model)
@@ -262,7 +265,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             sb.Append("delete from validtip ");
             sb.AppendFormat(" where DWDM='{0}' and ZXXCFXXLB={1} and GJCF={2} and Reserved={3} and FormulaID='{4}' ;",  DWDM,  ZXXCFXXLB,  GJCF,  Reserved,  FormulaID);
 
-            return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sb.ToString()) > 0;
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlTrans, CommandType.Text, sb.ToString()) > 0;
         }
 
         private string GetDeleteSql(string DWDM, int ZXXCFXXLB, int GJCF, int Reserved, string FormulaID)
@@ -464,7 +467,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
                 {
                     conn.Open();
                 }
-                DbTransaction trans = null;
+                DbTransaction trans = conn.BeginTransaction();
                 try
                 {
                     foreach (var item in __ModelValidtip)
@@ -529,11 +532,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
                         }
 
                     }
-
+                    trans.Commit();
                 }
                 catch (Exception ex)
                 {
                     Loger.Debug(ex);
+                    trans.Rollback();
                     conn.Close();
                     throw ex;
                 }
@@ -1002,7 +1006,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
         {
 
             string sql;
-            sql = sql = string.Format("delete from validtip where DYOption=1 and FormulaID not in ({0})", formulaIds);
+            sql = string.IsNullOrEmpty(formulaIds) ? "delete from validtip where DYOption=1" : string.Format("delete from validtip where DYOption=1 and FormulaID not in ({0})", formulaIds);
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql) > 0;
         }
         /// <summary>
