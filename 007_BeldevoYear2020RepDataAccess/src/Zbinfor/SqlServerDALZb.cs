@@ -1018,6 +1018,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
                 lsjbdmString.Length -= 2;
                 lsjbdmString.Append(" ) ");
             }
+            else
+            {
+                lsjbdmString.Append(" 1=1 ");
+            }
 
 
             if (levalNum == -1)
