@@ -330,14 +330,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             {
                 result = true;
                 // Both directions are searched, so a unit missing from either table is marked.
-                if (j1_1_count > j1_2_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -349,14 +342,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j1_1_count != j1_3_count || j1_3_diff > 0)
             {
                 result = true;
-                if (j1_1_count > j1_3_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -367,14 +353,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j1_1_count != j1_4_count || j1_4_diff > 0)
             {
                 result = true;
-                if (j1_1_count > j1_4_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -385,14 +364,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j1_1_count != j1_5_count || j1_5_diff > 0)
             {
                 result = true;
-                if (j1_1_count > j1_5_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -403,14 +375,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j1_1_count != j1_6_count || j1_6_diff > 0)
             {
                 result = true;
-                if (j1_1_count > j1_6_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -421,14 +386,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j1_1_count != j1_7_count || j1_7_diff > 0)
             {
                 result = true;
-                if (j1_1_count > j1_7_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -439,14 +397,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j1_1_count != j1_8_count || j1_8_diff > 0)
             {
                 result = true;
-                if (j1_1_count > j1_8_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
             #endregion 判断部门是否缺少表
@@ -463,14 +414,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j2_1_count != j2_2_count || j2_2_diff > 0)
             {
                 result = true;
-                if (j2_1_count > j2_2_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -481,14 +425,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j2_1_count != j2_3_count || j2_3_diff > 0)
             {
                 result = true;
-                if (j2_1_count > j2_3_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -499,14 +436,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j2_1_count != j2_4_count || j2_4_diff > 0)
             {
                 result = true;
-                if (j2_1_count > j2_4_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -517,14 +447,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j2_1_count != j2_5_count || j2_5_diff > 0)
             {
                 result = true;
-                if (j2_1_count > j2_5_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -535,14 +458,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j2_1_count != j2_6_count || j2_6_diff > 0)
             {
                 result = true;
-                if (j2_1_count > j2_6_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
 
@@ -553,14 +469,7 @@ DWOption = @DWOption, State = @State, DataValid =@DataValid, NullDescription = @
             if (j2_1_count != j2_7_count || j2_7_diff > 0)
             {
                 result = true;
-                if (j2_1_count > j2_7_count)
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = @"update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
                 SqlHelper.DataBaseHelper.ExecuteNonQuery(strSql);
             }
             #endregion 判断单位是否缺少表

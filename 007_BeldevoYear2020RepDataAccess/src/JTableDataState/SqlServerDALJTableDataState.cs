@@ -323,14 +323,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             {
                 flag = true;
                 // Both directions are searched, so a unit missing from either table is marked.
-                if (nCountJ1_1 > nCountJ1_2)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_2)) or dwdm in (select dwdm from j1_2 where dwdm not in (select dwdm from j1_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_3;";
@@ -340,14 +333,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ1_1 != nCountJ1_3 || nDiffJ1_3 > 0)
             {
                 flag = true;
-                if (nCountJ1_1 > nCountJ1_3)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_3)) or dwdm in (select dwdm from j1_3 where dwdm not in (select dwdm from j1_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_4;";
@@ -357,14 +343,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ1_1 != nCountJ1_4 || nDiffJ1_4 > 0)
             {
                 flag = true;
-                if (nCountJ1_1 > nCountJ1_4)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_4)) or dwdm in (select dwdm from j1_4 where dwdm not in (select dwdm from j1_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_5;";
@@ -374,14 +353,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ1_1 != nCountJ1_5 || nDiffJ1_5 > 0)
             {
                 flag = true;
-                if (nCountJ1_1 > nCountJ1_5)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_5)) or dwdm in (select dwdm from j1_5 where dwdm not in (select dwdm from j1_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_6;";
@@ -391,14 +363,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ1_1 != nCountJ1_6 || nDiffJ1_6 > 0)
             {
                 flag = true;
-                if (nCountJ1_1 > nCountJ1_6)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_6)) or dwdm in (select dwdm from j1_6 where dwdm not in (select dwdm from j1_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_7;";
@@ -408,14 +373,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ1_1 != nCountJ1_7 || nDiffJ1_7 > 0)
             {
                 flag = true;
-                if (nCountJ1_1 > nCountJ1_7)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_7)) or dwdm in (select dwdm from j1_7 where dwdm not in (select dwdm from j1_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j1_8;";
@@ -425,14 +383,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ1_1 != nCountJ1_8 || nDiffJ1_8 > 0)
             {
                 flag = true;
-                if (nCountJ1_1 > nCountJ1_8)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j1_1 where dwdm not in (select dwdm from j1_8)) or dwdm in (select dwdm from j1_8 where dwdm not in (select dwdm from j1_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             #endregion
@@ -448,14 +399,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ2_1 != nCountJ2_2 || nDiffJ2_2 > 0)
             {
                 flag = true;
-                if (nCountJ2_1 > nCountJ2_2)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_2)) or dwdm in (select dwdm from j2_2 where dwdm not in (select dwdm from j2_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_3;";
@@ -465,14 +409,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ2_1 != nCountJ2_3 || nDiffJ2_3 > 0)
             {
                 flag = true;
-                if (nCountJ2_1 > nCountJ2_3)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_3)) or dwdm in (select dwdm from j2_3 where dwdm not in (select dwdm from j2_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_4;";
@@ -482,14 +419,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ2_1 != nCountJ2_4 || nDiffJ2_4 > 0)
             {
                 flag = true;
-                if (nCountJ2_1 > nCountJ2_4)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_4)) or dwdm in (select dwdm from j2_4 where dwdm not in (select dwdm from j2_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_5;";
@@ -499,14 +429,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ2_1 != nCountJ2_5 || nDiffJ2_5 > 0)
             {
                 flag = true;
-                if (nCountJ2_1 > nCountJ2_5)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_5)) or dwdm in (select dwdm from j2_5 where dwdm not in (select dwdm from j2_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_6;";
@@ -516,14 +439,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ2_1 != nCountJ2_6 || nDiffJ2_6 > 0)
             {
                 flag = true;
-                if (nCountJ2_1 > nCountJ2_6)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_6)) or dwdm in (select dwdm from j2_6 where dwdm not in (select dwdm from j2_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             strSql = "select count(dwdm) from j2_7;";
@@ -533,14 +449,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
             if (nCountJ2_1 != nCountJ2_7 || nDiffJ2_7 > 0)
             {
                 flag = true;
-                if (nCountJ2_1 > nCountJ2_7)
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
-                }
-                else
-                {
-                    strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
-                }
+                strSql = "update jtable_data_state set State=1 where dwdm in (select dwdm from j2_1 where dwdm not in (select dwdm from j2_7)) or dwdm in (select dwdm from j2_7 where dwdm not in (select dwdm from j2_1));";
                 DataBaseHelper.ExecuteNonQuery(strSql);
             }
             #endregion
