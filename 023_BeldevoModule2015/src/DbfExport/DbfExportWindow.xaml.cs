@@ -21,6 +21,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -729,7 +730,11 @@ namespace Beldevo.Module2015.DbfExport
                     // Column width is twice the longest text in the column, with a floor of 13
                     // bytes. Example: a longest value of 5 characters gives 10, which is raised to
                     // 13; a longest value of 9 characters gives 18.
-                    columnwidth[i] = strlen * 2 < 13 ? 13 : (strlen * 2);
+                    columnwidth[i] = strlen * 2 < 13 ? 13 : Math.Min(strlen * 2, 255);
+                    if (type == 'D')
+                    {
+                        columnwidth[i] = 8;
+                    }
                 }
                 //2.开始写入--->
                 byte num = 3;
@@ -777,8 +782,8 @@ namespace Beldevo.Module2015.DbfExport
                     date = new byte[4];
                     bw.Write(date);
                     strlen = columnwidth[i];
-                    // The field length is stored in a single byte, so widths over 255 are written
-                    // modulo 256 while the data is written at full width.
+                    // The field length is stored in a single byte; column widths are capped at 255
+                    // above so the header matches the data.
                     num = (byte)(strlen);//length
                     bw.Write(num);
                     date = new byte[15];
@@ -804,6 +809,10 @@ namespace Beldevo.Module2015.DbfExport
                         tempObj = dt.Rows[rid][cid];
                         if (tempObj != null)
                         {
+                            if (tempObj is DateTime)
+                            {
+                                tempObj = ((DateTime)tempObj).ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+                            }
                             if (double.TryParse(tempObj.ToString(), out resultDouble))
                             {
                                 // The value -999999 is written as blank text, so it appears empty
@@ -1732,19 +1741,19 @@ namespace Beldevo.Module2015.DbfExport
                 switch (tabDBF.SelectedIndex)
                 {
                     case 0:
-                        ExportJB();
+                        ObserveExportTask(ExportJB());
                         break;
                     case 1:
-                        ExportZB();
+                        ObserveExportTask(ExportZB());
                         break;
                     case 2:
-                        ExportFXB();
+                        ObserveExportTask(ExportFXB());
                         break;
                     case 3:
-                        ExportGLB();
+                        ObserveExportTask(ExportGLB());
                         break;
                     case 4:
-                        ExportDMB();
+                        ObserveExportTask(ExportDMB());
                         break;
                 }
             }
@@ -1760,6 +1769,22 @@ namespace Beldevo.Module2015.DbfExport
                 // again from the UI thread, so there is a short window in which it can be clicked.
                 btnDaoChu.IsEnabled = true;
             }
+        }
+
+        private void ObserveExportTask(Task task)
+        {
+            if (task == null)
+            {
+                return;
+            }
+            task.ContinueWith(t =>
+            {
+                Exception ex = t.Exception.GetBaseException();
+                log.Error("导出时出错", ex);
+                btnDaoChu.IsEnabled = true;
+                ctsLoading.Visibility = Visibility.Collapsed;
+                MessageBox.Show("导出时出错，错误提示为：" + ex, "警告", MessageBoxButton.OK);
+            }, CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
         }
         #endregion
 
