@@ -313,9 +313,9 @@ namespace Beldevo.Module2015.FxbAnalysis
         /// <param name="dqdm_list">参与汇总的地区代码</param>
         public void SetAggregate(int levelxz, int levelxianjixz, List<string> dqdm_list)
         {
-            // Both levels are set from levelxianjixz; the levelxz argument is never stored.
+            // The township level comes from levelxz and the county level from levelxianjixz.
             this.IsAggregate = true;
-            this.LevelAggregate = levelxianjixz;
+            this.LevelAggregate = levelxz;
             this.LevelCountyAggregate = levelxianjixz;
             // Copies the list so later changes made by the caller do not alter which regions are
             // summed.
