@@ -133,9 +133,10 @@ namespace Beldevo.Module2015.FxbAnalysis
                 }
                 #endregion
 
-                // GetData's return value is ignored here, so a row-count mismatch or an unknown
-                // xuhao still reports success, with those columns left unset.
-                GetData(dt4jc_1, dt5_1, row);
+                // GetData's return value is checked here, so a row-count mismatch or an unknown
+                // xuhao makes this level report failure.
+                if (!GetData(dt4jc_1, dt5_1, row))
+                    return false;
 
                 return true;
             }
