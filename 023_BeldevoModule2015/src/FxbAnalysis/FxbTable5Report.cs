@@ -183,7 +183,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                 double f139 = 0;
                 // Ratios are computed only when both source tables returned rows. If they did not,
                 // every ratio column stays unset and the method still returns true.
-                if (dt5_1 != null && dt5_1.Rows.Count > 0 && dt3j_1 != null && dt5_1.Rows.Count > 0)
+                if (dt5_1 != null && dt5_1.Rows.Count > 0 && dt3j_1 != null && dt3j_1.Rows.Count > 0)
                 {
                     string Xuhao = string.Empty;
                     double z13 = 0, z14 = 0, z19 = 0;
