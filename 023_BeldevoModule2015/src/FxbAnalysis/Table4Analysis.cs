@@ -281,6 +281,11 @@ namespace Beldevo.Module2015.FxbAnalysis
                                     lastq = schooldata41.Rows[0]["z06"].ToString().Trim() == "" ? 0 : Convert.ToDouble(schooldata41.Rows[0]["z06"].ToString().Trim());
                                     row["f06"] = Math.Round((last + lastq) / sum, 2);
                                 }
+                                else
+                                {
+                                    row["f05"] = 0;
+                                    row["f06"] = 0;
+                                }
                                 if (schooldata42 != null && schooldata42.Rows.Count > 0)
                                 {
                                     z = schooldata42.Rows[0]["z02"].ToString().Trim() == "" ? 0 : Convert.ToDouble(schooldata42.Rows[0]["z02"].ToString().Trim());
@@ -288,6 +293,11 @@ namespace Beldevo.Module2015.FxbAnalysis
                                     z = schooldata42.Rows[0]["z05"].ToString().Trim() == "" ? 0 : Convert.ToDouble(schooldata42.Rows[0]["z05"].ToString().Trim());
                                     perim2 = schooldata42.Rows[0]["z06"].ToString().Trim() == "" ? 0 : Convert.ToDouble(schooldata42.Rows[0]["z06"].ToString().Trim());
                                     row["f08"] = Math.Round((z + perim2) / sum, 2);
+                                }
+                                else
+                                {
+                                    row["f07"] = 0;
+                                    row["f08"] = 0;
                                 }
                                 if (schooldata43 != null && schooldata43.Rows.Count > 0)
                                 {
@@ -299,10 +309,6 @@ namespace Beldevo.Module2015.FxbAnalysis
                                 }
                                 else
                                 {
-                                    row["f05"] = 0;
-                                    row["f06"] = 0;
-                                    row["f07"] = 0;
-                                    row["f08"] = 0;
                                     row["f09"] = 0;
                                     row["f10"] = 0;
                                 }
@@ -371,6 +377,11 @@ namespace Beldevo.Module2015.FxbAnalysis
                                     lastq = schooldata41.Rows[0]["z06"].ToString().Trim() == "" ? 0 : Convert.ToDouble(schooldata41.Rows[0]["z06"].ToString().Trim());
                                     row["f17"] = Math.Round((last + lastq) / sum, 2);
                                 }
+                                else
+                                {
+                                    row["f14"] = 0;
+                                    row["f17"] = 0;
+                                }
                                 if (schooldata42 != null && schooldata42.Rows.Count > 0)
                                 {
                                     z = schooldata42.Rows[0]["z02"].ToString().Trim() == "" ? 0 : Convert.ToDouble(schooldata42.Rows[0]["z02"].ToString().Trim());
@@ -378,6 +389,11 @@ namespace Beldevo.Module2015.FxbAnalysis
                                     z = schooldata42.Rows[0]["z05"].ToString().Trim() == "" ? 0 : Convert.ToDouble(schooldata42.Rows[0]["z05"].ToString().Trim());
                                     perim2 = schooldata42.Rows[0]["z06"].ToString().Trim() == "" ? 0 : Convert.ToDouble(schooldata42.Rows[0]["z06"].ToString().Trim());
                                     row["f23"] = Math.Round((z + perim2) / sum, 2);
+                                }
+                                else
+                                {
+                                    row["f20"] = 0;
+                                    row["f23"] = 0;
                                 }
                                 if (schooldata43 != null && schooldata43.Rows.Count > 0)
                                 {
@@ -389,10 +405,6 @@ namespace Beldevo.Module2015.FxbAnalysis
                                 }
                                 else
                                 {
-                                    row["f14"] = 0;
-                                    row["f17"] = 0;
-                                    row["f20"] = 0;
-                                    row["f23"] = 0;
                                     row["f26"] = 0;
                                     row["f29"] = 0;
                                 }
