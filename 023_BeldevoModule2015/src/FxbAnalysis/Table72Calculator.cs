@@ -243,9 +243,9 @@ namespace Beldevo.Module2015.FxbAnalysis
 						z12 = ((dt4jc_2.Rows[i]["z12"].ToString().Trim() == "") ? 0.0 : double.Parse(dt4jc_2.Rows[i]["z12"].ToString().Trim()));
 						z13 = ((dt4jc_2.Rows[i]["z13"].ToString().Trim() == "") ? 0.0 : double.Parse(dt4jc_2.Rows[i]["z13"].ToString().Trim()));
 						z19 = ((dt5_2.Rows[i]["z19"].ToString().Trim() == "") ? 0.0 : double.Parse(dt5_2.Rows[i]["z19"].ToString().Trim()));
-						// z20 is always read from row 0 rather than row i, so lines 3 to 5 all
-						// subtract the first row's z20.
-						z20 = ((dt5_2.Rows[0]["z20"].ToString().Trim() == "") ? 0.0 : double.Parse(dt5_2.Rows[0]["z20"].ToString().Trim()));
+						// z20 is read from the same row i, so each of lines 3 to 5
+						// subtracts its own z20.
+						z20 = ((dt5_2.Rows[i]["z20"].ToString().Trim() == "") ? 0.0 : double.Parse(dt5_2.Rows[i]["z20"].ToString().Trim()));
 						switch (strNumber)
 						{
 						// Lines 3 to 5 divide by z19 minus one third of z20. For example,
