@@ -132,12 +132,11 @@ namespace Beldevo.Module2015.FxbAnalysis
         {
             try
             {
-                // When the row is aggregated, the xzhz helper fills it first. The single-code
-                // queries below then run anyway and overwrite f02, f05, f08 and f11 wherever they
-                // assign.
+                // When the row is aggregated, the xzhz helper fills it and the single-code
+                // queries below are skipped.
                 if (IsAggregate)
                 {
-                    GetDataJYB_xzhz(row);
+                    return GetDataJYB_xzhz(row);
                 }
                 // t3 scales raw amounts down by a thousand, for example 12345 * 0.001 = 12.345,
                 // which rounds to 12.35. kb is a multiplier of 1 and leaves values unchanged.
@@ -870,9 +869,8 @@ namespace Beldevo.Module2015.FxbAnalysis
             }
             if (dtz8 != null && dtz8.Rows.Count != 0)
             {
-                // A blank z06 makes double.Parse throw. This method has no try block, so the
-                // caller's catch handles it.
-                if (double.Parse(dtz8.Rows[0]["z06"].ToString()) > 0)
+                // A blank z06 counts as 0.
+                if ((dtz8.Rows[0]["z06"].ToString().Trim() == "" ? 0 : double.Parse(dtz8.Rows[0]["z06"].ToString())) > 0)
                     row["f11"] = Math.Round(double.Parse(dtz8.Rows[0]["z06"].ToString()) * t3 * kb, 2);
                 else
                     row["f11"] = 0;
@@ -948,8 +946,8 @@ namespace Beldevo.Module2015.FxbAnalysis
             }
             if (dtz8 != null && dtz8.Rows.Count != 0)
             {
-                // A blank z04 throws. The exception propagates to GetFXBData.
-                if (double.Parse(dtz8.Rows[0]["z04"].ToString()) > 0)
+                // A blank z04 counts as 0.
+                if ((dtz8.Rows[0]["z04"].ToString().Trim() == "" ? 0 : double.Parse(dtz8.Rows[0]["z04"].ToString())) > 0)
                     row["f11"] = Math.Round(double.Parse(dtz8.Rows[0]["z04"].ToString()) * t3 * kb, 2);
                 else
                     row["f11"] = 0;
