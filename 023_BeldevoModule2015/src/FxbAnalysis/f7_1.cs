@@ -276,20 +276,20 @@ namespace Beldevo.Module2015.FxbAnalysis
                     string No = string.Empty;
                     double sf5 = 0, sf6 = 0, qj5 = 0; ;
                     int j;
-                    // Both tables must return the same number of rows, because values are read at
-                    // the same index from each.
+                    // Both tables must return the same number of rows; each dt5_2 row is paired
+                    // with the dt3j_2 row of the same xuhao.
                     if (dt5_2.Rows.Count != dt3j_2.Rows.Count)
                     {
                         return false;
                     }
                     for (int i = 0; i < dt3j_2.Rows.Count; i++)
                     {
-                        // The xuhao is taken from dt5_2, and z13 and z14 are taken from dt3j_2 at
-                        // the same index. This assumes both queries return the subjects in the
-                        // same order.
+                        // The xuhao is taken from dt5_2, and z13 and z14 are taken from the
+                        // dt3j_2 row with the same xuhao.
                         No = dt5_2.Rows[i]["xuhao"].ToString();
                         j = GetXuHao(i, dt3j_2, No);
-                        if (j == -1 && j == 0)
+                        j = j == -1 ? i : j;
+                        if (dt3j_2.Rows[j]["xuhao"].ToString() != No)
                         {
                             return false;
                         }
@@ -297,8 +297,8 @@ namespace Beldevo.Module2015.FxbAnalysis
 
                         // A blank cell counts as 0. A non-numeric value throws, and the catch
                         // below turns that into a false return.
-                        sf5 = dt3j_2.Rows[i]["z13"].ToString().Trim() == "" ? 0 : double.Parse(dt3j_2.Rows[i]["z13"].ToString().Trim());
-                        sf6 = dt3j_2.Rows[i]["z14"].ToString().Trim() == "" ? 0 : double.Parse(dt3j_2.Rows[i]["z14"].ToString().Trim());
+                        sf5 = dt3j_2.Rows[j]["z13"].ToString().Trim() == "" ? 0 : double.Parse(dt3j_2.Rows[j]["z13"].ToString().Trim());
+                        sf6 = dt3j_2.Rows[j]["z14"].ToString().Trim() == "" ? 0 : double.Parse(dt3j_2.Rows[j]["z14"].ToString().Trim());
                         qj5 = dt5_2.Rows[i]["z19"].ToString().Trim() == "" ? 0 : double.Parse(dt5_2.Rows[i]["z19"].ToString().Trim());
                         // Each subject's ratio is (z13 + z14) / z19, rounded to 2 places. For
                         // example, 30 + 12 over 20 gives 2.1. If the numerator or the divisor is
