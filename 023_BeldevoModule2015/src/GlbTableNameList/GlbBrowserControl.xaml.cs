@@ -72,10 +72,11 @@ namespace Beldevo.Module2015.GlbTableNameList
             glbInfoCtrl.LinkedGLBInfo = _View.SelectedGLBInfo;
             glbInfoCtrl.OnGLBInfoChanged();
 
-            // The comparison ignores case. SelectedGLBInfo and its TableName must be non-null
-            // here. For z1 and z1f the fetch type is forced to 总分数据.
-            if (_View.SelectedGLBInfo.TableName.ToLower() == "z1" ||
-                _View.SelectedGLBInfo.TableName.ToLower() == "z1f")
+            // The comparison ignores case. SelectedGLBInfo is null when the selection is cleared;
+            // otherwise its TableName must be non-null. For z1 and z1f the fetch type is forced to 总分数据.
+            if (_View.SelectedGLBInfo != null &&
+                (_View.SelectedGLBInfo.TableName.ToLower() == "z1" ||
+                _View.SelectedGLBInfo.TableName.ToLower() == "z1f"))
             {
                 _View.QuShuLeiXing = Model.Enums.QuShuLeiXing.HeJi;
             }
