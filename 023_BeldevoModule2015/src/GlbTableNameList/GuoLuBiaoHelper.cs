@@ -124,7 +124,9 @@ namespace Beldevo.Module2015.GlbTableNameList
                 }
                 for (int i = 0; i < lstShi.Count; i++)
                 {
-                    dataTable.Rows.InsertAt(lstShi[i], 0);
+                    DataRow newRowShi = dataTable.NewRow();
+                    newRowShi.ItemArray = lstShi[i].ItemArray;
+                    dataTable.Rows.InsertAt(newRowShi, 0);
                 }
                 for (int i = 0; i < lstSheng.Count; i++)
                 {
@@ -132,6 +134,7 @@ namespace Beldevo.Module2015.GlbTableNameList
                 }
             }
             catch (Exception) {
+                throw;
             }
         }
 
