@@ -624,6 +624,7 @@ namespace Beldevo.Module2015.GlbTableNameList
             }
 
             //内容                         
+            int priorDataRowCount = 0;
             for (int i = 1; i <= flNum + 1; i++)
             {
                 DataTableEx dataTableEx = tables[i - 1];
@@ -632,9 +633,10 @@ namespace Beldevo.Module2015.GlbTableNameList
                 // blocks down. Table i's data therefore starts after i template blocks and the
                 // data rows of i-1 tables. For example, with an 8-row template and 30 rows per
                 // table, table 1's data starts at row 8 and table 2's at 8*2+30 = 46.
-                int start = baseRowCount * i + providerRowCount * (i - 1);
+                int start = baseRowCount * i + priorDataRowCount;
                 int li = 0;
                 worksheet.AddRows(start, providerRowCount);
+                priorDataRowCount += providerRowCount;
                 //排序号，地区名称
                 for (int j = start; j < start + providerRowCount; j++)
                 {
