@@ -210,7 +210,7 @@ namespace Beldevo.Module2015.Indicators
                             // filter when a unit code contains a quote. For example, A'B becomes
                             // dwdm='A''B'.
                             string express = string.Format(" dwdm='{0}' ", newRow["xxdm"].ToString().Replace("'", "''"));
-                            DataRow[] dataRows = j1_3table_nodj.Select(express);
+                            DataRow[] dataRows = j1_3table_nodj != null ? j1_3table_nodj.Select(express) : null;
 
                             if (dataRows != null && dataRows.Length > 0)
                             {
@@ -476,7 +476,7 @@ namespace Beldevo.Module2015.Indicators
                             // The quote doubling keeps the Select filter valid for unit codes that
                             // contain a quote.
                             string express = string.Format(" dwdm='{0}' ", newRow["xxdm"].ToString().Replace("'", "''"));
-                            DataRow[] dataRows = j1_3table_nodj.Select(express);
+                            DataRow[] dataRows = j1_3table_nodj != null ? j1_3table_nodj.Select(express) : null;
 
                             if (dataRows != null && dataRows.Length > 0)
                             {
