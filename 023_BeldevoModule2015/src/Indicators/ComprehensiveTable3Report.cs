@@ -264,7 +264,7 @@ namespace Beldevo.Module2015.Indicators
             // the plain non-university routine for the same codes.
             if (name == "z3j_1_2")
             {
-                Addrow(ref dt, CreateDataQita(name, lsgxdm, xxlbdm931 + OrOperator + xxlbdm932 + OrOperator + xxlbdm933 + OrOperator + xxlbdm934 + OrOperator + xxlbdm941, string.Empty, number), lsjbdm, 32);
+                Addrow(ref dt, CreateDataQita(name, lsgxdm, xxlbdm931 + OrOperator + xxlbdm932 + OrOperator + xxlbdm933 + OrOperator + xxlbdm934 + OrOperator + xxlbdm941, lsjbdm, number), lsjbdm, 32);
             }
             else
             {
