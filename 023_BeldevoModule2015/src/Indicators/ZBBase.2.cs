@@ -150,10 +150,8 @@ namespace Beldevo.Module2015.Indicators
                     double value = 0;
                     for (int i = 0; i < drs.Length; i++)
                     {
-                        // Source column index is the new column index shifted by DJBBeginnum,
-                        // which assumes the summed columns sit contiguously after the first match;
-                        // a gap would read the wrong column.
-                        value += double.Parse(drs[i][j + DJBBeginnum].ToString());
+                        // Source column is looked up by the new column's name.
+                        value += double.Parse(drs[i][newTable.Columns[j].ColumnName].ToString());
                     }
                     dr[j] = value;
                 }
