@@ -129,9 +129,16 @@ namespace Beldevo.Module2015.PlanDialogs
                _GuoLuDataTableExList = GetXZHZGLBPresent(newInfo);
                if (_GuoLuDataTableExList !=null)
                {
-                   // No supplementary table is passed here, so a unit change redraws only the
-                   // indicator tables. A null result leaves the current display as it is.
-                   uc_glbpresent.GenerateGuoLuoTable(_GuoLuDataTableExList, null);
+                   // The supplementary table is fetched again when it is checked. A null result
+                   // leaves the current display as it is.
+                   DataTable xzhzBuChongZiLiaoDataTable = null;
+                   if (_bContainsBuChongZiLiao)
+                   {
+                       IDALGlbInfo glbInfoDAL = DALResolver.Instance.Resolve<IDALGlbInfo>();
+                       xzhzBuChongZiLiaoDataTable = glbInfoDAL.GetXZHZBuChongZiLiao(newInfo.TableName.ToLower() + "_xzhz", newInfo.DQDM.Trim().Split(','), _QuShuLeiXing);
+                       AddXZHZBuChongZiLiaoHeJiRow(xzhzBuChongZiLiaoDataTable);
+                   }
+                   uc_glbpresent.GenerateGuoLuoTable(_GuoLuDataTableExList, xzhzBuChongZiLiaoDataTable);
                }
             }
             catch (Exception error)
@@ -215,9 +222,13 @@ namespace Beldevo.Module2015.PlanDialogs
                                         foreach (DataRow item in dataTable.Rows)
                                         {
                                             // Each cell is converted to a whole number before
-                                            // adding. A DBNull or non-numeric cell throws, and the
-                                            // whole display falls to the catch below. Example: z1
-                                            // values 3 and 5 give a total of 8.
+                                            // adding. A DBNull cell is skipped; a non-numeric cell
+                                            // throws, and the whole display falls to the catch
+                                            // below. Example: z1 values 3 and 5 give a total of 8.
+                                            if (item.IsNull(sColumnName))
+                                            {
+                                                continue;
+                                            }
                                             total += Convert.ToInt64(item[sColumnName]);
                                         }
                                         totalRow[sColumnName] = total;
@@ -295,6 +306,10 @@ namespace Beldevo.Module2015.PlanDialogs
                         long total = 0;
                         foreach (DataRow item in xzhzBuChongZiLiaoDataTable.Rows)
                         {
+                            if (item.IsNull(sColumnName))
+                            {
+                                continue;
+                            }
                             total += Convert.ToInt64(item[sColumnName]);
                         }
                         totalRow[sColumnName] = total;
@@ -386,6 +401,10 @@ namespace Beldevo.Module2015.PlanDialogs
                                         long total = 0;
                                         foreach (DataRow item in dataTable.Rows)
                                         {
+                                            if (item.IsNull(sColumnName))
+                                            {
+                                                continue;
+                                            }
                                             total += Convert.ToInt64(item[sColumnName]);
                                         }
                                         totalRow[sColumnName] = total;
