@@ -1649,7 +1649,17 @@ namespace Beldevo.Module2015.PlanDialogs
                     }
                     // The busy flag is cleared and the completion box shown only after every task
                     // has ended.
-                    Task.WaitAll(AllTaskList.ToArray());
+                    try
+                    {
+                        Task.WaitAll(AllTaskList.ToArray());
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingZBVisible = false;
+                        log.Error("批量导出Excel失败", ex);
+                        MessageBox.Show("批量导出Excel失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        return;
+                    }
                     IsLoadingZBVisible = false;
                     MessageBox.Show("批量导出Excel完成！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 });
