@@ -502,7 +502,11 @@ namespace Beldevo.Module2015.PlanDialogs
                 }
             }
             catch (Exception ex)
-            { }
+            {
+                log.Error("处理选择汇总操作出错", ex);
+                MessageBox.Show(Application.Current.MainWindow, "操作失败！" + ex.Message, "提示",
+                       MessageBoxButton.OK, MessageBoxImage.Asterisk);
+            }
         }
 
         /// <summary>
