@@ -410,7 +410,7 @@ namespace Beldevo.Module2015.Region
                     }
                     // Count for the filtered list; RegionSourceCount is set before the page change
                     // so the OnDataLoaded listener gets the new total.
-                    RegionSourceCount = dalRegion.Count(DefaultDQDM, SearchedDQDMOrDQMC, SearchedFirstChar, m_global, "RegionInfo", -1); 
+                    RegionSourceCount = dalRegion.Count(DefaultDQDM, SearchedDQDMOrDQMC, SearchedFirstChar, m_global, "RegionInfo", this._LevelNum); 
 
                     // Same 0-then-1 step as in Loaded, forcing page 1 of the new result to load.
                     PageIndex = 0;
