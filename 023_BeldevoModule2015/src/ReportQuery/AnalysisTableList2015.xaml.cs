@@ -71,11 +71,12 @@ namespace Beldevo.Module2015.ReportQuery
             ModelFXBInfo fxbinfo = new ModelFXBInfo();
             fxbinfo.IsLeafNode = false;
             // Grouping uses the TableName prefix, so F1 also takes any table named F10 or higher.
-            // Children are added without clearing first, so calling Load again duplicates the
+            // Children are cleared first, so calling Load again rebuilds the
             // entries under each category.
             for (int i = 0; i < _fxbFenLeiList.Count; i++)
             {
                 ModelFXBInfo tempBaseM = _fxbFenLeiList[i];
+                tempBaseM.Children.Clear();
                 //对ViewModel.FXBSource按照分类分类到这else
                 for (int j = 0; j < ViewModel.FXBSource.Count; j++)
                 {
