@@ -434,6 +434,13 @@ namespace Beldevo.Module2015.ReportQuery
                         // saving is refused in those cases.
                         if (TableNameLastYear == string.Empty)
                         {
+                            if (LoadingFXB != null)
+                            {
+                                SpreadSheet.Dispatcher.Invoke(new Action(() =>
+                                {
+                                    LoadingFXB(false);
+                                }));
+                            }
                             MessageBox.Show("保存出错！", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                             return;
                         }
@@ -1669,10 +1676,10 @@ namespace Beldevo.Module2015.ReportQuery
                     {
                         if (i == 0)
                         {
-                            // The codes are OR'd together, each with its own parameter @dqdm0,
-                            // @dqdm1, and so on. An empty or null SummaryRegionCodes adds no where
-                            // clause.
-                            stb.Append(" where f.dqdm=@dqdm0 ");
+                            // The codes are OR'd together in brackets, each with its own parameter
+                            // @dqdm0, @dqdm1, and so on. An empty or null SummaryRegionCodes adds
+                            // no region clause.
+                            stb.Append(" where (f.dqdm=@dqdm0 ");
                         }
                         else
                         {
@@ -1680,11 +1687,15 @@ namespace Beldevo.Module2015.ReportQuery
                         }
                         parameters.Add(new MySqlParameter("@dqdm" + i, this.SummaryRegionCodes[i]));
                     }
+                    if (SummaryRegionCodes.Count > 0)
+                    {
+                        stb.Append(") ");
+                    }
                 }
 
                 if (Scholdif != string.Empty && Scholdif != null && Scholdif.Trim().Length != 0)
                 {
-                    stb.Append(" and f.schooldif=@schooldif");
+                    stb.Append(parameters.Count > 0 ? " and f.schooldif=@schooldif" : " where f.schooldif=@schooldif");
                     parameters.Add(new MySqlParameter("@schooldif", Scholdif));
                 }
 
@@ -2326,9 +2337,10 @@ namespace Beldevo.Module2015.ReportQuery
                         }
                     }
                 }
-                // Values must be positive. Zero and negatives are reverted the same way as other
-                // bad input.
-                if (double.Parse(cell.Value.ToString()) <= 0)
+                // Values must be positive numbers. Zero, negatives and text that is no number,
+                // such as "1..2", are reverted the same way as other bad input.
+                double parsedValue;
+                if (!double.TryParse(cell.Value.ToString(), out parsedValue) || parsedValue <= 0)
                 {
                     MessageBox.Show("数据不能小于等于0！", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                     if (SelectValue != string.Empty)
@@ -2440,10 +2452,13 @@ namespace Beldevo.Module2015.ReportQuery
                     cr = ExcelRangeToCellRange(map.ExcelRange);
                     Cell cell = SpreadSheet.ActiveSheet.Cells[cr.Row, cr.Column];
                     string bhh = cell.Value.ToString();
-                    // The second character of TableDBName in the number cell is replaced by
+                    // The second character of TableDBName in the number cell is replaced by a non-empty
                     // Scholdif, then "_" becomes "-". For TableDBName "F4" and Scholdif "4_1", a
                     // "4" becomes "4-1".
-                    bhh = bhh.Replace(TableDBName[1].ToString(), Scholdif);
+                    if (Scholdif != null && Scholdif.Trim().Length != 0)
+                    {
+                        bhh = bhh.Replace(TableDBName[1].ToString(), Scholdif);
+                    }
                     bhh = bhh.Replace("_", "-");
                     cell.Value = bhh;
                 }
@@ -2937,7 +2952,10 @@ namespace Beldevo.Module2015.ReportQuery
                     cr = ExcelRangeToCellRange(map.ExcelRange);
                     Cell cell = SpreadSheet.ActiveSheet.Cells[cr.Row, cr.Column];
                     string bhh = cell.Value.ToString();
-                    bhh = bhh.Replace(TableDBName[1].ToString(), Scholdif);
+                    if (Scholdif != null && Scholdif.Trim().Length != 0)
+                    {
+                        bhh = bhh.Replace(TableDBName[1].ToString(), Scholdif);
+                    }
                     bhh = bhh.Replace("_", "-");
                     cell.Value = bhh;
                 }
