@@ -859,7 +859,7 @@ namespace Beldevo.Module2015.ReportQuery
                         string WZ = CRange.Value.ToString();
                         if (!WZ.Contains('-'))
                         {
-                            string Biao = TableName;
+                            string Biao = TableName.Replace("_xzhz", "");
                             Biao = Biao.Replace("z", "");
                             Biao = Biao.Replace("j", "");
                             Biao = Biao.Replace("f", "");
@@ -1280,11 +1280,10 @@ namespace Beldevo.Module2015.ReportQuery
                         string WZ = CRange.Value.ToString();
                         if (!WZ.Contains('-'))
                         {
-                            // This uses upper case and strips the letters after the ToUpper call,
-                            // so "-XZHZ" survives the stripping while the following Replace looks
-                            // for lower-case "-xzhz". The empty-table path at 833 works in lower
-                            // case.
-                            string Biao = TableName.ToUpper();
+                            // This uses upper case; the "_xzhz" suffix is removed before the
+                            // letters are stripped, as on the empty-table path
+                            // (FillSpreadSheetEmpty), which works in lower case.
+                            string Biao = TableName.Replace("_xzhz", "").ToUpper();
                             Biao = Biao.Replace("Z", "");
                             Biao = Biao.Replace("J", "");
                             Biao = Biao.Replace("F", "");
