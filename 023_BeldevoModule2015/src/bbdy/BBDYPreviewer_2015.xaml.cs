@@ -23,8 +23,8 @@ namespace Beldevo.Module2015.bbdy
         BBDYPreviewerViewModel_2015 viewModel;
         BbdyViewModel_2015 dyViewModel;
         /// <summary>
-        /// Holds the most recent export task only; a new selection replaces it without cancelling
-        /// the previous one.
+        /// Holds the most recent export task only; a new selection cancels the previous one and
+        /// replaces it.
         /// </summary>
         ExportExcelTask task;
         public BBDYPreviewer_2015()
@@ -96,6 +96,13 @@ namespace Beldevo.Module2015.bbdy
             // Sets a static flag shared by every export, marking this run as a preview rather than
             // a real export.
             ExportExcelBase.IsExport = false;
+            // The earlier task is unhooked before it is cancelled: CancelAsync raises its
+            // completion at once, which must not replace the pages of this one.
+            if (this.task != null)
+            {
+                task.OnRunWorkerCompleted -= new Action<object, object>(task_OnRunWorkerCompleted);
+                task.CancelAsync();
+            }
             task = new ExportExcelTask();
             // Preview workbooks are written to the user's temp folder.
             task.SaveFolder = System.IO.Path.GetTempPath();
@@ -122,8 +129,8 @@ namespace Beldevo.Module2015.bbdy
         }
 
         /// <summary>
-        /// The completion handler reads ExcelFiles from the sender rather than from the field, so a
-        /// finished older task can still replace the viewer's sources.
+        /// The completion handler reads ExcelFiles from the sender rather than from the field, and
+        /// ignores any task that is no longer the current one.
         /// </summary>
         void task_OnRunWorkerCompleted(object arg1, object arg2)
         {
