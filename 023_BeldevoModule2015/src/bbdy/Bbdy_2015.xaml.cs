@@ -87,6 +87,7 @@ namespace Beldevo.Module2015.bbdy
                             if (model != null)
                             {
                                 viewModel.Dqdm = model.DQDM;
+                                viewModel.Dqmc = model.DQMC;
                             }
                             (obj as MdiChild).Close();
                         };
@@ -97,8 +98,8 @@ namespace Beldevo.Module2015.bbdy
                         dqdmDialoge_2015.Width = 1000;
                         dqdmDialoge_2015.Height = 600;
                         dqdmDialoge_2015.BottomCtrlVisible = true;
-                        // Double-clicking a region only sets Dqdm and closes the dialog. The OK
-                        // button goes through OnDqdmDialogOKHandler, which also sets Dqmc and does
+                        // Double-clicking a region sets Dqdm and Dqmc and closes the dialog. The OK
+                        // button goes through OnDqdmDialogOKHandler, which sets the same fields and does
                         // not close the dialog here.
                         dqdmDialoge_2015.OnMouseDoubleClickHandler += okCallback;
 
