@@ -98,6 +98,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         // Passing -1 instead of a page index turns page numbering off in the
                         // footer.
                         ExcelSpliter.ExcelSpliter.AddFooterHeader(tEle.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageIndex : -1, printTime);
+                        pageIndex++;
                         tEle.Save(afterItem.FilePath, SaveOptions.XlsxDefault);
 
 
@@ -208,6 +209,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         afterItem.FileName = string.Format("{0}.xlsx", afterItem.Name);
                         afterItem.FilePath = Path.Combine(saveFolder, afterItem.FileName);
                         Beldevo.ExcelSpliter.ExcelSpliter.AddFooterHeader(tEle.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageIndex : -1, printTime);
+                        pageIndex++;
 
                         tEle.Save(afterItem.FilePath, SaveOptions.XlsxDefault);
                         ls.Add(afterItem);
