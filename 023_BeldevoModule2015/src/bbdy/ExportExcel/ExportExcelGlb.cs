@@ -354,9 +354,9 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                                 tokenHandler(token);
                                 if (token.Cancel)
                                 {
-                                    // This break only exits the indicator loop, so the remaining
-                                    // tables are still exported.
-                                    break;
+                                    // Returning here stops both the indicator loop and the
+                                    // table loop, so no further tables are exported.
+                                    return result;
                                 }
                             }
 
