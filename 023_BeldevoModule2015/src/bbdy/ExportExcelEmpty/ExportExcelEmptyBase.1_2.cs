@@ -131,6 +131,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcelEmpty
                     ExcelSpliter.ExcelSpliter.AddFooterHeader(doc.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, systemDatetime);
                     doc.Save(eit.FilePath, SaveOptions.XlsxDefault);
                     outList.Add(eit);
+                    pageNumber += 1;
 
                     var itema = new ExcelSpliterToken();
                     itema.Item = eit;
