@@ -48,10 +48,9 @@ namespace Beldevo.Module2015.bbdy
         #region CancelAsync
         public void CancelAsync()
         {
-            Interlocked.Increment(ref CancellationPending);
-            // Abort runs after the flag is raised and can end DoWork before RunWorkerCompleted
-            // fires, so a cancelled run may never report completion.
-            STAThread.Abort();
+            Interlocked.Exchange(ref CancellationPending, 1);
+            // The flag is read by the progress callback, which sets token.Cancel so the exporter
+            // stops on its own and DoWork still reports completion.
         }
         #endregion
 
@@ -89,8 +88,7 @@ namespace Beldevo.Module2015.bbdy
         {
             Action<ExcelSpliterToken> action = (token) =>
             {
-                // Only the value 1 counts as a request to stop, so a second CancelAsync call
-                // raises the counter to 2 and no longer sets token.Cancel.
+                // CancelAsync sets the flag to 1, so every cancel request sets token.Cancel.
                 token.Cancel = (CancellationPending == 1);
                 ProgressChanged(token);
             };
