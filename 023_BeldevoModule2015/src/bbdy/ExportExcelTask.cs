@@ -105,6 +105,8 @@ namespace Beldevo.Module2015.bbdy
                 token.Cancel = CancellationPending == 1;
                 this.ProgressChanged(token);
             };
+            try
+            {
             ExportExcelBase.Load(2015);
             #region 导出excel
             List<ExcelAfterSplitItem> newExcels = null;
@@ -133,6 +135,16 @@ namespace Beldevo.Module2015.bbdy
                 {
                     this.ExcelFiles.Add(item.FilePath);
                 }
+            }
+            catch (ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
+                this.RunWorkerCompleted(string.Empty);
+                return;
+            }
 
             this.RunWorkerCompleted(ExcelFiles);
             #endregion
