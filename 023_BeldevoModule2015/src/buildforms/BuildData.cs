@@ -511,10 +511,10 @@ namespace Beldevo.Module2015.buildforms
           string sql = string.Empty;
           if (tablename == "j1_2" || tablename == "j1_2f2"  || tablename == "j2_2" || tablename == "j2_2f" || tablename == "j1_4" || tablename == "j2_4" || tablename == "j2_1" || tablename == "j1_2f1" || tablename == "j1_3f1")
           {
-              // {6} fills both lsgxdm and xxlbdm and {4} fills sourcelsgxdm, unlike the j1_1
+              // {4} fills sourcedqdm and {5} fills sourcelsgxdm, as in the j1_1
               // branch below. Values go in by position, so changing the column list means changing
               // this value list too.
-              sql = string.Format("insert into {0}.{1} (`dwdm`,`dqdm`,`sourcedqdm`,`lsgxdm`,`xxlbdm`,`cxfldm`,`sourcelsgxdm`,`gjcf`,`zxxcfxxlb`,`reserved`,`zxxcfmode`,`zxxcfextend`,`tbr`,`fzr`,`lxfs`,`tbrq`,{2} ) values( '{3}','{4}','{5}','{6}','{6}','{7}','{4}',0,0,0,0,0,0,0,0,0", SqlHelper.DBDataName, tablename, sqlold, EscapeSqlValue(xxdm), EscapeSqlValue(dqdm), EscapeSqlValue(lsgxdm), EscapeSqlValue(xxlbdm), EscapeSqlValue(cxfldm));
+              sql = string.Format("insert into {0}.{1} (`dwdm`,`dqdm`,`sourcedqdm`,`lsgxdm`,`xxlbdm`,`cxfldm`,`sourcelsgxdm`,`gjcf`,`zxxcfxxlb`,`reserved`,`zxxcfmode`,`zxxcfextend`,`tbr`,`fzr`,`lxfs`,`tbrq`,{2} ) values( '{3}','{4}','{4}','{5}','{6}','{7}','{5}',0,0,0,0,0,0,0,0,0", SqlHelper.DBDataName, tablename, sqlold, EscapeSqlValue(xxdm), EscapeSqlValue(dqdm), EscapeSqlValue(lsgxdm), EscapeSqlValue(xxlbdm), EscapeSqlValue(cxfldm));
           }
           if (tablename == "j1_1")
           {
