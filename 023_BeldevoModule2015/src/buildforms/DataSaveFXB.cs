@@ -72,6 +72,10 @@ namespace Beldevo.Module2015.buildforms
                 int znuml;
                 foreach (string name in dtdic.Keys)
                 {
+                    if (dtdic[name] == null || dtdic[name].Rows.Count == 0)
+                    {
+                        continue;
+                    }
                     fxbmc = name.ToString().Split('$')[0];
                     schooldif = name.ToString().Split('$')[1].Trim() == "empty" ? false : true;
                     znuml = znum;
