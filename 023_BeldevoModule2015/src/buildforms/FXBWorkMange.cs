@@ -27,9 +27,9 @@ namespace Beldevo.Module2015.buildforms
                     return false;
 
                 //事件初始化
-                if (CompletionEvents == null)
+                if (CompletionEvents == null || Array.IndexOf(CompletionEvents, null) >= 0)
                 {
-                    // Events are created once and reused across every later call, since each
+                    // Events are created once complete and reused across every later call, since each
                     // AutoResetEvent resets itself when WaitForWorkers consumes its signal.
                     CompletionEvents = new AutoResetEvent[ThreadCount];
 
