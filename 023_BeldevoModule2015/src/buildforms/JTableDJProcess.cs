@@ -85,7 +85,7 @@ namespace Beldevo.Module2015.buildforms
                         sourceName = "jb";
                         targetCond = "dqdm,lsgxdm";
                         targetColumn = " j.dqdm,j.reserved as lsgxdm";
-                        srcColumn = " group by j.dwdm,j.reserved";
+                        srcColumn = " group by j.dqdm,j.reserved";
                         break;
                     case "j1_2_dj":
                         sourceName = "j1_2";
