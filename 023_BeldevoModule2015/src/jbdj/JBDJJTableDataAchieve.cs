@@ -169,8 +169,8 @@ namespace Beldevo.Module2015.jbdj
                         {
                             dr["dwdm"] = string.Empty;
                         }
-                        // Unlike dwdm, this joins dqdms without a null check.
-                        dr["dqdm"] = string.Join(",", dqdms);
+                        // Like dwdm, this falls back to an empty string when dqdms is null.
+                        dr["dqdm"] = dqdms != null ? string.Join(",", dqdms) : string.Empty;
                         dr.Set("gjcf", (short)0);
                         dr.Set("zxxcfxxlb", (short)0);
                         dr.Set("reserved", (short)0);
