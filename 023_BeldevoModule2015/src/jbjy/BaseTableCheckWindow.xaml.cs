@@ -51,8 +51,8 @@ namespace Beldevo.Module2015.jbjy
 
         private void OnStringArgCommandHandler(string args)
         {
-            // Any exception from a command is swallowed, so a failing dialog or check leaves the
-            // window as it was with no message.
+            // Any exception from a command is reported to the user and the loading state is
+            // cleared.
             try
             {
                 switch (args)
@@ -120,14 +120,25 @@ namespace Beldevo.Module2015.jbjy
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             { 
+                _viewModel.LoadingVisible = false;
+                MessageBox.Show(ex.Message);
             }
         }
 
         void processer_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _viewModel.LoadingVisible = false;
+            if (e.Cancelled || sender != processer)
+            {
+                return;
+            }
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             string dqdm = string.Empty;
             // Same "00" rule as in Check, so the problem list is loaded for the same scope that
             // was checked.
