@@ -34,6 +34,7 @@ namespace Beldevo.Module2015.jbjy.JTableVaildater
                 DALResolver.Instance.Resolve<IDALJTableDataState>();
             JTableVaildateDataManager manager = new JTableVaildateDataManager();
             JTableProcessData m_data = manager.Get(dwdm, CodeDBName, DataDBName);
+            if (m_data == null) return true;
             DataSet dataSet = manager.Get(m_data);
 
             List<string> removeTableNames = new List<string>();
