@@ -37,8 +37,8 @@ namespace Beldevo.Module2015.jbjy
             {
                 return ShowJYSwitchOption.All;
             }
-            // Unchecking any button also returns All, so with a TwoWay binding, unchecking a
-            // button can write All back to the source.
+            // Unchecking a button returns Binding.DoNothing, so with a TwoWay binding only the
+            // checked button writes its value back to the source.
             bool v = System.Convert.ToBoolean(value);
             switch (parameter.ToString())
             {
@@ -61,7 +61,7 @@ namespace Beldevo.Module2015.jbjy
                     }
                     break;
             }
-            return ShowJYSwitchOption.All;
+            return Binding.DoNothing;
         } 
     }
 }
