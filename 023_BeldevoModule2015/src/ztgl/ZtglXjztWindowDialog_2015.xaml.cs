@@ -167,6 +167,7 @@ namespace Beldevo.Module2015.ztgl
             }
             _ZtglViewModel.ExistingXXDM = string.Empty;
             _ZtglViewModel.Account.DWDM = arg2.XXDM;
+            _ZtglViewModel.Account.DQDM = arg2.DQDM;
         }
         #endregion
 
