@@ -132,6 +132,8 @@ namespace Beldevo.Module2015.ztgl
         //DataGdrid 账套名更新
         private void CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
+            if (e.EditAction == DataGridEditAction.Cancel)
+                return;
             string value = (e.EditingElement as TextBox).Text;
             // Skips the duplicate check and update when the text equals the name captured at edit
             // start.
