@@ -845,7 +845,7 @@ namespace Beldevo.Run
         public string Formula317(string xxlbdm, double j2_1_01_01, double j2_1_24_01)
         {
             string sJE = string.Empty;
-            if (xxlbdm != "91" && xxlbdm != "92" && j2_1_01_01 > 0)
+            if (xxlbdm != "91" && xxlbdm != "92" && xxlbdm != "931" && xxlbdm != "932" && xxlbdm != "933" && j2_1_01_01 > 0)
             {
                 // Both bounds are strict, so 20 fails and 21 passes.
                 sJE = (j2_1_24_01 / j2_1_01_01 > 20 && j2_1_24_01 / j2_1_01_01 < 300000).ToString();
