@@ -291,13 +291,13 @@ namespace Beldevo.Run {
 
 		#region 指标[354][生均图书量与部均图书量对比(公式)F42_S]公式原文: IF((subs(DWDM,11,1) <> 'X' ) AND (xxlbdm NOT IN ('9','24') ) AND (J2_2_01_01>0) AND (J2_3_01_01>0),(J2_1_08_01+J2_1_16_01>0))
 		/// <summary>
-		/// The school type is tested twice. The piece taken by subs must not be "9", and the whole
+		/// The school type is tested twice. The whole code must not equal "9", and the whole
 		/// code must not equal "24". The unit-code piece must also differ from "X", and both book
 		/// figures must be positive.
 		/// </summary>
 		public string Formula354(System.String dwdm, System.String xxlbdm, System.Int64 j2_2_01_01, System.Int64 j2_3_01_01, System.Int64 j2_1_08_01, System.Int64 j2_1_16_01) {
 			String result=String.Empty;
-			if (subs(dwdm,11,1)!="X" && subs(xxlbdm,1,1)!="9" && (xxlbdm!="24") && ((j2_2_01_01>0)) && ((j2_3_01_01>0))){result=(((j2_1_08_01+j2_1_16_01>0))).ToString();}
+			if (subs(dwdm,11,1)!="X" && (xxlbdm!="9") && (xxlbdm!="24") && ((j2_2_01_01>0)) && ((j2_3_01_01>0))){result=(((j2_1_08_01+j2_1_16_01>0))).ToString();}
 			return result;
 		}
 		#endregion 指标[354][生均图书量与部均图书量对比(公式)F42_S]公式结束
