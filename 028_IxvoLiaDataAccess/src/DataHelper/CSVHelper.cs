@@ -282,6 +282,7 @@ namespace IxvoLia.DataAccess.DataHelper
             {
                 // Errors on close are swallowed, so Close can be called more than once.
                 sw.Close();
+                GC.SuppressFinalize(this);
             }
             catch (Exception)
             {
