@@ -482,9 +482,13 @@ namespace IxvoLia.DataAccess.DataHelper
                 {
                     for (int i = 0; i < ColCount; i++)
                     {
-                        // A DBNull is written as an empty field. No quoting or escaping is done,
-                        // so a value containing the terminator or a line break shifts the columns.
-                        if (!Convert.IsDBNull(dr[i]))
+                        // A DBNull is written as \N, which the bulk load reads as NULL. Backslashes,
+                        // the terminator and line breaks in text are escaped with a backslash.
+                        if (Convert.IsDBNull(dr[i]))
+                        {
+                            sw.Write("\\N");
+                        }
+                        else
                         {
                             if (dtable.Columns[i].DataType == typeof(DateTime))
                             {
@@ -493,7 +497,7 @@ namespace IxvoLia.DataAccess.DataHelper
                             }
                             else
                             {
-                                sw.Write(dr[i].ToString());
+                                sw.Write(dr[i].ToString().Replace("\\", "\\\\").Replace(fieldTerminator, "\\" + fieldTerminator).Replace("\r", "\\r").Replace("\n", "\\n"));
                             }
                         }
                         if (i < ColCount - 1)
