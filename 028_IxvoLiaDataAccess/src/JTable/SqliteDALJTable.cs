@@ -169,9 +169,12 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
         {
             StringBuilder sql = new StringBuilder();
             dwdm = EscapeSqlValue(dwdm);
-            sql.AppendFormat(@"SELECT ds.`DWDM`,s.`XXMC` AS `DWMC`,s.`DQDM`,'' AS `DQMC`,s.`LSGXDM`,s.`XXLBDM`,s.`CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`schoolinfo` s  ON ds.`DWDM`=s.`XXDM`  WHERE ds.`DWOption`=0 AND ds.`State`<>3 AND ds.`DWDM`= '{0}' ", dwdm, "", "");
+            // An attached database name is used with a dot after it, as the data-state class does.
+            if (!string.IsNullOrEmpty(codeDBName) && !codeDBName.EndsWith(".")) { codeDBName = codeDBName + "."; }
+            if (!string.IsNullOrEmpty(dataDBName) && !dataDBName.EndsWith(".")) { dataDBName = dataDBName + "."; }
+            sql.AppendFormat(@"SELECT ds.`DWDM`,s.`XXMC` AS `DWMC`,s.`DQDM`,'' AS `DQMC`,s.`LSGXDM`,s.`XXLBDM`,s.`CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`schoolinfo` s  ON ds.`DWDM`=s.`XXDM`  WHERE ds.`DWOption`=0 AND ds.`State`<>3 AND ds.`DWDM`= '{0}' ", dwdm, dataDBName, codeDBName);
             sql.Append(" UNION ALL ");
-            sql.AppendFormat(@"SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  ds.`DWDM` = '{0}' AND r.`levelNum`<=2 AND LENGTH(r.`DQDM`)<=6 ", dwdm, "", "");
+            sql.AppendFormat(@"SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  ds.`DWDM` = '{0}' AND r.`levelNum`<=2 AND LENGTH(r.`DQDM`)<=6 ", dwdm, dataDBName, codeDBName);
             return SqlHelper.DataBaseHelper.GetDataTable(sql.ToString());
         }
 
