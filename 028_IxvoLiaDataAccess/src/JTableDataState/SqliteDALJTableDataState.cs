@@ -108,8 +108,8 @@ dataDBName    //附加数据库名
         /// <returns></returns>
         public bool Delete(DbTransaction trans, string dwdm, string dataDBName = "")
         {
-            // A dot is appended to any non-empty name, so "aux" becomes "aux.`jtable_data_state`".
-            if (!string.IsNullOrEmpty(dataDBName)) { dataDBName = dataDBName + "."; }
+            // A dot is appended to any non-empty name that lacks one, so "aux" becomes "aux.`jtable_data_state`".
+            if (!string.IsNullOrEmpty(dataDBName) && !dataDBName.EndsWith(".")) { dataDBName = dataDBName + "."; }
             var StrSql = string.Format("delete from {0}`jtable_data_state` where  `DWDM` = @DWDM", dataDBName);
 
             // A null transaction runs the delete alone. Otherwise it is tied to the caller's
