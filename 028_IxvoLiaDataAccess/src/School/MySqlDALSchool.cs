@@ -570,12 +570,12 @@ AND ( a . CXFLDM  =  e . CXFLDM ))",
                 }
                 else
                 {
-                    sqlCom = string.Format("insert into {0}.schoolinfo select * from {1}.schoolinfo where dqdm like '{2}%'", TargetDBName, SqlHelper.DBCodeName, dqdm);
+                    sqlCom = string.Format("insert into {0}.schoolinfo select * from {1}.schoolinfo where dqdm like '{2}%'", TargetDBName, SqlHelper.DBCodeName, global::MySql.Data.MySqlClient.MySqlHelper.EscapeString(dqdm));
                 }
             }
             else
             {
-                sqlCom = string.Format("insert into {0}.schoolinfo select * from {1}.schoolinfo where xxdm = '{2}' or ZXXXXDM='{2}'", TargetDBName, SqlHelper.DBCodeName, dwdm);
+                sqlCom = string.Format("insert into {0}.schoolinfo select * from {1}.schoolinfo where xxdm = '{2}' or ZXXXXDM='{2}'", TargetDBName, SqlHelper.DBCodeName, global::MySql.Data.MySqlClient.MySqlHelper.EscapeString(dwdm));
             }
             SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlCom);
         }
