@@ -355,7 +355,7 @@ namespace IxvoLia.DataAccess.School
             //排序
             if (!string.IsNullOrEmpty(sortColumn) && !string.IsNullOrEmpty(order) && !paged)
             {
-                requestSQL.AppendFormat(" ORDER BY a.{0} {1}", sortColumn, order);
+                requestSQL.AppendFormat(" ORDER BY {0} {1}", sortColumn, order);
             }
             string requestSQLstr = requestSQL.ToString();
 
@@ -827,7 +827,7 @@ namespace IxvoLia.DataAccess.School
             //分站标识码
             string fzbsm = xxdm.Substring(xxdm.Count() - 1);
             List<ModelSchoolInfo> SchoolInfoS = new List<ModelSchoolInfo>();
-            string seleceSql = string.Format("SELECT s.*,r.DQMC,ls.LSGXMC,lb.XXLBMC,cx.CXFLMC FROM {0}schoolinfo s JOIN {0}regioninfo r ON s.DQDM=r.DQDM JOIN {1}.lsgxdminfo ls ON s.LSGXDM=ls.LSGXDM JOIN {1}.xxlbdminfo lb ON s.XXLBDM=lb.XXLBDM JOIN {1}.cxfldminfo cx ON s.CXFLDM=cx.CXFLDM WHERE s.XXDM like @FZBSM and s.XXDM != @XXDM"
+            string seleceSql = string.Format("SELECT s.*,r.DQMC,ls.LSGXMC,lb.XXLBMC,cx.CXFLMC FROM {0}dbo.schoolinfo s JOIN {0}dbo.regioninfo r ON s.DQDM=r.DQDM JOIN {1}.dbo.lsgxdminfo ls ON s.LSGXDM=ls.LSGXDM JOIN {1}.dbo.xxlbdminfo lb ON s.XXLBDM=lb.XXLBDM JOIN {1}.dbo.cxfldminfo cx ON s.CXFLDM=cx.CXFLDM WHERE s.XXDM like @FZBSM and s.XXDM != @XXDM"
                 , global ? SqlHelper.DBCodeName + "." : ""
                 , SqlHelper.DBCodeName
                 );
