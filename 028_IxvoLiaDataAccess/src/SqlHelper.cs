@@ -4,6 +4,7 @@ using System.Data.Common;
 using IxvoLia.DataAccess.DataHelper;
 using System.Text;
 using System.Linq;
+using System.Globalization;
 using MySql.Data.MySqlClient;
 
 namespace IxvoLia.DataAccess
@@ -140,9 +141,9 @@ namespace IxvoLia.DataAccess
                             // written as 0.
                             if (rowValue != null && rowValue != DBNull.Value)
                             {
-                                // ToString uses the current culture, so a Double or Decimal may
-                                // come out with a comma as decimal separator under some cultures.
-                                sbs.AppendFormat("{0},", rowValue.ToString());
+                                // Formatted with the invariant culture so the decimal separator
+                                // is always a dot.
+                                sbs.AppendFormat("{0},", Convert.ToString(rowValue, CultureInfo.InvariantCulture));
                             }
                             else
                             {
@@ -169,8 +170,14 @@ namespace IxvoLia.DataAccess
                             if (rowValue != null && rowValue != DBNull.Value)
                             {
                                 // Single quotes are doubled so a value like O'Brien becomes
-                                // 'O''Brien'; null strings become an empty string.
-                                sbs.AppendFormat("'{0}',", rowValue.ToString().Replace("'", "''"));
+                                // 'O''Brien'; on MySQL backslashes are doubled too, as MySQL reads
+                                // them as escapes. Null strings become an empty string.
+                                string text = rowValue.ToString();
+                                if (DataBaseHelper is IxvoLia.DataAccess.DataHelper.MySqlHelper)
+                                {
+                                    text = text.Replace("\\", "\\\\");
+                                }
+                                sbs.AppendFormat("'{0}',", text.Replace("'", "''"));
                             }
                             else
                             {
