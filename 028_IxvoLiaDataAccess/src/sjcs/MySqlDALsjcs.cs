@@ -257,7 +257,13 @@ namespace IxvoLia.DataAccess.sjcs
                             {
                                 string dwdm = item["dwdm"].ToString();
                                 string sql3 = string.Format("select count(*) from j5 where dwdm='{0}'", EscapeSqlValue(dwdm));
-                                object co = DataBaseHelper.ExecuteScalar(sql3);
+                                object co;
+                                using (DbCommand countCmd = trans.Connection.CreateCommand())
+                                {
+                                    countCmd.Transaction = trans;
+                                    countCmd.CommandText = sql3;
+                                    co = countCmd.ExecuteScalar();
+                                }
                                 int count = 0;
                                 if (co != null && co != DBNull.Value)
                                 {
@@ -266,12 +272,12 @@ namespace IxvoLia.DataAccess.sjcs
                                 if (count == 0)//无数据，则插入
                                 {
                                     string sql4 = GetInsertJ5Sql("j5", dwdm);
-                                    DataBaseHelper.ExecuteScalar(sql4);
+                                    DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql4, null);
                                 }
                                 else//存在数据则更新
                                 {
                                     string sql5 = GetUpdateJ5Sql(item);
-                                    DataBaseHelper.ExecuteScalar(sql5);
+                                    DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, sql5, null);
                                 }                              
                               
                             }                         
