@@ -264,6 +264,6 @@ namespace IxvoLia.DataAccess.sjcs
            return value == null ? null : value.Replace("'", "''");
        }
 
-       private static Regex sqlServerdatabaseRegex = new Regex(@"Initial Catalog\=[\']?\w+[\']?;", RegexOptions.IgnoreCase);
+       private static Regex sqlServerdatabaseRegex = new Regex(@"(?<=^|;)\s*(Initial Catalog|Database)\s*=\s*[\']?[^;']+[\']?\s*(;|$)", RegexOptions.IgnoreCase);
    }
 }
