@@ -17,6 +17,7 @@ namespace IxvoLia.DataTransService
     public class JTableExport : ExportBase
     {
         private int EndLevNumber = 1;
+        private bool isDataSetOk = true;
         private IDALsjcs IDALsjcs = DALResolver.Instance.Resolve<IDALsjcs>();
         public Action<string> OnRunning;
 
@@ -47,6 +48,7 @@ namespace IxvoLia.DataTransService
                     break;
                 default:
                     Loger.DebugFormat("获取地区数据{0} {1}", this.CurrentUserType, DQDM);
+                    isDataSetOk = true;
                     var DALRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     var ri = DALRegion.Select(DQDM, false, "regioninfo", "");
                     if (ri.levelNum == -1)
@@ -72,6 +74,7 @@ namespace IxvoLia.DataTransService
                             SaveDQDMData(IDALsjcs, dqdm, levelNum);
                         }
                     }
+                    isOk = isDataSetOk;
                     break;
             }
             return isOk;
@@ -106,7 +109,10 @@ namespace IxvoLia.DataTransService
             }
             Loger.DebugFormat(where);
             tables = IDALsjcs.GetDataByDQDM(where, OnlyJ3J4J5);
-            ArchiveSvc.AddDataSetFile(tables, dqdm, where);
+            if (!ArchiveSvc.AddDataSetFile(tables, dqdm, where))
+            {
+                isDataSetOk = false;
+            }
         }
 
         private static string SqlLiteral(string value)
