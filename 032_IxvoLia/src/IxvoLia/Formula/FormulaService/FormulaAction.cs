@@ -149,6 +149,7 @@ namespace IxvoLia.Formula.FormulaService
             {
                 var action = FormulaActionFactory.CreateFormulaAction(item.RunType);
                 action.InitialDate(_DataSet, _JTableSetting, item, this._Split);
+                action._ModelValidtip = action.InitialModelValidtip();
                 string fString = action.IntermediateResultsExecute();
                 sb.AppendFormat("{0}{1}", fString, FormulaCommentString.CELLFieldJionStr);
             }
