@@ -120,9 +120,12 @@ namespace IxvoLia.Formula.Service
         /// </summary>
         public void jTableValidateDicClear()
         {
-            if (_jTableValidateDic.Count > 0)
+            lock (_padlock)
             {
-                _jTableValidateDic = new Dictionary<string, List<ModelFormulaItem>>();
+                if (_jTableValidateDic.Count > 0)
+                {
+                    _jTableValidateDic = new Dictionary<string, List<ModelFormulaItem>>();
+                }
             }
         }
 
@@ -202,11 +205,14 @@ namespace IxvoLia.Formula.Service
             StringBuilder stb = new StringBuilder();
             tableNames.ForEach(s => { stb.Append(s); });
             string key = stb.ToString();
-            if (!_jTableValidateDic.Keys.Contains(key))
+            lock (_padlock)
             {
-                InitialjTableValidateDic(tableNames, key);
+                if (!_jTableValidateDic.Keys.Contains(key))
+                {
+                    InitialjTableValidateDic(tableNames, key);
+                }
+                return _jTableValidateDic[key];
             }
-            return _jTableValidateDic[key];
         }
 
         /// <summary>
