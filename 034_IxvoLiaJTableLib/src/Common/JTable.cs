@@ -237,6 +237,7 @@ namespace IxvoLia.JTableLib.Common
                     case ReadWriteOptions.ReadWrite:
                         // The value is written as the string "0" straight into the sheet,
                         // bypassing the Rate and fen conversions in SetValue.
+                        if (item.ExcelPosition == null) break;
                         base.ActiveSheet.SetValue(item.ExcelPosition[0], item.ExcelPosition[1], SheetArea.Cells, "0", true);
                         break;
                 }
@@ -396,6 +397,7 @@ namespace IxvoLia.JTableLib.Common
         {
             //清除的鼠标绑定
             DataCellListened.Clear();
+            DataColumnNameToCellDic.Clear();
             // The click maps are rebuilt on each render. Both use ArrayIEqualityComparer because
             // the [row, column] keys are fresh arrays on every lookup, and reference equality
             // would never match.
