@@ -73,9 +73,6 @@ namespace IxvoLia.JTableLib.Common
             JTableContext.Instance.DataState.TEL = LXFS;
             JTableContext.Instance.DataState.UpdateTime = TBRQ;
             #endregion
-            // This overwrites the UpdateTime taken from TBRQ just above, so DataState keeps the
-            // save time, while the event still carries TBRQ.
-            JTableContext.Instance.DataState.UpdateTime = DateTime.Now;
 
             JTableContext.Instance.RaiseReporterInfoChanged(sender,reporter.FZR, reporter.TBR,reporter.LXFS,reporter.TBRQ);
             this.Visibility = Visibility.Collapsed;
