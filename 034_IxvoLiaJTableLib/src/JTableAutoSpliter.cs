@@ -27,8 +27,13 @@ namespace IxvoLia.JTableLib
             // them, then rebuilds the data set from the result.
             bool res = false;
             List<DataTable> lstDataTable = new List<DataTable>();
+            List<DataTable> emptyTables = new List<DataTable>();
             foreach (DataTable dt in ds.Tables)
             {
+                if (dt.Rows.Count == 0)
+                {
+                    emptyTables.Add(dt);
+                }
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     // Clone copies the schema only, so each new table holds exactly the one row
@@ -56,6 +61,13 @@ namespace IxvoLia.JTableLib
                 else
                 {
                     ds.Tables.Add(dt);
+                }
+            }
+            foreach (DataTable emptyTable in emptyTables)
+            {
+                if (!ds.Tables.Contains(emptyTable.TableName))
+                {
+                    ds.Tables.Add(emptyTable);
                 }
             }
 
