@@ -878,7 +878,7 @@ namespace IxvoLia.JTableLib {
                                             if ((zbx != null) && (zlbx != null) && other.Count() > 0) {
                                                 for (int i = 0; i < mpx.Items.Count; i++) {
                                                     if (mpx.Items[i].IsDataCell) {
-                                                        zlbx.Set<long>(mpx.Items[i].DataColumnName, zbx.Get<long>(mpx.Items[i].DataColumnName));
+                                                        zlbx.Set<double>(mpx.Items[i].DataColumnName, zbx.Get<double>(mpx.Items[i].DataColumnName));
                                                         for (int jj = 0; jj < other.Count; jj++) {
                                                             other[jj].Set<long>(mpx.Items[i].DataColumnName, 0);
                                                         }
