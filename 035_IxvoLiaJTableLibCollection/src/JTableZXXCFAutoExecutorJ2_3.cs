@@ -64,7 +64,7 @@ namespace IxvoLia.JTableLibCollection
             SplitCellWithQiZhong(this["$j2_3[7,4]$"], "nczzjzg", false, this["$j2_3[7,5]$"]);
             SplitCellWithQiZhong(this["$j2_3[8,4]$"], "nczzjzg", false, this["$j2_3[8,5]$"]);
             SplitCellWithQiZhong(this["$j2_3[9,4]$"], "nczzjzg", false, this["$j2_3[9,5]$"]);
-            SplitCellWithQiZhong(this["$j2_3[11,4]$"], "mczzjzg", false, WPJZGS[411], WPJZGS[413], WPJZGS[61], this["$j2_3[11,5]$"]);
+            SplitCellWithQiZhong(this["$j2_3[11,4]$"], "nczzjzg", false, WPJZGS[411], WPJZGS[413], WPJZGS[61], this["$j2_3[11,5]$"]);
             // The parent cell, its children, the parent's column-5 source and the children's
             // column-5 sources are passed as matching pairs. The two child arrays must list the
             // same rows in the same order.
