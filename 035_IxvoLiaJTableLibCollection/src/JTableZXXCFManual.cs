@@ -73,7 +73,7 @@ namespace IxvoLia.JTableLibCollection
                                     // The structure count takes the largest child value instead of
                                     // a sum, so that children sharing the same count are not added
                                     // together.
-                                    targetTable.SetRow<long>(0, columnName, childTables.Max((itor) => { return itor.Value.Achieve<long>(0, columnName); }));
+                                    targetTable.SetRow<long>(0, columnName, childTables.Select((itor) => { return itor.Value.Achieve<long>(0, columnName); }).DefaultIfEmpty(0L).Max());
                                     break;
                                 // Each child's total goes into the breakdown column for its type
                                 // (411, 413 or 61) and the total becomes the sum of all children.
