@@ -23,7 +23,7 @@ namespace IxvoLia.JTableLibUnity
         /// </summary>
         public static string reporterXMLPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JTable/{0}/ssxmlmapping.xml");
         public static string reporterXMLFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JTable/{0}/");
-        private static Regex dbTypeRegex = new Regex(@"([a-z0-9]+)(\((\d+)\))?");
+        private static Regex dbTypeRegex = new Regex(@"([a-z0-9]+)(\((\d+)\))?", RegexOptions.IgnoreCase);
 
         public static string GetReprotXMLPath(int year)
         {
@@ -119,9 +119,8 @@ namespace IxvoLia.JTableLibUnity
                 }
                 if (!string.IsNullOrEmpty(item.DBType))
                 {
-                    // The pattern takes the lowercase type name and an optional length, for
-                    // example "varchar(50)" gives "varchar"; uppercase letters do not match the
-                    // first group.
+                    // The pattern takes the type name, in any letter case, and an optional length,
+                    // for example "varchar(50)" gives "varchar".
                     Match match = dbTypeRegex.Match(item.DBType);
                     if ((match.Groups[1] != null) && !string.IsNullOrEmpty(match.Groups[1].Value))
                     {
@@ -161,9 +160,9 @@ namespace IxvoLia.JTableLibUnity
                                 dataType = typeof(string);
                                 break;
                         }
-                        // An unrecognised type name leaves dataType null, and DataColumn then
-                        // treats the column as string. A duplicate column name throws.
-                        table.Columns.Add(new DataColumn(item.DataColumnName, dataType));
+                        // An unrecognised type name leaves dataType null, and the column is then
+                        // created as string. A duplicate column name throws.
+                        table.Columns.Add(new DataColumn(item.DataColumnName, dataType ?? typeof(string)));
                     }
                 }
             }
