@@ -695,9 +695,9 @@ namespace IxvoLia.Run
         public string Formula12bdfa8b0ef904a6294aaaee05d348d4c(double j2_2_14_01,double j2_2_20_01)
         {
             string retValue = string.Empty;
-            // Returns the product of the two figures, not their sum. For example, 14 = 3 and 20 =
-            // 4 give "12".
-            retValue = (j2_2_14_01 * j2_2_20_01).ToString();
+            // Returns the sum of the two figures. For example, 14 = 3 and 20 =
+            // 4 give "7".
+            retValue = (j2_2_14_01 + j2_2_20_01).ToString();
             return retValue;
         }
         /// <summary>
