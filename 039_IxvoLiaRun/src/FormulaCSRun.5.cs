@@ -22,7 +22,7 @@ namespace IxvoLia.Run
 			// "412" are checked.
 			string result = string.Empty;
 			if (xxlbdm == "412")
-				result = (j2_1_21_01 * j2_1_22_01 - 0d > 1e-5).ToString();
+				result = (System.Math.Abs(j2_1_21_01 * j2_1_22_01 - 0d) < 1e-5).ToString();
 			return result;
 		}
 		/// <summary>
