@@ -61,20 +61,13 @@ namespace IxvoLia.Unity
             if (columnNames != null)
             {
                 string[] item = null;
-                // columnNames must hold at least as many entries as the table has columns, since
-                // it is indexed by column position here.
+                // columnNames is searched by name for each column, so it may hold fewer entries
+                // than the table has columns.
                 for (int i = 0; i < table.Columns.Count; i++)
                 {
-                    // The length check uses the entry at the same position as the column, while
-                    // the replacement is looked up by name. Entry order therefore also decides
-                    // which columns are skipped.
-                    if (columnNames[i].Length < 2)
-                    {
-                        continue;
-                    }
                     // Matching is case-insensitive on the first element; the first matching pair
-                    // wins when names repeat.
-                    item = columnNames.Find(item1 => string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
+                    // wins when names repeat, and entries with fewer than two elements are passed over.
+                    item = columnNames.Find(item1 => item1.Length >= 2 && string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
                     // A missing or empty new name leaves the column name unchanged.
                     if (item != null && !string.IsNullOrEmpty(item[1]))
                     {
@@ -203,11 +196,7 @@ namespace IxvoLia.Unity
                 string[] item = null;
                 for (int i = 0; i < table.Columns.Count; i++)
                 {
-                    if (columnNames[i].Length < 2)
-                    {
-                        continue;
-                    }
-                    item = columnNames.Find(item1 => string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
+                    item = columnNames.Find(item1 => item1.Length >= 2 && string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
                     if (item != null && !string.IsNullOrEmpty(item[1]))
                     {
                         table.Columns[i].ColumnName = item[1];
@@ -290,11 +279,7 @@ namespace IxvoLia.Unity
                 string[] item = null;
                 for (int i = 0; i < table.Columns.Count; i++)
                 {
-                    if (columnNames[i].Length < 2)
-                    {
-                        continue;
-                    }
-                    item = columnNames.Find(item1 => string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
+                    item = columnNames.Find(item1 => item1.Length >= 2 && string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
                     if (item != null && !string.IsNullOrEmpty(item[1]))
                     {
                         table.Columns[i].ColumnName = item[1];
@@ -433,11 +418,7 @@ namespace IxvoLia.Unity
                 string[] item = null;
                 for (int i = 0; i < table.Columns.Count; i++)
                 {
-                    if (columnNames[i].Length < 2)
-                    {
-                        continue;
-                    }
-                    item = columnNames.Find(item1 => string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
+                    item = columnNames.Find(item1 => item1.Length >= 2 && string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
                     if (item != null && !string.IsNullOrEmpty(item[1]))
                     {
                         table.Columns[i].ColumnName = item[1];
@@ -507,11 +488,7 @@ namespace IxvoLia.Unity
                         string[] item = null;
                         for (int i = 0; i < table.Columns.Count; i++)
                         {
-                            if (columnNames[i].Length < 2)
-                            {
-                                continue;
-                            }
-                            item = columnNames.Find(item1 => string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
+                            item = columnNames.Find(item1 => item1.Length >= 2 && string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
                             if (item != null && !string.IsNullOrEmpty(item[1]))
                             {
                                 table.Columns[i].ColumnName = item[1];
@@ -602,11 +579,7 @@ namespace IxvoLia.Unity
                         string[] item = null;
                         for (int i = 0; i < table.Columns.Count; i++)
                         {
-                            if (columnNames[i].Length < 2)
-                            {
-                                continue;
-                            }
-                            item = columnNames.Find(item1 => string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
+                            item = columnNames.Find(item1 => item1.Length >= 2 && string.Compare(item1[0], table.Columns[i].ColumnName, true) == 0);
                             if (item != null && !string.IsNullOrEmpty(item[1]))
                             {
                                 table.Columns[i].ColumnName = item[1];
