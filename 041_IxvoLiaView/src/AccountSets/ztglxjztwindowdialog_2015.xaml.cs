@@ -115,10 +115,10 @@ namespace IxvoLia.View.AccountSets
                         break;
                     case "xxdm":
                         {
-                            string _tempDqdms = string.Empty;
-                            // This branch only resets an already empty string, so the school
-                            // picker always receives the current region code on the LoadData call
-                            // below.
+                            string _tempDqdms = _ZtglViewModel.Account.DQDM;
+                            // "00" is treated as no region filter, so the school picker receives
+                            // an empty code then and the current region code otherwise on the
+                            // LoadData call below.
                             if (!string.IsNullOrEmpty(_ZtglViewModel.Account.DQDM) && _ZtglViewModel.Account.DQDM == "00")
                             {
                                 //不传参数
@@ -138,7 +138,7 @@ namespace IxvoLia.View.AccountSets
                             xxdmsingle.IsModal = true;
                             xxdmsingle.Width = 1000;
                             xxdmsingle.Height = 600;
-                            xxdmsingle.LoadData(_ZtglViewModel.Account.DQDM, true);
+                            xxdmsingle.LoadData(_tempDqdms, true);
                             xxdmsingle.OnMouseDoubleClickHandler += OnMouseDoubleClickHandler;
                             xxdmsingle.OnOKHandler -= SchoolInfoOnOkHandler;
                             xxdmsingle.OnOKHandler += SchoolInfoOnOkHandler;
