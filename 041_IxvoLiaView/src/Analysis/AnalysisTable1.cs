@@ -184,7 +184,7 @@ namespace IxvoLia.View.Analysis
                     string tempLastYear = dataAfterPlus.Rows[x][fname].ToString();
                     // A value of "-1" is added as 0 so it does not lower the total. For example,
                     // rows holding 5, -1 and 7 sum to 12.
-                    if (tempLastYear == null || tempLastYear == "-1")
+                    if (string.IsNullOrEmpty(tempLastYear) || tempLastYear == "-1")
                     {
                         tempLastYear = "0";
                     }
