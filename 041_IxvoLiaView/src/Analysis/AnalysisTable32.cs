@@ -236,7 +236,7 @@ namespace IxvoLia.View.Analysis
                         string str = dt.Rows[j][queryColumn].ToString();
                         // A stored -1 is counted as 0, so it adds nothing to the sum. Example:
                         // values 5, -1 and 7 give 12.
-                        if (str == null || str == "-1")
+                        if (string.IsNullOrWhiteSpace(str) || str == "-1")
                             str = "0";
                         a += Convert.ToDouble(str);
                     }
@@ -368,6 +368,7 @@ namespace IxvoLia.View.Analysis
                             // fails the whole call. double.Parse follows the current culture's
                             // decimal separator.
                             double z02 = zdata.Rows[rowNum]["z02"].ToString().Trim() == "" ? 0 : double.Parse(zdata.Rows[rowNum]["z02"].ToString().Trim());
+                            if (z02 == 0) continue;
                             double z03 = zdata.Rows[rowNum]["z03"].ToString().Trim() == "" ? 0 : double.Parse(zdata.Rows[rowNum]["z03"].ToString().Trim());
                             double z12 = zdata.Rows[rowNum]["z12"].ToString().Trim() == "" ? 0 : double.Parse(zdata.Rows[rowNum]["z12"].ToString().Trim());
                             double dzsumplenum = zdata.Rows[rowNum]["z20"].ToString().Trim() == "" ? 0 : double.Parse(zdata.Rows[rowNum]["z20"].ToString().Trim());
@@ -480,6 +481,7 @@ namespace IxvoLia.View.Analysis
                         if (zdataa.Rows[rowNum]["xuhao"].ToString() == "1")
                         {
                             double z02 = zdataa.Rows[rowNum]["z02"].ToString().Trim() == "" ? 0 : double.Parse(zdataa.Rows[rowNum]["z02"].ToString().Trim());
+                            if (z02 == 0) continue;
                             double z03 = zdataa.Rows[rowNum]["z03"].ToString().Trim() == "" ? 0 : double.Parse(zdataa.Rows[rowNum]["z03"].ToString().Trim());
                             double z12 = zdataa.Rows[rowNum]["z12"].ToString().Trim() == "" ? 0 : double.Parse(zdataa.Rows[rowNum]["z12"].ToString().Trim());
                             double sumplenum = zdataa.Rows[rowNum]["z20"].ToString().Trim() == "" ? 0 : double.Parse(zdataa.Rows[rowNum]["z20"].ToString().Trim());
@@ -575,6 +577,7 @@ namespace IxvoLia.View.Analysis
                         if (dtzsumnative.Rows[rowNum]["xuhao"].ToString() == "1")
                         {
                             double z02 = dtzsumnative.Rows[rowNum]["z02"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumnative.Rows[rowNum]["z02"].ToString().Trim());
+                            if (z02 == 0) continue;
                             double z03 = dtzsumnative.Rows[rowNum]["z03"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumnative.Rows[rowNum]["z03"].ToString().Trim());
                             double z12 = dtzsumnative.Rows[rowNum]["z12"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumnative.Rows[rowNum]["z12"].ToString().Trim());
                             double sumplenum = dtzsumnative.Rows[rowNum]["z20"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumnative.Rows[rowNum]["z20"].ToString().Trim());
@@ -665,6 +668,7 @@ namespace IxvoLia.View.Analysis
                         if (dtzsumofParent.Rows[rowNum]["xuhao"].ToString() == "1")
                         {
                             double z02 = dtzsumofParent.Rows[rowNum]["z02"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumofParent.Rows[rowNum]["z02"].ToString().Trim());
+                            if (z02 == 0) continue;
                             double z03 = dtzsumofParent.Rows[rowNum]["z03"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumofParent.Rows[rowNum]["z03"].ToString().Trim());
                             double z12 = dtzsumofParent.Rows[rowNum]["z12"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumofParent.Rows[rowNum]["z12"].ToString().Trim());
                             double startnum = dtzsumofParent.Rows[rowNum]["z20"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumofParent.Rows[rowNum]["z20"].ToString().Trim());
@@ -755,6 +759,7 @@ namespace IxvoLia.View.Analysis
                         if (dtzsumvolunteer.Rows[rowNum]["xuhao"].ToString() == "1")
                         {
                             double z02 = dtzsumvolunteer.Rows[rowNum]["z02"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumvolunteer.Rows[rowNum]["z02"].ToString().Trim());
+                            if (z02 == 0) continue;
                             double z03 = dtzsumvolunteer.Rows[rowNum]["z03"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumvolunteer.Rows[rowNum]["z03"].ToString().Trim());
                             double z12 = dtzsumvolunteer.Rows[rowNum]["z12"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumvolunteer.Rows[rowNum]["z12"].ToString().Trim());
                             double startnum = dtzsumvolunteer.Rows[rowNum]["z20"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumvolunteer.Rows[rowNum]["z20"].ToString().Trim());
@@ -845,6 +850,7 @@ namespace IxvoLia.View.Analysis
                         if (dtzsumenterprise.Rows[rowNum]["xuhao"].ToString() == "1")
                         {
                             double z02 = dtzsumenterprise.Rows[rowNum]["z02"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumenterprise.Rows[rowNum]["z02"].ToString().Trim());
+                            if (z02 == 0) continue;
                             double z03 = dtzsumenterprise.Rows[rowNum]["z03"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumenterprise.Rows[rowNum]["z03"].ToString().Trim());
                             double z12 = dtzsumenterprise.Rows[rowNum]["z12"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumenterprise.Rows[rowNum]["z12"].ToString().Trim());
                             double startnum = dtzsumenterprise.Rows[rowNum]["z20"].ToString().Trim() == "" ? 0 : double.Parse(dtzsumenterprise.Rows[rowNum]["z20"].ToString().Trim());
