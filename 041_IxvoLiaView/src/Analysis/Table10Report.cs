@@ -122,11 +122,10 @@ namespace IxvoLia.View.Analysis
                     // the table before they are filled. DataRow is a reference, so the values
                     // written later still appear in the table.
                     case -1:
-                        if (!this.xzhz)
+                        if (!this.xzhz && DQDM == "00")
                         {
-                            // If LevelNumber is -1 but DQDM is not "00", rowzgw is null at this
-                            // point and Rows.Add would throw. The catch below then turns that into
-                            // a false return.
+                            // This branch is taken only when rowzgw and rowjw were created above,
+                            // so both are non-null here.
                             fxbdt.Rows.Add(rowzgw);
                             fxbdt.Rows.Add(rowjw);
                             //汇总的分析表只有主要部门 
