@@ -108,9 +108,10 @@ namespace IxvoLia.View.Dispatch
                         {
                             MessageBox.Show(Application.Current.MainWindow, viewmodel.ValidateMsg);
                         }
+                        return;
                     }
-                    // Network dispatch runs after the validation message even when ValidateOk is
-                    // false; this branch does not stop on it.
+                    // Network dispatch and the pack result are only reached when ValidateOk is
+                    // true; a failed validation returns above after its message.
                     if (viewmodel.IsNetworkIssued)
                     {
                         // The server checks block, so they run on a background thread;
@@ -118,6 +119,8 @@ namespace IxvoLia.View.Dispatch
                         Thread t1 = new Thread(new ThreadStart(() =>
                         {
                             viewmodel.ShowLoading = true;
+                            try
+                            {
                             viewmodel.LoadingContent = "数据下发至服务器...";
                             FtpServiceViewModel fvm = new FtpServiceViewModel();
                             if (fvm.CheckNetWorkConnect())
@@ -138,6 +141,11 @@ namespace IxvoLia.View.Dispatch
                             else
                             {
                                 MessageBox.Show("连接服务器失败！");
+                            }
+                            }
+                            finally
+                            {
+                                viewmodel.ShowLoading = false;
                             }
                         }
                         ))
