@@ -202,11 +202,13 @@ namespace IxvoLia.View.FxbReport
                         {
                             scsnfxbLoading.Visibility = Visibility.Visible;
                         }));
+                        bool copied = false;
                         try
                         {
                           
-                            // Copy errors are only logged.
+                            // Copy errors are logged and reported to the user once the copy ends.
                             File.Copy(socPath, desPath);
+                            copied = true;
 
                         }
                         catch (Exception ex)
@@ -218,14 +220,19 @@ namespace IxvoLia.View.FxbReport
                             Application.Current.Dispatcher.Invoke(new Action(delegate
                             {
                                 scsnfxbLoading.Visibility = Visibility.Hidden;
+                                if (copied)
+                                {
+                                    MessageBox.Show("导出模板成功！", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                                }
+                                else
+                                {
+                                    MessageBox.Show("导出模板出错！", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
+                                }
                             }));
                         }
                     });
                     ThreadLoad.IsBackground = true;
                     ThreadLoad.Start();
-                    // Shown as soon as the copy thread starts, without waiting for the copy to
-                    // finish.
-                    MessageBox.Show("导出模板成功！", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                 }
             }
             catch (Exception ex)
