@@ -76,9 +76,9 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                         maxLength = 1;
                     }
                     // Doubling the character count allows for two-byte GB2312 characters. For
-                    // example, a 10-character value gives a width of 20. The width is later cast
-                    // to a byte, so anything above 255 wraps around.
-                    fieldLengths[c] = maxLength * 2 < 13 ? 13 : maxLength * 2;
+                    // example, a 10-character value gives a width of 20. The width is written as
+                    // one byte, so it is capped at 255.
+                    fieldLengths[c] = maxLength * 2 < 13 ? 13 : Math.Min(maxLength * 2, 255);
                     if (colTypeChar == 'D')
                     {
                         fieldLengths[c] = 8;
