@@ -75,7 +75,7 @@ namespace IxvoLia.View.dqdm
 
                     // Width in bytes is at least 13; e.g. a 10-character maximum gives 20, and an
                     // 'N' column of an "F" table gives 16.
-                    size[i] = fulllength * 2 < 13 ? 13 : fulllength * 2;//单位是字节
+                    size[i] = fulllength * 2 < 13 ? 13 : Math.Min(fulllength * 2, 255);//单位是字节
                     if (tempstr == 'D')
                     {
                         size[i] = 8;
@@ -145,7 +145,7 @@ namespace IxvoLia.View.dqdm
                     tempbyte = new Byte[4];
                     bw.Write(tempbyte);
                     fulllength = size[i];//数据的长度不包含行指示符
-                    // Field length is one byte, so a width over 255 wraps.
+                    // Field length is one byte; widths are capped at 255 above.
                     b = (byte)fulllength;
                     bw.Write(b);
                     //以下15个字节的填充符
