@@ -412,7 +412,7 @@ namespace IxvoLia.View.dbfsjdc
             if (nType == 'N')
               columnLength = 1;
           }
-          len[i] = (columnLength * 2) < 13 ? 13 : (columnLength * 2);
+          len[i] = (columnLength * 2) < 13 ? 13 : Math.Min(columnLength * 2, 255);
           if (nType == 'D')
           {
             len[i] = 8;
