@@ -1636,7 +1636,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                     // doubling leaves room for GB2312 text, where a Chinese character takes two
                     // bytes. For example, Length 9 gives 18, Length 8 gives 16, and Length 1 or 0
                     // gives 13.
-                    columnWidth[i] = Length * 2 < 13 ? 13 : Length * 2; //加boolean * 2 for Double width          
+                    columnWidth[i] = Length * 2 < 13 ? 13 : Math.Min(Length * 2, 255); //加boolean * 2 for Double width          
                 }
                 #endregion
 
@@ -1703,8 +1703,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                     temp_bytes = new byte[4];
                     objBinaryWriter.Write(temp_bytes);//All zero
                     Length = columnWidth[i];
-                    // The field length is a single byte, so a columnWidth above 255 wraps around
-                    // when cast.
+                    // The field length is a single byte; columnWidth is capped at 255 above.
                     byte_temp = (byte)Length;
                     objBinaryWriter.Write(byte_temp);//Field Length			
                     //字段小数位数 ：如果DbType为N，则修改容纳小数位数的标记为2位+字符'.'，这样不会影响到“分值字段”的特殊处理
@@ -1892,7 +1891,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
                     // longest cell counted in .NET chars, not bytes, so doubling covers GB2312
                     // double-byte text. For example, a longest value of 10 chars gives 20 bytes,
                     // and 4 chars gives the 13-byte minimum.
-                    columnWidth[j] = Length * 2 < 13 ? 13 : Length * 2; //加boolean * 2 for Double width    
+                    columnWidth[j] = Length * 2 < 13 ? 13 : Math.Min(Length * 2, 255); //加boolean * 2 for Double width    
                 }
                 #endregion
 
