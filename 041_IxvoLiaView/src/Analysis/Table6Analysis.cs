@@ -383,7 +383,7 @@ namespace IxvoLia.View.Analysis
                 double sum_zongqj = 0;
                 double sum_zongwj = 0;
                 double sum_taiq = 0;
-                 if (dt5_1 != null && dt5_1.Rows.Count > 0 && dt3j_1 != null && dt5_1.Rows.Count > 0)
+                 if (dt5_1 != null && dt5_1.Rows.Count > 0 && dt3j_1 != null && dt3j_1.Rows.Count > 0)
                  {
                      string xuhao = string.Empty;
                      double z13 = 0;
