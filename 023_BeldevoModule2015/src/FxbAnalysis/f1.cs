@@ -506,8 +506,8 @@ namespace Beldevo.Module2015.FxbAnalysis
             }
             if (dtz8 != null && dtz8.Rows.Count != 0)
             {
-                // A blank z06 throws here instead of counting as 0.
-                if (double.Parse(dtz8.Rows[0]["z06"].ToString()) > 0)
+                // A blank z06 counts as 0.
+                if ((dtz8.Rows[0]["z06"].ToString().Trim() == "" ? 0 : double.Parse(dtz8.Rows[0]["z06"].ToString())) > 0)
                     row["f11"] = Math.Round(double.Parse(dtz8.Rows[0]["z06"].ToString()) * t3 * kb, 2);
             }
             else
@@ -573,8 +573,8 @@ namespace Beldevo.Module2015.FxbAnalysis
             }
             if (dtz8 != null && dtz8.Rows.Count != 0)
             {
-                // A blank z04 throws here instead of being read as 0.
-                if (double.Parse(dtz8.Rows[0]["z04"].ToString()) > 0)
+                // A blank z04 counts as 0.
+                if ((dtz8.Rows[0]["z04"].ToString().Trim() == "" ? 0 : double.Parse(dtz8.Rows[0]["z04"].ToString())) > 0)
                     row["f11"] = Math.Round(double.Parse(dtz8.Rows[0]["z04"].ToString()) * t3 * kb, 2);
 
             }
