@@ -220,8 +220,8 @@ namespace Beldevo.Module2015.FxbAnalysis
 					double z13 = 0.0;
 					double z19 = 0.0;
 					double z20 = 0.0;
-					// Rows are read by the same index i in both tables, so the counts must agree
-					// and both queries must return the lines in the same order.
+					// The counts must agree; z12 and z13 are read from the dt4jc_2 row with the
+					// same xuhao as row i of dt5_2.
 					if (dt5_2.Rows.Count != dt4jc_2.Rows.Count)
 					{
 						result = false;
@@ -231,17 +231,16 @@ namespace Beldevo.Module2015.FxbAnalysis
 					{
 						strNumber = dt5_2.Rows[i]["xuhao"].ToString();
 						int xuHaoIndex = this.GetXuHao(i, dt4jc_2, strNumber);
-						// This condition is never true, so the index from GetXuHao does not affect
-						// the result.
-						if (xuHaoIndex == -1 && xuHaoIndex == 0)
+						xuHaoIndex = xuHaoIndex == -1 ? i : xuHaoIndex;
+						if (dt4jc_2.Rows[xuHaoIndex]["xuhao"].ToString() != strNumber)
 						{
 							result = false;
 							return result;
 						}
 						// Blank cells count as 0; a value that is not numeric throws, and the
 						// catch turns that into false.
-						z12 = ((dt4jc_2.Rows[i]["z12"].ToString().Trim() == "") ? 0.0 : double.Parse(dt4jc_2.Rows[i]["z12"].ToString().Trim()));
-						z13 = ((dt4jc_2.Rows[i]["z13"].ToString().Trim() == "") ? 0.0 : double.Parse(dt4jc_2.Rows[i]["z13"].ToString().Trim()));
+						z12 = ((dt4jc_2.Rows[xuHaoIndex]["z12"].ToString().Trim() == "") ? 0.0 : double.Parse(dt4jc_2.Rows[xuHaoIndex]["z12"].ToString().Trim()));
+						z13 = ((dt4jc_2.Rows[xuHaoIndex]["z13"].ToString().Trim() == "") ? 0.0 : double.Parse(dt4jc_2.Rows[xuHaoIndex]["z13"].ToString().Trim()));
 						z19 = ((dt5_2.Rows[i]["z19"].ToString().Trim() == "") ? 0.0 : double.Parse(dt5_2.Rows[i]["z19"].ToString().Trim()));
 						// z20 is read from the same row i, so each of lines 3 to 5
 						// subtracts its own z20.
