@@ -58,9 +58,10 @@ namespace IxvoLia.View.GuoLuTables
             glbInfoCtrl.OnGLBInfoChanged();
 
             //如果过录表分类是负债，则趣数类型暂时为合计
+            // SelectedGLBInfo is null when the selection is cleared. For these two tables the
+            // category is forced to Heji on every selection change. Other tables keep the user's choice.
+            if (_View.SelectedGLBInfo == null) return;
             string tableName = _View.SelectedGLBInfo.TableName.ToLower();
-            // SelectedGLBInfo must be non-null here. For these two tables the category is forced
-            // to Heji on every selection change. Other tables keep the user's choice.
             if (tableName == "z1" || tableName == "z1f")
                 _View.QuShuLeiXing = QuShuLeiXing.HeJi;
         }
