@@ -57,6 +57,8 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
             this.glbInfoCtrl.OnGLBInfoChanged();
 
             //如果是“政府性基金全省汇总表(z1)”或“资产负债表(z1f)”则将取数类型默认选择“全省”
+            // SelectedGLBInfo is null when the selection is cleared.
+            if (this._View.SelectedGLBInfo == null) return;
             string tableName = this._View.SelectedGLBInfo.TableName.ToLower();
             // z1 and z1f default the fetch type to the whole province.
             if (tableName == "z1" || tableName == "z1f")
