@@ -75,8 +75,10 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             GuoLuBiaoPanel.glbInfoCtrl.LinkedGLBInfo = GuoLuBiaoPanel.ViewModel.SelectedGLBInfo;
             GuoLuBiaoPanel.glbInfoCtrl.OnGLBInfoChanged();
             // Tables z1 and z1f, in any letter case, force the fetch type to HeJi; other tables
-            // keep the current one. SelectedGLBInfo and its TableName must not be null here.
-            if (GuoLuBiaoPanel.ViewModel.SelectedGLBInfo.TableName.ToLower() == "z1" || GuoLuBiaoPanel.ViewModel.SelectedGLBInfo.TableName.ToLower() == "z1f")
+            // keep the current one. SelectedGLBInfo is null when the selection is cleared;
+            // otherwise its TableName must not be null.
+            if (GuoLuBiaoPanel.ViewModel.SelectedGLBInfo != null &&
+                (GuoLuBiaoPanel.ViewModel.SelectedGLBInfo.TableName.ToLower() == "z1" || GuoLuBiaoPanel.ViewModel.SelectedGLBInfo.TableName.ToLower() == "z1f"))
             {
                 GuoLuBiaoPanel.ViewModel.QuShuLeiXing = QuShuLeiXing.HeJi;
             }
