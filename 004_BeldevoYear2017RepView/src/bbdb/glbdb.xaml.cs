@@ -129,8 +129,9 @@ namespace Beldevo.Year_2017_Rep.View.bbdb
             glbInfoCtrl.LinkedGLBInfo = glbInfo;
             glbInfoCtrl.OnGLBInfoChanged();
             // Only tables z1 and z1f force the local data type; other tables keep whatever
-            // QuShuLeiXing was set before, including a previous z1 choice. TableName must not be
-            // null here.
+            // QuShuLeiXing was set before, including a previous z1 choice. glbInfo is null when the
+            // selection is cleared; otherwise TableName must not be null.
+            if (glbInfo == null) return;
             switch (glbInfo.TableName.ToLower())
             {
                 case "z1":
