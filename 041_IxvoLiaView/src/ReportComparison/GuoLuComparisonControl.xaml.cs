@@ -110,7 +110,9 @@ namespace IxvoLia.View.ReportComparison
             this.glbInfoCtrl.OnGLBInfoChanged();
 
             // The comparison is case-insensitive. Each selection of z1 or z1f resets the level to
-            // 地市级, overriding an earlier choice.
+            // 地市级, overriding an earlier choice. glbInfo is null when the selection is cleared.
+            if (glbInfo == null)
+                return;
             string tableName = glbInfo.TableName.ToLower();
             //若是z1f,z1，则层级默认为地市级
             if (tableName == "z1" || tableName == "z1f")
