@@ -16,6 +16,7 @@ using Beldevo.Model.Commen;
 using Beldevo.Model.Enums;
 using Beldevo.Model._2015;
 using Beldevo.Module2015.DataReport;
+using Beldevo.Module2015.FxbAnalysis;
 using Beldevo.Module2015.Indicators;
 using Beldevo.Module2015.jbdj;
 using Beldevo.Module2015.jbjy.JTableVaildater;
@@ -265,6 +266,88 @@ namespace AnnualReport.Tests.Views2015
             Assert.Equal("j_sl_jgs", DJBDataColumnMapping.VariableToDataColumnNameDic["var_j1_1_7_3_var"]);
             Assert.Equal("j_sl_zrs", DJBDataColumnMapping.VariableToDataColumnNameDic["var_j1_1_j_sl_zrs_var"]);
             Assert.DoesNotContain("j_bz", DJBDataColumnMapping.VariableToDataColumnNameDic.Values);
+        }
+    
+
+        /// <summary>
+        /// 分析表7-1 and 7-2 with the lines of the two queries in different orders: each line takes its own
+        /// teachers and, in 7-2, divides by its own z19 - z20/3.
+        /// </summary>
+        [Fact]
+        public void TheAnalysisTables7PairTheLinesByTheirNumber()
+        {
+            DataTable students = Lines("z19", "z20", new object[] { "3", 40, 30 }, new object[] { "4", 50, 0 });
+            DataRow row = Analyse(new Table72Calculator("320102", "玄武区", 2, 47, 0, "", "f7_2", "", false),
+                Lines("z12", "z13", new object[] { "4", 45, 0 }, new object[] { "3", 30, 30 }), students);
+            Assert.Equal(2.0, (double)row["f02"]);
+            Assert.Equal(0.9, (double)row["f05"]);
+
+            row = Analyse(new f7_1("320102", "玄武区", 2, 47, 0, "", "f7_1", "", false),
+                Lines("z13", "z14", new object[] { "4", 45, 0 }, new object[] { "3", 30, 30 }), students);
+            Assert.Equal(1.5, (double)row["f02"]);
+            Assert.Equal(0.9, (double)row["f05"]);
+        }
+
+        /// <summary>综表's sum of several base rows takes each summed column by its name, past a column it does not sum.</summary>
+        [Fact]
+        public void TheSumOfBaseRowsReadsEachColumnByName()
+        {
+            var option = DALResolver.Instance.DataBaseOption;
+            try
+            {
+                DALResolver.Instance.SetDataBaseOption(IxvoLia.Model.Enums.DataBaseOptions.MySql);
+                var rows = new DataTable();
+                rows.Columns.Add("j_1");
+                rows.Columns.Add("dwdm");
+                rows.Columns.Add("j_2");
+                rows.Rows.Add("1", "a", "2");
+                rows.Rows.Add("3", "b", "4");
+
+                DataRow sum = new RowSummer().Sum(rows.Select());
+
+                Assert.Equal(4.0, (double)sum["j_1"]);
+                Assert.Equal(6.0, (double)sum["j_2"]);
+            }
+            finally
+            {
+                DALResolver.Instance.SetDataBaseOption(option);
+            }
+        }
+
+        private static DataTable Lines(string first, string second, params object[][] lines)
+        {
+            var table = new DataTable();
+            table.Columns.Add("xuhao");
+            table.Columns.Add(first);
+            table.Columns.Add(second);
+            foreach (object[] line in lines)
+                table.Rows.Add(line);
+            return table;
+        }
+
+        /// <summary>The row the analysis table's GetData fills from the teachers' and the students' lines.</summary>
+        private static DataRow Analyse(FXBBase table, DataTable teachers, DataTable students)
+        {
+            var result = new DataTable();
+            for (int i = 1; i <= 47; i++)
+                result.Columns.Add(string.Format("f{0:00}", i), typeof(double));
+            DataRow row = result.NewRow();
+            var getData = table.GetType().GetMethod("GetData", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.True((bool)getData.Invoke(table, new object[] { teachers, students, row }));
+            return row;
+        }
+
+        private sealed class RowSummer : ZBBase
+        {
+            public RowSummer()
+                : base("320102", "玄武区", 2, 0, 0, string.Empty, string.Empty)
+            {
+            }
+
+            public DataRow Sum(DataRow[] rows)
+            {
+                return SumDataRow(rows);
+            }
         }
     }
 }

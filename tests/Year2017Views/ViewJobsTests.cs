@@ -158,6 +158,32 @@ namespace AnnualReport.Tests.Year2017Views
         }
 
         /// <summary>
+        /// Code maintenance DBF export of a text longer than 127 characters: the field length byte
+        /// (255 at most) matches the record length, so the record ends where the header says.
+        /// </summary>
+        [Fact]
+        public void ALongTextKeepsTheFieldLengthEqualToTheRecord()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "dbf_" + Guid.NewGuid().ToString("N") + ".dbf");
+            var codes = new DataTable("地区代码表");
+            codes.Columns.Add("dqmc", typeof(string));
+            codes.Rows.Add(new string('a', 200));
+            try
+            {
+                var writer = new WriteDBFfile();
+                Assert.True(writer.SaveDBFfile(path, codes, writer.GetDataTableColumnNames(codes), codes.TableName));
+
+                byte[] file = File.ReadAllBytes(path);
+                Assert.Equal(1 + file[32 + 16], BitConverter.ToInt16(file, 10));
+                Assert.Equal(BitConverter.ToInt16(file, 8) + BitConverter.ToInt16(file, 10), file.Length);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
         /// 综表8_1 z08 of a county: the category-24 combined-class second-grade row counts with its
         /// own students column (J2_2f_3_1), as the other combined-class rows do.
         /// </summary>
