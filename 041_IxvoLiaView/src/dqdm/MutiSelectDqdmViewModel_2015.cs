@@ -476,7 +476,7 @@ namespace IxvoLia.View.dqdm
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     if (dalRegion == null) return;
 
-                    RegionSourceCount = dalRegion.Count(DefaultDQDM, SearchedDQDMOrDQMC, SearchedFirstChar, m_global, "RegionInfo", -1);
+                    RegionSourceCount = dalRegion.Count(DefaultDQDM, SearchedDQDMOrDQMC, SearchedFirstChar, m_global, "RegionInfo", _LevelNum);
 
                     PageIndex = 0;
                     // Forced reload of page 1 after a new count, even if the user was on page 1.
