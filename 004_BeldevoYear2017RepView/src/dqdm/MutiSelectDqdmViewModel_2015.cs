@@ -439,7 +439,7 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                     IDALRegion regionOrgService = DALResolver.Instance.Resolve<IDALRegion>();
                     if (regionOrgService != null)
                     {
-                        RegionSourceCount = regionOrgService.Count(DefaultDQDM, SearchedDQDMOrDQMC, SearchedFirstChar, m_global, "RegionInfo", -1);
+                        RegionSourceCount = regionOrgService.Count(DefaultDQDM, SearchedDQDMOrDQMC, SearchedFirstChar, m_global, "RegionInfo", _LevelNum);
                         // Going through 0 guarantees a reload of page one after a search, even
                         // when the user was already on page one. Setting 0 alone does nothing,
                         // because PageIndexChanged ignores indexes of 0 or less.
