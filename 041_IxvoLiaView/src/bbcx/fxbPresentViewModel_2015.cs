@@ -2517,9 +2517,12 @@ namespace IxvoLia.View.bbcx
                     Cell FXBBH_Cell = SpreadSheet.ActiveSheet.Cells[itemRange.Row, itemRange.Column];
                     string str = FXBBH_Cell.Value.ToString();
                     // Every occurrence of the table name's second character in the number text is
-                    // replaced by the school type, and then "_" becomes "-". For example, "F5"
-                    // with "5_2" turns each '5' into "5-2".
-                    str = str.Replace(TableDBName[1].ToString(), Scholdif);
+                    // replaced by a non-empty school type, and then "_" becomes "-". For example,
+                    // "F5" with "5_2" turns each '5' into "5-2".
+                    if (!string.IsNullOrWhiteSpace(Scholdif))
+                    {
+                        str = str.Replace(TableDBName[1].ToString(), Scholdif);
+                    }
                     str = str.Replace("_", "-");
 
                     FXBBH_Cell.Value = str;
@@ -3016,7 +3019,10 @@ namespace IxvoLia.View.bbcx
                     CellRange itemRange = ExcelRangeToCellRange(item.ExcelRange);
                     Cell FXBBH_Cell = SpreadSheet.ActiveSheet.Cells[itemRange.Row, itemRange.Column];
                     string str = FXBBH_Cell.Value.ToString();
-                    str = str.Replace(TableDBName[1].ToString(), Scholdif);
+                    if (!string.IsNullOrWhiteSpace(Scholdif))
+                    {
+                        str = str.Replace(TableDBName[1].ToString(), Scholdif);
+                    }
                     str = str.Replace("_", "-");
 
                     FXBBH_Cell.Value = str;
