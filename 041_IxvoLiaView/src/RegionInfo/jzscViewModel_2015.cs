@@ -33,6 +33,7 @@ namespace IxvoLia.View.RegionInfo
         private bool Cancelsign = false;
         public MdiContainer PageMdiContainer { get; set; }
         private BackgroundWorker RunningWorker = null;
+        private BackgroundWorker CancelledWorker = null;
         public GalaSoft.MvvmLight.Command.RelayCommand CommandOnShowGLBPresent { get; set; }
         public event Action OnShowGLBPresentHandler;
         private string _Propresscontent = string.Empty;
@@ -727,6 +728,8 @@ namespace IxvoLia.View.RegionInfo
             //增加多次点击限制              
             if (this.RunningWorker != null && this.RunningWorker.IsBusy)
                 return;
+            if (this.CancelledWorker != null && this.CancelledWorker.IsBusy)
+                return;
             // This shared flag is reset to true on every start. The cancel command sets it to
             // false to stop generation in progress.
             DataBuild.CanGenerateData = true;
@@ -780,6 +783,7 @@ namespace IxvoLia.View.RegionInfo
                 if (RunningWorker != null)
                 {
                     this.Cancelsign = true;
+                    CancelledWorker = RunningWorker;
                     RunningWorker.CancelAsync();
                     RunningWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(RunningWorker_RunWorkerCompleted);
                     RunningWorker.DoWork -= new DoWorkEventHandler(RunningWorker_DoWork);
