@@ -1383,14 +1383,17 @@ namespace IxvoLia.View.dbsc
                 // flags change.
                 if (RunningWorker != null)
                 {
-                    // CancelAsync only requests cancellation, because the handlers are detached
-                    // immediately afterwards. The builder already running is stopped only through
-                    // DataBuild.CanGenerateData.
+                    // CancelAsync only requests cancellation. A busy worker is kept so the OK
+                    // command ignores clicks until its completion handler releases it. The builder
+                    // already running is stopped only through DataBuild.CanGenerateData.
                     RunningWorker.CancelAsync();
-                    this.RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompleted;
-                    this.RunningWorker.DoWork -= RunningWorker_DoWork;
-                    RunningWorker.Dispose();
-                    RunningWorker = null;
+                    if (!RunningWorker.IsBusy)
+                    {
+                        this.RunningWorker.RunWorkerCompleted -= RunningWorker_RunWorkerCompleted;
+                        this.RunningWorker.DoWork -= RunningWorker_DoWork;
+                        RunningWorker.Dispose();
+                        RunningWorker = null;
+                    }
                     if (signzb != null)
                     {
                         signzb.updatepro -= UpdatePro;
