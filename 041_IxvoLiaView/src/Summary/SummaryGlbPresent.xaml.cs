@@ -212,8 +212,8 @@ namespace IxvoLia.View.Summary
             {
                 string field = item.ToString();
                 // Only columns whose name starts with "z" (any case) are totalled, as Int64. Other
-                // cells stay empty apart from dqmc. A DBNull cell makes Convert.ToInt64 throw. For
-                // example, z1 values 3, 5 and 7 give 15.
+                // cells stay empty apart from dqmc. A DBNull cell is skipped. For example, z1
+                // values 3, 5 and 7 give 15.
                 if (!String.IsNullOrEmpty(field) && field.ToLower().StartsWith("z"))
                 {
                     Int64 result = 0;
@@ -224,6 +224,10 @@ namespace IxvoLia.View.Summary
                         {
                             foreach (var row in rows)
                             {
+                                if (row.IsNull(field))
+                                {
+                                    continue;
+                                }
                                 result += Convert.ToInt64(row[field]);
                             }
                         }
@@ -232,6 +236,10 @@ namespace IxvoLia.View.Summary
                     {
                         foreach (DataRow item1 in dataTable.Rows)
                         {
+                            if (item1.IsNull(field))
+                            {
+                                continue;
+                            }
                             result += Convert.ToInt64(item1[field]);
                         }
                     }
