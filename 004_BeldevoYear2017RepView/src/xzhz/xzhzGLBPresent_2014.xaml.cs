@@ -312,6 +312,10 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
                 {
                     foreach (DataRow row in dataRows)
                     {
+                        if (row.IsNull(colName))
+                        {
+                            continue;
+                        }
                         z += Convert.ToInt64(row[colName]);
                     }
                 }
