@@ -2229,9 +2229,19 @@ namespace IxvoLia.View.Summary
                 // lets the application exit without waiting for it.
                 System.Threading.Thread thread = new System.Threading.Thread(() =>
                 {
-                    if (!this.ExportZongBiaoExcel(dlg.FileName, strDqdmTemp,zbUnit))
+                    try
                     {
-                        MessageBox.Show("批量导出综表Excel失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        if (!this.ExportZongBiaoExcel(dlg.FileName, strDqdmTemp,zbUnit))
+                        {
+                            MessageBox.Show("批量导出综表Excel失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        this.IsLoadingZBVisible = false;
+                        log.Error("批量导出Excel失败", ex);
+                        MessageBox.Show("批量导出Excel失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        return;
                     }
                     this.IsLoadingZBVisible = false;
                     Application.Current.Dispatcher.Invoke(new Action(() =>
@@ -2295,7 +2305,17 @@ namespace IxvoLia.View.Summary
             {
                 System.Threading.Thread thread = new System.Threading.Thread(() =>
                 {
-                    ExportGuoLuBiaoExcel(folderPath, savedDQDMSList.ToArray());
+                    try
+                    {
+                        ExportGuoLuBiaoExcel(folderPath, savedDQDMSList.ToArray());
+                    }
+                    catch (Exception ex)
+                    {
+                        this.IsLoadingZBVisible = false;
+                        log.Error("批量导出过录表失败", ex);
+                        MessageBox.Show("批量导出过录表失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        return;
+                    }
 
                     this.IsLoadingZBVisible = false;
                     Application.Current.Dispatcher.Invoke(new Action(() =>
