@@ -3585,10 +3585,21 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
             try
             {
                 // The export runs on a background thread; the catch below only covers starting
-                // that thread, so an exception inside the export is not caught by it.
+                // that thread, and an exception inside the export is caught within it.
                 ThreadStart ts = () =>
                     {
-                        bool exported = ExportZongBiaoExcel(saveFileDialog.FileName, dqdmTemp, zbUnit);
+                        bool exported;
+                        try
+                        {
+                            exported = ExportZongBiaoExcel(saveFileDialog.FileName, dqdmTemp, zbUnit);
+                        }
+                        catch (Exception ex)
+                        {
+                            IsLoadingZBVisible = false;
+                            log.Error("批量导出Excel失败", ex);
+                            MessageBox.Show("批量导出Excel失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                            return;
+                        }
                         if (!exported)
                         {
                             // This failure message has no owner and is not marshalled to the
@@ -3660,7 +3671,17 @@ namespace Beldevo.Year_2017_Rep.View.xzhz
             {
                 ThreadStart ts = () =>
                 {
-                    ExportGuoLuBiaoExcel(folderPath, savedDQDMSList.ToArray());
+                    try
+                    {
+                        ExportGuoLuBiaoExcel(folderPath, savedDQDMSList.ToArray());
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingZBVisible = false;
+                        log.Error("批量导出过录表失败", ex);
+                        MessageBox.Show("批量导出过录表失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                        return;
+                    }
 
                     IsLoadingZBVisible = false;
 
