@@ -83,8 +83,13 @@ namespace IxvoLia.View.bbdy
             // IsExport is turned off before a preview export, which keeps it apart from a real
             // export.
             ExportExcel.ExportExcelBase.IsExport = false;
-            // Each selection replaces the task field, so a cancel only reaches the most recent
-            // task.
+            // Each selection replaces the task field. The earlier task is unhooked and cancelled
+            // first, so its completion cannot replace the pages of this one.
+            if (task != null)
+            {
+                task.OnRunWorkerCompleted -= new Action<object, object>(task_OnRunWorkerCompleted);
+                task.CancelAsync();
+            }
             task = new ExportExcelTask();
             task.SaveFolder = System.IO.Path.GetTempPath();
             task.OnRunWorkerCompleted += new Action<object, object>(task_OnRunWorkerCompleted);
