@@ -136,14 +136,15 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                                 BottomCtrlVisible = true
                             };
 
-                            // A double-click in the region list picks one region and closes the
-                            // dialog, whereas OK goes through OnDqdmDialogOKHandler, which also
-                            // sets the region name.
+                            // A double-click in the region list picks one region, sets its code
+                            // and name and closes the dialog; OK goes through
+                            // OnDqdmDialogOKHandler, which sets the same fields.
                             Action<object, ModelRegionInfo> onRegionDoubleClick = delegate(object obj, ModelRegionInfo model)
                             {
                                 if (model != null)
                                 {
                                     viewModel.Dqdm = model.DQDM;
+                                    viewModel.Dqmc = model.DQMC;
                                 }
                                 (obj as WPF.MDI.MdiChild).Close();
                             };
