@@ -84,13 +84,14 @@ namespace IxvoLia.View.bbdy
                     case "Dqdm":
                         #region //添加显示弹出 地区代码 窗体
 
-                        // A double-click sets only Dqdm and closes the dialog. The OK path below
-                        // also sets Dqmc.
+                        // A double-click sets Dqdm and Dqmc and closes the dialog. The OK path
+                        // below sets the same fields.
                         Action<object, ModelRegionInfo> onOKOkCalback = delegate (object obj, ModelRegionInfo model)
                         {
                             if (model != null)
                             {
                                 viewModel.Dqdm = model.DQDM;
+                                viewModel.Dqmc = model.DQMC;
                             }
                             (obj as WPF.MDI.MdiChild).Close();
                         };
