@@ -113,6 +113,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         // feeds the merge below.
                         eai.FilePath = Path.Combine(Path.GetTempPath(), eai.FileName);
                         IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excelObj.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDatetime);
+                        pageNumber++;
                         excelObj.Save(eai.FilePath, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
                         exportItems.Add(eai);
                         ExcelSpliterToken token = new ExcelSpliterToken();
@@ -254,9 +255,9 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         eai.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, eai.Name);
                         eai.FilePath = Path.Combine(saveFolder, eai.FileName);
                         // Page number -1 passes the no-page-number setting to AddFooterHeader.
-                        // This branch does not advance pageNumber, so the next table reuses the
-                        // same number.
+                        // The whole table takes one page number, so the next table goes on after it.
                         IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(excelObj.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDatetime);
+                        pageNumber++;
                         excelObj.Save(eai.FilePath, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
                         results.Add(eai);
                         //token拦截
