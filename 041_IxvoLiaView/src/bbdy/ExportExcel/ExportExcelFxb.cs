@@ -95,6 +95,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
                         cell.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, cell.Name);
                         cell.FilePath = Path.Combine(System.IO.Path.GetTempPath(), cell.FileName);
                         ExcelSpliter.ExcelSpliter.AddFooterHeader(source.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumberStep : -1, now);
+                        pageNumberStep++;
                         source.Save(cell.FilePath, SaveOptions.XlsxDefault);
                         hzList.Add(cell);     
                         var token = new ExcelSpliterToken();
@@ -197,6 +198,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
                         cell.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, cell.Name);
                         cell.FilePath = Path.Combine(saveFolder, cell.FileName);
                         ExcelSpliter.ExcelSpliter.AddFooterHeader(source.Worksheets.ActiveWorksheet, viewModel.PrintYeMa?pageNumberStep:-1, now);
+                        pageNumberStep++;
                         source.Save(cell.FilePath, SaveOptions.XlsxDefault);
                         result.Add(cell);
 
