@@ -280,9 +280,9 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                     tokenHandler(token);
                                     if (token.Cancel)
                                     {
-                                        // Cancel breaks only the indicator loop; the outer loop
-                                        // goes on with the next print item.
-                                        break;
+                                        // Returning here stops both the indicator loop and the
+                                        // print-item loop, so no further tables are exported.
+                                        return allExcelAfterSplitItems;
                                     }
                                 }
 
