@@ -245,9 +245,9 @@ namespace IxvoLia.View.bbdy.ExportExcel
                             tokenHandler(token);
                             if (token.Cancel)
                             {
-                                // Leaves only the indicator loop. The outer loop goes on with the
-                                // next table.
-                                break;
+                                // Returning here stops both the indicator loop and the table
+                                // loop, so no further tables are exported.
+                                return splitItems;
                             }
                         }
                         pageNumber++;
