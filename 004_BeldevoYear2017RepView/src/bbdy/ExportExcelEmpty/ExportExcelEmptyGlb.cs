@@ -221,10 +221,10 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcelEmpty
                     one.FileName = String.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, one.Name);
                     one.FilePath = Path.Combine(destDir, one.FileName);
 
-                    // Passing -1 suppresses the page number when PrintYeMa is false. In this
-                    // branch pageNumber is not advanced, so following indicators reuse the same
-                    // number.
+                    // Passing -1 suppresses the page number when PrintYeMa is false. The whole
+                    // sheet takes one page number, so the next indicator goes on after it.
                     IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet,PrintYeMa ? pageNumber : -1, datetime);
+                    pageNumber++;
 
                     ef.Save(one.FilePath, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
                     result.Add(one);
