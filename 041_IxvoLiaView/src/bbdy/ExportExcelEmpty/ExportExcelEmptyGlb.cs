@@ -174,9 +174,10 @@ namespace IxvoLia.View.bbdy.ExportExcelEmpty
                     item.Name = string.Format("{0}{1}",TableNameG,ind.xuhao);
                     item.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, item.Name);
                     item.FilePath = Path.Combine(outputPath, item.FileName);
-                    // In the unsplit branch pageNumber is not incremented, so every indicator's
-                    // file gets the same page number.
+                    // In the unsplit branch the whole sheet takes one page number, so the next
+                    // indicator's file goes on after it.
                     ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, PrintYeMa ? pageNumber : -1, printTime);
+                    pageNumber++;
                     ef.Save(item.FilePath);
                     result.Add(item);
 
