@@ -289,12 +289,9 @@ namespace IxvoLia.View.bbdy
         private int CancellationPending;
         public void CancelAsync()
         {
-            // The flag goes from 0 to 1 here; the token handler tests for exactly 1, so a second
-            // cancel call would no longer read as cancelled.
-            System.Threading.Interlocked.Increment(ref CancellationPending);
-            // Abort raises ThreadAbortException inside DoWork; the exporters catch it and return
-            // early.
-            STAThread.Abort();
+            System.Threading.Interlocked.Exchange(ref CancellationPending, 1);
+            // The flag is read by the token handler, which sets token.Cancel so the exporter
+            // stops on its own and DoWork still reports completion.
         }
         /// <summary>
         /// 报告进度
