@@ -88,8 +88,8 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
                             row["dwdm"] = string.Empty;
                         }
 
-                        // Throws if dqdms is null, unlike the unit codes, which are checked.
-                        row["dqdm"] = string.Join(",", dqdms);
+                        // Like the unit codes, this falls back to an empty string when dqdms is null.
+                        row["dqdm"] = dqdms != null ? string.Join(",", dqdms) : string.Empty;
                         row.Set<Int16>("gjcf", 0);
                         row.Set<Int16>("zxxcfxxlb", 0);
                         row.Set<Int16>("reserved",0);
