@@ -108,9 +108,8 @@ namespace IxvoLia.View.jbdj
                             dr["dwdm"] = string.Empty;//填报单位取得是下级企业代码
                         }
 
-                        // This assumes dqdms is not null. The single-area path always supplies one
-                        // code.
-                        dr["dqdm"] = string.Join(",", dqdms);
+                        // Like dwdm, this falls back to an empty string when dqdms is null.
+                        dr["dqdm"] = dqdms != null ? string.Join(",", dqdms) : string.Empty;
                         // Every header and source field is reset to zero or empty so the exported
                         // sheet does not carry over stored values.
                         dr.Set("gjcf", (short)0);
