@@ -123,18 +123,29 @@ namespace IxvoLia.View.jbjy
                         break;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _viewModel.LoadingVisible = false;
+                MessageBox.Show(ex.Message);
             }
         }
 
         /// <summary>
-        /// Runs on the UI thread when the worker ends, whether it finished or was cancelled, and
-        /// always opens the result list.
+        /// Runs on the UI thread when the worker ends, and opens the result list only when the
+        /// current run finished without cancellation or error.
         /// </summary>
         void processer_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _viewModel.LoadingVisible = false;
+            if (e.Cancelled || sender != processer)
+            {
+                return;
+            }
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             string dqdm = string.Empty;
             // Uses the same "00"-to-empty mapping as the check, so the list covers the region that
             // was validated.
