@@ -145,8 +145,10 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                         break;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _viewModel.LoadingVisible = false;
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -248,6 +250,15 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         private void processerTempCheck_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _viewModel.LoadingVisible = false;
+            if (e.Cancelled || sender != processer)
+            {
+                return;
+            }
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             JBJYListTemp jbjyTempList = new JBJYListTemp();
             jbjyTempList.IsModal = true;
             Container.Children.Add(jbjyTempList);
@@ -256,6 +267,15 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         private void processer_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _viewModel.LoadingVisible = false;
+            if (e.Cancelled || sender != processer)
+            {
+                return;
+            }
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             string dq = string.Empty;
             if (_viewModel.Dqdm != "00")
             {
