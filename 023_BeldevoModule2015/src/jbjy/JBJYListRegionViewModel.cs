@@ -541,6 +541,8 @@ namespace Beldevo.Module2015.jbjy
             LoadDataTaskDispose();
             LoadDataTask = Task.Factory.StartNew(new Action(() =>
             {
+                try
+                {
                 // This is a zero-based row offset, for example page 3 with 500 rows per page
                 // starts at 1000.
                 int index = (PageIndex - 1) * PageSize;
@@ -556,9 +558,23 @@ namespace Beldevo.Module2015.jbjy
                 }
                 ItemsSource = items;
                 ItemsSourceCount = count;
-                // The same task runs both the page query and the total count before hiding the
-                // loading indicator.
-                this.LoadingVisible = false;
+                }
+                catch (Exception ex)
+                {
+                    if (version == System.Threading.Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
+                }
+                finally
+                {
+                    // The same task runs both the page query and the total count before hiding
+                    // the loading indicator, also when the query throws.
+                    if (version == System.Threading.Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        this.LoadingVisible = false;
+                    }
+                }
             }));
         }
 
