@@ -811,6 +811,8 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
             CancellationToken token = cancel.Token;
             LoadDataTask = Task.Factory.StartNew(() =>
             {
+                try
+                {
                 // Zero-based row offset: page 3 with 500 rows per page starts at row 1000.
                 int index = (PageIndex - 1) * PageSize;
                 IDALValidTip bll = DALResolver.Instance.Resolve<IDALValidTip>();
@@ -854,7 +856,21 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                 }
                 this.ItemsSource = items;
                 this.ItemsSourceCount = count;
-                LoadingVisible = false;
+                }
+                catch (Exception ex)
+                {
+                    if (!token.IsCancellationRequested)
+                    {
+                        System.Windows.MessageBox.Show(ex.Message, "提示");
+                    }
+                }
+                finally
+                {
+                    if (!token.IsCancellationRequested)
+                    {
+                        LoadingVisible = false;
+                    }
+                }
             });
         }
 
