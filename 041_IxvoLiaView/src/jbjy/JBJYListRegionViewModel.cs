@@ -550,6 +550,8 @@ namespace IxvoLia.View.jbjy
             // collection itself is created off the UI thread.
             LoadDataTask = Task.Factory.StartNew(() =>
             {
+                try
+                {
                 // PageIndex is 1-based; with PageSize 500, page 3 starts at row (3-1)*500 = 1000.
                 int startindex = (PageIndex - 1) * PageSize;
 
@@ -566,7 +568,21 @@ namespace IxvoLia.View.jbjy
                 }
                 ItemsSource = items;
                 ItemsSourceCount = count;
-                LoadingVisible = false;
+                }
+                catch (Exception ex)
+                {
+                    if (version == Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        MessageBox.Show(ex.Message, "提示");
+                    }
+                }
+                finally
+                {
+                    if (version == Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        LoadingVisible = false;
+                    }
+                }
             });
         }
         ObservableCollection<ModelValidtip> Data(int index, int pageSize, bool? jyType)
