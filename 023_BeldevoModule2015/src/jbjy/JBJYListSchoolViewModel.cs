@@ -384,6 +384,8 @@ namespace Beldevo.Module2015.jbjy
             LoadDataTaskDispose();
             LoadDataTask = Task.Factory.StartNew(() =>
             {
+                try
+                {
                 // Pages start at 1. For example, PageIndex 3 with PageSize 500 gives startIndex
                 // 1000.
                 int startIndex = (PageIndex - 1) * PageSize;
@@ -400,7 +402,21 @@ namespace Beldevo.Module2015.jbjy
                 }
                 ItemsSource = items;
                 ItemsSourceCount = count;
-                LoadingVisible = false;
+                }
+                catch (Exception ex)
+                {
+                    if (version == Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
+                }
+                finally
+                {
+                    if (version == Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        LoadingVisible = false;
+                    }
+                }
             });
         }
 
