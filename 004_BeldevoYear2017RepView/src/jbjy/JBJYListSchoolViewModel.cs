@@ -468,6 +468,8 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
             LoadDataTaskDispose();
             LoadDataTask = Task.Factory.StartNew(() =>
             {
+                try
+                {
                 int start = (PageIndex - 1) * PageSize;
 
                 IDALValidTip dalValidTip = DALResolver.Instance.Resolve<IDALValidTip>();
@@ -527,7 +529,21 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                     return;
                 }
                 ItemsSourceCount = count;
-                this.LoadingVisible = false;
+                }
+                catch (Exception ex)
+                {
+                    if (version == Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
+                }
+                finally
+                {
+                    if (version == Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        this.LoadingVisible = false;
+                    }
+                }
             });
         }
 
