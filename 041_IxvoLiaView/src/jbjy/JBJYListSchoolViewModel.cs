@@ -383,6 +383,8 @@ namespace IxvoLia.View.jbjy
             LoadDataTaskDispose();
             LoadDataTask = Task.Factory.StartNew(() =>
             {
+                try
+                {
                 // Zero-based row offset of the requested page.
                 int rowIndex = (PageIndex - 1) * PageSize;
                 var dalValidtip = DALResolver.Instance.Resolve<IDALValidTip>();
@@ -429,7 +431,21 @@ namespace IxvoLia.View.jbjy
                     return;
                 }
                 ItemsSourceCount = count;
-                LoadingVisible = false;
+                }
+                catch (Exception ex)
+                {
+                    if (version == Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
+                }
+                finally
+                {
+                    if (version == Thread.VolatileRead(ref _LoadVersion))
+                    {
+                        LoadingVisible = false;
+                    }
+                }
             });
         }
         ObservableCollection<ModelValidtip> Data()
