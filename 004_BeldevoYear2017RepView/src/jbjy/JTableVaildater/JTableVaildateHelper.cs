@@ -28,6 +28,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy.JTableVaildater
             var dataState = DataAccess.DALResolver.Instance.Resolve<IDALJTableDataState>();
             var dSManager = new JTableVaildateDataManager();
             var processData = dSManager.Get(dwdm, CodeDBName, DataDBName);
+            if (processData == null) return true;
             var vdDataSet = dSManager.Get(processData);
 
             // Empty tables are collected first and removed afterwards, because removing from
