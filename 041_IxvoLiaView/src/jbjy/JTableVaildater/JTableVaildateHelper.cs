@@ -27,6 +27,7 @@ namespace IxvoLia.View.jbjy.JTableVaildater
             IDALJTableDataState dataStateDAL = DALResolver.Instance.Resolve<IDALJTableDataState>();
             JTableVaildateDataManager manager = new JTableVaildateDataManager();
             JTableProcessData data = manager.Get(dwdm, CodeDBName, DataDBName);
+            if (data == null) return true;
             DataSet dataSet = manager.Get(data);
             List<string> removeKey = new List<string>();
             // Empty tables are collected first and removed afterwards, because the table
