@@ -84,7 +84,7 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                 default:
                     return ShowJYSwitchOption.All;
             }
-            return ShowJYSwitchOption.All;
+            return System.Windows.Data.Binding.DoNothing;
         }
     }
 }
