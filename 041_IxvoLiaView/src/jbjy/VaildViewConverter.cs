@@ -31,15 +31,17 @@ namespace IxvoLia.View.jbjy
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Every case other than a checked "formula" or "danwei" button falls back to All.
-            // Unchecking a button therefore also reports All.
+            // Unchecking a button returns Binding.DoNothing, so with a TwoWay binding only the
+            // checked button writes its value back to the source.
             if (value == null)
                 return ShowJYSwitchOption.All;
             var selected = System.Convert.ToBoolean(value);
             switch (parameter.ToString())
             {
                 case "all":
-                    return ShowJYSwitchOption.All;
+                    if (selected)
+                        return ShowJYSwitchOption.All;
+                    break;
                 case "formula":
                     if (selected)
                         return ShowJYSwitchOption.Formula;
@@ -49,9 +51,9 @@ namespace IxvoLia.View.jbjy
                         return ShowJYSwitchOption.Unit;
                     break;
                 default:
-                    break;
+                    return ShowJYSwitchOption.All;
             }
-            return ShowJYSwitchOption.All;
+            return Binding.DoNothing;
         }
     }
 }
