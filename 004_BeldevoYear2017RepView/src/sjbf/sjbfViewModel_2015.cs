@@ -22,6 +22,8 @@ namespace Beldevo.Year_2017_Rep.View.sjbf
     {
         private Process _ProcessBackup;
         private bool _IsBackUpCanceled;
+        private readonly object _BackupLock = new object();
+        private bool _IsBackupRunning;
 
         #region Property
 
@@ -140,11 +142,21 @@ namespace Beldevo.Year_2017_Rep.View.sjbf
 
             var thread = new Thread(() =>
             {
+                bool ownsBackup = false;
                 try
                 {
+                    lock (_BackupLock)
+                    {
+                        if (!_IsBackupRunning)
+                        {
+                            _IsBackupRunning = true;
+                            _IsBackUpCanceled = false;
+                            ownsBackup = true;
+                        }
+                    }
                     // Checked inside the worker thread, so a second click while a backup runs
                     // shows this message instead of starting another dump.
-                    if (_ProcessBackup != null)
+                    if (!ownsBackup)
                     {
                         MessageBox.Show("数据库备份中，如果要继续请先取消当前备份！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                         return;
@@ -162,12 +174,15 @@ namespace Beldevo.Year_2017_Rep.View.sjbf
                             {
                                 return;
                             }
-                            File.Delete(SavedFilePath);
                         }
                     }
                     if (MessageBox.Show("您确定要对当前帐套进行备份吗？", "提示", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.Cancel)
                     {
                         return;
+                    }
+                    if (File.Exists(SavedFilePath))
+                    {
+                        File.Delete(SavedFilePath);
                     }
                     MessageBox.Show("数据库备份将耗费较长时间，在此过程中请不要离开该页面，否则将取消备份！", "重要提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     // MessageBox and property changes are raised from this worker thread, not the
@@ -176,26 +191,42 @@ namespace Beldevo.Year_2017_Rep.View.sjbf
 
                     string backupCommand = GetBackupCommand();
 
-                    _ProcessBackup = new Process();
-                    _ProcessBackup.StartInfo.FileName = "cmd.exe";  //定义程序
-                    _ProcessBackup.StartInfo.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
-                    _ProcessBackup.StartInfo.UseShellExecute = false; // 是否使用操作系统shell启动
-                    _ProcessBackup.StartInfo.RedirectStandardInput = true;//接受来自调用程序的输入信息
-                    _ProcessBackup.StartInfo.RedirectStandardOutput = true;// 由调用程序获取输出信息
-                    _ProcessBackup.StartInfo.RedirectStandardError = true;// 重定向标准错误输出
-                    _ProcessBackup.StartInfo.CreateNoWindow = true;  //不显示程序窗口
+                    Process process = new Process();
+                    _ProcessBackup = process;
+                    process.StartInfo.FileName = "cmd.exe";  //定义程序
+                    process.StartInfo.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+                    process.StartInfo.UseShellExecute = false; // 是否使用操作系统shell启动
+                    process.StartInfo.RedirectStandardInput = true;//接受来自调用程序的输入信息
+                    process.StartInfo.RedirectStandardOutput = true;// 由调用程序获取输出信息
+                    process.StartInfo.RedirectStandardError = true;// 重定向标准错误输出
+                    process.StartInfo.CreateNoWindow = true;  //不显示程序窗口
 
-                    _ProcessBackup.Start();//启动程序
+                    process.Start();//启动程序
 
-                    // "&exit" makes cmd quit after mysqldump finishes, so WaitForExit returns when
-                    // the dump ends or is killed.
-                    _ProcessBackup.StandardInput.WriteLine(backupCommand + "&exit");
-                    _ProcessBackup.StandardInput.AutoFlush = true;
-                    // Stdout and stderr are redirected but never read; dump output goes to the
-                    // file through the '>' redirect.
-                    _ProcessBackup.WaitForExit();
-                    _ProcessBackup.Close();
-                    _ProcessBackup = null;
+                    // "&&exit 0||exit 1" makes cmd quit after mysqldump finishes with a code that
+                    // reflects the dump result, so WaitForExit returns when the dump ends or is killed.
+                    process.StandardInput.WriteLine(backupCommand + "&&exit 0||exit 1");
+                    process.StandardInput.AutoFlush = true;
+                    // Stdout is redirected but never read; dump output goes to the file through
+                    // the '>' redirect. Stderr is read for the failure message.
+                    string errorText = process.StandardError.ReadToEnd();
+                    process.WaitForExit();
+                    int exitCode = -1;
+                    lock (_BackupLock)
+                    {
+                        if (_ProcessBackup == process)
+                        {
+                            exitCode = process.ExitCode;
+                            process.Close();
+                            _ProcessBackup = null;
+                        }
+                    }
+
+                    if (!_IsBackUpCanceled && exitCode != 0)
+                    {
+                        MessageBox.Show("数据库备份失败！" + Environment.NewLine + errorText, "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        return;
+                    }
 
                     // A kill from CancelBackup still ends here normally, so the flag decides which
                     // message to show; it is reset for the next run.
@@ -210,6 +241,13 @@ namespace Beldevo.Year_2017_Rep.View.sjbf
                 finally
                 {
                     IsLoadingVisible = false;
+                    if (ownsBackup)
+                    {
+                        lock (_BackupLock)
+                        {
+                            _IsBackupRunning = false;
+                        }
+                    }
                 }
             });
             thread.IsBackground = true;
@@ -217,7 +255,7 @@ namespace Beldevo.Year_2017_Rep.View.sjbf
         }
         /// <summary>
         /// Returns an empty string for an empty connection string or any parse failure, in which
-        /// case cmd receives only "&amp;exit".
+        /// case cmd receives only "&amp;&amp;exit 0||exit 1".
         /// </summary>
         private string GetBackupCommand()
         {
@@ -378,10 +416,13 @@ namespace Beldevo.Year_2017_Rep.View.sjbf
                 }
                 // The worker thread may also close and clear this field after WaitForExit, so it
                 // is checked again here.
-                if (_ProcessBackup != null)
+                lock (_BackupLock)
                 {
-                    _ProcessBackup.Close();
-                    _ProcessBackup = null;
+                    if (_ProcessBackup != null)
+                    {
+                        _ProcessBackup.Close();
+                        _ProcessBackup = null;
+                    }
                 }
             }
             catch (Exception ex)
