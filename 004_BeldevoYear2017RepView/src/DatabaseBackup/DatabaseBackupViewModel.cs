@@ -222,10 +222,18 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
             string strConnection = DataBaseHelper.Manager.ConnectionString;
             var th = new Thread(new ThreadStart(delegate {
 
+                bool ownsBackup = false;
                 try
                 {
-                 
-                    if (_ProcessBackup != null)
+                    lock (locker)
+                    {
+                        if (!_IsBackupRunning)
+                        {
+                            _IsBackupRunning = true;
+                            ownsBackup = true;
+                        }
+                    }
+                    if (!ownsBackup)
                     {
                         MessageBox.Show("数据库备份中，如果要继续请先取消当前备份！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                         return;
@@ -241,8 +249,6 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
                                 MessageBoxResult result1 = MessageBox.Show("数据库文件已存在，您是否真的想覆盖以前的数据库吗？覆盖后以前的数据库数据将丢失！！！", "警告", MessageBoxButton.YesNo, MessageBoxImage.Warning);
                                 if (result1 == MessageBoxResult.No)
                                     return;
-
-                                File.Delete(SavedFilePath);
                             }
                         }
                     }
@@ -255,6 +261,10 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
                     MessageBoxResult result = MessageBox.Show(string.Format("您确定要对{0}账套进行备份吗？", CheckedCurrentAccount ? "当前" : "所有"), "提示", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk);
                     if (result == MessageBoxResult.Cancel)
                         return;
+                    if (CheckedCurrentAccount && File.Exists(SavedFilePath))
+                    {
+                        File.Delete(SavedFilePath);
+                    }
 
                     MessageBox.Show("数据库备份将耗费较长时间，在此过程中请不要离开该页面，否则将取消备份！", "重要提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
 
@@ -370,6 +380,13 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
                 finally
                 {
                     IsLoadingVisible = false;
+                    if (ownsBackup)
+                    {
+                        lock (locker)
+                        {
+                            _IsBackupRunning = false;
+                        }
+                    }
                 }
             }));
             th.IsBackground = true ; 
@@ -577,6 +594,7 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
 
         private Process _ProcessBackup;
         private bool _IsBackUpCanceled;
+        private bool _IsBackupRunning;
         /// <summary>
         /// 锁定对象
         /// </summary>
