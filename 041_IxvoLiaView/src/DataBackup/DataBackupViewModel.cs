@@ -37,6 +37,8 @@ namespace IxvoLia.View.DataBackup
 
         private Process _ProcessBackup;
         private bool _IsBackUpCanceled;
+        private readonly object _BackupLock = new object();
+        private bool _IsBackupRunning;
         private string _LoadingTipContent = "数据库备份中...";
         private bool _IsLoadingVisible;
         private string _SavedFilePath;
@@ -414,11 +416,20 @@ namespace IxvoLia.View.DataBackup
 
         private void RunBackup()
         {
+            bool ownsBackup = false;
             try
             {
-                // Guards against a second backup while one is running; only MySQL sets
-                // _ProcessBackup, so SQL Server backups are not blocked this way.
-                if (_ProcessBackup != null)
+                // Guards against a second backup while one is running, MySQL or SQL Server; the
+                // flag is taken under the lock, so two quick clicks cannot both pass.
+                lock (_BackupLock)
+                {
+                    if (!_IsBackupRunning)
+                    {
+                        _IsBackupRunning = true;
+                        ownsBackup = true;
+                    }
+                }
+                if (!ownsBackup)
                 {
                     MessageBox.Show("数据库备份中，如果要继续请先取消当前备份！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     return;
@@ -434,7 +445,6 @@ namespace IxvoLia.View.DataBackup
                         {
                             return;
                         }
-                        File.Delete(SavedFilePath);
                     }
                 }
                 else
@@ -447,6 +457,10 @@ namespace IxvoLia.View.DataBackup
                 }
                 if (MessageBox.Show("您确定要对当前账套进行备份吗？", "提示", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.Cancel)
                     return;
+                if (CheckedCurrentAccount && File.Exists(SavedFilePath))
+                {
+                    File.Delete(SavedFilePath);
+                }
                 MessageBox.Show("数据库备份将耗费较长时间，在此过程中请不要离开该页面，否则将取消备份！", "重要提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 IsLoadingVisible = true;
                 if (IxvoLia.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.MySql)
@@ -568,6 +582,13 @@ namespace IxvoLia.View.DataBackup
             finally
             {
                 IsLoadingVisible = false;
+                if (ownsBackup)
+                {
+                    lock (_BackupLock)
+                    {
+                        _IsBackupRunning = false;
+                    }
+                }
             }
         }
     }
