@@ -155,7 +155,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
             set
             {
                 _XXDM = value;
-                RaisePropertyChanged("XXDMS");
+                RaisePropertyChanged("XXDM");
 
                 // Rebuilds the tooltip on every set so it always shows the latest school code.
                 XXDMToolTip = "多个地区代码以英文字符逗号分开;当前选择的学校代码：" + _XXDM; 
@@ -329,16 +329,18 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                 // Shows the busy indicator before the worker starts. Each dispatcher branch below
                 // turns it off again.
                 IsLoadingVisible = true;
+                ModelAccountInfo deletingZhangTao = SelectedZhangTao;
                 // The delete runs on a separate thread so the window stays responsive while the
                 // account set, its databases and its dataset are removed. Collection edits and
                 // message boxes after the delete are sent back through the dispatcher.
                 System.Threading.Thread thread = new System.Threading.Thread(() =>
                 {
                     // Empty or missing region code: the DAL is never called and nothing is
-                    // deleted. This path returns without resetting IsLoadingVisible.
-                    if (SelectedZhangTao.DQDM == null || SelectedZhangTao.DQDM.Trim().Length == 0)
+                    // deleted. This path resets IsLoadingVisible before returning.
+                    if (deletingZhangTao.DQDM == null || deletingZhangTao.DQDM.Trim().Length == 0)
                     {
                         System.Windows.MessageBox.Show("账套删除出错！", "提示", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+                        IsLoadingVisible = false;
                         return;
                     }
                     IsLoadingVisible = true;
@@ -349,16 +351,16 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                     {
                         // Deletion is by AccountID. If no DAL resolves, result stays false and the
                         // failure branch runs.
-                        result = dal.DeleteAccountAndDBSAndDataset(SelectedZhangTao.AccountID, UserContext.Instance.Account == null ? 0 : UserContext.Instance.Account.AccountID);
+                        result = dal.DeleteAccountAndDBSAndDataset(deletingZhangTao.AccountID, UserContext.Instance.Account == null ? 0 : UserContext.Instance.Account.AccountID);
                     }
                     if (result)
                     {
                         System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                         {
-                            // The current-set check must run before SelectedZhangTao is cleared
-                            // below, since it reads the selected set's AccountID.
+                            // The current-set check reads the deleted set's AccountID, taken
+                            // when the delete started.
                             bool isCurrent = false;
-                            if (UserContext.Instance.Account != null && SelectedZhangTao.AccountID == UserContext.Instance.Account.AccountID)
+                            if (UserContext.Instance.Account != null && deletingZhangTao.AccountID == UserContext.Instance.Account.AccountID)
                             {
                                 isCurrent = true;
                             }
@@ -367,7 +369,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                             // leave the later ones in the list.
                             for (int i = 0; i < ZhangTaoSource.Count; i++)
                             {
-                                if (ZhangTaoSource[i].Name == SelectedZhangTao.Name)
+                                if (ZhangTaoSource[i].Name == deletingZhangTao.Name)
                                 {
                                     ZhangTaoSource.RemoveAt(i);
                                     break;
@@ -383,7 +385,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                             {
                                 UserContext.Instance.Login();
                             }
-                            // Cleared last because every step above still reads the selection.
+                            // Cleared last, once every step above is done.
                             SelectedZhangTao = null;
                             IsLoadingVisible = false;
                         }));
