@@ -385,13 +385,15 @@ namespace IxvoLia.View.AccountSets
                 }
 
                 this.IsLoadingVisible = true;
+                ModelAccountInfo deletingZhangTao = SelectedZhangTao;
                 Thread t = new Thread(() =>
                    {
                        // Runs on the worker thread, so this message box is shown off the UI
-                       // thread, and IsLoadingVisible stays true on this path.
-                       if (SelectedZhangTao.DQDM == null || SelectedZhangTao.DQDM.Trim().Length == 0)
+                       // thread, and IsLoadingVisible is reset on this path.
+                       if (deletingZhangTao.DQDM == null || deletingZhangTao.DQDM.Trim().Length == 0)
                        {
                            MessageBox.Show("账套删除出错！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                           this.IsLoadingVisible = false;
                            return;
                        }
                        this.IsLoadingVisible = true;
@@ -401,16 +403,16 @@ namespace IxvoLia.View.AccountSets
                        if (dal != null)
                        {
                            // The current account ID (0 before any switch) is passed along with the one being deleted.
-                           success = dal.DeleteAccountAndDBSAndDataset(SelectedZhangTao.AccountID, UserContext.Instance.Account == null ? 0 : UserContext.Instance.Account.AccountID);
+                           success = dal.DeleteAccountAndDBSAndDataset(deletingZhangTao.AccountID, UserContext.Instance.Account == null ? 0 : UserContext.Instance.Account.AccountID);
                        }
                        if (success)
                        {
                            Application.Current.Dispatcher.Invoke(new Action(() =>
                               {
                                 bool oprlogIn = false;
-                                  // Taken before SelectedZhangTao is cleared below, because the
-                                  // value is needed after the list changes.
-                                  if (UserContext.Instance.Account != null && SelectedZhangTao.AccountID == UserContext.Instance.Account.AccountID)
+                                  // Taken from the deleted set before the list changes, because the
+                                  // value is needed after it.
+                                  if (UserContext.Instance.Account != null && deletingZhangTao.AccountID == UserContext.Instance.Account.AccountID)
                                   {
                                       oprlogIn = true;
                                   }
@@ -420,7 +422,7 @@ namespace IxvoLia.View.AccountSets
                                   for (int i = 0; i < ZhangTaoSource.Count; i++)
                                   {
                                       
-                                      if (ZhangTaoSource[i].Name == SelectedZhangTao.Name)
+                                      if (ZhangTaoSource[i].Name == deletingZhangTao.Name)
                                       {
                                           ZhangTaoSource.RemoveAt(i);
                                           break;
