@@ -166,6 +166,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                 return;
             this._ZtglViewModel.ExistingXXDM = string.Empty;
             this._ZtglViewModel.Account.DWDM = arg2.XXDM;
+            this._ZtglViewModel.Account.DQDM = arg2.DQDM;
         }
 
         private void tbdqdm_KeyUp(object sender, KeyEventArgs e)
