@@ -180,6 +180,7 @@ namespace IxvoLia.View.AccountSets
             _ZtglViewModel.ExistingXXDM = string.Empty;
 
             _ZtglViewModel.Account.DWDM = arg2.XXDM;
+            _ZtglViewModel.Account.DQDM = arg2.DQDM;
         }
 
         /// <summary>
