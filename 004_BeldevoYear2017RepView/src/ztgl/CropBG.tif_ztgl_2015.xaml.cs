@@ -135,6 +135,8 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
 
         private void CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
+            if (e.EditAction == DataGridEditAction.Cancel)
+                return;
             // The editing element is assumed to be a TextBox, which holds for the single text
             // column in the grid.
             string NewZTMC = ((e.EditingElement as TextBox).Text);
