@@ -133,6 +133,8 @@ namespace IxvoLia.View.AccountSets
 
         private void CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
+            if (e.EditAction == DataGridEditAction.Cancel)
+                return;
             string ZTTitle = (e.EditingElement as TextBox).Text;
             // ZTName holds the name captured in BeginningEdit; the database is only touched when
             // the text has actually changed.
