@@ -111,10 +111,9 @@ namespace Beldevo.Module2015.buildforms
                                 break;
                             }
                             var str = dt.Rows[i]["TableName"].ToString().ToLower();
-                            // The match is a case-insensitive substring test, so a filter such as
-                            // "z4" also clears z4a, z4b, z4j and the other tables whose names
-                            // contain it.
-                            if (str.Contains(tableName.ToLower()))
+                            // The match is a case-insensitive exact test against the table and its
+                            // sub-indicator table, so a filter such as "z4" clears z4 and z4f only.
+                            if (str == tableName.ToLower() || str == tableName.ToLower() + "f")
                             {
                                 dalZb.DeleteData(str);
                             }
@@ -556,11 +555,14 @@ namespace Beldevo.Module2015.buildforms
                     dataSaver.DataTableSave(zbProcess.GetSaveData(), ZBinforlist[dbname].IndicatorNumber, ZBinforlist[dbname].SubIndicatorNumber);
 
                 }
-                // This check and the Add run outside any lock, even though several workers call
+                // This check and the Add run under lock (this), because several workers call
                 // them concurrently.
-                if (!buildSuccessTableNames.Contains(dbname))
+                lock (this)
                 {
-                    buildSuccessTableNames.Add(dbname);
+                    if (!buildSuccessTableNames.Contains(dbname))
+                    {
+                        buildSuccessTableNames.Add(dbname);
+                    }
                 }
 
                 return true;
