@@ -111,7 +111,7 @@ namespace Beldevo.Module2015.buildforms
                         for (int i = 0; i < dt.Rows.Count; i++)
                         {
                             var str = dt.Rows[i]["TableName"].ToString().ToLower();
-                            if (str.Contains(tableName.ToLower()))
+                            if (str == tableName.ToLower() || str == tableName.ToLower() + "f")
                             {
                                 // The name is lowercased before the suffix is added, unlike the
                                 // unfiltered branch, which keeps the case of the stored name.
