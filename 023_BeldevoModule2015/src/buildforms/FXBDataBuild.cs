@@ -291,10 +291,12 @@ namespace Beldevo.Module2015.buildforms
                     // Saving is serialized, because dtsave is shared by every task.
                     dtsave.DataTableSave(fxb.GetSaveData(), FXBinforlist[dbname].Znum, 0);
                 }
-                // The check before Add avoids duplicates, but the list is changed outside the
-                // lock.
-                if (!buildSuccessTableNames.Contains(dbname))
-                    buildSuccessTableNames.Add(dbname);
+                // The check before Add avoids duplicates, and both run under the lock.
+                lock (this)
+                {
+                    if (!buildSuccessTableNames.Contains(dbname))
+                        buildSuccessTableNames.Add(dbname);
+                }
                 return true;
             }
             catch (Exception ex)
