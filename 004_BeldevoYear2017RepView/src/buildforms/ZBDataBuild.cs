@@ -696,9 +696,12 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                 dataSaver.DataTableSave(z.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf);
                 // The same table is generated for many regions and levels, so it is recorded only
                 // once.
-                if (!buildSuccessTableNames.Contains(dbname))
+                lock (this)
                 {
-                    buildSuccessTableNames.Add(dbname);
+                    if (!buildSuccessTableNames.Contains(dbname))
+                    {
+                        buildSuccessTableNames.Add(dbname);
+                    }
                 }
             }
             catch (Exception ex)
@@ -837,9 +840,12 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                 }
                 // Rows are saved under the same main and attached counts as the regional tables.
                 dataSaver.DataTableSave(z.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf);
-                if (!buildSuccessTableNames.Contains(dbname))
+                lock (this)
                 {
-                    buildSuccessTableNames.Add(dbname);
+                    if (!buildSuccessTableNames.Contains(dbname))
+                    {
+                        buildSuccessTableNames.Add(dbname);
+                    }
                 }
             }
             catch (Exception ex)
