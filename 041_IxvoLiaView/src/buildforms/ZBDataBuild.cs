@@ -721,8 +721,11 @@ namespace IxvoLia.View.buildforms
 
                 // A table is built once per region and level, so the Contains check keeps each
                 // name listed only once.
-                if (!buildSuccessTableNames.Contains(dbname))
-                    buildSuccessTableNames.Add(dbname);
+                lock (this)
+                {
+                    if (!buildSuccessTableNames.Contains(dbname))
+                        buildSuccessTableNames.Add(dbname);
+                }
 
                 return true;
             }
@@ -870,8 +873,11 @@ namespace IxvoLia.View.buildforms
                 //保存数据
                 dataSaver.DataTableSave(zbBase.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf);
 
-                if (!buildSuccessTableNames.Contains(dbname))
-                    buildSuccessTableNames.Add(dbname);
+                lock (this)
+                {
+                    if (!buildSuccessTableNames.Contains(dbname))
+                        buildSuccessTableNames.Add(dbname);
+                }
 
                 return true;
             }
