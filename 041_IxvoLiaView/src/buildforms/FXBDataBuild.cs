@@ -345,9 +345,12 @@ namespace IxvoLia.View.buildforms
                     dtsave.DataTableSave(fb.GetSaveData(), FXBinforlist[dbname].Znum, 0);
                 }
                 // A table may be reported more than once, but each name is recorded only once.
-                if (!buildSuccessTableNames.Contains(dbname))
+                lock (this)
                 {
-                    buildSuccessTableNames.Add(dbname);
+                    if (!buildSuccessTableNames.Contains(dbname))
+                    {
+                        buildSuccessTableNames.Add(dbname);
+                    }
                 }
                 return true;
             }
