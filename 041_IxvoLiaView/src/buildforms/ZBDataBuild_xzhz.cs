@@ -88,9 +88,8 @@ namespace IxvoLia.View.buildforms
         /// <summary>
         /// Clears the _xzhz copy of each table listed by SelectDelete. With no filter, every listed
         /// table is cleared. With a filter, a listed table is cleared when its lowercased name
-        /// contains any filter entry, compared without case, so a short filter such as "z4" also
-        /// matches z4a, z4jb and the other z4 tables. A listed table can be cleared more than once
-        /// when several filter entries match it. An empty or null SelectDelete result clears
+        /// equals a filter entry or that entry with "f" appended, compared without case, so a
+        /// filter such as "z4" matches z4 and z4f only. An empty or null SelectDelete result clears
         /// nothing.
         /// </summary>
         protected override void DeleteData(List<string> TableName = null)
@@ -115,7 +114,7 @@ namespace IxvoLia.View.buildforms
                         for (int i = 0; i < dt.Rows.Count; i++)
                         {
                             string str2 = dt.Rows[i]["TableName"].ToString().ToLower();
-                            if (str2.Contains(str1.ToLower()))
+                            if (str2 == str1.ToLower() || str2 == str1.ToLower() + "f")
                             {
                                 // The lowercased name is used here, while the unfiltered branch
                                 // uses the name exactly as stored.
