@@ -123,6 +123,8 @@ namespace AnnualReport.Tests.Views2015
             DataSet data = manager.Get(county);
             Assert.Equal(5, Convert.ToInt32(Assert.Single(data.Tables["j3"].Rows.Cast<DataRow>())["v_num"]));
             Assert.Empty(data.Tables["jb"].Rows);
+            // A unit with no data state has nothing to check.
+            Assert.True(JTableVaildateHelper.Vaildate(new Beldevo.Formula.ValidTipService.JTableValidate(), "320103", "", ""));
         }
 
         /// <summary>

@@ -312,5 +312,23 @@ namespace AnnualReport.Tests.Views2015
             byte[] dbf = File.ReadAllBytes(file);
             Assert.Equal(2, BitConverter.ToInt32(dbf, 4));
         }
+
+        /// <summary>
+        /// 分析表生成's save (DataSaveFXB): a generated table with no rows adds no insert, so the rows of the
+        /// other tables are still stored.
+        /// </summary>
+        [Fact]
+        public void AnAnalysisTableWithNoRowsDoesNotStopTheSave()
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("CREATE TABLE f1 (dqdm varchar(9), levelnum int, f01 int); CREATE TABLE f2 (dqdm varchar(9), levelnum int, f01 int);");
+            Func<DataTable> table = () => new DataTable { Columns = { "dqdm", "levelnum", "f01" } };
+            DataTable rows = table();
+            rows.Rows.Add("320102", 2, 5);
+            var saver = new Beldevo.Module2015.buildforms.DataSaveFXB();
+
+            Assert.True(saver.DataTableSave(new Dictionary<string, DataTable> { { "f1$empty", table() }, { "f2$empty", rows } }, 1));
+            Assert.True(saver.finishSave());
+            Assert.Equal(5, Convert.ToInt32(SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, "select f01 from f2", null).Rows[0][0]));
+        }
     }
 }
