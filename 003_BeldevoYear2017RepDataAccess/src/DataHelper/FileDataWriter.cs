@@ -43,7 +43,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
         /// </summary>
         ~FileDataWriter()
         {
-            // Finalization also deletes the file, even if Dispose was never called.
+            // Finalization also deletes the file of a writer that was never closed or disposed.
             Dispose();
         }
 
@@ -239,6 +239,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
                 finally
                 {
                     sw.Close();
+                    GC.SuppressFinalize(this);
                 }
             }
             catch (Exception)
@@ -254,7 +255,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
             Close();
             try
             {
-                // The file is deleted whenever the writer is disposed or finalized, so callers
+                // The file is deleted whenever the writer is disposed or finalized unclosed, so callers
                 // must read or copy it before releasing this object.
                 if (File.Exists(FilePath))
                     SecurePath.SecureFileDelete(FilePath);
