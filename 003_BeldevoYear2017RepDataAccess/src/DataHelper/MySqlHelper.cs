@@ -481,9 +481,13 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
                 {
                     for (int i = 0; i < ColCount; i++)
                     {
-                        // A DBNull is written as an empty field. No quoting or escaping is done,
-                        // so a value containing the terminator or a line break shifts the columns.
-                        if (!Convert.IsDBNull(dr[i]))
+                        // A DBNull is written as \N, which the bulk load reads as NULL. Backslashes,
+                        // the terminator and line breaks in text are escaped with a backslash.
+                        if (Convert.IsDBNull(dr[i]))
+                        {
+                            sw.Write("\\N");
+                        }
+                        else
                         {
                             if (dtable.Columns[i].DataType == typeof(DateTime))
                             {
@@ -492,7 +496,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
                             }
                             else
                             {
-                                sw.Write(dr[i].ToString());
+                                sw.Write(dr[i].ToString().Replace("\\", "\\\\").Replace(fieldTerminator, "\\" + fieldTerminator).Replace("\r", "\\r").Replace("\n", "\\n"));
                             }
                         }
                         if (i < ColCount - 1)
