@@ -20,10 +20,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
     public class SqlServerDALsjcs : MySqlDALsjcs
     {
         /// <summary>
-        /// Matches "Initial Catalog=name;" with or without quotes. It is used to point the
+        /// Matches "Initial Catalog=name" or "Database=name", with or without quotes, last or not. It is used to point the
         /// connection string at the temp database.
         /// </summary>
-        private static Regex sqlServerdatabaseRegex = new Regex(@"Initial Catalog\=[\']?\w+[\']?;", RegexOptions.IgnoreCase);
+        private static Regex sqlServerdatabaseRegex = new Regex(@"(?<=^|;)\s*(Initial Catalog|Database)\s*=\s*[\']?[^;']+[\']?\s*(;|$)", RegexOptions.IgnoreCase);
 
         /// <summary>
         /// Masks the password value before the connection string is written to the log.
