@@ -25,7 +25,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
         /// Matches the catalog setting, quoted or not, so RunSqlFile can point the same connection
         /// string at the temporary database.
         /// </summary>
-        private static Regex sqlServerdatabaseRegex = new Regex(@"Initial Catalog\=[\']?\w+[\']?;", RegexOptions.IgnoreCase);
+        private static Regex sqlServerdatabaseRegex = new Regex(@"(?<=^|;)\s*(Initial Catalog|Database)\s*=\s*[\']?[^;']+[\']?\s*(;|$)", RegexOptions.IgnoreCase);
 
         //创建临时数据库
         public override void CreateTempDatabaseOrClearData(int userType)
