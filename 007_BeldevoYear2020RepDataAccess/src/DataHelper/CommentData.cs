@@ -80,11 +80,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.DataHelper
         }
 
         /// <summary>
-        /// 含分隔符或换行的值加引号输出
+        /// 含分隔符、引号或换行的值加引号输出
         /// </summary>
         private static string EscapeCsvField(string value, string fieldTerminator)
         {
-            if ((fieldTerminator.Length > 0 && value.Contains(fieldTerminator)) || value.IndexOfAny(new[] { '\r', '\n' }) >= 0)
+            if ((fieldTerminator.Length > 0 && value.Contains(fieldTerminator)) || value.IndexOfAny(new[] { '\r', '\n', '"' }) >= 0)
             {
                 return "\"" + value.Replace("\"", "\"\"") + "\"";
             }
