@@ -103,6 +103,11 @@ namespace IxvoLia.DataAccess.Helper
                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
                     querySql, pStartIndex + 1, pStartIndex + pCount, string.IsNullOrEmpty(pSortColumn) ? "(SELECT NULL)" : pSortColumn, pSortOrder);
             }
+            else
+            {
+                queryString.Clear();
+                queryString.AppendFormat("SELECT {0}", querySql);
+            }
         }
     }
 }
