@@ -55,8 +55,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Helper
         {
             string selectColumn = queryString.ToString();
 
-            // With a count of zero or less the builder is left unchanged, so the caller runs its
-            // plain select with no paging.
+            // With a count of zero or less only the SELECT keyword is added, as on MySQL, so the
+            // caller runs its plain select with no paging.
             if (pCount > 0)
             {
                 queryString.Clear();
@@ -73,6 +73,11 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Helper
                 // so start 0 with count 10 returns rows 1 to 10, and start 10 rows 11 to 20.
                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
                     selectColumn, pStartIndex + 1, (pStartIndex + pCount), pSortColumn, pSortOrder);
+            }
+            else
+            {
+                queryString.Clear();
+                queryString.AppendFormat("SELECT {0}", selectColumn);
             }
         }
 
