@@ -78,13 +78,19 @@ namespace Beldevo.DataAccess.Helper
         /// </summary>
         private static void BuildSqlServerPageSql(int pStartIndex, int pCount, string pSortColumn, string pSortOrder, StringBuilder queryString)
         {
-            // ROW_NUMBER needs an ORDER BY, so an empty sort column orders by a constant. pCount is
-            // used as the upper row number of the range, not as a page size.
+            // ROW_NUMBER needs an ORDER BY, so an empty sort column orders by a constant. The start
+            // is zero based and pCount a page size, as in MySQL's LIMIT; without paging only the
+            // SELECT keyword is added.
             string queryColumnString = queryString.ToString();
             if (pCount > 0)
             {
                  queryString.Clear();
-                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", queryColumnString, pStartIndex, pCount, string.IsNullOrEmpty(pSortColumn) ? "(SELECT NULL)" : pSortColumn, pSortOrder);
+                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", queryColumnString, pStartIndex + 1, pStartIndex + pCount, string.IsNullOrEmpty(pSortColumn) ? "(SELECT NULL)" : pSortColumn, pSortOrder);
+            }
+            else
+            {
+                queryString.Clear();
+                queryString.AppendFormat("SELECT {0}", queryColumnString);
             }
         }
     }
