@@ -73,13 +73,17 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Helper
             //需要全部数据时不分页
             if (pCount > 0)
             {
-                // The builder is only rewritten when paging, so a count of zero or less leaves the
-                // caller's text exactly as passed in.
+                // A count of zero or less only gets the SELECT keyword, as on MySQL.
                 queryString.Clear();
                 // ROW_NUMBER starts at 1, so a zero-based start maps to rows start+1 through
                 // start+count, e.g. start 20 and count 10 select rows 21 to 30.
                 string sortColumn = SanitizeSortColumn(pSortColumn);
                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}", sql, pStartIndex + 1, pStartIndex + pCount, string.IsNullOrEmpty(sortColumn) ? "(SELECT NULL)" : sortColumn, SanitizeSortOrder(pSortOrder));
+            }
+            else
+            {
+                queryString.Clear();
+                queryString.AppendFormat("SELECT {0}", sql);
             }
         }
 
