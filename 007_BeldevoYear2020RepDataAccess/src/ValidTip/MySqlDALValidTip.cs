@@ -677,7 +677,12 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             {
                 queryString.Clear();
                 queryString.AppendFormat("SELECT *  FROM (  SELECT ROW_NUMBER() OVER ( order by {3} {4} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
-                    qs, pStartIndex + 1, pStartIndex + pCount, pSortColumn, pSortOrder);
+                    qs, pStartIndex + 1, pStartIndex + pCount, string.IsNullOrEmpty(pSortColumn) ? "(SELECT NULL)" : pSortColumn, pSortOrder);
+            }
+            else
+            {
+                queryString.Clear();
+                queryString.AppendFormat("SELECT {0}", qs);
             }
         }
 
