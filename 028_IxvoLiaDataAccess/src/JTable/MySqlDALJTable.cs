@@ -160,7 +160,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS XXLBDM,0 AS
                     break;
             }
 
-            sql += string.Format(" LIMIT {0},{1}", index, pagePize);
+            sql += string.Format(" ORDER BY DWDM LIMIT {0},{1}", index, pagePize);
             return SqlHelper.DataBaseHelper.GetDataTable(sql);
         }
         public DataTable GetValidDW(string dwdm, string codeDBName = "", string dataDBName = "")
