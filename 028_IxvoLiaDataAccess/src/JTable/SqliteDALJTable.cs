@@ -161,7 +161,7 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
                 default:
                     break;
             }
-            sql += string.Format(@" LIMIT {0},{1}", index, pagePize);
+            sql += string.Format(@" ORDER BY DWDM LIMIT {0},{1}", index, pagePize);
             return SqlHelper.DataBaseHelper.GetDataTable(sql);
         }
 
