@@ -176,7 +176,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.JTable
                     strSql =string.Format("SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`, '' AS `PHX`, '' AS `MZXX`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r  ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  r.`DQDM` LIKE '{0}%' AND ((r.`levelNum`=2 AND LENGTH(r.`DQDM`)>6) OR r.`levelNum`=-1)" ,dqdm, dataDBName, codeDBName);
                     break;
             }           
-            strSql +=string.Format(" LIMIT {0},{1}", index, pagePize);
+            strSql +=string.Format(" ORDER BY DWDM LIMIT {0},{1}", index, pagePize);
             return SqlHelper.DataBaseHelper.GetDataTable(strSql);
         }
         /// <summary>
