@@ -231,8 +231,8 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
             // LIMIT takes an offset and a count, so index is the number of rows to skip, not a
             // page number. For example, index 20 with pagePize 10 returns rows 21 to 30. For "all"
             // the UNION is wrapped as TEMP so the limit pages the combined result. A jtableType
-            // outside the cases leaves sql empty, so only the LIMIT clause is sent.
-            sql += string.Format(" LIMIT {0},{1}", index, pagePize);
+            // outside the cases leaves sql empty, so only the ORDER BY and LIMIT clauses are sent.
+            sql += string.Format(" ORDER BY DWDM LIMIT {0},{1}", index, pagePize);
             DataTable result = SqlHelper.DataBaseHelper.GetDataTable(sql);
             return result;
         }
