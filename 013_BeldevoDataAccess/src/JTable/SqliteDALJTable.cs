@@ -199,9 +199,8 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
             }
 
             // SQLite LIMIT offset,count: index is the zero-based row offset, not a page number.
-            // Index 20 with size 10 returns rows 21 to 30. No ORDER BY is given, so the order
-            // between pages is not fixed.
-            sqlText += string.Format(" LIMIT {0},{1}", index, pagePize);
+            // Index 20 with size 10 returns rows 21 to 30, ordered by unit code.
+            sqlText += string.Format(" ORDER BY DWDM LIMIT {0},{1}", index, pagePize);
             return SqlHelper.DataBaseHelper.GetDataTable(sqlText);
         }
 
