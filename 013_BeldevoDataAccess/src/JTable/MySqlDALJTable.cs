@@ -158,7 +158,7 @@ namespace Beldevo.DataAccess.JTable
                     sql = region + " AND ((r.levelNum=2 AND LENGTH(r.DQDM)>6) OR r.levelNum=-1)";
                     break;
             }
-            sql = string.Format(sql, dataDBName, codeDBName) + " LIMIT @index,@pageSize";
+            sql = string.Format(sql, dataDBName, codeDBName) + " ORDER BY DWDM LIMIT @index,@pageSize";
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql,
                 new MySqlParameter("@dqdm", dqdm), new MySqlParameter("@index", index), new MySqlParameter("@pageSize", pagePize));
         }
