@@ -231,6 +231,10 @@ namespace IxvoLia.DataAccess.Region
             {
                 strSQL += string.Format(" and DQMCSZM like '%{0}%'", EscapeValue(dqmcFirstChar));
             }
+            if (!string.IsNullOrEmpty(defaultDQDM) && defaultDQDM != "00")
+            {
+                strSQL += string.Format(" and DQDM like '{0}%'", EscapeValue(defaultDQDM));
+            }
             if (levelnum > -1)
             {
                 strSQL += string.Format(" and levelNum<={0}", levelnum);
