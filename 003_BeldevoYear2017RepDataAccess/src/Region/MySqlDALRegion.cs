@@ -324,6 +324,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
 
             sql += " AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C' ";
 
+            if (!string.IsNullOrEmpty(defaultDQDM) && defaultDQDM != "00")
+            {
+                sql += string.Format(" and DQDM like '{0}%'", EscapeSql(defaultDQDM));
+            }
             if (levelnum > -1)
             {
                 sql += string.Format(" AND levelNum<={0}", levelnum);
