@@ -269,6 +269,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
                 strSql += string.Format(" AND DQMCSZM LIKE '%{0}%'", EscapeSql(dqmcFirstChar));
             }
             strSql += " AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C' ";
+            if (!string.IsNullOrEmpty(defaultDQDM) && defaultDQDM != "00")
+            {
+                strSql += string.Format(" and DQDM like '{0}%'", EscapeSql(defaultDQDM));
+            }
             if (levelnum > -1)
             {
                 strSql += string.Format(" AND levelNum<={0}", levelnum);
