@@ -263,6 +263,10 @@ namespace Beldevo.DataAccess.Region
                 sql += string.Format(" and DQMCSZM like '%{0}%'", Escape(dqmcFirstChar));
             }
 
+            if (!string.IsNullOrEmpty(defaultDQDM) && defaultDQDM != "00")
+            {
+                sql += string.Format(" and DQDM like '{0}%'", Escape(defaultDQDM));
+            }
             if (levelnum > -1)
             {
                 sql += string.Format(" and levelNum<={0}", levelnum);
