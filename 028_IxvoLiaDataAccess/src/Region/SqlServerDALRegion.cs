@@ -1220,7 +1220,7 @@ namespace IxvoLia.DataAccess.Region
             where = string.Join(" or ", dqdms);
             // Picks the identifier column that matches the row's level: -1 educ, 0 prov, 1 city, 2
             // coun. The items in the caller's list are overwritten with the SQL conditions.
-            string strSql = string.Format("select (case levelnum when -1 then educ when 0 then prov when 1 then city when 2 then coun end) as dqbs from regioninfo where dqbs is not null and ({0})", where);
+            string strSql = string.Format("select (case levelnum when -1 then educ when 0 then prov when 1 then city when 2 then coun end) as dqbs from regioninfo where (case levelnum when -1 then educ when 0 then prov when 1 then city when 2 then coun end) is not null and ({0})", where);
             return SqlHelper.DataBaseHelper.GetDataTable(strSql);
         }
         #endregion
