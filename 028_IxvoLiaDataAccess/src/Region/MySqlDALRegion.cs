@@ -997,7 +997,7 @@ namespace IxvoLia.DataAccess.Region
             // Each level maps to a different identifier column: -1 to educ, 0 to prov, 1 to city,
             // 2 to coun. Any other level gives NULL, and those rows are filtered out. The input
             // list is overwritten with the generated conditions.
-            strsql = string.Format("select (case levelnum when -1 then educ when 0 then prov when 1 then city when 2 then coun end) as dqbs from regioninfo where ISNULL(dqbs)=0 and ({0})",strdqdms);
+            strsql = string.Format("select (case levelnum when -1 then educ when 0 then prov when 1 then city when 2 then coun end) as dqbs from regioninfo where (case levelnum when -1 then educ when 0 then prov when 1 then city when 2 then coun end) is not null and ({0})",strdqdms);
             return SqlHelper.DataBaseHelper.GetDataTable(strsql);
         }
         public DataTable SelectDQBS(string dqdm)
