@@ -490,7 +490,7 @@ namespace IxvoLia.DataAccess.School
         /// <returns></returns>
         public List<ModelSchoolInfo> SelectAllFSB(string xxdm,bool global=false)
         {
-            string str7WLast = xxdm.Substring(xxdm.Count() - 1);
+            string str7WLast = xxdm.Substring(0, xxdm.Count() - 1);
             List<ModelSchoolInfo> list = new List<ModelSchoolInfo>();
 
             string strSql = string.Format(
