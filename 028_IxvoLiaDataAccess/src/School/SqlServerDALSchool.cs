@@ -824,8 +824,8 @@ namespace IxvoLia.DataAccess.School
         /// <returns></returns>
         public List<ModelSchoolInfo> SelectAllFSB(string xxdm, bool global = false)
         {
-            //分站标识码
-            string fzbsm = xxdm.Substring(xxdm.Count() - 1);
+            //去掉分站标识码后的前缀
+            string fzbsm = xxdm.Substring(0, xxdm.Count() - 1);
             List<ModelSchoolInfo> SchoolInfoS = new List<ModelSchoolInfo>();
             string seleceSql = string.Format("SELECT s.*,r.DQMC,ls.LSGXMC,lb.XXLBMC,cx.CXFLMC FROM {0}dbo.schoolinfo s JOIN {0}dbo.regioninfo r ON s.DQDM=r.DQDM JOIN {1}.dbo.lsgxdminfo ls ON s.LSGXDM=ls.LSGXDM JOIN {1}.dbo.xxlbdminfo lb ON s.XXLBDM=lb.XXLBDM JOIN {1}.dbo.cxfldminfo cx ON s.CXFLDM=cx.CXFLDM WHERE s.XXDM like @FZBSM and s.XXDM != @XXDM"
                 , global ? SqlHelper.DBCodeName + "." : ""
