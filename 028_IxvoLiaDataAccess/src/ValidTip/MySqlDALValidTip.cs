@@ -64,7 +64,7 @@ namespace IxvoLia.DataAccess.ValidTip
             if (model.TipContent != null)
             {
                 sbColumn.Append("TipContent,");
-                sbValue.Append(string.Format("'{0}',", model.TipContent));
+                sbValue.Append(string.Format("'{0}',", SqlStringHelper.EscapeLiteral(model.TipContent)));
             }
             if (model.Fresult != null)
             {
@@ -76,7 +76,7 @@ namespace IxvoLia.DataAccess.ValidTip
             if (model.ERRORINFO != null)
             {
                 sbColumn.Append("ERRORINFO,");
-                sbValue.Append(string.Format("'{0}',", model.ERRORINFO));
+                sbValue.Append(string.Format("'{0}',", SqlStringHelper.EscapeLiteral(model.ERRORINFO)));
             }
             if (model.CELLField != null)
             {
@@ -130,7 +130,7 @@ namespace IxvoLia.DataAccess.ValidTip
             }
             if (model.TipContent != null)
             {
-                strSql.AppendFormat("TipContent='{0}',", model.TipContent);
+                strSql.AppendFormat("TipContent='{0}',", SqlStringHelper.EscapeLiteral(model.TipContent));
             }
             else
             {
@@ -147,7 +147,7 @@ namespace IxvoLia.DataAccess.ValidTip
             strSql.AppendFormat("DYOption={0},", model.DYOption);
             if (model.ERRORINFO != null)
             {
-                strSql.AppendFormat("ERRORINFO='{0}',", model.ERRORINFO);
+                strSql.AppendFormat("ERRORINFO='{0}',", SqlStringHelper.EscapeLiteral(model.ERRORINFO));
             }
             else
             {
@@ -353,7 +353,7 @@ namespace IxvoLia.DataAccess.ValidTip
         public bool UpdateTipContent(ModelValidtip item, string newTipContent)
         {
 
-            string strSql = string.Format("UPDATE validtip SET TipContent='{5}' where DWDM='{0}' and ZXXCFXXLB='{1}' and GJCF={2} and Reserved={3} and FormulaID='{4}'", item.DWDM, item.ZXXCFXXLB, item.GJCF, item.Reserved, item.FormulaID, newTipContent);
+            string strSql = string.Format("UPDATE validtip SET TipContent='{5}' where DWDM='{0}' and ZXXCFXXLB='{1}' and GJCF={2} and Reserved={3} and FormulaID='{4}'", item.DWDM, item.ZXXCFXXLB, item.GJCF, item.Reserved, item.FormulaID, SqlStringHelper.EscapeLiteral(newTipContent));
             return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), null) > 0;
         }
 
@@ -370,7 +370,7 @@ namespace IxvoLia.DataAccess.ValidTip
 
             StringBuilder where = new StringBuilder();
 
-            where.AppendFormat(" * FROM {1} where DWDM='{0}'", dwdm, table);
+            where.AppendFormat(" * FROM {1} where DWDM='{0}'", SqlStringHelper.EscapeLiteral(dwdm), table);
 
 
             if (zxxcfxxlb != null)
