@@ -652,7 +652,7 @@ namespace IxvoLia.DataAccess.Zbinfor
             string filterCondition = GetXianAttributeCondition(xzqh, sxmz, gmlq, bjsx, jjsx, lptk, dqbs);
             if (!string.IsNullOrEmpty(filterCondition))
             {
-                sql += string.Format(" and {0} ", filterCondition);
+                sql += string.Format(sql.Contains(" where ") ? " and dqdm in (select dqdm from regioninfo where {0}) " : " where dqdm in (select dqdm from regioninfo where {0}) ", filterCondition);
             }
             sql += string.Format("  order by dqdm", new object[0]);
 
