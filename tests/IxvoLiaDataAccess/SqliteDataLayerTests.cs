@@ -81,6 +81,19 @@ namespace AnnualReport.Tests.IxvoLiaDataAccess
         }
 
         [Fact]
+        public void ThePagedRegionSearchKeepsToTheDefaultRegionAndTheRegionMarksAreRead()
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("insert into regioninfo (DQDM, DQMC, levelNum, PROV, CITY) values ('32','江苏省',0,'东部',null), ('3201','南京市',1,null,'省会'), ('3202','无锡市',1,null,null), ('320102','玄武区',2,null,null)");
+            IDALRegion regions = DALResolver.Instance.Resolve<IDALRegion>();
+            // Under the default region 3201 only its rows are listed, as Count counts them.
+            var found = regions.SelectDQDMOrDQMCOrFirstCharStartWith("3201", "32", "", 0, 10, null, null, false, "regioninfo");
+            Assert.Equal(new[] { "3201", "320102" }, found.Select(r => r.DQDM).OrderBy(d => d));
+            // Each listed region's mark of its level; a region without one is left out.
+            DataTable marks = regions.SelectDQBS(new List<string> { "32", "3201", "3202" });
+            Assert.Equal(new[] { "东部", "省会" }, marks.Rows.Cast<DataRow>().Select(r => r["dqbs"].ToString()).OrderBy(m => m));
+        }
+
+        [Fact]
         public void AUnitsEntryTablesAndTheirStateAreSavedInOneTransaction()
         {
             SqlHelper.DataBaseHelper.ExecuteNonQuery("create table j3_1 (RecordID int, DWDM varchar(11), DQDM varchar(9), j_hj bigint)");
