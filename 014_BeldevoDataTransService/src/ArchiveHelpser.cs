@@ -29,7 +29,21 @@ namespace Beldevo.DataTransService
             {
                 try
                 {
-                    Directory.Delete(dir, true);
+                    if (delRoot)
+                    {
+                        Directory.Delete(dir, true);
+                    }
+                    else
+                    {
+                        foreach (string file in Directory.GetFiles(dir))
+                        {
+                            File.Delete(file);
+                        }
+                        foreach (string sub in Directory.GetDirectories(dir))
+                        {
+                            Directory.Delete(sub, true);
+                        }
+                    }
                 }
                 catch (Exception ex)
                 {
