@@ -28,6 +28,16 @@ namespace IxvoLia.ExcelSpliter
         private object previewLocker;
 
         /// <summary>
+        /// Raised on each GotoPage call; a render only shows its document if it is still the latest.
+        /// </summary>
+        private int renderVersion;
+
+        /// <summary>
+        /// The XPS package behind the shown document; kept open while the viewer reads its pages.
+        /// </summary>
+        private XpsDocument openXpsDocument;
+
+        /// <summary>
         /// Each "page" of this control is one whole file from SourcePaths. Scrolling past the top
         /// or bottom of the shown document moves to the previous or next file.
         /// </summary>
@@ -213,6 +223,7 @@ namespace IxvoLia.ExcelSpliter
         {
             lock (this.previewLocker)
             {
+                var renderId = ++this.renderVersion;
                 if (this.SourcePaths != null && this.SourcePaths.Count >= pageNum && pageNum > 0)
                 {
                     string path = SourcePaths[pageNum - 1];
@@ -244,11 +255,13 @@ namespace IxvoLia.ExcelSpliter
                                     // that owns the viewer.
                                     this.Dispatcher.Invoke(new Action(() =>
                                     {
-                                        using (var doc = new XpsDocument(path, FileAccess.Read))
+                                        var doc = new XpsDocument(path, FileAccess.Read);
+                                        this.documentViewer.Document = doc.GetFixedDocumentSequence();
+                                        if (this.openXpsDocument != null)
                                         {
-                                            this.documentViewer.Document = doc.GetFixedDocumentSequence();
-                                            doc.Close();
+                                            this.openXpsDocument.Close();
                                         }
+                                        this.openXpsDocument = doc;
                                     }));
                                     break;
                                 }
@@ -270,13 +283,20 @@ namespace IxvoLia.ExcelSpliter
                                     file.Save(xpsPath);
                                     this.Dispatcher.Invoke(new Action(() =>
                                     {
-                                        FixedDocumentSequence sequence = null;
-                                        using (var doc = new XpsDocument(xpsPath, FileAccess.Read))
+                                        // A conversion that a later page change overtook does not
+                                        // replace the newer document.
+                                        if (renderId != this.renderVersion)
                                         {
-                                            sequence = doc.GetFixedDocumentSequence();
-                                            doc.Close();
+                                            return;
                                         }
+                                        var doc = new XpsDocument(xpsPath, FileAccess.Read);
+                                        FixedDocumentSequence sequence = doc.GetFixedDocumentSequence();
                                         this.documentViewer.Document = sequence;
+                                        if (this.openXpsDocument != null)
+                                        {
+                                            this.openXpsDocument.Close();
+                                        }
+                                        this.openXpsDocument = doc;
                                     }));
                                     break;
                                 }
