@@ -65,6 +65,16 @@ namespace Beldevo.ExcelSpliter
         private object previewLocker;
 
         /// <summary>
+        /// Raised on each GotoPage call; a render only shows its document if it is still the latest.
+        /// </summary>
+        private int renderVersion;
+
+        /// <summary>
+        /// The XPS package behind the shown document; kept open while the viewer reads its pages.
+        /// </summary>
+        private XpsDocument openXpsDocument;
+
+        /// <summary>
         /// 打印事件
         /// </summary>
         public event Action<object, string> OnPageRenderBeginHandler;
@@ -203,6 +213,7 @@ namespace Beldevo.ExcelSpliter
             lock (previewLocker)
             {
 
+                int renderId = ++renderVersion;
                 if (SourcePaths != null && pageNum >= 1 && SourcePaths.Count >= pageNum)
                 {
                     string path = SourcePaths[pageNum - 1];
@@ -223,11 +234,13 @@ namespace Beldevo.ExcelSpliter
                                 {
                                     this.Dispatcher.Invoke(new Action(() =>
                                     {
-                                        using (XpsDocument document = new XpsDocument(path, FileAccess.Read))
+                                        XpsDocument document = new XpsDocument(path, FileAccess.Read);
+                                        this.documentViewer.Document = document.GetFixedDocumentSequence();
+                                        if (openXpsDocument != null)
                                         {
-                                            this.documentViewer.Document = document.GetFixedDocumentSequence();
-                                            document.Close();
+                                            openXpsDocument.Close();
                                         }
+                                        openXpsDocument = document;
                                     }));
                                 }
                                 else
@@ -253,13 +266,19 @@ namespace Beldevo.ExcelSpliter
                                     // loading and assigning happen through the Dispatcher.
                                     this.Dispatcher.Invoke(new Action(() =>
                                     {
-                                        FixedDocumentSequence document = null;
-                                        using (XpsDocument doc = new XpsDocument(xpsPath, FileAccess.Read))
+                                        // A conversion that a later page change overtook does not
+                                        // replace the newer document.
+                                        if (renderId != renderVersion)
                                         {
-                                            document = doc.GetFixedDocumentSequence();
-                                            doc.Close();
+                                            return;
                                         }
-                                        this.documentViewer.Document = document;
+                                        XpsDocument doc = new XpsDocument(xpsPath, FileAccess.Read);
+                                        this.documentViewer.Document = doc.GetFixedDocumentSequence();
+                                        if (openXpsDocument != null)
+                                        {
+                                            openXpsDocument.Close();
+                                        }
+                                        openXpsDocument = doc;
                                     }));
 
                                 }
