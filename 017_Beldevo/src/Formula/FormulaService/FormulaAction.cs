@@ -172,6 +172,7 @@ namespace Beldevo.Formula.FormulaService
                 // line.
                 var action = FormulaActionFactory.CreateFormulaAction(item.RunType);
                 action.InitialDate(_DataSet, _JTableSetting, item, _Split);
+                action._ModelValidtip = action.InitialModelValidtip();
                 var temp = action.IntermediateResultsExecute();
                 sb.AppendFormat("{0}{1}", temp, FormulaCommentString.CELLFieldJionStr);
             }
