@@ -95,9 +95,12 @@ namespace Beldevo.Formula.Service
 
         public void jTableValidateDicClear()
         {
-            if (_jTableValidateDic.Count > 0)
+            lock (_padlock)
             {
-                _jTableValidateDic = new Dictionary<string, List<ModelFormulaItem>>();
+                if (_jTableValidateDic.Count > 0)
+                {
+                    _jTableValidateDic = new Dictionary<string, List<ModelFormulaItem>>();
+                }
             }
         }
 
@@ -151,11 +154,14 @@ namespace Beldevo.Formula.Service
 
             string key = sb.ToString();
 
-            if (!_jTableValidateDic.Keys.Contains<string>(key))
+            lock (_padlock)
             {
-                InitialjTableValidateDic(tableNames, key);
+                if (!_jTableValidateDic.Keys.Contains<string>(key))
+                {
+                    InitialjTableValidateDic(tableNames, key);
+                }
+                results = _jTableValidateDic[key];
             }
-            results = _jTableValidateDic[key];
             return results;
 
         }
