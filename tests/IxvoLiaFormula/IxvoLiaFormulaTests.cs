@@ -40,6 +40,7 @@ namespace AnnualReport.Tests.IxvoLiaFormula
         public void Dispose()
         {
             manager.ClearDate();
+            JTableFormulaQueue.Instance.jTableValidateDicClear();
             FormulaCSRunManager.Instance.UnLoad();
             foreach (string file in new[] { JTableFormulaQueue.Instance.FormulaFileName, JTableFormulaQueue.Instance.FormulaCustomFileName,
                 JTableFormulaQueue.Instance.CsFilename, JTableFormulaQueue.Instance.DllFilename, SettingFile })
@@ -110,6 +111,31 @@ namespace AnnualReport.Tests.IxvoLiaFormula
             Assert.False(tips.Find(t => t.FormulaID == "1").Check);
             Assert.Equal("j1.j_01,j1.j_02", tips.Find(t => t.FormulaID == "1").CELLField);
             Assert.True(tips.Find(t => t.FormulaID == "2").Check);
+        }
+
+        [Fact]
+        public void FailedCheckGivesItsIntermediateResultThatTakesTheSchoolType()
+        {
+            // Checked by school type (split 2): the intermediate result's xxlbdm rule parameter is
+            // the zxxcfxxlb value of the school's tables.
+            ModelFormulaItem item = Formula("3", "dwdm==\"1\"");
+            item.ModelParamMapColumnList.Add(new ModelParamMapColumn { ParamName = "dwdm", ParamType = (int)ModelParamType.分表规则参数列 });
+            var middle = new ModelFormulaItem(2, 2, 1) { FormulaID = "3", Formula = "xxlbdm", RunType = 1, DbTableName = "j1", JBDM = "j1" };
+            middle.ModelParamMapColumnList.Add(new ModelParamMapColumn { ParamName = "xxlbdm", ParamType = (int)ModelParamType.分表规则参数列 });
+            item.IntermediateResultsList.Add(middle);
+            manager.ModelFormulaItemCollection.Add(item);
+            string msg;
+            Assert.True(manager.CompileAllFormulaToDll(out msg, new Dictionary<string, string>(CheckValues) { { "xxlbdm", "\"211\"" } }), msg);
+
+            var table = new DataTable("j1");
+            table.Columns.Add("zxxcfxxlb", typeof(short));
+            table.Rows.Add((short)211);
+            var data = new DataSet();
+            data.Tables.Add(table);
+
+            var validate = new JTableValidate();
+            Assert.False(validate.Validate(data, new JTableSetting { DWDM = "3401000001", DQDM = "340100", XXLBDM = 211 }, 2));
+            Assert.Equal("[211]", validate.GetModelValidtipList()[0].Fresult);
         }
     }
 }

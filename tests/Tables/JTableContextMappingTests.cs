@@ -93,5 +93,22 @@ namespace AnnualReport.Tests.Tables
             Assert.Equal("2", context.JTableCellMonitorDic["j1"]["j1_b"]);
             Assert.False(context.JTableCellMonitorDic["j1"].ContainsKey("j1_c"));
         }
+
+        [Fact]
+        public void DataTableTakesUppercaseTypesAndMakesOtherTypesString()
+        {
+            var mapping = new ModelJTableMapping { DataTableName = "j1", Items = new System.Collections.Generic.List<ModelJTableMappingItem>
+            {
+                new ModelJTableMappingItem { DataColumnName = "j1_a", DataOption = ReadWriteOptions.ReadWrite, DBType = "BIGINT" },
+                new ModelJTableMappingItem { DataColumnName = "j1_b", DataOption = ReadWriteOptions.ReadWrite, DBType = "VARCHAR(50)" },
+                new ModelJTableMappingItem { DataColumnName = "j1_c", DataOption = ReadWriteOptions.ReadWrite, DBType = "decimal" },
+            } };
+
+            System.Data.DataTable table = ReporterConfigratrue.MappingToDatatable(mapping);
+
+            Assert.Equal(typeof(long), table.Columns["j1_a"].DataType);
+            Assert.Equal(typeof(string), table.Columns["j1_b"].DataType);
+            Assert.Equal(typeof(string), table.Columns["j1_c"].DataType);
+        }
     }
 }
