@@ -137,6 +137,7 @@ namespace IxvoLia.JTableLib.Common
                 // built from the value. A null value throws in SetJTableCellMonitorDic, after the
                 // field has already changed.
                 _ReporterSetting = value;
+                _AllMapping = null;
                 // Monitor entries are added to the existing map and never cleared here, so setting
                 // the value twice doubles the action codes unless Reset runs first.
                 SetJTableCellMonitorDic(value);
