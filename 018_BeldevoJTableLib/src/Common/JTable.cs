@@ -164,12 +164,13 @@ namespace Beldevo.JTableLib.Common
         }
         /// <summary>
         /// Builds the lookup tables that link data column names and cell positions to sheet cells.
-        /// Both listener sets are cleared first, but DataColumnNameToCellDic is not, so a second
-        /// call on the same instance with the same mapping throws on a duplicate key.
+        /// Both listener sets and DataColumnNameToCellDic are cleared first, so a second call on
+        /// the same instance rebuilds them.
         /// </summary>
         public virtual void ReanderFormat()
         {
             DataCellListened.Clear();
+            DataColumnNameToCellDic.Clear();
             CellTBR_FZR_LSFS_TBRQClickListened.Clear();
             List<ModelJTableMappingItem> items = Mapping.Items;
             ModelJTableMappingItem item = null;
@@ -1073,7 +1074,7 @@ namespace Beldevo.JTableLib.Common
             for (int i = 0; i < items.Count; i++)
             {
                 item = items[i];
-                if (item.DataOption == ReadWriteOptions.ReadWrite)
+                if (item.DataOption == ReadWriteOptions.ReadWrite && item.ExcelPosition != null)
                 {
                     this.ActiveSheet.SetValue(item.ExcelPosition[0], item.ExcelPosition[1], SheetArea.Cells, "0", true);
                 }
