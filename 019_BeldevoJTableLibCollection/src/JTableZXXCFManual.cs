@@ -101,9 +101,8 @@ namespace Beldevo.JTableLibCollection
                                     break;
                                 case "j_sl_jgs":
                                     // This column takes the largest child value instead of the
-                                    // sum. If there are no child tables, Max on an empty long
-                                    // sequence throws, whereas Sum would give 0.
-                                    targetTable.SetRow<long>(0, item.DataColumnName, childTables.Max(itor => itor.Value.Achieve<long>(0, item.DataColumnName)));
+                                    // sum. With no child tables it is 0, as Sum gives.
+                                    targetTable.SetRow<long>(0, item.DataColumnName, childTables.Select(itor => itor.Value.Achieve<long>(0, item.DataColumnName)).DefaultIfEmpty(0L).Max());
                                     break;
                                 case "j_sl_ncxss":
                                     // This copies one child's own value into the category column
