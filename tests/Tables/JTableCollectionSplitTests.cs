@@ -170,6 +170,20 @@ namespace AnnualReport.Tests.Tables
         }
 
         [Fact]
+        public void ManualSplitWithOnlyTheSchoolsOwnFormsWritesZeroForTheStructureCount()
+        {
+            // No form of the other categories is filed yet: the sums and the structure count are 0.
+            ModelJTableMapping mapping = Mapping("j2_1");
+            mapping.Items.Add(new ModelJTableMappingItem { DataColumnName = "j_sl_jgs", DataOption = ReadWriteOptions.ReadWrite, DBType = "bigint" });
+            DataTable school = Find(Tables(new List<ModelJTableMapping> { mapping }), "j2_1", 414);
+            school.SetRow(0, "j_sl_jgs", 3L);
+            var state = new ModelJTableDataState { DWDM = School().DWDM, ZXXCFMode = 2 };
+
+            Assert.True(new JTableCollection().Spliter(Reporter(), School(), state, new List<ModelJTableMapping> { mapping }, new[] { school }));
+            Assert.Equal(0L, school.Achieve<long>(0, "j_sl_jgs"));
+        }
+
+        [Fact]
         public void BeldevoSplitMovesUnsplitRowsToTheNextCategoryWithStudents()
         {
             // The 2015 client's form (018 JTableView) splits j2_4 through the Beldevo copy of the
