@@ -98,6 +98,24 @@ namespace AnnualReport.Tests.Year2017Views
         }
 
         /// <summary>
+        /// The mode switch's mappings (GetAllMapping) are those of the report kind set last: a school's
+        /// after a higher-education school's.
+        /// </summary>
+        [Fact]
+        public void TheMappingsFollowTheReportKindSetLast()
+        {
+            JTableContext.Instance.Year = 2017;
+            var reporters = ReporterConfigratrue.ReadReport(JTableContext.Instance.JTableReprotXMLPath()).Reporters;
+            JTableContext.Instance.ReporterSetting = reporters.Find(r => r.Sign == IxvoLia.JTableLibUnity.ReporterHelper.SchoolOption("111"));
+            JTableContext.Instance.GetAllMapping();
+            ModelReporter school = reporters.Find(r => r.Sign == IxvoLia.JTableLibUnity.ReporterHelper.SchoolOption("211"));
+
+            JTableContext.Instance.ReporterSetting = school;
+
+            Assert.Equal(school.Tables.Select(t => t.Sign), JTableContext.Instance.GetAllMapping().Select(m => m.Sign));
+        }
+
+        /// <summary>
         /// 校验提示信息说明 (Jytsxxsm, the data-change list): a unit's change entries are listed by region, and the
         /// shipped reasons workbook (JTable/2017/Formula) offers reasons for the entry's table, indicator and change.
         /// </summary>
