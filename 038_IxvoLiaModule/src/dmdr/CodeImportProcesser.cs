@@ -636,6 +636,12 @@ namespace IxvoLia.Module.dmdr
                             };
                             foreach (string tempTable in alterNames)
                             {
+                                // The class tables are dropped only where staged ones replace them below.
+                                if ((tempTable == this.regionClassInfo || tempTable == this.schoolClassInfo)
+                                    && !(year == 2016 && UserContext.Instance.AccountSchoolInfo == null))
+                                {
+                                    continue;
+                                }
                                 controller.DropDatatable(this.targetDatabase, tempTable);
                             }
 
@@ -1231,13 +1237,23 @@ namespace IxvoLia.Module.dmdr
                                 }
                             }
                             // The classification lists are written only when non-empty. A failed
-                            // write is not reported.
-                            if (schoolClassList.Count > 0 && codeImport.InsertClassInfoToDataBase(schoolClassList, schoolClassDataTableName))
+                            // write fails the import.
+                            if (schoolClassList.Count > 0)
                             {
+                                if (!codeImport.InsertClassInfoToDataBase(schoolClassList, schoolClassDataTableName))
+                                {
+                                    MessageBox.Show("写入数据库出现错误");
+                                    return false;
+                                }
                                 schoolClassList.Clear();
                             }
-                            if (regionClassList.Count > 0 && codeImport.InsertClassInfoToDataBase(regionClassList, regionClassDataTableName))
+                            if (regionClassList.Count > 0)
                             {
+                                if (!codeImport.InsertClassInfoToDataBase(regionClassList, regionClassDataTableName))
+                                {
+                                    MessageBox.Show("写入数据库出现错误");
+                                    return false;
+                                }
                                 regionClassList.Clear();
                             }
                             #endregion
