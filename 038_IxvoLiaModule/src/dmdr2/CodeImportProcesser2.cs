@@ -266,9 +266,14 @@ namespace IxvoLia.Module.dmdr2
                     string[] tableNameArray = new string[] { regionInfo, compareRegionOriginalHave, regionClassInfo, compareRegionClassOriginalHave, schoolClassInfo, compareSchoolClassOriginalHave, schoolInfo, compareSchoolOriginalHave };
                     // The live tables must be dropped before the renames, since a rename onto an
                     // existing name cannot take its place. The comparison tables are dropped as
-                    // well, because they are only needed for the account check.
+                    // well, because they are only needed for the account check. The class tables
+                    // are dropped only where staged ones replace them below.
                     foreach (var v in tableNameArray)
                     {
+                        if ((v == regionClassInfo || v == schoolClassInfo) && !(year == 2016 && UserContext.Instance.AccountSchoolInfo == null))
+                        {
+                            continue;
+                        }
                         ctrl.DropDatatable(targetDatabase, v);
                     }
                     ctrl.RenameDatatable(targetDatabase, importRegionDatatableName, regionInfo);
@@ -809,13 +814,18 @@ namespace IxvoLia.Module.dmdr2
                                 }
                             }
 
-                            // Classification rows still buffered are written at the end, but a
-                            // failed classification insert does not make the method return false.
+                            // Classification rows still buffered are written at the end, and a
+                            // failed classification insert makes the method return false.
                             if (listSchoolClass.Count > 0)
                             {
                                 if (helper.InsertClassInfoToDataBase(listSchoolClass, schoolClassDataTableName))
                                 {
                                     listSchoolClass.Clear();
+                                }
+                                else
+                                {
+                                    MessageBox.Show("写入数据库出现错误");
+                                    return false;
                                 }
                             }
 
@@ -824,6 +834,11 @@ namespace IxvoLia.Module.dmdr2
                                 if (helper.InsertClassInfoToDataBase(listRegionClass, regionClassDataTableName))
                                 {
                                     listRegionClass.Clear();
+                                }
+                                else
+                                {
+                                    MessageBox.Show("写入数据库出现错误");
+                                    return false;
                                 }
                             }
                         }
