@@ -569,11 +569,16 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
 
                         // The old live and compare tables are dropped first so their names are
                         // free for the renames. From here on the live tables are the new
-                        // package's.
+                        // package's. The class tables are dropped only where staged ones replace
+                        // them below.
                         var dropList = new string[] { regionInfo, compareRegionOriginalHave, regionClassInfo, compareRegionClassOriginalHave, schoolClassInfo, compareSchoolClassOriginalHave, schoolInfo, compareSchoolOriginalHave,
                         compareSchoolDifference,schoolzxxTableName,schoolImportzxxTableName };
                         foreach (string name in dropList)
                         {
+                            if ((name == regionClassInfo || name == schoolClassInfo) && !(year >= 2017 && IxvoLia.Configuration.UserContext.Instance.AccountSchoolInfo == null))
+                            {
+                                continue;
+                            }
                             controllerDAL.DropDatatable(targetDatabase, name);
                         }
                         controllerDAL.RenameDatatable(targetDatabase, importRegionDatatableName, regionInfo);
@@ -1132,13 +1137,18 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                             }
 
                             // Classification rows left at the end are written here. A failed
-                            // insert is not reported and the method still returns true.
+                            // insert fails the import.
                             if (schoolClassification.Count > 0)
                             {
                                 if (helper.InsertClassInfoToDataBase(schoolClassification, schoolClassDataTableName))
                                 {
                                     schoolClassification.Clear();
                                     SchoolClassDQDMCache.Clear();
+                                }
+                                else
+                                {
+                                    MessageBox.Show("写入数据库出现错误");
+                                    return false;
                                 }
                             }
 
@@ -1148,6 +1158,11 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                 {
                                     regionClassification.Clear();
                                     RegionClassDQDMCache.Clear();
+                                }
+                                else
+                                {
+                                    MessageBox.Show("写入数据库出现错误");
+                                    return false;
                                 }
                             }
                         }
