@@ -972,12 +972,17 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                                 }
                             }
                             // Classification rows are flushed last. If one of these inserts fails,
-                            // the import is not stopped.
+                            // the import fails.
                             if (schoolClassifyList.Count > 0)
                             {
                                 if (helper.InsertClassInfoToDataBase(schoolClassifyList, schoolClassDataTableName))
                                 {
                                     schoolClassifyList.Clear();
+                                }
+                                else
+                                {
+                                    System.Windows.MessageBox.Show("写入数据库出现错误");
+                                    return false;
                                 }
                             }
                             if (regionClassifyList.Count > 0)
@@ -985,6 +990,11 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                                 if (helper.InsertClassInfoToDataBase(regionClassifyList, regionClassDataTableName))
                                 {
                                     regionClassifyList.Clear();
+                                }
+                                else
+                                {
+                                    System.Windows.MessageBox.Show("写入数据库出现错误");
+                                    return false;
                                 }
                             }
                         }
