@@ -288,7 +288,11 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
             {
                 MessageBox.Show("代码导入取消");
             }
-            else if (e.Error == null && e.Result != null && Convert.ToInt32(e.Result) == 1)
+            else if (e.Error != null)
+            {
+                MessageBox.Show("代码导入失败：" + e.Error.Message);
+            }
+            else if (e.Result != null && Convert.ToInt32(e.Result) == 1)
             {
                 viewModel.CodeDQDM = processer.dqdm;
                 viewModel.CodeVersion = processer.packageVersion.ToString();
