@@ -285,9 +285,13 @@ namespace Beldevo.Module.dmdr
             }
             else
             {
-                // The worker sets Result to 1 only on full success. An error or a null result (early
-                // return) shows no success message.
-                if (e.Error == null && e.Result != null && Convert.ToInt32(e.Result) == 1)
+                // The worker sets Result to 1 only on full success. An error is reported; a null
+                // result (early return) shows no success message.
+                if (e.Error != null)
+                {
+                    MessageBox.Show("代码导入失败：" + e.Error.Message);
+                }
+                else if (e.Result != null && Convert.ToInt32(e.Result) == 1)
                 {
                     viewModel.CodeDQDM = p.dqdm;
                     viewModel.CodeVersion = p.packageVersion.ToString();
