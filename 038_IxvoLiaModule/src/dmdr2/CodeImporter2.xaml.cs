@@ -196,12 +196,14 @@ namespace IxvoLia.Module.dmdr2
                 this.viewModel.CodeVersion = obj.packageVersion.ToString();
                 MessageBox.Show("代码导入成功");
             }
-            this.viewModel.LoadingVisible = false;
-            // Handlers are detached and the field cleared so a later import starts from a fresh
-            // processer.
+            if (this.processer == null || this.processer == obj)
+                this.viewModel.LoadingVisible = false;
+            // Handlers are detached and the field cleared, unless a newer import already holds it,
+            // so a later import starts from a fresh processer.
             obj.ProgressChanged -= new ProgressChangedEventHandler(processer_ProgressChanged);
             obj.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(processer_RunWorkerCompleted);
-            this.processer = null;
+            if (this.processer == obj)
+                this.processer = null;
         }
 
         void processer_ProgressChanged(object sender, ProgressChangedEventArgs e)
