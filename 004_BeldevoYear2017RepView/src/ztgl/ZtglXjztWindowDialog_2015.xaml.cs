@@ -101,9 +101,9 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                         break;
                     case "xxdm":
                         //弹出学校代码选择窗口
-                        string identityXXDM = string.Empty;
-                        // Unlike the region branch, identityXXDM is never read afterwards; the
-                        // school picker is filtered by Account.DQDM directly.
+                        string identityXXDM = this._ZtglViewModel.Account.DQDM;
+                        // "00" is treated as no region filter, so the school picker receives an
+                        // empty code then and the current region code otherwise.
                         if (!string.IsNullOrEmpty(this._ZtglViewModel.Account.DQDM) && this._ZtglViewModel.Account.DQDM == "00")
                             identityXXDM = string.Empty;
                         Action<object, ModelSchoolInfo> action2 = (obj, model) =>
@@ -119,7 +119,7 @@ namespace Beldevo.Year_2017_Rep.View.ztgl
                         xxdmsingle.IsModal = true;
                         xxdmsingle.Width = 1000;
                         xxdmsingle.Height = 600;
-                        xxdmsingle.LoadData(this._ZtglViewModel.Account.DQDM, true);
+                        xxdmsingle.LoadData(identityXXDM, true);
                         xxdmsingle.OnMouseDoubleClickHandler += action2;
                         xxdmsingle.OnOKHandler -= SchoolInfoOnOkHandler;
                         xxdmsingle.OnOKHandler += SchoolInfoOnOkHandler;
