@@ -104,7 +104,7 @@ namespace Beldevo.Module2015.ztgl
                     //学校代码
                     case "xxdm":
                         //查询学校信息
-                        string xxdm = string.Empty;
+                        string xxdm = _ZtglViewModel.Account.DQDM;
                         if (!string.IsNullOrEmpty(_ZtglViewModel.Account.DQDM) && _ZtglViewModel.Account.DQDM == "00")
                         {
                             xxdm = string.Empty;
@@ -124,9 +124,9 @@ namespace Beldevo.Module2015.ztgl
                         mdiXXDM.IsModal = true;
                         mdiXXDM.Width = 1000;
                         mdiXXDM.Height = 600;
-                        // The school list is filtered by the region currently entered. It may be
-                        // empty.
-                        mdiXXDM.LoadData(_ZtglViewModel.Account.DQDM, true);
+                        // The school list is filtered by the region currently entered, none for
+                        // "00". It may be empty.
+                        mdiXXDM.LoadData(xxdm, true);
                         mdiXXDM.OnMouseDoubleClickHandler += onSchoolSelectedAction;
                         mdiXXDM.OnOKHandler -= SchoolInfoOnOkHandler;
                         mdiXXDM.OnOKHandler += SchoolInfoOnOkHandler;
