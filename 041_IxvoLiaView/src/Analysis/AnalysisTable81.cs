@@ -236,18 +236,19 @@ namespace IxvoLia.View.Analysis
                     }
                     for (int i = 0; i < dt3j_2.Rows.Count; i++)
                     {
-                        // The row number is taken from dt5_2, while z13 and z14 come from the same
-                        // index i in dt3j_2.
+                        // The row number is taken from dt5_2, while z13 and z14 come from the
+                        // dt3j_2 row with the same xuhao.
                         num = dt5_2.Rows[i]["xuhao"].ToString();
                         int j = GetXuHao(i, dt3j_2, num);
-                        if (j == -1 && j == 0)
+                        if (j == -1) j = i;
+                        else if (dt3j_2.Rows[j]["xuhao"].ToString() != num)
                         {
                             return false;
                         }
                         // A blank or DBNull cell counts as 0. A non-numeric value makes
                         // double.Parse throw, which the catch below turns into a false result.
-                        z13 = dt3j_2.Rows[i]["z13"].ToString().Trim() == "" ? 0 : double.Parse(dt3j_2.Rows[i]["z13"].ToString().Trim());
-                        z14 = dt3j_2.Rows[i]["z14"].ToString().Trim() == "" ? 0 : double.Parse(dt3j_2.Rows[i]["z14"].ToString().Trim());
+                        z13 = dt3j_2.Rows[j]["z13"].ToString().Trim() == "" ? 0 : double.Parse(dt3j_2.Rows[j]["z13"].ToString().Trim());
+                        z14 = dt3j_2.Rows[j]["z14"].ToString().Trim() == "" ? 0 : double.Parse(dt3j_2.Rows[j]["z14"].ToString().Trim());
                         z16 = dt5_2.Rows[i]["z16"].ToString().Trim() == "" ? 0 : double.Parse(dt5_2.Rows[i]["z16"].ToString().Trim());
                         z20 = dt5_2.Rows[i]["z20"].ToString().Trim() == "" ? 0 : double.Parse(dt5_2.Rows[i]["z20"].ToString().Trim());
                         // N8 weights z16 by 8 and z20 by 4 over 12. With z16 = 30 and z20 = 6 it
