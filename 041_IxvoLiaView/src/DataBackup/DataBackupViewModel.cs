@@ -365,6 +365,19 @@ namespace IxvoLia.View.DataBackup
                 _IsBackUpCanceled = true;
                 if (IxvoLia.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.MySql)
                 {
+                    // cmd.exe is killed first so that it starts no further queued dump.
+                    Process backupProcess = _ProcessBackup;
+                    if (backupProcess != null)
+                    {
+                        try
+                        {
+                            backupProcess.Kill();
+                        }
+                        catch (Exception killEx)
+                        {
+                            log.Error(killEx.Message);
+                        }
+                    }
                     Process[] p = Process.GetProcessesByName(Environment.Is64BitOperatingSystem ? "mysqldump_64" : "mysqldump");
                     if (p != null)
                     {
@@ -374,13 +387,8 @@ namespace IxvoLia.View.DataBackup
                         }
                     }
                     // Waits a second for the killed dump to release the file before it is deleted
-                    // below.
+                    // below. The worker thread closes and clears _ProcessBackup once cmd.exe exits.
                     Thread.Sleep(1000);
-                    if (_ProcessBackup != null)
-                    {
-                        _ProcessBackup.Close();
-                        _ProcessBackup = null;
-                    }
                 }
                 else if (IxvoLia.DataAccess.SqlHelper.DataBaseHelper.Manager.DataBaseOption == DataBaseOptions.SqlServer)
                 {
@@ -581,6 +589,7 @@ namespace IxvoLia.View.DataBackup
             }
             finally
             {
+                _IsBackUpCanceled = false;
                 IsLoadingVisible = false;
                 if (ownsBackup)
                 {
