@@ -379,6 +379,7 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
                 }
                 finally
                 {
+                    _IsBackUpCanceled = false;
                     IsLoadingVisible = false;
                     if (ownsBackup)
                     {
