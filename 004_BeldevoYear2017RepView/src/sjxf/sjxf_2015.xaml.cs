@@ -121,6 +121,8 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                             backWorker = new ThreadStart(() =>
                             {
                                 viewmodel.ShowLoading = true;
+                                try
+                                {
                                 viewmodel.LoadingContent = "数据下发至服务器...";
                                 if (ftpService.CheckNetWorkConnect())
                                 {
@@ -147,10 +149,9 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                                                 }
                                                 else
                                                     MessageBox.Show("下发失败！");
-                                                // On success, TempFilePathList is cleared and
-                                                // ShowLoading drops, so the window may close again.
-                                                // On failure ShowLoading stays set and closing
-                                                // remains blocked.
+                                                // On success, TempFilePathList is cleared. Either
+                                                // way ShowLoading drops at the end, so the window
+                                                // may close again.
                                                 return;
                                             }
                                         }
@@ -199,7 +200,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                                                 {
                                                     MessageBox.Show("创建文件夹失败！");
                                                     // A folder that cannot be created ends the run at
-                                                    // once, and ShowLoading stays set.
+                                                    // once.
                                                     return;
                                                 }
                                             }
@@ -221,6 +222,11 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                                 else
                                 {
                                     MessageBox.Show("连接服务器失败！");
+                                }
+                                }
+                                finally
+                                {
+                                    viewmodel.ShowLoading = false;
                                 }
                             });
 
