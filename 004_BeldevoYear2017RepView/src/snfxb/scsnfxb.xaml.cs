@@ -204,8 +204,8 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
 
                         //创建excel导出对象
                         GemBoxExcelHelper.ExportToExcel(ProgressTable, "变更地区代码模板", null, null, desPath);
-                        // The success message appears only if the export did not throw; failures
-                        // are only logged.
+                        // The success message appears only if the export did not throw; a failure
+                        // is logged and reported below.
                         Application.Current.Dispatcher.Invoke(
                             new Action(() =>
                             {
@@ -216,6 +216,11 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                     catch (Exception ex)
                     {
                         log.Error("复制文件出错！", ex);
+                        Application.Current.Dispatcher.Invoke(
+                            new Action(() =>
+                            {
+                                MessageBox.Show(Application.Current.MainWindow, "导出模板出错！", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
+                            }));
                     }
                     finally
                     {
