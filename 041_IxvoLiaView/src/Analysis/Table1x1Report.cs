@@ -93,12 +93,12 @@ namespace IxvoLia.View.Analysis
                 switch (LevelNumber)
                 {
                     // At level -1 the split rows are filled with remark 0, 1 and 2 and summed. In
-                    // xzhz mode the single row is filled directly.
+                    // xzhz mode, or for a region other than "00", the single row is filled directly.
                     case -1:
-                        if (!this.xzhz)
+                        if (!this.xzhz && DQDM == "00")
                         {
-                            // rowzgw is null here if DQDM is not "00". Rows.Add then throws, and
-                            // the catch returns false.
+                            // This branch is taken only when rowzgw and rowjw were created above,
+                            // so both are non-null here.
                             fxbdt.Rows.Add(rowzgw);
                             fxbdt.Rows.Add(rowjw);
                             //汇总的分析表只有主要部门 
