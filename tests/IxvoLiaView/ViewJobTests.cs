@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using IxvoLia.View.dqdm;
 using IxvoLia.View.jbdj;
@@ -93,6 +94,33 @@ namespace AnnualReport.Tests.IxvoLiaView
             Assert.Equal(1, university.ZXXCFMode);
             Assert.Equal("j2_1", new JTableProcessData(rows.Rows[1]).DataTableNames[0]);
             Assert.Equal(new[] { "j3", "jb" }, new JTableProcessData(rows.Rows[2]).DataTableNames);
+        }
+
+        /// <summary>
+        /// Analysis table 8-1 (AnalysisTable81.GetData): lines 3 and 4 whose 3j rows come back in the other
+        /// order: each ratio (z13 + z14) / N8 takes its z13 and z14 from the 3j row of the same xuhao.
+        /// </summary>
+        [Fact]
+        public void Table81TakesEachLinesFiguresFromTheRowOfTheSameNumber()
+        {
+            var dt5 = new DataTable();
+            foreach (string column in new[] { "xuhao", "z16", "z20" }) dt5.Columns.Add(column, typeof(string));
+            dt5.Rows.Add("3", "30", "6");
+            dt5.Rows.Add("4", "12", "0");
+            var dt3j = new DataTable();
+            foreach (string column in new[] { "xuhao", "z13", "z14" }) dt3j.Columns.Add(column, typeof(string));
+            dt3j.Rows.Add("4", "40", "0");
+            dt3j.Rows.Add("3", "400", "260");
+            var result = new DataTable();
+            for (int i = 1; i <= 41; i++) result.Columns.Add("f" + i.ToString("00"), typeof(double));
+            DataRow row = result.NewRow();
+
+            var table = new IxvoLia.View.Analysis.AnalysisTable81("320100", "南京市", 0, 41, 41, "f8_1_lastyear", "f8_1", "", false);
+            MethodInfo getData = typeof(IxvoLia.View.Analysis.AnalysisTable81).GetMethod("GetData", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            Assert.True((bool)getData.Invoke(table, new object[] { dt3j, dt5, row }));
+            Assert.Equal(30.0, row["f02"]);
+            Assert.Equal(5.0, row["f05"]);
         }
     }
 }
