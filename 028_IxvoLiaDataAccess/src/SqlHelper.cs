@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using IxvoLia.DataAccess.DataHelper;
+using IxvoLia.DataAccess.Helper;
 using System.Text;
 using System.Linq;
 using System.Globalization;
@@ -172,12 +173,7 @@ namespace IxvoLia.DataAccess
                                 // Single quotes are doubled so a value like O'Brien becomes
                                 // 'O''Brien'; on MySQL backslashes are doubled too, as MySQL reads
                                 // them as escapes. Null strings become an empty string.
-                                string text = rowValue.ToString();
-                                if (DataBaseHelper is IxvoLia.DataAccess.DataHelper.MySqlHelper)
-                                {
-                                    text = text.Replace("\\", "\\\\");
-                                }
-                                sbs.AppendFormat("'{0}',", text.Replace("'", "''"));
+                                sbs.AppendFormat("'{0}',", SqlStringHelper.EscapeLiteral(rowValue.ToString()));
                             }
                             else
                             {
