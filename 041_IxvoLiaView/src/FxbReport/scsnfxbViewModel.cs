@@ -1019,7 +1019,7 @@ namespace IxvoLia.View.FxbReport
 
                         table25 = fxbData.SelectDataMulLine(schemaName + ".z4jc_2", "xuhao,sum(z02) as z02", DQDM, xuhao);
 
-                        table95 = fxbData.SelectDataMulLine(schemaName + ".z4j_1",
+                        table95 = fxbData.SelectDataMulLine(schemaName + ".z4j_2",
                         "xuhao,sum(z02) as z02,sum(z05) as z05,sum(z06) as z06,sum(z09) as z09", DQDM, xuhao);
 
                         table55 = fxbData.SelectDataMulLine(schemaName + ".z5_2",
@@ -2019,6 +2019,15 @@ namespace IxvoLia.View.FxbReport
                         default: return false;
                     }
                 }
+                // A zero base gives NaN or Infinity; such values get the -999999 marker, which
+                // InsertLastyear stores as -1.
+                foreach (DataColumn col in row.Table.Columns)
+                {
+                    if (row[col] is double && (double.IsNaN((double)row[col]) || double.IsInfinity((double)row[col])))
+                    {
+                        row[col] = -999999d;
+                    }
+                }
                 return true;
             }
             catch (Exception ex)
@@ -2366,7 +2375,7 @@ namespace IxvoLia.View.FxbReport
 
                     table25 = fxbData.SelectDataMulLine(schemaName + ".z4jc_2", "xuhao,sum(z02) as z02", DQDM, xuhaolist);
 
-                    table95 = fxbData.SelectDataMulLine(schemaName + ".z4j_1",
+                    table95 = fxbData.SelectDataMulLine(schemaName + ".z4j_2",
                     "xuhao,sum(z02) as z02,sum(z05) as z05,sum(z06) as z06,sum(z09) as z09", DQDM, xuhaolist);
 
                     table55 = fxbData.SelectDataMulLine(schemaName + ".z5_2",
