@@ -371,6 +371,8 @@ namespace IxvoLia.View.SchoolCode
                 // to 1499. It uses the same filters and order as the grid.
                 new Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     IDALSchool dal = DALResolver.Instance.Resolve<IDALSchool>();
                     // An early return here or on a null table leaves IsLoadingVisible true.
@@ -392,6 +394,13 @@ namespace IxvoLia.View.SchoolCode
                     else
                     {
                         IsLoadingVisible = false;
+                    }
+                    }
+                    catch (Exception exp)
+                    {
+                        IsLoadingVisible = false;
+                        log.Error(exp);
+                        Application.Current.Dispatcher.Invoke(new Action(() => MessageBox.Show(Application.Current.MainWindow, "导出失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk)), null);
                     }
 
                 }) { IsBackground = true }.Start();
@@ -425,6 +434,8 @@ namespace IxvoLia.View.SchoolCode
             {
                 // The properties are set from a worker thread; the view is notified through
                 // RaisePropertyChanged from that thread.
+                try
+                {
                 IsLoadingVisible = true;
                 IDALSchool dal = DALResolver.Instance.Resolve<IDALSchool>();
                 if (dal == null) return;
@@ -439,6 +450,8 @@ namespace IxvoLia.View.SchoolCode
                 }
                 // Ticks restored rows, which raises Check changes; the handler skips them because
                 // they are already in SelectedSchools by XXDM.
+                Application.Current.Dispatcher.Invoke(new Action(() =>
+                {
                 if (SelectedSchools.Count > 0)
                 {
                     SchoolSource.ForEach(e =>
@@ -449,7 +462,16 @@ namespace IxvoLia.View.SchoolCode
                         }
                     });
                 }
+                }), null);
+                }
+                catch (Exception exp)
+                {
+                    log.Error(exp);
+                }
+                finally
+                {
                 IsLoadingVisible = false;
+                }
             }) { IsBackground = true }.Start();
         }
 
