@@ -846,6 +846,8 @@ namespace IxvoLia.View.SchoolNoData
                     {
                         return;
                     }
+                    try
+                    {
                     if (pIsRegion)
                     {
                         TotalCountR = dal.GetCount(Dqdm, true, pType);
@@ -874,6 +876,14 @@ namespace IxvoLia.View.SchoolNoData
                     _busyCount--;
                     if (_busyCount == 0)
                     {
+                        IsBusy = false;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        _loger.DebugFormat("获取数量失败：单位类型{0} 数据类型{1}", pIsRegion, pType);
+                        _loger.Debug(ex);
+                        _busyCount = 0;
                         IsBusy = false;
                     }
                 }) { IsBackground = true };
@@ -909,6 +919,8 @@ namespace IxvoLia.View.SchoolNoData
                         {
                             return;
                         }
+                        try
+                        {
                         var dic = dal.GetCountByAll(Dqdm, pIsRegion);
                         //0：未填写，1:暂存 2：已审核 3：无需填写
                         if (pIsRegion)
@@ -931,6 +943,14 @@ namespace IxvoLia.View.SchoolNoData
                         _busyCount--;
                         if (_busyCount == 0)
                         {
+                            IsBusy = false;
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            _loger.DebugFormat("获取全部数据数量失败：单位类型{0} ", pIsRegion);
+                            _loger.Debug(ex);
+                            _busyCount = 0;
                             IsBusy = false;
                         }
                     }) { IsBackground = true };
@@ -1097,6 +1117,11 @@ namespace IxvoLia.View.SchoolNoData
                     if (!dal.UpdateModelJbluztInfo(pModelJbluzTinfo))
                     {
                         MessageBox.Show("数据更新失败,请重试！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                        _busyCount--;
+                        if (_busyCount == 0)
+                        {
+                            IsBusy = false;
+                        }
                         return;
                     }
                     // Reloads both the list and the counts, because the saved row may now belong
@@ -1198,6 +1223,8 @@ namespace IxvoLia.View.SchoolNoData
             IsBusy = true;
             Task.Factory.StartNew(() =>
             {
+                try
+                {
                 var dal = DALResolver.Instance.Resolve<IDALJblrzt>();
                 if (dal == null)
                 {
@@ -1252,6 +1279,13 @@ namespace IxvoLia.View.SchoolNoData
                     }
                 }
                 IsBusy = false;
+                }
+                catch (Exception ex)
+                {
+                    _loger.Debug(ex);
+                    Application.Current.Dispatcher.Invoke(new Action(() => MessageBox.Show("导出失败")));
+                    IsBusy = false;
+                }
             });
         }
 
@@ -1314,6 +1348,11 @@ namespace IxvoLia.View.SchoolNoData
                     if (!(codeLst == null ? dal.BatchUpdateModelJbluztInfo(Dqdm, type, pNullDesc, null) : dal.BatchUpdateModelJbluztInfo(Dqdm, type, pNullDesc, codeLst)))
                     {
                         MessageBox.Show("数据更新失败,请重试！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                        _busyCount--;
+                        if (_busyCount == 0)
+                        {
+                            IsBusy = false;
+                        }
                         return;
                     }
                     Load();
