@@ -245,6 +245,8 @@ namespace IxvoLia.View.SchoolNoData
             // sort and area at export time.
             Task.Factory.StartNew(() =>
             {
+                try
+                {
                     var sqlServerService = DALResolver.Instance.Resolve<IDALJblrzt>();
                     if (sqlServerService == null) return;
                     string sortColumn = "DQDM";
@@ -269,9 +271,17 @@ namespace IxvoLia.View.SchoolNoData
                     {
                         System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => System.Windows.MessageBox.Show("没有可以导出的数据")));
                     }
-                    // IsBusy is cleared only on this path; an exception in the task leaves it
-                    // true.
+                    // IsBusy is cleared here on success; an exception in the task clears it in
+                    // the catch below.
                     IsBusy = false;
+                }
+                catch (Exception ex)
+                {
+                    _loger.Debug("导出失败");
+                    _loger.Debug(ex);
+                    IsBusy = false;
+                    System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => System.Windows.MessageBox.Show("导出失败")));
+                }
             });
             
 
