@@ -66,9 +66,12 @@ namespace IxvoLia.View.Summary
             // The suffix goes on a deep copy so GLBInfo keeps its plain TableName.
             // ShowXZHZGLBPresent appends "_xzhz" itself and would otherwise query a name carrying
             // the suffix twice.
-            ModelGLBInfo GLBInfoTemp = this._GLBInfo.DeepClone();
-            GLBInfoTemp.TableName += "_xzhz";
-            this.uc_glbpresent.SelectedGlbInfo = GLBInfoTemp;
+            if (this._GLBInfo != null)
+            {
+                ModelGLBInfo GLBInfoTemp = this._GLBInfo.DeepClone();
+                GLBInfoTemp.TableName += "_xzhz";
+                this.uc_glbpresent.SelectedGlbInfo = GLBInfoTemp;
+            }
             if (this.GLBInfo != null)
             {
                 this.Title += "_" + this.GLBInfo.biaoti1 + this.GLBInfo.biaoti2;
@@ -130,6 +133,7 @@ namespace IxvoLia.View.Summary
                 string tableName = this._GLBInfo.TableName.ToLower() + "_xzhz";
                 List<DataTableEx> glbDataTableExList = new List<DataTableEx>(); //所有过录表数据
                 IDALGlbInfo dalGlbInfo = DALResolver.Instance.Resolve<IDALGlbInfo>(); //过录表
+                this._xzhzBuChongZiLiaoDataTable = null;
                 // Only checked indicators are used. Each one gets a DataTableEx even when its
                 // query returns null, but only those with data join the list handed to the
                 // control.
