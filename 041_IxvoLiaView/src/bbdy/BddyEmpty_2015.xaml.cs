@@ -186,6 +186,7 @@ namespace IxvoLia.View.bbdy
                                 if (obj == null)
                                 {
                                     MessageBox.Show("打印项为空", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                                    return;
                                 }
                                 // A table is printed only if its file exists when the progress
                                 // event arrives.
