@@ -227,6 +227,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
 							excelItem.FilePath = Path.Combine(saveFolder, excelItem.FileName);
 							// A page number of -1 leaves the page number out of the footer.
 							ExcelSpliter.ExcelSpliter.AddFooterHeader(zbExcelFile.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, thisTime);
+							pageNumber++;
 							zbExcelFile.Save(excelItem.FilePath, SaveOptions.XlsxDefault);
 							ret.Add(excelItem);
 							var token = new ExcelSpliterToken();
