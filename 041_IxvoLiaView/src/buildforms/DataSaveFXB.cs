@@ -103,6 +103,7 @@ namespace IxvoLia.View.buildforms
                                     lock (syncCacheTable)
                                     {
                                         cachedWriter = syncCacheTable[tableName];
+                                        syncCacheTable.Remove(tableName);
                                     }
                                     using (FileDataWriter fileWriter = cachedWriter)
                                     {
@@ -119,9 +120,9 @@ namespace IxvoLia.View.buildforms
 
                                         lock (syncCacheTable)
                                         {
-                                            // Removed only after a successful load. If a load
-                                            // throws, the entry stays in the dictionary, but its
-                                            // writer has already been disposed.
+                                            // The entry was already removed when the writer was
+                                            // taken, so a writer that this loop disposes never
+                                            // stays in the dictionary.
                                             syncCacheTable.Remove(tableName);
                                         }
                                     }
@@ -139,8 +140,8 @@ namespace IxvoLia.View.buildforms
                           + " 本次存储数据表数:" + tableCount + " 本次存储数据数量" + (this.totalRecordCount - lastRecordCount)
                           + " 本次存储耗时:" + sw.ElapsedMilliseconds / 1000 + "s");
                     }
-                    // Only reached on success. After a failure, the remaining disposed writers
-                    // stay cached and are retried by the next finishSave.
+                    // Only reached on success. After a failure, writers not yet taken by a worker
+                    // stay cached and are flushed by the next finishSave.
                     syncCacheTable.Clear();
                     return true;
                 }
