@@ -104,6 +104,7 @@ namespace IxvoLia.View.buildforms
                                     lock (syncCacheTable)
                                     {
                                         cachedWriter = syncCacheTable[tableName];
+                                        syncCacheTable.Remove(tableName);
                                     }
                                     using (FileDataWriter fileWriter = cachedWriter)
                                     {
@@ -119,9 +120,8 @@ namespace IxvoLia.View.buildforms
 
                                         lock (syncCacheTable)
                                         {
-                                            // Removed only after a successful load. If a load
-                                            // throws, the entry stays in the dictionary, but its
-                                            // writer has already been disposed.
+                                            // The entry was already removed when its writer was
+                                            // taken, so a disposed writer never stays cached.
                                             syncCacheTable.Remove(tableName);
                                         }
                                     }
@@ -139,8 +139,8 @@ namespace IxvoLia.View.buildforms
                           + " 本次存储数据表数:" + tableCount + " 本次存储数据数量" + (this.totalRecordCount - lastRecordCount)
                           + " 本次存储耗时:" + sw.ElapsedMilliseconds / 1000 + "s");
                     }
-                    // Only reached on success. After a failure, the remaining disposed writers
-                    // stay cached and are retried by the next finishSave.
+                    // Only reached on success. After a failure, writers not yet taken stay
+                    // cached and are retried by the next finishSave.
                     syncCacheTable.Clear();
                     return true;
                 }
