@@ -594,9 +594,9 @@ namespace IxvoLia.View.csjl
             SchUpStartDateTime = Convert.ToDateTime(convertStr);
             string srcpath = splitPath(UserContext.Instance.Account.DQDM);
             // A null SchDataPackName or SchUpDqdm makes Contains throw. Both start as "". A packet
-            // whose DQMC was never set (seven-field names) makes Contains throw when SchUpDqdm is
-            // checked.
-            List<PacketModel> PacketSource = GetFileList(srcpath).Where(p => p.PacketName.Contains(SchDataPackName) && p.DQMC.Contains(SchUpDqdm)).Where(p => p.CreateTime <= SchUpEndDateTime && p.CreateTime >= SchUpStartDateTime).ToList();
+            // whose DQMC was never set (seven-field names) is compared as an empty string when
+            // SchUpDqdm is checked.
+            List<PacketModel> PacketSource = GetFileList(srcpath).Where(p => p.PacketName.Contains(SchDataPackName) && (p.DQMC ?? "").Contains(SchUpDqdm)).Where(p => p.CreateTime <= SchUpEndDateTime && p.CreateTime >= SchUpStartDateTime).ToList();
             this.PacketSource.Clear();
             AllList.Clear();
             AllList = PacketSource;
@@ -746,11 +746,10 @@ namespace IxvoLia.View.csjl
                     {
                         if (aa.IsSelected == true)
                         {
-                            // This path uses DQDM as given, without splitPath, unlike the download
-                            // paths.
-                            string path = string.Format("{0}/{1}", aa.DQDM, aa.PacketName);
+                            // This path passes DQDM through splitPath, like the download paths.
+                            string path = string.Format("{0}/{1}", splitPath(aa.DQDM), aa.PacketName);
                             ftpService.DeleteFileName(path);
-                            AllList = GetFileList(aa.DQDM);
+                            AllList = GetFileList(splitPath(aa.DQDM));
                             this.PacketSource = PagingUtil(AllList, PageSize, PageIndex);
 
                         }
@@ -970,13 +969,14 @@ namespace IxvoLia.View.csjl
                 return;
             }
             List<ModelRegionInfo> AllRegionList = dalRegionInfo.SelectAllByDQMC(SchDownDqmc);
-            // AllList is cleared before the worker starts and filled by AddRange inside it, so the
-            // list is empty while the search is running.
-            this.AllList.Clear();
+            // AllList is replaced by an empty list before the worker starts and by the gathered
+            // results when it finishes, so the list is empty while the search is running.
+            this.AllList = new List<PacketModel>();
             IsLoadingVisible = true;
             LoadingContent = "正在查询........";
             Thread thread = new Thread(() =>
                 {
+                    List<PacketModel> found = new List<PacketModel>();
                     foreach (ModelRegionInfo regionInfo in AllRegionList)
                     {
                         if (string.IsNullOrWhiteSpace(regionInfo.DQDM))
@@ -986,11 +986,12 @@ namespace IxvoLia.View.csjl
                         string srcpath = splitPath(regionInfo.DQDM);
 
                         List<PacketModel> PacketSource = GetFileList(srcpath).Where(p => p.PacketName.Contains(SchDownDataPackName)).Where(p => p.CreateTime <= SchDownEndDateTime && p.CreateTime >= SchDownStartDateTime).ToList();
-                        this.AllList.AddRange(PacketSource);
+                        found.AddRange(PacketSource);
 
                     }
+                    this.AllList = found;
                     DownPacketSource.Clear();
-                    DownPacketSource = DownPagingUtil(AllList, DownPageSize, DownPageIndex);
+                    DownPacketSource = DownPagingUtil(found, DownPageSize, DownPageIndex);
                     IsLoadingVisible = false;
                 });
             thread.IsBackground = true;
@@ -1150,8 +1151,8 @@ namespace IxvoLia.View.csjl
             get { return this._downAllDeleteCommand = new RelayCommand(DownAllDelete_Command); }
         }
         /// <summary>
-        /// Unlike UpAllDelete_Command, this path passes DQDM through splitPath before deleting. The
-        /// re-list afterwards still uses the raw DQDM.
+        /// Like UpAllDelete_Command, this path passes DQDM through splitPath before deleting. The
+        /// re-list afterwards uses the converted path too.
         /// </summary>
         public void DownAllDelete_Command()
         {
@@ -1174,7 +1175,7 @@ namespace IxvoLia.View.csjl
                         {
                             string path = string.Format("{0}/{1}", splitPath(aa.DQDM), aa.PacketName);
                             ftpService.DeleteFileName(path);
-                            this.AllList = GetFileList(aa.DQDM);
+                            this.AllList = GetFileList(splitPath(aa.DQDM));
                             this.DownPacketSource = DownPagingUtil(AllList, DownPageSize, DownPageIndex);
                         }
                     }
@@ -1523,7 +1524,7 @@ namespace IxvoLia.View.csjl
             }
             // Fields in the packet name are separated by '_'. A name with 7 fields carries the
             // school in field 2, and any other name carries the region name in field 1. A name
-            // with no '_' makes strArray[1] throw.
+            // with no '_' has no region name.
             string[] strArray = processstr.Split('_');
             if (strArray.Length == 7)
             {
@@ -1532,7 +1533,7 @@ namespace IxvoLia.View.csjl
             }
             else
             {
-                f.DQMC = strArray[1];
+                f.DQMC = strArray.Length > 1 ? strArray[1] : null;
                 f.DQDM = strArray[0];
             }
             f.PacketName = Encoding.UTF8.GetString(Encoding.UTF8.GetBytes(processstr));
