@@ -101,7 +101,7 @@ namespace IxvoLia.View.dbsc
                                 DataColumn col = fxbVM.FenXiBiaoDataTable.Columns[j];
                                 if (col.ColumnName.StartsWith("f"))
                                 {
-                                    if (Convert.ToDouble(row[col.ColumnName]) != 0 )
+                                    if (!Convert.IsDBNull(row[col.ColumnName]) && Convert.ToDouble(row[col.ColumnName]) != 0 )
                                     {
                                         sheetIsEmpty = false;
                                         break;
