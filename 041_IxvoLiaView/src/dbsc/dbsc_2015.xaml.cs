@@ -85,8 +85,9 @@ namespace IxvoLia.View.dbsc
             ucArea.OnMouseDoubleClickHandler += handler;
             ucArea.OnOKHandler += ViewModel.SetDataByRegionInfo;
             // The picker is rooted at the account's own region, not the current ViewModel.DQDM.
-            // This line assumes an account exists, unlike the constructor.
-            ucArea.LoadData(UserContext.Instance.Account.DQDM, false);
+            // Without a logged-in account it falls back to the current ViewModel.DQDM.
+            ucArea.LoadData(UserContext.Instance != null && UserContext.Instance.Account != null
+                ? UserContext.Instance.Account.DQDM : dqdm, false);
             Container.Children.Add(ucArea);       
         }
 
