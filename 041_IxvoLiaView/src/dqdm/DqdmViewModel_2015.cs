@@ -316,6 +316,8 @@ namespace IxvoLia.View.dqdm
 
                 Thread task = new Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
 
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
@@ -333,6 +335,12 @@ namespace IxvoLia.View.dqdm
                     PageIndex = 1;
 
                     IsLoadingVisible = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        log.Error("加载地区信息列表出错", ex);
+                    }
                 });
                 task.IsBackground = true;
                 task.Start();
@@ -361,11 +369,18 @@ namespace IxvoLia.View.dqdm
             {
                 Thread task = new Thread(() =>
                 {
+                    try
+                    {
                     GetRegionSourceCount();
                     PageIndex = 0;
                     // Setting 0 and then 1 forces a fresh load of page 1 after a new search, even
                     // if page 1 was already showing.
                     PageIndex = 1;
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error("按地区代码或名称或首字母搜索出错", ex);
+                    }
                 });
                 task.IsBackground = true;
                 task.Start();
@@ -419,6 +434,8 @@ namespace IxvoLia.View.dqdm
             {
                 Thread task5 = new Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     // On this early return IsLoadingVisible stays true, because the flag is only
@@ -450,7 +467,13 @@ namespace IxvoLia.View.dqdm
                     {
                         IsLoadingVisible = false;
                     }
-
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        System.Windows.MessageBox.Show("导出失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        log.Error("地区代码导出EXCEL出错", ex);
+                    }
                 });
                 task5.IsBackground = true;
                 task5.Start();
@@ -488,6 +511,8 @@ namespace IxvoLia.View.dqdm
             }
             new Thread(new ThreadStart(() =>
             {
+                try
+                {
                 int nFailedCount = 0;
                 int nSuccessfulConut = 0;
                 WriteDBFfile wDBF = new WriteDBFfile();
@@ -537,6 +562,11 @@ namespace IxvoLia.View.dqdm
                 else
                 {
                     ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, nSuccessfulConut, nFailedCount));
+                }
+                }
+                catch (Exception ex)
+                {
+                    log.Error("地区代码导出DBF出错！", ex);
                 }
             })) { IsBackground = true }.Start();
         }
