@@ -433,6 +433,8 @@ namespace IxvoLia.View.dqdm
                 m_strDefaultDQDM = strDefaultDQDM;//地区代码选择页面中的默认地区代码
                 new System.Threading.Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     if (dalRegion != null)
@@ -444,6 +446,11 @@ namespace IxvoLia.View.dqdm
                     PageIndex = 0;
                     if (PageIndex == 0)
                         PageIndex = 1;
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex);
+                    }
                     IsLoadingVisible = false;
                 })
                 { IsBackground = true }.Start();
@@ -473,6 +480,8 @@ namespace IxvoLia.View.dqdm
             {
                 new System.Threading.Thread(() =>
                 {
+                    try
+                    {
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     if (dalRegion == null) return;
 
@@ -481,6 +490,11 @@ namespace IxvoLia.View.dqdm
                     PageIndex = 0;
                     // Forced reload of page 1 after a new count, even if the user was on page 1.
                     PageIndex = 1;
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex);
+                    }
 
                 })
                 { IsBackground = true }.Start();
@@ -542,6 +556,8 @@ namespace IxvoLia.View.dqdm
             {
                 new System.Threading.Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     // This return skips resetting IsLoadingVisible, so the loading overlay stays
@@ -561,6 +577,13 @@ namespace IxvoLia.View.dqdm
                     else
                     {
                         IsLoadingVisible = false;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        System.Windows.MessageBox.Show("导出失败！", "提示", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+                        log.Error(ex);
                     }
                 })
                 { IsBackground = true }.Start();
@@ -642,12 +665,12 @@ namespace IxvoLia.View.dqdm
             {
                 return;
             }
-            // Only clears the tick marks on rows of the current page; SelectedRegionInfos keeps
-            // its entries.
+            // Clears the tick marks on rows of the current page and empties SelectedRegionInfos.
             foreach (var regionInfo in RegionSource)
             {
                 regionInfo.IsChecked = false;
             }
+            _selectedRegionInfos.Clear();
         }
         #endregion
     }
