@@ -36,7 +36,7 @@ namespace IxvoLia.View.dqdm
             // If no data access is resolved, RegionSourceCount keeps its previous value.
             if (dalRegin != null)
             {
-                this.RegionSourceCount = dalRegin.Count(this.SchoolDqdmHeadTwo, this.SearchedDQDMOrDQMC, this.SearchedFirstChar, false, "regionfeitongji", -1);
+                this.RegionSourceCount = dalRegin.Count(this.SchoolDqdmHeadTwo, this.SearchedDQDMOrDQMC, this.SearchedFirstChar, false, "regionfeitongji", this.LevelNum);
             }
         }
     }
