@@ -46,7 +46,7 @@ namespace IxvoLia.View.jbcx
         GrapeCity.Windows.SpreadSheet.Data.PrintInfo printInfo;
 		
         private JTableSetting setting;
-        private ObservableCollection<TreeNode> treeList;
+        private ObservableCollection<TreeNode> treeList = new ObservableCollection<TreeNode>();
         private IJTableCollection connection;
         private log4net.ILog log = log4net.LogManager.GetLogger(typeof(JBDBTemplate));
         Dictionary<string, SpreadSheet> dic = new Dictionary<string, SpreadSheet>();
@@ -137,6 +137,8 @@ namespace IxvoLia.View.jbcx
             JTableContext context = JTableContext.Instance;
             // The school code takes precedence over the region code when both are set.
             CreateSettings(string.IsNullOrEmpty(viewModel.SchoolCode) ? viewModel.RegionCode : viewModel.SchoolCode);
+            if (setting == null)
+                return;
             Reporters _rep = connection.CheckReporter(setting);
             //状态
             context.DataState = new ModelJTableDataState()
@@ -380,12 +382,13 @@ namespace IxvoLia.View.jbcx
                         GemBox.Spreadsheet.SpreadsheetInfo.SetLicense("YOUR-GEMBOX-LICENSE-KEY");
 
                         GemBox.Spreadsheet.ExcelFile FinalWorkbook = new GemBox.Spreadsheet.ExcelFile();
+                        HashSet<string> exported = new HashSet<string>();
                         for (int i = 0; i < treeList.Count; i++)
                         {
                             for (int j = 0; j < treeList[i].Childs.Count; j++)
                             {
                                 string key = treeList[i].Childs[j].Sign + treeList[i].Childs[j].AffiliationCode + treeList[i].Childs[j].ReportCategory;
-                                if (dic.ContainsKey(key))
+                                if (dic.ContainsKey(key) && exported.Add(key))
                                 {
                                     foreach (Stream stream in AchieveExcel(dic[key].gcSpreadSheet))
                                     {
@@ -414,7 +417,8 @@ namespace IxvoLia.View.jbcx
                         poption.CopyCount = 1;
                         poption.FromPage = 0;
                         poption.ToPage = 3;
-                        FinalWorkbook.Print();
+                        if (MessageBox.Show("是否打印？", "提示", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                            FinalWorkbook.Print();
                     }
                     catch (Exception ex_)
                     {
