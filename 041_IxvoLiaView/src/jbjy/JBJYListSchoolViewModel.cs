@@ -90,9 +90,9 @@ namespace IxvoLia.View.jbjy
             set
             {
                 PageIndexChaged = false;
-                // The flag is true only when the new value equals the current one, and only then
+                // The flag is true only when the new value differs from the current one, and only then
                 // does this setter reload.
-                PageIndexChaged = this._PageIndex == value;
+                PageIndexChaged = this._PageIndex != value;
                 _PageIndex = value;
                 this.RaisePropertyChanged("PageIndex");
                 if (PageIndexChaged)
