@@ -321,6 +321,10 @@ namespace IxvoLia.View.jblr
                                     {
                                         break;
                                     }
+                                    if (dwdmLength > dqdmParent.Length)
+                                    {
+                                        continue;
+                                    }
                                     var index = dqdmParent.Substring(0, dwdmLength);
                                     var regionParent = regionDAL.SelectEqual(index, regionLength);
                                     if (regionParent != null && regionParent.Count > 0)
