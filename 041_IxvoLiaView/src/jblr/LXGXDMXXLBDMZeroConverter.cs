@@ -27,7 +27,7 @@ namespace IxvoLia.View.jblr
         {
             if (value==null)
             {
-                return 0;
+                return (Int16)0;
             }
             else
             {
@@ -35,12 +35,12 @@ namespace IxvoLia.View.jblr
                 // FormatException or OverflowException is thrown.
                 if (string.IsNullOrEmpty(value.ToString()))
                 {
-                    return 0;
+                    return (Int16)0;
                 }else
 	        {
 	        if (value.ToString()=="0")
 	        {
-	        return 0;
+	        return (Int16)0;
 	        
 	        }
 	        else
