@@ -84,12 +84,16 @@ namespace IxvoLia.View.jblr
             {
                 //地区
                 case "dqdm":
+                    var dqdm = string.Empty;
                     if (string.IsNullOrEmpty(viewModel.DWSetting.DQDM))
                     {
-                        MessageBox.Show("必须选择地区代码");
-                        return;
+                        // With no region chosen yet, the dialog opens at the account's region.
+                        var accountRegion = UserContext.Instance.AccountRegionInfo.DQDM;
+                        if (accountRegion != "00")
+                        {
+                            dqdm = accountRegion;
+                        }
                     }
-                    var dqdm = string.Empty;
                     // Region "00" is treated as no restriction, so the region dialog opens
                     // unfiltered.
                     if (!string.IsNullOrEmpty(viewModel.DWSetting.DQDM) && viewModel.DWSetting.DQDM != "00")
