@@ -244,6 +244,7 @@ namespace IxvoLia.View.jytsxxsm
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
 
             }
         }
