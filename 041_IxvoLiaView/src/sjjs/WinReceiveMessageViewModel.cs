@@ -28,6 +28,10 @@ namespace IxvoLia.View.sjjs
         /// 创建账户数据库
         /// </summary>
         CreateAccountDatabase2 createAccountDatabase;
+        /// <summary>
+        /// 创建账户数据库的完成结果
+        /// </summary>
+        volatile RunWorkerCompletedEventArgs createDatabaseResult;
 
         /// <summary>
         /// 接收窗口各种数据处理方法初始化
@@ -239,6 +243,7 @@ namespace IxvoLia.View.sjjs
                         long ver = long.Parse(dataTransferInfo.Ver);
                         accinfo.Name = dataTransferInfo.AccountName;
 
+                        createDatabaseResult = null;
                         createAccountDatabase.Begin(accinfo, int.Parse(dataTransferInfo.Year), ConnectionManager.Instance.DataBaseOption, sqlFileName, ver);
 
                         // Begin starts a BackgroundWorker and returns at once. This waits for it,
@@ -246,7 +251,14 @@ namespace IxvoLia.View.sjjs
                         do
                         {
                             Thread.Sleep(500);
-                        } while (createAccountDatabase.IsBusy);
+                        } while (createAccountDatabase.IsBusy || createDatabaseResult == null);
+
+                        if (createDatabaseResult.Error != null)
+                        {
+                            Loger.Debug(createDatabaseResult.Error);
+                            dataTransferInfo.ErrorInfo = createDatabaseResult.Error.Message;
+                            continue;
+                        }
 
                         LoadingContentMsgAndCheckCancel(string.Format("正在接收{0}", zipFileName));
                         if (!exPort.DeleteFolder())
@@ -276,7 +288,7 @@ namespace IxvoLia.View.sjjs
 
         void createAccountDatabase_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-
+            createDatabaseResult = e;
         }
 
         void createAccountDatabase_ProgressChanged(object sender, ProgressChangedEventArgs e)
