@@ -135,6 +135,7 @@ namespace Pellania.DataTableExtend
         private string ParseNext()
         {
             StringBuilder sb=new StringBuilder();
+            Decoder decoder = Encoding.UTF8.GetDecoder();
             byte[] buf = new byte[1024];
             string bufStr = string.Empty;
             int _newlineIndex = 0;
@@ -144,6 +145,7 @@ namespace Pellania.DataTableExtend
                 int readSize = _Stream.Read(buf,0,buf.Length);
                 if (readSize == 0)//文件读到末尾,退出解析方法
                 {
+                    sb.Append(DecodeChunk(decoder, buf, 0, true));
                     ReadToEnd = true;
                     break;
                 }
@@ -159,7 +161,7 @@ namespace Pellania.DataTableExtend
                     if (_newlineIndex >= 0)
                     {
                         _newlineIndex = _newlineIndex + 1;
-                        bufStr = Encoding.UTF8.GetString(buf, 0, _newlineIndex);
+                        bufStr = DecodeChunk(decoder, buf, _newlineIndex, true);
                         sb.Append(bufStr);
                         // Seeks back over the bytes read past the newline; the stream must support
                         // seeking.
@@ -185,7 +187,7 @@ namespace Pellania.DataTableExtend
                     else
                     {
 
-                        bufStr = Encoding.UTF8.GetString(buf, 0, _tableSplitIndex);
+                        bufStr = DecodeChunk(decoder, buf, _tableSplitIndex, true);
                         sb.Append(bufStr);
                         _Stream.Position -= (readSize - _tableSplitIndex);
                         ReadToEnd = true;
@@ -195,13 +197,20 @@ namespace Pellania.DataTableExtend
                 else
                 {
                     // No separator in this chunk, so it is kept whole and reading continues; a
-                    // multi-byte UTF-8 character split across chunks is decoded separately on each
-                    // side.
-                    bufStr = Encoding.UTF8.GetString(buf, 0, readSize);
+                    // multi-byte UTF-8 character split across chunks is completed by the decoder
+                    // on the next chunk.
+                    bufStr = DecodeChunk(decoder, buf, readSize, false);
                     sb.Append(bufStr);
                 }
             }
             return sb.ToString();
+        }
+
+        private static string DecodeChunk(Decoder decoder, byte[] bytes, int count, bool flush)
+        {
+            char[] chars = new char[decoder.GetCharCount(bytes, 0, count, flush)];
+            decoder.GetChars(bytes, 0, count, chars, 0, flush);
+            return new string(chars);
         }
     }
 }
