@@ -85,7 +85,7 @@ namespace Pellania.DataTableExtend
                 // they read back as that default, not as null.
                 if (string.IsNullOrEmpty(item))
                 {
-                    item = TypeConverter.Converter(_Table.Columns[i].DataType).ToString();
+                    item = Convert.ToString(TypeConverter.Converter(_Table.Columns[i].DataType));
                 }
                 else if (item.Contains(',') || item.Contains('"') || item.Contains('\r') || item.Contains('\n'))//item里面的特殊字符识别标识
                 {
