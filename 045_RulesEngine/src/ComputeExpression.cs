@@ -1834,6 +1834,10 @@ namespace RulesEngine
         {
             try
             {
+                string b1 = JudgeData(arg1);
+                string b2 = JudgeData(arg2);
+                if (b1 == "true" || b1 == "false") { arg1 = b1; }
+                if (b2 == "true" || b2 == "false") { arg2 = b2; }
                 if (arg1 == "true" || arg1 == "false")
                 {
                     if (arg2 != "true" && arg2 != "false")
@@ -2570,8 +2574,8 @@ namespace RulesEngine
                     return false;
                 }
                 string tpar1 = par[0];
-                string pp1 = par[1];
-                string pp2 = par[2];
+                string pp1 = par[1].Trim();
+                string pp2 = par[2].Trim();
                 int q1 = int.Parse(pp1);
                 int q2 = int.Parse(pp2);
                 string par1 = JudgeData(tpar1);
@@ -2638,7 +2642,7 @@ namespace RulesEngine
             }
             for (int i = 1; i < par.Count; i++)
             {
-                if (_t == par[i])
+                if (_t == par[i].Trim() || _t == JudgeData(par[i]))
                 {
                     output = "\"0\"";
                     return true;
