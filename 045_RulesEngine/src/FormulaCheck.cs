@@ -55,8 +55,7 @@ namespace RulesEngine
                         }
                     }
 
-                    writefile(path1);
-                    return true;
+                    return writefile(path1);
                 }
                 catch (System.Exception)
                 {
@@ -224,7 +223,7 @@ namespace RulesEngine
 
         /// <summary>
         /// Replaces the whole formula list with the file's contents. On any format error it shows a
-        /// message and returns false, and the formulas read before the error stay in the new
+        /// message and returns false, and the formulas read before the error stay in the
         /// dictionary.
         /// </summary>
         static public bool ReadFormuladic(string path)
@@ -238,11 +237,8 @@ namespace RulesEngine
                     StreamReader sr = new StreamReader(buffer);
 
                     FormulaDic.Clear();
-                    // The dictionary is cleared and replaced while the lock is held on the old
-                    // instance, so later callers lock the new object while a reader may still hold
-                    // the old one.
-                    FormulaDic = null;
-                    FormulaDic = new Dictionary<string, Expression>();
+                    // The dictionary is cleared in place while the lock is held, so every caller
+                    // keeps locking the same object.
 
                     string str1 = string.Empty;
                     bool inner1 = false;
