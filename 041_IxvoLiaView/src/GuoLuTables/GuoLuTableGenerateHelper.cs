@@ -1266,7 +1266,7 @@ namespace IxvoLia.View.GuoLuTables
                         // Only columns whose names start with "z" are checked, and only values
                         // above zero count. A table holding only zeros or negative numbers is
                         // therefore treated as all zero.
-                        if (col.ColumnName.StartsWith("z") && Convert.ToDouble(row[col.ColumnName]) > 0)
+                        if (col.ColumnName.StartsWith("z") && !Convert.IsDBNull(row[col.ColumnName]) && Convert.ToDouble(row[col.ColumnName]) > 0)
                         {
                             result = false;
                             break;
