@@ -1091,7 +1091,7 @@ namespace Beldevo.Year_2017_Rep.View.glbcx
                     DataColumn column = table.Columns[j];
                     if(!column.ColumnName.StartsWith("z"))
                         continue;
-                    if (Convert.ToDouble(row[column.ColumnName]) > 0)
+                    if (!Convert.IsDBNull(row[column.ColumnName]) && Convert.ToDouble(row[column.ColumnName]) > 0)
                     {
                         isEmpty = false;
                         // This break leaves only the column loop. The remaining rows are still
