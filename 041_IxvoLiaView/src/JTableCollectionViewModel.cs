@@ -209,7 +209,7 @@ namespace IxvoLia.View
                     {
                         double xuzhi = double.Parse(DaT.Rows[i][ZName].ToString());
                         // A -1 is not placed by value; it is appended at the tail, sharing the
-                        // tail's rank if the tail is also -1, else taking the tail rank plus one.
+                        // tail's rank if the tail is also -1, else ranking one past the entry count.
                         if (xuzhi == -1)//如果是没有数据
                         {
                             if (retsort[retsort.Count - 1].sortdata == -1)
@@ -225,7 +225,7 @@ namespace IxvoLia.View
                             {
                                 SortDTData tempDT = new SortDTData();
                                 tempDT.pos = i;
-                                tempDT.sortpos = retsort[retsort.Count - 1].sortpos + 1;
+                                tempDT.sortpos = retsort.Count + 1;
                                 tempDT.sortdata = xuzhi;
                                 retsort.Add(tempDT);
                                 DaT.Rows[i][ZNamepossort] = tempDT.sortpos;
