@@ -167,7 +167,7 @@ namespace Beldevo.Year_2017_Rep.View
                         {
                             SortDTData da0 = new SortDTData();
                             da0.pos = i;
-                            da0.sortpos = sortdatas[sortdatas.Count - 1].sortpos + 1;
+                            da0.sortpos = sortdatas.Count + 1;
                             da0.sortdata = sdata;
                             sortdatas.Add(da0);
                             DaT.Rows[i][ZNamepossort] = da0.sortpos;
