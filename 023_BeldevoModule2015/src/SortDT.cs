@@ -212,7 +212,7 @@ namespace Beldevo.Module2015
                             {
                                 SortDTData data = new SortDTData();
                                 data.pos = i;
-                                data.sortpos = List[List.Count-1].sortpos + 1;
+                                data.sortpos = List.Count + 1;
                                 data.sortdata = c;
                                 List.Add(data);
 
