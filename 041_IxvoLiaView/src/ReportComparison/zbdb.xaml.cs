@@ -53,6 +53,10 @@ namespace IxvoLia.View.ReportComparison
             uc_zbinfolist.Load();
             uc_zbinfolist.OnZBInfoMouseDoubleClickHandlerWithArgs -= OnZBInfoMouseDoubleClickHandlerWithArgs;
             uc_zbinfolist.OnZBInfoMouseDoubleClickHandlerWithArgs += OnZBInfoMouseDoubleClickHandlerWithArgs;
+            uc_zbcxinfo.AreaListCommdHandler -= uc_zbcxinfo_AreaListCommdHandler;
+            uc_zbcxinfo.AreaListCommdHandler += uc_zbcxinfo_AreaListCommdHandler;
+            uc_zbinfolist.SelectedChangedHandler -= uc_zbcxinfo.SetDataByZBInfo;
+            uc_zbinfolist.SelectedChangedHandler += uc_zbcxinfo.SetDataByZBInfo;
         }
 
         void uc_zbcxinfo_AreaListCommdHandler(string dqdm)
