@@ -1040,7 +1040,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
 
                         table25 = fxbData.SelectDataMulLine(schemaName + ".z4jc_2", "xuhao,sum(z02) as z02", DQDM, xuhao);
 
-                        table95 = fxbData.SelectDataMulLine(schemaName + ".z4j_1",
+                        table95 = fxbData.SelectDataMulLine(schemaName + ".z4j_2",
                         "xuhao,sum(z02) as z02,sum(z05) as z05,sum(z06) as z06,sum(z09) as z09", DQDM, xuhao);
 
                         table55 = fxbData.SelectDataMulLine(schemaName + ".z5_2",
@@ -2387,7 +2387,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
 
                     table25 = fxbData.SelectDataMulLine(schemaName + ".z4jc_2", "xuhao,sum(z02) as z02", DQDM, xuhaolist);
 
-                    table95 = fxbData.SelectDataMulLine(schemaName + ".z4j_1",
+                    table95 = fxbData.SelectDataMulLine(schemaName + ".z4j_2",
                     "xuhao,sum(z02) as z02,sum(z05) as z05,sum(z06) as z06,sum(z09) as z09", DQDM, xuhaolist);
 
                     table55 = fxbData.SelectDataMulLine(schemaName + ".z5_2",
