@@ -2040,6 +2040,14 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                         default: return false;
                     }
                 }
+                // A zero base gives NaN or Infinity; such values get the -999999 marker.
+                foreach (DataColumn col in row.Table.Columns)
+                {
+                    if (row[col] is double && (double.IsNaN((double)row[col]) || double.IsInfinity((double)row[col])))
+                    {
+                        row[col] = -999999d;
+                    }
+                }
                 return true;
             }
             catch (Exception ex)
