@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
+using IxvoLia.DataAccess.Fxbinfor;
 using IxvoLia.View.dqdm;
 using IxvoLia.View.jbdj;
 using IxvoLia.View.jbjy.JTableVaildater;
@@ -121,6 +123,123 @@ namespace AnnualReport.Tests.IxvoLiaView
             Assert.True((bool)getData.Invoke(table, new object[] { dt3j, dt5, row }));
             Assert.Equal(30.0, row["f02"]);
             Assert.Equal(5.0, row["f05"]);
+        }
+
+        /// <summary>
+        /// The analysis data layer for the last-year builder: each query answers with a copy of the table
+        /// named after the schema.
+        /// </summary>
+        public class FxbTables : DispatchProxy
+        {
+            public Dictionary<string, DataTable> Tables = new Dictionary<string, DataTable>();
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                if (method.Name != "SelectDataMulLine") throw new NotSupportedException(method.Name);
+                string name = ((string)args[0]).Substring(((string)args[0]).IndexOf('.') + 1);
+                return Tables.TryGetValue(name, out DataTable table) ? table.Copy() : null;
+            }
+        }
+
+        private static IxvoLia.View.FxbReport.scsnfxbViewModel LastYearBuilder(Action<FxbTables> fill)
+        {
+            var builder = (IxvoLia.View.FxbReport.scsnfxbViewModel)RuntimeHelpers.GetUninitializedObject(typeof(IxvoLia.View.FxbReport.scsnfxbViewModel));
+            IDALFxb data = DispatchProxy.Create<IDALFxb, FxbTables>();
+            fill((FxbTables)(object)data);
+            typeof(IxvoLia.View.FxbReport.scsnfxbViewModel).GetField("fxbData", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(builder, data);
+            typeof(IxvoLia.View.FxbReport.scsnfxbViewModel).GetField("schemaName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(builder, "t");
+            return builder;
+        }
+
+        private static DataTable Figures(string columns, params object[] values)
+        {
+            var table = new DataTable();
+            foreach (string column in columns.Split(',')) table.Columns.Add(column, typeof(string));
+            table.Rows.Add(values);
+            return table;
+        }
+
+        /// <summary>
+        /// Last year's analysis table 7, line 7_5 (scsnfxbViewModel.Getdata7_5): the national sums are taken
+        /// from the same type-2 tables as a region's figures, so equal data give equal ratios.
+        /// </summary>
+        [Fact]
+        public void TheNationalTable7FiguresComeFromTheType2Tables()
+        {
+            var builder = LastYearBuilder(data =>
+            {
+                data.Tables["z5_2"] = Figures("xuhao,z19,z20", "8", "10", "0");
+                data.Tables["z4j_1"] = Figures("xuhao,z02,z05,z06,z09", "8", "1000", "0", "0", "0");
+                data.Tables["z4j_2"] = Figures("xuhao,z02,z05,z06,z09", "8", "300", "0", "0", "0");
+            });
+            MethodInfo getData = typeof(IxvoLia.View.FxbReport.scsnfxbViewModel).GetMethod("Getdata7_5", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (string dqdm in new[] { "00", "32" })
+            {
+                var sums = new List<double>();
+                getData.Invoke(builder, new object[] { sums, new List<double>(), 8, dqdm, 0 });
+                Assert.Equal(new[] { 0.0, 300.0, 0.0 }, sums);
+            }
+        }
+
+        /// <summary>
+        /// Last year's analysis table 3-2 (scsnfxbViewModel.GetDataJYBandLevel3_2) for a region whose figures
+        /// are all 0: the shares of a zero base are given the missing marker, never NaN or Infinity.
+        /// </summary>
+        [Fact]
+        public void AZeroBaseGivesTheMissingMarkerInTable32()
+        {
+            var builder = LastYearBuilder(data =>
+            {
+                foreach (string name in new[] { "z3", "z4", "z4a", "z4b", "z4c" })
+                    data.Tables[name] = Figures("xuhao,z02,z03,z12,z20,z31,z79,z82,z71", "1", "0", "0", "0", "5", "0", "0", "0", "0");
+            });
+            var table = new DataTable();
+            for (int i = 1; i <= 36; i++) table.Columns.Add("f" + i.ToString("00"), typeof(double));
+            DataRow row = table.NewRow();
+            MethodInfo getData = typeof(IxvoLia.View.FxbReport.scsnfxbViewModel).GetMethod("GetDataJYBandLevel3_2", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            Assert.True((bool)getData.Invoke(builder, new object[] { row, false, 3, "320102" }));
+            Assert.Equal(-999999.0, row["f01"]);
+            Assert.Equal(-999999.0, row["f06"]);
+        }
+
+        /// <summary>
+        /// The analysis table's ranks (041 SortDT): a row with no data (-1) after a tie ranks after the whole
+        /// tie, whatever the row order.
+        /// </summary>
+        [Fact]
+        public void ANoDataRowRanksAfterTheWholeTie()
+        {
+            foreach (var values in new[] { new[] { 5.0, 5.0, -1.0 }, new[] { -1.0, 5.0, 5.0 } })
+            {
+                var dt = new DataTable();
+                dt.Columns.Add("dqdm", typeof(string));
+                dt.Columns.Add("levelnum", typeof(int));
+                dt.Columns.Add("f01", typeof(double));
+                for (int i = 0; i < values.Length; i++)
+                    dt.Rows.Add("32010" + (i + 1), 3, values[i]);
+                var sort = new IxvoLia.View.SortDT(dt, 1, 0, 3);
+                sort.Sort();
+                DataTable ranked = sort.GetDT();
+                for (int i = 0; i < values.Length; i++)
+                    Assert.Equal(values[i] == 5.0 ? 1 : 3, (int)ranked.Rows[i]["f01sortpos"]);
+            }
+        }
+
+        /// <summary>
+        /// The carry-over sheet (GuoLuTableGenerateHelper.DataTableAllZero): a table whose z column holds a
+        /// database null beside a positive figure is not empty.
+        /// </summary>
+        [Fact]
+        public void ANullFigureDoesNotStopTheEmptyCheck()
+        {
+            var table = new DataTable();
+            table.Columns.Add("z01", typeof(double));
+            table.Columns.Add("z02", typeof(double));
+            table.Rows.Add(DBNull.Value, 5.0);
+            MethodInfo allZero = typeof(IxvoLia.View.GuoLuTables.GuoLuTableGenerateHelper).GetMethod("DataTableAllZero", BindingFlags.Static | BindingFlags.NonPublic);
+
+            Assert.False((bool)allZero.Invoke(null, new object[] { table }));
         }
     }
 }
