@@ -864,6 +864,8 @@ namespace Beldevo.Module2015.jblrzt
                     {
                         return;
                     }
+                    try
+                    {
                     if (pIsRegion)
                     {
                         TotalCountR = idalJblrzt.GetCount(Dqdm, true, pType);
@@ -893,6 +895,14 @@ namespace Beldevo.Module2015.jblrzt
                     _busyCount--;
                     if (_busyCount == 0)
                     {
+                        IsBusy = false;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        _loger.DebugFormat("获取数量失败：单位类型{0} 数据类型{1}", pIsRegion, pType);
+                        _loger.Debug(ex);
+                        _busyCount = 0;
                         IsBusy = false;
                     }
                 });
@@ -934,6 +944,8 @@ namespace Beldevo.Module2015.jblrzt
                         {
                             return;
                         }
+                        try
+                        {
                         // The result is keyed by status: -1 entered, 0 not entered, 1 temporary
                         // save, 2 failed collection check, 3 no need to fill. Regions only read
                         // the first two keys.
@@ -955,6 +967,14 @@ namespace Beldevo.Module2015.jblrzt
                         _busyCount--;
                         if (_busyCount == 0)
                         {
+                            IsBusy = false;
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            _loger.DebugFormat("获取全部数据数量失败：单位类型{0} ", pIsRegion);
+                            _loger.Debug(ex);
+                            _busyCount = 0;
                             IsBusy = false;
                         }
                     });
@@ -1126,6 +1146,11 @@ namespace Beldevo.Module2015.jblrzt
                     if (!bUpdate)
                     {
                         MessageBox.Show("数据更新失败,请重试！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                        _busyCount--;
+                        if (_busyCount == 0)
+                        {
+                            IsBusy = false;
+                        }
                         return;
                     }
                     Load();
@@ -1292,6 +1317,11 @@ namespace Beldevo.Module2015.jblrzt
                     if (!bResult)
                     {
                         MessageBox.Show("数据更新失败,请重试！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                        _busyCount--;
+                        if (_busyCount == 0)
+                        {
+                            IsBusy = false;
+                        }
                         return;
                     }
                     Load();
