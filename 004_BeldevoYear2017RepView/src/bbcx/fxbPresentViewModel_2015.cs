@@ -1764,6 +1764,10 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                         if (i == 0)
                         {
                             sb.AppendFormat(" where (f.dqdm='{0}' ", EscapeSql(DQDMS_xzhz[0]));
+                            if (DQDMS_xzhz.Count == 1)
+                            {
+                                sb.Append(") ");
+                            }
                         }
                         else if (i == DQDMS_xzhz.Count - 1)
                         {
