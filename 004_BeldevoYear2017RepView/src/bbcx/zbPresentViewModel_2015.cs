@@ -411,6 +411,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
             this.TableDBName = string.Empty;
             this.Lsjbdm = string.Empty;
             this.DQDM = string.Empty;
+            this.DWDM = string.Empty;
             this.IsLoadingVisible = false;
             this.LoadingWaitContent = "正在处理...";
             if (this.ReadDatatable != null)
