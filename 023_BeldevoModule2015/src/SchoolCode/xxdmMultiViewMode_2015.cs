@@ -575,12 +575,14 @@ namespace Beldevo.Module2015.SchoolCode
             // are then assigned from that thread.
             new Thread(delegate()
             {
+                try
+                {
                 this.IsLoadingVisible = true;
                 IDALSchool dalSchool =
                      DALResolver.Instance.Resolve<IDALSchool>();
-                // If no data access object resolves, the thread returns without clearing
-                // IsLoadingVisible, so the busy indicator stays on.
-                if (dalSchool == null) return;
+                // If no data access object resolves, the busy indicator is cleared and nothing
+                // is loaded.
+                if (dalSchool == null) { this.IsLoadingVisible = false; return; }
 
                 //单页数据
                 var source = dalSchool.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, this.SortMemberPath, strOrder, this.@global, string.Empty);
@@ -598,6 +600,11 @@ namespace Beldevo.Module2015.SchoolCode
                     this.FirstLoad = false;
                 }
                 this.IsLoadingVisible = false;
+                }
+                catch (Exception)
+                {
+                    this.IsLoadingVisible = false;
+                }
             }) { IsBackground = true }.Start();
 
             return true;
