@@ -506,11 +506,13 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
             // the thread runs, while the row offset is fixed when the thread is created.
             new Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
 
                     IDALSchool SchoolManger = DALResolver.Instance.Resolve<IDALSchool>();
 
-                    if (SchoolManger == null) return;
+                    if (SchoolManger == null) { IsLoadingVisible = false; return; }
 
                     var source = SchoolManger.SelectSchool(dqdms, Searchxxdmormc, Searchxxmcfirstchar, lsgxdms, xxlbdms, cxfldms, rowIndex, PageSize, SortMemberPath, strOrder, IsGlobal,null,_schoolTypeOption);
 
@@ -528,6 +530,8 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
                         FirstLoad = false;
                     }
 
+                    Application.Current.Dispatcher.Invoke(new Action(() =>
+                    {
                     if (SelectedSchools.Count > 0)
                     {
                         // Rows ticked on other pages or earlier loads are re-checked by XXDM. The
@@ -539,12 +543,19 @@ namespace Beldevo.Year_2017_Rep.View.xxdm
                             });
                        
                     }
+                    }));
 
                     IsLoadingVisible = false;
 
                     // Each loaded page starts with the header tick cleared, even when every row on
                     // it is re-checked.
                     IsAllChecked = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        log.Error(ex);
+                    }
                 }) { IsBackground = true }.Start();
         }
 
