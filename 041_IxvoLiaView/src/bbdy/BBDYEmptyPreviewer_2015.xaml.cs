@@ -24,7 +24,7 @@ namespace IxvoLia.View.bbdy
         BBDYEmptyPreviewerViewModel_2015 viewModel;
         /// <summary>
         /// Holds the task started by the last selection change, so cancel or unload reaches only
-        /// that one; each new selection replaces it without stopping the previous one.
+        /// that one; each new selection stops the previous one before replacing it.
         /// </summary>
         ExportExcelEmptyTask task;
         public BBDYEmptyPreviewer_2015()
@@ -111,9 +111,13 @@ namespace IxvoLia.View.bbdy
             }
            
             // A thread can be started only once, so each selection needs a fresh task object. The
-            // earlier task is unhooked, so its late completion cannot replace the pages of this one.
+            // earlier task is unhooked and cancelled, so its late completion cannot replace the
+            // pages of this one.
             if (task != null)
+            {
                 task.OnRunWorkerCompleted -= new Action<object, object>(task_OnRunWorkerCompleted);
+                task.CancelAsync();
+            }
             task = new ExportExcelEmptyTask();
             task.SaveFolder = System.IO.Path.GetTempPath();
             task.OnRunWorkerCompleted += new Action<object, object>(task_OnRunWorkerCompleted);
