@@ -140,10 +140,13 @@ namespace Beldevo.Module2015.bbdy
         {
             if (obj == null)
                 return;
-            // The earlier task is unhooked, so its late completion cannot replace the pages of
-            // this one.
+            // The earlier task is unhooked and cancelled, so its late completion cannot replace
+            // the pages of this one.
             if (task != null)
+            {
                 task.OnRunWorkerCompleted -= new Action<object, object>(task_OnRunWorkerCompleted);
+                task.CancelAsync();
+            }
             task = new ExportExcelEmptyTask();
             task.SaveFolder = System.IO.Path.GetTempPath();
             task.OnRunWorkerCompleted += new Action<object, object>(task_OnRunWorkerCompleted);
