@@ -23,8 +23,8 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
         private BbdyViewModel_2015 dyViewModel;
 
         /// <summary>
-        /// Holds only the most recent export. Cancel and unload act on this one, so an earlier
-        /// export that was replaced is never cancelled.
+        /// Holds only the most recent export. Cancel and unload act on this one; an earlier export
+        /// is cancelled when a new selection replaces it.
         /// </summary>
         private ExportExcelTask task;
         /// <summary>
@@ -123,6 +123,13 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
             // Static flag, so it is cleared for every export that reads it, not only this
             // window's.
             Beldevo.Year_2017_Rep.View.bbdy.ExportExcel.ExportExcelBase.IsExport = false;
+            // The earlier task is unhooked before it is cancelled: CancelAsync raises its
+            // completion at once, which must not replace the pages of this one.
+            if (task != null)
+            {
+                task.OnRunWorkerCompleted -= task_OnRunWorkerCompleted;
+                task.CancelAsync();
+            }
             task = new ExportExcelTask();
             // Export files go to the user's temp folder. Nothing here deletes them.
             task.SaveFolder = System.IO.Path.GetTempPath();
