@@ -212,11 +212,11 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                         printtask.OnProgressChanged += (s, e) =>
                         {
                             ExcelSpliterToken item = e as ExcelSpliterToken;
-                            // A token that is not an ExcelSpliterToken only shows a message, and
-                            // execution then carries on to the file check.
+                            // A token that is not an ExcelSpliterToken only shows a message.
                             if (item == null)
                             {
                                 MessageBox.Show("打印项为空", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                                return;
                             }
                             if (File.Exists(item.Item.FilePath))
                             {
