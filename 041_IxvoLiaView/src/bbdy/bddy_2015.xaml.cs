@@ -268,6 +268,12 @@ namespace IxvoLia.View.bbdy
                                    return;
                                }
 
+                               if (taskPrint.InnerException != null)
+                               {
+                                   MessageBox.Show(taskPrint.InnerException.Message, "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                                   return;
+                               }
+
                                MessageBox.Show("打印完成", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
 
                            };
