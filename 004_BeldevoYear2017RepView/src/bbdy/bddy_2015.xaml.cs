@@ -463,8 +463,11 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                                     MessageBox.Show("打印取消", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                                     return;
                                 }
-                                // Print reports completion whenever the job was not cancelled;
-                                // unlike export, it does not look at InnerException.
+                                if (task.InnerException != null)
+                                {
+                                    MessageBox.Show(task.InnerException.Message, "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                                    return;
+                                }
                                 MessageBox.Show("打印完成", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                             };
                             var SelectItem = viewModel.JBSource.FirstOrDefault(a => a.IsSelected);
