@@ -217,10 +217,15 @@ namespace IxvoLia.View.bbdy.ExportExcel
                     else
                     {
                         // Split reports progress and checks cancellation itself through
-                        // tokenHandler, so this branch has no token check of its own.
-                        List<ExcelAfterSplitItem> spliter = ExcelSpliter.ExcelSpliter.Split(saveFolder, item.TResult.TableNameEX, configItem, source, viewModel.PrintYeMa ? pageNumberStep : -1, now, tokenHandler);
+                        // tokenHandler; the wrapper records a cancel so this loop stops too.
+                        bool splitCancelled = false;
+                        List<ExcelAfterSplitItem> spliter = ExcelSpliter.ExcelSpliter.Split(saveFolder, item.TResult.TableNameEX, configItem, source, viewModel.PrintYeMa ? pageNumberStep : -1, now, tokenHandler == null ? null : new Action<ExcelSpliterToken>(t => { tokenHandler(t); splitCancelled |= t.Cancel; }));
                         pageNumberStep += spliter.Count;
                         result.AddRange(spliter);
+                        if (splitCancelled)
+                        {
+                            break;
+                        }
                     }
                 }
             }
