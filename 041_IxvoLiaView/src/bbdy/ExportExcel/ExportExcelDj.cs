@@ -126,13 +126,18 @@ namespace IxvoLia.View.bbdy.ExportExcel
 							continue;
 						}
 
-						// The caller's handler is passed straight to the splitter, so split files
-						// get no rounding note here.
-						List<ExcelAfterSplitItem> itemList = ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, splitConfig, file, viewModel.PrintYeMa ? pageNumber : -1, thisDataTime, tokenHandler);
+						// The caller's handler is passed to the splitter, so split files get no
+						// rounding note here; a cancel there is recorded so the export stops too.
+						bool splitCancelled = false;
+						List<ExcelAfterSplitItem> itemList = ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, splitConfig, file, viewModel.PrintYeMa ? pageNumber : -1, thisDataTime, tokenHandler == null ? null : new Action<ExcelSpliterToken>(t => { tokenHandler(t); splitCancelled |= t.Cancel; }));
 						// Each split part takes its own page number, e.g. a start of 2 and 4 parts
 						// makes the next start 6.
 						pageNumber = pageNumber + itemList.Count;
 						ret.AddRange(itemList);
+						if (splitCancelled)
+						{
+							return ret;
+						}
 					}
 				}
 			}
