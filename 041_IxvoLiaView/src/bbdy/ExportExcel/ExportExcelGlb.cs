@@ -256,10 +256,11 @@ namespace IxvoLia.View.bbdy.ExportExcel
 
 
                    List<ExcelAfterSplitItem> lst = null;
+                   bool splitCancelled = false;
                    // Runs for each file the splitter reports. Files missing on disk are passed
                    // over without reaching tokenHandler. For any unit other than yuan, a rounding
                    // note goes in column 0 of the first row below the used range, and only then is
-                   // the caller notified.
+                   // the caller notified; a cancel there is recorded so the loops stop too.
                    Action<ExcelSpliterToken> postHandler = (token) =>
                    {
                        ExcelAfterSplitItem curItem = token.Item;
@@ -277,7 +278,10 @@ namespace IxvoLia.View.bbdy.ExportExcel
                       }
                       
 					    if (tokenHandler != null)
+                       {
                            tokenHandler(token);
+                           splitCancelled |= token.Cancel;
+                       }
                    };
 
 
@@ -298,6 +302,10 @@ namespace IxvoLia.View.bbdy.ExportExcel
                     // starting at page 1 leave pageNumber at 4.
                     pageNumber += lst.Count;
                     splitItems.AddRange(lst);
+                    if (splitCancelled)
+                    {
+                        return splitItems;
+                    }
                    }
                 }
             }
