@@ -246,7 +246,9 @@ namespace IxvoLia.View.bbdy.ExportExcel
 						else//需要拆分
 						{
 							// Runs for each file the splitter produces. It may append a rounding
-							// note and then forwards the token to the caller's handler.
+							// note and then forwards the token to the caller's handler; a cancel
+							// there is recorded so the table loop stops too.
+							bool splitCancelled = false;
 							Action<ExcelSpliterToken> token_handler = new Action<ExcelSpliterToken>((token) =>
 							{
 								var excelItem = token.Item;
@@ -277,6 +279,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
 								if (tokenHandler != null)
 								{
 									tokenHandler(token);
+									splitCancelled |= token.Cancel;
 								}
 							});
 							var excelItemList = ExcelSpliter.ExcelSpliter.Split(saveFolder, string.Format("{0}_{1}", printItem.TResult.TableName, printItem.TResult.LSJBDM), splitConfig, zbExcelFile,
@@ -285,6 +288,10 @@ namespace IxvoLia.View.bbdy.ExportExcel
 							// parts makes the next start 4.
 							pageNumber += excelItemList.Count;
 							ret.AddRange(excelItemList);
+							if (splitCancelled)
+							{
+								break;
+							}
 						}
 					}
 				}
