@@ -95,6 +95,7 @@ namespace IxvoLia.View.bbdy.ExportExcel
 						// below is the only output placed in saveFolder.
 						excelItem.FilePath = Path.Combine(Path.GetTempPath(), excelItem.FileName);
 						ExcelSpliter.ExcelSpliter.AddFooterHeader(excelFile.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, thisTime);
+						pageNumber++;
 						excelFile.Save(excelItem.FilePath, SaveOptions.XlsDefault);
 						excelList.Add(excelItem);
 						var token = new ExcelSpliterToken();
