@@ -158,9 +158,9 @@ namespace IxvoLia.View.bbdy.ExportExcel
                        afterItem.Name = string.Format("{0}{1}", item.TResult.TableNameG, item.TResult.LSJBDM);
                        afterItem.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, afterItem.ChineseName);
                        afterItem.FilePath = Path.Combine(exportPath, afterItem.FileName);
-                       // -1 turns page numbering off. On this path pageNumber is never advanced,
-                       // so every file gets the same number.
+                       // -1 turns page numbering off.
                        ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, dtNow);
+                       pageNumber++;
                        ef.Save(afterItem.FilePath, SaveOptions.XlsxDefault);
                        splitItems.Add(afterItem);
 
