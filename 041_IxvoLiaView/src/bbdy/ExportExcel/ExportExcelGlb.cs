@@ -428,8 +428,6 @@ namespace IxvoLia.View.bbdy.ExportExcel
                         lst = ExcelSpliter.ExcelSpliter.Split(_filePath, string.Format("{0}{1}bczl", TableNameG, glbIndicator.xuhao), currentSpliterItem, ef, PrintYeMa ? pageNumber : -1, dtNow, postHandler);
                     }
 
-                    // Unsplit files do not advance the count, so the next file reuses the same
-                    // page number.
                     pageNumber += lst.Count;
                     splitItems.AddRange(lst);
                 }
