@@ -104,6 +104,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                             // Passes -1 instead of a page number when page numbering is turned
                             // off.
                             IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? number : -1, pageTime);
+                            number++;
                             ef.Save(itemSheet.FilePath, SaveOptions.XlsDefault);
                             itemSheets.Add(itemSheet);
                             var sp = new ExcelSpliterToken();
@@ -220,6 +221,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 itemSheet.FileName = string.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, itemSheet.Name);
                                 itemSheet.FilePath = Path.Combine(saveFolder, itemSheet.FileName);
                                 IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? number : -1, pageTime);
+                                number++;
                                 ef.Save(itemSheet.FilePath, SaveOptions.XlsxDefault);
                                 ret.Add(itemSheet);
                                 var sp = new ExcelSpliterToken();
