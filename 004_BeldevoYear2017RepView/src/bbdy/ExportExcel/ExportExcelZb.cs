@@ -237,11 +237,13 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                             }
                             else
                             {
+                                bool splitCancelled = false;
                                 if (afterAction == null)
                                 {
                                     // This callback runs once for each page file the splitter
                                     // produces. It adds the rounding note and widens columns
-                                    // before passing the page on to tokenHandler.
+                                    // before passing the page on to tokenHandler; a cancel there
+                                    // is recorded so the table loop stops too.
                                     afterAction = new Action<ExcelSpliterToken>(token =>
                                     {
                                         var splitItem1 = token.Item;
@@ -278,6 +280,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                         if (tokenHandler != null)
                                         {
                                             tokenHandler(token);
+                                            splitCancelled |= token.Cancel;
                                         }
 
                                         // With two decimals retained, the page is copied into a
@@ -331,6 +334,10 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 // next table starts at the following page.
                                 number += ret1.Count;
                                 ret.AddRange(ret1);
+                                if (splitCancelled)
+                                {
+                                    break;
+                                }
                             }
                         }
                     }
