@@ -274,11 +274,17 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                     }
                     else
                     {
-                        List<ExcelAfterSplitItem> splitItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, item.TResult.TableNameEX, cinfo, excelObj, viewModel.PrintYeMa ? pageNumber : -1, printDatetime, tokenHandler);
+                        // A cancel during the split is recorded so this loop stops too.
+                        bool splitCancelled = false;
+                        List<ExcelAfterSplitItem> splitItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, item.TResult.TableNameEX, cinfo, excelObj, viewModel.PrintYeMa ? pageNumber : -1, printDatetime, tokenHandler == null ? null : new Action<ExcelSpliterToken>(t => { tokenHandler(t); splitCancelled |= t.Cancel; }));
                         // One configured table can yield several files. Example: starting at page
                         // 3, a split into 4 files moves the next table to page 7.
                         pageNumber += splitItems.Count;
                         results.AddRange(splitItems);
+                        if (splitCancelled)
+                        {
+                            break;
+                        }
                     }
                 }
             }
