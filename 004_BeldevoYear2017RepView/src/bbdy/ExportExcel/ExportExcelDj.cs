@@ -142,11 +142,17 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                             continue;
                         }
 
-                        var needItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, splitItem, mid, viewModel.PrintYeMa ? pageNumber : -1, dt, tokenHandler);//页头页尾处理
+                        // A cancel during the split is recorded so the export stops too.
+                        bool splitCancelled = false;
+                        var needItems = IxvoLia.ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, splitItem, mid, viewModel.PrintYeMa ? pageNumber : -1, dt, tokenHandler == null ? null : new Action<ExcelSpliterToken>(t => { tokenHandler(t); splitCancelled |= t.Cancel; }));//页头页尾处理
                         // The split produces one file per part, and each part takes one page
                         // number, e.g. page 4 split into 3 parts makes the next file page 7.
                         pageNumber += needItems.Count;
                         excelResults.AddRange(needItems);
+                        if (splitCancelled)
+                        {
+                            return excelResults;
+                        }
                     }
                 }
             }
