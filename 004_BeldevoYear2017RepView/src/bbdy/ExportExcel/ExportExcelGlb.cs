@@ -171,9 +171,9 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                         afterSplitItem.Name = String.Format("{0}{1}", item.TResult.TableNameG.ToString(), item.TResult.LSJBDM);
                         afterSplitItem.FileName = String.Format("{0}_{1}.xlsx", UserContext.Instance.CurrentYear, afterSplitItem.ChineseName);
                         afterSplitItem.FilePath = Path.Combine(unitCodeFolder, afterSplitItem.FileName);
-                        // A page number of -1 means page numbers are not printed; pageNumber is
-                        // not advanced on this path, so every table here carries the same number.
+                        // A page number of -1 means page numbers are not printed.
                         IxvoLia.ExcelSpliter.ExcelSpliter.AddFooterHeader(ef.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, printDateTime);
+                        pageNumber++;
                         // Saving overwrites an existing file of the same name, so two items with
                         // the same ZBBH, level and type keep only the last.
                         ef.Save(afterSplitItem.FilePath, SaveOptions.XlsxDefault);
