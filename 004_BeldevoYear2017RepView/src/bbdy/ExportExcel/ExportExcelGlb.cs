@@ -293,6 +293,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                             }
 
                             var splitResultExcelAfterSplitItems = (List<IxvoLia.ExcelSpliter.ExcelAfterSplitItem>)null;
+                            bool splitCancelled = false;
                             // Runs for each page file the splitter writes. Files missing on disk
                             // are skipped without reporting them back, so the caller sees fewer
                             // tokens than pages.
@@ -306,7 +307,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 // Figures shown in thousands or ten-thousands are rounded and may
                                 // not add up, so a note saying so goes in column A on the row
                                 // after the last used row. Cancel set by the caller in this
-                                // handler is not checked here.
+                                // handler is recorded so the loops stop after the split.
                                 if (jisuanUnit != IxvoLia.Model.Enums.JiSuanUnit.Yuan)
                                 {
                                     var efcustom = ExcelFile.Load(excelAfterSplitItem.FilePath);
@@ -318,6 +319,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                                 if (tokenHandler != null)
                                 {
                                     tokenHandler(token);
+                                    splitCancelled |= token.Cancel;
                                 }
                             });
 
@@ -340,6 +342,10 @@ namespace Beldevo.Year_2017_Rep.View.bbdy.ExportExcel
                             // next starts at 4.
                             pageNumber += splitResultExcelAfterSplitItems.Count;
                             allExcelAfterSplitItems.AddRange(splitResultExcelAfterSplitItems);
+                            if (splitCancelled)
+                            {
+                                return allExcelAfterSplitItems;
+                            }
                         }
                     }
                 }
