@@ -87,6 +87,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         ExcelSpliter.ExcelSpliter.AddFooterHeader(excelFile.Worksheets.ActiveWorksheet,
                             viewModel.PrintYeMa ? pageNumber : -1,
                             now);
+                        pageNumber++;
                         excelFile.Save(tempItem.FilePath, SaveOptions.XlsxDefault);
                         temp.Add(tempItem);
 
@@ -177,6 +178,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         ExcelSpliter.ExcelSpliter.AddFooterHeader(excelFile.Worksheets.ActiveWorksheet,
                             viewModel.PrintYeMa ? pageNumber : -1,
                             now);
+                        pageNumber++;
                         excelFile.Save(tempItem.FilePath, SaveOptions.XlsxDefault);
                         result.Add(tempItem);
 
@@ -212,7 +214,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                     }
 
                     // Page numbers keep running across tables: split files use pages pageNumber to
-                    // pageNumber + count - 1. An unsplit table does not advance the counter.
+                    // pageNumber + count - 1.
                     pageNumber += tempItems.Count;
                     result.AddRange(tempItems);
                 }
