@@ -195,10 +195,12 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         continue;
                     }
 
+                    // A cancel during the split is recorded so this loop stops too.
+                    bool splitCancelled = false;
                     List<ExcelAfterSplitItem> tempItems = ExcelSpliter.ExcelSpliter.Split(saveFolder, string.Format("{0}_{1}", tItem.TResult.TableName, tItem.TResult.LSJBDM), modelItem, excelFile,
                         viewModel.PrintYeMa ? pageNumber : -1,
                         now,
-                        tokenHandler);
+                        tokenHandler == null ? null : new Action<ExcelSpliterToken>(t => { tokenHandler(t); splitCancelled |= t.Cancel; }));
 
                     // When the money unit is not 1, rounded values may not add up, so a note is
                     // written on the row below the used range of every split file.
@@ -217,6 +219,10 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                     // pageNumber + count - 1.
                     pageNumber += tempItems.Count;
                     result.AddRange(tempItems);
+                    if (splitCancelled)
+                    {
+                        break;
+                    }
                 }
             }
             return result;
