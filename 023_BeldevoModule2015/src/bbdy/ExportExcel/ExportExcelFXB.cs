@@ -221,20 +221,24 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                             tokenHandler(token);
                             if (token.Cancel)
                             {
-                                // Cancellation is honoured here only for unsplit tables. For split
-                                // tables, Split receives tokenHandler and checks cancellation
-                                // itself.
+                                // For split tables, Split receives tokenHandler and checks
+                                // cancellation itself; the loop then stops below.
                                 break;
                             }
                         }
                     }
                     else
                     {
-                        var afterItems = ExcelSpliter.ExcelSpliter.Split(saveFolder, item.TResult.TableNameEX, spliterItem, tEle, viewModel.PrintYeMa ? pageIndex : -1, printTime, tokenHandler);
+                        bool splitCancelled = false;
+                        var afterItems = ExcelSpliter.ExcelSpliter.Split(saveFolder, item.TResult.TableNameEX, spliterItem, tEle, viewModel.PrintYeMa ? pageIndex : -1, printTime, tokenHandler == null ? null : new Action<ExcelSpliterToken>(t => { tokenHandler(t); splitCancelled |= t.Cancel; }));
                         // Advances the running page number past the pages this split produced, so
                         // the next table continues the numbering.
                         pageIndex += afterItems.Count;
                         ls.AddRange(afterItems);
+                        if (splitCancelled)
+                        {
+                            break;
+                        }
                     }
                 }
             }
