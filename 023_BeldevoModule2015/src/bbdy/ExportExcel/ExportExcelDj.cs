@@ -137,9 +137,15 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         {
                             // The split produces any number of files and may check the token
                             // itself; the page counter moves on by the number of files it returns.
-                            List<ExcelAfterSplitItem> listExcelStyle2 = ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, modelSpliterItem, excel, viewModel.PrintYeMa ? pageNumber : -1, print_datetime, tokenHandler);
+                            // A cancel there is recorded so the export stops too.
+                            bool splitCancelled = false;
+                            List<ExcelAfterSplitItem> listExcelStyle2 = ExcelSpliter.ExcelSpliter.Split(saveFolder, excelfile.Key1, modelSpliterItem, excel, viewModel.PrintYeMa ? pageNumber : -1, print_datetime, tokenHandler == null ? null : new Action<ExcelSpliterToken>(t => { tokenHandler(t); splitCancelled |= t.Cancel; }));
                             pageNumber += listExcelStyle2.Count;
                             listExcelFileName.AddRange(listExcelStyle2);
+                            if (splitCancelled)
+                            {
+                                return listExcelFileName;
+                            }
                         }
                     }
                 }
