@@ -227,6 +227,7 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         afterSplit.FilePath = Path.Combine(saveSubFolder, afterSplit.FileName);
                         // A page number of -1 tells AddFooterHeader to omit the page number.
                         Beldevo.ExcelSpliter.ExcelSpliter.AddFooterHeader(guoluExcelFile.Worksheets.ActiveWorksheet, viewModel.PrintYeMa ? pageNumber : -1, datetime);
+                        pageNumber++;
 
                         guoluExcelFile.Save(afterSplit.FilePath, SaveOptions.XlsxDefault);
 
