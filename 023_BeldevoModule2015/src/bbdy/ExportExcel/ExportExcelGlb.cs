@@ -366,8 +366,10 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         }
 
                         // Split writes its files into saveSubFolder and reports progress through
-                        // tokenHandler itself. A cancel from inside Split is not checked here.
-                        var spliterResult = Beldevo.ExcelSpliter.ExcelSpliter.Split(saveSubFolder, string.Format("{0}{1}", item.TResult.TableNameG, item.TResult.LSJBDM), itemSpliter, f, viewModel.PrintYeMa ? pageNumber : -1, datetime, tokenHandler);
+                        // tokenHandler itself. A cancel from inside Split is recorded so the loops
+                        // stop too.
+                        bool splitCancelled = false;
+                        var spliterResult = Beldevo.ExcelSpliter.ExcelSpliter.Split(saveSubFolder, string.Format("{0}{1}", item.TResult.TableNameG, item.TResult.LSJBDM), itemSpliter, f, viewModel.PrintYeMa ? pageNumber : -1, datetime, tokenHandler == null ? null : new Action<ExcelSpliterToken>(t => { tokenHandler(t); splitCancelled |= t.Cancel; }));
 
                         //如果单位不是元
                         if (jiSuanUnit != JiSuanUnit.Yuan)
@@ -391,6 +393,10 @@ namespace Beldevo.Module2015.bbdy.ExportExcel
                         pageNumber += spliterResult.Count;
 
                         result.AddRange(spliterResult);
+                        if (splitCancelled)
+                        {
+                            return result;
+                        }
                     }
                 }
             }
