@@ -84,6 +84,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                                             lock (this.syncCacheTable)
                                             {
                                                 cachedWriter = this.syncCacheTable[dataTableName];
+                                                this.syncCacheTable.Remove(dataTableName);
                                             }
                                             using (var writer = cachedWriter)
                                             {
