@@ -107,7 +107,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                                             //保存数据
                                             this.UpdateMessage(dataTableName);
                                             FileDataWriter cachedWriter;
-                                            lock (this.syncCacheTable) { cachedWriter = this.syncCacheTable[dataTableName]; }
+                                            lock (this.syncCacheTable) { cachedWriter = this.syncCacheTable[dataTableName]; this.syncCacheTable.Remove(dataTableName); }
                                             using (var writer = cachedWriter)
                                             {
                                                 writer.Flush();
