@@ -183,7 +183,7 @@ namespace IxvoLia.View.buildforms
 
         /// <summary>
         /// Called once per task. Returns false for an unknown table key or when data generation
-        /// fails.
+        /// or saving fails.
         /// </summary>
         private bool fxbget_xzhz(string dqdm, string dqmc, string dbname, int levelnum, ConnectionBase conn)
         {
@@ -323,9 +323,11 @@ namespace IxvoLia.View.buildforms
                 }
                 lock (this)
                 {
-                    // Saves are serialized on this as well as on the saver's own lock, and the
-                    // saver's boolean result is ignored here.
-                    dtsave.DataTableSave(fxb.GetSaveData(), FXBinforlist[dbname].Znum);
+                    // Saves are serialized on this as well as on the saver's own lock.
+                    if (!dtsave.DataTableSave(fxb.GetSaveData(), FXBinforlist[dbname].Znum))
+                    {
+                        return false;
+                    }
                 }
                 // Checked and added under the lock, as parallel tasks can reach this line at the
                 // same time.
