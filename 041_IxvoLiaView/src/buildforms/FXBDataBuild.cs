@@ -208,8 +208,8 @@ namespace IxvoLia.View.buildforms
 
         /// <summary>
         /// Builds and saves one table for one region. It returns false on an unknown name, on a
-        /// failed fetch or on any exception, and records the name only when both fetch and save
-        /// succeed.
+        /// failed fetch or save or on any exception, and records the name only when both fetch and
+        /// save succeed.
         /// </summary>
         private bool fxbget(string dqdm, string dqmc, string dbname, int levelnum, ConnectionBase conn)
         {
@@ -342,7 +342,10 @@ namespace IxvoLia.View.buildforms
                 // Saves go through the single shared dtsave instance one at a time.
                 lock (this)
                 {
-                    dtsave.DataTableSave(fb.GetSaveData(), FXBinforlist[dbname].Znum, 0);
+                    if (!dtsave.DataTableSave(fb.GetSaveData(), FXBinforlist[dbname].Znum, 0))
+                    {
+                        return false;
+                    }
                 }
                 // A table may be reported more than once, but each name is recorded only once.
                 lock (this)
