@@ -717,7 +717,11 @@ namespace IxvoLia.View.buildforms
                 }
 
                 //保存数据
-                dataSaver.DataTableSave(zbBase.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf);
+                if (!dataSaver.DataTableSave(zbBase.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf))
+                {
+                    CanGenerateData = false;
+                    return false;
+                }
 
                 // A table is built once per region and level, so the Contains check keeps each
                 // name listed only once.
@@ -871,7 +875,11 @@ namespace IxvoLia.View.buildforms
                 }
 
                 //保存数据
-                dataSaver.DataTableSave(zbBase.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf);
+                if (!dataSaver.DataTableSave(zbBase.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf))
+                {
+                    CanGenerateData = false;
+                    return false;
+                }
 
                 lock (this)
                 {
