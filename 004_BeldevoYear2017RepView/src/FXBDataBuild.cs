@@ -319,7 +319,8 @@ namespace Beldevo . Year_2017_Rep . View . buildforms
                 {
                     // The save is given the entry's first count, while the start index is always
                     // 0.
-                    dtsave.DataTableSave(fxb.GetSaveData() , FXBinforlist[dbname].Znum, 0 );  //批量存储
+                    if (!dtsave.DataTableSave(fxb.GetSaveData() , FXBinforlist[dbname].Znum, 0 ))  //批量存储
+                        return false;
                 }
               
                 // The Contains check keeps the list free of duplicates when the same table is
