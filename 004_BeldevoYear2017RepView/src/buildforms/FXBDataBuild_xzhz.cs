@@ -339,7 +339,8 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                //数据保存
                lock (this)
                {
-                   dtsave.DataTableSave(cb.GetSaveData(), FXBinforlist[dbname].Znum, 0);
+                   if (!dtsave.DataTableSave(cb.GetSaveData(), FXBinforlist[dbname].Znum, 0))
+                       return false;
                }
                // A table name is recorded only once, even when it is built for several regions.
                lock (this)
