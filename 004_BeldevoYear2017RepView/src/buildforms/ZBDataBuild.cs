@@ -693,7 +693,11 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                 }
                 // Saving is only queued here. It is written when BuildData calls finishSave after
                 // the batch.
-                dataSaver.DataTableSave(z.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf);
+                if (!dataSaver.DataTableSave(z.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf))
+                {
+                    CanGenerateData = false;
+                    return false;
+                }
                 // The same table is generated for many regions and levels, so it is recorded only
                 // once.
                 lock (this)
@@ -839,7 +843,11 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                     return false;
                 }
                 // Rows are saved under the same main and attached counts as the regional tables.
-                dataSaver.DataTableSave(z.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf);
+                if (!dataSaver.DataTableSave(z.GetSaveData(), ZBinforlist[dbname].Znum, ZBinforlist[dbname].Znumf))
+                {
+                    CanGenerateData = false;
+                    return false;
+                }
                 lock (this)
                 {
                     if (!buildSuccessTableNames.Contains(dbname))
