@@ -324,10 +324,13 @@ namespace Beldevo . Year_2017_Rep . View . buildforms
                 }
               
                 // The Contains check keeps the list free of duplicates when the same table is
-                // built more than once in a run.
-                if (!buildSuccessTableNames.Contains(dbname))
+                // built more than once in a run; parallel tasks reach it, so it runs under the lock.
+                lock (this)
                 {
-                    buildSuccessTableNames.Add(dbname);
+                    if (!buildSuccessTableNames.Contains(dbname))
+                    {
+                        buildSuccessTableNames.Add(dbname);
+                    }
                 }
                 return true;
             }
