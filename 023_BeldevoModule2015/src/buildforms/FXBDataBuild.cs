@@ -289,7 +289,10 @@ namespace Beldevo.Module2015.buildforms
                 lock (this)
                 {
                     // Saving is serialized, because dtsave is shared by every task.
-                    dtsave.DataTableSave(fxb.GetSaveData(), FXBinforlist[dbname].Znum, 0);
+                    if (!dtsave.DataTableSave(fxb.GetSaveData(), FXBinforlist[dbname].Znum, 0))
+                    {
+                        return false;
+                    }
                 }
                 // The check before Add avoids duplicates, and both run under the lock.
                 lock (this)
