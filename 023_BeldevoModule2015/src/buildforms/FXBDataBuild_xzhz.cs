@@ -456,7 +456,10 @@ namespace Beldevo.Module2015.buildforms
                 lock (this)
                 {
                     //数据保存增量
-                    dtsave.DataTableSave(fxbtask.GetSaveData(), FXBinforlist[dbname].Znum);
+                    if (!dtsave.DataTableSave(fxbtask.GetSaveData(), FXBinforlist[dbname].Znum))
+                    {
+                        return false;
+                    }
 
                 }
 
