@@ -552,7 +552,10 @@ namespace Beldevo.Module2015.buildforms
                 {
                     // Saving goes through lock (this) because several workers add to the same
                     // saver at once.
-                    dataSaver.DataTableSave(zbProcess.GetSaveData(), ZBinforlist[dbname].IndicatorNumber, ZBinforlist[dbname].SubIndicatorNumber);
+                    if (!dataSaver.DataTableSave(zbProcess.GetSaveData(), ZBinforlist[dbname].IndicatorNumber, ZBinforlist[dbname].SubIndicatorNumber))
+                    {
+                        return false;
+                    }
 
                 }
                 // This check and the Add run under lock (this), because several workers call
