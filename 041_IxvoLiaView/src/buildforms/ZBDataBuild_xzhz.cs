@@ -1127,6 +1127,7 @@ namespace IxvoLia.View.buildforms
                 }
 
                 this.wait();
+                if (DataBuild.CanGenerateData == false) { return false; }
 
                 return true;
             }
@@ -1173,9 +1174,8 @@ namespace IxvoLia.View.buildforms
                     { stats1 = workstart(task.DQDM, task.DQMC, task.DBName, task.LevelNum, cb); }
                     else
                     { stats2 = workzbstart(task.DQDM, task.DQMC, task.DBName, task.LevelNum, cb, task.DWDM); }
-                    // The first task that reports failure ends this worker's loop, but the other
-                    // workers keep draining the list. The overall result of dowork does not
-                    // reflect this failure.
+                    // A task that reports failure has cleared CanGenerateData, so this and the
+                    // other workers take no new task and dowork returns false.
                     if (string.IsNullOrEmpty(task.DWDM) && !stats1) { break; }
                     if (!string.IsNullOrEmpty(task.DWDM) && !stats2) { break; }
 
