@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -240,6 +241,62 @@ namespace AnnualReport.Tests.IxvoLiaView
             MethodInfo allZero = typeof(IxvoLia.View.GuoLuTables.GuoLuTableGenerateHelper).GetMethod("DataTableAllZero", BindingFlags.Static | BindingFlags.NonPublic);
 
             Assert.False((bool)allZero.Invoke(null, new object[] { table }));
+        }
+    }
+
+    /// <summary>
+    /// The indicator and analysis savers (buildforms DataSaveZB, DataSaveFXB) with a bulk loader that fails once, as a
+    /// database that drops the connection does: the table saved again afterwards is loaded by the next flush.
+    /// </summary>
+    [Collection("IxvoLia data layer")]
+    public class ViewSaverTests
+    {
+        [Theory]
+        [InlineData(typeof(IxvoLia.View.buildforms.DataSaveZB))]
+        [InlineData(typeof(IxvoLia.View.buildforms.DataSaveFXB))]
+        public void ATableWhoseLoadFailedIsLoadedByTheNextFlush(Type saverType)
+        {
+            var loader = DispatchProxy.Create<IxvoLia.DataAccess.DataHelper.IDataBaseHelper, FailingOnceLoader>();
+            IxvoLia.DataAccess.SqlHelper.DataBaseHelper = loader;
+            try
+            {
+                var saver = (IxvoLia.View.buildforms.DataSave)Activator.CreateInstance(saverType);
+                Assert.True(saver.DataTableSave(Rows("1"), 1));
+                Assert.False(saver.finishSave());
+                Assert.True(saver.DataTableSave(Rows("2"), 1));
+                Assert.True(saver.finishSave());
+                Assert.Equal(new[] { "2" }, ((FailingOnceLoader)(object)loader).Loaded);
+            }
+            finally
+            {
+                IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
+            }
+        }
+
+        private static Dictionary<string, DataTable> Rows(string value)
+        {
+            var table = new DataTable();
+            table.Columns.Add("z01");
+            table.Rows.Add(value);
+            return new Dictionary<string, DataTable> { { "z1", table } };
+        }
+
+        public class FailingOnceLoader : DispatchProxy
+        {
+            private bool failed;
+            public List<string> Loaded = new List<string>();
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                Assert.Equal("WriteDataBySqlBulkCopy", method.Name);
+                if (!failed)
+                {
+                    failed = true;
+                    throw new InvalidOperationException("connection lost");
+                }
+                Loaded.AddRange(File.ReadAllLines((string)args[0]).Skip(2));
+                return true;
+            }
         }
     }
 }
