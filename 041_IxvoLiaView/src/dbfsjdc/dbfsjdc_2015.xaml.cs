@@ -1096,9 +1096,9 @@ namespace IxvoLia.View.dbfsjdc
         int cntFaild = 0;
         int cntSuccess = 0;
 
-        // The whole loop runs through Dispatcher.Invoke, so it executes on the UI thread. The
-        // nested InvokeTask calls run inline, and the window does not repaint until the loop ends.
-        InvokeTask(() => {
+        // The loop runs on the worker thread. The nested InvokeTask calls update the progress text
+        // on the UI thread, and the final reset and message are sent there too.
+        {
           for (int i = 0; i < lstDBFTableNames.Count; i++)
           {
             if (cts.IsCancellationRequested)
@@ -1136,6 +1136,8 @@ namespace IxvoLia.View.dbfsjdc
             GC.Collect();
             GC.Collect(1);
           }
+          InvokeTask(() =>
+          {
           if (ctsExportCompleted != null)
           {
             ctsExportCompleted();
@@ -1152,7 +1154,8 @@ namespace IxvoLia.View.dbfsjdc
           {
             ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, cntSuccess, cntFaild));
           }
-        });
+          });
+        }
       }, cts.Token);
     }
 
@@ -1203,7 +1206,6 @@ namespace IxvoLia.View.dbfsjdc
           int cntFaild = 0;
           int cntSuccess = 0;
 
-          InvokeTask(() =>
           {
 
             for (int i = 0; i < lstDBFTableNames.Count; i++)
@@ -1219,8 +1221,11 @@ namespace IxvoLia.View.dbfsjdc
               if (dt == null)
               {
                 cts.Cancel();
+                InvokeTask(() =>
+                {
                 ctsLoading.Visibility = System.Windows.Visibility.Collapsed;
                 this.btnDaoChu.IsEnabled = true;
+                });
                 return;
               }
               // The file is named after TableNameEx, not after the TableName used to generate it.
@@ -1250,6 +1255,8 @@ namespace IxvoLia.View.dbfsjdc
               GC.Collect();
               GC.Collect(1);
             }
+            InvokeTask(() =>
+            {
             if (ctsExportCompleted != null)
             {
               ctsExportCompleted();
@@ -1265,7 +1272,8 @@ namespace IxvoLia.View.dbfsjdc
             {
               ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, cntSuccess, cntFaild));
             }
-          });
+            });
+          }
 
         }, cts.Token);
 
@@ -1332,7 +1340,6 @@ namespace IxvoLia.View.dbfsjdc
           int cntFaild = 0;
           int cntSuccess = 0;
 
-          InvokeTask(() =>
           {
             for (int i = 0; i < lstDBFTableNames.Count; i++)
             {
@@ -1352,12 +1359,15 @@ namespace IxvoLia.View.dbfsjdc
                 if (dt == null)
                 {
                   // A missing table aborts the remaining exports and skips the summary message.
+                  InvokeTask(() =>
+                  {
                   MessageBox.Show("导出表" + lstDBFTableNames[i] + "不存在！", "警告", MessageBoxButton.OK);
                   this.btnDaoChu.IsEnabled = true;
+                  });
 
                   log.Error(string.Format("->导出表{0}不存在！", lstDBFTableNames[i]));
                   cts.Cancel();
-                  ctsLoading.Visibility = System.Windows.Visibility.Collapsed;
+                  InvokeTask(() => ctsLoading.Visibility = System.Windows.Visibility.Collapsed);
                   return;
                 }
                 dt.TableName = lstDBFTableNames[i];
@@ -1390,6 +1400,8 @@ namespace IxvoLia.View.dbfsjdc
                 GC.Collect(1);
               }
             }
+            InvokeTask(() =>
+            {
             if (ctsExportCompleted != null)
             {
               ctsExportCompleted();
@@ -1405,7 +1417,8 @@ namespace IxvoLia.View.dbfsjdc
             {
               ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, cntSuccess, cntFaild));
             }
-          });
+            });
+          }
 
         }, cts.Token);
       }
@@ -1466,7 +1479,6 @@ namespace IxvoLia.View.dbfsjdc
         int cntFaild = 0;
         int cntSuccess = 0;
 
-        InvokeTask(() =>
         {
 
           for (int i = 0; i < lstDBFTableNames.Count; i++)
@@ -1505,6 +1517,8 @@ namespace IxvoLia.View.dbfsjdc
             GC.Collect();
             GC.Collect(1);
           }
+          InvokeTask(() =>
+          {
           if (ctsExportCompleted != null)
           {
             ctsExportCompleted();
@@ -1521,7 +1535,8 @@ namespace IxvoLia.View.dbfsjdc
           {
             ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, cntSuccess, cntFaild));
           }
-        });
+          });
+        }
 
       }, cts.Token);
     }
