@@ -1311,9 +1311,9 @@ namespace IxvoLia.View.dbsc
                                 var column = viewModel.ZongBiaoDataTable.Columns[j];
                                 // A row counts as data only when some column whose name starts
                                 // with z holds a value greater than 0, so all-zero or negative
-                                // rows count as empty. A DBNull or non-numeric cell makes Convert
-                                // throw, and the outer catch then returns null.
-                                if (column.ColumnName.StartsWith("z") && Convert.ToDouble(row[column.ColumnName]) > 0)
+                                // rows count as empty. A DBNull cell counts as empty. A non-numeric
+                                // cell makes Convert throw, and the outer catch then returns null.
+                                if (column.ColumnName.StartsWith("z") && !Convert.IsDBNull(row[column.ColumnName]) && Convert.ToDouble(row[column.ColumnName]) > 0)
                                 {
                                     isEmpty = false;
                                     // Leaves only the column loop. The remaining rows are still
