@@ -100,7 +100,7 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
                                 DataColumn col = viewModel.FenXiBiaoDataTable.Columns[j];
                                 if (col.ColumnName.StartsWith("f"))
                                 {
-                                    if (Convert.ToDouble(row[col.ColumnName]) != 0)
+                                    if (!Convert.IsDBNull(row[col.ColumnName]) && Convert.ToDouble(row[col.ColumnName]) != 0)
                                     {
                                         isempty = false;
                                         // This break leaves only the column loop, so the remaining
