@@ -1418,9 +1418,9 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
                             // only zero or negative values is reported as empty.
                             if (dc.ColumnName.StartsWith("z"))
                             {
-                                // A value that cannot be converted throws. The catch below then
-                                // returns null instead of a sheet.
-                                if (Convert.ToDouble(m_datarow[dc.ColumnName]) > 0)
+                                // A DBNull value counts as empty. A value that cannot be converted
+                                // throws. The catch below then returns null instead of a sheet.
+                                if (!Convert.IsDBNull(m_datarow[dc.ColumnName]) && Convert.ToDouble(m_datarow[dc.ColumnName]) > 0)
                                 {
                                     isEmpty = false;
                                     break;
