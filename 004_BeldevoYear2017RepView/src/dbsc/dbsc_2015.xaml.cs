@@ -89,9 +89,9 @@ namespace Beldevo.Year_2017_Rep.View.dbsc
             frmAreaList.BottomCtrlVisible = true;
             frmAreaList.OnMouseDoubleClickHandler += alsdel;
             frmAreaList.OnOKHandler += ViewModel.SetDataByRegionInfo;
-            // Unlike the guarded constructor, this assumes UserContext.Instance and Account are
-            // non-null.
-            frmAreaList.LoadData(IxvoLia.Configuration.UserContext.Instance.Account.DQDM, false);
+            // Without a logged-in account it falls back to the current ViewModel.DQDM.
+            frmAreaList.LoadData(IxvoLia.Configuration.UserContext.Instance != null && IxvoLia.Configuration.UserContext.Instance.Account != null
+                ? IxvoLia.Configuration.UserContext.Instance.Account.DQDM : dqdm, false);
             Container.Children.Add(frmAreaList);
         }
 
