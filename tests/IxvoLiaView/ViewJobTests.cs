@@ -242,6 +242,24 @@ namespace AnnualReport.Tests.IxvoLiaView
 
             Assert.False((bool)allZero.Invoke(null, new object[] { table }));
         }
+
+        /// <summary>
+        /// Upload records (PacketDownloadViewModel's IIS-style listing): a file whose name has no '_' is
+        /// listed without a region name, and a packet name gives its region code and name.
+        /// </summary>
+        [Fact]
+        public void AListedFileWithoutUnderscoreHasNoRegionName()
+        {
+            var model = (IxvoLia.View.csjl.PacketDownloadViewModel)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxvoLia.View.csjl.PacketDownloadViewModel));
+            MethodInfo parse = typeof(IxvoLia.View.csjl.PacketDownloadViewModel).GetMethod("ParseFileStructFromWindowsStyleRecord", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            var file = (IxvoLia.View.csjl.model.PacketModel)parse.Invoke(model, new object[] { "02-03-16  07:46PM                 1536 readme.txt" });
+            Assert.Equal("readme.txt", file.PacketName);
+            Assert.Null(file.DQMC);
+            var packet = (IxvoLia.View.csjl.model.PacketModel)parse.Invoke(model, new object[] { "02-03-16  07:46PM                 2048 320102_玄武区_2016.zip" });
+            Assert.Equal("320102", packet.DQDM);
+            Assert.Equal("玄武区", packet.DQMC);
+        }
     }
 
     /// <summary>
