@@ -390,6 +390,8 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                 // catch below only covers thread creation.
                 new Thread(new ThreadStart(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
 
                     IDALRegion regionService = DALResolver.Instance.Resolve<IDALRegion>();
@@ -406,6 +408,11 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                     if (PageIndex == 0)
                     {
                         PageIndex = 1;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex);
                     }
 
                     IsLoadingVisible = false;
@@ -435,6 +442,8 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
             {
                 new Thread(new ThreadStart(() =>
                 {
+                    try
+                    {
                     //加载地区列表数据并显示
                     IDALRegion regionOrgService = DALResolver.Instance.Resolve<IDALRegion>();
                     if (regionOrgService != null)
@@ -445,6 +454,11 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                         // because PageIndexChanged ignores indexes of 0 or less.
                         PageIndex = 0;
                         PageIndex = 1;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex);
                     }
                 }))
                 { IsBackground = true }.Start();
@@ -507,6 +521,8 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
             {
                 new Thread(new ThreadStart(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     IDALRegion regionOrgService = DALResolver.Instance.Resolve<IDALRegion>();
                     if (regionOrgService == null) { return; }
@@ -531,6 +547,13 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
                     else
                     {
                         IsLoadingVisible = false;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        MessageBox.Show("导出失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        log.Error(ex);
                     }
                 }))
                 { IsBackground = true }.Start();
