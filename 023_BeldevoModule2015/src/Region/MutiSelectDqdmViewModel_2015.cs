@@ -355,6 +355,8 @@ namespace Beldevo.Module2015.Region
                 this.m_strDefaultDQDM = strDefaultDQDM;
                 new System.Threading.Thread(new System.Threading.ThreadStart(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     var dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     if (dalRegion != null)
@@ -368,6 +370,10 @@ namespace Beldevo.Module2015.Region
                     if (PageIndex == 0)
                     {
                         PageIndex = 1;
+                    }
+                    }
+                    catch (Exception)
+                    {
                     }
                     IsLoadingVisible = false;
                 })) { IsBackground = true }.Start();
@@ -403,6 +409,8 @@ namespace Beldevo.Module2015.Region
             {
                 new System.Threading.Thread(new System.Threading.ThreadStart(() =>
                 {
+                    try
+                    {
                     var dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     if (dalRegion == null)
                     {
@@ -415,6 +423,10 @@ namespace Beldevo.Module2015.Region
                     // Same 0-then-1 step as in Loaded, forcing page 1 of the new result to load.
                     PageIndex = 0;
                     PageIndex = 1;
+                    }
+                    catch (Exception)
+                    {
+                    }
                 })) { IsBackground = true }.Start();
             }
             catch (Exception)
@@ -473,6 +485,8 @@ namespace Beldevo.Module2015.Region
             {
                 new System.Threading.Thread(new System.Threading.ThreadStart(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     var dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     if (dalRegion == null)
@@ -494,6 +508,12 @@ namespace Beldevo.Module2015.Region
                     else
                     {
                         IsLoadingVisible = false;
+                    }
+                    }
+                    catch (Exception)
+                    {
+                        IsLoadingVisible = false;
+                        MessageBox.Show("导出失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     }
                 })) { IsBackground = true }.Start();
             }
