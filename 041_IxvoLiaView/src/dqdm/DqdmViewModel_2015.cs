@@ -680,9 +680,7 @@ namespace IxvoLia.View.dqdm
             IDALRegion dalRegionInfo = DALResolver.Instance.Resolve<IDALRegion>();
             if (dalRegionInfo != null)
             {
-                // The count is always taken with level -1, while page queries pass _LevelNum. The
-                // total can therefore include rows that a level-filtered page leaves out.
-                RegionSourceCount = dalRegionInfo.Count(DefaultDQDM, SearchedDQDMOrDQMC, SearchedFirstChar, m_global, "RegionInfo", -1);
+                RegionSourceCount = dalRegionInfo.Count(DefaultDQDM, SearchedDQDMOrDQMC, SearchedFirstChar, m_global, "RegionInfo", _LevelNum);
             }
         }
     }
