@@ -38,9 +38,7 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
             IDALRegion provider = DALResolver.Instance.Resolve<IDALRegion>();
             if (provider != null)
             {
-                // The count is passed -1 rather than LevelNum, so the total may cover more levels
-                // than the paged list shows.
-                RegionSourceCount = provider.Count(SchoolDqdmHeadTwo, SearchedDQDMOrDQMC, SearchedFirstChar, false, "regionfeitongji", -1);
+                RegionSourceCount = provider.Count(SchoolDqdmHeadTwo, SearchedDQDMOrDQMC, SearchedFirstChar, false, "regionfeitongji", LevelNum);
             }
         }
 

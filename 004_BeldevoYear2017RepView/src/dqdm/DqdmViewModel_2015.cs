@@ -746,8 +746,7 @@ namespace Beldevo.Year_2017_Rep.View.dqdm
             IDALRegion region = DALResolver.Instance.Resolve<IDALRegion>();
             if (null != region)
             {
-                // The count uses level -1, while page queries use LevelNum.
-                RegionSourceCount = region.Count(DefaultDQDM, this.SearchedDQDMOrDQMC, this.SearchedFirstChar, this.m_global, "RegionInfo", -1);
+                RegionSourceCount = region.Count(DefaultDQDM, this.SearchedDQDMOrDQMC, this.SearchedFirstChar, this.m_global, "RegionInfo", _LevelNum);
             }
         }
     }
