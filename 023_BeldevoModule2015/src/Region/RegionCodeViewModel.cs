@@ -740,7 +740,7 @@ namespace Beldevo.Module2015.Region
             IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
             if (dalRegion != null)
             {
-                this.RegionSourceCount = dalRegion.Count(this.DefaultDQDM, this.SearchedDQDMOrDQMC,this.SearchedFirstChar,m_global,"RegionInfo",-1);
+                this.RegionSourceCount = dalRegion.Count(this.DefaultDQDM, this.SearchedDQDMOrDQMC,this.SearchedFirstChar,m_global,"RegionInfo",_LevelNum);
             }
         }
         #endregion

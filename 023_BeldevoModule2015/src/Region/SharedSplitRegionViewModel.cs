@@ -51,7 +51,7 @@ namespace Beldevo.Module2015.Region
         {
             IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
             if (dalRegion != null)
-            { this.RegionSourceCount = dalRegion.Count(this.SchoolDqdmHeadTwo, this.SearchedDQDMOrDQMC, this.SearchedFirstChar, false, "regionfeitongji", -1); }
+            { this.RegionSourceCount = dalRegion.Count(this.SchoolDqdmHeadTwo, this.SearchedDQDMOrDQMC, this.SearchedFirstChar, false, "regionfeitongji", LevelNum); }
         }
 
 
