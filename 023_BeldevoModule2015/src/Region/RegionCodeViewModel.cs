@@ -163,6 +163,8 @@ namespace Beldevo.Module2015.Region
                 // loading flag is raised and cleared from that thread.
                 new Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
                     if (dalRegion != null)
@@ -176,6 +178,12 @@ namespace Beldevo.Module2015.Region
                     PageIndex = 0;
                     PageIndex = 1;
                     IsLoadingVisible = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        log.Error("加载地区信息列表出错", ex);
+                    }
                 }) { IsBackground = true }.Start();
             }
             catch (Exception ex)
@@ -453,9 +461,16 @@ namespace Beldevo.Module2015.Region
                 {                                       
                     // The count is refreshed for the new search before the page reset, so paging
                     // shows the filtered total.
+                    try
+                    {
                     GetRegionSourceCount();
                     this.PageIndex = 0;
                     this.PageIndex = 1;
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error("按地区代码或名称或首字母搜索出错", ex);
+                    }
                 }) { IsBackground = true }.Start();
             }
             catch (Exception ex)
@@ -511,6 +526,8 @@ namespace Beldevo.Module2015.Region
             {
                 new Thread(() =>
                 {
+                    try
+                    {
                     IsLoadingVisible = true;
 
                     IDALRegion dalRegion = DALResolver.Instance.Resolve<IDALRegion>();
@@ -537,6 +554,13 @@ namespace Beldevo.Module2015.Region
                         return;
                     }
                     IsLoadingVisible = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        IsLoadingVisible = false;
+                        MessageBox.Show("导出失败！", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+                        log.Error("地区代码导出EXCEL出错", ex);
+                    }
                 }) { IsBackground = true }.Start();
             }
             catch (Exception ex)
@@ -578,6 +602,8 @@ namespace Beldevo.Module2015.Region
             string SqlQuery = string.Format("select * from regioninfo {0}", DQDM != "00" ? " where dqdm like '" + (DQDM ?? string.Empty).Replace("'", "''") + "%'order by DQDM ASC " : "");
             new Thread(() =>
             {
+                try
+                {
                 int sErrCount = 0;
                 int sOkCount = 0;
                 WriteDBFfile dbfwriter = new WriteDBFfile();
@@ -620,6 +646,11 @@ namespace Beldevo.Module2015.Region
                     {
                         ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, sOkCount, sErrCount));
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    log.Error("地区代码导出DBF出错！", ex);
                 }
 
 
