@@ -62,15 +62,15 @@ namespace IxvoLia.View.dqdm
                         tempstr = nametype[columnNames[i].ToLower()];
                     }
 
-                    // Numeric columns get a fixed width, larger for tables whose names start with
-                    // "F"; their real values are not measured.
+                    // Numeric columns get a minimum width, larger for tables whose names start with
+                    // "F", and are widened when their values are longer.
                     if (tableName.StartsWith("F") && tempstr == 'N')
                     {
-                        fulllength = 8;
+                        fulllength = Math.Max(8, (fulllength + 1) / 2);
                     }
                     else if (tempstr == 'N')
                     {
-                        fulllength = 1;//'N'就是转化成字节长度为1
+                        fulllength = Math.Max(1, (fulllength + 1) / 2);//'N'就是转化成字节长度为1
                     }
 
                     // Width in bytes is at least 13; e.g. a 10-character maximum gives 20, and an
