@@ -55,16 +55,15 @@ namespace Beldevo.Module2015.Region
                     {
                         colTypeChar = nametype[columnNames[c].ToLower()];
                     }
-                    // Numeric columns get a fixed width: 8 characters in tables whose names start
-                    // with "F" and 1 character otherwise. Because width = max(13, length × 2),
-                    // both cases end up at the minimum of 13.
+                    // Numeric columns get a minimum width: 8 characters in tables whose names start
+                    // with "F" and 1 character otherwise, widened when their values are longer.
                     if (tableName.StartsWith("F") && colTypeChar == 'N')
                     {
-                        maxLength = 8;
+                        maxLength = Math.Max(8, (maxLength + 1) / 2);
                     }
                     else if (colTypeChar == 'N')
                     {
-                        maxLength = 1;
+                        maxLength = Math.Max(1, (maxLength + 1) / 2);
                     }
                     // Doubling the character count allows for two-byte GB2312 characters. For
                     // example, a 10-character value gives a width of 20. The width is written as
