@@ -110,8 +110,7 @@ namespace Beldevo.Year_2017_Rep.View.jytsxxsm
             this.WindowState = System.Windows.WindowState.Maximized;
         }
         /// <summary>
-        /// Any exception thrown while handling a command is swallowed, so a failing search or
-        /// dialog leaves the window unchanged and shows nothing.
+        /// An exception thrown while handling a command is shown in a message box.
         /// </summary>
         private void OnStringArgCommandHandler(string args)
         {
@@ -146,9 +145,9 @@ namespace Beldevo.Year_2017_Rep.View.jytsxxsm
                         break;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
