@@ -99,8 +99,9 @@ namespace Beldevo.Module2015.ValidationTips
                         break;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
