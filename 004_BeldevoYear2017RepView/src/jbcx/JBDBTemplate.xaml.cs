@@ -442,6 +442,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
                         // The GemBox license has to be set before any ExcelFile is created.
                         SpreadsheetInfo.SetLicense("YOUR-GEMBOX-LICENSE-KEY");
                         ExcelFile newTableExcel = new ExcelFile();
+                        HashSet<string> exported = new HashSet<string>();
 
                         for (int i=0;i< treeList.Count;i++)
                         {
@@ -451,7 +452,7 @@ namespace Beldevo.Year_2017_Rep.View.jbcx
                                 Stream[] reStreams;
                                 // Only tables that were loaded into dic are exported, in tree
                                 // order.
-                                if (dic.ContainsKey(dicKey))
+                                if (dic.ContainsKey(dicKey) && exported.Add(dicKey))
                                 {
                                     reStreams = AchieveExcel(dic[dicKey].gcSpreadSheet);
                                     foreach (System.IO.Stream stream in reStreams)
