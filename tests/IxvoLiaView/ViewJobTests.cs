@@ -61,6 +61,32 @@ namespace AnnualReport.Tests.IxvoLiaView
         }
 
         /// <summary>
+        /// The code-list DBF export: a number longer than the 13-byte minimum (a 14-digit version) is
+        /// written whole, its field widened.
+        /// </summary>
+        [Fact]
+        public void ALongNumberIsWrittenWholeInTheDbfTable()
+        {
+            var table = new DataTable("regioninfo");
+            table.Columns.Add("Ver", typeof(long));
+            table.Rows.Add(20170712153011L);
+            string path = Path.Combine(Path.GetTempPath(), "t_ixvolia_view_" + Guid.NewGuid().ToString("N") + ".dbf");
+            try
+            {
+                var writer = new WriteDBFfile();
+                Assert.True(writer.SaveDBFfile(path, table, writer.GetDataTableColumnNames(table), table.TableName));
+                byte[] file = File.ReadAllBytes(path);
+                short headerLength = BitConverter.ToInt16(file, 8);
+                short recordLength = BitConverter.ToInt16(file, 10);
+                Assert.Equal("20170712153011", Encoding.ASCII.GetString(file, headerLength + 1, recordLength - 1).Trim());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
         /// The base-table export's code lists (jbdjExporter): the typed list takes both commas and drops empty
         /// pieces; the stored list keeps them, and joining gives it back.
         /// </summary>
