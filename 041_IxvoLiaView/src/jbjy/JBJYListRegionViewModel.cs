@@ -522,8 +522,9 @@ namespace IxvoLia.View.jbjy
                     SortMemberDirection = es.Column.SortDirection;
                     SortMemberPath = es.Column.SortMemberPath;
 
-                    // Sorting restarts at page 1; if already on page 1 the setter does not reload.
-                    PageIndex = 1;
+                    // Sorting restarts at page 1; if already on page 1 the setter does not reload,
+                    // so the query is run directly.
+                    if (PageIndex == 1) { LoadData(); } else { PageIndex = 1; }
                 }
 
             }
