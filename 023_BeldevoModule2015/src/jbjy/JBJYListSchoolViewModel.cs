@@ -64,10 +64,9 @@ namespace Beldevo.Module2015.jbjy
             set
             {
                 PageIndexChaged = false;
-                // PageIndexChaged is true when the value has not changed, despite the name, so
-                // data only reloads when the same page is set again; the pager is expected to load
-                // other page changes some other way.
-                if (_PageIndex == value)
+                // PageIndexChaged is true when the value changes, and only then does this setter
+                // reload.
+                if (_PageIndex != value)
                 {
                     PageIndexChaged = true;
                 }
