@@ -121,12 +121,12 @@ namespace IxvoLia.View.jblr
 
         void jTableView_MouseMove(object sender, MouseEventArgs e)
         {
-            // A cell tooltip is shown only when the hit test lands on the sheet corner and carries
+            // A cell tooltip is shown only when the hit test lands on the viewport and carries
             // viewport info. Every other move hides it.
             var point1 = e.GetPosition(jTableView.viewModel.SelectedJTable);
             var test = jTableView.viewModel.SelectedJTable.HitTest(point1.X, point1.Y);
             jTableView.HideCellToolTip();
-            if (test.HitTestType == HitTestType.SheetCorner && test.ViewportInfo != null)
+            if (test.HitTestType == HitTestType.Viewport && test.ViewportInfo != null)
             {
                 jTableView.ShowCellToolTip(test.ViewportInfo.Row, test.ViewportInfo.Column);
             }
