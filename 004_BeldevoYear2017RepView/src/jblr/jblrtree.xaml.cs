@@ -421,6 +421,10 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                                         {
                                             break;
                                         }
+                                        if (num > countyDQDM.Length)
+                                        {
+                                            continue;
+                                        }
                                         var subDQDM = countyDQDM.Substring(0, num);
                                         var r = iregion.SelectEqual(subDQDM, levelmun);
                                         if (r != null && r.Count > 0)
