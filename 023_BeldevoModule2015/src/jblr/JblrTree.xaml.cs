@@ -308,6 +308,10 @@ namespace Beldevo.Module2015.jblr
                                         {
                                             break;
                                         }
+                                        if (codeLength > xx.Length)
+                                        {
+                                            continue;
+                                        }
                                         string substring = xx.Substring(0, codeLength);
                                         var selectEqualList = dalRegion.SelectEqual(substring, parentLevel);
                                         if (selectEqualList != null && selectEqualList.Count > 0)
