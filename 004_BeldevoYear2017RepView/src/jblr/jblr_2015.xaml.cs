@@ -81,15 +81,13 @@ namespace Beldevo.Year_2017_Rep.View.jblr
             {
                 case "dqdm":
                     {
-                        // The region picker does not open until a region code is set.
-                        if (string.IsNullOrEmpty(viewModel.DWSetting.DQDM))
-                        {
-                            MessageBox.Show("必须选择地区代码");
-                            return;
-                        }
-
                         //当前地区代码
                         string current_dqdm = string.Empty;
+                        // With no region chosen yet, the picker opens at the account's region.
+                        if (string.IsNullOrEmpty(viewModel.DWSetting.DQDM) && UserContext.Instance.AccountRegionInfo.DQDM != "00")
+                        {
+                            current_dqdm = UserContext.Instance.AccountRegionInfo.DQDM;
+                        }
                         // "00" is never passed to the region picker as the current region; an
                         // empty string is passed in its place.
                         if (!string.IsNullOrEmpty(viewModel.DWSetting.DQDM) && viewModel.DWSetting.DQDM != "00")

@@ -74,15 +74,12 @@ namespace Beldevo.Module2015.jblr
             switch (args)
             {
                 case "dqdm":   //选择地区代码
-                    // The region selector opens only when a region code is already set. Otherwise
-                    // the user is told to choose one.
-                    if (string.IsNullOrEmpty(viewModel.DWSetting.DQDM))
-                    {
-                        MessageBox.Show("必须选择地区代码");
-                        return;
-                    }
-
                     string dqdm = string.Empty;
+                    // With no region chosen yet, the selector opens at the account's region.
+                    if (string.IsNullOrEmpty(viewModel.DWSetting.DQDM) && Configuration.UserContext.Instance.AccountRegionInfo.DQDM != "00")
+                    {
+                        dqdm = Configuration.UserContext.Instance.AccountRegionInfo.DQDM;
+                    }
                     // "00" is treated as no region. An empty code is passed so the dialog is not
                     // narrowed to it.
                     if (!string.IsNullOrEmpty(viewModel.DWSetting.DQDM) && viewModel.DWSetting.DQDM != "00")
