@@ -40,6 +40,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
         }
 
         private CreateAccountDatabase2 createAccountDatabase = null;//创建账户数据文件夹
+        private volatile RunWorkerCompletedEventArgs createDatabaseResult;//创建账户数据库的完成结果
 
 
         private string _msg;
@@ -256,6 +257,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                            long lastCheckTJVer = long.Parse(dataTrans.Ver);
                            modelAccountInfo.Name = dataTrans.AccountName;
 
+                           createDatabaseResult = null;
                            createAccountDatabase.Begin(modelAccountInfo, int.Parse(dataTrans.Year), ConnectionManager.Instance.DataBaseOption, tempCodeFile, lastCheckTJVer);
 
                            // Begin starts the background worker, and this thread waits by polling
@@ -264,7 +266,13 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
                            {
                                System.Threading.Thread.Sleep(500);
                            }
-                           while (createAccountDatabase.IsBusy);
+                           while (createAccountDatabase.IsBusy || createDatabaseResult == null);
+                           if (createDatabaseResult.Error != null)
+                           {
+                               Loger.Debug(createDatabaseResult.Error);
+                               dataTrans.ErrorInfo = createDatabaseResult.Error.Message;
+                               continue;
+                           }
                            LoadingContentMsgAndCheckCancel(string.Format("正在接收{0}", shortfile));
                            // This second cleanup runs after the database is created and before the
                            // import.
@@ -312,7 +320,7 @@ namespace Beldevo.Year_2017_Rep.View.sjjs
 
         void createAccountDatabase_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-
+            createDatabaseResult = e;
         }
 
 
