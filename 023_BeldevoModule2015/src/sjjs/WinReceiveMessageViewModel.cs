@@ -225,13 +225,20 @@ namespace Beldevo.Module2015.sjjs
                             // unit make distinct names; "hh" is a 12-hour clock, so morning and
                             // evening times can look alike.
                             ai.Name = string.Format("{0}{1}", ai.DWMC, DateTime.Now.ToString("yyMMddhhmmss"));
+                            createDatabaseResult = null;
                             createAccountDatabase.Begin(ai, UserContext.Instance.CurrentYear, ConnectionManager.Instance.DataBaseOption, Codedatabasefilemane, ver);
                             // Begin starts a background worker; this loop blocks until it finishes
                             // so the new database name is ready for the import.
                             do
                             {
                                 Thread.Sleep(500);
-                            } while (createAccountDatabase.IsBusy);
+                            } while (createAccountDatabase.IsBusy || createDatabaseResult == null);
+                            if (createDatabaseResult.Error != null)
+                            {
+                                Loger.Debug(createDatabaseResult.Error);
+                                item.ErrorInfo = createDatabaseResult.Error.Message;
+                                continue;
+                            }
 
 
                             LoadingContentMsgAndCheckCancel(string.Format("正在接收{0}", fileName));
@@ -273,7 +280,7 @@ namespace Beldevo.Module2015.sjjs
 
         void createAccountDatabase_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-
+            createDatabaseResult = e;
         }
 
         void createAccountDatabase_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -293,6 +300,10 @@ namespace Beldevo.Module2015.sjjs
         /// 创建账套
         /// </summary>
         Beldevo.Module.CreateAccountDatabase2 createAccountDatabase;
+        /// <summary>
+        /// 创建账套的完成结果
+        /// </summary>
+        volatile RunWorkerCompletedEventArgs createDatabaseResult;
 
         /// <summary>
         /// Cancelling also stops a running account-creation worker, which the receive loop would
