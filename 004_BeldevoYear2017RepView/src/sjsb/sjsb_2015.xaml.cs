@@ -158,6 +158,8 @@ namespace Beldevo.Year_2017_Rep.View.sjsb
                                     {
                                         vm.ShowLoading = true;
                                         vm.LoadingContent = "数据上传至服务器...";
+                                        try
+                                        {
                                         var ftp = new IxvoLia.FtpService.FtpServiceViewModel();
                                         if (ftp.CheckNetWorkConnect())
                                         {
@@ -176,7 +178,15 @@ namespace Beldevo.Year_2017_Rep.View.sjsb
                                                 MessageBox.Show("创建文件夹失败");
                                             }
                                         }
-                                        vm.ShowLoading = false;
+                                        }
+                                        catch (Exception ex)
+                                        {
+                                            MessageBox.Show("上传失败！原因：" + ex.Message);
+                                        }
+                                        finally
+                                        {
+                                            vm.ShowLoading = false;
+                                        }
                                     }));
                                 thread.IsBackground = true;
                                 thread.Start();
