@@ -116,7 +116,7 @@ namespace Pellania.DataTableExtend
                     // emits for null cells.
                     if (string.IsNullOrEmpty(rowItem))
                     {
-                        rowItem = TypeConverter.Converter(result.Columns[l].DataType).ToString();
+                        rowItem = Convert.ToString(TypeConverter.Converter(result.Columns[l].DataType));
                     }
                     // The text is assigned directly, leaving conversion to the column's DataType
                     // to the DataRow; a value it cannot convert throws.
