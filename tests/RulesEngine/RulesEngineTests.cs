@@ -68,6 +68,21 @@ namespace AnnualReport.Tests.RulesEngine
         }
 
         [Fact]
+        public void BooleanParameterAndSpacedFunctionArgumentsAreRead()
+        {
+            // subs and compare as the formula editor registers them too.
+            FormulaCheck.SetParameters(
+                new Dictionary<string, string> { { "abs", "ABS" }, { "max", "MAX" }, { "min", "MIN" }, { "subs", "SUBS" }, { "compare", "COMPARE" } },
+                new Dictionary<string, string> { { "list", "LIST" } });
+            var parser = Parser("a", "3", "t", "true", "s", "\"abcdef\"");
+
+            Assert.Equal("true", parser.Execute(parser.Compile("t&&a>1")));
+            Assert.Equal("\"bcd\"", parser.Execute(parser.Compile("subs(s, 2, 3)")));
+            Assert.Equal("\"0\"", parser.Execute(parser.Compile("compare(s, \"abcdef\")")));
+            Assert.Equal("\"0\"", parser.Execute(parser.Compile("compare(s,s)")));
+        }
+
+        [Fact]
         public void CompileRejectsUnknownNamesAndBadText()
         {
             var parser = Parser("a", "3");
