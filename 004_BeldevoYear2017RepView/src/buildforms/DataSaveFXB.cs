@@ -94,10 +94,6 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                                                 // includes rows from a load that throws.
                                                 Interlocked.Add(ref totalRecordCount, writer.RecordCount);
                                                 DataBaseHelper.WriteDataBySqlBulkCopy(writer.FilePath, ",");
-                                                lock (this.syncCacheTable)
-                                                {
-                                                    this.syncCacheTable.Remove(dataTableName);
-                                                }
                                             }
                                         }
                                     }
@@ -110,7 +106,8 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
 
                         }
                     }
-                    // The cache is emptied whether the loads finished or not.
+                    // Only reached on success. After a failure, writers not yet taken by a task
+                    // stay cached and are flushed by the next finishSave.
                     this.syncCacheTable.Clear();
 
                     return true;

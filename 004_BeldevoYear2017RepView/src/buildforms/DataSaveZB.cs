@@ -116,9 +116,6 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                                                 // still adds its rows to the total.
                                                 Interlocked.Add(ref totalRecordCount, writer.RecordCount);
                                                 DataBaseHelper.WriteDataBySqlBulkCopy(writer.FilePath, ",");
-                                                // Removed under a lock, as several tasks share
-                                                // the Dictionary.
-                                                lock (this.syncCacheTable) { this.syncCacheTable.Remove(dataTableName); }
                                             }
                                         }
                                     }

@@ -117,14 +117,6 @@ namespace IxvoLia.View.buildforms
 
                                         //需要将对应的文件中的数据存储至数据库中
                                         DataBaseHelper.WriteDataBySqlBulkCopy(fileWriter.FilePath, ",");
-
-                                        lock (syncCacheTable)
-                                        {
-                                            // The entry was already removed when the writer was
-                                            // taken, so a writer that this loop disposes never
-                                            // stays in the dictionary.
-                                            syncCacheTable.Remove(tableName);
-                                        }
                                     }
                                 }
                             }));

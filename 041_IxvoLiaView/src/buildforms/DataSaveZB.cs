@@ -117,13 +117,6 @@ namespace IxvoLia.View.buildforms
                                         Interlocked.Add(ref this.totalRecordCount, fileWriter.RecordCount);
                                         //需要将对应的文件中的数据存储至数据库中
                                         DataBaseHelper.WriteDataBySqlBulkCopy(fileWriter.FilePath, ",");
-
-                                        lock (syncCacheTable)
-                                        {
-                                            // The entry was already removed when its writer was
-                                            // taken, so a disposed writer never stays cached.
-                                            syncCacheTable.Remove(tableName);
-                                        }
                                     }
                                 }
                             }));
