@@ -1098,7 +1098,6 @@ namespace IxvoLia.View.dbfsjdc
 
         // The loop runs on the worker thread. The nested InvokeTask calls update the progress text
         // on the UI thread, and the final reset and message are sent there too.
-        {
           for (int i = 0; i < lstDBFTableNames.Count; i++)
           {
             if (cts.IsCancellationRequested)
@@ -1155,7 +1154,6 @@ namespace IxvoLia.View.dbfsjdc
             ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, cntSuccess, cntFaild));
           }
           });
-        }
       }, cts.Token);
     }
 
@@ -1205,8 +1203,6 @@ namespace IxvoLia.View.dbfsjdc
           });
           int cntFaild = 0;
           int cntSuccess = 0;
-
-          {
 
             for (int i = 0; i < lstDBFTableNames.Count; i++)
             {
@@ -1273,7 +1269,6 @@ namespace IxvoLia.View.dbfsjdc
               ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, cntSuccess, cntFaild));
             }
             });
-          }
 
         }, cts.Token);
 
@@ -1340,7 +1335,6 @@ namespace IxvoLia.View.dbfsjdc
           int cntFaild = 0;
           int cntSuccess = 0;
 
-          {
             for (int i = 0; i < lstDBFTableNames.Count; i++)
             {
               if (cts.IsCancellationRequested)
@@ -1418,7 +1412,6 @@ namespace IxvoLia.View.dbfsjdc
               ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, cntSuccess, cntFaild));
             }
             });
-          }
 
         }, cts.Token);
       }
@@ -1479,8 +1472,6 @@ namespace IxvoLia.View.dbfsjdc
         int cntFaild = 0;
         int cntSuccess = 0;
 
-        {
-
           for (int i = 0; i < lstDBFTableNames.Count; i++)
           {
             if (cts.IsCancellationRequested)
@@ -1536,7 +1527,6 @@ namespace IxvoLia.View.dbfsjdc
             ShowMsgDlg(string.Format("总计导出{0}个文件：成功{1}个，失败{2}个。", total, cntSuccess, cntFaild));
           }
           });
-        }
 
       }, cts.Token);
     }
