@@ -16,7 +16,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
     /// </summary>
     public partial class ZBBase
     {
-        // The logger is declared in ZBBase.3.cs (set in its static constructor, named after ZBBase); the second
+        // The logger is declared in ZBBase.StaticConstructor.cs (set in its static constructor, named after ZBBase); the second
         // declaration here is left out.
 
         private string _ZBBH;
