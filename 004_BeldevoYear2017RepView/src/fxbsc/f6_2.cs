@@ -433,11 +433,11 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                                             // Rounds to two decimals, with halves rounded away
                                             // from zero. For example, 1.005 becomes 1.01, as far
                                             // as the double value allows.
-                                            row["f01"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                            row["f01"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                         }
                                         else
                                         {
-                                            row["f02"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                            row["f02"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                         }
                                     }
                                     else
@@ -455,31 +455,31 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                                 case "4":
                                     if (this.Fubiao)
                                     {
-                                        row["f02"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f02"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f05"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f05"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "5":
                                     if (this.Fubiao)
                                     {
-                                        row["f03"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f03"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f08"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f08"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "8":
                                     if (this.Fubiao)
                                     {
-                                        row["f04"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f04"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f11"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f11"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 // Items 9 and 12 get no column of their own. Their enrolment and
@@ -496,11 +496,11 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                                     f17_3 = household_birth;
                                     if (this.Fubiao)
                                     {
-                                        row["f06"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f06"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f17"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f17"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "12":
@@ -511,81 +511,81 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                                 case "16":
                                     if (this.Fubiao)
                                     {
-                                        row["f07"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f07"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f20"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f20"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "17":
                                     if (this.Fubiao)
                                     {
-                                        row["f08"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f08"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f23"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f23"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "18":
                                     if (this.Fubiao)
                                     {
-                                        row["f09"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f09"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f26"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f26"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "19":
                                     if (this.Fubiao)
                                     {
-                                        row["f10"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f10"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f29"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f29"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "22":
                                     if (this.Fubiao)
                                     {
-                                        row["f11"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f11"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f32"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f32"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "23":
                                     if (this.Fubiao)
                                     {
-                                        row["f12"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f12"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f35"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f35"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "28":
                                     if (this.Fubiao)
                                     {
-                                        row["f13"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f13"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f38"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f38"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 case "29":
                                     if (this.Fubiao)
                                     {
-                                        row["f14"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f14"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     else
                                     {
-                                        row["f41"] = (double)(household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
+                                        row["f41"] = (household_birth == 0 ? -999999d : Math.Round((z13 + z14) / household_birth, 2, MidpointRounding.AwayFromZero));
                                     }
                                     break;
                                 // Any xuhao outside the queried list fails the row. The items

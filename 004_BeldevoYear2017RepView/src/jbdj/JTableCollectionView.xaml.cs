@@ -367,7 +367,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             saveFileDialog.FileName = reporter.Setting.DWMC;
             var result = saveFileDialog.ShowDialog();
             // ShowDialog returns a nullable bool, so a null result counts as not confirmed.
-            if ((bool)(result ?? false))
+            if (result ?? false)
             {
                 try
                 {
@@ -392,7 +392,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             // The suggested name is unit name and table sign, for example "X_B1".
             saveFileDialog.FileName = String.Format("{0}_{1}", reporter.Setting.DWMC, tableName);
             var result = saveFileDialog.ShowDialog();
-            if ((bool)(result ?? false))
+            if (result ?? false)
             {
                 try
                 {

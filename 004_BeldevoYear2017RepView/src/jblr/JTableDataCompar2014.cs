@@ -336,7 +336,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                         // returned as stored.
                         if (item.Rate != 0 && value2 > 0)
                         {
-                            final = (double) (value2/item.Rate);
+                            final = value2/item.Rate;
                         }
                         data.LastYearValue = final;
                         data.Token = token;

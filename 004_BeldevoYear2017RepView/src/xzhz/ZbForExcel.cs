@@ -690,8 +690,8 @@ namespace Beldevo.Year_2017_Rep.View.xzhz {
                             cvalue = service.Selectbiaoti2(TableDBName.ToLower().Replace("_xzhz", ""), Lsjbdm);
 
                         }
-                        // A string cast to object is never DBNull.
-                        object val = (object)cvalue;
+                        // A string held as object is never DBNull.
+                        object val = cvalue;
                         if (val != null && val != DBNull.Value)
                         {
 

@@ -225,7 +225,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                     }
                     else
                     {
-                        jbDataTable = dalzb.SelectJB(DQDM, (string)null, (string)null, (string)null, (string)null, (string)null, (string)null, (string)null, (List<string>)null);
+                        jbDataTable = dalzb.SelectJB(DQDM, null, null, null, null, null, null, null, null);
                     }
                 }
                 else if (ZBBase.GuoLulevel == "0" || ZBBase.GuoLulevel == "1")

@@ -287,7 +287,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                     {
                         // Explicit casts select the overload with filter arguments and pass no
                         // filter values.
-                        jbDataTable = this.dalzb.SelectJB(DQDM, (string)null, (string)null, (string)null, (string)null, (string)null, (string)null, (string)null, (List<string>)null);
+                        jbDataTable = this.dalzb.SelectJB(DQDM, null, null, null, null, null, null, null, null);
                     }
                 }
                 else if (ZBBase.GuoLulevel == "0"   //国库是全国

@@ -240,7 +240,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
                     if (IsXZHZ)
                         this.jbDataTable = dalzb.SelectJB(DQDM, XZQH, SXMZ, GMLQ, BJSX, JJSX, LPTK, DQBS, LsgxdmsXzhz);
                     else
-                        this.jbDataTable = this.dalzb.SelectJB(this.DQDM, (string)null, (string)null, (string)null, (string)null, (string)null, (string)null, (string)null, (List<string>)null);
+                        this.jbDataTable = this.dalzb.SelectJB(this.DQDM, null, null, null, null, null, null, null, null);
                 }
                 //全国、国家、省级、军队、中央高校、企业学校本级、其它企业学校汇总
                 else if (ZBBase.GuoLulevel == "0" || ZBBase.GuoLulevel == "1")

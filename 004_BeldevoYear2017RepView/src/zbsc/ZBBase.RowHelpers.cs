@@ -665,8 +665,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
             double result = 0;
             foreach (double v in columnValues)
             {
-                double dsd = (double)v;
-                result += dsd;
+                result += v;
             }
             return result;
         }
