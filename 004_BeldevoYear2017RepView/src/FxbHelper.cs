@@ -62,8 +62,7 @@ namespace Beldevo.Year_2017_Rep.View
         }
         public int GetZnum()
         {
-            int n = 0;
-            return n;
+            return 0;
         }
         public DataTable GetDT()
         {

@@ -351,8 +351,7 @@ namespace Beldevo.Year_2017_Rep.View.bbcx
                 parent = VisualTreeHelper.GetParent(parent);
             }
             if (parent == null) return null;
-            DataGridRow row = parent as DataGridRow;
-            return row;
+            return parent as DataGridRow;
         }
         #endregion
 

@@ -1326,14 +1326,11 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
             switch (SelectTabIndex)
             {
                 case 0://主指标表
-                    var zbSelectedList = ZbSource.FindAll(itor => itor.IsSelected);
-                    return zbSelectedList;
+                    return ZbSource.FindAll(itor => itor.IsSelected);
                 case 1://国路表
-                    var gluSelectedList = GlbSource.FindAll(itor => itor.IsSelected);
-                    return gluSelectedList;
+                    return GlbSource.FindAll(itor => itor.IsSelected);
                 case 2://分析表
-                    var fxbSelectList = FxbSources.FindAll(itor => itor.IsSelected);
-                    return fxbSelectList;
+                    return FxbSources.FindAll(itor => itor.IsSelected);
                 case 3://基财表
                     // When printing or exporting, each attached table (j1_2f2, j1_3f2, j2_2f,
                     // j2_3f) also forces its parent table (j1_2, j1_3, j2_2, j2_3) to be selected,
@@ -1366,8 +1363,7 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
                             j23.ForEach(x => x.IsSelected = true);
                         }
                     }
-                    var jbSelectList = JBSource.FindAll(itor => itor.IsSelected);
-                    return jbSelectList;
+                    return JBSource.FindAll(itor => itor.IsSelected);
                 case 4://定级
                     return DJSource.FindAll(itor => itor.IsSelected);
 

@@ -386,8 +386,7 @@ namespace Beldevo.Year_2017_Rep.View.buildforms
                     }
                 }
             }
-            string ss = string.Join(",", columns);
-            return ss;
+            return string.Join(",", columns);
         }
 
     }

@@ -1210,8 +1210,7 @@ namespace Beldevo.Year_2017_Rep.View.csjl
             string FtpFileList = r.ReadToEnd();
 
             //通过这一句直接转到文件列表处理模块
-            List<PacketModel> files = GetList(FtpFileList);
-            return files;
+            return GetList(FtpFileList);
         }
         /// <summary>
         /// 内存分页

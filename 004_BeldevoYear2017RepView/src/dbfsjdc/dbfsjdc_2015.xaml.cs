@@ -495,15 +495,13 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
         private DataTable GetDataTableJB(string strSql)
         {
             var jLibAccess = DALResolver.Instance.Resolve<IDALJTable>();
-            DataTable dt = jLibAccess.SelectTableInfo(strSql);
-            return dt;
+            return jLibAccess.SelectTableInfo(strSql);
         }
 
         private DataTable GetTableFXBInfo()
         {
             var dalFxb = DALResolver.Instance.Resolve<IDALFxb>();
-            DataTable dt = dalFxb.GetTableFXBInfo();
-            return dt;
+            return dalFxb.GetTableFXBInfo();
         }
 
         private DataTable GetTableZBInfo()
@@ -515,8 +513,7 @@ namespace Beldevo.Year_2017_Rep.View.dbfsjdc
         private DataTable GetTableGLBInfo()
         {
             var dalGlb = DALResolver.Instance.Resolve<IDALGlbInfo>();
-            DataTable dt = dalGlb.GetTableGLBInfo();
-            return dt;
+            return dalGlb.GetTableGLBInfo();
         }
         #endregion
 

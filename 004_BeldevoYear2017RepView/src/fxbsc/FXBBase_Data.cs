@@ -169,8 +169,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
             {
                 return DataBuild.DEF_DATA;
             }
-            double d_value = double.Parse(dr[n].ToString().Trim());
-            return d_value;
+            return double.Parse(dr[n].ToString().Trim());
         }
 
         /// <summary>

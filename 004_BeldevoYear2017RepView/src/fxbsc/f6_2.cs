@@ -347,8 +347,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
 
                 #endregion 查询数据
                 //调用GetData()方法将数据放入DataTable
-                bool flag_getdata = GetData(dt4jc_1, dt5_1, row);
-                return flag_getdata;
+                return GetData(dt4jc_1, dt5_1, row);
             }
             catch (Exception ex)
             {
@@ -678,8 +677,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbsc
                 dt5_1 = dalfxb.SelectDataMulLine(var_z5_1_var, "xuhao,sum(z16) as z16,sum(z17) as z17,xuhao,sum(z20) as z20,sum(z21) as z21", DQDM_list, xuhaoList);
                 #endregion 查询数据
                 //调用GetData()方法将数据放入DataTable
-                bool flag_getdata = GetData(dt4jc_1, dt5_1, row);
-                return flag_getdata;
+                return GetData(dt4jc_1, dt5_1, row);
             }
             catch (Exception ex)
             {

@@ -119,8 +119,7 @@ namespace Beldevo.Year_2017_Rep.View.jbdj
             // Several table settings can share one data table, so names are de-duplicated to fetch
             // each table only once.
             var tables = JTableContext.Instance.ReporterSetting.Tables.Select(iterator => iterator.DataTableName).Distinct().ToArray();
-            DataSet ds = JTableContext.Instance.DataAchieve.Achieve(tables, setting.DWDM);
-            return ds;
+            return JTableContext.Instance.DataAchieve.Achieve(tables, setting.DWDM);
         }
 
         #region Public

@@ -48,8 +48,7 @@ namespace Beldevo.Year_2017_Rep.View.ksdh
             }
             // The root element must be "menulist". Otherwise SelectSingleNode returns null and
             // reading ChildNodes throws.
-            XmlNodeList xmlNodeList = document.SelectSingleNode("menulist").ChildNodes;
-            return xmlNodeList;
+            return document.SelectSingleNode("menulist").ChildNodes;
         }
 
         /// <summary>

@@ -179,8 +179,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                 // The value is the worksheet index inside the workbook, not the order of
                 // sheetname_16, so the indexes have gaps.
                 int sheetNum = sheetnamepos_BenNian[strSheetName];
-                DataTable table = GemBoxExcelHelper.ExportToDatatable(strExcelFileName, sheetNum);
-                return table;
+                return GemBoxExcelHelper.ExportToDatatable(strExcelFileName, sheetNum);
             }
             catch (FileNotFoundException fe)
             {

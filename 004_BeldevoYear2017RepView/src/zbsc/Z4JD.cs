@@ -661,8 +661,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
 		/// </summary>
 		private double[] CreateDataQita(string name, string lsgxdm, string xxlbdm, string lsjbdm, int number)
 		{
-			double[] result = this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, xxlbdm, string.Empty, number);
-			return result;
+			return this.CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, xxlbdm, string.Empty, number);
 		}
 
 		/// <summary>

@@ -646,8 +646,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
         protected double GetDouble(object obj)
         {
             // null gives 0, but DBNull still goes to Convert and throws.
-            double objs = obj == null ? 0 : this.ToDouble(obj);
-            return objs;
+            return obj == null ? 0 : this.ToDouble(obj);
         }
 
         /// <summary>

@@ -25,8 +25,7 @@ namespace Beldevo.Year_2017_Rep.View.csjl.ViemModel
             // The cast throws InvalidCastException unless the lambda body is a direct member
             // access.
             var expression = (MemberExpression)action.Body;
-            string propertyName = expression.Member.Name;
-            return propertyName;
+            return expression.Member.Name;
         }
     }
 }

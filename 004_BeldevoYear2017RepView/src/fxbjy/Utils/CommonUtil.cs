@@ -1103,8 +1103,7 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy.Utils
         public static ModelRegionInfo getRegionInfo(string dqdm)
         {
             IDALRegion iDAlRegion = DALResolver.Instance.Resolve<IDALRegion>();
-            ModelRegionInfo model = iDAlRegion.Select(dqdm, true, "regioninfo", "");
-            return model;
+            return iDAlRegion.Select(dqdm, true, "regioninfo", "");
         }
 
         /// <summary>
