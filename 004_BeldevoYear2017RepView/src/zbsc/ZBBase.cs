@@ -16,8 +16,7 @@ namespace Beldevo.Year_2017_Rep.View.zbsc
     /// </summary>
     public partial class ZBBase
     {
-        // The logger is declared in ZBBase.StaticConstructor.cs (set in its static constructor, named after ZBBase); the second
-        // declaration here is left out.
+        // The logger is declared in ZBBase.StaticConstructor.cs and set in its static constructor, named after ZBBase.
 
         private string _ZBBH;
         private bool _IsXZHZ;
