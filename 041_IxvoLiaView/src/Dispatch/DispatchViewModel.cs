@@ -198,7 +198,7 @@ namespace IxvoLia.View.Dispatch
 
                         // For type-1 accounts at level 2, schools under each child region are
                         // added as well.
-                        if (UserContext.Instance.Account.Type == 1 && UserContext.Instance.AccountRegionInfo.levelNum == 2)
+                        if (UserContext.Instance.Account.Type == (sbyte)AccountTypeOptions.Administration && UserContext.Instance.AccountRegionInfo.levelNum == 2)
                         {
                             foreach (var item in regionList)
                             {

@@ -122,7 +122,7 @@ namespace IxvoLia.View.ksdh
                         // belong is read as single digits by position. For example, belong "2000"
                         // gives tab 2 from index 0 and zeros at indices 1 to 3. Type 0 accounts
                         // test index 3, other types test index 2.
-                        if (type == 0)
+                        if (type == (int)IxvoLia.Model.Enums.AccountTypeOptions.School)
                         {
                             // For type 0, any child with attributes must have a belong of at least
                             // four characters, or Substring throws.

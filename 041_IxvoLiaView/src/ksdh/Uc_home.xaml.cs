@@ -21,7 +21,7 @@ namespace IxvoLia.View.ksdh
             }
             InitializeComponent();
             // Type 0 accounts never see the report tab.
-            if (UserContext.Instance.Account.Type == 0)
+            if (UserContext.Instance.Account.Type == (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.School)
             {
                 ReportTab.Visibility = Visibility.Collapsed;
             }

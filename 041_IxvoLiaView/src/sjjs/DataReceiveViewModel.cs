@@ -54,7 +54,7 @@ namespace IxvoLia.View.sjjs
                 // For account type 1, changing the district clears the selected school when that
                 // school belongs to another district; the ImportXXDM setter then runs again with
                 // an empty code.
-                if (UserContext.Instance.Account.Type == 1 && !string.IsNullOrEmpty(ImportXXDM))
+                if (UserContext.Instance.Account.Type == (sbyte)AccountTypeOptions.Administration && !string.IsNullOrEmpty(ImportXXDM))
                 {
                     var dalSchool = DALResolver.Instance.Resolve<IDALSchool>();
                     if (dalSchool == null && !string.IsNullOrEmpty(_ImportXXDM)) return;
@@ -275,7 +275,7 @@ namespace IxvoLia.View.sjjs
             }
 
             // Account type 0 may only receive packages whose XXDM matches its own DWDM.
-            if (UserContext.Instance.Account.Type == 0 && UserContext.Instance.Account.DWDM != zfm.XXDM)
+            if (UserContext.Instance.Account.Type == (sbyte)AccountTypeOptions.School && UserContext.Instance.Account.DWDM != zfm.XXDM)
             {
                 error = "只能接收本级别的数据包！";
                 return false;

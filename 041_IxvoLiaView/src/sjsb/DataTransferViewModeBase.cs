@@ -237,7 +237,7 @@ namespace IxvoLia.View.sjsb
                 _IsNoValidate = value;
                 // Only for region accounts (Type 1) does turning validation on show the report and
                 // j3j4j5 options; j3j4j5 stays hidden unless all data is uploaded.
-                if (UserContext.Instance.Account.Type == 1)
+                if (UserContext.Instance.Account.Type == (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.Administration)
                 {
                     ShowReport = !IsNoValidate;
                     ShowValidatej3j4j5 = !IsNoValidate;
@@ -291,7 +291,7 @@ namespace IxvoLia.View.sjsb
                 _showValidatej3j4j5 = value;
                 // Because && binds tighter than ||, Type 0 accounts match on their own without the
                 // null checks; matching accounts always validate j3j4j5 and never show the option.
-                if (UserContext.Instance != null && UserContext.Instance.Account != null && UserContext.Instance.AccountRegionInfo != null && UserContext.Instance.Account.Type == 1 && UserContext.Instance.AccountRegionInfo.levelNum == 3 || UserContext.Instance.Account.Type == 0)
+                if (UserContext.Instance != null && UserContext.Instance.Account != null && UserContext.Instance.AccountRegionInfo != null && UserContext.Instance.Account.Type == (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.Administration && UserContext.Instance.AccountRegionInfo.levelNum == 3 || UserContext.Instance.Account.Type == (sbyte)IxvoLia.Model.Enums.AccountTypeOptions.School)
                 {
                     _showValidatej3j4j5 = false;
                     IsValidatej3j4j5 = true;
