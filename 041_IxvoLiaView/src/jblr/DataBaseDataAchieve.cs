@@ -151,8 +151,7 @@ namespace IxvoLia.View.jblr
         private bool DeleteValidtip(System.Data.Common.DbTransaction trans, string dwdm)
         {
             var dalValidTip = DataAccess.DALResolver.Instance.Resolve<DataAccess.ValidTip.IDALValidTip>();
-            var result = dalValidTip.Delete(trans, dwdm);
-            return result;
+            return dalValidTip.Delete(trans, dwdm);
         }
 
         /// <summary>

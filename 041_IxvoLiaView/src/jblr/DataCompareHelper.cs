@@ -44,8 +44,7 @@ namespace IxvoLia.View.jblr
             //如果没这个文件，直接返回空集合
             if (!File.Exists(configFilePath)) return new List<ModelCompareSetting>();
             string contentConfig = File.ReadAllText(configFilePath);
-            List<ModelCompareSetting> settings = XmlSerializerHelper.XmlToObject<List<ModelCompareSetting>>(contentConfig);
-            return settings;
+            return XmlSerializerHelper.XmlToObject<List<ModelCompareSetting>>(contentConfig);
         }
 
         public static void SaveSetting(List<ModelCompareSetting> settings)

@@ -334,7 +334,7 @@ namespace IxvoLia.View.jblr
                         // returned as stored.
                         if (item.Rate != 0 && value2 > 0)
                         {
-                            final = (double) (value2/item.Rate);
+                            final = value2/item.Rate;
                         }
                         data.LastYearValue = final;
                         data.Token = token;
