@@ -7,7 +7,7 @@ namespace Beldevo.Module2015.Indicators
     public partial class ZBBase
     {   
         // The logger, the template cache, the SQL pieces (leftbra, xxlbdm…, lsgxdm…) and the var_…_var formula keys
-        // are declared in ZBBase.3.cs; the second declarations here (other values) are left out.
+        // are declared in ZBBase.FiltersAndFormulaKeys.cs; the second declarations here (other values) are left out.
         /// <summary>
         /// Private, so only code inside the parts of ZBBase can read or set it; subclasses cannot
         /// reach it directly. The comment below describes this field.
