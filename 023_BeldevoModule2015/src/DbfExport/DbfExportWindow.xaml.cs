@@ -651,15 +651,13 @@ namespace Beldevo.Module2015.DbfExport
         private DataTable GetDataTableJB(string strSql)
         {
             IDALJTable dal = DALResolver.Instance.Resolve<IDALJTable>();
-            DataTable oTable = dal.SelectTableInfo(strSql);
-            return oTable;
+            return dal.SelectTableInfo(strSql);
         }
 
         private DataTable GetTableFXBInfo()
         {
             IDALFxb dal = DALResolver.Instance.Resolve<IDALFxb>();
-            DataTable oTable = dal.GetTableFXBInfo();
-            return oTable;
+            return dal.GetTableFXBInfo();
         }
 
         private DataTable GetTableZBInfo()
@@ -671,8 +669,7 @@ namespace Beldevo.Module2015.DbfExport
         private DataTable GetTableGLBInfo()
         {
             IDALGlbInfo dal = DALResolver.Instance.Resolve<IDALGlbInfo>();
-            DataTable oTable = dal.GetTableGLBInfo();
-            return oTable;
+            return dal.GetTableGLBInfo();
         }
         #endregion
 
@@ -743,11 +740,11 @@ namespace Beldevo.Module2015.DbfExport
                 // The DBF date stores the year as an offset from 1900 in one byte, followed by the
                 // month and day.
                 int nDete = System.DateTime.Now.Year - 1900;
-                date[0] = (byte)Convert.ToByte(nDete);
-                date[1] = (byte)Convert.ToByte(System.DateTime.Now.Month);
-                date[2] = (byte)Convert.ToByte(System.DateTime.Now.Day);
+                date[0] = Convert.ToByte(nDete);
+                date[1] = Convert.ToByte(System.DateTime.Now.Month);
+                date[2] = Convert.ToByte(System.DateTime.Now.Day);
                 bw.Write(date);
-                bw.Write((int)rowcount);//3 写 数据总数
+                bw.Write(rowcount);//3 写 数据总数
                 // The header is 32 bytes of fixed header plus 32 bytes per field descriptor plus
                 // the 1-byte terminator (13) written after the descriptors. Example: 10 columns
                 // give 33 + 320 = 353.
@@ -1017,8 +1014,7 @@ namespace Beldevo.Module2015.DbfExport
         {
             string strSQL = "SELECT ";
             IDALJTable dal = DALResolver.Instance.Resolve<IDALJTable>();
-            DataTable oTable = dal.SelectTableInfo(strSQL);
-            return oTable;
+            return dal.SelectTableInfo(strSQL);
         }
 
         /// <summary>

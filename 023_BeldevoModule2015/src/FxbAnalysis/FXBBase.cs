@@ -258,8 +258,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             {
                 return DataBuild.DEF_DATA;
             }
-            double temp = double.Parse(dr[n].ToString().Trim());
-            return temp;
+            return double.Parse(dr[n].ToString().Trim());
         }
 
         protected void GetMinus(DataRow row, string n1, string n2, string n3)
@@ -270,7 +269,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             temp2 = Math.Round(GetDouble(row, n3), 2);
             // -1 (no last-year data) and -99999 on either side both produce -99999 instead of a
             // difference.
-            if (temp1 == (double)-1 || temp2 == (double)-1 || temp1 == (double)-99999 || temp2 == (double)-99999)
+            if (temp1 == -1 || temp2 == -1 || temp1 == -99999 || temp2 == -99999)
             {
                 row[n1] = -99999;
             }
@@ -291,7 +290,7 @@ namespace Beldevo.Module2015.FxbAnalysis
             double temp2;
             temp1 = Math.Round(GetDouble(row, n2), 2);
             temp2 = Math.Round(GetDouble(row, n3), 2);
-            if (temp2 == (double)-1 || temp1 == (double)-1 || temp2 == DataBuild.DEF_DATA || temp1 == DataBuild.DEF_DATA || temp2 == (double)0)
+            if (temp2 == -1 || temp1 == -1 || temp2 == DataBuild.DEF_DATA || temp1 == DataBuild.DEF_DATA || temp2 == 0)
             {
                 row[n1] = -99999;
             }

@@ -138,8 +138,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                     dtzAnotherBiao_Y = dtzAnotherBiao.Rows[0]["z03"].ToString().Trim() == "" ? 0 : double.Parse(dtzAnotherBiao.Rows[0]["z03"].ToString().Trim());
                     dtzAnotherBiao_Z = dtzAnotherBiao.Rows[0]["z05"].ToString().Trim() == "" ? 0 : double.Parse(dtzAnotherBiao.Rows[0]["z05"].ToString().Trim());
                 }
-                bool flag = GetDataPublic(dtz1, dtzAnotherBiao, row, dtzAnotherBiao_X, dtzAnotherBiao_Y, dtzAnotherBiao_Z);
-                return flag;
+                return GetDataPublic(dtz1, dtzAnotherBiao, row, dtzAnotherBiao_X, dtzAnotherBiao_Y, dtzAnotherBiao_Z);
                 
             }
             catch (Exception ex)
@@ -183,8 +182,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                     dtzAnotherBiao_Y = dtzAnotherBiao.Rows[0]["z03"].ToString().Trim() == "" ? 0 : double.Parse(dtzAnotherBiao.Rows[0]["z03"].ToString().Trim());
                     dtzAnotherBiao_Z = dtzAnotherBiao.Rows[0]["z05"].ToString().Trim() == "" ? 0 : double.Parse(dtzAnotherBiao.Rows[0]["z05"].ToString().Trim());
                 }
-                bool flag = GetDataPublic(dtz1, dtzAnotherBiao, row, dtzAnotherBiao_X, dtzAnotherBiao_Y, dtzAnotherBiao_Z);
-                return flag;
+                return GetDataPublic(dtz1, dtzAnotherBiao, row, dtzAnotherBiao_X, dtzAnotherBiao_Y, dtzAnotherBiao_Z);
             }
             catch (Exception ex)
             {
@@ -228,8 +226,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                     dtzAnotherBiao_Y = dtzAnotherBiao.Rows[0]["z03"].ToString().Trim() == "" ? 0 : double.Parse(dtzAnotherBiao.Rows[0]["z03"].ToString().Trim());
                     dtzAnotherBiao_Z = dtzAnotherBiao.Rows[0]["z07"].ToString().Trim() == "" ? 0 : double.Parse(dtzAnotherBiao.Rows[0]["z07"].ToString().Trim());
                 }
-                bool flag = GetDataPublic(dtz1, dtzAnotherBiao, row, dtzAnotherBiao_X, dtzAnotherBiao_Y, dtzAnotherBiao_Z);
-                return flag;
+                return GetDataPublic(dtz1, dtzAnotherBiao, row, dtzAnotherBiao_X, dtzAnotherBiao_Y, dtzAnotherBiao_Z);
             }
             catch (Exception ex)
             {
@@ -272,8 +269,7 @@ namespace Beldevo.Module2015.FxbAnalysis
                     dtzAnotherBiao_Y = dtzAnotherBiao.Rows[0]["z03"].ToString().Trim() == "" ? 0 : double.Parse(dtzAnotherBiao.Rows[0]["z03"].ToString().Trim());
                     dtzAnotherBiao_Z = dtzAnotherBiao.Rows[0]["z05"].ToString().Trim() == "" ? 0 : double.Parse(dtzAnotherBiao.Rows[0]["z05"].ToString().Trim());
                 }
-                bool flag = GetDataPublic(dtz1, dtzAnotherBiao, row, dtzAnotherBiao_X, dtzAnotherBiao_Y, dtzAnotherBiao_Z);
-                return flag;
+                return GetDataPublic(dtz1, dtzAnotherBiao, row, dtzAnotherBiao_X, dtzAnotherBiao_Y, dtzAnotherBiao_Z);
             }
             catch (Exception ex)
             {

@@ -1589,8 +1589,7 @@ namespace Beldevo.Module2015.ReportQuery
                 // ExcelRange is read as [2] first column, [3] last column, [4] first row, [5] last
                 // row, all 0-based. Fewer than six parts returns null, and the caller then throws
                 // on range.Row.
-                CellRange range = new CellRange(int.Parse(ExcelRange[4]), int.Parse(ExcelRange[2]), int.Parse(ExcelRange[5]), int.Parse(ExcelRange[3]));
-                return range;
+                return new CellRange(int.Parse(ExcelRange[4]), int.Parse(ExcelRange[2]), int.Parse(ExcelRange[5]), int.Parse(ExcelRange[3]));
             }
 
             return null;

@@ -260,8 +260,7 @@ namespace Beldevo.Module2015.buildforms
 		}
 		public int GetTaskNumber()
 		{
-			int result = this.TaskList.Count + this.TaskListJYB.Count;
-			return result;
+			return this.TaskList.Count + this.TaskListJYB.Count;
 		}
 		/// <summary>
 		/// Returns the internal lists themselves, so changes made by callers affect this builder.

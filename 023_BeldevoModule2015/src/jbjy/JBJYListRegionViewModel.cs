@@ -516,8 +516,7 @@ namespace Beldevo.Module2015.jbjy
         public DataTable ExportDatatable()
         {
             string fileName = string.Empty;
-            DataTable dt = null;
-            return dt;
+            return null;
         }
 
         public string dqdm;

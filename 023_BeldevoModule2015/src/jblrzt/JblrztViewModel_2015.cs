@@ -1090,8 +1090,7 @@ namespace Beldevo.Module2015.jblrzt
             {
                 return null;
             }
-            var row = hitObject as DataGridRow;
-            return row;
+            return hitObject as DataGridRow;
         }
 
         /// <summary>
