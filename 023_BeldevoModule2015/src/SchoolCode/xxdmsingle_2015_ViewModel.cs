@@ -522,9 +522,8 @@ namespace Beldevo.Module2015.SchoolCode
                     string strOrder = string.Empty;
                     if (SortMemberDirection.HasValue)
                     {
-                        // ListSortDirection.Ascending has the value 0, so any other value maps to
-                        // DESC.
-                        strOrder = ((int)SortMemberDirection) == 0 ? "ASC" : "DESC";
+                        // Any direction other than ListSortDirection.Ascending maps to DESC.
+                        strOrder = SortMemberDirection == ListSortDirection.Ascending ? "ASC" : "DESC";
                     }
                     else
                     {
@@ -700,7 +699,7 @@ namespace Beldevo.Module2015.SchoolCode
             string strOrder = "ASC";
             if (SortMemberDirection.HasValue)
             {
-                strOrder = (int)SortMemberDirection == 0 ? "ASC" : "DESC";
+                strOrder = SortMemberDirection == ListSortDirection.Ascending ? "ASC" : "DESC";
             }
             else
             {
