@@ -1465,13 +1465,13 @@ namespace Beldevo.Module2015.PlanDialogs
                                     tmpCell.Formatter = new GeneralFormatter("0.00");
                                     // For example, 987654321 at the 亿 scale becomes 9.87654321 and
                                     // is shown as 9.88.
-                                    double random = Math.Round((double.Parse(tableNumber) *(double)MoneyChange), 2, MidpointRounding.AwayFromZero);
+                                    double random = Math.Round((double.Parse(tableNumber) *MoneyChange), 2, MidpointRounding.AwayFromZero);
                                     tmpCell.Value = random;
                                 }
                                 else
                                 {
                                     tmpCell.Formatter = new GeneralFormatter("0");
-                                    double random = Math.Round((double.Parse(tableNumber) * (double)MoneyChange), 0, MidpointRounding.AwayFromZero);
+                                    double random = Math.Round((double.Parse(tableNumber) * MoneyChange), 0, MidpointRounding.AwayFromZero);
                                     tmpCell.Value = random;
                                 }
                                 tmpCell.HorizontalAlignment = CellHorizontalAlignment.Right;
