@@ -120,8 +120,7 @@ namespace Beldevo.Formula.View
         internal bool CanFormulaSave()
         {
             // Throws if FormulaItemOld is null; InitialData and FormulaNew always set it first.
-            bool returnValue = !FormulaItemOld.IsSameValue(FormulaItem);
-            return returnValue;
+            return !FormulaItemOld.IsSameValue(FormulaItem);
         }
         internal bool FormulaSave(out string msg)
         {
@@ -296,8 +295,7 @@ namespace Beldevo.Formula.View
         {
             string msg;
             RulesEngine.Expression CSExpression = JTableFormulaManager.CheckFormula(FormulaItem.Formula, out msg, ParDic);
-            Object returnValue = JTableFormulaManager.RunCSFormula(CSExpression, Paramdic, FormulaItem);
-            return returnValue;
+            return JTableFormulaManager.RunCSFormula(CSExpression, Paramdic, FormulaItem);
 
         }
         public bool CompileAllFormulaToDll(out string msg)
@@ -314,8 +312,7 @@ namespace Beldevo.Formula.View
      
          public string GetSourcelsgxdm(string sourcelsgxdm,string table)
          {
-             string returnValue = String.Format("{0}_{1}", table.Trim(), sourcelsgxdm.Trim());
-             return returnValue;
+             return String.Format("{0}_{1}", table.Trim(), sourcelsgxdm.Trim());
          }
 
 
