@@ -19,7 +19,6 @@ namespace RulesEngine
         public string ExpressionToStringByStringBuilder(Expression expression)
         {
             StringBuilder sb = new StringBuilder();
-            string result = string.Empty;
             Queue<BinaryTree> Queue = new Queue<BinaryTree>();
             int no = 0;
             int index = 0;
@@ -61,8 +60,7 @@ namespace RulesEngine
                 sb.AppendLine("treecondition:" + cur.condition);
             }
             sb.AppendLine("Formulaend:" + no);
-            result = sb.ToString();
-            return result;
+            return sb.ToString();
         }
         /// <summary>
         /// Same output as the StringBuilder version but written through a UTF-8 stream. The
