@@ -25,7 +25,7 @@ namespace Beldevo.Year_2017_Rep.Common
         /// </summary>
         public object Data
         {
-            get { return (object)GetValue(DataProperty); }
+            get { return GetValue(DataProperty); }
             set { SetValue(DataProperty, value); }
         }
 
