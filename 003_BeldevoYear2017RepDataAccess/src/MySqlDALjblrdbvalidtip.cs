@@ -401,8 +401,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
             {
                 strSql.AppendFormat(" WHERE {0}", string.Join(" and ", conditions));
             }
-            int Count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql.ToString());
-            return Count;
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql.ToString());
         }
 
         protected void ComboConditions(List<string> conditions, string jbdm = null, string dwdm = null, string zbdm = null, string changeReason = null, bool? commentType = null)

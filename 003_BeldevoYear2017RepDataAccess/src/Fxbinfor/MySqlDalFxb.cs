@@ -91,8 +91,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
             sqlstr += " group by xuhao";
 
             // With an empty list no WHERE clause is added and the query spans every region.
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, parameters.ToArray());
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, parameters.ToArray());
         }
         /// <summary>
         /// Selects rows for several regions, optionally narrowed to a set of xuhao values; the
@@ -133,8 +132,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
                 //添加xuhao用于数据计算的时候排序
                 sqlstr += " group by xuhao order by xuhao";
             }
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, parameters.ToArray());
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, parameters.ToArray());
         }
 
         /// <summary>
@@ -157,8 +155,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
             }
             // The @dqdm parameter is passed even on the "00" branch, where the text does not
             // reference it.
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, new MySqlParameter("@dqdm", dqdm));
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, new MySqlParameter("@dqdm", dqdm));
         }
 
         public DataTable SelectDataMulLine(string tablename, string sql, string dqdm, List<string> xuhao)
@@ -195,8 +192,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
             sqlstr += ")";
             //添加xuhao用于数据计算排序的时候
             sqlstr += " group by xuhao order by xuhao";
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, parameters.ToArray());
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, parameters.ToArray());
         }
 
         /// <summary>
@@ -529,8 +525,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
         public DataTable SelectFenXiBiaoTable()
         {
             string sql = "SELECT TableName FROM " + SqlHelper.DBMainName + ".`fxbinfo`";
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
 
         /// <summary>
@@ -544,8 +539,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
             {
                 while (dr.Read())
                 {
-                    var model = new ModelFXBInfo(dr);
-                    return model;
+                    return new ModelFXBInfo(dr);
                 }
             }
             return null;
@@ -561,14 +555,12 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
         public DataTable SelectTableNameDeTail()
         {
             string sql = "SELECT TableNameEX FROM " + SqlHelper.DBMainName + ".`fxbinfo`";
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
         public DataTable GetTableFXBInfo()
         {
             var sql = "SELECT FXBBH,TABLENAME,biaoti1,biaoti2,TableNameEx FROM " + SqlHelper.DBMainName + ".fxbinfo";
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
         /// <summary>
         /// 根据地区  学校类型  时间  转换用户更新历史分析表
@@ -817,8 +809,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
                 parameters.Add(new MySqlParameter("@xuhao" + i, xuhao[i]));
             }
             sqlstr += " ) group by xuhao order by xuhao";
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, parameters.ToArray());
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlstr, parameters.ToArray());
         }
         /// <summary>
         /// 分析表右键添加行数据查询

@@ -85,8 +85,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
             }
 
             selectstr += " group by xuhao";
-            DataTable retDt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
-            return retDt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
         }
 
         /// <summary>
@@ -131,8 +130,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
                 selectstr += " group by xuhao order by xuhao";
             }
 
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
         }
 
         /// <summary>
@@ -156,8 +154,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
                 parameters = new DbParameter[] { CreateParameter("@dqdm", dqdm) };
             }
 
-            DataTable retDt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters);
-            return retDt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters);
         }
 
         /// <summary>
@@ -206,8 +203,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
                 selectstr += " order by xuhao";
             }
 
-            DataTable retDt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
-            return retDt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
         }
 
         /// <summary>
@@ -701,9 +697,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
                 lstSqls.Add(string.Format(create_index_sql, FXBneedZB_list[i].ZBTableName + "_fxb"));
             }
 
-            bool flag = true;
-            flag = RunAsTransaction(lstSqls);
-            return flag;
+            return RunAsTransaction(lstSqls);
         }
 
         /// <summary>
@@ -738,8 +732,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
                 selectstr += " order by xuhao";
             }
 
-            DataTable retDt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
-            return retDt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
         }
 
         /// <summary>
@@ -764,8 +757,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbinfor
             }
 
             selectstr += ")";
-            DataTable rtDt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
-            return rtDt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, selectstr, parameters.ToArray());
         }
 
         /// <summary>

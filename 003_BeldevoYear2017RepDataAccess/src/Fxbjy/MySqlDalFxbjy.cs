@@ -42,8 +42,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
                 sql = string.Format("select* from {0} ", tableName);
             }
 
-            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return tb;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
 
         public DataTable SelectDataByTableName(string tableName, string dqdm, string schooldif)
@@ -56,8 +55,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
                 sql = string.Format("select* from {0} where schooldif='{1}' ", tableName, Escape(schooldif));
             }
 
-            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return tb;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
 
 
@@ -67,8 +65,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             // This is an exact region match, with no sub-regions.
             string sql = string.Format("select* from {0} where dqdm = '{1}'", tableName, Escape(dqdm));
 
-            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return tb;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
 
         /// <summary>
@@ -89,9 +86,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
 
             string sql = string.Format("insert into fxbvalidtip(FXBDM,FXBZB,DQDM,DQMC,lastNum,currentNum,ZENGJIAN,changType,changReason,changExplain,xuhao,lsjbdm,FXBName,TableNameEx,isValid,TJZJ,isExplain,sort) values(@FXBDM,@FXBZB,@DQDM,@DQMC,@lastNum,@currentNum,@ZENGJIAN,@changType,@changReason,@changExplain,@xuhao,@lsjbdm,@FXBName,@TableNameEx,@isValid,@TJZJ,@isExplain,@sort)");
 
-            int result = SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql, new MySqlParameter("@FXBDM", model.FXBDM), new MySqlParameter("@FXBZB", model.FXBZB), new MySqlParameter("@DQDM", model.DQDM), new MySqlParameter("@DQMC", model.DQMC), new MySqlParameter("@lastNum", model.LastNum), new MySqlParameter("@currentNum", model.CurrentNum), new MySqlParameter("@ZENGJIAN", model.ZENGJIAN), new MySqlParameter("@changType", model.ChangType.Id), new MySqlParameter("@changReason", changReason), new MySqlParameter("@changExplain", model.ChangExlain), new MySqlParameter("@xuhao", model.XuHao), new MySqlParameter("@lsjbdm", model.Lsjbdm), new MySqlParameter("@FXBName", model.FXBName), new MySqlParameter("@TableNameEx", model.TableNameEx), new MySqlParameter("@TJZJ", model.TJZJ), new MySqlParameter("@isExplain", model.IsExplain), new MySqlParameter("@sort", model.Sort), new MySqlParameter("@isValid", model.IsValid));
-
-            return result;
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql, new MySqlParameter("@FXBDM", model.FXBDM), new MySqlParameter("@FXBZB", model.FXBZB), new MySqlParameter("@DQDM", model.DQDM), new MySqlParameter("@DQMC", model.DQMC), new MySqlParameter("@lastNum", model.LastNum), new MySqlParameter("@currentNum", model.CurrentNum), new MySqlParameter("@ZENGJIAN", model.ZENGJIAN), new MySqlParameter("@changType", model.ChangType.Id), new MySqlParameter("@changReason", changReason), new MySqlParameter("@changExplain", model.ChangExlain), new MySqlParameter("@xuhao", model.XuHao), new MySqlParameter("@lsjbdm", model.Lsjbdm), new MySqlParameter("@FXBName", model.FXBName), new MySqlParameter("@TableNameEx", model.TableNameEx), new MySqlParameter("@TJZJ", model.TJZJ), new MySqlParameter("@isExplain", model.IsExplain), new MySqlParameter("@sort", model.Sort), new MySqlParameter("@isValid", model.IsValid));
         }
 
         /// <summary>
@@ -105,9 +100,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             // DQDM, xuhao and lsjbdm are left as inserted.
             string sql = string.Format("update fxbvalidtip set lastNum=@lastNum,currentNum=@currentNum,TJZJ=@TJZJ,ZENGJIAN=@ZENGJIAN,changType=@changType,changReason=@changReason,changExplain=@changExplain,isExplain=@isExplain where RecordID=@RecordID");
 
-            int result = SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql, new MySqlParameter("@lastNum", model.LastNum), new MySqlParameter("@currentNum", model.CurrentNum), new MySqlParameter("@ZENGJIAN", model.ZENGJIAN), new MySqlParameter("@TJZJ", model.TJZJ), new MySqlParameter("@changType", model.ChangType.Id), new MySqlParameter("@changReason", model.ChangReason), new MySqlParameter("@changExplain", model.ChangExlain), new MySqlParameter("@isExplain", model.IsExplain), new MySqlParameter("@RecordID", model.ID));
-
-            return result;
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, sql, new MySqlParameter("@lastNum", model.LastNum), new MySqlParameter("@currentNum", model.CurrentNum), new MySqlParameter("@ZENGJIAN", model.ZENGJIAN), new MySqlParameter("@TJZJ", model.TJZJ), new MySqlParameter("@changType", model.ChangType.Id), new MySqlParameter("@changReason", model.ChangReason), new MySqlParameter("@changExplain", model.ChangExlain), new MySqlParameter("@isExplain", model.IsExplain), new MySqlParameter("@RecordID", model.ID));
         }
 
         /// <summary>
@@ -1146,8 +1139,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         public DataTable SelectReasonsShengji(string tableName, string zhibiao)
         {
             string sql = "SELECT * FROM fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LENGTH(dqdm) = 2  ORDER BY changReason,dqdm";
-            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, new MySqlParameter("@fxbdm", tableName), new MySqlParameter("@fxbzb", zhibiao));
-            return tb;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, new MySqlParameter("@fxbdm", tableName), new MySqlParameter("@fxbzb", zhibiao));
         }
 
         /// <summary>
@@ -1159,8 +1151,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         public DataTable SelectChangeType(string tableName, string zhibiao, int dmlength)
         {
             string sql = "SELECT changtype,changReason,COUNT(changReason) FROM fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LENGTH(dqdm) = @dmlength  GROUP BY changtype,changReason ORDER BY changtype,changReason";
-            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, new MySqlParameter("@fxbdm", tableName), new MySqlParameter("@fxbzb", zhibiao), new MySqlParameter("@dmlength", dmlength));
-            return tb;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, new MySqlParameter("@fxbdm", tableName), new MySqlParameter("@fxbzb", zhibiao), new MySqlParameter("@dmlength", dmlength));
         }
 
         /// <summary>
@@ -1174,8 +1165,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             // Only two-character region codes are included, by the LENGTH(dqdm)=2 condition, and
             // the reason is matched as a substring.
             string sql = string.Format("SELECT dqmc FROM fxbvalidtip WHERE fxbdm = '{0}' AND xuhao = '{1}' AND LENGTH(dqdm) = 2  AND changtype = '{2}' AND changReason like '%{3}%' ORDER BY DQDM", Escape(tableName), Escape(xuhao), Escape(changetype), Escape(changereason));
-            DataTable tb = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return tb;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
 
 

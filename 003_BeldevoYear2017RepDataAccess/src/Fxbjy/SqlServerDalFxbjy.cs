@@ -24,8 +24,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             {
                 sqlStr = string.Format("select* from {0} ", tableName);
             }
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@dqdm", dqdm + "%"));
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@dqdm", dqdm + "%"));
         }
 
         public DataTable SelectDataByTableName(string tableName, string dqdm, string schooldif)
@@ -50,8 +49,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         public DataTable SelectDataByTableNameWithDqdm(string tableName, string dqdm)
         {
             string sqlStr = string.Format("select* from {0} where dqdm = @dqdm", tableName);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@dqdm", (object)dqdm ?? string.Empty));
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@dqdm", (object)dqdm ?? string.Empty));
         }
 
         public int Insert(ModelFXBCheck model)
@@ -251,8 +249,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
                 sbSchool = sbSchool.Remove(lastIndex, 3);
             }
             object obj = SqlHelper.DataBaseHelper.ExecuteScalar(CommandType.Text, sbSchool.ToString(), parameters.ToArray());
-            int count = Convert.ToInt32(obj);
-            return count;
+            return Convert.ToInt32(obj);
         }
 
         /// <summary>
@@ -1015,16 +1012,14 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         {   
             string sqlStr="SELECT * FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm "+
 "AND FXBZB = @fxbzb AND LEN(dqdm) = 2  ORDER BY changReason,dqdm";
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao));
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao));
         }
 
         public DataTable SelectChangeType(string tableName, string zhibiao, int dmlength)
         {   
             string sqlStr="SELECT changtype,changReason,COUNT(changReason) FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm "+
 "AND FXBZB = @fxbzb AND LEN(dqdm) = @dmlength  GROUP BY changtype,changReason ORDER BY changtype,changReason";
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao), new SqlParameter("@dmlength", dmlength));
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao), new SqlParameter("@dmlength", dmlength));
         }
 
         public DataTable SelectChangeTypeSum(string tableName, string zhibiao, int dmlength, string changetype, string changereason)
@@ -1043,8 +1038,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         public DataTable GetDataTableForExport()
         {
             string sqlStr = string.Format("select fxbvalidtip.* FROM fxbvalidtip");
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlStr);
         }
 
         /// <summary>
@@ -1055,8 +1049,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         {
             string sqlStr = string.Format("select count(RecordID) from dbo.fxbvalidtip where isExplain = 0");
             object obj = SqlHelper.DataBaseHelper.ExecuteScalar(sqlStr);
-            int count = Convert.ToInt32(obj);
-            return count;
+            return Convert.ToInt32(obj);
         }
         
         /// <summary>
@@ -1067,8 +1060,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
         {
             string sqlStr = string.Format("select count(RecordID) from dbo.fxbvalidtip  where TJZJ=2");
             object obj = SqlHelper.DataBaseHelper.ExecuteScalar(sqlStr);
-            int count = Convert.ToInt32(obj);
-            return count;
+            return Convert.ToInt32(obj);
         }
 
         public bool isShangBao()

@@ -402,9 +402,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
                 sql = string.Format(" select * from ({0}) as result where {1} {2} OR result.XXDM is NULL order by result.dqdm asc,result.levelnum asc ", sql, str1, str2);
             }
 
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
-
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
         }
 
         /// <summary>

@@ -558,8 +558,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                 sqltextBuilder.AppendFormat(" from {0} as {1} join regioninfo s on {1}.dwdm=s.dqdm where {1}.dqdm like '{2}%' order by s.dqdm asc", mapping.DataTableName, dbfTableName, dqdm);
             }
             string sqltext = sqltextBuilder.ToString();
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(sqltext);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(sqltext);
         }
 
         /// <summary>
@@ -631,8 +630,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
             string sqlText = "set net_write_timeout=99999; set net_read_timeout=99999;" + sqltextBuilder.ToString();
             dr = SqlHelper.DataBaseHelper.ExecuteReader(sqlText);           
             sqlText += " limit 10";
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(sqlText);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(sqlText);
         }
 
         public int GetColumnLength(string mappingtableName, string mappingcolumnName)
@@ -672,8 +670,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                 string strSql = string.Format(@"SELECT a.`dwdm`,a.`zxxcfxxlb`,a.`j_sl_nmltxry`,a.`j_sl_ncxss`,a.`j_sl_nmxss`,b.`j_hj_lxf`,b.`j_hj_txf` 
 FROM {0}.`j2_1` a,{0}.`j2_3` b,{0}.`jtable_data_state` c 
 WHERE a.`dwdm`=b.`dwdm` AND b.`dwdm`=c.`DWDM` AND a.`zxxcfxxlb`=b.`zxxcfxxlb` AND c.`ZXXCFMode`='1' ORDER BY a.`dwdm`",database);
-                var dt = SqlHelper.DataBaseHelper.GetDataTable(strSql);
-                return dt;
+                return SqlHelper.DataBaseHelper.GetDataTable(strSql);
             }
             return null;
         }

@@ -613,10 +613,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
             #endregion
 
             string sql = cmdTxt.ToString();
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(sql);
-
-            
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(sql);
         }
 
         public DataTable GetDBFTableAndReader(string dqdm, string dbfTableName, ModelJTableMapping mapping, out DbDataReader dr,
@@ -764,8 +761,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                     string.Format(@"SELECT a.dwdm,a.zxxcfxxlb,a.j_sl_nmltxry,a.j_sl_ncxss,a.j_sl_nmxss,b.j_hj_lxf,b.j_hj_txf
 FROM {0}.dbo.j2_1 a,{0}.dbo.j2_3 b,{0}.dbo.jtable_data_state c WHERE a.dwdm=b.dwdm AND b.dwdm=c.DWDM 
 AND a.zxxcfxxlb=b.zxxcfxxlb AND c.ZXXCFMode='1' ORDER BY a.dwdm", database);
-                DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(sql);
-                return dt;
+                return SqlHelper.DataBaseHelper.GetDataTable(sql);
             }
             return null;
         }

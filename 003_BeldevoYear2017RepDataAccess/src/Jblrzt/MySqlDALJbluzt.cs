@@ -98,9 +98,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Jblrzt
                                                   : GetSchoolSqlString(1, pDqdm, pType, pStartIndex, pCount, pSortColumn, pSortOrder);
             }
             // 通过SQL语句获取实体列表
-            ObservableCollection<ModelJBLUZTinfo> ModelJBLUZTinfoList = GetModelJBLUZTinfo(pIsRegion, sqlString);
-
-            return ModelJBLUZTinfoList;
+            return GetModelJBLUZTinfo(pIsRegion, sqlString);
         }
 
         /// <summary>
@@ -150,9 +148,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Jblrzt
             }
 
             // 通过SQL语句获取实体列表
-            ObservableCollection<ModelJBLUZTinfo> ModelJBLUZTinfoList = GetModelJBLUZTinfo(false, sqlString);
-
-            return ModelJBLUZTinfoList;
+            return GetModelJBLUZTinfo(false, sqlString);
         }
 
 
@@ -216,8 +212,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Jblrzt
         public bool UpdateModelJbluztInfo(ModelJBLUZTinfo pModelJbluztInfo)
         {
             var sqlString = GetUpdateSqlString(pModelJbluztInfo);
-            var r = SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlString) > 0;
-            return r;
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(sqlString) > 0;
         }
 
         /// <summary>

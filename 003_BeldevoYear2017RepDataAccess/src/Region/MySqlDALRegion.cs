@@ -135,8 +135,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             // This is an exact match, not a prefix match, unlike the other counts.
             sql += string.Format(" WHERE DQDM = '{0}'", EscapeSql(dqdm));
 
-            int retInt = SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
-            return retInt;
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
         }
 
         /// <summary>
@@ -265,9 +264,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
                 sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
             }
 
-            DataTable dtretbranch = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
-
-            return dtretbranch;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
         }
 
         /// <summary>
@@ -1089,8 +1086,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
         public XElement SelectAllRegionclassificationinfo()
         {
             string fileName = "regionclassificationinfo";
-            XElement element = RegionHelper.GetElement(fileName);
-            return element;
+            return RegionHelper.GetElement(fileName);
         }
 
         /// <summary>

@@ -99,8 +99,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
                 strSql = "select count(1) from  regionimport";
             //获取子节点地域数
             strSql += string.Format(" WHERE DQDM = '{0}'", EscapeSqlValue(dqdm));
-            int result = SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
-            return result;
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(strSql);
         }
         #endregion
 
@@ -214,8 +213,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             }
             else
                 strSql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSql);
         }
 
         /// <summary>
@@ -864,8 +862,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             {
                 strSql = string.Format("SELECT * FROM RegionInfo WHERE DQDM LIKE '{0}%' and levelNum<={1} order by dqdm", EscapeSqlValue(dqdm), levelnum);
             }
-            DataTable ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSql);
-            return ds;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSql);
         }
 
         /// <summary>
@@ -922,8 +919,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
         {
             
                 string databaseName = "regionclassificationinfo";
-                XElement regionclassifidoc = RegionHelper.GetElement(databaseName);
-                return regionclassifidoc;
+                return RegionHelper.GetElement(databaseName);
 
         }
 

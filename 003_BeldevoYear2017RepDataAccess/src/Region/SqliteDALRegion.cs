@@ -205,8 +205,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             else
                 sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
 
-            DataTable dv = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return dv;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
 
         }
         /// <summary>

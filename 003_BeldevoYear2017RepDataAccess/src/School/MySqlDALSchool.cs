@@ -295,8 +295,7 @@ AND ( a . CXFLDM  =  e . CXFLDM ))", SqlHelper.DBCodeName);
             {
                 strBuilder.AppendFormat(" limit {0},{1}", index, length);
             }
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strBuilder.ToString());
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strBuilder.ToString());
         }
 
         public ModelSchoolInfo Select(string xxdm, bool global = false, string datasetName = "", string datatableName = "schoolinfo")
@@ -593,9 +592,7 @@ AND ( a . CXFLDM  =  e . CXFLDM ))", SqlHelper.DBCodeName);
         public XElement SelectAllSchoolclassificationinfo()
         {
             string className = "schoolclassificationinfo";
-            var xmlDoc = SchoolHelper.GetElement(className);
-
-            return xmlDoc;
+            return SchoolHelper.GetElement(className);
         }
         public bool Insert
             (DbTransaction trans, ModelSchoolInfo model, string datatableName, string datasetName = "")

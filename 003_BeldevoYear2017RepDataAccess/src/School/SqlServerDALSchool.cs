@@ -640,8 +640,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.School
         public XElement SelectAllSchoolclassificationinfo()
         {
             string tablename = "schoolclassificationinfo";
-            XElement xel = SchoolHelper.GetElement(tablename);
-            return xel;
+            return SchoolHelper.GetElement(tablename);
         }
 
 

@@ -452,8 +452,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
         protected virtual DataTable GetCachedTable(string DWDM)
         {
             string sql = string.Format("SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip WHERE validtip.DWDM='{0}'", EscapeSql(DWDM));
-            DataTable _ValidtipDT = DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return _ValidtipDT;
+            return DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
 
         /// <summary>
@@ -462,8 +461,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
         protected virtual DataTable GetCachedTableHaveTipContent(string DWDM)
         {
             string sql = string.Format("SELECT ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip WHERE validtip.DWDM='{0}' AND  LENGTH(validtip.TipContent) >=1 ", EscapeSql(DWDM));//只有大于0的才需要判断哈
-            DataTable _ValidtipDT = DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return _ValidtipDT;
+            return DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
 
         /// <summary>
@@ -793,16 +791,14 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
         public virtual DataTable GetDateHaseTipContentByDWDM(string dwdm)
         {
             string sql = string.Format("SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip WHERE validtip.DWDM='{0}' and LENGTH(tipContent)>0 AND FType=2", EscapeSql(dwdm));
-            DataTable _ValidtipDT = DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return _ValidtipDT;
+            return DataBaseHelper.GetDataTable(CommandType.Text, sql);
 
         }
 
         public DataTable GetDatTable()
         {
             string strSql = "SELECT  * FROM validtip where 1=2 ";
-            DataTable _ValidtipDT = DataBaseHelper.GetDataTable(CommandType.Text, strSql);
-            return _ValidtipDT;
+            return DataBaseHelper.GetDataTable(CommandType.Text, strSql);
         }
 
 

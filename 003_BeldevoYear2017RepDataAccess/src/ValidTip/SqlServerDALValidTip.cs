@@ -121,8 +121,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
         {
             //定义模板
             string SQLValidTip = string.Format("SELECT ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip WHERE validtip.DWDM='{0}' AND  LEN(validtip.TipContent) >=1 ", EscapeSql(DWDM));
-            DataTable cols = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, SQLValidTip, null);
-            return cols;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, SQLValidTip, null);
         }
 
         /// <summary>
@@ -171,8 +170,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
         {
             //定义模板
             string SQLValidTip = string.Format("SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip WHERE validtip.DWDM='{0}' and LEN(tipContent)>0", EscapeSql(dwdm));
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, SQLValidTip, null);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, SQLValidTip, null);
         }
 
         /// <summary>

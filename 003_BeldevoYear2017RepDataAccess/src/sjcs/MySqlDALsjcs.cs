@@ -102,8 +102,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
             sqlstr.AppendFormat("INSERT INTO {2}.{1}  ({3} )  ( SELECT {3} from {0}.{1});",
                 CommenTableName.TempDb, tablename, DBDataName, fieldes);
 
-            string sql = sqlstr.ToString();
-            return sql;
+            return sqlstr.ToString();
         }
         /// <summary>
         /// 获取construnct方法
@@ -118,8 +117,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
             sqlstr.AppendFormat("INSERT INTO {2}.{1}  ({3} )  ( SELECT {3} from {0}.{1} where {0}.{1}.dwdm='{4}');",
                 CommenTableName.TempDb, tablename, DBDataName, fieldes, EscapeSqlValue(dwdm));
 
-            string sql = sqlstr.ToString();
-            return sql;
+            return sqlstr.ToString();
         }
         /// <summary>
         /// 删除所有表内数据

@@ -216,8 +216,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
         protected override string GetJ5Sql()
         {
 
-            string deleteSql = string.Format("SELECT * FROM {0}.dbo.j5", CommenTableName.TempDb);
-            return deleteSql;
+            return string.Format("SELECT * FROM {0}.dbo.j5", CommenTableName.TempDb);
         }
 
         /// <summary>
@@ -233,8 +232,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
 
             INSERTSb.AppendFormat("INSERT INTO {2}.dbo.{1}  ({3} )  ( SELECT {3} from {0}.dbo.{1});", CommenTableName.TempDb, tablename, DBDataName, fields);
 
-            string insertSql = INSERTSb.ToString();
-            return insertSql;
+            return INSERTSb.ToString();
         }
         /// <summary>
         /// 生成按单位代码插入的insert语句
@@ -249,8 +247,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
             // Copies one unit's rows only. The unit code is quote-escaped.
             INSERTSb.AppendFormat("INSERT INTO {2}.dbo.{1}  ({3} )  ( SELECT {3} from {0}.dbo.{1} where {0}.dbo.{1}.dwdm='{4}');", CommenTableName.TempDb, tablename, DBDataName, fields, EscapeSql(dwdm));
 
-            string insertSql = INSERTSb.ToString();
-            return insertSql;
+            return INSERTSb.ToString();
         }
 
 
@@ -355,8 +352,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjcs
         protected override string GetClearjtable_data_stateDataSql()
         {
             //指删除大学数据,保留高职,保留分校
-            string deleteInSql = string.Format("delete from {0}.dbo.jtable_data_state where len( dwdm) =9", CommenTableName.TempDb);
-            return deleteInSql;
+            return string.Format("delete from {0}.dbo.jtable_data_state where len( dwdm) =9", CommenTableName.TempDb);
         }
 
 

@@ -34,8 +34,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjdb
         {
             string sql = makeSql(dqdm, modelDBInfoList, lastDB, isGaoxiao);
             sql = string.Format("select ttt.* from (" + sql + ")  ttt limit {0},{1}",(pageNo-1)*pageSize,pageSize );
-            DataTable table = DataBaseHelper.GetDataTable(sql);
-            return table;
+            return DataBaseHelper.GetDataTable(sql);
         }
 
         private static string EscapeLiteral(string value)

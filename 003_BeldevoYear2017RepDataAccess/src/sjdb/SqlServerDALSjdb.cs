@@ -47,8 +47,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.sjdb
             // to 60, and so on. pageNo must be 1 or more.
             sql = string.Format("with dt as (select ttt.*, ROW_NUMBER() OVER(ORDER BY ttt.XXDM) AS num FROM ({0}) ttt) SELECT * FROM dt WHERE dt.num>{1} AND dt.num<={2}", sql, (pageNo - 1) * pageSize, ((pageNo - 1) * pageSize + pageSize));
 
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(sql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(sql);
         }
 
         /// <summary>
