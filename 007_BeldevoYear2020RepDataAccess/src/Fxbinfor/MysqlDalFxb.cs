@@ -79,8 +79,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
             }
 
             selectsql += " group by xuhao";
-            DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
-            return dt;
+            return DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
         }
 
         /// <summary>
@@ -126,9 +125,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
                 selectsql += " group by xuhao order by xuhao";
             }
             
-            DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
-
-            return dt;
+            return DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
         }
 
 
@@ -158,8 +155,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
                 {
                     new MySqlParameter("@dqdm", dqdm)
                 };
-            DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, selectsql, dbParam);
-            return dt;
+            return DataBaseHelper.GetDataTable(CommandType.Text, selectsql, dbParam);
         }
 
         /// <summary>
@@ -199,8 +195,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
             selectsql += ")";
             selectsql += " group by xuhao order by xuhao";
 
-            DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
-            return dt;
+            return DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
         }
 
         /// <summary>
@@ -610,8 +605,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
         public DataTable SelectTableNameDeTail()
         {
             string sql = "SELECT TableNameEX FROM " + SqlHelper.DBMainName + ".`fxbinfo`";
-            DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return dt;
+            return DataBaseHelper.GetDataTable(CommandType.Text, sql);
 
         }
 
@@ -871,9 +865,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
             }
 
             selectsql += " ) group by xuhao order by xuhao";
-            DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
-
-            return dt;
+            return DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
         }
 
         /// <summary>
@@ -902,8 +894,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
             }
 
             selectsql += ")";
-            DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
-            return dt;
+            return DataBaseHelper.GetDataTable(CommandType.Text, selectsql, parameters.ToArray());
         }
 
         /// <summary>
@@ -1010,9 +1001,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbinfor
             string selectsql = string.Format(
                     "select {0} from {1} group by xuhao order by xuhao ",
                     sql, tablename);
-            DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, selectsql);
-
-            return dt;
+            return DataBaseHelper.GetDataTable(CommandType.Text, selectsql);
         }
 
         #region lastyear计算所有FXB使用方法

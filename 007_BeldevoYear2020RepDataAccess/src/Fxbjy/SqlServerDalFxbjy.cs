@@ -23,16 +23,14 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
         {
             var strsql = string.Format("select* from {0} where dqdm like '{1}'", tableName, EscapeLiteral(dqdm) + "%");
             if (dqdm.Equals("00")) strsql = string.Format("select* from {0} ", tableName);
-            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
-            return ds;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
         }
 
         public DataTable SelectDataByTableName(string tableName, string dqdm, string schooldif)
         {
             var strsql = string.Format("select* from {0} where schooldif='{2}' and dqdm like '{1}'", tableName, EscapeLiteral(dqdm) + "%", EscapeLiteral(schooldif));
             if (dqdm.Equals("00")) strsql = string.Format("select* from {0} where schooldif='{1}' ", tableName, EscapeLiteral(schooldif));
-            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
-            return ds;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
         }
 
         public DataTable SelectDataByTableNameWithDqdm(string tableName, string dqdm)
@@ -741,15 +739,13 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
         public DataTable SelectReasonsShengji(string tableName, string zhibiao)
         {
             var strsql = @"SELECT * FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LEN(dqdm) = 2  ORDER BY changReason,dqdm";
-            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao));
-            return ds;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao));
         }
 
         public DataTable SelectChangeType(string tableName, string zhibiao, int dmlength)
         {
             var strsql = @"SELECT changtype,changReason,COUNT(changReason) FROM dbo.fxbvalidtip WHERE fxbdm = @fxbdm AND FXBZB = @fxbzb AND LEN(dqdm) = @dmlength  GROUP BY changtype,changReason ORDER BY changtype,changReason";
-            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao), new SqlParameter("@dmlength", dmlength));
-            return ds;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql, new SqlParameter("@fxbdm", tableName), new SqlParameter("@fxbzb", zhibiao), new SqlParameter("@dmlength", dmlength));
         }
 
         public DataTable SelectChangeTypeSum(string tableName, string zhibiao, int dmlength, string changetype, string changereason)
@@ -763,8 +759,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
         public DataTable GetDataTableForExport()
         {
             var strsql = string.Format(@"select fxbvalidtip.* FROM fxbvalidtip");
-            var ds = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
-            return ds;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strsql);
         }
 
         #region 获取各地区未解释条数
@@ -980,10 +975,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
                 dqdmCondition = $" and f.dqdm like '{UserContext.Instance.Account.DQDM}%' ";
             }
 
-            string result = $@"INSERT INTO fxbvalidtiptemp(fxbdm,fxbzb,dqdm,dqmc,lastnum,currentnum,zengjian,tjzj,changtype,changReason,changExplain,xuhao,lsjbdm,fxbname,tablenameex,isvalid,sort) SELECT fxbdm,fxbzb,dqdm,dqmc,lastnum,currentnum,zengjian,tjzj,changtype,changReason,changExplain,xuhao,lsjbdm,fxbname,tablenameex,isvalid,sort FROM (SELECT '{genericKV.Key1}' as fxbdm,'{genericKV.Key3}' as fxbzb,f.dqdm,r.dqmc,{sqlName} AS lastnum,{sqlNameLast} AS currentnum,{genericKV.Key5} AS zengjian,0 as tjzj,(case when ({genericKV.Key5}>0 or ({sqlName}<=0 and {sqlNameLast}>0)) then 1 else 2 end) as changtype,'' as changreason,'' as changexplain,'{genericKV.Key5}' AS xuhao,lsjbdm,'{genericKV.Key2}' as fxbname,'{genericKV.Key1}' as tablenameex,1 as isvalid,'{sortSql}' as sort FROM {genericKV.Key1} as f,regioninfo as r WHERE ({genericKV.Key5}<{xuhaoLTMin} or {genericKV.Key5}>={xuhaoLTMax})  AND (f.levelnum={levelnum} {levelnumCondition}) {dqdmCondition} AND f.dqdm=r.dqdm) as result WHERE (CASE WHEN (result.lastnum < 0 AND result.currentnum > 0) or (result.lastnum = 0 AND (result.currentnum > 0 or (result.currentnum<0 and result.currentnum<>-999999))) OR (result.lastnum > 0 AND result.currentnum >= 0) OR (result.currentnum = 0 AND result.lastnum > 0) THEN 1 ELSE 0 END)=1;";
-
-
-            return result;
+            return $@"INSERT INTO fxbvalidtiptemp(fxbdm,fxbzb,dqdm,dqmc,lastnum,currentnum,zengjian,tjzj,changtype,changReason,changExplain,xuhao,lsjbdm,fxbname,tablenameex,isvalid,sort) SELECT fxbdm,fxbzb,dqdm,dqmc,lastnum,currentnum,zengjian,tjzj,changtype,changReason,changExplain,xuhao,lsjbdm,fxbname,tablenameex,isvalid,sort FROM (SELECT '{genericKV.Key1}' as fxbdm,'{genericKV.Key3}' as fxbzb,f.dqdm,r.dqmc,{sqlName} AS lastnum,{sqlNameLast} AS currentnum,{genericKV.Key5} AS zengjian,0 as tjzj,(case when ({genericKV.Key5}>0 or ({sqlName}<=0 and {sqlNameLast}>0)) then 1 else 2 end) as changtype,'' as changreason,'' as changexplain,'{genericKV.Key5}' AS xuhao,lsjbdm,'{genericKV.Key2}' as fxbname,'{genericKV.Key1}' as tablenameex,1 as isvalid,'{sortSql}' as sort FROM {genericKV.Key1} as f,regioninfo as r WHERE ({genericKV.Key5}<{xuhaoLTMin} or {genericKV.Key5}>={xuhaoLTMax})  AND (f.levelnum={levelnum} {levelnumCondition}) {dqdmCondition} AND f.dqdm=r.dqdm) as result WHERE (CASE WHEN (result.lastnum < 0 AND result.currentnum > 0) or (result.lastnum = 0 AND (result.currentnum > 0 or (result.currentnum<0 and result.currentnum<>-999999))) OR (result.lastnum > 0 AND result.currentnum >= 0) OR (result.currentnum = 0 AND result.lastnum > 0) THEN 1 ELSE 0 END)=1;";
         }
 
         public void InsertFxbvalidtipIntoTempSatisfyStd(List<DataRow> listDataRow)

@@ -145,8 +145,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTable
                     break;
             }
 
-            int count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
-            return count;
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
         }
         /// <summary>
         /// 按索引位置取得当前当前页显示的单位
@@ -207,8 +206,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
             }
 
             temp += string.Format(@" ORDER BY DWDM LIMIT {0},{1}", index, pagePize);
-            var dt = SqlHelper.DataBaseHelper.GetDataTable(temp);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(temp);
         }
         /// <summary>
         /// JtableCopyController_Finished/JtableValidateController_Finished  指定单位
@@ -231,8 +229,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
             sql.Append(" UNION ALL ");
             //地区
             sql.AppendFormat("SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XXLBDM,0 AS CXFLDM, '' AS PHX, '' AS MZXX,ds.State,ds.DataValid, ds.ZXXCFMode,ds.DWOption FROM {1}jtable_data_state ds JOIN {2}regioninfo r  ON ds.DWDM=r.DQDM WHERE ds.DWOption=1 AND ds.State<>3 AND  ds.DWDM = '{0}' AND r.levelNum<=2 AND LENGTH(r.DQDM)<=6 ", EscapeSqlValue(dwdm), dataDBName, codeDBName);
-            var dt = SqlHelper.DataBaseHelper.GetDataTable(sql.ToString());
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(sql.ToString());
         }
 
         public DataTable SelectTableInfo(string strSql)
@@ -570,8 +567,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
             }
 
             var sql = SbSql.ToString();
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(sql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(sql);
         }
 
         public DataTable GetDBFTableAndReader(string dqdm, string dbfTableName, JTableLibUnity.Model.ModelJTableMapping mapping, out DbDataReader dr, out int count)
@@ -631,8 +627,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
             string sql = "set net_write_timeout=99999; set net_read_timeout=99999;" + SbSql.ToString();
             dr = SqlHelper.DataBaseHelper.ExecuteReader(sql);
             sql += " limit 10";
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(sql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(sql);
         }
 
         /// <summary>
@@ -673,8 +668,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
                 string strSql = string.Format(@"SELECT a.`dwdm`,a.`zxxcfxxlb`,a.`j_sl_nmltxry`,a.`j_sl_ncxss`,a.`j_sl_nmxss`,b.`j_hj_lxf`,b.`j_hj_txf` 
 FROM {0}.`j2_1` a,{0}.`j2_3` b,{0}.`jtable_data_state` c 
 WHERE a.`dwdm`=b.`dwdm` AND b.`dwdm`=c.`DWDM` AND a.`zxxcfxxlb`=b.`zxxcfxxlb` AND c.`ZXXCFMode`='1' ORDER BY a.`dwdm`", database);
-                DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(strSql);
-                return dt;
+                return SqlHelper.DataBaseHelper.GetDataTable(strSql);
             }
             return null;
         }
@@ -740,8 +734,7 @@ AND({6})",
               EscapeSqlValue(GaojiZhongXue),
               EscapeSqlValue(PuTongChuzhong),
               twhere);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
         }
 
         public DataTable GetAllColumnsByTableName(string dwdm, string tableName, JTableLibUnity.Model.ModelJTableMapping mapping, string TwelveYearSystem, string GaojiZhongXue, string PuTongChuzhong, string PuTongXiaoXue)
@@ -777,8 +770,7 @@ AND d.`zxxcfxxlb` = '{6}'
               EscapeSqlValue(PuTongChuzhong),
               EscapeSqlValue(PuTongXiaoXue),
               twhere);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
         }
 
         public DataTable Calculatej2_1WanZhong(string dwdm, string tableName, JTableLibUnity.Model.ModelJTableMapping mapping)
@@ -863,8 +855,7 @@ AND({3})",
             tableName,
             string.IsNullOrWhiteSpace(dwdm) ? "" : string.Format(" a.dwdm='{0}' AND ", EscapeSqlValue(dwdm)),
             twhere);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
         }
 
         public DataTable Calculatej2_1NineYearSystem(string dwdm, string tableName, JTableLibUnity.Model.ModelJTableMapping mapping)
@@ -949,8 +940,7 @@ AND({3})",
              tableName,
              string.IsNullOrWhiteSpace(dwdm) ? "" : string.Format(" a.dwdm='{0}' AND ", EscapeSqlValue(dwdm)),
              twhere);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
 
         }
 
@@ -1059,8 +1049,7 @@ AND d.`zxxcfxxlb` = '61'
              tableName,
              string.IsNullOrWhiteSpace(dwdm) ? "" : string.Format(" a.dwdm='{0}' AND ", EscapeSqlValue(dwdm)),
              twhere);
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, reSql);
         }
 
         public bool GetDataState(string dqdm)
@@ -1476,8 +1465,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS JGS,0 AS LSGXDM,0 AS XX
             }
 
             temp += " ORDER BY DWDM;";
-            var dt = SqlHelper.DataBaseHelper.GetDataTable(temp);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(temp);
         }
 
         /// <summary>

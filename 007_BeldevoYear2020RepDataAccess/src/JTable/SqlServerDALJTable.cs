@@ -576,8 +576,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                 strSql.AppendFormat(" from {0} as {1} join regioninfo s on {1}.dwdm=s.dqdm where {1}.dqdm like '{2}%' order by s.dqdm asc", mapping.DataTableName, dbfTableName, dqdm);
             }
             string dd = strSql.ToString(); 
-            DataTable dt = DataBaseHelper.GetDataTable(dd);
-            return dt;
+            return DataBaseHelper.GetDataTable(dd);
             }
 
         /// <summary>
@@ -706,8 +705,7 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS JGS,0 AS XX
                         @"SELECT a.dwdm,a.zxxcfxxlb,a.j_sl_nmltxry,a.j_sl_ncxss,a.j_sl_nmxss,b.j_hj_lxf,b.j_hj_txf
 FROM {0}.dbo.j2_1 a,{0}.dbo.j2_3 b,{0}.dbo.jtable_data_state c WHERE a.dwdm=b.dwdm AND b.dwdm=c.DWDM 
 AND a.zxxcfxxlb=b.zxxcfxxlb AND c.ZXXCFMode='1' ORDER BY a.dwdm", database);
-                DataTable dt = DataBaseHelper.GetDataTable(sql);
-                return dt;
+                return DataBaseHelper.GetDataTable(sql);
             }
             return null;
         }

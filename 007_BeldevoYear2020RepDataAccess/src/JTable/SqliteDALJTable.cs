@@ -233,8 +233,7 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
             // the UNION is wrapped as TEMP so the limit pages the combined result. A jtableType
             // outside the cases leaves sql empty, so only the ORDER BY and LIMIT clauses are sent.
             sql += string.Format(" ORDER BY DWDM LIMIT {0},{1}", index, pagePize);
-            DataTable result = SqlHelper.DataBaseHelper.GetDataTable(sql);
-            return result;
+            return SqlHelper.DataBaseHelper.GetDataTable(sql);
         }
 
         /// <summary>
@@ -252,8 +251,7 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
             sb.AppendFormat("SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,0 AS `JGS`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 AS `XXLBDM`,0 AS `CXFLDM`, '' AS `PHX`, '' AS `MZXX`,ds.`State`,ds.`DataValid`, ds.`ZXXCFMode`,ds.`DWOption` FROM {1}`jtable_data_state` ds JOIN {2}`regioninfo` r "
                                           + " ON ds.`DWDM`=r.`DQDM` WHERE ds.`DWOption`=1 AND ds.`State`<>3 AND  ds.`DWDM` = '{0}' AND r.`levelNum`<=2 AND LENGTH(r.`DQDM`)<=6 ", dwdm, "", "");
             
-            DataTable result = SqlHelper.DataBaseHelper.GetDataTable(sb.ToString());
-            return result;
+            return SqlHelper.DataBaseHelper.GetDataTable(sb.ToString());
         }
 
         public DataTable SelectTableInfo(string strSql)
@@ -269,8 +267,7 @@ SELECT ds.`DWDM`,r.`DQMC` AS `DWMC`,r.`DQDM`,r.`DQMC` AS `DQMC`,0 AS `LSGXDM`,0 
                     string.Format(@"SELECT a.dwdm,a.zxxcfxxlb,a.j_sl_nmltxry,a.j_sl_ncxss,a.j_sl_nmxss,b.j_hj_lxf,b.j_hj_txf
 FROM j2_1 a,j2_3 b,jtable_data_state c WHERE a.dwdm=b.dwdm AND b.dwdm=c.DWDM 
 AND a.zxxcfxxlb=b.zxxcfxxlb AND c.ZXXCFMode='1' ORDER BY a.dwdm", database);
-                DataTable result = SqlHelper.DataBaseHelper.GetDataTable(sql);
-                return result;
+                return SqlHelper.DataBaseHelper.GetDataTable(sql);
             }
             else
             {

@@ -725,8 +725,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.School
         public XElement SelectAllSchoolclassificationinfo()
         {
             string tableName = "schoolclassificationinfo";
-            XElement node = SchoolHelper.GetElement(tableName);
-            return node;
+            return SchoolHelper.GetElement(tableName);
         }
 
         #region 维护相关方法

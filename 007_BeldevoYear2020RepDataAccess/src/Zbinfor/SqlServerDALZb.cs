@@ -205,8 +205,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
         {
             string sqlString = "SELECT DISTINCT(ZBBH),TableName,biaoti1,ID FROM zbflinfo_detail WHERE ID in(SELECT MIN(ID) FROM zbflinfo_detail GROUP BY ZBBH) ORDER BY id";
 
-            DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, sqlString, null);
-            return dt;
+            return DataBaseHelper.GetDataTable(CommandType.Text, sqlString, null);
         }
 
 
@@ -2126,8 +2125,7 @@ SELECT t.*,3 as lsjbdm,z.* FROM temptable_xuhao t LEFT JOIN (SELECT * FROM {0} W
             DataTable dt = DataBaseHelper.GetDataTable(CommandType.Text, sqlString, parameters.ToArray());
             if (dt == null || dt.Rows.Count != 1)
                 return null;
-            string biaoti2name = dt.Rows[0]["biaoti2"].ToString();
-            return biaoti2name;
+            return dt.Rows[0]["biaoti2"].ToString();
         }
         /// <summary>
         /// 查询数据

@@ -100,8 +100,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
             }
             sb.AppendFormat("INSERT INTO {2}.{1}  ({3} )  ( SELECT {3} from {0}.{1});", CommenTableName.TempDb, tablename, DBDataName, fieldesSr);
             
-            string res = sb.ToString();
-            return res;
+            return sb.ToString();
         }
 
         /// <summary>
@@ -114,8 +113,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
             StringBuilder sb = new StringBuilder();
             string fieldesSr = GetFieldes(tablename);
             sb.AppendFormat("INSERT INTO {2}.{1}  ({3} )  ( SELECT {3} from {0}.{1} where {0}.{1}.dwdm='{4}');", CommenTableName.TempDb, tablename, DBDataName, fieldesSr, EscapeSqlValue(dwdm));
-            string res = sb.ToString();
-            return res;
+            return sb.ToString();
         }
 
         /// <summary>
@@ -530,8 +528,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
         /// <returns></returns>
         protected virtual string GetClearjtable_data_stateDataSql()
         {
-            string sql = string.Format("DELETE FROM {0}.jtable_data_state WHERE LENGTH( dwdm) ={1}", CommenTableName.TempDb, "9");
-            return sql;
+            return string.Format("DELETE FROM {0}.jtable_data_state WHERE LENGTH( dwdm) ={1}", CommenTableName.TempDb, "9");
         }
 
         /// <summary>
@@ -573,8 +570,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
         /// <returns></returns>
         protected virtual string GetJ5Sql()
         {
-            string sql = string.Format("SELECT * FROM {0}.j5", CommenTableName.TempDb);
-            return sql;
+            return string.Format("SELECT * FROM {0}.j5", CommenTableName.TempDb);
         }
 
         /// <summary>

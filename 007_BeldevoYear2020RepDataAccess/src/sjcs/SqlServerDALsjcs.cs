@@ -254,9 +254,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
             }
 
             sb.AppendFormat(@"INSERT INTO {2}.dbo.{1}  ({3} )  ( SELECT {3} from {0}.dbo.{1});", CommenTableName.TempDb, tablename, DBDataName, fieldes);
-            var cmdText = sb.ToString();
-
-            return cmdText;
+            return sb.ToString();
         }
 
         /// <summary>
@@ -268,9 +266,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
             var fieldes = GetFieldes(tablename);
 
             sb.AppendFormat(@"INSERT INTO {2}.dbo.{1}  ({3} )  ( SELECT {3} from {0}.dbo.{1} where {0}.dbo.{1}.dwdm='{4}');", CommenTableName.TempDb, tablename, DBDataName, fieldes, EscapeSqlLiteral(dwdm));
-            var cmdText = sb.ToString();
-
-            return cmdText;
+            return sb.ToString();
         }
 
         public override void RunSqlFile(string filePath, string tableName = null)
@@ -366,8 +362,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.sjcs
         protected override string GetClearjtable_data_stateDataSql()
         {
             // Removes only rows whose dwdm is 9 characters long.
-            string strSql = string.Format(@"delete from {0}.dbo.jtable_data_state where len( dwdm) =9", CommenTableName.TempDb);
-            return strSql;
+            return string.Format(@"delete from {0}.dbo.jtable_data_state where len( dwdm) =9", CommenTableName.TempDb);
         }
 
         protected override void updateJGS(DbTransaction sqlTrans)
