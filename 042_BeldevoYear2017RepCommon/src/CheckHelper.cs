@@ -74,7 +74,7 @@ namespace Beldevo.Year_2017_Rep.Common
                 return false;
             }
 
-            string str_Obj = tb.Text.ToString();
+            string str_Obj = tb.Text;
             for (int i = 0; i != str_Obj.Length; i++)
             {
                 if (!char.IsNumber(str_Obj, i))
@@ -120,7 +120,7 @@ namespace Beldevo.Year_2017_Rep.Common
         /// <returns></returns>
         public static bool CheckForSpecialChar(TextBox tb)
         {
-            string str = tb.Text.ToString();
+            string str = tb.Text;
             for (int i = 0; i != str.Length; i++)
             {
                 for (int j = 0; j < Specialchar.Length; j++)
@@ -187,7 +187,7 @@ namespace Beldevo.Year_2017_Rep.Common
                 return false;
             }
 
-            string telnum = tb.Text.Trim().ToString();
+            string telnum = tb.Text.Trim();
             // Accepts only 11 digits starting with 1 and with 3, 5 or 8 second, e.g.
             // "13812345678"; other second digits are rejected.
             if ((11 == telnum.Length) && (telnum[0] == '1'))
