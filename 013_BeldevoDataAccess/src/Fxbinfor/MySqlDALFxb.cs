@@ -72,8 +72,7 @@ namespace Beldevo.DataAccess.Fxbinfor
                 }
             }
             sqlS += " group by xuhao";
-            DataTable INdt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlS, null);
-            return INdt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlS, null);
         }
         #endregion
 
@@ -110,8 +109,7 @@ namespace Beldevo.DataAccess.Fxbinfor
 		    }
             sqlS += " ) ";
             sqlS += " group by xuhao order by xuhao";
-            DataTable INdt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlS, null);
-            return INdt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlS, null);
         }
         #endregion
 
@@ -135,8 +133,7 @@ namespace Beldevo.DataAccess.Fxbinfor
             {
                 sqlS = string.Format("select {0} from {1} where dqdm='{2}' group by xuhao", sql, tablename, dqdm);
             }
-            DataTable INdt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlS, null);
-            return INdt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlS, null);
         }
         #endregion
         #region 多行查询  当管理区代码为00的时候
@@ -172,8 +169,7 @@ namespace Beldevo.DataAccess.Fxbinfor
             }
             sqlS += ")";
             sqlS += " group by xuhao order by xuhao";
-            DataTable INdt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlS, null);
-            return INdt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlS, null);
         }
         #endregion
 

@@ -146,8 +146,7 @@ namespace Beldevo.DataAccess.Jblrzt
         public bool UpdateModelJbluztInfo(ModelJBLUZTinfo pModelJbluztInfo)
         {
             string sql = GetUpdateSqlString(pModelJbluztInfo);
-            bool result = SqlHelper.DataBaseHelper.ExecuteNonQuery(sql) > 0;
-            return result;
+            return SqlHelper.DataBaseHelper.ExecuteNonQuery(sql) > 0;
         }
 
         /// <summary>

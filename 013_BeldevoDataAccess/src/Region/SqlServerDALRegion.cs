@@ -150,8 +150,7 @@ namespace Beldevo.DataAccess.Region
             {
                 sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
             }
-            DataTable table = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
-            return table;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }
         /// <summary>
         /// 根据输入的地区代码和地区名称以及地区名称首字母模糊查询所有信息的datatable

@@ -167,8 +167,7 @@ namespace Beldevo.DataAccess.Region
                 sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
             }
 
-            DataTable table = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, parameters.ToArray());
-            return table;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, parameters.ToArray());
         }
 
         public DataTable SelectDataTableWithDQDMorDQMCOrFirstChar(string strDqdmOrDqmc, string strDqmcFirstChar, bool @global)

@@ -73,8 +73,7 @@ namespace Beldevo.DataAccess.School {
             if(strWheres.Count>0) {
                 sql = string.Format("{0} where {1}",sql,string.Join(" and ",strWheres));
             }
-            int count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
-            return count;
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
         }
 
         public ObservableCollection<ModelSchoolInfo> SelectSchool(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar,

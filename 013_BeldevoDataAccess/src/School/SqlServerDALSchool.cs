@@ -117,8 +117,7 @@ namespace Beldevo.DataAccess.School
             {
                 sbSql = string.Format("{0} where {1}", sbSql, string.Join(" and ", lsWhere));
             }
-            int count = SqlHelper.DataBaseHelper.ExecuteScalar<int>(sbSql);
-            return count;
+            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(sbSql);
 
         }
 

@@ -353,8 +353,7 @@ namespace Beldevo.DataAccess.ValidTip
         protected virtual DataTable GetCachedTable(string DWDM)
         {
             string CacheKey = string.Format("SELECT  DWDM, ZXXCFXXLB,GJCF,Reserved,FormulaID,tipContent FROM validtip WHERE validtip.DWDM='{0}'", Escape(DWDM));
-            DataTable dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, CacheKey);
-            return dt;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, CacheKey);
         }
 
         /// <summary>

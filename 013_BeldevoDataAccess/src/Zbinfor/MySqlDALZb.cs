@@ -766,8 +766,7 @@ namespace Beldevo.DataAccess.Zbinfor
                 safeSql1 = string.Format(safeSql, dt.Rows[i]["TABLE_NAME"].ToString());
                 lstsqls.Add(safeSql1);
             }
-            bool psd = SqlHelper.DataBaseHelper.ExecuteTransaction(lstsqls, null);
-            return psd;
+            return SqlHelper.DataBaseHelper.ExecuteTransaction(lstsqls, null);
 
         }
         #endregion

@@ -59,8 +59,7 @@ namespace Beldevo.DataAccess.sjcs
             string fields = GetFieldes(tablename);
             sb.AppendFormat("INSERT INTO {2}.{1}  ({3} )  ( SELECT {3} from {0}.{1});",
                 CommenTableName.TempDb, tablename,DBDataName,fields);
-            string str = sb.ToString();
-            return str;
+            return sb.ToString();
         }
         #endregion
 
@@ -118,8 +117,7 @@ namespace Beldevo.DataAccess.sjcs
 
         protected virtual string RunSqlDbName()
         {
-            string dbName = CommenTableName.TempDbWithPoint;
-            return dbName;
+            return CommenTableName.TempDbWithPoint;
         }
 
         /// <summary>

@@ -30,8 +30,7 @@ namespace Beldevo.DataAccess.sjcs
 
         protected override string RunSqlDbName()
         {
-            string dbName = string.Format("{0}.dbo.",CommenTableName.TempDb);
-            return dbName;
+            return string.Format("{0}.dbo.",CommenTableName.TempDb);
         }
 
         /// <summary>
@@ -89,8 +88,7 @@ namespace Beldevo.DataAccess.sjcs
             string fields = GetFieldes(tablename);
             sb.AppendFormat("INSERT INTO {2}.dbo.{1}  ({3} )  ( SELECT {3} from {0}.dbo.{1});",
                 CommenTableName.TempDb, tablename, base.DBDataName, fields);
-            string str = sb.ToString();
-            return str;
+            return sb.ToString();
         }
         #endregion
     }
