@@ -308,8 +308,8 @@ namespace Beldevo.DataAccess.Code
             List<string> sqlList = new List<string>();
             // Rows with State 3 keep their state. The others are re-tagged and reset to State 1
             // with DataValid 0.
-            string sqlDelete = string.Format("UPDATE {0}.dbo.jtable_data_state SET DQDM = '{2}',State = 1,DataValid=0 WHERE State<>3 and DWDM = '{1}' ", schoolDataDatabaseName, EscapeSql(dwdm), EscapeSql(dqdm));//增加对state=3的判断
-            sqlList.Add(sqlDelete);
+            string sqlUpdate = string.Format("UPDATE {0}.dbo.jtable_data_state SET DQDM = '{2}',State = 1,DataValid=0 WHERE State<>3 and DWDM = '{1}' ", schoolDataDatabaseName, EscapeSql(dwdm), EscapeSql(dqdm));//增加对state=3的判断
+            sqlList.Add(sqlUpdate);
             string[] tableNames = { "j1_1", "j1_2", "j1_2f1", "j1_2f2", "j1_3", "j1_3f1", "j1_3f2", "j1_4"
                                           , "j2_1", "j2_2", "j2_2f", "j2_3", "j2_3f", "j2_4" };
             foreach (var tableName in tableNames)
@@ -319,8 +319,8 @@ namespace Beldevo.DataAccess.Code
                     schoolDataDatabaseName, tableName, EscapeSql(dwdm), EscapeSql(dqdm), lsgxdm, xxlbdm, cxfldm);
                 sqlList.Add(sql);
             }
-            sqlDelete = string.Format("UPDATE {0}.dbo.validtip SET DQDM = '{2}' WHERE DWDM = '{1}'", schoolDataDatabaseName, EscapeSql(dwdm), EscapeSql(dqdm));
-            sqlList.Add(sqlDelete);
+            sqlUpdate = string.Format("UPDATE {0}.dbo.validtip SET DQDM = '{2}' WHERE DWDM = '{1}'", schoolDataDatabaseName, EscapeSql(dwdm), EscapeSql(dqdm));
+            sqlList.Add(sqlUpdate);
             return sqlList;
         }
 
