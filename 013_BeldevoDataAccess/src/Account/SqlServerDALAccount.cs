@@ -152,12 +152,12 @@ namespace Beldevo.DataAccess.Account
             string sqlText2 = string.Empty;
             if (dt != null)
             {
-                DataTable dtsssss = new DataTable();
-                dtsssss = dt.Clone();
-                // dtsssss ends up as the same object as dt, not a copy, so the Version column is
+                DataTable dtWithVersion = new DataTable();
+                dtWithVersion = dt.Clone();
+                // dtWithVersion ends up as the same object as dt, not a copy, so the Version column is
                 // added to dt and rows written by index k line up with dt's rows.
-                dtsssss = dt;
-                dtsssss.Columns.Add("Version", typeof(string));
+                dtWithVersion = dt;
+                dtWithVersion.Columns.Add("Version", typeof(string));
                 for (int k = 0; k < dt.Rows.Count; k++)
                 {
                     str = dt.Rows[k]["DBName"].ToString();
@@ -183,7 +183,7 @@ namespace Beldevo.DataAccess.Account
                             DataTable dtt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sqlText2);
                             if (dtt.Rows.Count != 0 && dtt != null)
                             {
-                                dtsssss.Rows[k]["Version"] = dtt.Rows[0]["Ver"].ToString();
+                                dtWithVersion.Rows[k]["Version"] = dtt.Rows[0]["Ver"].ToString();
                             }
 
                         }
@@ -192,10 +192,10 @@ namespace Beldevo.DataAccess.Account
                 }
 
 
-                for (int i = 0; i < dtsssss.Rows.Count; i++)
+                for (int i = 0; i < dtWithVersion.Rows.Count; i++)
                 {
 
-                    DataRow dr = dtsssss.Rows[i];
+                    DataRow dr = dtWithVersion.Rows[i];
                     accountList.Add(new ModelAccountInfo(dr));
                 }
 
