@@ -101,8 +101,7 @@ namespace IxvoLia.DataAccess.Fxbinfor
             //需要求整张报表的合计数，进行分组合并，合并条件是微观报表编号
             str = str + " group by xuhao";
 
-            var table = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, str, null);
-            return table;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, str, null);
         }
 
         /// <summary>
@@ -140,8 +139,7 @@ namespace IxvoLia.DataAccess.Fxbinfor
                 //需要求整张报表的合计数，进行分组合并，合并条件是微观报表编号
                 str = str + " group by xuhao order by xuhao";
             }
-            var table = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, str, null);
-            return table;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, str, null);
         }
 
         /// <summary>
@@ -165,8 +163,7 @@ namespace IxvoLia.DataAccess.Fxbinfor
                 str = string.Format("select {0} from {1} where dqdm='{2}' ", sql, tablename, Esc(dqdm));
             }
 
-            var table = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, str, null);
-            return table;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, str, null);
         }
 
         /// <summary>
@@ -210,8 +207,7 @@ namespace IxvoLia.DataAccess.Fxbinfor
             }
 
             
-            var table = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, str, null);
-            return table;
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, str, null);
         }
 
         /// <summary>

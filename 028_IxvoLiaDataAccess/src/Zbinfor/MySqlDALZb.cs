@@ -851,8 +851,7 @@ namespace IxvoLia.DataAccess.Zbinfor
                 return null;
             }
 
-            string address = dtResult.Rows[0]["biaoti2"].ToString();
-            return address;
+            return dtResult.Rows[0]["biaoti2"].ToString();
         }
 
         /// <summary>

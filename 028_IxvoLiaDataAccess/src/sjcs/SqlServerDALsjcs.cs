@@ -153,8 +153,7 @@ namespace IxvoLia.DataAccess.sjcs
 
        protected override string GetJ5Sql()
        {
-           string sql = string.Format("SELECT * FROM {0}.dbo.j5", CommenTableName.TempDb);
-           return sql;
+           return string.Format("SELECT * FROM {0}.dbo.j5", CommenTableName.TempDb);
        }
 
        protected override string GetInsertSql(string tablename)
