@@ -185,8 +185,7 @@ namespace IxvoLia.Model
         /// </summary>
         public object Clone()
         {
-            ModelLsgxdmInfo info = this.DeepClone();
-            return info;
+            return this.DeepClone();
         }
         /// <summary>
         /// 构造一个本实例的可读写的副本

@@ -509,8 +509,8 @@ namespace IxvoLia.Model
             // Here IsChecked is vetoable under the name "IsChecked". In ModelLsgxdmInfo it is not.
             set
             {
-                if (Validate("IsChecked", (object)_IsChecked, (object)value))
-                    _IsChecked = (bool)value;
+                if (Validate("IsChecked", _IsChecked, value))
+                    _IsChecked = value;
                 Notify("IsChecked");
             }
         }
@@ -733,8 +733,7 @@ namespace IxvoLia.Model
         /// </summary>
         public object Clone()
         {
-            ModelRegionInfo info = this.DeepClone();
-            return info;
+            return this.DeepClone();
         }
         /// <summary>
         /// 构造一个本实例的可读写的副本

@@ -106,7 +106,7 @@ namespace IxvoLia.Model
                 // DWDM is the only property that skips both Validate and Notify. It is set only
                 // from constructors, the indexer and the loaders, so PropertyValidate handlers can
                 // never veto it and PropertyChanged never reports it.
-                _DWDM = (string)value;
+                _DWDM = value;
             }
         }
         /// <summary>
@@ -125,7 +125,7 @@ namespace IxvoLia.Model
                 // for every validated setter below.
                 if (this.Validate("DWOption", _DWOption, value))
                 {
-                    _DWOption = (sbyte)value;
+                    _DWOption = value;
                 }
                 this.Notify("DWOption");
             }
@@ -143,7 +143,7 @@ namespace IxvoLia.Model
             {
                 if (this.Validate("State", _State, value))
                 {
-                    _State = (sbyte)value;
+                    _State = value;
                 }
                 this.Notify("State");
             }
@@ -161,7 +161,7 @@ namespace IxvoLia.Model
             {
                 if (this.Validate("DataValid", _DataValid, value))
                 {
-                    _DataValid = (sbyte)value;
+                    _DataValid = value;
                 }
                 this.Notify("DataValid");
             }
@@ -179,7 +179,7 @@ namespace IxvoLia.Model
             {
                 if (this.Validate("NullDescription", _NullDescription, value))
                 {
-                    _NullDescription = (string)value;
+                    _NullDescription = value;
                 }
                 this.Notify("NullDescription");
             }
@@ -197,7 +197,7 @@ namespace IxvoLia.Model
             {
                 if (this.Validate("TBR", _TBR, value))
                 {
-                    _TBR = (string)value;
+                    _TBR = value;
                 }
                 this.Notify("TBR");
             }
@@ -215,7 +215,7 @@ namespace IxvoLia.Model
             {
                 if (this.Validate("FZR", _FZR, value))
                 {
-                    _FZR = (string)value;
+                    _FZR = value;
                 }
                 this.Notify("FZR");
             }
@@ -233,7 +233,7 @@ namespace IxvoLia.Model
             {
                 if (this.Validate("TEL", _TEL, value))
                 {
-                    _TEL = (string)value;
+                    _TEL = value;
                 }
                 this.Notify("TEL");
             }
@@ -251,7 +251,7 @@ namespace IxvoLia.Model
             {
                 if (this.Validate("UpdateTime", _UpdateTime, value))
                 {
-                    _UpdateTime = (DateTime)value;
+                    _UpdateTime = value;
                 }
                 this.Notify("UpdateTime");
             }
