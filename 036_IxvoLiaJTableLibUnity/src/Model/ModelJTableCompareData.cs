@@ -19,7 +19,7 @@ namespace IxvoLia.JTableLibUnity.Model
             if (this.LastYearValue > 0.0)
             {
                 this.Rate = (this.CurrentYearValue - this.LastYearValue) / this.LastYearValue;
-                this.Percent = Math.Round((double) (this.Rate * 100.0), 2);
+                this.Percent = Math.Round(this.Rate * 100.0, 2);
             }
             else
             {
