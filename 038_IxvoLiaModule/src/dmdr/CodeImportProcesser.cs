@@ -138,7 +138,7 @@ namespace IxvoLia.Module.dmdr
                 IDALController controller = DALResolver.Instance.Resolve<IDALController>();
                 IDALCode codeDAL = DALResolver.Instance.Resolve<IDALCode>();
 
-                ModelAPPVar oldAppVarModel = (ModelAPPVar)codeDAL.GetAppVar("rootdwdm", this.targetDatabase);
+                ModelAPPVar oldAppVarModel = codeDAL.GetAppVar("rootdwdm", this.targetDatabase);
                 // With no stored root unit, this is a first import. It truncates the main tables,
                 // imports straight into them and records rootdwdm and accounttype.
                 if (oldAppVarModel == null)

@@ -75,7 +75,7 @@ namespace IxvoLia.Module.nfsjbgl
                     // Switching to the year that is already running is skipped.
                     if (nf.Selected != 1) {
                         try { 
-                            nfqh.Instance.Switch((int)nf.Year);
+                            nfqh.Instance.Switch(nf.Year);
 
                         } catch (ArgumentException ex) {
                             // Switch reports an unknown year or a failed assembly load as
