@@ -155,7 +155,7 @@ namespace IxvoLia.Unity
                 // next applies to it.
                 excelWorksheet.Rows[0].Style = new CellStyle();
                 excelWorksheet.Rows[0].Style.Font = new ExcelFont();
-                excelWorksheet.Rows[0].Style.Font.Weight = (int)ExcelFont.BoldWeight;
+                excelWorksheet.Rows[0].Style.Font.Weight = ExcelFont.BoldWeight;
 
                 int columnCount = excelWorksheet.CalculateMaxUsedColumns();
                 for (int col = 0; col < columnCount; col++)
@@ -248,7 +248,7 @@ namespace IxvoLia.Unity
 
                     excelWorksheet.Rows[0].Style = new CellStyle();
                     excelWorksheet.Rows[0].Style.Font = new ExcelFont();
-                    excelWorksheet.Rows[0].Style.Font.Weight = (int)ExcelFont.BoldWeight;
+                    excelWorksheet.Rows[0].Style.Font.Weight = ExcelFont.BoldWeight;
 
                     int columnCount = excelWorksheet.CalculateMaxUsedColumns();
                     for (int col = 0; col < columnCount; col++)
@@ -333,7 +333,7 @@ namespace IxvoLia.Unity
 
                     excelWorksheet.Rows[0].Style = new CellStyle();
                     excelWorksheet.Rows[0].Style.Font = new ExcelFont();
-                    excelWorksheet.Rows[0].Style.Font.Weight = (int)ExcelFont.BoldWeight;
+                    excelWorksheet.Rows[0].Style.Font.Weight = ExcelFont.BoldWeight;
 
                     int columnCount = excelWorksheet.CalculateMaxUsedColumns();
                     for (int col = 0; col < columnCount; col++)
@@ -383,7 +383,7 @@ namespace IxvoLia.Unity
 
                     excelWorksheet.Rows[0].Style = new CellStyle();
                     excelWorksheet.Rows[0].Style.Font = new ExcelFont();
-                    excelWorksheet.Rows[0].Style.Font.Weight = (int)ExcelFont.BoldWeight;
+                    excelWorksheet.Rows[0].Style.Font.Weight = ExcelFont.BoldWeight;
 
                     int columnCount = excelWorksheet.CalculateMaxUsedColumns();
                     for (int col = 0; col < columnCount; col++)
@@ -451,7 +451,7 @@ namespace IxvoLia.Unity
 
                 excelWorksheet.Rows[0].Style = new CellStyle();
                 excelWorksheet.Rows[0].Style.Font = new ExcelFont();
-                excelWorksheet.Rows[0].Style.Font.Weight = (int)ExcelFont.BoldWeight;
+                excelWorksheet.Rows[0].Style.Font.Weight = ExcelFont.BoldWeight;
 
                 int columnCount = excelWorksheet.CalculateMaxUsedColumns();
                 for (int col = 0; col < columnCount; col++)
@@ -520,7 +520,7 @@ namespace IxvoLia.Unity
 
                         excelWorksheet.Rows[0].Style = new CellStyle();
                         excelWorksheet.Rows[0].Style.Font = new ExcelFont();
-                        excelWorksheet.Rows[0].Style.Font.Weight = (int)ExcelFont.BoldWeight;
+                        excelWorksheet.Rows[0].Style.Font.Weight = ExcelFont.BoldWeight;
 
                         int columnCount = excelWorksheet.CalculateMaxUsedColumns();
                         for (int col = 0; col < columnCount; col++)
@@ -611,7 +611,7 @@ namespace IxvoLia.Unity
 
                         excelWorksheet.Rows[0].Style = new CellStyle();
                         excelWorksheet.Rows[0].Style.Font = new ExcelFont();
-                        excelWorksheet.Rows[0].Style.Font.Weight = (int)ExcelFont.BoldWeight;
+                        excelWorksheet.Rows[0].Style.Font.Weight = ExcelFont.BoldWeight;
 
                         int columnCount = excelWorksheet.CalculateMaxUsedColumns();
                         for (int col = 0; col < columnCount; col++)
