@@ -87,7 +87,7 @@ namespace Beldevo.Module.nfsjbgl
                 {
                     // Turning off the active dataset falls back to the first one in the list, so
                     // some dataset always stays selected. The list must be non-empty.
-                    model.Selected = (sbyte)0;
+                    model.Selected = 0;
                     accountDbDal.InsertOrUpdate(model);
                     // If the model is itself the first entry it is saved as 0 and then reselected
                     // as 1.
