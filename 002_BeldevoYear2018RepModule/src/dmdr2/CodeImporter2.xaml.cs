@@ -202,7 +202,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
             {
                 MessageBox.Show("代码导入取消","提示");
             }
-            else if (e.Error == null && e.Result != null && Convert.ToInt32(e.Result) == 1)
+            else if (e.Error == null && e.Result != null && Convert.ToInt32(e.Result) == (int)KeyValues.eResult.OK)
             {
                 viewModel.CodeDQDM = processer.dqdm;
                 viewModel.CodeVersion = processer.packageVersion.ToString();
