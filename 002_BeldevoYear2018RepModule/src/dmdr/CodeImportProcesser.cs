@@ -1050,8 +1050,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                                                 // earlier one.
                                                 using (StreamReader reader = new StreamReader(fileData))
                                                     {
-                                                        string tmp = reader.ReadToEnd();
-                                                        CodeInfo = XmlSerializerHelper.XmlToObject<CodeInfo>(tmp);
+                                                        CodeInfo = XmlSerializerHelper.XmlToObject<CodeInfo>(reader.ReadToEnd());
                                                     }
                                             }
                                             else if (zipEntry.Name.IndexOf("regionclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)

@@ -879,8 +879,7 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                                             {
                                                 //描述了代码包的具体信息
                                                 System.IO.StreamReader sr = new StreamReader(unzipFile);
-                                                String content = sr.ReadToEnd();
-                                                CodeInfo = XmlSerializerHelper.XmlToObject<CodeInfo>(content);
+                                                CodeInfo = XmlSerializerHelper.XmlToObject<CodeInfo>(sr.ReadToEnd());
                                             }
                                             else if (entry.Name.IndexOf("regionclassificationinfo", StringComparison.OrdinalIgnoreCase) >= 0)
                                             {
