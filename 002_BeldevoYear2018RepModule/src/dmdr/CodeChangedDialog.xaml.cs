@@ -128,15 +128,15 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr
                {
                    try
                    {
-                   for (int date = 0; date < tables.Count; date++)
+                   for (int tableIndex = 0; tableIndex < tables.Count; tableIndex++)
                    {
                        // Column names are rewritten on copies, so the tables shown by the grids
                        // keep their original names; Load is still called afterwards to fetch
                        // fresh tables.
-                       for (int i = 0; i < tables[date].Columns.Count; i++)
+                       for (int i = 0; i < tables[tableIndex].Columns.Count; i++)
                        {
-                           tables[date].Columns[i].ColumnName =
-                               FiledToString(tables[date].Columns[i].ColumnName);
+                           tables[tableIndex].Columns[i].ColumnName =
+                               FiledToString(tables[tableIndex].Columns[i].ColumnName);
                        }
                    }
                    string[] showNames = { "删除学校", "更新学校", "新增学校" };

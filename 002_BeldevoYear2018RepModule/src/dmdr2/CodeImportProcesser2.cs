@@ -292,8 +292,8 @@ namespace Beldevo.Year_2018_Rep.Module.dmdr2
                                 return;
                         }
                         //开始校验代码包的数据正确性
-                        bool hasError = CheckPackageHelper.CheckPackage(zipPackagePath, LinkedUserControl, true);
-                        if (!hasError)
+                        bool packageComplete = CheckPackageHelper.CheckPackage(zipPackagePath, LinkedUserControl, true);
+                        if (!packageComplete)
                             return;
                         //创建地区飞统计数据
                         dalCode.CreateRegionFeiTongJi(dqdm, targetDatabase, importRegionDatatableName);

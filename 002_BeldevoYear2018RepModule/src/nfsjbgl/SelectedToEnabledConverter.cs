@@ -13,8 +13,8 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
         {
             if (value is sbyte)
             {
-                sbyte year = (sbyte)value;
-                if (year == 0)
+                sbyte selected = (sbyte)value;
+                if (selected == 0)
                 {
                     return true;
                 }
