@@ -808,7 +808,7 @@ namespace Beldevo.JTableLib
                         // Other categories are searched for the same source, skipping the unit's
                         // own summary category. If another category still uses the source, the
                         // summary group is kept.
-                        if (jtable.Setting.zxxcfxxlb != zxxcfxxlb && ((JTableSetting)jtable.Setting).XXLBDM != jtable.Setting.zxxcfxxlb)
+                        if (jtable.Setting.zxxcfxxlb != zxxcfxxlb && jtable.Setting.XXLBDM != jtable.Setting.zxxcfxxlb)
                         {
                             isNotBlankGJCF = jtable.Settings.Exists(itor => { return itor.SourceDQDM == sourceDQDM && itor.SourceLSGXDM == sourceLSGXDM; });
                             if (isNotBlankGJCF == true)
@@ -830,7 +830,7 @@ namespace Beldevo.JTableLib
                         }
                         // The summary category's group is deleted only when no other category
                         // still references this source.
-                        if (isNotBlankGJCF == false && ((JTableSetting)jtable.Setting).XXLBDM == jtable.Setting.zxxcfxxlb)
+                        if (isNotBlankGJCF == false && jtable.Setting.XXLBDM == jtable.Setting.zxxcfxxlb)
                         {
                             jtable.DelelteGJCF(sourceDQDM, sourceLSGXDM);
                         }

@@ -285,13 +285,13 @@ namespace Beldevo.JTableLib.Common
             switch (item.DataColumnName)
             {
                 case "dwmc":
-                    cell.Value = ((JTableSetting)Setting).DWMC;
+                    cell.Value = Setting.DWMC;
                     break;
                 case "dqdm":
-                    cell.Value = string.IsNullOrEmpty(Setting.SourceDQDM) ? ((JTableSetting)Setting).DQDM : Setting.SourceDQDM;
+                    cell.Value = string.IsNullOrEmpty(Setting.SourceDQDM) ? Setting.DQDM : Setting.SourceDQDM;
                     break;
                 case "dqmc":
-                    cell.Value = string.IsNullOrEmpty(Setting.SourceDQMC) ? ((JTableSetting)Setting).DQMC : Setting.SourceDQMC;
+                    cell.Value = string.IsNullOrEmpty(Setting.SourceDQMC) ? Setting.DQMC : Setting.SourceDQMC;
                     break;
                 case "lsgx":
                     cell.Value = Setting.LSGX;
@@ -350,19 +350,19 @@ namespace Beldevo.JTableLib.Common
                         switch (item.DataColumnName)
                         {
                             case "dwdm":
-                                tempRow["dwdm"] = ((JTableSetting)Setting).DWDM;
+                                tempRow["dwdm"] = Setting.DWDM;
                                 break;
                             case "dqdm":
-                                tempRow["dqdm"] = ((JTableSetting)Setting).DQDM;
+                                tempRow["dqdm"] = Setting.DQDM;
                                 break;
                             case "lsgxdm":
-                                tempRow["lsgxdm"] = ((JTableSetting)Setting).LSGXDM;
+                                tempRow["lsgxdm"] = Setting.LSGXDM;
                                 break;
                             case "xxlbdm":
-                                tempRow["xxlbdm"] = ((JTableSetting)Setting).XXLBDM;
+                                tempRow["xxlbdm"] = Setting.XXLBDM;
                                 break;
                             case "cxfldm":
-                                tempRow["cxfldm"] = ((JTableSetting)Setting).CXFLDM;
+                                tempRow["cxfldm"] = Setting.CXFLDM;
                                 break;
                             case "zxxcfxxlb":
                                 tempRow["zxxcfxxlb"] = Setting.zxxcfxxlb;
@@ -398,18 +398,18 @@ namespace Beldevo.JTableLib.Common
                         // JGS only grows: the larger of the stored value and the setting wins and
                         // is written back to both. Example: setting 3 and row 5 gives 5; setting 5
                         // and row 3 gives 5. A negative setting turns this off.
-                        if (!string.IsNullOrEmpty(Mapping.JGSCell) && ((JTableSetting)this.Setting).JGS >= 0)
+                        if (!string.IsNullOrEmpty(Mapping.JGSCell) && this.Setting.JGS >= 0)
                         {
                             if (tempRow.Table.Columns.Contains(Mapping.JGSCell) && tempRow[Mapping.JGSCell] != null && tempRow[Mapping.JGSCell] != DBNull.Value)
                             {
                                 int n = 0;
                                 string t = tempRow[Mapping.JGSCell].ToString();
-                                if (int.TryParse(t, out n) && n > ((JTableSetting)this.Setting).JGS)
+                                if (int.TryParse(t, out n) && n > this.Setting.JGS)
                                 {
-                                    ((JTableSetting)this.Setting).JGS = n;
+                                    this.Setting.JGS = n;
                                 }
                             }
-                            tempRow[Mapping.JGSCell] = ((JTableSetting)this.Setting).JGS;
+                            tempRow[Mapping.JGSCell] = this.Setting.JGS;
                         }
                         #endregion
                         // Setting fields are written into the row before SetValue, so the sheet
@@ -760,7 +760,7 @@ namespace Beldevo.JTableLib.Common
                 else if (item.Value.Item.DataColumnName == "dqdm")
                 {
                     // dqdm is always taken from Setting, so an edited value is never saved.
-                    temp[item.Value.Item.DataColumnName] = ((JTableSetting)Setting).DQDM;
+                    temp[item.Value.Item.DataColumnName] = Setting.DQDM;
                 }
                 else if (item.Value.TResult != null)
                 {
@@ -799,7 +799,7 @@ namespace Beldevo.JTableLib.Common
                 }
                 if (e.NewIndex > Mapping.FrozenColumnCount)
                 {
-                    this.ActiveSheet.FrozenColumnCount = (int)Mapping.FrozenColumnCount;
+                    this.ActiveSheet.FrozenColumnCount = Mapping.FrozenColumnCount;
                     if (Mapping.HiddenColumnBeginIndex >= 0 && Mapping.HiddenColumnEndIndex >= 0)
                     {
                         this.ActiveSheet.Columns[Mapping.HiddenColumnBeginIndex, Mapping.HiddenColumnEndIndex].IsVisible = false;
@@ -846,7 +846,7 @@ namespace Beldevo.JTableLib.Common
                 }
                 if (e.NewIndex > Mapping.FrozenRowCount)
                 {
-                    this.ActiveSheet.FrozenRowCount = (int)Mapping.FrozenRowCount;
+                    this.ActiveSheet.FrozenRowCount = Mapping.FrozenRowCount;
                     if (Mapping.HiddenRowBeginIndex >= 0 && Mapping.HiddenRowEndIndex >= 0)
                     {
                         this.ActiveSheet.Rows[Mapping.HiddenRowBeginIndex, Mapping.HiddenRowEndIndex].IsVisible = false;
@@ -870,7 +870,7 @@ namespace Beldevo.JTableLib.Common
         /// </summary>
         void SpreadSheet_TabKeyDown(object sender, ActionEventArgs e)
         {
-            (this.View as SpreadView).StopCellEditing(false);
+            this.View.StopCellEditing(false);
             int activeRowIndex = this.ActiveSheet.ActiveRowIndex;
             int activeColIndex = this.ActiveSheet.ActiveColumnIndex;
             int r = activeRowIndex;
@@ -915,7 +915,7 @@ namespace Beldevo.JTableLib.Common
         /// </summary>
         void SpreadSheet_EnterKeyDown(object sender, ActionEventArgs e)
         {
-            (this.View as SpreadView).StopCellEditing(false);
+            this.View.StopCellEditing(false);
             int activeRowIndex = this.ActiveSheet.ActiveRowIndex;
             int activeColIndex = this.ActiveSheet.ActiveColumnIndex;
             int r = activeRowIndex;
