@@ -248,7 +248,7 @@ namespace Beldevo.Formula.FormulaService
                 ERRORINFO = _ModelFormulaItem.ErrorInfo,
                 FType = (SByte)_ModelFormulaItem.FType,
                 JBDM = _ModelFormulaItem.JBDM,
-                DWOption = (int)_JTableSetting.DWOption,
+                DWOption = _JTableSetting.DWOption,
                 DQDM = _JTableSetting.DQDM
             };
         }
