@@ -253,7 +253,7 @@ namespace IxvoLia.Formula.FormulaService
                 ERRORINFO = this._ModelFormulaItem.ErrorInfo,
                 FType = (sbyte)this._ModelFormulaItem.FType,
                 JBDM = this._ModelFormulaItem.JBDM,
-                DWOption = (int)_JTableSetting.DWOption,
+                DWOption = _JTableSetting.DWOption,
                 DQDM = _JTableSetting.DQDM,
             };
         }

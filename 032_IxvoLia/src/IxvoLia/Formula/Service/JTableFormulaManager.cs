@@ -496,15 +496,15 @@ namespace IxvoLia.Formula.Service
         /// <returns></returns>
         public Expression CheckFormula(string inputFormula, out string msg, Dictionary<string, string> ParDic)
         {
-            ((ComputeExpression)RuleParser).SetParameters(ParDic);
+            RuleParser.SetParameters(ParDic);
             Expression exp = RuleParser.Compile(inputFormula);
-            msg = ((ComputeExpression)RuleParser).GetErrorInfor();
+            msg = RuleParser.GetErrorInfor();
             return exp;
         }
 
         public object RunFormula(Expression exp, Dictionary<string, string> ParDic)
         {
-            ((ComputeExpression)RuleParser).SetParameters(ParDic);
+            RuleParser.SetParameters(ParDic);
             return RuleParser.Execute(exp);
         }
 
