@@ -212,7 +212,7 @@ namespace IxvoLia.JTableLib {
             // When scrolled right, the offset is the frozen columns plus the scrolled-in columns
             // before the cell. When not scrolled, all columns from 0 are counted. Hidden columns
             // add nothing.
-            int viewportLeftColumn = ((SheetView)jtable.View).GetViewportLeftColumn(jtable.GetActiveColumnViewportIndex());
+            int viewportLeftColumn = jtable.View.GetViewportLeftColumn(jtable.GetActiveColumnViewportIndex());
             if (viewportLeftColumn > 0) {
                 for (int i = 0; i < jtable.ActiveSheet.FrozenColumnCount; i++) {
                     if (jtable.ActiveSheet.Columns[i].ActualVisible) {
@@ -244,7 +244,7 @@ namespace IxvoLia.JTableLib {
             // Rows are summed up to and including the cell's row, with 0.5 per row for the grid
             // line. For example, three visible 20-pixel rows give 61.5.
             double RowtoolTip = 0;
-            int viewportTopRow = ((SheetView)jtable.View).GetViewportTopRow(jtable.GetActiveRowViewportIndex());
+            int viewportTopRow = jtable.View.GetViewportTopRow(jtable.GetActiveRowViewportIndex());
             if (viewportTopRow > 0) {
                 for (int i = 0; i < jtable.ActiveSheet.FrozenRowCount; i++) {
                     if (jtable.ActiveSheet.Rows[i].ActualVisible) {
@@ -1320,7 +1320,7 @@ namespace IxvoLia.JTableLib {
                                 parameters.Add(string.Format("{0}.{1}", param.Table, param.Cell), value.ToString());
                             }
                             var parser = new RuleParser();
-                            ((ComputeExpression)parser).SetParameters(parameters);
+                            parser.SetParameters(parameters);
                             var expression = parser.Compile(calculate.Rule.Formula);
                             if (expression != null) {
                                 object result = parser.Execute(expression);
@@ -1377,7 +1377,7 @@ namespace IxvoLia.JTableLib {
                                 parameters.Add(string.Format("{0}.{1}", param.Table, param.Cell), value.ToString());
                             }
                             var parser = new RuleParser();
-                            ((ComputeExpression)parser).SetParameters(parameters);
+                            parser.SetParameters(parameters);
                             var expression = parser.Compile(trigger.Rule.Formula);
                             object result = parser.Execute(expression);
                             bool raised = false;
@@ -1594,9 +1594,9 @@ namespace IxvoLia.JTableLib {
         /// </summary>
         void JTableView_Loaded(object sender, RoutedEventArgs e) {
             backFormula.Clear();
-            if (viewModel != null && viewModel.SelectedSettingItem != null && (viewModel.SelectedSettingItem as JTableSetting).DQDM.Length >= 2) {
-                if (((viewModel.SelectedSettingItem as JTableSetting).DQDM.Substring(0, 2) == "61") || ((viewModel.SelectedSettingItem as JTableSetting).DQDM.Substring(0, 2) == "64") || ((viewModel.SelectedSettingItem as JTableSetting).DQDM.Substring(0, 2) == "65") || ((viewModel.SelectedSettingItem as JTableSetting).DQDM.Substring(0, 2) == "42") || ((viewModel.SelectedSettingItem as JTableSetting).DQDM.Substring(0, 2) == "51") || ((viewModel.SelectedSettingItem as JTableSetting).DQDM.Substring(0, 2) == "22") || ((viewModel.SelectedSettingItem as JTableSetting).DQDM.Substring(0, 2) == "52") || ((viewModel.SelectedSettingItem as JTableSetting).DQDM.Substring(0, 2) == "33")) {
-                    if ((viewModel.SelectedSettingItem as JTableSetting).DQDM.Length >= 4 && (viewModel.SelectedSettingItem as JTableSetting).DQDM.Substring(0, 4) == "6553") {
+            if (viewModel != null && viewModel.SelectedSettingItem != null && viewModel.SelectedSettingItem.DQDM.Length >= 2) {
+                if ((viewModel.SelectedSettingItem.DQDM.Substring(0, 2) == "61") || (viewModel.SelectedSettingItem.DQDM.Substring(0, 2) == "64") || (viewModel.SelectedSettingItem.DQDM.Substring(0, 2) == "65") || (viewModel.SelectedSettingItem.DQDM.Substring(0, 2) == "42") || (viewModel.SelectedSettingItem.DQDM.Substring(0, 2) == "51") || (viewModel.SelectedSettingItem.DQDM.Substring(0, 2) == "22") || (viewModel.SelectedSettingItem.DQDM.Substring(0, 2) == "52") || (viewModel.SelectedSettingItem.DQDM.Substring(0, 2) == "33")) {
+                    if (viewModel.SelectedSettingItem.DQDM.Length >= 4 && viewModel.SelectedSettingItem.DQDM.Substring(0, 4) == "6553") {
                         viewModel.JSDRVisible = true;
                     } else {
                         viewModel.JSDRVisible = false;
@@ -1937,7 +1937,7 @@ namespace IxvoLia.JTableLib {
                         ds = viewModel.AchieveDataSet();
                         JTableContext.Instance.DataState.NullDescription = string.Empty;
                         JTableContext.Instance.DataState.State = 1;
-                        JTableContext.Instance.DataState.DataValid = (sbyte)0;
+                        JTableContext.Instance.DataState.DataValid = 0;
                         Save(ds);
                         MessageBox.Show("年初年末学生数为零，需要转成手动拆分");
                         return;
@@ -1961,10 +1961,10 @@ namespace IxvoLia.JTableLib {
             var validatePassed = Vaildate(ds);
             if (validatePassed && flagSplit) {
                 state.State = 2;
-                state.DataValid = (sbyte)(1);
+                state.DataValid = 1;
             } else {
                 state.State = 1;
-                state.DataValid = (sbyte)(0);
+                state.DataValid = 0;
             }
             Save(ds);
             if (validatePassed && flagSplit) {

@@ -349,7 +349,7 @@ namespace IxvoLia.JTableLib.Common
             JTableSettingItem item = (JTableSettingItem)Setting.Child.Clone();
             // Example: zxxcfxxlb 3, Name2 "T", unit "A01", code 2 gives Name "[3]TA01-2"; with
             // zxxcfxxlb 0 the XXLBDM takes its place.
-            item.Name = string.Format("[{2}]{3}{0}-{1}", sourcedqdm, sourcelsgxdm, item.zxxcfxxlb > 0 ? item.zxxcfxxlb : ((JTableSetting)item).XXLBDM, item.Name2);
+            item.Name = string.Format("[{2}]{3}{0}-{1}", sourcedqdm, sourcelsgxdm, item.zxxcfxxlb > 0 ? item.zxxcfxxlb : item.XXLBDM, item.Name2);
             item.Name2 = string.Format("{0}-{1}-{2}", item.Name2, sourcedqdm, sourcelsgxdm);
             item.SourceDQDM = sourcedqdm;
             item.SourceDQMC = sourcedqmc;
