@@ -184,9 +184,9 @@ namespace IxvoLia.JTableLibCollection
             //计算完毕J2-1表执行器，获取其正确的物品及服务价格构成标准数据
             Int64[] wpjzJson = executorj2_1.GetChildValue(executorj2_1["$j2_1[6,1]$"]);
             JTableZXXCFAutoExecutor.WPJZGS = new Dictionary<Int32, Double>();
-            JTableZXXCFAutoExecutor.WPJZGS.Add(411, (Double)wpjzJson[0]);
-            JTableZXXCFAutoExecutor.WPJZGS.Add(413, (Double)wpjzJson[1]);
-            JTableZXXCFAutoExecutor.WPJZGS.Add(61, (Double)wpjzJson[2]);
+            JTableZXXCFAutoExecutor.WPJZGS.Add(411, wpjzJson[0]);
+            JTableZXXCFAutoExecutor.WPJZGS.Add(413, wpjzJson[1]);
+            JTableZXXCFAutoExecutor.WPJZGS.Add(61, wpjzJson[2]);
 
 
             //j2-2f先跑

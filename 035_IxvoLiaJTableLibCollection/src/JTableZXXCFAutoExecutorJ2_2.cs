@@ -314,7 +314,7 @@ namespace IxvoLia.JTableLibCollection
                 long I5 = 0;
                 if (D5 != 0)
                 {
-                    H5 = (long)Math.Round((double)val * D5 / (D5 + E5));
+                    H5 = (long)Math.Round(val * D5 / (D5 + E5));
                 }
                 I5 = val - H5;
                 SetChildValue(this["$j2_2[31,1]$"], new long[] { G5, H5, I5 });

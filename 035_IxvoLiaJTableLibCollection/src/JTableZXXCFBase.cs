@@ -59,7 +59,7 @@ namespace IxvoLia.JTableLibCollection
             tableNames = Sort(modelReporter, tableNames);
             // Row 0's zxxcfxxlb column is matched against these codes, so tables of types outside
             // this list are dropped.
-            int[] zxxcfs = JTableZXXCFHelper.xxlbdmcf[(int)setting.XXLBDM];//获取目标学校的子学校列表
+            int[] zxxcfs = JTableZXXCFHelper.xxlbdmcf[setting.XXLBDM];//获取目标学校的子学校列表
             string tableName = string.Empty;
             for (int table = 0; table < tableNames.Count; table++)
             {
