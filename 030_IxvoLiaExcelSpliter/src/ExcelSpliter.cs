@@ -87,7 +87,7 @@ namespace IxvoLia.ExcelSpliter
                 ModelSpliterTarget target = configItem.Targets[i];
                 ExcelFile efTarget = ExcelFile.Load(Path.Combine(string.Format(ExcelSpliterConfigReader.ConfigXMLFolder, year), target.ExcelPath));
 
-                ExcelWorksheet targetWorkSheet = (ExcelWorksheet)efTarget.Worksheets[0];
+                ExcelWorksheet targetWorkSheet = efTarget.Worksheets[0];
 
 
                 //第一次的文件名不带索引
@@ -169,7 +169,7 @@ namespace IxvoLia.ExcelSpliter
                             // from a blank template.
                             ExcelFile efTarget = ExcelFile.Load(Path.Combine(string.Format(ExcelSpliterConfigReader.ConfigXMLFolder,year), target.ExcelPath));
 
-                            ExcelWorksheet targetWorkSheet = (ExcelWorksheet)efTarget.Worksheets[0];
+                            ExcelWorksheet targetWorkSheet = efTarget.Worksheets[0];
 
                             foreach (Model.ModelSpliterDataCopy itemRow in dataRow)
                             {
@@ -221,7 +221,7 @@ namespace IxvoLia.ExcelSpliter
                             firstItems.Add(item);
                             ExcelFile efTarget = ExcelFile.Load(Path.Combine(string.Format(ExcelSpliterConfigReader.ConfigXMLFolder,year), target.ExcelPath));
 
-                            ExcelWorksheet targetWorkSheet = (ExcelWorksheet)efTarget.Worksheets[0];
+                            ExcelWorksheet targetWorkSheet = efTarget.Worksheets[0];
                             foreach (Model.ModelSpliterDataCopy itemRow in dataSingle)
                             {
                                 DataCopy(itemRow, sourceWorksheet, targetWorkSheet);
@@ -255,7 +255,7 @@ namespace IxvoLia.ExcelSpliter
                     case Model.SpliterItemOption.RowsFixed:
                         {
                             ExcelFile efTarget = ExcelFile.Load(Path.Combine(string.Format(ExcelSpliterConfigReader.ConfigXMLFolder,year), target.ExcelPath));
-                            ExcelWorksheet targetWorkSheet = (ExcelWorksheet)efTarget.Worksheets[0];
+                            ExcelWorksheet targetWorkSheet = efTarget.Worksheets[0];
 
                             foreach (Model.ModelSpliterDataCopy item in target.DataCopies.FindAll(itor => itor.Option == Model.SpliterDataCopyOption.Cell || itor.Option == Model.SpliterDataCopyOption.Range))
                             {
