@@ -60,7 +60,7 @@ namespace IxvoLia.DataTransService
                     {
                         ri2 = ri.levelNum;
                     }
-                    var regions = DALRegion.SelectAllList(DQDM, (int) ri.levelNum, ri2);
+                    var regions = DALRegion.SelectAllList(DQDM, ri.levelNum, ri2);
                     if (regions.Rows.Count == 0)
                     {
                         SaveDQDMData(IDALsjcs, ri.DQDM, ri.levelNum);
