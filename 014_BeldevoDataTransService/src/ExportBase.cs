@@ -35,8 +35,7 @@ namespace Beldevo.DataTransService
 
         public bool DeleteFolder()
         {
-            bool flag = ArchiveHelpser.ClearFolder(Archive.ZipTempFolder);
-            return flag;
+            return ArchiveHelpser.ClearFolder(Archive.ZipTempFolder);
         }
         public string Zip()
         {
