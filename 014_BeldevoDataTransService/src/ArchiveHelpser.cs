@@ -60,8 +60,7 @@ namespace Beldevo.DataTransService
         public static ModelSchoolInfo GetModelSchoolInfo(string xxdm)
         {
             IDALSchool dal = DALResolver.Instance.Resolve<IDALSchool>();
-            var model = dal.SelectDetail(xxdm,false);
-            return model;
+            return dal.SelectDetail(xxdm,false);
         }
         #region 导出本省全部学校的信息
 
@@ -102,8 +101,7 @@ namespace Beldevo.DataTransService
         public static ModelRegionInfo GetModelRegionInfo(string DQDM)
         {
             IDALRegion rdal = DALResolver.Instance.Resolve<IDALRegion>();
-            var model = rdal.Select(DQDM, false, "regioninfo");
-            return model;
+            return rdal.Select(DQDM, false, "regioninfo");
         }
         /// <summary>
         /// 地区代码所辖的地区集合
@@ -115,8 +113,7 @@ namespace Beldevo.DataTransService
             IDALRegion rdal = DALResolver.Instance.Resolve<IDALRegion>();
             var RMI = rdal.Select(DQDM, false, "regioninfo");
             var dt = rdal.SelectAllList(DQDM, (RMI.levelNum + 1), (RMI.levelNum + 1));
-            var list = Beldevo.Model._2015.ModelRegionInfo.DataTableToList(dt);
-            return list;
+            return Beldevo.Model._2015.ModelRegionInfo.DataTableToList(dt);
         }
         /// <summary>
         /// 地区代码下属的学校集合
