@@ -65,8 +65,7 @@ namespace Beldevo.Formula.Service
             else
             {
                 UnaryExpression castMethodCall = Expression.Convert(methodCall, typeof(object));
-                var execute = Expression.Lambda<Func<object, object[], object>>(castMethodCall, instance, parameters).Compile();
-                return execute;
+                return Expression.Lambda<Func<object, object[], object>>(castMethodCall, instance, parameters).Compile();
             }
         }
     }
