@@ -16,7 +16,7 @@ namespace DevExpress.Xpf.Grid
         public static void Write(TableView view, Stream stream, bool xlsx, XlsExportOptionsBase options)
         {
             GridControl grid = view.Grid;
-            IWorkbook book = xlsx ? (IWorkbook)new XSSFWorkbook() : new HSSFWorkbook();
+            IWorkbook book = xlsx ? new XSSFWorkbook() : new HSSFWorkbook();
             ISheet sheet = book.CreateSheet("Sheet");
             sheet.DisplayGridlines = options.ShowGridLines;
 

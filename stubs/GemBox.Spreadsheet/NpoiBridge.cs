@@ -270,7 +270,7 @@ namespace GemBox.Spreadsheet
 
         public static void Save(ExcelFile file, Stream stream, bool xls)
         {
-            IWorkbook workbook = xls ? (IWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
+            IWorkbook workbook = xls ? new HSSFWorkbook() : new XSSFWorkbook();
             var styleCache = new Dictionary<string, ICellStyle>();
             int activeIndex = 0, index = 0;
             foreach (var sheet in file.Worksheets)

@@ -78,7 +78,7 @@ namespace GrapeCity.Windows.SpreadSheet.Data
 
         public static void Save(Workbook book, Stream stream, ExcelFileFormat format, ExcelSaveFlags flags)
         {
-            IWorkbook wb = format == ExcelFileFormat.XLSX ? (IWorkbook)new XSSFWorkbook() : new HSSFWorkbook();
+            IWorkbook wb = format == ExcelFileFormat.XLSX ? new XSSFWorkbook() : new HSSFWorkbook();
             foreach (Worksheet sheet in book.Sheets)
             {
                 ISheet xs = wb.CreateSheet(sheet.Name);
