@@ -120,7 +120,7 @@ namespace IxvoLia.Formula.FormulaService
                         // When _Split is 1 the school's own category is used. Otherwise the
                         // category comes from the zxxcfxxlb value read from row 0 of the first
                         // table.
-                        if (this._Split == 1)
+                        if (this._Split == SplitCommentInt.SplitNo)
                         {
                             this.CsParams.Add(_JTableSetting.XXLBDM.ToString());
                         }
@@ -180,11 +180,11 @@ namespace IxvoLia.Formula.FormulaService
             }
 
             bool re = true;
-            if (this._Split == 3)
+            if (this._Split == SplitCommentInt.SplitManual)
             {
                 re = cfxxlbdmCanRun();
             }
-            else if (!CommentConfig.SplitAutoValidate && _Split == 2)
+            else if (!CommentConfig.SplitAutoValidate && _Split == SplitCommentInt.SplitAuto)
             {
                 re = !cfxxlbdmCanRun();
             }

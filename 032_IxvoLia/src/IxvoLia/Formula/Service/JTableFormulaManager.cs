@@ -66,13 +66,13 @@ namespace IxvoLia.Formula.Service
             {
                 paraTypeDic.Add(para.ParamName, para.ParamType);
                 //公式参数类型1) 0 整型 1)  浮点型 2) 字符串 3) 数据集
-                if (para.ParamType == 2)
+                if (para.ParamType == (int)ModelParamType.分表规则参数列)
                 {
                     csBuilder.AppendFormat(@"string {0}, ",para.ParamName);
                     haveParam = true;
                 }
 
-                if (para.ParamType == 1)
+                if (para.ParamType == (int)ModelParamType.取指标体系值)
                 {
                     csBuilder.AppendFormat(@"{1} {0}, ", para.ParamName, DoubleTypeName);
                     haveParam = true;
@@ -316,12 +316,12 @@ namespace IxvoLia.Formula.Service
             foreach (var para in _Formula.ModelParamMapColumnList)
             {
                 //公式参数类型1) 0 整型 1)  浮点型 2) 字符串 3) 数据集
-                if (para.ParamType == 2)
+                if (para.ParamType == (int)ModelParamType.分表规则参数列)
                 {
                     objList.Add(ParDic[para.ParamName]);
                 }
 
-                if (para.ParamType == 1)
+                if (para.ParamType == (int)ModelParamType.取指标体系值)
                 {
                     double val = 0;
                     double.TryParse(ParDic[para.ParamName], out val);

@@ -114,7 +114,7 @@ namespace IxvoLia.Formula.ValidTipService
             List<DataSet> dss = new List<DataSet>();
             // When split is 1 the whole set is checked once; otherwise rows are split by school
             // type code into one data set per type.
-            if (split == 1)
+            if (split == SplitCommentInt.SplitNo)
             {
                 dss.Add(dataSetall);
             }
@@ -186,7 +186,7 @@ namespace IxvoLia.Formula.ValidTipService
                 {
                     // RunType 3 uses only the gjcf value from the first row of its table and skips
                     // a subset that has no such row.
-                    if (Mitem.RunType == 3)
+                    if (Mitem.RunType == FormulaCommenInt.RunType3)
                     {
                         short gjcf = 0;
                         if (Mitem.HasJTableGjcf)
