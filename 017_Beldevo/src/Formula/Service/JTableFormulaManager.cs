@@ -60,7 +60,7 @@ namespace Beldevo.Formula.Service
 
             foreach (ModelParamMapColumn _ModelParamMapColumn in _Formula.ModelParamMapColumnList)
             {
-                if (_ModelParamMapColumn.ParamType == 2)
+                if (_ModelParamMapColumn.ParamType == (int)ParamType.XTCSLY)
                 {
                     sb.AppendFormat("string {0}, ", _ModelParamMapColumn.ParamName);
                     havaPar = true;
@@ -133,7 +133,7 @@ namespace Beldevo.Formula.Service
 
             foreach (ModelParamMapColumn _ModelParamMapColumn in _Formula.ModelParamMapColumnList)
             {
-                if (_ModelParamMapColumn.ParamType == 2)
+                if (_ModelParamMapColumn.ParamType == (int)ParamType.XTCSLY)
                 {
                     mParameters.Add(ParDic[_ModelParamMapColumn.ParamName]);
                 }
