@@ -159,8 +159,14 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Account
                     {
                         foreach (string singleSql in sqlList)
                         {
-                            SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, singleSql);
+                            // SQL Server runs ALTER/DROP DATABASE only outside a user transaction, so
+                            // only the row deletes run in it; a dropped database is not rolled back.
+                            if (singleSql.StartsWith("delete"))
+                                SqlHelper.DataBaseHelper.ExecuteNonQuery(trans, CommandType.Text, singleSql);
+                            else
+                                SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, singleSql);
                         }
+                        trans.Commit();
                         // The result is true only when every statement ran without throwing. Any
                         // failure is logged, the transaction is rolled back, and false is
                         // returned.
