@@ -125,10 +125,14 @@ namespace IxvoLia.DataAccess.Account
                     {
                         foreach (var cmd in commandList)
                         {
-                            // These calls do not pass the transaction, and no Commit follows, so
-                            // the rollback in the catch does not undo statements that already ran.
-                            SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, cmd);
+                            // SQL Server runs ALTER/DROP DATABASE only outside a user transaction, so
+                            // only the row deletes run in it; a dropped database is not rolled back.
+                            if (cmd.StartsWith("delete"))
+                                SqlHelper.DataBaseHelper.ExecuteNonQuery(transaction, CommandType.Text, cmd);
+                            else
+                                SqlHelper.DataBaseHelper.ExecuteNonQuery(CommandType.Text, cmd);
                         }
+                        transaction.Commit();
                         // true means every command ran without an exception.
                         flag = true;
 
