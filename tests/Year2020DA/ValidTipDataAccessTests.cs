@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using AnnualReport.Tests.IxvoLiaDataAccess;
 using IxvoLia.DataAccess;
 using IxvoLia.Model;
@@ -41,6 +42,37 @@ namespace AnnualReport.Tests.Year2020DA
                 SqlHelper.DataBaseHelper = null;
                 SQLiteConnection.ClearAllPools();
                 File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// Year_2020 tips saved again for a unit on MariaDB: when an insert fails (a result longer
+        /// than its column), the unit keeps its earlier tip and its explanation.
+        /// </summary>
+        [Fact]
+        public void AFailedSaveOfAUnitsTipsKeepsItsEarlierTips()
+        {
+            string database = "t_y2020da_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            DataLayer.Use(DataBaseOptions.MySql, DataLayer.MySqlServer + "Database=information_schema;");
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("CREATE DATABASE " + database);
+            ConnectionManager.Instance.ChangeDataBase(database);
+            try
+            {
+                SqlHelper.DataBaseHelper.ExecuteNonQuery(DataLayer.Script("data.sql"));
+                SqlHelper.DataBaseHelper.ExecuteNonQuery("INSERT INTO validtip (DWDM, FormulaID, ZXXCFXXLB, GJCF, Reserved, TipContent) VALUES ('32010200001', '1', 0, 0, 0, '新建校舍')");
+                var dal = new Beldevo.Year_2020_Rep.DataAccess.ValidTip.MySqlDALValidTip();
+                string result = "[" + string.Join(",", Enumerable.Repeat("1234567", 30)) + "]";
+                Assert.ThrowsAny<Exception>(() => dal.InsertModelValidtipListFromDbTipContent(new List<ModelValidtip>
+                {
+                    new ModelValidtip { DWDM = "32010200001", FormulaID = "1", Formula = "j_sl_bjs>0", Fresult = result },
+                }));
+                Assert.Equal("新建校舍", SqlHelper.DataBaseHelper.ExecuteScalar<string>("SELECT TipContent FROM validtip WHERE DWDM='32010200001'"));
+            }
+            finally
+            {
+                SqlHelper.DataBaseHelper.ExecuteNonQuery("DROP DATABASE IF EXISTS " + database);
+                ConnectionManager.Instance.Clear();
+                SqlHelper.DataBaseHelper = null;
             }
         }
     }

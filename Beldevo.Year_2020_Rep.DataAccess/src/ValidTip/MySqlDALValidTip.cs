@@ -323,50 +323,59 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
                 return true;
             }
             bool bl = true;
-            try
+            using (ConnectionBase conn = ConnectionManager.Instance.Pop())
             {
-                using (DataTable dt = GetCachedTableHaveTipContent(__ModelValidtip[0].DWDM))
+                if (conn.State != ConnectionState.Open)
                 {
-                    this.DeleteByDWDM(__ModelValidtip[0].DWDM, null);
-                    if (dt != null)
+                    conn.Open();
+                }
+                DbTransaction trans = conn.BeginTransaction();
+                try
+                {
+                    using (DataTable dt = GetCachedTableHaveTipContent(__ModelValidtip[0].DWDM))
                     {
-                        for (int i = 0; i < dt.Rows.Count; i++)
+                        this.Delete(trans, __ModelValidtip[0].DWDM, null, null);
+                        if (dt != null)
                         {
-                            short ZXXCFXXLB = dt.Achieve<short>(i, 0);
-                            short GJCF = dt.Achieve<short>(i, 1);
-                            int Reserved = dt.Achieve<int>(i, 2);
-                            string FormulaID = dt.Achieve<string>(i, 3);
-                            ModelValidtip mvtip = __ModelValidtip.Find(mvt =>
-                                mvt.ZXXCFXXLB == ZXXCFXXLB
-                                && mvt.GJCF == GJCF
-                                && mvt.Reserved == Reserved
-                                && mvt.FormulaID == FormulaID
-                                );
-                            if (mvtip != null)
+                            for (int i = 0; i < dt.Rows.Count; i++)
                             {
-                                string tipContent = dt.Achieve<string>(i, 4);
-                                mvtip.TipContent = tipContent;
-                                mvtip.Check=true;
-                                this.AddSql(mvtip, null);
+                                short ZXXCFXXLB = dt.Achieve<short>(i, 0);
+                                short GJCF = dt.Achieve<short>(i, 1);
+                                int Reserved = dt.Achieve<int>(i, 2);
+                                string FormulaID = dt.Achieve<string>(i, 3);
+                                ModelValidtip mvtip = __ModelValidtip.Find(mvt =>
+                                    mvt.ZXXCFXXLB == ZXXCFXXLB
+                                    && mvt.GJCF == GJCF
+                                    && mvt.Reserved == Reserved
+                                    && mvt.FormulaID == FormulaID
+                                    );
+                                if (mvtip != null)
+                                {
+                                    string tipContent = dt.Achieve<string>(i, 4);
+                                    mvtip.TipContent = tipContent;
+                                    mvtip.Check=true;
+                                    this.AddSql(mvtip, trans);
+                                }
                             }
+
                         }
-
                     }
-                }
-                foreach (var item in __ModelValidtip)
-                {
-                    if (!item.Check)
+                    foreach (var item in __ModelValidtip)
                     {
-                        this.AddSql(item, null);
-                        bl = false;
+                        if (!item.Check)
+                        {
+                            this.AddSql(item, trans);
+                            bl = false;
+                        }
                     }
+                    trans.Commit();
                 }
-
-            }
-            catch (Exception ex)
-            {
-                Loger.Debug(ex);
-                bl = false;
+                catch (Exception ex)
+                {
+                    Loger.Debug(ex);
+                    trans.Rollback();
+                    throw;
+                }
             }
             return bl;
         }
