@@ -244,48 +244,55 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
             if (__ModelValidtip.Count == 0) return true;
             bool result = true;
            
-            try
+            using (ConnectionBase conn = ConnectionManager.Instance.Pop())
             {
-                using (DataTable dt = GetCachedTableHaveTipContent(__ModelValidtip[0].DWDM))
+                if (conn.State != ConnectionState.Open) conn.Open();
+                DbTransaction tran = conn.BeginTransaction();
+                try
                 {
-                    DeleteByDWDM(__ModelValidtip[0].DWDM, null);
-                    if (dt != null)
+                    using (DataTable dt = GetCachedTableHaveTipContent(__ModelValidtip[0].DWDM))
                     {
-                        for (int i = 0; i < dt.Rows.Count; i++)
+                        Delete(tran, __ModelValidtip[0].DWDM, null, null);
+                        if (dt != null)
                         {
-                            #region 构建检索条件
+                            for (int i = 0; i < dt.Rows.Count; i++)
+                            {
+                                #region 构建检索条件
 
-                            short ZXXCFXXLB = dt.Achieve<short>(i, 0);
-                            short GJCF = dt.Achieve<short>(i, 1);
-                            int Reserved = dt.Achieve<int>(i, 2);
-                            string FormulaID = dt.Achieve<string>(i, 3);
-                            #endregion
+                                short ZXXCFXXLB = dt.Achieve<short>(i, 0);
+                                short GJCF = dt.Achieve<short>(i, 1);
+                                int Reserved = dt.Achieve<int>(i, 2);
+                                string FormulaID = dt.Achieve<string>(i, 3);
+                                #endregion
 
-                            //这里检索当前数据行的检索对象
-                            ModelValidtip item = __ModelValidtip.Find(mvt => mvt.ZXXCFXXLB == ZXXCFXXLB && mvt.GJCF == GJCF && mvt.Reserved == Reserved && mvt.FormulaID == FormulaID);
-                            if (item == null) continue;
-                            string newValue = dt.Achieve<string>(i, 4);
-                            item.TipContent = newValue;
-                            item.Check = true;
+                                //这里检索当前数据行的检索对象
+                                ModelValidtip item = __ModelValidtip.Find(mvt => mvt.ZXXCFXXLB == ZXXCFXXLB && mvt.GJCF == GJCF && mvt.Reserved == Reserved && mvt.FormulaID == FormulaID);
+                                if (item == null) continue;
+                                string newValue = dt.Achieve<string>(i, 4);
+                                item.TipContent = newValue;
+                                item.Check = true;
 
-                            AddSql(item, null);
+                                AddSql(item, tran);
+                            }
+                        }
+                    }                
+                    //开始处理剩下的部分
+                    foreach (ModelValidtip item in __ModelValidtip)
+                    {                    
+                        if (!item.Check)
+                        {
+                            AddSql(item, tran);//增加 
+                            result = false;
                         }
                     }
-                }                
-                //开始处理剩下的部分
-                foreach (ModelValidtip item in __ModelValidtip)
-                {                    
-                    if (!item.Check)
-                    {
-                        AddSql(item, null);//增加 
-                        result = false;
-                    }
+                    tran.Commit();
                 }
-            }
-            catch (Exception ex)
-            {
-                Loger.Debug(ex);
-                result = false;
+                catch (Exception ex)
+                {
+                    Loger.Debug(ex);
+                    tran.Rollback();
+                    throw;
+                }
             }
             return result;
         }
