@@ -486,7 +486,7 @@ namespace IxvoLia.DataAccess.ValidTip
             sbWehere.Append(" ) as t");
          
 
-            if (!string.IsNullOrEmpty(sortColumnName))
+            if (!string.IsNullOrEmpty(sortColumnName) && ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase))
             {
                 sbWehere.AppendFormat(" order by {0} {1}", sortColumnName, isAsc ? "asc" : "desc");
             }
