@@ -610,7 +610,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
             sb.Append(sbOther2.ToString());
             sb.Append(" ) as t");
 
-            if (!string.IsNullOrEmpty(sortColumnName))
+            if (!string.IsNullOrEmpty(sortColumnName) && ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase))
             {
                 sb.AppendFormat(" order by {0} {1}", sortColumnName, isAsc ? "asc" : "desc");
             }
