@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
+using System.Linq;
 using System.Text;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
@@ -41,7 +42,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.ValidTip
         public override ObservableCollection<ModelValidtip> SelectDQ(int? dYOption, string formulaRunIds, string dqdm, string sortColumnName, bool isAsc, int limitIndex, int limitLength, string[] jbdms = null, string FormulaID = null, string dwdm = null, int? ftype = null, bool? tipType = null, string table = "validtip")
         {
             #region sql varible init
-            if (string.IsNullOrEmpty(sortColumnName))
+            if (string.IsNullOrEmpty(sortColumnName) || !ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase))
             {
                 sortColumnName = " dqdm ";
             }
