@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
+using System.Linq;
 using log4net;
 using System.Text;
 using IxvoLia.Model;
@@ -649,7 +650,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
 
         private void BuildPageSql(string sortColumnName, bool isAsc, int limitIndex, int limitLength, StringBuilder sb)
         {
-            BuildPageSqlStatic(limitIndex, limitLength, sortColumnName, isAsc ? "asc" : "desc", sb);
+            BuildPageSqlStatic(limitIndex, limitLength, ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase) ? sortColumnName : null, isAsc ? "asc" : "desc", sb);
         }
 
         public static void BuildPageSqlStatic(int pStartIndex, int pCount, string pSortColumn, string pSortOrder, StringBuilder queryString)
@@ -756,7 +757,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             {
                 mysql.AppendFormat("WHERE {0}", string.Join(" and ", parameters));
             }
-            if (!string.IsNullOrEmpty(sortColumnName))
+            if (!string.IsNullOrEmpty(sortColumnName) && ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase))
             {
                 if (sortColumnName.Equals("dwdm", StringComparison.CurrentCultureIgnoreCase))
                 {
@@ -785,7 +786,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             strSql.Append(" ) as t");
 
 
-            if (!string.IsNullOrEmpty(sortColumnName))
+            if (!string.IsNullOrEmpty(sortColumnName) && ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase))
             {
                 if (sortColumnName.Equals("dwdm", StringComparison.CurrentCultureIgnoreCase))
                 {
