@@ -35,7 +35,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
         /// <returns></returns>
         public override ObservableCollection<ModelValidtip> SelectDQ(int? dYOption, string formulaRunIds, string dqdm, string sortColumnName, bool isAsc, int limitIndex, int limitLength, string[] jbdms = null, string FormulaID = null, string dwdm = null, int? ftype = default(int?), bool? tipType = default(bool?),string table= "validtip")
         {
-            if (string.IsNullOrEmpty(sortColumnName))
+            if (string.IsNullOrEmpty(sortColumnName) || !ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase))
             {
                 sortColumnName = " dqdm ";
             }
