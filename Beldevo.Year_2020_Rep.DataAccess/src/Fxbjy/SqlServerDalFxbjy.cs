@@ -11,6 +11,7 @@ using System.Configuration;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using IxvoLia.DataAccess;
@@ -861,10 +862,17 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
             {
                 sb.AppendFormat(" AND f.dqdm like '{0}%' ", EscapeLiteral(DQDM));
             }
+            List<SqlParameter> parameters = new List<SqlParameter>();
             if (!string.IsNullOrEmpty(FromValue))
-                sb.AppendFormat(" And f.{0} >= {1}", CurrentZhiBiao, FromValue);
+            {
+                sb.AppendFormat(" And f.{0} >= @FromValue", CurrentZhiBiao);
+                parameters.Add(new SqlParameter("@FromValue", decimal.Parse(FromValue, NumberStyles.Float, CultureInfo.InvariantCulture)));
+            }
             if (!string.IsNullOrEmpty(ToValue))
-                sb.AppendFormat(" And f.{0} <= {1}", CurrentZhiBiao, ToValue);
+            {
+                sb.AppendFormat(" And f.{0} <= @ToValue", CurrentZhiBiao);
+                parameters.Add(new SqlParameter("@ToValue", decimal.Parse(ToValue, NumberStyles.Float, CultureInfo.InvariantCulture)));
+            }
 
             if (ShiJ && DQDM != "00")
             {
@@ -885,7 +893,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
             {
                 sql = "select * from ( " + sql + " ) ta where ta.changType= " + ChangeTypeModel.Id;
             }
-            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
+            return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, parameters.ToArray());
         }
 
         /// <summary>
