@@ -105,7 +105,7 @@ namespace AnnualReport.Tests.Year2017DA
 
         /// <summary>
         /// The reason statistics export (fxbjy) takes the screen's filters: region, level, table,
-        /// the listed change types and whether the tip is in force.
+        /// the listed change types, the largest change and whether the tip is in force.
         /// </summary>
         [Fact]
         public void ReasonStatisticsExportTakesTheScreensFilters()
@@ -121,6 +121,8 @@ namespace AnnualReport.Tests.Year2017DA
 
                 DataTable rows = DALResolver.Instance.Resolve<IDALFxbjy>().GetReasonStatisticsDataTable("32", "学校数", changeType: "1,2", isShi: true, isValidate: 1);
                 Assert.Equal(new[] { "z1", "z2" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["FXBZB"]).OrderBy(s => s).ToArray());
+                rows = DALResolver.Instance.Resolve<IDALFxbjy>().GetReasonStatisticsDataTable("32", "学校数", changeType: "1,2", isShi: true, maxZengJian: 0, isValidate: 1);
+                Assert.Equal("z2", Assert.Single(rows.Rows.Cast<DataRow>())["FXBZB"]);
             }
         }
 

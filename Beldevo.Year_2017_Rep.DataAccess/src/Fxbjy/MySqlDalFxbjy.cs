@@ -525,10 +525,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                // City level also takes any code ending in seven zeros. This fragment ends in
-                // "AND" with no space. The next appended fragments and the final trim both still
-                // parse, because every other fragment begins with a space or a column name.
-                sb.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                // City level also takes any code ending in seven zeros.
+                sb.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
@@ -651,7 +649,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                sb.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                sb.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
@@ -728,7 +726,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                sb.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                sb.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
@@ -835,7 +833,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             }
             else if (isShi)
             {
-                sb.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND");
+                sb.Append(" (levelNum=1  OR fxbvalidtip.DQDM   like '%0000000') AND ");
             }
             else if (isXian)
             {
