@@ -72,18 +72,18 @@ namespace AnnualReport.SSXML.Config
             set { _OrgRange = value; Notify("OrgRange"); }
         }
 
-        [XmlAttribute("dbtype")]
         private string _DBType = null;
 
-        [XmlAttribute("dblen")]
         private int _DBLength = 0;
 
 
+        [XmlAttribute("dbtype")]
         public string DBType
         {
             get { return _DBType; }
             set { _DBType = value; Notify("DBType"); }
         }
+        [XmlAttribute("dblen")]
         public int DBLength
         {
             get { return _DBLength; }

@@ -23,7 +23,7 @@ namespace AnnualReport.Tests.SSXMLConfig
             "      <excel><i>0</i><i>1</i><i>2</i><i>3</i><i>4</i><i>5</i></excel>\n" +
             "      <org><i>overlap</i></org>\n" +
             "    </mapping>\n" +
-            "    <mapping dbname=\"xsrs\" name=\"学生人数:\" />\n" +
+            "    <mapping dbname=\"xsrs\" name=\"学生人数:\" dbtype=\"bigint\" dblen=\"8\" />\n" +
             "  </mappings>\n" +
             "</map>\n";
 
@@ -60,6 +60,18 @@ namespace AnnualReport.Tests.SSXMLConfig
             // Full-width and ASCII colons are dropped from the label.
             Assert.Equal("学校代码", map.Mappings[0].Name);
             Assert.Equal("学生人数", map.Mappings[1].Name);
+        }
+
+        /// <summary>
+        /// A mapping element's dbtype and dblen attributes are read into DBType and DBLength.
+        /// </summary>
+        [Fact]
+        public void AnnualReportMappingTypeAndLengthRead()
+        {
+            var map = Read<A.ExcelMapping>();
+
+            Assert.Equal("bigint", map.Mappings[1].DBType);
+            Assert.Equal(8, map.Mappings[1].DBLength);
         }
 
         [Fact]
