@@ -80,8 +80,8 @@ namespace IxvoLia.SSXML.Config
 			}
 		}
 
-		[XmlAttribute("dbtype")]
 		private string _DBType;
+		[XmlAttribute("dbtype")]
 		public string DBType
 		{
 			get { return _DBType; }
@@ -92,8 +92,8 @@ namespace IxvoLia.SSXML.Config
 			}
 		}
 
-		[XmlAttribute("dblen")]
 		private int _DBLength;
+		[XmlAttribute("dblen")]
 		public int DBLength
 		{
 			get { return _DBLength; }

@@ -86,5 +86,14 @@ namespace AnnualReport.Tests.SSXMLConfig
             Assert.Equal("学校代码", map.Mappings[0].Name);
             Assert.Equal("学生人数", map.Mappings[1].Name);
         }
+
+        [Fact]
+        public void IxvoLiaMappingTypeAndLengthRead()
+        {
+            var map = Read<I.ExcelMapping>();
+
+            Assert.Equal("bigint", map.Mappings[1].DBType);
+            Assert.Equal(8, map.Mappings[1].DBLength);
+        }
     }
 }
