@@ -52,10 +52,10 @@ namespace Beldevo.DataAccess.Jblrzt
 
                 queryString.Clear();
 
-                // The range is inclusive and the second bound is pCount used as is, not start plus
-                // count. For example, start 11 and count 20 returns rows 11 to 20.
+                // Row numbers start at 1 and pStartIndex is zero based (the row offset the views
+                // pass), so start 0 with count 20 returns rows 1 to 20, and start 20 rows 21 to 40.
                 queryString.AppendFormat("SELECT TT.DQDM, TT.DQMC, '' AS XXDM, '' AS XXMC, '' AS XXLBDM, '' AS XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.SJZT, '' AS NullDescription, '' AS SYQK  FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
-                    orginalSql, pStartIndex, pCount, sortCharaAlias1, QuoteIdentifier(pSortColumn), NormalizeSortOrder(pSortOrder));
+                    orginalSql, pStartIndex + 1, pStartIndex + pCount, sortCharaAlias1, QuoteIdentifier(pSortColumn), NormalizeSortOrder(pSortOrder));
             }
         }
 
@@ -101,7 +101,7 @@ namespace Beldevo.DataAccess.Jblrzt
                 // The bounds are inclusive like the region query, so the same start and count give
                 // the same window.
                 queryString.AppendFormat("SELECT TT.DQDM, TT.DQMC, TT.XXDM, TT.XXMC, TT.XXLBDM, TT.XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.State, TT.NullDescription, TT.SYQK, TT.LSGXDM,TT.LSGXMC   FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
-                    orginalSql, pStartIndex, pCount, sortCharaAlias, QuoteIdentifier(pSortColumn), NormalizeSortOrder(pSortOrder));
+                    orginalSql, pStartIndex + 1, pStartIndex + pCount, sortCharaAlias, QuoteIdentifier(pSortColumn), NormalizeSortOrder(pSortOrder));
             }
         }
     }
