@@ -54,7 +54,7 @@ namespace Beldevo.DataAccess.Jblrzt
 
                 // Row numbers start at 1 and pStartIndex is zero based (the row offset the views
                 // pass), so start 0 with count 20 returns rows 1 to 20, and start 20 rows 21 to 40.
-                queryString.AppendFormat("SELECT TT.DQDM, TT.DQMC, '' AS XXDM, '' AS XXMC, '' AS XXLBDM, '' AS XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.SJZT, '' AS NullDescription, '' AS SYQK  FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
+                queryString.AppendFormat("SELECT TT.DQDM, TT.DQMC, '' AS XXDM, '' AS XXMC, '' AS XXLBDM, '' AS XXLBMC, TT.XZQH, TT.JJSX, TT.BJSX, TT.SXMZ, TT.GMLQ, TT.LPTK, TT.SJZT, '' AS NullDescription, '' AS SYQK , '' AS LSGXDM , '' AS LSGXMC  FROM (  SELECT ROW_NUMBER() OVER ( order by {3}.{4} {5} )AS Row, {0} ) TT WHERE TT.Row between {1} and {2}",
                     orginalSql, pStartIndex + 1, pStartIndex + pCount, sortCharaAlias1, QuoteIdentifier(pSortColumn), NormalizeSortOrder(pSortOrder));
             }
         }
