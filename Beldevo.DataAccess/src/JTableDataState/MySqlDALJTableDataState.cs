@@ -39,7 +39,7 @@ namespace Beldevo.DataAccess.JTableDataState
         /// <param name="trans">事务对象</param>
         /// <param name="item">单位（学校或地区）业务数据统计情况(业务单位状态数据)</param>
         /// <returns></returns>
-        public bool AddOrUpdate(DbTransaction trans, ModelJTableDataState item)
+        public virtual bool AddOrUpdate(DbTransaction trans, ModelJTableDataState item)
         {
            string sql = string.Format(@"INSERT INTO jtable_data_state 
 (DWDM, DWOption, State, DataValid, NullDescription, ZXXCFMode, ZXXCFExtend, TBR, FZR, TEL, UpdateTime,DQDM) 
