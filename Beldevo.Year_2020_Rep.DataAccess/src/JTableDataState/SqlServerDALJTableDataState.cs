@@ -73,11 +73,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.JTableDataState
                 + "VALUES (@DWDM, @DWOption, @State, @DataValid, @NullDescription, @ZXXCFMode, @ZXXCFExtend, @TBR, @FZR, @TEL, @UpdateTime,@DQDM,@Version)";
             DbParameter[] parameters = new DbParameter[]
             {
-                CreateParameter("@DWOption", item.DWOption),
-                CreateParameter("@State", item.State),
-                CreateParameter("@DataValid", item.DataValid),
+                CreateParameter("@DWOption", (short)item.DWOption),
+                CreateParameter("@State", (short)item.State),
+                CreateParameter("@DataValid", (short)item.DataValid),
                 CreateParameter("@NullDescription", item.NullDescription),
-                CreateParameter("@ZXXCFMode", item.ZXXCFMode),
+                CreateParameter("@ZXXCFMode", (short)item.ZXXCFMode),
                 CreateParameter("@ZXXCFExtend", item.ZXXCFExtend),
                 CreateParameter("@TBR", item.TBR),
                 CreateParameter("@FZR", item.FZR),
