@@ -192,9 +192,10 @@ namespace IxvoLia.View.DataBackup
                     //SqlServer需要客户端所在目录对服务器拥有的足够的权限
                     DirectoryInfo di = new DirectoryInfo(Path.GetDirectoryName(dialog.FileName));
                     DirectorySecurity ds = di.GetAccessControl();
-                    // Grants services full control on the target folder, since the SQL Server
-                    // service writes the .bak file itself and needs access to this folder.
-                    ds.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.ServiceSid, null), FileSystemRights.FullControl, AccessControlType.Allow));
+                    // Grants services modify rights (read, create and write, no permission or owner
+                    // change) on the target folder, since the SQL Server service writes the .bak
+                    // file itself and needs access to this folder.
+                    ds.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.ServiceSid, null), FileSystemRights.Modify, AccessControlType.Allow));
                     di.SetAccessControl(ds);
                 }
             }
