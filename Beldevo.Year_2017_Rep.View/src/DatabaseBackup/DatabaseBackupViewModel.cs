@@ -208,7 +208,7 @@ namespace Beldevo.Year_2017_Rep.View.DatabaseBackup
                     //给文件夹设置访问
                     DirectoryInfo dirinfo = new DirectoryInfo(Path.GetDirectoryName(fileDlg.FileName));
                     DirectorySecurity ds = dirinfo.GetAccessControl();
-                    ds.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.ServiceSid, null), FileSystemRights.FullControl, AccessControlType.Allow));
+                    ds.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.ServiceSid, null), FileSystemRights.Modify, AccessControlType.Allow));
                     dirinfo.SetAccessControl(ds);
                 }
             }
