@@ -163,7 +163,8 @@ namespace Beldevo.Year_2018_Rep.Module
             // TotalStep is the script count and is taken before any task pops from the pool.
             TotalStep = pools.Count();
             var accountDBs = DALResolver.Instance.Resolve<IAccountdbsDAL>();
-            var dbs = accountDBs.Select(year.Value, 1);
+            // Without a year, the region databases of the current year are updated.
+            var dbs = accountDBs.Select(year ?? UserContext.Instance.CurrentYear, 1);
             if (dbs != null && dbs.Count > 0)
             {
                 ReportProgress(1, "更新用户数据库");

@@ -92,6 +92,39 @@ namespace AnnualReport.Tests.Modules
         }
 
         /// <summary>
+        /// UpdateUserDataDatabase with no year reads its package from DB/MySql/ itself and runs it in
+        /// the region year databases of the current year.
+        /// </summary>
+        [Fact]
+        public void AnUpdateWithoutAYearRunsInTheCurrentYearsRegionDatabases()
+        {
+            DataLayer.Use(DataBaseOptions.MySql, DataLayer.MySqlServer + "Database=information_schema;");
+            string yearDb = Database("t_modules3_year_" + id, "CREATE TABLE appvar (KeyName varchar(50) NOT NULL PRIMARY KEY, Value varchar(500));");
+            SqlHelper.DBAccountName = Database("t_modules3_acc_" + id, DataLayer.Script("account.sql") + string.Format(
+                "INSERT INTO accountinfo (AccountID, Type) VALUES (1, 1); INSERT INTO accountinfodbs (AccountID, Year, DBName, Selected) VALUES (1, {0}, '{1}', 1);", UserContext.Instance.CurrentYear, yearDb));
+            ConnectionManager.Instance.ChangeDataBase(SqlHelper.DBAccountName);
+            // The path as the worker writes it, DB\MySql\NAME (on Linux one file name: '\' is no separator).
+            string package = Path.Combine(AppContext.BaseDirectory, "DB\\MySql\\t_modules3_" + id + ".zip");
+            CodePackage.Write(package, "PACKAGE_ZIP_PASSWORD", new Dictionary<string, string> { { "obj_appvar_note.sql", "\uFEFFALTER TABLE appvar ADD Note varchar(50)\r\nGO\r\n" } }, Encoding.Unicode);
+            try
+            {
+                var updater = new UpdateUserDataDatabase();
+                var done = new ManualResetEventSlim();
+                updater.RunWorkerCompleted += (s, e) => done.Set();
+                updater.Init(null, "t_modules3_" + id + ".zip", DataBaseOptions.MySql);
+                updater.Execute();
+
+                Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
+                Assert.True(updater.Success);
+                Assert.Equal(1, Convert.ToInt32(Scalar(string.Format("SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA='{0}' AND TABLE_NAME='appvar' AND COLUMN_NAME='Note'", yearDb))));
+            }
+            finally
+            {
+                File.Delete(package);
+            }
+        }
+
+        /// <summary>
         /// CheckPackageHelper.CheckPackage (WPF types in its signature and message, so not called here)
         /// passes the region code of the package name (the part after the first '_') to
         /// IDALRegion.CountImport: a package passes when its region came into regionimport, in the code
