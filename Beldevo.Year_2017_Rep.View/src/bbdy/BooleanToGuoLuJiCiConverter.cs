@@ -57,13 +57,13 @@ namespace Beldevo.Year_2017_Rep.View.bbdy
         public object ConvertBack(object value, Type targetType,
             object parameter, CultureInfo culture)
         {
-            // With no parameter, and for an unchecked button or an unknown parameter below, the
-            // result is Sheng.
+            // With no parameter, and for an unknown parameter below, the result is Sheng.
             if (parameter == null)
                 return GuoLuJiCiOption.Sheng;
-            // The binding writes back on both check and uncheck, so an unchecked button pushes
-            // Sheng.
             bool chk = System.Convert.ToBoolean(value);
+            // An unchecked button writes nothing back, so the option of the newly checked one stays.
+            if (!chk)
+                return Binding.DoNothing;
             GuoLuJiCiOption option = GuoLuJiCiOption.Sheng;
             switch (parameter.ToString())
             {
