@@ -121,13 +121,16 @@ namespace Beldevo.Module2015.bbdy
         }
 
         /// <summary>
-        /// An unchecked button, a null parameter, or an unknown parameter falls back to Sheng.
+        /// A null parameter, or an unknown parameter, falls back to Sheng.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             if (parameter == null)
                 return GuoLuJiCiOption.Sheng;
             bool valueBoolean = System.Convert.ToBoolean(value);
+            // An unchecked button writes nothing back, so the option of the newly checked one stays.
+            if (!valueBoolean)
+                return Binding.DoNothing;
 
             GuoLuJiCiOption returnOption = GuoLuJiCiOption.Sheng;
             switch (parameter.ToString())
