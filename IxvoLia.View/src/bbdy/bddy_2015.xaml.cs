@@ -385,13 +385,16 @@ namespace IxvoLia.View.bbdy
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // False maps to Sheng whatever the parameter is. A radio button that becomes unchecked
-            // therefore pushes Sheng unless the checked one writes after it.
             if (parameter == null)
             {
                 return GuoLuJiCiOption.Sheng;
             }
             bool result = System.Convert.ToBoolean(value);
+            // Unchecking an option writes nothing back, so the option of the newly checked one stays.
+            if (!result)
+            {
+                return Binding.DoNothing;
+            }
             GuoLuJiCiOption modevalue = GuoLuJiCiOption.Sheng;
 
             switch (parameter.ToString())
