@@ -31,8 +31,8 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
         }
 
         /// <summary>
-        /// Unchecking an option returns null, which the Convert side reads as All; selecting All
-        /// also returns null.
+        /// Selecting All returns null, which the Convert side reads as All; unchecking an option
+        /// writes nothing back, so the newly checked option stays.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -41,11 +41,11 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
             switch (parameter.ToString())
             {
                 case "All":
-                    return selected ? (bool?)null : null;
+                    return selected ? null : Binding.DoNothing;
                 case "Commented":
-                    return selected ? (bool?)true : null;
+                    return selected ? (object)true : Binding.DoNothing;
                 case "NoCommented":
-                    return selected ? (bool?)false : null;
+                    return selected ? (object)false : Binding.DoNothing;
                 default: return null;
             }
         }
