@@ -50,8 +50,8 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         }
 
         /// <summary>
-        /// Only a checked (true) control sets its own mode. An unchecked control, an unknown
-        /// parameter or a null value all give All.
+        /// Only a checked (true) control sets its own mode; an unchecked control writes nothing
+        /// back. An unknown parameter or a null value gives All.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
