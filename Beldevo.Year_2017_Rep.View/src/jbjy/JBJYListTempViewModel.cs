@@ -228,13 +228,14 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
                     FormulaIDSList = JTableFormulaQueue.Instance.GetRunIdS();
                 }
 
-                // This assigns the property and adds items from a worker thread. Bindings see the
-                // new empty collection first, and then the items arrive one by one.
-                ItemsSource = new ObservableCollection<ModelValidtip>();
+                // The page is filled on the worker thread before it is assigned, so the grid only
+                // sees the finished collection and no item is added to it from this thread.
+                var items = new ObservableCollection<ModelValidtip>();
                 for (int i = PageIndex * PageSize; start < i && start < FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList.Count; start++)
                 {
-                    ItemsSource.Add(FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList[start]);
+                    items.Add(FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList[start]);
                 }
+                ItemsSource = items;
 
                 //取校验总数
                 ItemsSourceCount = FormulaService.FormulaService.ValidateTempCheckDatas.Instance.ModelModelValidtipList.Count;
