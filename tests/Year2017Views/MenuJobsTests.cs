@@ -76,6 +76,29 @@ namespace AnnualReport.Tests.Year2017Views
         }
 
         /// <summary>
+        /// A school's save whose totals (AddCalculate1, run after the commit) fail, as on an account set holding the
+        /// school's j2_1 but not the j1_2/j2_2 tables the totals update: the rows stay saved and the save reports false
+        /// without throwing.
+        /// </summary>
+        [Fact]
+        public void ASaveWhoseTotalsFailAfterTheCommitKeepsTheRows()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run("CREATE TABLE j2_1 (dwdm varchar(11), zxxcfxxlb smallint, j_sl_nmxss bigint);");
+                var ds = new DataSet();
+                DataTable table = ds.Tables.Add("j2_1");
+                table.Columns.Add("dwdm"); table.Columns.Add("zxxcfxxlb", typeof(short)); table.Columns.Add("j_sl_nmxss", typeof(long));
+                table.Rows.Add(School, (short)0, 120L);
+                var state = new ModelJTableDataState { DWDM = School, DQDM = "320100", State = 1, DataValid = 0, NullDescription = string.Empty, UpdateTime = DateTime.Now };
+
+                var achieve = new DataBaseDataAchieve();
+                Assert.False(achieve.Save(state, new[] { "j2_1" }, ds));
+                Assert.Equal(120L, Convert.ToInt64(achieve.Achieve(new[] { "j2_1" }, School).Tables[0].Rows[0]["j_sl_nmxss"]));
+            }
+        }
+
+        /// <summary>
         /// BasicInfoWindow (基表录入状态), as it opens (regions, no data, no region chosen yet): the count and the page of
         /// regions whose own data state is missing; a region that has saved its tables is not listed.
         /// </summary>

@@ -122,6 +122,7 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                 DataState.ZXXCFExtend = DataState.ZXXCFExtend.Replace("\n", "").Replace("\r", "");
             }
             bool result = false;
+            bool committed = false;
         
             IDALJTableDataState dalJTableDataState = DALResolver.Instance.Resolve<IDALJTableDataState>();
             IDALJTable dalJTable = DALResolver.Instance.Resolve<IDALJTable>();
@@ -167,8 +168,10 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                         if (!rs.Exists(itor => itor == false))
                         {
                             trans.Commit();
+                            committed = true;
                             // Runs only after commit, outside the transaction, so a failure here
-                            // cannot undo the saved data; it is skipped for Access.
+                            // cannot undo the saved data (it is logged and false returned); it is
+                            // skipped for Access.
                             if (SqlHelper.DataBaseHelper.Manager.DataBaseOption != DataBaseOptions.Access)
                             {
                                 dalJTable.AddCalculate1(DataState.DWDM);
@@ -182,7 +185,10 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                     }
                     catch (Exception ex)
                     {
-                        trans.Rollback();
+                        if (!committed)
+                        {
+                            trans.Rollback();
+                        }
                         log.Error("基表填写保存数据出现错误", ex);
                     }
                 }
