@@ -485,10 +485,9 @@ namespace Beldevo.Year_2017_Rep.View.sjsb
 
         void processer_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            // Clearing processerRuning releases the wait loop in RegionAndJ3j4j5Validate.
             // ValidateOk starts false here, so a cancelled or failed run, or a missing processer,
-            // reports failure.
-            processerRuning = false;
+            // reports failure. Clearing processerRuning releases the wait loop in
+            // RegionAndJ3j4j5Validate, so it is cleared only once the result is written.
             ValidateOk = false;
             ValidateMsg = "集中校验数据不通过，不能执行！";
             if (processer == null)
@@ -499,6 +498,7 @@ namespace Beldevo.Year_2017_Rep.View.sjsb
             {
                 ValidateOk = true;
             }
+            processerRuning = false;
             Loger.Debug("集中校验完成");
         }
 
