@@ -185,7 +185,6 @@ namespace IxvoLia.View.sjsb
         }
         void processer_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            processerRuning = false;
             // The result defaults to failure and turns true only when the processer reports
             // ValidResult true.
             ValidateOk = false;
@@ -198,6 +197,8 @@ namespace IxvoLia.View.sjsb
             {
                 ValidateOk = true;
             }
+            // Cleared only once the result is written, since it releases the wait loop.
+            processerRuning = false;
 
             Loger.Debug("集中校验完成");
         }
