@@ -334,7 +334,6 @@ namespace Beldevo.Module2015.DataReport
         /// <param name="e"></param>
         void processer_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            processerRuning = false; //校验完毕改值为false
             // Fail by default. Only a finished run with ValidResult true allows upload, so a
             // cancelled or faulted run, or a missing processer, blocks it.
             ValidateOk = false;
@@ -347,6 +346,9 @@ namespace Beldevo.Module2015.DataReport
             {
                 ValidateOk = true;
             }
+            // Cleared only once the result is written, since callers poll it before reading
+            // ValidateOk.
+            processerRuning = false; //校验完毕改值为false
             Loger.Debug("集中校验完成");
         }
 
