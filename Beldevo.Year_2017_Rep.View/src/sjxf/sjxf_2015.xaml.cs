@@ -261,9 +261,9 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
 
         /// <summary>
         /// This uploads every temp package whose name prefix equals one of the given region codes
-        /// into that region's remote folder. It returns false only if the last attempted upload
-        /// failed. A failure stops the files of that region only, and the next region still runs
-        /// and can reset the result. Codes that match no file leave the result unchanged.
+        /// into that region's remote folder. The first failed upload stops the run and returns
+        /// false, so a later region cannot reset the result. Codes that match no file leave the
+        /// result unchanged.
         /// </summary>
         private bool NetworkIssued(string[] dqdmArray)
         {
@@ -285,7 +285,7 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                             bResult = ftpService.FtpUploadBroken(viewmodel.TempFilePathList[j], _remotePath, null, false);
                             File.Delete(viewmodel.TempFilePathList[j]);
                             if (!bResult)
-                                break;
+                                return false;
                         }
                     }
                 }
