@@ -291,9 +291,10 @@ namespace Beldevo.Year_2017_Rep.View.sjxf
                 }
                 else
                 {
-                    // The folder failure is reported, and the loop goes on with the next region
-                    // without changing the result.
+                    // The folder failure is reported and ends the run as failed, as it does for
+                    // the send to all regions.
                     MessageBox.Show("创建文件夹失败！");
+                    return false;
                 }
             }
             return bResult;
