@@ -45,6 +45,10 @@ namespace AnnualReport.Tests.Start
             Beldevo.DataAccess.SqlHelper.DataBaseHelper = null;
             Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DataBaseHelper = null;
             IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
+            // No data or main database yet, as at a first start (a test before may have left its dropped one).
+            Beldevo.DataAccess.SqlHelper.DBDataName = Beldevo.DataAccess.SqlHelper.DBMainName = string.Empty;
+            Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName = Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBMainName = string.Empty;
+            IxvoLia.DataAccess.SqlHelper.DBDataName = IxvoLia.DataAccess.SqlHelper.DBMainName = string.Empty;
         }
 
         public void Dispose()
