@@ -732,6 +732,11 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
 
         public virtual ObservableCollection<ModelValidtip> SelectDQ(int? dYOption, string formulaRunIds, string dqdm, string sortColumnName, bool isAsc, int limitIndex, int limitLength, string[] jbdms = null, string FormulaID = null, string dwdm = null, int? ftype = default(int?), bool? tipType = default(bool?), string table = "validtip")
         {
+            // Only a column of the tip rows is sorted by; any other name sorts as no name.
+            if (!ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase))
+            {
+                sortColumnName = null;
+            }
             ObservableCollection<ModelValidtip> list = new ObservableCollection<ModelValidtip>();
             StringBuilder strSql = new StringBuilder();
             List<string> parameters = new List<string>();
@@ -757,7 +762,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             {
                 mysql.AppendFormat("WHERE {0}", string.Join(" and ", parameters));
             }
-            if (!string.IsNullOrEmpty(sortColumnName) && ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase))
+            if (!string.IsNullOrEmpty(sortColumnName))
             {
                 if (sortColumnName.Equals("dwdm", StringComparison.CurrentCultureIgnoreCase))
                 {
@@ -786,7 +791,7 @@ namespace Beldevo.Year_2020_Rep.DataAccess.ValidTip
             strSql.Append(" ) as t");
 
 
-            if (!string.IsNullOrEmpty(sortColumnName) && ModelValidtip.Properties.Contains(sortColumnName, StringComparer.OrdinalIgnoreCase))
+            if (!string.IsNullOrEmpty(sortColumnName))
             {
                 if (sortColumnName.Equals("dwdm", StringComparison.CurrentCultureIgnoreCase))
                 {
