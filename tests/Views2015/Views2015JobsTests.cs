@@ -316,6 +316,48 @@ namespace AnnualReport.Tests.Views2015
             }
         }
 
+        /// <summary>
+        /// 综3简表 (z3j, 30 columns) at level 1: the "other" row of z3j_1_2 with an other-category unit in the
+        /// j2_3 registrations is built, its column 5 being column 30 less column 68.
+        /// </summary>
+        [Fact]
+        public void TheSimpleTable3OtherRowIsBuiltAtLevel1()
+        {
+            var option = DALResolver.Instance.DataBaseOption;
+            var mapping = DJBDataColumnMapping.VariableToDataColumnNameDic;
+            try
+            {
+                DALResolver.Instance.SetDataBaseOption(IxvoLia.Model.Enums.DataBaseOptions.MySql);
+                DJBDataColumnMapping.VariableToDataColumnNameDic = new Dictionary<string, string>();
+                var j2_3 = new DataTable();
+                j2_3.Columns.Add("lsgxdm");
+                j2_3.Columns.Add("xxlbdm");
+                foreach (FieldInfo field in typeof(ZBBase).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.Name.StartsWith("var_j2_3_")))
+                {
+                    DJBDataColumnMapping.VariableToDataColumnNameDic[(string)field.GetValue(null)] = field.Name;
+                    j2_3.Columns.Add(field.Name, typeof(double)).DefaultValue = 0.0;
+                }
+                DataRow unit = j2_3.Rows.Add();
+                unit["lsgxdm"] = "12";
+                unit["xxlbdm"] = "931";
+                unit["var_j2_3_30_1_var"] = 100.0;
+                unit["var_j2_3_68_1_var"] = 10.0;
+                var report = new ComprehensiveTable3Report("320100", "南京市", 1, 30, 30, "z3j", "z3jf");
+                typeof(ZBBase).GetField("DJDataTable", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(report,
+                    new Dictionary<string, DataTable> { { "j2_3_dj", j2_3 }, { "j2_3f_dj", null } });
+
+                var data = (double[])typeof(ComprehensiveTable3Report).GetMethod("CreateDataQita", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(report, new object[] { "z3j_1_2", ZBBase.lsgxdm12, ZBBase.xxlbdm931, "1", 30 });
+
+                Assert.Equal(90.0, data[5]);
+            }
+            finally
+            {
+                DJBDataColumnMapping.VariableToDataColumnNameDic = mapping;
+                DALResolver.Instance.SetDataBaseOption(option);
+            }
+        }
+
         private static DataTable Lines(string first, string second, params object[][] lines)
         {
             var table = new DataTable();

@@ -607,7 +607,7 @@ namespace Beldevo.Module2015.Indicators
         }
 
         /// <summary>
-        /// 其他学校数据，在z3j_1_2和z3j_1_2f表中另行计算第67项
+        /// 其他学校数据，在z3j_1_2和z3j_1_2f表中另行计算第5项
         /// </summary>
         /// <param name="name">表名</param>
         /// <param name="lsgxdm">隶属关系代码</param>
@@ -618,7 +618,7 @@ namespace Beldevo.Module2015.Indicators
         private double[] CreateDataQita(string name, string lsgxdm, string xxlbdm, string lsjbdm, int number)
         {
             // This starts from the full non-university result for these codes and only overrides
-            // slot 67.
+            // slot 5.
             double[] data = CreateDataFeiGaoXiaobylsgxdm_xxlbdm_cxfldm(name, lsgxdm, xxlbdm, string.Empty, number);
 
             // The override applies only to the z3j_1_2 and z3j_1_2f table names. For any other
@@ -642,21 +642,21 @@ namespace Beldevo.Module2015.Indicators
                     ZBDataf = SumDataRow(dataTabf);
                 }
 
-                // With no source tables, the shared result is returned as it is, and slot 67 is
+                // With no source tables, the shared result is returned as it is, and slot 5 is
                 // left untouched.
                 if (ZBData == null && ZBDataf == null)
                 {
                     return data;
                 }
-                // Writing slot 67 requires number to be at least 67. Any other level code,
-                // including the empty string, leaves slot 67 as the shared routine computed it.
+                // Any other level code, including the empty string, leaves slot 5 as the shared
+                // routine computed it.
                 if (lsjbdm == "1")
                 {
-                    data[67] = GetRowData(ZBData, var_j2_3_30_1_var) - GetRowData(ZBData, var_j2_3_68_1_var) - (GetRowData(ZBDataf, var_j2_3f_30_1_var) - GetRowData(ZBDataf, var_j2_3f_68_1_var));
+                    data[5] = GetRowData(ZBData, var_j2_3_30_1_var) - GetRowData(ZBData, var_j2_3_68_1_var) - (GetRowData(ZBDataf, var_j2_3f_30_1_var) - GetRowData(ZBDataf, var_j2_3f_68_1_var));
                 }
                 else if (lsjbdm == "2")
                 {
-                    data[67] = GetRowData(ZBData, var_j2_3_30_1_var) - GetRowData(ZBData, var_j2_3_68_1_var) - (GetRowData(ZBDataf, var_j2_3f_30_1_var) - GetRowData(ZBDataf, var_j2_3f_68_1_var));
+                    data[5] = GetRowData(ZBData, var_j2_3_30_1_var) - GetRowData(ZBData, var_j2_3_68_1_var) - (GetRowData(ZBDataf, var_j2_3f_30_1_var) - GetRowData(ZBDataf, var_j2_3f_68_1_var));
                 }
 
                 #endregion
