@@ -31,7 +31,8 @@ namespace Beldevo.Module2015.jbjy
         }
 
         /// <summary>
-        /// Unchecked buttons, and unknown parameters, return null, which the source reads as "all".
+        /// Unknown parameters return null, which the source reads as "all". An unchecked button
+        /// writes nothing back, so the filter of the newly checked one stays.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -40,6 +41,10 @@ namespace Beldevo.Module2015.jbjy
                 return null;
             }
             bool v = System.Convert.ToBoolean(value);
+            if (!v)
+            {
+                return Binding.DoNothing;
+            }
             switch (parameter.ToString())
             {
                 case "all":
