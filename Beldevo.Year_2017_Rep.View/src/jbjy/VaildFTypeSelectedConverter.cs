@@ -32,13 +32,14 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         }
 
         /// <summary>
-        /// Unchecking any option and checking "all" both yield null, so null always means no type
-        /// filter.
+        /// Checking "all" yields null, meaning no type filter. Unchecking an option writes nothing
+        /// back, so the type of the newly checked one stays.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             if (value == null) return null;
             var selected = System.Convert.ToBoolean(value);
+            if (!selected) return Binding.DoNothing;
             switch (parameter.ToString())
             {
                 case "all":
