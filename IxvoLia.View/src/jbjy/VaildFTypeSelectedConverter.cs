@@ -31,11 +31,13 @@ namespace IxvoLia.View.jbjy
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // An unchecked button or the "all" button returns null, meaning no type filter. Only a
-            // checked "1" or "2" yields a type.
+            // The checked "all" button returns null, meaning no type filter. Only a checked "1" or
+            // "2" yields a type; an unchecked button writes nothing back.
             if (value == null)
                 return null;
             var selected = System.Convert.ToBoolean(value);
+            if (!selected)
+                return Binding.DoNothing;
             switch (parameter.ToString())
             {
                 case "all":
