@@ -547,8 +547,8 @@ namespace Beldevo.Module2015.Region
                     if (bFlag)
                     {
                         // The loading flag is cleared on both result paths inside the thread. An
-                        // exception in the thread is not caught by the outer try, which only
-                        // covers starting the thread.
+                        // exception in the thread is caught by the thread's own try below, not by
+                        // the outer one, which only covers starting the thread.
                         IsLoadingVisible = false;
                         MessageBox.Show("导出完成！", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                         return;
