@@ -67,6 +67,9 @@ namespace AnnualReport.Tests.BeldevoBase
                 Assert.Equal(1, schoolDAL.Count(new[] { "3201" }, "第一", null, new short[] { 50 }, new short[] { 211, 311 }, null, false));
                 Assert.Equal(0, schoolDAL.Count(new[] { "3202" }, null, null, null, null, null, false));
                 Assert.Equal(0, schoolDAL.Count(null, "o'clock", null, null, null, null, false));
+                // The region code or name searched in the school picker narrows the total as it narrows the page.
+                Assert.Equal(1, schoolDAL.Count(null, null, null, null, null, null, false, "南京"));
+                Assert.Equal(0, schoolDAL.Count(null, null, null, null, null, null, false, "3202"));
 
                 Assert.Equal("南京市", regionDAL.Select("320100", false, "regioninfo", "").DQMC);
                 Assert.Equal(1, regionDAL.GetLevelNum("320100"));

@@ -152,6 +152,20 @@ namespace AnnualReport.Tests.Views2015
         }
 
         /// <summary>
+        /// 学校代码's single choice searched by region code or name: the total that paging shows counts
+        /// the schools that the page query lists.
+        /// </summary>
+        [Fact]
+        public void TheSchoolCountHonoursTheRegionSearch()
+        {
+            IDALSchool schools = DALResolver.Instance.Resolve<IDALSchool>();
+            Assert.Equal(1, schools.Count(null, null, null, null, null, null, false, "玄武"));
+            Assert.Equal(1, schools.Count(null, null, null, null, null, null, false, "320102"));
+            Assert.Equal(0, schools.Count(null, null, null, null, null, null, false, "南京"));
+            Assert.Equal(0, schools.Count(null, null, null, null, null, null, false, "3202"));
+        }
+
+        /// <summary>
         /// 数据下发 (sjxf_2015's "xiafa", DataExportViewModel2015) of one county by the city: the
         /// county's package is written under XiaFaData in the chosen folder.
         /// </summary>

@@ -32,8 +32,9 @@ namespace Beldevo.DataAccess.School
         /// <param name="xxlbdms">学校类别代码</param>
         /// <param name="cxfldms">学校类别分类代码</param>
         /// <param name="global">1.21调查显示统计学校所在地数据</param>
+        /// <param name="searchedDQDMorDQMC">地区代码或地区名称，同 SelectSchool 的 searchdqdmordqmc</param>
         /// <returns></returns>
-        int Count(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, bool global);
+        int Count(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, bool global, string searchedDQDMorDQMC = null);
         /// <summary>
         /// 根据地区代码查询学校
         /// </summary>

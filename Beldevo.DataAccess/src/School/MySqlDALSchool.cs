@@ -37,8 +37,9 @@ namespace Beldevo.DataAccess.School {
         /// 获取学校总个数
         /// </summary>
         public int Count(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar,
-            short[] lsgxdms, short[] xxlbdms, short[] cxfldms, bool global) {
+            short[] lsgxdms, short[] xxlbdms, short[] cxfldms, bool global, string searchedDQDMorDQMC = null) {
             string sql = string.Empty;
+            List<MySqlParameter> parameters = new List<MySqlParameter>();
 
             if (global) {
                 sql = "select count(1) from " + SqlHelper.DBCodeName + ".schoolinfo";
@@ -70,10 +71,15 @@ namespace Beldevo.DataAccess.School {
             if(cxfldms!=null&&cxfldms.Length>0) {
                 strWheres.Add(string.Format(" cxfldm in ({0})",String.Join<short>(",",cxfldms)));
             }
+            if (!string.IsNullOrEmpty(searchedDQDMorDQMC)) {
+                strWheres.Add(string.Format(" ( dqdm like ?searchdqdm or dqdm in (select dqdm from {0}regioninfo where dqmc like ?searchdqmc) ) ", global ? SqlHelper.DBCodeName + "." : ""));
+                parameters.Add(new MySqlParameter("?searchdqdm", searchedDQDMorDQMC + "%"));
+                parameters.Add(new MySqlParameter("?searchdqmc", "%" + searchedDQDMorDQMC + "%"));
+            }
             if(strWheres.Count>0) {
                 sql = string.Format("{0} where {1}",sql,string.Join(" and ",strWheres));
             }
-            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(sql);
+            return Convert.ToInt32(SqlHelper.DataBaseHelper.ExecuteScalar(CommandType.Text, sql, parameters.ToArray()));
         }
 
         public ObservableCollection<ModelSchoolInfo> SelectSchool(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar,

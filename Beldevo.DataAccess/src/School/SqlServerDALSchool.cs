@@ -68,10 +68,12 @@ namespace Beldevo.DataAccess.School
         /// <param name="xxlbdms">学校类别代码数组</param>
         /// <param name="cxfldms">城乡分类代码数组</param>
         /// <param name="global">是否查询全库还是查询当前所选数据库，若为false，则查询当前所选数据库</param>
+        /// <param name="searchedDQDMorDQMC">查询地区代码或地区名称关键字</param>
         /// <returns></returns>
-        public int Count(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, bool global)
+        public int Count(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, bool global, string searchedDQDMorDQMC = null)
         {
             string sbSql = string.Empty;
+            List<DbParameter> parameters = new List<DbParameter>();
             if (global)
             {
                 sbSql = @"select count(1) from " + SqlHelper.DBCodeName + ".schoolinfo";
@@ -113,11 +115,17 @@ namespace Beldevo.DataAccess.School
 
                 lsWhere.Add(string.Format(" cxfldm in ({0})", string.Join(",", cxfldms)));
             }
+            if (!string.IsNullOrEmpty(searchedDQDMorDQMC))
+            {
+                lsWhere.Add(string.Format(" ( dqdm like @searchdqdm or dqdm in (select dqdm from {0}regioninfo where dqmc like @searchdqmc) ) ", global ? SqlHelper.DBCodeName + "." : ""));
+                parameters.Add(new SqlParameter("@searchdqdm", searchedDQDMorDQMC + "%"));
+                parameters.Add(new SqlParameter("@searchdqmc", "%" + searchedDQDMorDQMC + "%"));
+            }
             if (lsWhere.Count > 0)
             {
                 sbSql = string.Format("{0} where {1}", sbSql, string.Join(" and ", lsWhere));
             }
-            return SqlHelper.DataBaseHelper.ExecuteScalar<int>(sbSql);
+            return Convert.ToInt32(SqlHelper.DataBaseHelper.ExecuteScalar(CommandType.Text, sbSql, parameters.ToArray()));
 
         }
 

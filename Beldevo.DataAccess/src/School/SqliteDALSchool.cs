@@ -78,11 +78,16 @@ namespace Beldevo.DataAccess.School
         /// <summary>
         /// 获取学校总个数
         /// </summary>
-        public int Count(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, bool global)
+        public int Count(string[] dqdms, string searchxxdmorxxmc, string searchxxdmfirstchar, short[] lsgxdms, short[] xxlbdms, short[] cxfldms, bool global, string searchedDQDMorDQMC = null)
         {
             List<DbParameter> parameters = new List<DbParameter>();
             string sql = "select count(1) from schoolinfo";
             string where = BuildWhere(parameters, "", dqdms, searchxxdmorxxmc, searchxxdmfirstchar, lsgxdms, xxlbdms, cxfldms);
+            if (!string.IsNullOrEmpty(searchedDQDMorDQMC))
+            {
+                where += (where.Length > 0 ? " and" : "") + " ( dqdm like @dqdmordqmc || '%' or dqdm in (select dqdm from regioninfo where dqmc like '%' || @dqdmordqmc || '%') ) ";
+                parameters.Add(new SQLiteParameter("@dqdmordqmc", searchedDQDMorDQMC));
+            }
             if (where.Length > 0)
             {
                 sql = string.Format("{0} where {1}", sql, where);

@@ -711,8 +711,8 @@ namespace Beldevo.Module2015.SchoolCode
                 {
                 IsLoadingVisible = true;
 
-                // The region filter is trimmed here as well as in its setter. This filter goes
-                // only to SelectSchool, not to Count.
+                // The region filter is trimmed here as well as in its setter. It goes to
+                // SelectSchool and to Count, so the total matches the filtered rows.
                 if (!string.IsNullOrEmpty(this.SearchedDQDMOrDQMC))
                 {
                     this.SearchedDQDMOrDQMC = this.SearchedDQDMOrDQMC.Trim();
@@ -731,7 +731,7 @@ namespace Beldevo.Module2015.SchoolCode
                 if (FirstLoad)
                 {
                     this.SchoolSourceCount = dalShoolInfo.Count(dqdms, Searchxxdmormc, Searchxxmcfirstchar,
-                   lsgxdms, xxlbdms, cxfldms, this.IsGlobal);
+                   lsgxdms, xxlbdms, cxfldms, this.IsGlobal, SearchedDQDMOrDQMC);
                     FirstLoad = false;
                 }
                 IsLoadingVisible = false;
