@@ -11,8 +11,7 @@ namespace Beldevo.DataAccess.School
     /// <summary>
     /// Contract for school lookup and copying. Count and the paged SelectSchool share the same
     /// region, keyword, first-letter and code-array filters, so a caller can page with one and
-    /// total with the other. Count has no searchdqdmordqmc parameter, so it cannot apply that
-    /// filter and may not match a SelectSchool call that uses it. The two SelectSchool overloads
+    /// total with the other; Count takes SelectSchool's searchdqdmordqmc as searchedDQDMorDQMC. The two SelectSchool overloads
     /// differ in both filter and result type: the array form returns bindable models, and the
     /// single-code form returns a DataTable. Select defaults to the "schoolinfo" table and an empty
     /// dataset name. Insert takes the transaction from the caller, so committing or rolling back
