@@ -135,8 +135,8 @@ namespace IxvoLia.BusinessRelatedControl
                 // sees text the validator accepted.
                 if (lsgxdmValidation.Validate(lsgxdm))
                 {
-                    SetLSGXMC(lsgxdm);
                     this["LSGXDM"] = null;
+                    SetLSGXMC(lsgxdm);
                 }
                 else
                 {
