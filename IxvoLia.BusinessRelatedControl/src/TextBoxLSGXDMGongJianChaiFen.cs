@@ -100,12 +100,12 @@ namespace IxvoLia.BusinessRelatedControl
                 {
                     lsgxdmValidation = new LSGXDMValidation();
                 }
-                // The lookup runs before the error is cleared. SetLSGXMC may set an error for a
-                // code with no record, and the clear that follows it overwrites that error.
+                // The error is cleared before the lookup, so the error SetLSGXMC sets for a code
+                // with no record stays.
                 if (lsgxdmValidation.Validate(lsgxdm))
                 {
-                    SetLSGXMC(lsgxdm);
                     this["LSGXDM"] = null;
+                    SetLSGXMC(lsgxdm);
                 }
                 else
                 {
