@@ -154,8 +154,8 @@ namespace Beldevo.Module2015.ksxx
                     if (lsgxdmValidation.Validate(value))
                     {
                         //隶属关系代码验证通过
-                        SetLSGXMC(value);
                         this["LSGXDM"] = null;//恢复正常
+                        SetLSGXMC(value);
                     }
                     else
                     {
