@@ -174,8 +174,8 @@ namespace Beldevo.Year_2017_Rep.View.ksxx
                     }
                     if (lsgxdmValidation.Validate(value))
                     {
-                        SetLSGXMC(value);
                         this["LSGXDM"] = null;
+                        SetLSGXMC(value);
                     }
                     else
                     {
