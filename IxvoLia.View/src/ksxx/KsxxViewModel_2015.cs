@@ -171,8 +171,8 @@ namespace IxvoLia.View.ksxx
                     }
                     if (lsgxdmValidation.Validate(value))
                     {
-                        SetLSGXMC(value);
                         this["LSGXDM"] = null;
+                        SetLSGXMC(value);
                     }
                     else
                     {
