@@ -17,7 +17,7 @@ fi
 mysql -uroot -e "SET GLOBAL max_connections=1000"
 
 # vsftpd for the FTP window (033): local user annualftp / password annualftp, home /srv/annualftp as the server's
-# root (the window lists and uploads as that user and downloads anonymously, read-only, from the same folder),
+# root (the window lists, uploads and downloads as that user; anonymous read-only from the same folder),
 # on 127.0.0.1:2121 only, passive ports 40100-40119.
 if ! command -v vsftpd >/dev/null 2>&1 && [ ! -x /usr/sbin/vsftpd ]; then
   apt-get update -qq

@@ -299,7 +299,7 @@ namespace IxvoLia.FtpService
 
             // The remote path is the current folder label plus the name. Example: "/docs/" +
             // "a.zip" gives "/docs/a.zip", which is put after the host with another '/'.
-            if (FtpBrokenDownload(LabelDir + SelectedItem.Name, localFileName, false, size, updateProgress))
+            if (FtpBrokenDownload(LabelDir + SelectedItem.Name, localFileName, true, size, updateProgress))
             {
                 DialogResult dg = MessageBox.Show("下载成功", "下载" + "  " + SelectedItem.Name, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
 
@@ -430,7 +430,7 @@ namespace IxvoLia.FtpService
                 // above.
                 request.ReadWriteTimeout = 5000;
                 request.Timeout = 5000;
-                // The shown caller passes false, so these credentials are not set on that path.
+                // Without ifCredential no login is sent, so the server sees an anonymous user.
                 if (ifCredential)
                 {
                     sizeRequest.Credentials = new NetworkCredential(this.UserName, this.PassWord);

@@ -10,7 +10,7 @@ namespace AnnualReport.Tests.Transfer
     /// <summary>
     /// The FTP window's view model against the local vsftpd of .ci/services.sh, its address, user and password
     /// taken from the app settings (tests/App.config) as the window takes them: the window lists and uploads as
-    /// the user into the folder it shows (LabelDir) and downloads from it without credentials.
+    /// the user into the folder it shows (LabelDir) and downloads from it as the user too.
     /// </summary>
     public class FtpServiceTests : IDisposable
     {
@@ -72,10 +72,10 @@ namespace AnnualReport.Tests.Transfer
             Assert.False(listed.IsDirectory);
             Assert.Equal(5000, vm.GetFileSize(vm.LabelDir + "unit.zip"));
 
-            // Download as the window does (no credentials), resuming after the bytes already on disk.
+            // Download as the window does (with the login), resuming after the bytes already on disk.
             string download = Path.Combine(local, "down.zip");
             File.WriteAllBytes(download, content.Take(1000).ToArray());
-            Assert.True(vm.FtpBrokenDownload(vm.LabelDir + listed.Name, download, false, vm.ReaderFile(download)));
+            Assert.True(vm.FtpBrokenDownload(vm.LabelDir + listed.Name, download, true, vm.ReaderFile(download)));
             Assert.Equal(content, File.ReadAllBytes(download));
         }
 
