@@ -922,10 +922,10 @@ namespace IxvoLia.Run
         }
 
         public string Formula851(/* 单元格(Cell) ： j2_3f_96_all */ double j2_3f_96_all,
-            /* 单元格(Cell) ： j2_3f_78_all */ double j2_3f_78_all)
+            /* 单元格(Cell) ： j2_3f_79_all */ double j2_3f_79_all)
         {
             string reVal = string.Empty;
-            reVal = (j2_3f_96_all - j2_3f_78_all<=1e-5).ToString(); 
+            reVal = (j2_3f_96_all - j2_3f_79_all<=1e-5).ToString(); 
             return reVal;
         }
 

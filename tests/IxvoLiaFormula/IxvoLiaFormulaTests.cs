@@ -137,5 +137,21 @@ namespace AnnualReport.Tests.IxvoLiaFormula
             Assert.False(validate.Validate(data, new JTableSetting { DWDM = "3401000001", DQDM = "340100", XXLBDM = 211 }, 2));
             Assert.Equal("[211]", validate.GetModelValidtipList()[0].Fresult);
         }
+
+        // A generated method (039) takes its cells in the order of its parameters, which carry the
+        // cells' names as the actions pass a formula's ParamNames: each is given its cell's value.
+        private static string RunGenerated(string method, Dictionary<string, object> cells)
+        {
+            var mi = typeof(global::IxvoLia.Run.FormulaCSRun).GetMethod(method);
+            return (string)mi.Invoke(new global::IxvoLia.Run.FormulaCSRun(), Array.ConvertAll(mi.GetParameters(), p => cells[p.Name]));
+        }
+
+        [Fact]
+        public void GeneratedLimitCheckComparesRow96WithRow79()
+        {
+            // j2_3f row 96 may not pass row 79, 17 rows up as for rows 95 (78) and 97 (80).
+            var cells = new Dictionary<string, object> { { "j2_3f_96_all", 50d }, { "j2_3f_78_all", 40d }, { "j2_3f_79_all", 60d } };
+            Assert.Equal("True", RunGenerated("Formula851", cells));
+        }
     }
 }
