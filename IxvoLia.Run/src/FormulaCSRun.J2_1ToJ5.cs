@@ -236,14 +236,10 @@ namespace IxvoLia.Run
         	return returnValue;
         }
         
-        /// <summary>
-        /// Unlike its siblings, the gate reads j2_3_01_06, while the neighbouring helper shows
-        /// j2_3_02_06. Callers must pass the argument in the order the parameters are declared.
-        /// </summary>
-        public string Formula958(string lsgxdm,double j2_3_01_06,double j2_3_87_06)
+        public string Formula958(string lsgxdm,double j2_3_02_06,double j2_3_87_06)
         {
 			string returnValue =string.Empty;
-        	if(compare(lsgxdm,new string[]{"14","24","25"})!="0"&&Math.Abs(j2_3_01_06-0)>0.00001)
+        	if(compare(lsgxdm,new string[]{"14","24","25"})!="0"&&Math.Abs(j2_3_02_06-0)>0.00001)
         	{
         		returnValue = ((j2_3_87_06-0)>0.00001).ToString();
         	}

@@ -153,5 +153,16 @@ namespace AnnualReport.Tests.IxvoLiaFormula
             var cells = new Dictionary<string, object> { { "j2_3f_96_all", 50d }, { "j2_3f_78_all", 40d }, { "j2_3f_79_all", 60d } };
             Assert.Equal("True", RunGenerated("Formula851", cells));
         }
+
+        [Fact]
+        public void GeneratedColumn06CheckIsGatedByRow02()
+        {
+            // As in columns 03 to 05: where row 02 is not zero, j2_3 row 87 must be positive.
+            var cells = new Dictionary<string, object> { { "lsgxdm", "14" }, { "j2_3_01_06", 5d }, { "j2_3_02_06", 0d }, { "j2_3_87_06", 0d } };
+            Assert.Equal("", RunGenerated("Formula958", cells));
+            cells["j2_3_01_06"] = 0d;
+            cells["j2_3_02_06"] = 5d;
+            Assert.Equal("False", RunGenerated("Formula958", cells));
+        }
     }
 }
