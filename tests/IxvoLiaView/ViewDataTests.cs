@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using AnnualReport.Tests.IxvoLiaDataAccess;
+using GemBox.Spreadsheet;
 using IxvoLia.DataAccess;
 using IxvoLia.DataAccess.JTable;
 using IxvoLia.DataAccess.Jblrzt;
@@ -191,6 +192,46 @@ namespace AnnualReport.Tests.IxvoLiaView
 
             Assert.Equal(125, zb.GetZ1JiaoYuBuLuRuShuJu());
             Assert.Equal(1L, Convert.ToInt64(SqlHelper.DataBaseHelper.ExecuteScalar("select count(*) from appvar")));
+        }
+
+        /// <summary>
+        /// 基表对比 (jbcx, JBDBTemplate and its sheet): a unit's score column (j_…, kept in hundredths) beside the
+        /// same column of the last-year account set, both years in yuan and the change in percent.
+        /// </summary>
+        [Fact]
+        public void TheComparisonShowsBothYearsOfAScoreColumnInYuan()
+        {
+            string settingFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", "2016", "setting.xlsx");
+            string lastYear = database + "_sn";
+            Directory.CreateDirectory(Path.GetDirectoryName(settingFile));
+            var ef = new ExcelFile();
+            var sheet = ef.Worksheets.Add("setting");
+            string[][] rows = { new[] { "table2014", "table2015", "table2016", "name", "column2014", "column2015", "column2016", "tooltip", "position", "notfen" },
+                                new[] { null, "j9", "j9", "经费", null, "j_01", "j_01", null, "3,1", null } };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    if (rows[r][c] != null) sheet.Cells[r, c].Value = rows[r][c];
+            ef.Save(settingFile);
+            try
+            {
+                SqlHelper.DataBaseHelper.ExecuteNonQuery("CREATE DATABASE " + lastYear);
+                foreach (var year in new[] { Tuple.Create(database, 12000), Tuple.Create(lastYear, 10000) })
+                {
+                    SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("CREATE TABLE {0}.j9 (dwdm varchar(11), lsgxdm smallint, zxxcfxxlb smallint, j_01 bigint);" +
+                        "INSERT INTO {0}.j9 VALUES ('32010200001', 50, 0, {1});", year.Item1, year.Item2));
+                }
+                var compare = new JTableDataCompar2014 { comparSetting = new ModelComparedSetting { LastDataBase = lastYear },
+                    SchoolCode = "32010200001", dbColumnName = "db_j9", LinkCode = "50", ItemCategoryCode = "0" };
+                compare.LoadData("j9");
+
+                // 100.00 last year, 120.00 now: 20 % more.
+                Assert.Equal(new[] { "100", "120", "20.00" }, compare.ComparTable().Select(m => m.value));
+            }
+            finally
+            {
+                SqlHelper.DataBaseHelper.ExecuteNonQuery("DROP DATABASE IF EXISTS " + lastYear);
+                File.Delete(settingFile);
+            }
         }
     }
 }
