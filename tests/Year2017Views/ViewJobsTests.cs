@@ -359,6 +359,57 @@ namespace AnnualReport.Tests.Year2017Views
     }
 
     /// <summary>
+    /// 基表对比 (jbcx) reads its settings from the program's jtable/2016/setting.xlsx, which other tests write and
+    /// remove: it runs after the parallel tests.
+    /// </summary>
+    [Collection("IxvoLia data layer")]
+    public class ComparisonTests
+    {
+        /// <summary>
+        /// The comparison table (JBDBTemplate and its sheet) of a unit's score column (j_…, kept in hundredths)
+        /// beside the same column of the last-year account set: both years in yuan, the change in percent.
+        /// </summary>
+        [Fact]
+        public void TheComparisonShowsBothYearsOfAScoreColumnInYuan()
+        {
+            string settingFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", "2016", "setting.xlsx");
+            Directory.CreateDirectory(Path.GetDirectoryName(settingFile));
+            var ef = new ExcelFile();
+            var sheet = ef.Worksheets.Add("setting");
+            string[][] rows = { new[] { "table2014", "table2015", "table2016", "name", "column2014", "column2015", "column2016", "tooltip", "position", "notfen" },
+                                new[] { null, "j9", "j9", "经费", null, "j_01", "j_01", null, "3,1", null } };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    if (rows[r][c] != null) sheet.Cells[r, c].Value = rows[r][c];
+            ef.Save(settingFile);
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                string lastYear = db.Name + "_sn";
+                try
+                {
+                    db.Run("CREATE DATABASE " + lastYear);
+                    foreach (var year in new[] { Tuple.Create(db.Name, 12000), Tuple.Create(lastYear, 10000) })
+                    {
+                        db.Run(string.Format("CREATE TABLE {0}.j9 (dwdm varchar(11), lsgxdm smallint, zxxcfxxlb smallint, j_01 bigint);" +
+                            "INSERT INTO {0}.j9 VALUES ('32010200001', 50, 0, {1});", year.Item1, year.Item2));
+                    }
+                    var compare = new JTableDataCompar2014 { comparSetting = new IxvoLia.Model.ModelComparedSetting { LastDataBase = lastYear },
+                        XXDM = "32010200001", dbColumnName = "db_j9", LSGXDM = "50", ZXXCFXXLB = "0" };
+                    compare.LoadData("j9");
+
+                    // 100.00 last year, 120.00 now: 20 % more.
+                    Assert.Equal(new[] { "100", "120", "20.00" }, compare.ComparTable().Select(m => m.value));
+                }
+                finally
+                {
+                    db.Run("DROP DATABASE IF EXISTS " + lastYear);
+                    File.Delete(settingFile);
+                }
+            }
+        }
+    }
+
+    /// <summary>
     /// Rules under the 2017 views' screens, on settings made by the test.
     /// </summary>
     public class ViewRulesTests

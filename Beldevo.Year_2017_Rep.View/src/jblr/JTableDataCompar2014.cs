@@ -485,6 +485,12 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                 {
                     if (laseYearDT.Rows.Count > lastRow)
                     {
+                        // Last year's account set keeps fen columns in hundredths too, so they are
+                        // shown divided by 100 like the current value.
+                        if (IxvoLia.JTableLibUnity.FenColumnConfigHelper.IsFenColumn(columnName, dbColumnName))
+                        {
+                            return (double.Parse(laseYearDT.Rows[lastRow][columnName].ToString())/100.00).ToString();
+                        }
                         // Returns "0" when no row matched, so the comparison shows 0.00%.
                         return laseYearDT.Rows[lastRow][columnName].ToString();
                     }
