@@ -233,5 +233,26 @@ namespace AnnualReport.Tests.IxvoLiaView
                 File.Delete(settingFile);
             }
         }
+
+        /// <summary>
+        /// 分析表 f2_2 of the national total (JyblrHelper.GetZongBiaoLuRu): with no xuhao 1 row in z1_fxb yet,
+        /// the shares have no base and the f columns keep their values.
+        /// </summary>
+        [Fact]
+        public void TheNationalSharesWaitForTheirBaseRow()
+        {
+            SqlHelper.DataBaseHelper.ExecuteNonQuery("CREATE TABLE appvar (KeyName varchar(50) NOT NULL PRIMARY KEY, Value varchar(500));" +
+                "CREATE TABLE z1_fxb (dqdm varchar(9), levelnum int, xuhao int, z01 double, z02 double);" +
+                "INSERT INTO z1_fxb VALUES ('00', 0, 2, 30, 40), ('00', 0, 3, 20, 10);");
+            var table = new DataTable("f2_2");
+            table.Columns.Add("levelnum", typeof(int));
+            table.Columns.Add("lsjbdm", typeof(int));
+            foreach (string column in new[] { "f02", "f05", "f08" }) table.Columns.Add(column, typeof(double));
+            table.Rows.Add(-1, 0, 1.5, 2.5, 3.5);
+
+            IxvoLia.View.JyblrHelper.GetZongBiaoLuRu(table, "f2_2", "00");
+
+            Assert.Equal(new object[] { 1.5, 2.5, 3.5 }, new[] { table.Rows[0]["f02"], table.Rows[0]["f05"], table.Rows[0]["f08"] });
+        }
     }
 }
