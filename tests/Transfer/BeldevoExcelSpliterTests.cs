@@ -37,6 +37,10 @@ namespace AnnualReport.Tests.Transfer
                 "<item name=\"J201\" option=\"rowsfixed\"><targets><target name=\"head\"><excelpath>head.xlsx</excelpath><datacopies>" +
                 "<datacopy option=\"range\" from-range=\"2,0\" to-range=\"1,1\" row-count=\"2\" column-count=\"2\" />" +
                 "</datacopies></target></targets></item>" +
+                "<item name=\"J301\" option=\"rowsnotfixed\"><targets>" +
+                "<target name=\"a\"><excelpath>body.xlsx</excelpath><datacopies><datacopy option=\"rows\" from-range=\"2,0\" to-range=\"2,0\" column-count=\"2\" merge=\"no\" /></datacopies></target>" +
+                "<target name=\"b\"><excelpath>body.xlsx</excelpath><datacopies><datacopy option=\"rows\" from-range=\"2,0\" to-range=\"2,0\" column-count=\"2\" merge=\"no\" /></datacopies></target>" +
+                "</targets></item>" +
                 "</items></root>");
             foreach (var name in new[] { "body.xlsx", "head.xlsx" })
             {
@@ -67,6 +71,10 @@ namespace AnnualReport.Tests.Transfer
             var head = ExcelFile.Load(Assert.Single(fixedItems).FilePath).Worksheets[0];
             Assert.Equal("school1", head.Cells[2, 1].Value);
             Assert.Equal(1.0, Convert.ToDouble(head.Cells[2, 2].Value));
+
+            // Cancel from the caller's token handler ends the split: no later page and no later target.
+            var cancelled = ExcelSpliter.Split(root, "J301", config.Items.Find(i => i.Names.Contains("J301")), source, -1, null, t => t.Cancel = true);
+            Assert.Equal(new[] { "J301_a_0" }, cancelled.Select(i => i.FileName));
         }
     }
 }

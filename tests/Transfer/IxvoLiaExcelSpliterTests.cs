@@ -38,7 +38,11 @@ namespace AnnualReport.Tests.Transfer
                 "<target name=\"body\"><excelpath>J301_body.xlsx</excelpath><datacopies>" +
                 "<datacopy option=\"cell\" from-range=\"0,0\" to-range=\"0,0\" />" +
                 "<datacopy option=\"rows\" from-range=\"2,0\" to-range=\"2,0\" column-count=\"2\" />" +
-                "</datacopies></target></targets></item></items></root>");
+                "</datacopies></target></targets></item>" +
+                "<item name=\"J401\" option=\"rowsnotfixed\"><targets>" +
+                "<target name=\"a\"><excelpath>J301_body.xlsx</excelpath><datacopies><datacopy option=\"rows\" from-range=\"2,0\" to-range=\"2,0\" column-count=\"2\" /></datacopies></target>" +
+                "<target name=\"b\"><excelpath>J301_body.xlsx</excelpath><datacopies><datacopy option=\"rows\" from-range=\"2,0\" to-range=\"2,0\" column-count=\"2\" /></datacopies></target>" +
+                "</targets></item></items></root>");
             var template = new ExcelFile();
             var ts = template.Worksheets.Add("J301");
             ts.Cells[1, 0].Value = "学校";
@@ -69,6 +73,11 @@ namespace AnnualReport.Tests.Transfer
             Assert.Equal(39.0, Convert.ToDouble(second.Cells[9, 1].Value));
             Assert.Equal(9, second.GetUsedCellRange(true).LastRowIndex);
             Assert.Contains("第2页", second.HeadersFooters.DefaultPage.Footer.RightSection.Content);
+
+            // Cancel from the caller's token handler ends the split: no later block and no later target.
+            ModelSpliterItem two = config.Items.Find(itor => itor.Names.Contains("J401", StringComparer.OrdinalIgnoreCase));
+            var cancelled = ExcelSpliter.Split(output, "J401", two, source, -1, null, t => t.Cancel = true);
+            Assert.Equal(new[] { "J401_a_0" }, cancelled.Select(i => i.FileName));
         }
     }
 }
