@@ -91,9 +91,6 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
             Nullable<bool> r = dialog.ShowDialog();
             if (r == true) 
             {
-                // The file is opened before the last-year check below, so returning early there
-                // leaves this stream open.
-                Stream ms = dialog.OpenFile();
                 string name = dialog.SafeFileName;
                 GrapeCity.Windows.SpreadSheet.Data.ExcelFileFormat fileFormat =
                     GrapeCity.Windows.SpreadSheet.Data.ExcelFileFormat.XLS;
@@ -109,6 +106,7 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
                     MessageBox.Show(Application.Current.MainWindow, "请选择对应的上年账套!", "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                     return;
                 }
+                Stream ms = dialog.OpenFile();
                 this.IsLoadingVisible = true;
 
                 string resourceName = string.Format("db_jbncnm_zxxssml");
