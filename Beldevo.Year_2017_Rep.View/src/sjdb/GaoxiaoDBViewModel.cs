@@ -83,7 +83,6 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
             saveFileDialog.FileName = "2017_" + _DQDM + "_高校年初年末数对比统计";
             if (saveFileDialog.ShowDialog() == true)
             {
-                Stream stream = saveFileDialog.OpenFile();
                 string filePathString = saveFileDialog.SafeFileName;
 
                 ExcelFileFormat format = new ExcelFileFormat();
@@ -102,6 +101,7 @@ namespace Beldevo.Year_2017_Rep.View.sjdb
                     MessageBox.Show(Application.Current.MainWindow, "请选择对应的上年账套!", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     return;
                 }
+                Stream stream = saveFileDialog.OpenFile();
                 string sourceFileName = string.Format("db_{0}xml", "jbncnm_gxss");
                 byte[] buf = (byte[])Resources.ResourceManager.GetObject(sourceFileName);
                 // The template is loaded on the UI thread before the worker starts, so the sheet
