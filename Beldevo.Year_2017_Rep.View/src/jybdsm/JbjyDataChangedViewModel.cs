@@ -893,9 +893,10 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                 SelectedItem.ChangeExplain = ChangeExplain;
                 SelectedItem.ChangeReason =string.Join(",",new string[]{ChangeReason});
                 // The row is scaled back to stored size just before Update. On success the fields
-                // are set again from the screen values, but the numbers stay scaled up on the
-                // selected row.
+                // are set again from the screen values, and the shown numbers are put back on the
+                // selected row, so a later save scales them from the shown size again.
                 SelectedItem.State = 0;
+                var shownValues = new double?[] { SelectedItem.CurrentValue, SelectedItem.LastValue, SelectedItem.ZengJian };
                 this.ZoomData(SelectedItem);
                 if (DALValid.Update(SelectedItem))
                 {
@@ -903,6 +904,9 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                     SelectedItem.ChangeReason = ChangeReason;
                     BtnDeleteIsEnable = !string.IsNullOrEmpty(SelectedItem.ChangeExplain);
                 }
+                SelectedItem.CurrentValue = shownValues[0];
+                SelectedItem.LastValue = shownValues[1];
+                SelectedItem.ZengJian = shownValues[2];
             }           
             else
             {
