@@ -195,14 +195,12 @@ namespace AnnualReport.Tests.IxvoLiaView
         }
 
         /// <summary>
-        /// 基表对比 (jbcx, JBDBTemplate and its sheet): a unit's score column (j_…, kept in hundredths) beside the
-        /// same column of the last-year account set, both years in yuan and the change in percent.
+        /// The program's jtable/2016/setting.xlsx as the comparison reads it: table j9's j_01, a score column, at
+        /// position 3,1 of the comparison sheet. Returns the file's path.
         /// </summary>
-        [Fact]
-        public void TheComparisonShowsBothYearsOfAScoreColumnInYuan()
+        internal static string WriteComparisonSetting()
         {
             string settingFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", "2016", "setting.xlsx");
-            string lastYear = database + "_sn";
             Directory.CreateDirectory(Path.GetDirectoryName(settingFile));
             var ef = new ExcelFile();
             var sheet = ef.Worksheets.Add("setting");
@@ -212,6 +210,18 @@ namespace AnnualReport.Tests.IxvoLiaView
                 for (int c = 0; c < rows[r].Length; c++)
                     if (rows[r][c] != null) sheet.Cells[r, c].Value = rows[r][c];
             ef.Save(settingFile);
+            return settingFile;
+        }
+
+        /// <summary>
+        /// 基表对比 (jbcx, JBDBTemplate and its sheet): a unit's score column (j_…, kept in hundredths) beside the
+        /// same column of the last-year account set, both years in yuan and the change in percent.
+        /// </summary>
+        [Fact]
+        public void TheComparisonShowsBothYearsOfAScoreColumnInYuan()
+        {
+            string settingFile = WriteComparisonSetting();
+            string lastYear = database + "_sn";
             try
             {
                 SqlHelper.DataBaseHelper.ExecuteNonQuery("CREATE DATABASE " + lastYear);

@@ -372,16 +372,7 @@ namespace AnnualReport.Tests.Year2017Views
         [Fact]
         public void TheComparisonShowsBothYearsOfAScoreColumnInYuan()
         {
-            string settingFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jtable", "2016", "setting.xlsx");
-            Directory.CreateDirectory(Path.GetDirectoryName(settingFile));
-            var ef = new ExcelFile();
-            var sheet = ef.Worksheets.Add("setting");
-            string[][] rows = { new[] { "table2014", "table2015", "table2016", "name", "column2014", "column2015", "column2016", "tooltip", "position", "notfen" },
-                                new[] { null, "j9", "j9", "经费", null, "j_01", "j_01", null, "3,1", null } };
-            for (int r = 0; r < rows.Length; r++)
-                for (int c = 0; c < rows[r].Length; c++)
-                    if (rows[r][c] != null) sheet.Cells[r, c].Value = rows[r][c];
-            ef.Save(settingFile);
+            string settingFile = AnnualReport.Tests.IxvoLiaView.ViewDataTests.WriteComparisonSetting();
             using (var db = new Year2017Database(DataBaseOptions.MySql))
             {
                 string lastYear = db.Name + "_sn";
