@@ -480,7 +480,7 @@ SELECT DISTINCT(SUBSTRING(dqdm,1,4)) FROM {0}.dbo.{1} WHERE SUBSTRING(dqdm,5,5)<
 UNION 
 SELECT DISTINCT(SUBSTRING(dqdm,1,2)) FROM {0}.dbo.{1} WHERE SUBSTRING(dqdm,5,5)<>'00000'
 UNION
-SELECT '00') AS dt;alter table {0}.dbo.schoolregion add constraint pk_s primary key (dqdm);", targetDatabase, regionDataFromTable));
+SELECT '00') AS dt;alter table {0}.dbo.schoolregion add constraint pk_schoolregion primary key (dqdm);", targetDatabase, regionDataFromTable));
 
             // Rows of regionDataFromTable whose dqdm is not in the set just built are removed for
             // good.
