@@ -440,9 +440,9 @@ FROM {0}.dbo.{1} s WHERE s.ZXXLB=1", targetDatabase, schoolInfo, schoolzxxTableN
 
             sqlList.Add(string.Format("select * into {0}.dbo.regionfeitongji FROM {0}.dbo.regioninfo WHERE 1=2;alter table {0}.dbo.regionfeitongji add constraint pk_s primary key (regionid);", targetDatabase));
 
-            // SUBSTRING is 1-based here, so it checks characters 4 to 8. Six-character codes are
+            // SUBSTRING is 1-based here, so it checks characters 5 to 9. Six-character codes are
             // kept as well.
-            sqlList.Add(string.Format("INSERT INTO {0}.dbo.regionfeitongji SELECT * FROM {0}.dbo.{1} WHERE SUBSTRING(dqdm,4,5)='00000' OR LEN(dqdm)=6;", targetDatabase, regionDataFromTable));
+            sqlList.Add(string.Format("INSERT INTO {0}.dbo.regionfeitongji SELECT * FROM {0}.dbo.{1} WHERE SUBSTRING(dqdm,5,5)='00000' OR LEN(dqdm)=6;", targetDatabase, regionDataFromTable));
             //添加未派遣省
             sqlList.Add(string.Format("INSERT INTO {0}.dbo.regionfeitongji (DQDM,DQMC,DQMCSZM,XZQH,JJSX,GMLQ,BJSX,SXMZ,LPTK,ZYSQ,SFZDY,levelNum,Ver,Updater,UpdateTime,Tel)VALUES ('999999999','外埠省','WBS','','','','','','','',0,0,0,'',GETDATE(),'');", targetDatabase));//添加全部未派遣省自动生成一个单点，用于给1级用户查询是的统计范围
 
