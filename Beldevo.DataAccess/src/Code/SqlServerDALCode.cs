@@ -482,9 +482,9 @@ SELECT DISTINCT(SUBSTRING(dqdm,1,2)) FROM {0}.dbo.{1} WHERE SUBSTRING(dqdm,5,5)<
 UNION
 SELECT '00') AS dt;alter table {0}.dbo.schoolregion add constraint pk_schoolregion primary key (dqdm);", targetDatabase, regionDataFromTable));
 
-            // Rows of regionDataFromTable whose dqdm is not in the set just built are removed for
+            // Rows of regionTable whose dqdm is not in the set just built are removed for
             // good.
-            sqlList.Add(string.Format("DELETE FROM {0}.dbo.{1} WHERE dqdm NOT IN (SELECT dqdm FROM {0}.dbo.schoolregion);", targetDatabase, regionDataFromTable));
+            sqlList.Add(string.Format("DELETE FROM {0}.dbo.{1} WHERE dqdm NOT IN (SELECT dqdm FROM {0}.dbo.schoolregion);", targetDatabase, regionTable));
             SqlHelper.DataBaseHelper.ExecuteTransaction(sqlList, null);
         }
 
