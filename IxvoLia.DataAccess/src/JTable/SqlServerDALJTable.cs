@@ -415,8 +415,8 @@ SELECT ds.DWDM,r.DQMC AS DWMC,r.DQDM,r.DQMC AS DQMC,0 AS LSGXDM,0 AS XXLBDM,0 AS
                     }
                 }
                 // Removes the trailing comma. If no item is a data cell or an allowed non-data
-                // column, this cuts off nothing useful and the statement is left with an empty
-                // select list.
+                // column, Length is already 0 and this throws, so every mapping needs at least
+                // one selected column (each table mapping has its readonly unit columns).
                 selectSB.Length = selectSB.Length - 1;
                 sb.Append("select ");
                 sb.Append(selectSB.ToString());
