@@ -138,6 +138,29 @@ namespace AnnualReport.Tests.IxvoLiaFormula
             Assert.Equal("[211]", validate.GetModelValidtipList()[0].Fresult);
         }
 
+        [Fact]
+        public void SchoolWithoutTablesKeepsNoTipOfTheSchoolCheckedBefore()
+        {
+            // The central check runs one JTableValidate over unit after unit; a unit without rows
+            // comes as a data set without tables.
+            ModelFormulaItem item = Formula("4", "dwdm==\"1\"");
+            item.ModelParamMapColumnList.Add(new ModelParamMapColumn { ParamName = "dwdm", ParamType = (int)ModelParamType.分表规则参数列 });
+            manager.ModelFormulaItemCollection.Add(item);
+            string msg;
+            Assert.True(manager.CompileAllFormulaToDll(out msg, CheckValues), msg);
+
+            var table = new DataTable("j1");
+            table.Columns.Add("zxxcfxxlb", typeof(short));
+            table.Rows.Add((short)211);
+            var data = new DataSet();
+            data.Tables.Add(table);
+
+            var validate = new JTableValidate();
+            Assert.False(validate.Validate(data, new JTableSetting { DWDM = "3401000001", DQDM = "340100", XXLBDM = 211 }, 1));
+            Assert.True(validate.Validate(new DataSet(), new JTableSetting { DWDM = "3401000002", DQDM = "340100", XXLBDM = 211 }, 1));
+            Assert.Empty(validate.GetModelValidtipList());
+        }
+
         // A generated method (039) takes its cells in the order of its parameters, which carry the
         // cells' names as the actions pass a formula's ParamNames: each is given its cell's value.
         private static string RunGenerated(string method, Dictionary<string, object> cells)

@@ -77,11 +77,13 @@ namespace IxvoLia.Formula.ValidTipService
             {
                 throw new NullReferenceException("学校信息为空！");
             }
-            // Returns the result of the previous run without clearing old tips, so
-            // GetModelValidtipList still returns the previous tips.
+            // With no table no formula runs: the previous run's tips are dropped and this school's
+            // setting kept, so a save clears this school's tips, and the result is true.
             if (dataSetall == null || dataSetall.Tables == null || dataSetall.Tables.Count == 0)
             {
-                return ValidateResult;
+                _validTip.Clear();
+                this.tableSetting = _tableSetting;
+                return ValidateResult = true;
             }
             _validTip.Clear();
             TableNames.Clear();
@@ -432,7 +434,7 @@ namespace IxvoLia.Formula.ValidTipService
         public bool ValidateTempCheck(Dictionary<string, List<DataRow>> dataRows, JTableSetting tableSetting, int split)
         {
             DataSet dataSet = ToDataSet(dataRows);
-            // Validate keeps the previous unit's tips when given no table, so a unit without rows adds none.
+            // A unit without rows adds no tips.
             if (dataSet.Tables.Count == 0)
             {
                 return true;
