@@ -63,11 +63,13 @@ namespace Beldevo.Formula.ValidTipService
             {
                 throw new NullReferenceException("学校信息为空！");
             }
-            // An empty or missing data set returns the previous ValidateResult and leaves earlier
-            // results in place.
+            // An empty or missing data set runs no formula: earlier results are dropped, this
+            // unit's setting is kept for the save, and the result is true.
             if (dataSetall == null || dataSetall.Tables == null || dataSetall.Tables.Count == 0)
             {
-                return ValidateResult;
+                _validTip.Clear();
+                this.tableSetting = _tableSetting;
+                return ValidateResult = true;
             }
 
             _validTip.Clear();
