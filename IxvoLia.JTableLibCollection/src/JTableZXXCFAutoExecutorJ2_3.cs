@@ -1140,15 +1140,15 @@ namespace IxvoLia.JTableLibCollection
             SplitCellWithMax(this["$j2_3[100,6]$"], this["$j2_3[99,6]$"]);
             SplitCellWithMax(this["$j2_3[100,5]$"], this["$j2_3[99,5]$"]);
             SpliteCellWithQiZhongAndMax(this["$j2_3[100,4]$"], this["$j2_3[100,5]$"], this["$j2_3[99,4]$"]);
-            Adjust(this["$j2_3[100,4]$"], this["$j2_3[80,4]$"], this["$j2_3[100,5]$"], this["$j2_3[80,5]$"], string.Empty);
+            Adjust(this["$j2_3[100,4]$"], this["$j2_3[99,4]$"], this["$j2_3[100,5]$"], this["$j2_3[99,5]$"], string.Empty);
             SpliteCellWithQiZhongAndMax(this["$j2_3[100,3]$"], this["$j2_3[100,4]$"], this["$j2_3[99,3]$"]);
-            Adjust(this["$j2_3[100,3]$"], this["$j2_3[80,3]$"], this["$j2_3[100,4]$"], this["$j2_3[80,4]$"], this["$j2_3[100,5]$"]);
+            Adjust(this["$j2_3[100,3]$"], this["$j2_3[99,3]$"], this["$j2_3[100,4]$"], this["$j2_3[99,4]$"], this["$j2_3[100,5]$"]);
             SpliteCellWithQiZhongAndMax(this["$j2_3[100,2]$"], this["$j2_3[100,3]$"], this["$j2_3[99,2]$"]);
-            Adjust(this["$j2_3[100,2]$"], this["$j2_3[80,2]$"], this["$j2_3[100,3]$"], this["$j2_3[80,3]$"], this["$j2_3[100,4]$"]);
+            Adjust(this["$j2_3[100,2]$"], this["$j2_3[99,2]$"], this["$j2_3[100,3]$"], this["$j2_3[99,3]$"], this["$j2_3[100,4]$"]);
             // Row 100 pairs with j2_3f row 97, keeping the offset of three.
             AddExecutorsValue("$j2_3[100,2]$", "$j2_3f[97,1]$", executor);
             SpliteCellWithQiZhongAndMax(this["$j2_3[100,1]$"], this["$j2_3[100,2]$"], this["$j2_3[99,1]$"]);
-            Adjust(this["$j2_3[100,1]$"], this["$j2_3[80,1]$"], this["$j2_3[100,2]$"], this["$j2_3[80,2]$"], this["$j2_3[100,3]$"]);
+            Adjust(this["$j2_3[100,1]$"], this["$j2_3[99,1]$"], this["$j2_3[100,2]$"], this["$j2_3[99,2]$"], this["$j2_3[100,3]$"]);
             RemoveExecutorsValue("$j2_3[100,2]$", "$j2_3f[97,1]$", executor);
 
 

@@ -229,5 +229,37 @@ namespace AnnualReport.Tests.Tables
             Assert.Equal(50L, junior);
             Assert.Equal(210L, junior + primary);
         }
+
+        [Fact]
+        public void SplitKeepsRow100UnderRow99InEachCategory()
+        {
+            // j2_3 column 1 of rows 79, 80 and 99 is split 11 to 10 by headcount; row 100 takes
+            // j2_3f row 97 (95, all primary) as its part and is held under row 99 per category.
+            DataTable[] tables = Tables(new List<ModelJTableMapping> { Mapping("j2_3"), Mapping("j2_3f") });
+            var executor = new JTableZXXCFAutoExecutorJ2_3();
+            executor.SetMapping(Mapping("j2_3"));
+            executor.SourceTable = Find(tables, "j2_3", 414);
+            executor.ChildTables = new Dictionary<int, DataTable> { { 413, Find(tables, "j2_3", 413) }, { 61, Find(tables, "j2_3", 61) } };
+            var f = new JTableZXXCFAutoExecutorJ2_3f();
+            f.SetMapping(Mapping("j2_3f"));
+            f.SourceTable = Find(tables, "j2_3f", 414);
+            f.ChildTables = new Dictionary<int, DataTable> { { 413, Find(tables, "j2_3f", 413) }, { 61, Find(tables, "j2_3f", 61) } };
+            JTableZXXCFAutoExecutor.Setting = School();
+            JTableZXXCFAutoExecutor.NPJXSS = new Dictionary<int, double> { { 411, 0 }, { 413, 100 }, { 61, 100 } };
+            JTableZXXCFAutoExecutor.WPJZGS = new Dictionary<int, double> { { 411, 0 }, { 413, 100 }, { 61, 100 } };
+            JTableZXXCFAutoExecutor.ExtendshiYeFree = false;
+            executor.SourceTable.SetRow(0, "j2_3_79_1", 210L);
+            executor.SourceTable.SetRow(0, "j2_3_80_1", 105L);
+            executor.SourceTable.SetRow(0, "j2_3_99_1", 210L);
+            executor.SourceTable.SetRow(0, "j2_3_100_1", 200L);
+            f.SourceTable.SetRow(0, "j2_3f_97_1", 95L);
+            f.ChildTables[61].SetRow(0, "j2_3f_97_1", 95L);
+
+            executor.Split(f);
+
+            // Primary: 95 + 50 is over row 99's 100, so 45 goes to the junior category.
+            Assert.Equal(100L, Find(tables, "j2_3", 413).Achieve<long>(0, "j2_3_100_1"));
+            Assert.Equal(100L, Find(tables, "j2_3", 61).Achieve<long>(0, "j2_3_100_1"));
+        }
     }
 }
