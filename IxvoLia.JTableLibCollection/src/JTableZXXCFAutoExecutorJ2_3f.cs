@@ -1043,7 +1043,7 @@ namespace IxvoLia.JTableLibCollection
             SplitCellWithMax(this["$j2_3f[97,4]$"], this["$j2_3f[96,4]$"]);
             SpliteCellWithQiZhongAndMax(this["$j2_3f[97,3]$"], this["$j2_3f[97,4]$"], this["$j2_3f[96,3]$"]);
             SpliteCellWithQiZhongAndMax(this["$j2_3f[97,2]$"], this["$j2_3f[97,3]$"], this["$j2_3f[96,2]$"]);
-            Adjust(this["$j2_3f[97,2]$"], this["$j2_3f[80,2]$"], this["$j2_3f[97,3]$"], this["$j2_3f[80,3]$"], this["$j2_3f[97,4]$"]);
+            Adjust(this["$j2_3f[97,2]$"], this["$j2_3f[96,2]$"], this["$j2_3f[97,3]$"], this["$j2_3f[96,3]$"], this["$j2_3f[97,4]$"]);
             Addition(this["$j2_3f[97,1]$"], this["$j2_3f[97,2]$"], this["$j2_3f[97,5]$"]);
 
 
