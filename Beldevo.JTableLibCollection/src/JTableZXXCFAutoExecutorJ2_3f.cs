@@ -590,8 +590,8 @@ namespace Beldevo.JTableLibCollection
             SpliteCellWithQiZhongAndMax(this["$j2_3f[95,3]$"], this["$j2_3f[95,4]$"], this["$j2_3f[94,3]$"]);
             SpliteCellWithQiZhongAndMax(this["$j2_3f[95,2]$"], this["$j2_3f[95,3]$"], this["$j2_3f[94,2]$"]);
             SpliteCellWithQiZhongAndMax(this["$j2_3f[95,1]$"], this["$j2_3f[95,2]$"], this["$j2_3f[94,1]$"]);
-            // The Adjust call for row 95 is given row 78 in columns 1 and 2 as its paired cells.
-            Adjust(this["$j2_3f[95,1]$"], this["$j2_3f[78,1]$"], this["$j2_3f[95,2]$"], this["$j2_3f[78,2]$"], this["$j2_3f[95,3]$"]);
+            // The Adjust call for row 95 is given row 94 in columns 1 and 2 as its paired cells.
+            Adjust(this["$j2_3f[95,1]$"], this["$j2_3f[94,1]$"], this["$j2_3f[95,2]$"], this["$j2_3f[94,2]$"], this["$j2_3f[95,3]$"]);
 
             // Row 86 sums rows 87 to 94 only. Row 95 is bounded by row 94 and is not part of this
             // total.
