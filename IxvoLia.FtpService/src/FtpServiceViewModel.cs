@@ -547,10 +547,16 @@ namespace IxvoLia.FtpService
                         return;
                     }
                 }
+                else if (string.IsNullOrWhiteSpace(FilePath))
+                {
+                    // No local file chosen yet: told here, as the download tells a missing choice.
+                    MessageBox.Show("请选择一个文件", "是否选择文件", MessageBoxButtons.YesNo, MessageBoxIcon.Hand);
+                    return;
+                }
                 else
                 {
                     // The upload runs on a worker thread. Exceptions thrown there are not caught
-                    // by the catch block below.
+                    // by the catch block below; the worker reports a failed transfer itself.
                     System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
                     worker.DoWork += new System.ComponentModel.DoWorkEventHandler(worker_DoWork);
                     worker.RunWorkerAsync();
@@ -604,7 +610,16 @@ namespace IxvoLia.FtpService
                     // old file before the upload starts.
                     FileList.Clear();
                     FileList = GetFileList(LabelDir);
-                    isSuccess = FtpUploadBroken(FilePath, LabelDir, updateProgress);
+                    try
+                    {
+                        isSuccess = FtpUploadBroken(FilePath, LabelDir, updateProgress);
+                    }
+                    catch (Exception)
+                    {
+                        // A failed transfer (for example a dropped connection) is reported below
+                        // as "上传失败", as a failed download is.
+                        isSuccess = false;
+                    }
                     FilePath = string.Empty;
                     FileList.Clear();
                     FileList = GetFileList(LabelDir);
@@ -618,8 +633,15 @@ namespace IxvoLia.FtpService
             {
                 // A remote size smaller than the local size resumes from the remote length. A
                 // larger remote size makes FtpUploadBroken return false, which is reported as a
-                // failure.
-                isSuccess = FtpUploadBroken(FilePath, LabelDir, updateProgress);
+                // failure, and so is a transfer that throws (for example a dropped connection).
+                try
+                {
+                    isSuccess = FtpUploadBroken(FilePath, LabelDir, updateProgress);
+                }
+                catch (Exception)
+                {
+                    isSuccess = false;
+                }
                 FilePath = string.Empty;
                 FileList.Clear();
                 FileList = GetFileList(LabelDir);
