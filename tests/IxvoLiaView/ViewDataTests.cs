@@ -245,6 +245,30 @@ namespace AnnualReport.Tests.IxvoLiaView
         }
 
         /// <summary>
+        /// 基表对比 with a last-year account set whose database is not on the server: the unit's current value
+        /// is shown beside 0 for last year, as for a unit that last year's set does not hold.
+        /// </summary>
+        [Fact]
+        public void TheComparisonShowsZeroForLastYearWhenItsDatabaseIsMissing()
+        {
+            string settingFile = WriteComparisonSetting();
+            try
+            {
+                SqlHelper.DataBaseHelper.ExecuteNonQuery(string.Format("CREATE TABLE {0}.j9 (dwdm varchar(11), lsgxdm smallint, zxxcfxxlb smallint, j_01 bigint);" +
+                    "INSERT INTO {0}.j9 VALUES ('32010200001', 50, 0, 12000);", database));
+                var compare = new JTableDataCompar2014 { comparSetting = new ModelComparedSetting { LastDataBase = database + "_missing" },
+                    SchoolCode = "32010200001", dbColumnName = "db_j9", LinkCode = "50", ItemCategoryCode = "0" };
+                compare.LoadData("j9");
+
+                Assert.Equal(new[] { "0", "120", "0.00%" }, compare.ComparTable().Select(m => m.value));
+            }
+            finally
+            {
+                File.Delete(settingFile);
+            }
+        }
+
+        /// <summary>
         /// 分析表 f2_2 of the national total (JyblrHelper.GetZongBiaoLuRu): with no xuhao 1 row in z1_fxb yet,
         /// the shares have no base and the f columns keep their values.
         /// </summary>
