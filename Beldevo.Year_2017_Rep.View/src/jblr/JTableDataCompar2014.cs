@@ -462,11 +462,12 @@ namespace Beldevo.Year_2017_Rep.View.jblr
                 ///历史库
                 dataTable = jTableDao.SelectTableInfoWhereDWDM(comparSetting.LastDataBase, comItem.Key2, dwdm);
                 // The prior-year table counts only if its name matches the expected table.
-                // Otherwise it is null, and the loop below throws.
-                laseYearDT = dataTable.TableName == comItem.Key2 ? dataTable : null;
+                // Otherwise, or when last year's database is not there (null), it is null, no
+                // row is found and last year's values show as 0.
+                laseYearDT = dataTable != null && dataTable.TableName == comItem.Key2 ? dataTable : null;
 
 
-                for (var i = 0; i < laseYearDT.Rows.Count; i++)
+                for (var i = 0; laseYearDT != null && i < laseYearDT.Rows.Count; i++)
                 {
                     if (laseYearDT.Rows[i]["zxxcfxxlb"].ToString() == ZXXCFXXLB && laseYearDT.Rows[i]["lsgxdm"].ToString() == LSGXDM)
                     {
