@@ -126,7 +126,8 @@ namespace IxvoLia.Module.nfsjbgl
                 _viewModel.LoadingTip = string.Format("{0}/{1} {2}", creator.TotalStep, e.ProgressPercentage, e.UserState.ToString());
             };
             // The account record is saved only after creation finishes, and the new database is
-            // stored as the selected one; a year whose database could not be made is not written.
+            // stored as the selected one (the account's other years lose the mark); a year whose
+            // database could not be made is not written.
             creator.RunWorkerCompleted += (s, e) => {
                 _viewModel.LoadingVisible = false;
                 if (e.Error != null) {
@@ -139,6 +140,7 @@ namespace IxvoLia.Module.nfsjbgl
                     Year = defaultYear,
                     Selected = 1
                 };
+                accountDBDAL.UpdateToUnselect(account.AccountID);
                 accountDBDAL.InsertOrUpdate(accountDB);
 
                 if (OnNFChangedHandler != null) {
