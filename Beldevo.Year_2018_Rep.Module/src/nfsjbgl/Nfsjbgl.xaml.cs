@@ -136,7 +136,8 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
                 _viewModel.LoadingTip = string.Format("{0}/{1} {2}", creator.TotalStep, e.ProgressPercentage, e.UserState.ToString());
             };
             // The account record is written only after creation finishes, and it is marked
-            // Selected so the new year becomes the working year.
+            // Selected so the new year becomes the working year (the account's other years lose
+            // the mark).
             creator.RunWorkerCompleted += (s, e) =>
                 {
                     if (e.Error != null)
@@ -152,6 +153,7 @@ namespace Beldevo.Year_2018_Rep.Module.nfsjbgl
                         Year = defaultYear,
                         Selected = 1
                     };
+                    accountDBDAL.UpdateToUnselect(accountInfo.AccountID);
                     accountDBDAL.InsertOrUpdate(accountdb);
                     _viewModel.LoadingVisible = false;
                     if (OnNFChangedHandler != null)
