@@ -172,7 +172,9 @@ namespace Beldevo.Module.nfsjbgl
                     Year = defaultYear,
                     Selected = 1
                 };
-                // The account record is written only when the creator reports completion without an error.
+                // The account record is written only when the creator reports completion without an error,
+                // after the account's other years lose their mark.
+                accountDBDAL.UpdateToUnselect(account.AccountID);
                 accountDBDAL.InsertOrUpdate(accountdb);
                 // Listeners are told about the new year only after the record has been stored.
                 if (_nfChanged != null)
