@@ -1,8 +1,10 @@
 using IxvoLia.Model;
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
+using System.Data.SqlClient;
 using System.Linq;
 using static Beldevo.Year_2017_Rep.DataAccess.SqlHelper;
 
@@ -687,8 +689,37 @@ namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
                     sql += string.Format(" or z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i] == "00" ? string.Empty : dqdmArray[i]));
                 }
             }
-            sql += " ) order by z.dqdm asc,z.levelnum asc";
-            dt = DataBaseHelper.GetDataTable(CommandType.Text, sql);
+            //as in SelectDataTableForXZHZ: the chosen schools (codes, categories) and the rows that are no school's
+            List<DbParameter> parameters = new List<DbParameter>();
+            string xxdmCondition = string.Empty;
+            string xxlbdmCondition = string.Empty;
+            if (!string.IsNullOrEmpty(xxdms))
+            {
+                string[] xxdmArr = xxdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < xxdmArr.Length; i++)
+                {
+                    parameters.Add(new SqlParameter("@xxdm" + i, xxdmArr[i]));
+                    xxdmArr[i] = string.Format(" s.xxdm=@xxdm{0} ", i);
+                }
+                xxdmCondition = string.Format("  ({0}) ", string.Join(" or ", xxdmArr));
+            }
+            if (!string.IsNullOrEmpty(xxlbdms))
+            {
+                string[] xxlbdmArr = xxlbdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < xxlbdmArr.Length; i++)
+                {
+                    parameters.Add(new SqlParameter("@xxlbdm" + i, xxlbdmArr[i]));
+                    xxlbdmArr[i] = string.Format(" s.xxlbdm=@xxlbdm{0} ", i);
+                }
+                xxlbdmCondition = string.Format(" {0} ({1}) ", string.IsNullOrEmpty(xxdmCondition) ? string.Empty : "and", string.Join(" or ", xxlbdmArr));
+            }
+            sql += " ) ";
+            if (!string.IsNullOrEmpty(xxdmCondition) || !string.IsNullOrEmpty(xxlbdmCondition))
+            {
+                sql += string.Format(" and ({0} {1} OR s.xxdm is NULL) ", xxdmCondition, xxlbdmCondition);
+            }
+            sql += "order by z.dqdm asc,z.levelnum asc";
+            dt = DataBaseHelper.GetDataTable(CommandType.Text, sql, parameters.ToArray());
             return dt;
         }
 
