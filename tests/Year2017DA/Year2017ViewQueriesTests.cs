@@ -6,6 +6,7 @@ using Beldevo.Year_2017_Rep.DataAccess;
 using Beldevo.Year_2017_Rep.DataAccess.Code;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbinfor;
 using Beldevo.Year_2017_Rep.DataAccess.Fxbjy;
+using Beldevo.Year_2017_Rep.DataAccess.GlbInfo;
 using Beldevo.Year_2017_Rep.DataAccess.JTable;
 using Beldevo.Year_2017_Rep.DataAccess.Ksxx;
 using IxvoLia.JTableLibUnity.Model;
@@ -123,6 +124,28 @@ namespace AnnualReport.Tests.Year2017DA
                 Assert.Equal(new[] { "z1", "z2" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["FXBZB"]).OrderBy(s => s).ToArray());
                 rows = DALResolver.Instance.Resolve<IDALFxbjy>().GetReasonStatisticsDataTable("32", "学校数", changeType: "1,2", isShi: true, maxZengJian: 0, isValidate: 1);
                 Assert.Equal("z2", Assert.Single(rows.Rows.Cast<DataRow>())["FXBZB"]);
+            }
+        }
+
+        /// <summary>
+        /// The summary's supplementary data (xzhz, table z2) keeps to the chosen schools, or the
+        /// chosen school categories, as the summary's tables do, with the rows of the regions.
+        /// </summary>
+        [Fact]
+        public void SupplementaryDataKeepsToTheChosenSchools()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run(Units + "CREATE TABLE z2_1 (dqdm varchar(9), dwdm varchar(11), xuhao int, lsjbdm int, levelnum int, z01 bigint, z02 bigint, z03 bigint, " +
+                       "z04 bigint, z05 bigint, z06 bigint, z07 bigint, z08 bigint, z09 bigint);" +
+                       "INSERT INTO z2_1 VALUES ('320100', '', 0, 0, 1, 3, 0, 0, 0, 0, 0, 0, 0, 0), ('320100', '3201000001', 0, 0, 4, 1, 0, 0, 0, 0, 0, 0, 0, 0), " +
+                       "('320100', '3201000002', 0, 0, 4, 2, 0, 0, 0, 0, 0, 0, 0, 0);");
+                IDALGlbInfo glb = DALResolver.Instance.Resolve<IDALGlbInfo>();
+
+                DataTable rows = glb.GetXZHZBuChongZiLiao("z2_1", new[] { "3201" }, 0, "3201000001", null, 4, null, null, null, null, null, null);
+                Assert.Equal(new long[] { 3, 1 }, rows.Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["z01"])).ToArray());
+                rows = glb.GetXZHZBuChongZiLiao("z2_1", new[] { "3201" }, 0, null, "311", 4, null, null, null, null, null, null);
+                Assert.Equal(new long[] { 3, 2 }, rows.Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["z01"])).ToArray());
             }
         }
 

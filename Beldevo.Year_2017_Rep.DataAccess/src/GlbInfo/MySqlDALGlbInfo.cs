@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Data;
 using System.Linq;
 using IxvoLia.Model;
 using System.Collections.ObjectModel;
+using MySql.Data.MySqlClient;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
 {
@@ -756,9 +758,36 @@ namespace Beldevo.Year_2017_Rep.DataAccess.GlbInfo
                     sql += string.Format(" or z.dqdm like '{0}%' ", dqdmArray[i] == "00" ? string.Empty : EscapeSqlValue(dqdmArray[i]));
 
             }
-            sql += " ) order by z.dqdm asc,z.levelnum asc";
+            //as in SelectDataTableForXZHZ: the chosen schools (codes, categories) and the rows that are no school's
+            List<DbParameter> parameters = new List<DbParameter>();
+            string str1 = string.Empty;
+            string str2 = string.Empty;
+            if (!String.IsNullOrEmpty(xxdms))
+            {
+                string[] strXxdms = xxdms.Split(new string[] { ",", "，" }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i1 = 0; i1 < strXxdms.Length; i1++)
+                {
+                    parameters.Add(new MySqlParameter("@xxdm" + i1, strXxdms[i1]));
+                    strXxdms[i1] = string.Format(" s.xxdm=@xxdm{0} ", i1);
+                }
+                str1 = string.Format("  ({0}) ", string.Join(" or ", strXxdms));
+            }
+            if (!String.IsNullOrEmpty(xxlbdms))
+            {
+                string[] strXxlbdms = xxlbdms.Split(new string[] { ",", "，" }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i2 = 0; i2 < strXxlbdms.Length; i2++)
+                {
+                    parameters.Add(new MySqlParameter("@xxlbdm" + i2, strXxlbdms[i2]));
+                    strXxlbdms[i2] = string.Format(" s.xxlbdm=@xxlbdm{0} ", i2);
+                }
+                str2 = string.Format(" {0} ({1}) ", String.IsNullOrEmpty(str1) ? string.Empty : "and", string.Join(" or ", strXxlbdms));
+            }
+            sql += " ) ";
+            if (!String.IsNullOrEmpty(str1) || !String.IsNullOrEmpty(str2))
+                sql += string.Format(" and ({0} {1} OR s.xxdm is NULL) ", str1, str2);
+            sql += "order by z.dqdm asc,z.levelnum asc";
 
-            dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, null);
+            dt = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, parameters.ToArray());
 
             return dt;
         }
