@@ -671,7 +671,35 @@ namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
                 parameters.Add(CreateParameter("@dqdm" + i, dqdmArray[i] == "00" ? string.Empty : dqdmArray[i]));
             }
 
-            querySql += " ) order by z.dqdm asc,z.levelnum asc,z.dwdm asc";
+            //as in SelectDataTableForXZHZ: the chosen schools (codes, categories) and the rows that are no school's
+            string schCondition = string.Empty;
+            string schLxCondition = string.Empty;
+            if (!string.IsNullOrEmpty(xxdms))
+            {
+                var schArray = xxdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int m = 0; m < schArray.Length; ++m)
+                {
+                    parameters.Add(CreateParameter("@xxdm" + m, schArray[m]));
+                    schArray[m] = string.Format(" s.xxdm=@xxdm{0} ", m);
+                }
+                schCondition = string.Format("  ({0}) ", string.Join(" or ", schArray));
+            }
+            if (!string.IsNullOrEmpty(xxlbdms))
+            {
+                var schLxArray = xxlbdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int m = 0; m < schLxArray.Length; ++m)
+                {
+                    parameters.Add(CreateParameter("@xxlbdm" + m, schLxArray[m]));
+                    schLxArray[m] = string.Format(" s.xxlbdm=@xxlbdm{0} ", m);
+                }
+                schLxCondition = string.Format(" {0} ({1}) ", string.IsNullOrEmpty(schCondition) ? string.Empty : "and", string.Join(" or ", schLxArray));
+            }
+            querySql += " ) ";
+            if (!string.IsNullOrEmpty(schCondition) || !string.IsNullOrEmpty(schLxCondition))
+            {
+                querySql += string.Format(" and ({0} {1} OR s.xxdm is NULL) ", schCondition, schLxCondition);
+            }
+            querySql += "order by z.dqdm asc,z.levelnum asc,z.dwdm asc";
 
 
             return SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text, querySql, parameters.ToArray());
