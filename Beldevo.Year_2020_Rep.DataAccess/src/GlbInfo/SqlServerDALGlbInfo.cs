@@ -2,9 +2,11 @@ using IxvoLia.Model;
 using IxvoLia.DataAccess;
 using static IxvoLia.DataAccess.SqlHelper;
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
+using System.Data.SqlClient;
 using System.Linq;
 
 namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
@@ -530,8 +532,37 @@ namespace Beldevo.Year_2020_Rep.DataAccess.GlbInfo
                     querySql += string.Format(" or z.dqdm like '{0}%' ", EscapeSql(dqdmArray[i] == "00" ? string.Empty : dqdmArray[i]));
                 }
             }
-            querySql += " ) order by z.dqdm asc,z.levelnum asc,z.dwdm asc";
-            return DataBaseHelper.GetDataTable(CommandType.Text, querySql);
+            //as in SelectDataTableForXZHZ: the chosen schools (codes, categories) and the rows that are no school's
+            List<DbParameter> parameters = new List<DbParameter>();
+            string xxdmCondition = string.Empty;
+            string xxlbdmCondition = string.Empty;
+            if (!string.IsNullOrEmpty(xxdms))
+            {
+                string[] xxdmArray = xxdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < xxdmArray.Length; i++)
+                {
+                    parameters.Add(new SqlParameter("@xxdm" + i, xxdmArray[i]));
+                    xxdmArray[i] = string.Format(" s.xxdm=@xxdm{0} ", i);
+                }
+                xxdmCondition = string.Format("  ({0}) ", string.Join(" or ", xxdmArray));
+            }
+            if (!string.IsNullOrEmpty(xxlbdms))
+            {
+                string[] xxlbdmArray = xxlbdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < xxlbdmArray.Length; i++)
+                {
+                    parameters.Add(new SqlParameter("@xxlbdm" + i, xxlbdmArray[i]));
+                    xxlbdmArray[i] = string.Format(" s.xxlbdm=@xxlbdm{0} ", i);
+                }
+                xxlbdmCondition = string.Format(" {0} ({1}) ", string.IsNullOrEmpty(xxdmCondition) ? string.Empty : "and", string.Join(" or ", xxlbdmArray));
+            }
+            querySql += " ) ";
+            if (!string.IsNullOrEmpty(xxdmCondition) || !string.IsNullOrEmpty(xxlbdmCondition))
+            {
+                querySql += string.Format(" and ({0} {1} OR s.xxdm is NULL) ", xxdmCondition, xxlbdmCondition);
+            }
+            querySql += "order by z.dqdm asc,z.levelnum asc,z.dwdm asc";
+            return DataBaseHelper.GetDataTable(CommandType.Text, querySql, parameters.ToArray());
         }
 
         /// <summary>
