@@ -295,7 +295,7 @@ namespace IxvoLia.DataAccess.GlbInfo
                 if (i == 0)
                 {
                     // Region codes are always matched exactly here, even when xxdms or xxlbdms are
-                    // given. These filter strings only change which columns are selected.
+                    // given.
                     commandText = commandText + string.Format(" z.dqdm=@dqdm{0} ", i);
                 }
                 else
@@ -303,7 +303,35 @@ namespace IxvoLia.DataAccess.GlbInfo
                     commandText = commandText + string.Format(" or z.dqdm=@dqdm{0} ", i);
                 }
             }
-            commandText += " ) order by z.dqdm asc,z.levelnum asc";
+            //as in SelectDataTableForXZHZ: the chosen schools (codes, categories) and the rows that are no school's
+            string xxdmCondition = string.Empty;
+            string xxlbdmCondition = string.Empty;
+            if (!string.IsNullOrEmpty(xxdms))
+            {
+                string[] xxdmArray = xxdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < xxdmArray.Length; i++)
+                {
+                    parameters.Add(new MySqlParameter("@xxdm" + i, xxdmArray[i]));
+                    xxdmArray[i] = string.Format(" s.xxdm=@xxdm{0} ", i);
+                }
+                xxdmCondition = string.Format("  ({0}) ", string.Join(" or ", xxdmArray));
+            }
+            if (!string.IsNullOrEmpty(xxlbdms))
+            {
+                string[] xxlbdmArray = xxlbdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < xxlbdmArray.Length; i++)
+                {
+                    parameters.Add(new MySqlParameter("@xxlbdm" + i, xxlbdmArray[i]));
+                    xxlbdmArray[i] = string.Format(" s.xxlbdm=@xxlbdm{0} ", i);
+                }
+                xxlbdmCondition = string.Format(" {0} ({1}) ", string.IsNullOrEmpty(xxdmCondition) ? string.Empty : "and", string.Join(" or ", xxlbdmArray));
+            }
+            commandText += " ) ";
+            if (!string.IsNullOrEmpty(xxdmCondition) || !string.IsNullOrEmpty(xxlbdmCondition))
+            {
+                commandText += string.Format(" and ({0} {1} OR s.xxdm is NULL) ", xxdmCondition, xxlbdmCondition);
+            }
+            commandText += "order by z.dqdm asc,z.levelnum asc";
             return (dataTable = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, commandText, parameters.ToArray()));
         }
 
