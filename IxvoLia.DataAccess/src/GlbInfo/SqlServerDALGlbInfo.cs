@@ -360,7 +360,35 @@ namespace IxvoLia.DataAccess.GlbInfo
                     sql += string.Format(" or z.dqdm=@dqdm{0} ", i);
                 }
             }
-            sql += " ) order by z.dqdm asc,z.levelnum asc";
+            //as in SelectDataTableForXZHZ: the chosen schools (codes, categories) and the rows that are no school's
+            string xxdmCondition = string.Empty;
+            string xxlbdmCondition = string.Empty;
+            if (!string.IsNullOrEmpty(xxdms))
+            {
+                string[] xxdmArray = xxdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < xxdmArray.Length; i++)
+                {
+                    parameters.Add(new SqlParameter("@xxdm" + i, xxdmArray[i]));
+                    xxdmArray[i] = string.Format(" s.xxdm=@xxdm{0} ", i);
+                }
+                xxdmCondition = string.Format("  ({0}) ", string.Join(" or ", xxdmArray));
+            }
+            if (!string.IsNullOrEmpty(xxlbdms))
+            {
+                string[] xxlbdmArray = xxlbdms.Split(new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < xxlbdmArray.Length; i++)
+                {
+                    parameters.Add(new SqlParameter("@xxlbdm" + i, xxlbdmArray[i]));
+                    xxlbdmArray[i] = string.Format(" s.xxlbdm=@xxlbdm{0} ", i);
+                }
+                xxlbdmCondition = string.Format(" {0} ({1}) ", string.IsNullOrEmpty(xxdmCondition) ? string.Empty : "and", string.Join(" or ", xxlbdmArray));
+            }
+            sql += " ) ";
+            if (!string.IsNullOrEmpty(xxdmCondition) || !string.IsNullOrEmpty(xxlbdmCondition))
+            {
+                sql += string.Format(" and ({0} {1} OR s.xxdm is NULL) ", xxdmCondition, xxlbdmCondition);
+            }
+            sql += "order by z.dqdm asc,z.levelnum asc";
 
             dt = DataBaseHelper.GetDataTable(CommandType.Text, sql, parameters.ToArray());
             return dt;
