@@ -533,8 +533,9 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                     else
                     {
                         // An empty side list means no first item to select, so the table is
-                        // cleared here instead. This throws if ItemsSource has never been set.
-                        ItemsSource.Clear();
+                        // cleared here instead, when a load has set it.
+                        if (ItemsSource != null)
+                            ItemsSource.Clear();
                     }
                     break;
                 case ShowSwitch.zhibiaoName:
@@ -558,7 +559,8 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                     }
                     else
                     {
-                        ItemsSource.Clear();
+                        if (ItemsSource != null)
+                            ItemsSource.Clear();
                     }
                     break;
                 case ShowSwitch.changedReason:
@@ -587,7 +589,8 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                     }
                     else
                     {
-                        ItemsSource.Clear();
+                        if (ItemsSource != null)
+                            ItemsSource.Clear();
                     }
                     break;
             }
