@@ -52,6 +52,8 @@ namespace Beldevo.Year_2017_Rep.View.sjhy
                 {
                     return;
                 }
+                // The folder's accounts are registered only once the restore is confirmed.
+                this.AddAccount(tb_path.Text);
             }
             else if (System.Windows.MessageBox.Show("您确定要对当前账套进行还原吗？还原时有可能更改正在使用的账套，是否继续", "提示", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.Cancel)
             {
@@ -281,8 +283,8 @@ namespace Beldevo.Year_2017_Rep.View.sjhy
         /// <param name="e"></param>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
-            // With "all accounts", the folder must be registered first so that CurrentAccount's
-            // restore finds the accounts.
+            // With "all accounts", a folder must be chosen first; CurrentAccount registers its
+            // accounts after the confirmation, before the restore starts.
             if (this.allAccount.IsChecked == true && allAccount.IsChecked != null)
             {
                 if (string.IsNullOrEmpty(tb_path.Text))
@@ -303,11 +305,9 @@ namespace Beldevo.Year_2017_Rep.View.sjhy
                         return;
                     }
                 }
-                // After the folder is registered, CurrentAccount still asks for confirmation;
-                // cancelling there leaves the accounts already added.
+                // Cancelling CurrentAccount's confirmation adds no account.
                 if (!string.IsNullOrEmpty(tb_path.Text))
                 {
-                    this.AddAccount(tb_path.Text);
                     this.CurrentAccount();
                 }
             }
