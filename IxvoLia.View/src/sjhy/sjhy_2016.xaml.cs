@@ -51,7 +51,11 @@ namespace IxvoLia.View.sjhy
             if ((bool)allAccount.IsChecked)
             {
                 if (System.Windows.MessageBox.Show("您确定要还原该文件夹下所有数据库？", "提示", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk) == MessageBoxResult.Cancel) return;
-
+                // The folder's accounts are registered only once the restore is confirmed.
+                if (!string.IsNullOrEmpty(tb_path.Text))
+                {
+                    AddAccount(tb_path.Text);
+                }
             }
             else
             {
@@ -289,10 +293,6 @@ namespace IxvoLia.View.sjhy
                     {
                         return;
                     }
-                if (!string.IsNullOrEmpty(tb_path.Text))
-                {
-                    AddAccount(tb_path.Text);
-                }
             }
             CurrentAccount();
         }
