@@ -125,7 +125,8 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
         /// <returns>返回一个Boolean值 当传入的分析表内容存在</returns>
         public bool LoadFXB(string biaoti2, string DBName, string zhibiao, string dqdm, bool FXBwrite = false, bool addZhongYangQiTaShouRu = false, string tablenamereal = "")
         {
-            // Any exception while loading is turned into a false result with no message shown.
+            // Any exception while loading hides the loading overlay, is shown to the user and
+            // gives false.
             try
             {
                 this.tableName = DBName;
@@ -162,8 +163,10 @@ namespace Beldevo.Year_2017_Rep.View.fxbjy
                 //数据加载出来
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ViewModel.IsLoadingFXBVisible = false;
+                MessageBox.Show(Application.Current.MainWindow, "分析表加载失败：" + ex.Message, "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return false;
             }
         }
