@@ -67,14 +67,16 @@ namespace Beldevo.Year_2017_Rep.View.jbjy
         }
 
         /// <summary>
-        /// Only a checked option writes back a filter value; an unchecked one returns null, which
-        /// reads the same as "all".
+        /// Only a checked option writes back a filter value; an unchecked one writes nothing back,
+        /// so the filter of the newly checked option stays.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             if (value == null)
                 return null;
             bool bool_value = System.Convert.ToBoolean(value);
+            if (!bool_value)
+                return System.Windows.Data.Binding.DoNothing;
             switch (parameter.ToString())
             {
                 // Checking "all" clears the filter to null.
