@@ -27,13 +27,14 @@ namespace IxvoLia.View.jbjy
         }
 
         /// <summary>
-        /// Only a checked option writes back its flag. Unchecking, or choosing "all", yields null,
-        /// which selects "all".
+        /// Only a checked option writes back its flag; choosing "all" yields null, which selects
+        /// "all". Unchecking writes nothing back, so the newly checked option's flag stays.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             if (value == null) return null;
             bool b = System.Convert.ToBoolean(value);
+            if (!b) return Binding.DoNothing;
             switch (parameter.ToString())
             {
                 case "all": return null;
