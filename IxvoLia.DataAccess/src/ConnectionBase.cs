@@ -44,6 +44,13 @@ namespace IxvoLia.DataAccess
             get { return _InnerConnection; }
             private set { _InnerConnection = value; }
         }
+
+        /// <summary>
+        /// Set by HandOverInnerConnection and cleared when the pool takes the wrapper back: while it
+        /// is set, the inner connection's close is what hands the wrapper back, as no caller will
+        /// close the wrapper.
+        /// </summary>
+        internal bool HandedOver;
         #endregion
 
         private ConnectionBase()
@@ -126,10 +133,21 @@ namespace IxvoLia.DataAccess
             InnerConnection = null;
         }
 
+        /// <summary>
+        /// For a helper that keeps only the inner connection and never closes this wrapper: a reader
+        /// opened with CloseConnection, or a bulk copy that closes the connection when done.
+        /// </summary>
+        internal DbConnection HandOverInnerConnection()
+        {
+            HandedOver = true;
+            return InnerConnection;
+        }
+
         private void InnerConnection_StateChange(object sender, StateChangeEventArgs e)
         {
-            // Only an open connection that closes (a reader with CloseConnection) hands the wrapper
-            // back: an Open that fails also ends Closed, and its caller's Dispose hands it back already.
+            // Only an open connection that closes (a reader with CloseConnection, or the server
+            // dropping it) is reported: an Open that fails also ends Closed, and its caller's
+            // Dispose hands it back already.
             if (e.CurrentState == ConnectionState.Closed && e.OriginalState == ConnectionState.Open)
             {
                 if (OnDBConnectionCloseHandler != null)

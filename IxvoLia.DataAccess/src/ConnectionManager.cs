@@ -210,7 +210,14 @@ namespace IxvoLia.DataAccess
 
         void conn_OnDBConnectionCloseHandler(ConnectionBase obj)
         {
-            Push(obj);
+            // Only a wrapper handed over with its inner connection goes back when that connection
+            // closes; one whose connection the server or provider closed while a caller holds it
+            // goes back at the caller's Close.
+            if (obj.HandedOver)
+            {
+                obj.HandedOver = false;
+                Push(obj);
+            }
         }
 
         /// <summary>

@@ -147,5 +147,32 @@ namespace AnnualReport.Tests.IxvoLiaDataAccess
 
             DataLayer.Use(DataBaseOptions.MySql, DataLayer.MySqlServer + "Database=information_schema;");
         }
+
+        [Fact]
+        public void AConnectionTheServerDropsWhileHeldGoesBackToThePoolOnceAtItsClose()
+        {
+            ConnectionBase held = ConnectionManager.Instance.Pop();
+            held.Open();
+            using (var admin = new MySqlConnection(DataLayer.MySqlServer))
+            {
+                admin.Open();
+                new MySqlCommand("KILL CONNECTION " + ((MySqlConnection)held.InnerConnection).ServerThread, admin).ExecuteNonQuery();
+            }
+            Assert.ThrowsAny<Exception>(() => SqlHelper.DataBaseHelper.ExecuteScalar(held.InnerConnection, CommandType.Text, "select 1", null));
+            Assert.Equal(ConnectionState.Closed, held.State);
+
+            // The holder has not closed it yet, so no one else is lent it.
+            using (ConnectionBase other = ConnectionManager.Instance.Pop())
+            {
+                Assert.NotSame(held, other);
+            }
+            held.Dispose();
+            ConnectionBase first = ConnectionManager.Instance.Pop();
+            ConnectionBase second = ConnectionManager.Instance.Pop();
+            Assert.NotSame(first, second);
+            Assert.Equal(1L, Convert.ToInt64(SqlHelper.DataBaseHelper.ExecuteScalar(first.InnerConnection, CommandType.Text, "select 1", null)));
+            first.Dispose();
+            second.Dispose();
+        }
     }
 }

@@ -361,7 +361,7 @@ namespace IxvoLia.DataAccess.DataHelper
             // The connection is not disposed here; it is closed when the returned reader is
             // closed, through CloseConnection.
             ConnectionBase connection = Manager.Pop();
-            return ExecuteReader(connection.InnerConnection, cmdType, cmdText, commandParameters);
+            return ExecuteReader(connection.HandOverInnerConnection(), cmdType, cmdText, commandParameters);
         }
 
         public DbDataReader ExecuteReader(string cmdText)

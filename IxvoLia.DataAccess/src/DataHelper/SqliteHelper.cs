@@ -70,7 +70,7 @@ namespace IxvoLia.DataAccess.DataHelper
         public DbDataReader ExecuteReader(CommandType cmdType, string cmdText, params DbParameter[] commandParameters)
         {
             ConnectionBase connection = Manager.Pop();
-            return ExecuteReader(connection.InnerConnection, cmdType, cmdText, commandParameters);
+            return ExecuteReader(connection.HandOverInnerConnection(), cmdType, cmdText, commandParameters);
         }
 
         public DbDataReader ExecuteReader(string cmdText)
