@@ -33,6 +33,11 @@ namespace Beldevo.DataAccess
             private set { _InnerConnection = value; }
         }
 
+        /// <summary>
+        /// 由HandOverInnerConnection置位，连接池收回时清除：置位时由内部连接关闭交回连接池（没有调用者会关闭本连接）
+        /// </summary>
+        internal bool HandedOver;
+
         private ConnectionBase()
         {
             this.GUID = Guid.NewGuid().ToString();
@@ -71,6 +76,15 @@ namespace Beldevo.DataAccess
             InnerConnection.Close();
             InnerConnection.Dispose();
             InnerConnection = null;
+        }
+
+        /// <summary>
+        /// 只留内部连接、不关闭本连接的用法（CloseConnection的DataReader）取内部连接
+        /// </summary>
+        internal DbConnection HandOverInnerConnection()
+        {
+            HandedOver = true;
+            return InnerConnection;
         }
 
         /// <summary>

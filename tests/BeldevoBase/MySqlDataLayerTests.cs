@@ -157,5 +157,25 @@ CREATE TABLE j1_1 (RecordID int, DWDM varchar(11), DQDM varchar(9), j_sl_jgs big
                 Run(string.Format("DROP DATABASE IF EXISTS `{0}`", other));
             }
         }
+
+        /// <summary>
+        /// A held connection that the server drops goes back to the pool once, at its holder's
+        /// Close, so two callers are not handed the same connection.
+        /// </summary>
+        [Fact]
+        public void AConnectionTheServerDropsWhileHeldIsPooledOnce()
+        {
+            ConnectionBase held = ConnectionManager.Instance.Pop();
+            held.Open();
+            Run("KILL CONNECTION " + ((MySqlConnection)held.InnerConnection).ServerThread);
+            Assert.ThrowsAny<Exception>(() => SqlHelper.DataBaseHelper.ExecuteScalar(held.InnerConnection, CommandType.Text, "select 1", null));
+            held.Close();
+
+            ConnectionBase first = ConnectionManager.Instance.Pop();
+            ConnectionBase second = ConnectionManager.Instance.Pop();
+            Assert.NotSame(first, second);
+            first.Close();
+            second.Close();
+        }
     }
 }

@@ -387,7 +387,7 @@ namespace Beldevo.DataAccess.DataHelper
             // The popped connection is not disposed here, because the reader still needs it; its
             // inner connection stays open until the returned reader is closed.
             ConnectionBase con = Manager.Pop();
-            return ExecuteReader(con.InnerConnection, cmdType, cmdText, commandParameters);
+            return ExecuteReader(con.HandOverInnerConnection(), cmdType, cmdText, commandParameters);
         }
 
         public DbDataReader ExecuteReader(string cmdText)

@@ -384,7 +384,7 @@ namespace Beldevo.DataAccess.DataHelper
             // The popped connection is not disposed here; it is released only when the returned
             // reader closes it through CloseConnection.
             var tempcon = Manager.Pop();
-            return ExecuteReader(tempcon.InnerConnection, cmdType, cmdText, commandParameters);
+            return ExecuteReader(tempcon.HandOverInnerConnection(), cmdType, cmdText, commandParameters);
         }
 
         /// <summary>
