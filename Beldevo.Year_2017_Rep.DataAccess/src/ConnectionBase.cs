@@ -38,6 +38,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess
         /// 数据库内部连接
         /// </summary>
         public DbConnection InnerConnection { get => _InnerConnection; private set => _InnerConnection = value; }
+        /// <summary>
+        /// 由HandOverInnerConnection置位，连接池收回时清除：置位时由内部连接关闭交回连接池（没有调用者会关闭本连接）
+        /// </summary>
+        internal bool HandedOver;
 
         private ConnectionBase()
         {
@@ -111,6 +115,15 @@ namespace Beldevo.Year_2017_Rep.DataAccess
                 InnerConnection.Dispose();
                 InnerConnection = null;
             }
+        }
+
+        /// <summary>
+        /// 只留内部连接、不关闭本连接的用法（CloseConnection的DataReader、关闭连接的批量写入）取内部连接
+        /// </summary>
+        internal DbConnection HandOverInnerConnection()
+        {
+            HandedOver = true;
+            return InnerConnection;
         }
 
         private void InnerConnection_StateChange(object sender, StateChangeEventArgs e)

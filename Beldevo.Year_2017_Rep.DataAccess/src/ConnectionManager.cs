@@ -214,7 +214,14 @@ namespace Beldevo.Year_2017_Rep.DataAccess
 
         private void conn_OnDBConnectionCloseHandler(ConnectionBase obj)
         {
-            Push(obj);
+            // Only a wrapper handed over with its inner connection goes back when that connection
+            // closes; one whose connection closed (the server dropped it, an Open failed) while a
+            // caller holds it goes back at the caller's Close, and an idle one is in the pool already.
+            if (obj.HandedOver)
+            {
+                obj.HandedOver = false;
+                Push(obj);
+            }
         }
 
         /// <summary>

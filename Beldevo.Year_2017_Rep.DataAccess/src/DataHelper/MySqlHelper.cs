@@ -360,7 +360,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
             // The connection is not disposed here; it is closed when the returned reader is
             // closed, through CloseConnection.
             ConnectionBase connection = Manager.Pop();
-            return ExecuteReader(connection.InnerConnection, cmdType, cmdText, commandParameters);
+            return ExecuteReader(connection.HandOverInnerConnection(), cmdType, cmdText, commandParameters);
         }
 
         public DbDataReader ExecuteReader(string cmdText)

@@ -281,7 +281,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
         {
             // Not disposed here; it closes when the returned reader is closed.
             ConnectionBase connection = Manager.Pop();//新建了一个连接
-            return ExecuteReader(connection.InnerConnection, cmdType, cmdText, commandParameters);
+            return ExecuteReader(connection.HandOverInnerConnection(), cmdType, cmdText, commandParameters);
         }
 
         public DbDataReader ExecuteReader(string cmdText)
@@ -363,7 +363,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
             {
                 // This popped connection is never disposed through the manager; with closedbCon
                 // false it stays open.
-                dbCon = Manager.Pop().InnerConnection;
+                dbCon = Manager.Pop().HandOverInnerConnection();
 
             }
 

@@ -148,7 +148,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
         public DbDataReader ExecuteReader(CommandType cmdType, string cmdText, params DbParameter[] commandParameters)
         {
             ConnectionBase cb = Manager.Pop();
-            return ExecuteReader(cb.InnerConnection, cmdType, cmdText, commandParameters);
+            return ExecuteReader(cb.HandOverInnerConnection(), cmdType, cmdText, commandParameters);
         }
 
         /// <summary>
