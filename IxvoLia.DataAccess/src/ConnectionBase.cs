@@ -51,6 +51,12 @@ namespace IxvoLia.DataAccess
         /// close the wrapper.
         /// </summary>
         internal bool HandedOver;
+
+        /// <summary>
+        /// Set by ConnectionManager.Pop and cleared when the pool takes the wrapper back, so a second
+        /// Close of one loan does not put it in the pool twice.
+        /// </summary>
+        internal bool Lent;
         #endregion
 
         private ConnectionBase()

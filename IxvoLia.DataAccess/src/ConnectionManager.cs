@@ -191,6 +191,7 @@ namespace IxvoLia.DataAccess
                 }
             }
 
+            conn.Lent = true;
             return conn;
         }
 
@@ -200,6 +201,13 @@ namespace IxvoLia.DataAccess
         /// <param name="conn"></param>
         internal void Push(ConnectionBase conn)
         {
+            // Once per Pop: a caller that closes the connection (in a catch) and then disposes it
+            // (at the end of its using block) hands it back once.
+            if (!conn.Lent)
+            {
+                return;
+            }
+            conn.Lent = false;
             pools.Push(conn);
         }
 

@@ -174,5 +174,18 @@ namespace AnnualReport.Tests.IxvoLiaDataAccess
             first.Dispose();
             second.Dispose();
         }
+
+        [Fact]
+        public void AFailedTransactionHandsItsConnectionBackOnce()
+        {
+            // RunAsTransaction closes the connection when a statement fails, and its using block
+            // closes it again.
+            Assert.False(DALResolver.Instance.Resolve<IxvoLia.DataAccess.Fxbinfor.IDALFxb>().RunAsTransaction(new System.Collections.Generic.List<string> { "select no_such_column" }));
+            ConnectionBase first = ConnectionManager.Instance.Pop();
+            ConnectionBase second = ConnectionManager.Instance.Pop();
+            Assert.NotSame(first, second);
+            first.Dispose();
+            second.Dispose();
+        }
     }
 }
