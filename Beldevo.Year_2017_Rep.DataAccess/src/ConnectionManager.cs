@@ -184,8 +184,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess
 
             if (conn == null)
             {
-                // A new connection takes the current type and text. Either close event returns it
-                // to the pool.
+                // A new connection takes the current type and text. Its Close returns it to the
+                // pool, and so does its inner connection's close once a helper handed that over.
                 conn = new ConnectionBase(DataBaseOption);
                 conn.ConnectionString = ConnectionString;
                 conn.OnConnectionBaseCloseHandler += new Action<ConnectionBase>(conn_OnConnectionBaseCloseHandler);
