@@ -38,6 +38,11 @@ namespace Beldevo.DataAccess
         /// </summary>
         internal bool HandedOver;
 
+        /// <summary>
+        /// 由ConnectionManager.Pop置位，连接池收回时清除：同一次取出的连接关闭两次也只放回连接池一次
+        /// </summary>
+        internal bool Lent;
+
         private ConnectionBase()
         {
             this.GUID = Guid.NewGuid().ToString();

@@ -107,11 +107,19 @@ namespace Beldevo.DataAccess
                 conn.OnConnectionBaseCloseHandler += conn_OnConnectionBaseCloseHandler;
                 conn.OnDBConnectionCloseHandler += conn_OnDBConnectionCloseHandler;
             }
+            conn.Lent = true;
             return conn;
         }
 
         internal void Push(ConnectionBase conn)
         {
+            // Once per Pop: a caller that closes the connection (in a catch) and then disposes it
+            // (at the end of its using block) hands it back once.
+            if (!conn.Lent)
+            {
+                return;
+            }
+            conn.Lent = false;
             if (conn.GivenConnectionString != this.ConnectionString)
             {
                 conn.OnConnectionBaseCloseHandler -= conn_OnConnectionBaseCloseHandler;
