@@ -42,6 +42,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess
         /// 由HandOverInnerConnection置位，连接池收回时清除：置位时由内部连接关闭交回连接池（没有调用者会关闭本连接）
         /// </summary>
         internal bool HandedOver;
+        /// <summary>
+        /// 由ConnectionManager.Pop置位，连接池收回时清除：同一次取出的连接关闭两次也只放回连接池一次
+        /// </summary>
+        internal bool Lent;
 
         private ConnectionBase()
         {

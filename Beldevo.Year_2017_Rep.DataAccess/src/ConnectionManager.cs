@@ -196,6 +196,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess
                     allConns.Add(conn);
                 }
             }
+            conn.Lent = true;
             return conn;
         }
 
@@ -204,6 +205,13 @@ namespace Beldevo.Year_2017_Rep.DataAccess
         /// </summary>
         internal void Push(ConnectionBase conn)
         {
+            // Once per Pop: a caller that closes the connection (in a catch) and then disposes it
+            // (at the end of its using block) hands it back once.
+            if (!conn.Lent)
+            {
+                return;
+            }
+            conn.Lent = false;
             pools.Push(conn);
         }
 
