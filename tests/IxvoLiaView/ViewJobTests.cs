@@ -317,6 +317,32 @@ namespace AnnualReport.Tests.IxvoLiaView
             }
         }
 
+        /// <summary>
+        /// A value holding the separator or a line break reaches the loader whole, read back from the
+        /// cache file by the reader the SQL Server helper hands to its bulk copy.
+        /// </summary>
+        [Fact]
+        public void AValueHoldingTheSeparatorOrALineBreakIsLoadedWhole()
+        {
+            var loader = DispatchProxy.Create<IxvoLia.DataAccess.DataHelper.IDataBaseHelper, FileReadingLoader>();
+            IxvoLia.DataAccess.SqlHelper.DataBaseHelper = loader;
+            try
+            {
+                var table = new DataTable();
+                table.Columns.Add("z01");
+                table.Columns.Add("z02");
+                table.Rows.Add("3,5", "第一行\r\n第二行");
+                var saver = new IxvoLia.View.buildforms.DataSaveZB();
+                Assert.True(saver.DataTableSave(new Dictionary<string, DataTable> { { "z1", table } }, 1));
+                Assert.True(saver.finishSave());
+                Assert.Equal(new object[] { "3,5", "第一行\r\n第二行" }, Assert.Single(((FileReadingLoader)(object)loader).Rows));
+            }
+            finally
+            {
+                IxvoLia.DataAccess.SqlHelper.DataBaseHelper = null;
+            }
+        }
+
         private static Dictionary<string, DataTable> Rows(string value)
         {
             var table = new DataTable();
@@ -339,6 +365,26 @@ namespace AnnualReport.Tests.IxvoLiaView
                     throw new InvalidOperationException("connection lost");
                 }
                 Loaded.AddRange(File.ReadAllLines((string)args[0]).Skip(2));
+                return true;
+            }
+        }
+
+        public class FileReadingLoader : DispatchProxy
+        {
+            public List<object[]> Rows = new List<object[]>();
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                Type readerType = typeof(IxvoLia.DataAccess.SqlHelper).Assembly.GetType("IxvoLia.DataAccess.DataHelper.SqlServerFileDataReader");
+                using (var reader = (IDataReader)Activator.CreateInstance(readerType, args[0], args[1]))
+                {
+                    while (reader.Read())
+                    {
+                        var values = new object[reader.FieldCount];
+                        reader.GetValues(values);
+                        Rows.Add(values);
+                    }
+                }
                 return true;
             }
         }

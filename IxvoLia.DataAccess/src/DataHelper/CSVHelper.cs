@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace IxvoLia.DataAccess.DataHelper
 {
@@ -65,9 +66,12 @@ namespace IxvoLia.DataAccess.DataHelper
             string[] result = null;
             if (!reader.EndOfStream)
             {
-                // StringSplitOptions.None keeps empty fields, so a null value written as an empty
-                // field still keeps its column.
-                result = reader.ReadLine().Split(separator, StringSplitOptions.None);
+                // A backslash, the terminator and line breaks in a value come escaped with a
+                // backslash (as FileDataWriter writes them), so the line is split only at unescaped
+                // terminators and the escapes are then undone. Empty fields are kept, so a null value
+                // written as an empty field still keeps its column.
+                result = Regex.Split(reader.ReadLine(), @"(?<=(?<!\\)(?:\\\\)*)" + Regex.Escape(FieldTerminator))
+                    .Select(field => Regex.Replace(field, @"\\(.)", m => m.Groups[1].Value == "r" ? "\r" : m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value)).ToArray();
             }
             return result;
         }
@@ -223,7 +227,7 @@ namespace IxvoLia.DataAccess.DataHelper
                             }
                             else
                             {
-                                sb.Append(row[i]);
+                                sb.Append(Escape(row[i]));
                             }
                         }
                         sb.Append(fieldTerminator);//末尾添加“分隔符”
@@ -237,15 +241,24 @@ namespace IxvoLia.DataAccess.DataHelper
             {
                 foreach (DataRow row in dt.Rows)
                 {
-                    // In this fast path a DBNull field is written as empty text by string.Join, so
-                    // it lines up with the per-cell path.
-                    sb.Append(string.Join<object>(fieldTerminator, row.ItemArray));
+                    // In this fast path a DBNull field is written as empty text by Escape, so it
+                    // lines up with the per-cell path.
+                    sb.Append(string.Join(fieldTerminator, row.ItemArray.Select(Escape)));
                     sb.Append(sw.NewLine);
                 }
             }
             // Counts data rows only; the name and header lines are not included.
             System.Threading.Interlocked.Add(ref _RecordCount, dt.Rows.Count);
             return true;
+        }
+        /// <summary>
+        /// A backslash, the field terminator and line breaks in a value are escaped with a backslash,
+        /// as MySQL's bulk load reads them and FileDataReader undoes them, so a row stays one line
+        /// and its fields stay apart.
+        /// </summary>
+        private string Escape(object value)
+        {
+            return Convert.ToString(value).Replace("\\", "\\\\").Replace(fieldTerminator, "\\" + fieldTerminator).Replace("\r", "\\r").Replace("\n", "\\n");
         }
         public bool Write(DataTable dt)
         {
