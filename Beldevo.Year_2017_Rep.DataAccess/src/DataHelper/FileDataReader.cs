@@ -1,6 +1,8 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
 {
@@ -55,9 +57,20 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
 
             if (!reader.EndOfStream)
             {
-                lineValue = reader.ReadLine().Split(separator, StringSplitOptions.None);
+                lineValue = SplitLine(reader.ReadLine(), FieldTerminator);
             }
             return lineValue;
+        }
+
+        /// <summary>
+        /// A backslash, the terminator and line breaks in a value come escaped with a backslash (as
+        /// FileDataWriter writes them), so the line is split only at unescaped terminators and the
+        /// escapes are then undone; empty fields are kept.
+        /// </summary>
+        internal static string[] SplitLine(string line, string fieldTerminator)
+        {
+            return Regex.Split(line, @"(?<=(?<!\\)(?:\\\\)*)" + Regex.Escape(fieldTerminator))
+                .Select(field => Regex.Replace(field, @"\\(.)", m => m.Groups[1].Value == "r" ? "\r" : m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value)).ToArray();
         }
 
         public void Close()

@@ -145,8 +145,8 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
             }
 
 
-            // Dates are written as yyyy-MM-dd only on this path; the other path joins raw values,
-            // where DBNull becomes an empty field.
+            // Dates are written as yyyy-MM-dd only on this path; the other path joins the escaped
+            // values, where DBNull becomes an empty field.
             if (columnHasDatetimeType)
             {
                 int i;
@@ -161,7 +161,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
                             if (dt.Columns[i].DataType == typeof(DateTime))
                                 sb.Append(Convert.ToDateTime(dr[i]).ToString("yyyy-MM-dd"));
                             else
-                                sb.Append(dr[i]);
+                                sb.Append(Escape(dr[i]));
                         }
                         sb.Append(fieldTerminator);
                     }
@@ -175,7 +175,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
             {
                 foreach (DataRow dr in dt.Rows)
                 {
-                    sb.Append(String.Join(fieldTerminator, dr.ItemArray));
+                    sb.Append(String.Join(fieldTerminator, dr.ItemArray.Select(Escape)));
                     sb.Append(sw.NewLine);
                 }
             }
@@ -183,6 +183,14 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
 
             Interlocked.Add(ref _RecordCount, dt.Rows.Count);
             return true;
+        }
+
+        /// <summary>
+        ///     值中的反斜杠、分隔符和换行前加反斜杠转义（MySQL批量导入按此读取，FileDataReader.SplitLine还原），一行数据只占一行、字段不错位
+        /// </summary>
+        private String Escape(object value)
+        {
+            return Convert.ToString(value).Replace("\\", "\\\\").Replace(fieldTerminator, "\\" + fieldTerminator).Replace("\r", "\\r").Replace("\n", "\\n");
         }
 
         /// <summary>

@@ -412,7 +412,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.DataHelper
             for (int l = 2; l < lines.Length; l++)
             {
                 if (lines[l].Length == 0) continue;
-                string[] values = lines[l].Split(separator, StringSplitOptions.None);
+                string[] values = FileDataReader.SplitLine(lines[l], fieldTerminator);
                 sqls.Add(cmdText);
                 parameters.Add(values.Select((v, i) => (DbParameter)new SQLiteParameter("@p" + i, v.Length == 0 ? (object)DBNull.Value : v)).ToArray());
             }
