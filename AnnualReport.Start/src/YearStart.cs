@@ -172,7 +172,8 @@ namespace AnnualReport.Start
         /// The set's database of the year nfqh opened (accountinfodbs), made when the set has none (as
         /// Nfsjbgl adds a year), becomes the database of all three layers (ChangeDataBase: DBDataName and
         /// DBMainName follow it); then the account and the year are set. A year deleted in 年份数据表管理
-        /// loses its row only: its database, still standing, is written as the year again and opened. A
+        /// loses its row only: its database, still standing, is written as the year again and opened. A year row written
+        /// is the one marked in use: the set's other years lose the mark, as in Nfsjbgl. A
         /// database that could not be made leaves no set open (the account database, no account), not the
         /// set and database of the year before under this year.
         /// </summary>
@@ -195,6 +196,7 @@ namespace AnnualReport.Start
             };
             if (Exists(accountdb.DBName))
             {
+                accountdbsDAL.UpdateToUnselect(account.AccountID);
                 accountdbsDAL.InsertOrUpdate(accountdb);
                 Opened(accountdb.DBName, year, account, setAccount, null);
                 return;
@@ -203,6 +205,7 @@ namespace AnnualReport.Start
             {
                 if (e.Error == null)
                 {
+                    accountdbsDAL.UpdateToUnselect(account.AccountID);
                     accountdbsDAL.InsertOrUpdate(accountdb);
                 }
                 Opened(accountdb.DBName, year, account, setAccount, e.Error);

@@ -129,11 +129,14 @@ namespace AnnualReport.Tests.Start
                 account.AccountID = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountDAL>().Insert(account);
                 string yearDb = Beldevo.Year_2018_Rep.Module.CreateAccountDatabase.GetUserDatabaseName(account.AccountID, "320100", Year);
                 databases.Add(yearDb);
+                var years = IxvoLia.DataAccess.DALResolver.Instance.Resolve<IxvoLia.DataAccess.IAccountdbsDAL>();
+                years.InsertOrUpdate(new ModelAccountInfodbs { AccountID = account.AccountID, DBName = accountDb, Year = Year - 1, Selected = 1 });
                 Context.Instance.SwitchAccount(account);
                 Assert.True(opened.Wait(TimeSpan.FromSeconds(60)));
 
                 Assert.Null(error);
                 Assert.Equal(yearDb, Run(string.Format("SELECT DBName FROM `{0}`.accountinfodbs WHERE AccountID={1} AND Year={2}", accountDb, account.AccountID, Year)));
+                Assert.Equal(new[] { Year }, years.Select(account.AccountID).Where(itor => itor.Selected == 1).Select(itor => itor.Year));
                 Assert.Equal(new[] { yearDb, yearDb, yearDb }, new[] { Beldevo.DataAccess.SqlHelper.DBDataName, Beldevo.Year_2017_Rep.DataAccess.SqlHelper.DBDataName, IxvoLia.DataAccess.SqlHelper.DBDataName });
                 Assert.Same(account, Context.Instance.Account);
                 Assert.Equal(Year, Context.Instance.CurrentYear);
