@@ -75,6 +75,12 @@ namespace Beldevo.ExcelSpliter
         private XpsDocument openXpsDocument;
 
         /// <summary>
+        /// The XPS file converted from a spreadsheet for the shown document (null for an XPS source);
+        /// deleted once another document replaces it.
+        /// </summary>
+        private string openXpsTempPath;
+
+        /// <summary>
         /// 打印事件
         /// </summary>
         public event Action<object, string> OnPageRenderBeginHandler;
@@ -239,8 +245,13 @@ namespace Beldevo.ExcelSpliter
                                         if (openXpsDocument != null)
                                         {
                                             openXpsDocument.Close();
+                                            if (openXpsTempPath != null)
+                                            {
+                                                System.IO.File.Delete(openXpsTempPath);
+                                            }
                                         }
                                         openXpsDocument = document;
+                                        openXpsTempPath = null;
                                     }));
                                 }
                                 else
@@ -255,7 +266,9 @@ namespace Beldevo.ExcelSpliter
                                     ExcelFile ef = ExcelFile.Load(path);
                                     // A new GUID is added to each converted name so repeated views
                                     // never overwrite an earlier XPS. For example, "a.xlsx"
-                                    // becomes "a<guid>.xps" in the same folder.
+                                    // becomes "a<guid>.xps" in the same folder. The file is
+                                    // deleted once another document replaces it, or at once when a
+                                    // later page change overtook it.
                                     string xpsPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path),
                                         String.Format("{0}{1}.xps",
                                         System.IO.Path.GetFileNameWithoutExtension(path),
@@ -270,6 +283,7 @@ namespace Beldevo.ExcelSpliter
                                         // replace the newer document.
                                         if (renderId != renderVersion)
                                         {
+                                            System.IO.File.Delete(xpsPath);
                                             return;
                                         }
                                         XpsDocument doc = new XpsDocument(xpsPath, FileAccess.Read);
@@ -277,8 +291,13 @@ namespace Beldevo.ExcelSpliter
                                         if (openXpsDocument != null)
                                         {
                                             openXpsDocument.Close();
+                                            if (openXpsTempPath != null)
+                                            {
+                                                System.IO.File.Delete(openXpsTempPath);
+                                            }
                                         }
                                         openXpsDocument = doc;
+                                        openXpsTempPath = xpsPath;
                                     }));
 
                                 }

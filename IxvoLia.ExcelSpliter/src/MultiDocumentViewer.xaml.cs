@@ -38,6 +38,12 @@ namespace IxvoLia.ExcelSpliter
         private XpsDocument openXpsDocument;
 
         /// <summary>
+        /// The XPS file converted from a spreadsheet for the shown document (null for an XPS source);
+        /// deleted once another document replaces it.
+        /// </summary>
+        private string openXpsTempPath;
+
+        /// <summary>
         /// Each "page" of this control is one whole file from SourcePaths. Scrolling past the top
         /// or bottom of the shown document moves to the previous or next file.
         /// </summary>
@@ -260,8 +266,13 @@ namespace IxvoLia.ExcelSpliter
                                         if (this.openXpsDocument != null)
                                         {
                                             this.openXpsDocument.Close();
+                                            if (this.openXpsTempPath != null)
+                                            {
+                                                System.IO.File.Delete(this.openXpsTempPath);
+                                            }
                                         }
                                         this.openXpsDocument = doc;
+                                        this.openXpsTempPath = null;
                                     }));
                                     break;
                                 }
@@ -277,7 +288,8 @@ namespace IxvoLia.ExcelSpliter
                                     // is written beside the source as name + new GUID + ".xps",
                                     // for example "rep.xlsx" gives "rep<guid>.xps". Every visit to
                                     // the page converts again and writes a new file, so the folder
-                                    // must be writable.
+                                    // must be writable; the file is deleted once another document
+                                    // replaces it, or at once when a later page change overtook it.
                                     var file = GemBox.Spreadsheet.ExcelFile.Load(path);
                                     var xpsPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), string.Format("{0}{1}.xps", System.IO.Path.GetFileNameWithoutExtension(path), Guid.NewGuid().ToString()));
                                     file.Save(xpsPath);
@@ -287,6 +299,7 @@ namespace IxvoLia.ExcelSpliter
                                         // replace the newer document.
                                         if (renderId != this.renderVersion)
                                         {
+                                            System.IO.File.Delete(xpsPath);
                                             return;
                                         }
                                         var doc = new XpsDocument(xpsPath, FileAccess.Read);
@@ -295,8 +308,13 @@ namespace IxvoLia.ExcelSpliter
                                         if (this.openXpsDocument != null)
                                         {
                                             this.openXpsDocument.Close();
+                                            if (this.openXpsTempPath != null)
+                                            {
+                                                System.IO.File.Delete(this.openXpsTempPath);
+                                            }
                                         }
                                         this.openXpsDocument = doc;
+                                        this.openXpsTempPath = xpsPath;
                                     }));
                                     break;
                                 }
