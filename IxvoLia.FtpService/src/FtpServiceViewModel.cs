@@ -880,8 +880,9 @@ namespace IxvoLia.FtpService
             else
             {
                 #region 判断二级目录是否子在
-                // The first level already exists here, so only the second level is checked or
-                // created. Deeper levels are not handled on this path.
+                // The first level already exists here, so the second level is checked or created
+                // here and the third and fourth levels, which may be missing under it, by
+                // CreateAndCheckDirectory.
                 url = new Uri("ftp://" + this.Ftp + "/" + firstfile + "/" + secondfile + "/");
                 //判断二级目录是否存在
                 if (!this.DirectoryIsExist(url, this.UserName, this.PassWord))
@@ -890,7 +891,7 @@ namespace IxvoLia.FtpService
                     url = new Uri("ftp://" + this.Ftp + "/" + firstfile + "/" + secondfile);
                     if (CreateDirectory(url, this.UserName, this.PassWord))
                     {
-                        return true;
+                        return CreateAndCheckDirectory(firstfile + "\\" + secondfile + "\\" + threefile + "\\" + fourfile);
                     }
                     else
                     {
@@ -900,7 +901,7 @@ namespace IxvoLia.FtpService
                 }
                 else
                 {
-                    return true;
+                    return CreateAndCheckDirectory(firstfile + "\\" + secondfile + "\\" + threefile + "\\" + fourfile);
                 } 
                 #endregion
             }
