@@ -128,6 +128,31 @@ namespace AnnualReport.Tests.Year2017DA
         }
 
         /// <summary>
+        /// The per-indicator check (fxbjy) of a region below the county, where no level box is
+        /// set, lists the region's rows, of a school table those of its schooldif.
+        /// </summary>
+        [Fact]
+        public void IndicatorCheckWithNoLevelListsTheRegionsRows()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run(Units + "CREATE TABLE fxbinfo (TableName varchar(50), TableNameEX varchar(50));" +
+                       "INSERT INTO fxbinfo VALUES ('f1', 'F1'), ('f2', 'F211');" +
+                       "CREATE TABLE f1 (dqdm varchar(9), levelnum int, lsjbdm int, f01 double, f02 double, f03 double);" +
+                       "INSERT INTO f1 VALUES ('320102', 2, 1, 1, 2, 3), ('330100', 1, 1, 4, 5, 6);" +
+                       "CREATE TABLE f2 (dqdm varchar(9), levelnum int, lsjbdm int, schooldif varchar(9), f01 double, f02 double, f03 double);" +
+                       "INSERT INTO f2 VALUES ('320102', 2, 1, '211', 1, 2, 3), ('320102', 2, 1, '311', 4, 5, 6);" +
+                       "CREATE TABLE fxbvalidtip (DQDM varchar(9), lsjbdm int, xuhao varchar(50), fxbdm varchar(50), changType int, changReason varchar(500), changExplain varchar(1000));");
+                SqlHelper.DBMainName = db.Name;
+                IDALFxbjy checks = DALResolver.Instance.Resolve<IDALFxbjy>();
+                DataTable rows = checks.SelectDataByZhiBiao("f.f01", "f.f02", "f03", "f1", false, false, false, "320102", 3, 0, null, null, null);
+                Assert.Equal(3d, Convert.ToDouble(Assert.Single(rows.Rows.Cast<DataRow>())["f03"]));
+                rows = checks.SelectDataByZhiBiao("f.f01", "f.f02", "f03", "f211", false, false, false, "320102", 3, 0, null, null, null);
+                Assert.Equal(3d, Convert.ToDouble(Assert.Single(rows.Rows.Cast<DataRow>())["f03"]));
+            }
+        }
+
+        /// <summary>
         /// The summary's supplementary data (xzhz, table z2) keeps to the chosen schools, or the
         /// chosen school categories, as the summary's tables do, with the rows of the regions.
         /// </summary>

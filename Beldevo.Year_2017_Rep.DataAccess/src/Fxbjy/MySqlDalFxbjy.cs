@@ -1293,6 +1293,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             {
                 strb.Append(" (f.levelNum <3 OR f.DQDM like '%00000') ");
             }
+            else
+            {
+                strb.Append(" 1=1 ");
+            }
 
             // Region "00", empty or null leaves all regions. Any other code is a prefix match.
             if (DQDM != null && DQDM.Trim().Length != 0 && DQDM != "00")

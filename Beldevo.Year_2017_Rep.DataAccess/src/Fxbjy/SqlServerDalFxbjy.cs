@@ -1125,6 +1125,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             {
                 sqlSB.Append(" (f.levelNum <3 OR f.DQDM like '%00000') ");
             }
+            else
+            {
+                sqlSB.Append(" 1=1 ");
+            }
 
             if (DQDM != null && DQDM.Trim().Length > 0 && DQDM != "00")
             {

@@ -857,6 +857,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
 
                 sb.Append(" (f.levelNum <3 OR f.DQDM like '%00000') ");
             }
+            else
+            {
+                sb.Append(" 1=1 ");
+            }
 
             if (DQDM != null && DQDM.Trim().Length != 0 && DQDM != "00")
             {
