@@ -341,10 +341,9 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Fxbjy
             if (!string.IsNullOrEmpty(dqdm))
             {
                 var dqDMTmp = dqdm.Replace("dangqian", "");  //去掉查询条件中的当前
-                // Here "00" with or without the marker leaves isDefault unchanged and adds no
-                // region condition. So "00dangqian" pages over all regions, while GetCount turns
-                // it into DQDM = '00'.
-                if (!dqDMTmp.Equals("00"))
+                // As in GetCount, "00" without the marker adds no region condition, while
+                // "00dangqian" becomes DQDM = '00'.
+                if (dqdm.Contains("dangqian") || !dqDMTmp.Equals("00"))
                 {
                     isDefault = false;
                     if (dqdm.Contains("dangqian"))

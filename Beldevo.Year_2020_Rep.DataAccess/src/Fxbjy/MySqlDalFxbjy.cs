@@ -256,9 +256,9 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Fxbjy
             if (!string.IsNullOrEmpty(dqdm))
             {
                 var splitDqdm = dqdm.Replace("dangqian", "");
-                // Unlike GetCount, "dangqian00" is also treated as no filter here, so both can
-                // differ for that input.
-                if (!splitDqdm.Equals("00"))
+                // As in GetCount, "00" without "dangqian" is no filter, while "00dangqian" is
+                // an exact match on region 00.
+                if (dqdm.Contains("dangqian") || !splitDqdm.Equals("00"))
                 {
                     isJudgeAll = false;
                     if (dqdm.Contains("dangqian"))
