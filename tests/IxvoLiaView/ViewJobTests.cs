@@ -159,10 +159,18 @@ namespace AnnualReport.Tests.IxvoLiaView
         public class FxbTables : DispatchProxy
         {
             public Dictionary<string, DataTable> Tables = new Dictionary<string, DataTable>();
+            public List<object> Read = new List<object>();
+            public List<object[]> Updates = new List<object[]>();
 
             protected override object Invoke(MethodInfo method, object[] args)
             {
+                if (method.Name == "UpdateLastyear")
+                {
+                    Updates.Add(args);
+                    return true;
+                }
                 if (method.Name != "SelectDataMulLine") throw new NotSupportedException(method.Name);
+                Read.Add(args[2]);
                 string name = ((string)args[0]).Substring(((string)args[0]).IndexOf('.') + 1);
                 return Tables.TryGetValue(name, out DataTable table) ? table.Copy() : null;
             }
@@ -206,6 +214,26 @@ namespace AnnualReport.Tests.IxvoLiaView
                 getData.Invoke(builder, new object[] { sums, new List<double>(), 8, dqdm, 0 });
                 Assert.Equal(new[] { 0.0, 300.0, 0.0 }, sums);
             }
+        }
+
+        /// <summary>
+        /// Last year's analysis table 2-1 for a region whose code changed (scsnfxbViewModel.AginPublicMethod):
+        /// the figures are read under last year's code and written to the row re-keyed to this year's code.
+        /// </summary>
+        [Fact]
+        public void AChangedRegionsRecalculatedFiguresGoToItsNewCodesRow()
+        {
+            FxbTables data = null;
+            var builder = LastYearBuilder(d =>
+            {
+                data = d;
+                d.Tables["z1"] = Figures("xuhao,z03", "5", "1200");
+            });
+            MethodInfo recalculate = typeof(IxvoLia.View.FxbReport.scsnfxbViewModel).GetMethod("AginPublicMethod", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            recalculate.Invoke(builder, new object[] { "f2_1_lastyear", "320102", 3, "320199" });
+            Assert.Equal(new object[] { "320102" }, data.Read);
+            Assert.Equal(new object[] { "f2_1_lastyear", "f05=1.2", "320199", null, "3" }, Assert.Single(data.Updates));
         }
 
         /// <summary>

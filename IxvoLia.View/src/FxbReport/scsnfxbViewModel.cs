@@ -493,9 +493,9 @@ namespace IxvoLia.View.FxbReport
 
                                                 if (tableLevel.Rows.Count > 0)
                                                 {
-                                                    // From here on, recalculation for this region uses
-                                                    // the old code, because last year's data is stored
-                                                    // under it.
+                                                    // From here on, recalculation for this region reads
+                                                    // under the old code, because last year's data is
+                                                    // stored under it, and writes to the re-keyed row.
                                                     DQDMOrSmall = itemsDifDqdm[itor].Key1;
 
                                                     int difLevelNumber = Convert.ToInt32(tableLevel.Rows[0]["levelNum"]);
@@ -591,13 +591,13 @@ namespace IxvoLia.View.FxbReport
                                 {
                                     if (DQDMOrSmall == "00")
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 0);
-                                        AginPublicMethod(Table, DQDMOrSmall, 1);
-                                        AginPublicMethod(Table, DQDMOrSmall, 2);
+                                        AginPublicMethod(Table, DQDMOrSmall, 0, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 1, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 2, DQDM);
                                     }
                                     else
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 3);
+                                        AginPublicMethod(Table, DQDMOrSmall, 3, DQDM);
                                     }
 
                                 }
@@ -605,13 +605,13 @@ namespace IxvoLia.View.FxbReport
                                 {
                                     if (DQDMOrSmall == "00")
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 0);
-                                        AginPublicMethod(Table, DQDMOrSmall, 1);
-                                        AginPublicMethod(Table, DQDMOrSmall, 2);
+                                        AginPublicMethod(Table, DQDMOrSmall, 0, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 1, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 2, DQDM);
                                     }
                                     else
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 3);
+                                        AginPublicMethod(Table, DQDMOrSmall, 3, DQDM);
                                     }
 
                                 }
@@ -619,13 +619,13 @@ namespace IxvoLia.View.FxbReport
                                 {
                                     if (DQDMOrSmall == "00")
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 0);
-                                        AginPublicMethod(Table, DQDMOrSmall, 1);
-                                        AginPublicMethod(Table, DQDMOrSmall, 2);
+                                        AginPublicMethod(Table, DQDMOrSmall, 0, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 1, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 2, DQDM);
                                     }
                                     else
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 3);
+                                        AginPublicMethod(Table, DQDMOrSmall, 3, DQDM);
                                     }
                                 }
                                 else if (Table == "f7_lastyear")
@@ -634,11 +634,11 @@ namespace IxvoLia.View.FxbReport
                                     {
                                         // f7_lastyear at national level is recalculated only for
                                         // remark 2.
-                                        AginPublicMethod(Table, DQDMOrSmall, 2);
+                                        AginPublicMethod(Table, DQDMOrSmall, 2, DQDM);
                                     }
                                     else
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 3);
+                                        AginPublicMethod(Table, DQDMOrSmall, 3, DQDM);
                                     }
 
                                 }
@@ -687,10 +687,11 @@ namespace IxvoLia.View.FxbReport
         /// 3_2 5_5 7_5
         /// </summary>
         /// <param name="tableName"></param>
-        private void AginPublicMethod(string tableName, string DQDM, int remark)
+        private void AginPublicMethod(string tableName, string DQDM, int remark, string newDqdm)
         {
             // remark picks the source column: 0 → z01, 1 → z02, 2 → z03, each summed. 3 → z03 for
-            // the region's own row. remark is also passed as text to UpdateLastyear.
+            // the region's own row. remark is also passed as text to UpdateLastyear. DQDM is the
+            // code last year's data is read under, newDqdm the code of the row that is updated.
             if (tableName == "f2_1_lastyear")
             {
                 DataTable table = null;
@@ -760,7 +761,7 @@ namespace IxvoLia.View.FxbReport
                 if (dbb == 0 || double.IsNaN(dbb)) dbb = 0;
                 string StrSql = string.Empty;
                 StrSql = "f05=" + dbb;
-                fxbData.UpdateLastyear(tableName, StrSql, DQDM, null, remark.ToString());
+                fxbData.UpdateLastyear(tableName, StrSql, newDqdm, null, remark.ToString());
             }
             else if (tableName == "f2_2_lastyear")
             {
@@ -830,7 +831,7 @@ namespace IxvoLia.View.FxbReport
                 if (z10zxf == 0 || double.IsNaN(z10zxf)) z10zxf = 0;
                 string StrSql = string.Empty;
                 StrSql = "f05=" + z10zxf;
-                fxbData.UpdateLastyear(tableName, StrSql, DQDM, null, remark.ToString());
+                fxbData.UpdateLastyear(tableName, StrSql, newDqdm, null, remark.ToString());
             }
             else if (tableName == "f5_lastyear")
             {
@@ -870,7 +871,7 @@ namespace IxvoLia.View.FxbReport
                     // entry, but no entry in the dictionary currently holds 0.
                     if (item.Value == -1)
                     {
-                        Get5_5(tableName, DQDM, item.Key, remark);
+                        Get5_5(tableName, DQDM, item.Key, remark, newDqdm);
                         continue;
                     }
                     if (item.Value == 0)
@@ -962,7 +963,7 @@ namespace IxvoLia.View.FxbReport
                         // This update runs whenever table55 returned a row, including when Z20 was
                         // 0. In that case the three fields are overwritten with 0.
                         StrSql = "f09=" + Z6 + ",f11=" + Z7 + ",f12=" + Z8;
-                        fxbData.UpdateLastyear(tableName, StrSql, DQDM, item.Key, remark.ToString());
+                        fxbData.UpdateLastyear(tableName, StrSql, newDqdm, item.Key, remark.ToString());
                         StrSql = "";
                     }
                     #endregion
@@ -999,7 +1000,7 @@ namespace IxvoLia.View.FxbReport
 
                     if (item.Value == -1)
                     {
-                        Get7_5(tableName, DQDM, item.Key, remark);
+                        Get7_5(tableName, DQDM, item.Key, remark, newDqdm);
                         continue;
                     }
                     if (item.Value == 0)
@@ -1083,7 +1084,7 @@ namespace IxvoLia.View.FxbReport
                             if ((int)Z8 == 0 || double.IsNaN(Z8)) Z8 = 0;
                         }
                         StrSql = "f09=" + Z6 + ",f11=" + Z7 + ",f12=" + Z8;
-                        fxbData.UpdateLastyear(tableName, StrSql, DQDM, item.Key, remark.ToString());
+                        fxbData.UpdateLastyear(tableName, StrSql, newDqdm, item.Key, remark.ToString());
                         StrSql = "";
                     }
                     #endregion
@@ -2071,7 +2072,7 @@ namespace IxvoLia.View.FxbReport
         /// 5-5
         /// </summary>
         /// <returns></returns>
-        private bool Get5_5(string tableName, string dqdm, string key, int remark)
+        private bool Get5_5(string tableName, string dqdm, string key, int remark, string newDqdm)
         {
             try
             {
@@ -2139,7 +2140,7 @@ namespace IxvoLia.View.FxbReport
                 if (count != 0)
                 {
                     string StrSql = string.Format("f09={0},f11={1},f12={2}", result[0], result[1], result[2]);
-                    fxbData.UpdateLastyear(tableName, StrSql, dqdm, key, remark.ToString());
+                    fxbData.UpdateLastyear(tableName, StrSql, newDqdm, key, remark.ToString());
                 }
                 return true;
             }
@@ -2286,7 +2287,7 @@ namespace IxvoLia.View.FxbReport
         /// 7_5
         /// </summary>
         /// <returns></returns>
-        private bool Get7_5(string tableName, string dqdm, string key, int remark)
+        private bool Get7_5(string tableName, string dqdm, string key, int remark, string newDqdm)
         {
             try
             {
@@ -2348,7 +2349,7 @@ namespace IxvoLia.View.FxbReport
                 {
                     // The three averages go into the f7 row for key, in the order f09, f11, f12.
                     string StrSql = string.Format("f09={0},f11={1},f12={2}", result[0], result[1], result[2]);
-                    fxbData.UpdateLastyear(tableName, StrSql, dqdm, key, remark.ToString());
+                    fxbData.UpdateLastyear(tableName, StrSql, newDqdm, key, remark.ToString());
                 }
                 return true;
             }
