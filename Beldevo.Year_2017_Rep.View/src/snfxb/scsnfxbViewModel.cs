@@ -514,9 +514,9 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
 
                                                 if (tableLevel.Rows.Count > 0)
                                                 {
-                                                    // From here on, recalculation for this region uses
-                                                    // the old code, because last year's data is stored
-                                                    // under it.
+                                                    // From here on, recalculation for this region reads
+                                                    // under the old code, because last year's data is
+                                                    // stored under it, and writes to the re-keyed row.
                                                     DQDMOrSmall = itemsDifDqdm[itor].Key1;
 
                                                     int difLevelNumber = Convert.ToInt32(tableLevel.Rows[0]["levelNum"]);
@@ -612,13 +612,13 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                                 {
                                     if (DQDMOrSmall == "00")
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 0);
-                                        AginPublicMethod(Table, DQDMOrSmall, 1);
-                                        AginPublicMethod(Table, DQDMOrSmall, 2);
+                                        AginPublicMethod(Table, DQDMOrSmall, 0, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 1, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 2, DQDM);
                                     }
                                     else
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 3);
+                                        AginPublicMethod(Table, DQDMOrSmall, 3, DQDM);
                                     }
 
                                 }
@@ -626,13 +626,13 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                                 {
                                     if (DQDMOrSmall == "00")
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 0);
-                                        AginPublicMethod(Table, DQDMOrSmall, 1);
-                                        AginPublicMethod(Table, DQDMOrSmall, 2);
+                                        AginPublicMethod(Table, DQDMOrSmall, 0, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 1, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 2, DQDM);
                                     }
                                     else
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 3);
+                                        AginPublicMethod(Table, DQDMOrSmall, 3, DQDM);
                                     }
 
                                 }
@@ -640,13 +640,13 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                                 {
                                     if (DQDMOrSmall == "00")
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 0);
-                                        AginPublicMethod(Table, DQDMOrSmall, 1);
-                                        AginPublicMethod(Table, DQDMOrSmall, 2);
+                                        AginPublicMethod(Table, DQDMOrSmall, 0, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 1, DQDM);
+                                        AginPublicMethod(Table, DQDMOrSmall, 2, DQDM);
                                     }
                                     else
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 3);
+                                        AginPublicMethod(Table, DQDMOrSmall, 3, DQDM);
                                     }
                                 }
                                 else if (Table == "f7_lastyear")
@@ -655,11 +655,11 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                                     {
                                         // f7_lastyear at national level is recalculated only for
                                         // remark 2.
-                                        AginPublicMethod(Table, DQDMOrSmall, 2);
+                                        AginPublicMethod(Table, DQDMOrSmall, 2, DQDM);
                                     }
                                     else
                                     {
-                                        AginPublicMethod(Table, DQDMOrSmall, 3);
+                                        AginPublicMethod(Table, DQDMOrSmall, 3, DQDM);
                                     }
 
                                 }
@@ -708,10 +708,11 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
         /// 3_2 5_5 7_5
         /// </summary>
         /// <param name="tableName"></param>
-        private void AginPublicMethod(string tableName, string DQDM, int remark)
+        private void AginPublicMethod(string tableName, string DQDM, int remark, string newDqdm)
         {
             // remark picks the source column: 0 → z01, 1 → z02, 2 → z03, each summed. 3 → z03 for
-            // the region's own row. remark is also passed as text to UpdateLastyear.
+            // the region's own row. remark is also passed as text to UpdateLastyear. DQDM is the
+            // code last year's data is read under, newDqdm the code of the row that is updated.
             if (tableName == "f2_1_lastyear")
             {
                 DataTable table = null;
@@ -781,7 +782,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                 if (dbb == 0 || double.IsNaN(dbb)) dbb = 0;
                 string StrSql = string.Empty;
                 StrSql = "f05=" + dbb;
-                fxbData.UpdateLastyear(tableName, StrSql, DQDM, null, remark.ToString());
+                fxbData.UpdateLastyear(tableName, StrSql, newDqdm, null, remark.ToString());
             }
             else if (tableName == "f2_2_lastyear")
             {
@@ -851,7 +852,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                 if (z10zxf == 0 || double.IsNaN(z10zxf)) z10zxf = 0;
                 string StrSql = string.Empty;
                 StrSql = "f05=" + z10zxf;
-                fxbData.UpdateLastyear(tableName, StrSql, DQDM, null, remark.ToString());
+                fxbData.UpdateLastyear(tableName, StrSql, newDqdm, null, remark.ToString());
             }
             else if (tableName == "f5_lastyear")
             {
@@ -891,7 +892,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                     // entry, but no entry in the dictionary currently holds 0.
                     if (item.Value == -1)
                     {
-                        Get5_5(tableName, DQDM, item.Key, remark);
+                        Get5_5(tableName, DQDM, item.Key, remark, newDqdm);
                         continue;
                     }
                     if (item.Value == 0)
@@ -983,7 +984,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                         // This update runs whenever table55 returned a row, including when Z20 was
                         // 0. In that case the three fields are overwritten with 0.
                         StrSql = "f09=" + Z6 + ",f11=" + Z7 + ",f12=" + Z8;
-                        fxbData.UpdateLastyear(tableName, StrSql, DQDM, item.Key, remark.ToString());
+                        fxbData.UpdateLastyear(tableName, StrSql, newDqdm, item.Key, remark.ToString());
                         StrSql = "";
                     }
                     #endregion
@@ -1020,7 +1021,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
 
                     if (item.Value == -1)
                     {
-                        Get7_5(tableName, DQDM, item.Key, remark);
+                        Get7_5(tableName, DQDM, item.Key, remark, newDqdm);
                         continue;
                     }
                     if (item.Value == 0)
@@ -1104,7 +1105,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                             if ((int)Z8 == 0 || double.IsNaN(Z8)) Z8 = 0;
                         }
                         StrSql = "f09=" + Z6 + ",f11=" + Z7 + ",f12=" + Z8;
-                        fxbData.UpdateLastyear(tableName, StrSql, DQDM, item.Key, remark.ToString());
+                        fxbData.UpdateLastyear(tableName, StrSql, newDqdm, item.Key, remark.ToString());
                         StrSql = "";
                     }
                     #endregion
@@ -2091,7 +2092,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
         /// 5-5
         /// </summary>
         /// <returns></returns>
-        private bool Get5_5(string tableName, string dqdm, string key, int remark)
+        private bool Get5_5(string tableName, string dqdm, string key, int remark, string newDqdm)
         {
             try
             {
@@ -2159,7 +2160,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                 if (count != 0)
                 {
                     string StrSql = string.Format("f09={0},f11={1},f12={2}", result[0], result[1], result[2]);
-                    fxbData.UpdateLastyear(tableName, StrSql, dqdm, key, remark.ToString());
+                    fxbData.UpdateLastyear(tableName, StrSql, newDqdm, key, remark.ToString());
                 }
                 return true;
             }
@@ -2306,7 +2307,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
         /// 7_5
         /// </summary>
         /// <returns></returns>
-        private bool Get7_5(string tableName, string dqdm, string key, int remark)
+        private bool Get7_5(string tableName, string dqdm, string key, int remark, string newDqdm)
         {
             try
             {
@@ -2368,7 +2369,7 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                 {
                     // The three averages go into the f7 row for key, in the order f09, f11, f12.
                     string StrSql = string.Format("f09={0},f11={1},f12={2}", result[0], result[1], result[2]);
-                    fxbData.UpdateLastyear(tableName, StrSql, dqdm, key, remark.ToString());
+                    fxbData.UpdateLastyear(tableName, StrSql, newDqdm, key, remark.ToString());
                 }
                 return true;
             }
