@@ -1432,8 +1432,9 @@ namespace IxvoLia.View.Summary
                 MessageBox.Show(Application.Current.MainWindow, "地区代码不能为空，请设置！", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return;
             }
-            // SavedDQDMS is filled only once, from whatever DQDM holds at the first open. Later
-            // opens pass the current DQDM to the window but leave SavedDQDMS unchanged.
+            // SavedDQDMS is filled here only when empty, from whatever DQDM holds at the first open;
+            // each generation then sets it to the codes it runs with. Later opens pass the current
+            // DQDM to the window but leave SavedDQDMS unchanged.
             if(string.IsNullOrEmpty(SavedDQDMS))
             {
                 SavedDQDMS = DQDM;
@@ -2101,6 +2102,8 @@ namespace IxvoLia.View.Summary
             {
                 return;
             }
+            // The exports take the region set the tables are generated with.
+            SavedDQDMS = DQDM;
            
 
             IsLoadingZBVisible = true;
@@ -2137,6 +2140,8 @@ namespace IxvoLia.View.Summary
             {
                 return;
             }
+            // The exports take the region set the tables are generated with.
+            SavedDQDMS = DQDM;
 
             IsLoadingZBVisible = true;
             IsProgressBarVisible = true;
@@ -2175,8 +2180,8 @@ namespace IxvoLia.View.Summary
                 return;
             }
             string strDqdmTemp = string.Empty;
-            // A region set captured at the first table open takes precedence over the current
-            // DQDM. After that, exports keep using the earlier codes until SavedDQDMS is changed.
+            // The region set of the last generation (or of the first table open, before any
+            // generation) takes precedence over the current DQDM, which may have been edited since.
             if(!string.IsNullOrEmpty(SavedDQDMS))
             {
                 strDqdmTemp = SavedDQDMS;
