@@ -551,14 +551,15 @@ namespace Beldevo.Year_2017_Rep.View.snfxb
                                                     {
                                                         continue;
                                                     }
-                                                    // Only the first row is re-keyed to the new code and
-                                                    // the current level. Further rows are inserted with
-                                                    // the values the query returned.
-                                                    DataRow drsource = tableSource.Rows[0];
-                                                    drsource.BeginEdit();
-                                                    drsource["dqdm"] = itemsDifDqdm[itor].Key2;
-                                                    drsource["levelnum"] = LevelNumber;
-                                                    drsource.EndEdit();
+                                                    // Every row (f5, f7 and f9 hold one per schooldif) is
+                                                    // re-keyed to the new code and the current level.
+                                                    foreach (DataRow drsource in tableSource.Rows)
+                                                    {
+                                                        drsource.BeginEdit();
+                                                        drsource["dqdm"] = itemsDifDqdm[itor].Key2;
+                                                        drsource["levelnum"] = LevelNumber;
+                                                        drsource.EndEdit();
+                                                    }
 
                                                     if (fxbData != null)
                                                     {
