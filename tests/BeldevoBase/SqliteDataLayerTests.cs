@@ -155,7 +155,8 @@ namespace AnnualReport.Tests.BeldevoBase
 
         /// <summary>
         /// ArchiveHelpser.GetModelRegionInfoList and JTableExport read a region's children through
-        /// SelectAllList up to a level; for the whole country that bound holds too.
+        /// SelectAllList between two levels; for the whole country (its own row at level -1) both
+        /// bounds hold too.
         /// </summary>
         [Fact]
         public void TheCountrysRegionListStopsAtTheLevelAsked()
@@ -164,6 +165,7 @@ namespace AnnualReport.Tests.BeldevoBase
             {
                 app.CreateDataDb3();
                 IDALRegion regionDAL = DALResolver.Instance.Resolve<IDALRegion>();
+                Assert.True(regionDAL.Insert(null, Region("00", "全国", -1), "regioninfo", ""));
                 Assert.True(regionDAL.Insert(null, Region("32", "江苏省", 0), "regioninfo", ""));
                 Assert.True(regionDAL.Insert(null, Region("3201", "南京市", 1), "regioninfo", ""));
                 Assert.True(regionDAL.Insert(null, Region("320115", "江宁区", 2), "regioninfo", ""));
@@ -171,6 +173,7 @@ namespace AnnualReport.Tests.BeldevoBase
                 DataTable provinces = regionDAL.SelectAllList("00", 0, 0);
                 Assert.Equal(new[] { "32" }, provinces.Rows.Cast<DataRow>().Select(r => r["DQDM"].ToString()).ToArray());
                 Assert.Equal(2, regionDAL.SelectAllList("00", 0, 1).Rows.Count);
+                Assert.Equal("3201", regionDAL.SelectAllList("00", 1, 1).Rows.Cast<DataRow>().Single()["DQDM"]);
             }
         }
 

@@ -199,16 +199,14 @@ namespace Beldevo.DataAccess.Region
         {
             string sql = "SELECT * FROM RegionInfo";
 
-            // Within a subtree both level bounds apply. For "00" or an empty code only the upper
-            // bound applies.
+            // Within a subtree and for "00" or an empty code alike, both level bounds apply.
             if (!String.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
                 sql += String.Format(" WHERE DQDM like '{0}%' AND levelNum>={1} AND levelNum<={2}", Escape(dqdm), startlevelNumber, endlevelNumber);
             }
             else
             {
-                // Without a code filter, startlevelNumber is ignored.
-                sql += String.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                sql += String.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
             }
            
             DataTable dataTable = SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);

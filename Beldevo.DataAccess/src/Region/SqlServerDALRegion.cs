@@ -148,7 +148,7 @@ namespace Beldevo.DataAccess.Region
             }
             else
             {
-                sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                sql += string.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
             }
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
         }

@@ -157,14 +157,14 @@ namespace Beldevo.DataAccess.Region
             List<DbParameter> parameters = new List<DbParameter>();
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                // The full level range is applied only together with a code filter. With an empty
-                // or "00" code, only the upper bound applies.
+                // Both level bounds apply, here with the code filter and below, for an empty or
+                // "00" code, without it.
                 sql += string.Format(" WHERE DQDM like @dqdm || '%' AND levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
                 parameters.Add(new SQLiteParameter("@dqdm", dqdm));
             }
             else
             {
-                sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                sql += string.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
             }
 
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, parameters.ToArray());

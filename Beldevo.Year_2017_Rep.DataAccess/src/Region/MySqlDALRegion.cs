@@ -253,15 +253,15 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
         {
             string sql = "SELECT * FROM RegionInfo";
 
-            // With a real prefix, both level bounds apply and 99A/99B/99C codes are dropped.
-            // Otherwise only the upper bound applies, and those codes are kept.
+            // Both level bounds always apply. With a real prefix, 99A/99B/99C codes are dropped;
+            // otherwise those codes are kept.
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
                 sql += string.Format(" WHERE DQDM like '{0}%' AND levelNum>={1} AND levelNum<={2} AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C'", EscapeSql(dqdm), startlevelNumber, endlevelNumber);
             }
             else
             {
-                sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                sql += string.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
             }
 
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql, null);

@@ -212,7 +212,7 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
                 strSql += string.Format(" WHERE DQDM like '{0}%' AND levelNum>={1} AND levelNum<={2} AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C'", EscapeSqlValue(dqdm), startlevelNumber, endlevelNumber);
             }
             else
-                strSql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                strSql += string.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSql);
         }
 

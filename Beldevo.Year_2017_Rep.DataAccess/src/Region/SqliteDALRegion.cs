@@ -198,12 +198,12 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Region
             string sql = "SELECT *   FROM RegionInfo";
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                // The prefix and level-range filter applies only when a real region code is given;
-                // for empty or "00" only the upper level bound applies.
+                // The prefix filter applies only when a real region code is given; the level range
+                // applies either way.
                 sql += string.Format(" WHERE DQDM like '{0}%' AND levelNum>={1} AND levelNum<={2} AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C'", Escape(dqdm), startlevelNumber, endlevelNumber);
             }
             else
-                sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                sql += string.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
 
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
 

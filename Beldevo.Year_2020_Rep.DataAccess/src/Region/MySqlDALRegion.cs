@@ -218,13 +218,13 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
             string strSql = "SELECT * FROM RegionInfo";
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
-                // When a code is given, both level bounds apply and the 99A/99B/99C codes are
-                // excluded. Without a code, only the upper bound applies and those codes are kept.
+                // Both level bounds always apply. When a code is given, the 99A/99B/99C codes are
+                // excluded; without a code, those codes are kept.
                 strSql += string.Format(" WHERE DQDM like '{0}%' AND levelNum>={1} AND levelNum<={2} AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C'", EscapeSql(dqdm), startlevelNumber, endlevelNumber);
             }
             else
             {
-                strSql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                strSql += string.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
             }
             return SqlHelper.DataBaseHelper.GetDataTable(System.Data.CommandType.Text, strSql);
         }

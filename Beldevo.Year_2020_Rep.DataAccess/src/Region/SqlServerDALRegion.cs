@@ -309,15 +309,15 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Region
             safeSql = "SELECT * FROM RegionInfo";
 
             // With a specific region, this returns its subtree within the level range [start, end]
-            // and leaves out the 99A, 99B and 99C codes. Without one, only the upper bound
-            // applies. startlevelNumber is ignored, and the 99x codes are not excluded.
+            // and leaves out the 99A, 99B and 99C codes. Without one, the level range applies
+            // to the whole table, and the 99x codes are not excluded.
             if (!string.IsNullOrEmpty(dqdm) && dqdm != "00")
             {
                 safeSql = safeSql + string.Format(" WHERE DQDM like '{0}%' AND levelNum>={1} AND levelNum<={2} AND DQDM NOT LIKE '%99A' AND DQDM NOT LIKE '%99B' AND DQDM NOT LIKE '%99C'", SqlEscape(dqdm), startlevelNumber, endlevelNumber);
             }
             else
             {
-                safeSql = safeSql + string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                safeSql = safeSql + string.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
             }
 
 

@@ -169,9 +169,7 @@ namespace IxvoLia.DataAccess.Region
             }
             else
             {
-                // For "00" or an empty code the start level is not applied; only the upper bound
-                // limits the rows.
-                strSQL += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                strSQL += string.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
             }
 
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, strSQL, null);

@@ -250,8 +250,7 @@ namespace IxvoLia.DataAccess.Region
             }
             else
             {
-                // For "00" or an empty code only the upper bound limits the rows.
-                sql += string.Format(" WHERE  levelNum<={0}", endlevelNumber);
+                sql += string.Format(" WHERE  levelNum>={0} AND levelNum<={1}", startlevelNumber, endlevelNumber);
             }
 
             return SqlHelper.DataBaseHelper.GetDataTable(CommandType.Text, sql);
