@@ -945,13 +945,14 @@ namespace Beldevo.Year_2017_Rep.View.jybdsm
                 // The export reads every row under the current filters (offset 0, count
                 // int.MaxValue) on its own thread and ignores the paging.
                 var dataList = UpdateData(DALValid.Selectjblrdbvalidtip(Dqdm, SortMemberPath, SortMemberDirection == ListSortDirection.Ascending, 0, int.MaxValue, jbdm, CurrentDWDM, zbdm, changereason, CommentType, "jblrdbvalidtip"));
-                var dt = dataList.ToDataTable(new string[] { "JBDM", "ZBMC", "DQDM", "DWDM", "DWMC", "LastValue", "CurrentValue", "ZengJian", "ChangeType", "ChangeReason", "ChangeExplain", "LSGXDM", "XXLBDM" });
+                var dt = IxvoLia.Common.DataTableIListConverter.ToDataTable(dataList, new string[] { "JBDM", "ZBMC", "DQDM", "DWDM", "DWMC", "LastValue", "CurrentValue", "ZengJian", "ChangeType", "ChangeReason", "ChangeExplain", "LSGXDM", "XXLBDM" });
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     foreach (DataRow item in dt.Rows)
                     {
-                        // A null LastValue converts to 0 here, so it is also shown as "-".
-                        if (Convert.ToDecimal(item["LastValue"]) == 0)
+                        // A null LastValue (DBNull in the table) is also shown as "-". The table's
+                        // columns hold objects, so "-" and the formatted text can replace a number.
+                        if (item.IsNull("LastValue") || Convert.ToDecimal(item["LastValue"]) == 0)
                         {
                             item["ZengJian"] = "-";
                         }
