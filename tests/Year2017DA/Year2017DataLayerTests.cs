@@ -30,6 +30,22 @@ namespace AnnualReport.Tests.Year2017DA
     {
         private const string Regions = "INSERT INTO regioninfo (DQDM, DQMC, levelNum) VALUES ('320000', '江苏省', 0), ('320100', '南京市', 1);";
 
+        /// <summary>The nation's base-table sums (zb1's level rows): one summed row, under the nation's code 00.</summary>
+        [Fact]
+        public void TheNationsBaseTableSumsCarryItsOwnCode()
+        {
+            using (var db = new Year2017Database(DataBaseOptions.MySql))
+            {
+                db.Run("CREATE TABLE jb (DQDM varchar(9), lsgxdm smallint, reserved smallint, j_sl_jgs bigint);" +
+                       "INSERT INTO jb VALUES ('320100',12,12,2),('330100',12,12,5),('320100',22,22,7);");
+                using (ConnectionBase conn = ConnectionManager.Instance.Pop())
+                {
+                    DataRow row = Assert.Single(DALResolver.Instance.Resolve<IDALZb>().SelectData_nodj("00", "jb", new System.Collections.Generic.List<string> { "j_sl_jgs" }, conn, "12").Rows.Cast<DataRow>());
+                    Assert.Equal("00:7", row["dqdm"] + ":" + row["j_sl_jgs"]);
+                }
+            }
+        }
+
         [Theory]
         [InlineData(DataBaseOptions.Sqlite)]
         [InlineData(DataBaseOptions.MySql)]

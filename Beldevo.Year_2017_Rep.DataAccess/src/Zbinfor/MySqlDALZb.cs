@@ -1193,10 +1193,10 @@ namespace Beldevo.Year_2017_Rep.DataAccess.Zbinfor
             }
             if (dqdm == "00")
             {
-                sqlstr = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.{2} order by dqdm", varArray, SqlHelper.DBDataName, tablename);
+                sqlstr = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.{2} order by dqdm", varArray, SqlHelper.DBDataName, tablename);
                 if (lsgxdm != null)
                 {
-                    sqlstr = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.{2} where lsgxdm like '{3}%' order by dqdm", varArray, SqlHelper.DBDataName, tablename, lsgxdm);
+                    sqlstr = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.{2} where lsgxdm like '{3}%' order by dqdm", varArray, SqlHelper.DBDataName, tablename, lsgxdm);
                 }
             }
             else

@@ -2069,10 +2069,10 @@ namespace Beldevo.Year_2020_Rep.DataAccess.Zbinfor
             }
             if (dqdm == "00")
             {
-                strSql = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.{2} order by dqdm", info, SqlHelper.DBDataName, tablename);
+                strSql = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.{2} order by dqdm", info, SqlHelper.DBDataName, tablename);
                 if (lsgxdm != null)
                 {
-                    strSql = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.{2} where lsgxdm like '{3}%' order by dqdm", info, SqlHelper.DBDataName, tablename, lsgxdm);
+                    strSql = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.{2} where lsgxdm like '{3}%' order by dqdm", info, SqlHelper.DBDataName, tablename, lsgxdm);
                 }
             }
             else

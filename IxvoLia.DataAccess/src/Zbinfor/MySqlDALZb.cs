@@ -1577,10 +1577,10 @@ namespace IxvoLia.DataAccess.Zbinfor
             }
             if (dqdm == "00")
             {
-                szSql = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.{2} order by dqdm", szVar, SqlHelper.DBDataName, tablename);
+                szSql = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.{2} order by dqdm", szVar, SqlHelper.DBDataName, tablename);
                 if (lsgxdm != null)
                 {
-                    szSql = string.Format("select dqdm,lsgxdm,reserved,{0} from {1}.{2} where lsgxdm like '{3}%' order by dqdm", szVar, SqlHelper.DBDataName, tablename, lsgxdm);
+                    szSql = string.Format("select '00' as dqdm,lsgxdm,reserved,{0} from {1}.{2} where lsgxdm like '{3}%' order by dqdm", szVar, SqlHelper.DBDataName, tablename, lsgxdm);
                 }
             }
             else
